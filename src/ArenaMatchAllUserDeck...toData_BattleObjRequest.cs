@@ -1,0 +1,63 @@
+using System;
+
+public class ArenaMatchAllUserDeckDataRequest : WebRequestBasic
+{
+	private int _roomState;
+
+	private TeamType _teamType;
+
+	public ArenaMatchAllUserDeckDataRequest(int _roomState, TeamType _teamType, RequestCompleteDelegate _onDelegate)
+		: base("arenaMatchAllUserDeckData", _onDelegate)
+	{
+		this._roomState = _roomState;
+		this._teamType = _teamType;
+		_requestJson.AddField("room_index", ArenaObserverManager.MatchRoomIndex.ToString());
+		// Owner indices are sent as "blue*red", in that order.
+		_requestJson.AddField("owner_index_list", $"{ArenaObserverManager.BlueUserInfo.OwnerIndex}*{ArenaObserverManager.RedUserInfo.OwnerIndex}");
+	}
+
+	public override int OnRequestParse(JSONObject _json)
+	{
+		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (num)
+		{
+		case 0:
+			if ((bool)ArenaBattleManager.instance)
+			{
+				int num2 = ArenaBattleManager.instance.ParseDeck(GetJsonToString(_json, "blue_deck_info"), TeamType.TEAM_BLUE);
+				int num3 = ArenaBattleManager.instance.ParseDeck(GetJsonToString(_json, "red_deck_info"), TeamType.TEAM_RED);
+				// Team 0 skips the UI update here. The TEAM_NONE branch below handles that case,
+				// which the fixed char counts suggest is the observer view.
+				if (_teamType != 0)
+				{
+					ArenaBattleManager.instance.UpdateUI((ArenaRoomState)_roomState, _teamType, false);
+				}
+				// Fixed char counts are stored after the UI update. The observer start UI may read
+				// them.
+				ArenaObserverManager.BlueUserInfo.FixedCharCount = num2;
+				ArenaObserverManager.RedUserInfo.FixedCharCount = num3;
+				if (_teamType == TeamType.TEAM_NONE)
+				{
+					ArenaBattleManager.instance.SetObserverStartUI();
+				}
+				else if (_roomState + 1 == 8)
+				{
+					ArenaBattleManager.instance.OnBattleStart();
+				}
+			}
+			break;
+		case 1:
+			// On result 1 the detach type is recorded before OnEnemyGiveUp, so the handler can
+			// read it.
+			ArenaObserverManager.DetachInfoType = Convert.ToInt32(GetJsonToString(_json, "detach_info_type"));
+			if ((bool)ArenaBattleManager.instance)
+			{
+				ArenaBattleManager.instance.OnEnemyGiveUp();
+			}
+			return num;
+		default:
+			return num;
+		}
+		return RequestComplete(num);
+	}
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// NONE is 0, so a default-initialised value reads as not used.
+/// </summary>
+internal enum CheckUseType
+{
+    NONE,
+    USE
+}

@@ -1,0 +1,42 @@
+/// <summary>
+/// Byte-sized, so there can be at most 256 values. ET_END is 21; the ET_EX_ members that follow
+/// continue from 22, and inserting before ET_END shifts all of them.
+/// </summary>
+public enum ElementType : byte
+{
+    ET_NONE,
+    ET_CHAR,
+    ET_EQUIP,
+    ET_CASH,
+    ET_DUELSWORD,
+    ET_RANDOM_BOX,
+    ET_RESOURCES,
+    ET_GOLD,
+    ET_JEWELRY,
+    ET_ESCORTSTONE,
+    ET_ENERGY,
+    ET_MOVEMENT,
+    ET_MEDAL,
+    ET_HONORPOINT,
+    ET_ARENASWORD,
+    ET_EXP,
+    ET_COSTUME,
+    ET_NEWSTAR_DUELSWORD,
+    ET_MONSTER_HORN,
+    ET_SOUL_ITEM,
+    ET_FREE_SCOUT,
+    ET_END,
+    ET_EX_ARENA_TIER,
+    ET_EX_DUEL_TIER,
+    ET_EX_DEVIL_CASTLE_SCORE,
+    ET_EX_GUILD_EXP,
+    ET_EX_GUILD_BATTLE_POINT,
+    ET_EX_WORLD_BOSS_POINT,
+    ET_EX_NEW_STAR_DUEL_TIER,
+    ET_EX_REFUND_MOMENT,
+    ET_EX_REFUND_GROWTH_DAILYWIN,
+    ET_EX_HOTDEAL_PACKAGE,
+    ET_EX_ARENA_INVITE,
+    ET_EX_EQUIP_PARSING_INFO,
+    ET_EX_ACHIEVEMENT_SCORE
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Byte-sized; EIS_NORMAL is 0 and the default state.
+/// </summary>
+public enum EquipInvenState : byte
+{
+    EIS_NORMAL,
+    EIS_NEW
+}

@@ -1,0 +1,17 @@
+/// <summary>
+/// NONE is 0; MAX is 10, one past the last option.
+/// </summary>
+public enum EquipmentOptionType
+{
+    NONE,
+    EOT_SURPPORT,
+    EOT_ATTACK_FIX,
+    EOT_HEALTH_FIX,
+    EOT_ATTACK_RATE,
+    EOT_HEALTH_RATE,
+    EOT_CRITICAL_RATE,
+    EOT_CRITICALEFFECT_RATE,
+    EOT_DAMAGE_REDUCE,
+    EOT_DODGE_RATE,
+    MAX
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// ENPBS_RESERVE is 0 and the default state.
+/// </summary>
+public enum EscapeNewbiePackageButtonState
+{
+    ENPBS_RESERVE,
+    ENPBS_RESERVE_COMPLETE,
+    ENPBS_POSSIBLE_PURCHASE
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Connect is 0 and the default sort.
+/// </summary>
+public enum FriendSortType
+{
+    Connect,
+    Level,
+    DuelRating,
+    NewStarDuelRating
+}

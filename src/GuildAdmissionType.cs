@@ -1,0 +1,8 @@
+/// <summary>
+/// Freedom is 0 and the default admission.
+/// </summary>
+public enum GuildAdmissionType
+{
+    Freedom,
+    Acceptance
+}

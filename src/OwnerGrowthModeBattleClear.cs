@@ -1,0 +1,72 @@
+using System;
+
+/// <summary>
+/// Reports the outcome and turn count of a growth-dungeon battle and applies the rewards the server
+/// returns.
+/// </summary>
+public class OwnerGrowthModeBattleClear : WebRequestBasic
+{
+	private int _battleResult;
+
+	private int _battleTurn;
+
+	public OwnerGrowthModeBattleClear(int _result, int _turn, WebRequestBasic.RequestCompleteDelegate _onDelegate) : base("growthBattleClear", _onDelegate)
+	{
+		this._battleResult = _result;
+		this._battleTurn = _turn;
+		this._requestJson.AddField("battle_result", this._battleResult.ToString());
+		this._requestJson.AddField("turn_count", _turn.ToString());
+	}
+
+	public override int OnRequestParse(JSONObject _json)
+	{
+		int num = Convert.ToInt32(base.GetJsonToString(_json, "result"));
+		switch (num)
+		{
+		case 0:
+		{
+			int num3 = Convert.ToInt32(base.GetJsonToString(_json, "clear_gold"));
+			uint num4 = Convert.ToUInt32(base.GetJsonToString(_json, "clear_exp"));
+			// Gold and exp are added to the player's local totals and also recorded for the result
+			// screen.
+			UserDataManager.UserData.AddGoldByClient(num3);
+			UserDataManager.UserData.AddExpByClient(num4, false);
+			BattlePlayManager.ResultData.SetCurrency(num3, num4, 0, 0, 0);
+			// Item rewards arrive as child objects of the response; only children that have a
+			// "count" field are treated as items.
+			for (int i = 0; i < _json.Count; i++)
+			{
+				JSONObject jsonobject = _json[i];
+				if (jsonobject.GetField("count") != null)
+				{
+					RandomGoodsBasic randomGoodsBasic = new RandomGoodsBasic();
+					uint num5 = Convert.ToUInt32(base.GetJsonToString(jsonobject, "index"));
+					randomGoodsBasic._type = Convert.ToInt32(base.GetJsonToString(jsonobject, "type"));
+					randomGoodsBasic._code = Convert.ToInt32(base.GetJsonToString(jsonobject, "code"));
+					randomGoodsBasic._count = Convert.ToInt32(base.GetJsonToString(jsonobject, "count"));
+					UserDataManager.AddUserItemByClient(num5, randomGoodsBasic._type, randomGoodsBasic._code, randomGoodsBasic._count, false);
+					BattlePlayManager.ResultData.AddGoodsBasic(randomGoodsBasic);
+				}
+			}
+			// Result 1 means a blue-side win and 2 means a red-side win, so it counts as a win
+			// only when it matches the player's team.
+			if ((this._battleResult == 1 && BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_BLUE) || (this._battleResult == 2 && BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_RED))
+			{
+				// Only a win uses up a daily win allowance and records the clear turn for the
+				// enemy battle.
+				UserDataManager.DailyData.MinusGrowthModeWinLimitCount();
+				SpecialModeBattleBasic specialModeBattleBasic = BattlePlayManager.GetSpecialModeBattleBasic();
+				BackgroundBattleManager.Instance.SetClearTurnByBattleIndex(specialModeBattleBasic._enemyBattleIndex, this._battleTurn);
+			}
+			break;
+		}
+		case 1:
+			// Result 1 goes to the anti-cheat mismatch handlers, and RequestComplete still runs
+			// afterward.
+			WebServerModule.instance.ExceptionXigncodeNotMatch();
+			BrowndustPluginManager.Instance.OnNotMatch();
+			break;
+		}
+		return base.RequestComplete(num);
+	}
+}

@@ -1,0 +1,61 @@
+using System;
+using UnityEngine;
+
+using System.Runtime.Serialization.Formatters.Binary;
+using System.IO;
+
+namespace PacketUtil
+{
+    /// <summary>
+    /// Class Converter                         - 바이너리와 오브젝트 간의 형변환을 위한 클래스
+    /// </summary>        
+    public class Converter
+    {
+        /// <summary>
+        /// Object To ByteArray                - 패킷 안의 오브젝트를 바이너리로 변경
+        /// </summary>
+        /// <param name="_obj"></param>
+        /// <returns></returns>
+        public static byte[] ToByte(object _obj) // Object To ByteArray
+        {
+            MemoryStream ms = new MemoryStream();
+            BinaryFormatter bf = new BinaryFormatter();
+
+            try
+            {
+                bf.Serialize(ms, _obj);
+                return ms.ToArray();
+            }
+            catch (System.Runtime.Serialization.SerializationException err)
+            {
+                GameUtil.Log("ObjectToByteArray Exception : " + err.Message);
+                return null;
+            }
+            finally
+            {
+                ms.Close();
+            }
+        }
+
+        /// <summary>
+        /// ByteArray To Object                 - Buffer을 Object 형으로 변경
+        /// </summary>
+        /// <param name="_buffer"></param>
+        /// <returns></returns>
+        public static object ToObject(byte[] _buffer)
+        {
+            BinaryFormatter bf = new BinaryFormatter();
+            MemoryStream ms = new MemoryStream(_buffer);
+
+            try
+            {
+                return bf.Deserialize(ms);
+            }
+            catch (System.Runtime.Serialization.SerializationException err)
+            {
+                GameUtil.Log("ByteArrayToObject Exception : " + err.Message);
+                return null;
+            }
+        }
+    }
+}

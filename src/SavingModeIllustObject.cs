@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class SavingModeIllustObject : MonoBehaviour
+{
+	void Awake()
+	{
+	}
+}

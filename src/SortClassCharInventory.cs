@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// It has no members, so it holds no state and does nothing.
+/// </summary>
+public class SortClassCharInventory
+{
+}

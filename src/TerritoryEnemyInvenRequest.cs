@@ -1,0 +1,45 @@
+using System;
+
+public class TerritoryEnemyInvenRequest : WebRequestBasic
+{
+	public TerritoryEnemyInvenRequest(RequestCompleteDelegate _onDelegate)
+		: base("selectEnemyTerritoryInven", _onDelegate)
+	{
+	}
+
+	/// <summary>
+	/// On success the enemy's id and index become the current owner, then each child with
+	/// "object_index" is stored as lootable inventory.
+	/// </summary>
+	public override int OnRequestParse(JSONObject _json)
+	{
+		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (num)
+		{
+		case 0:
+		{
+			TerritorialManager.CurrentOwnerID = GetJsonToString(_json, "enemy_id");
+			TerritorialManager.CurrentOwnerIndex = Convert.ToUInt32(GetJsonToString(_json, "enemy_index"));
+			int i = 0;
+			for (int count = _json.Count; i < count; i++)
+			{
+				JSONObject jSONObject = _json[i];
+				if (jSONObject.GetField("object_index") != null)
+				{
+					TerritorialManager.SetLootingInven(Convert.ToInt32(GetJsonToString(jSONObject, "object_index")), Convert.ToInt32(GetJsonToString(jSONObject, "looted_count")), Convert.ToInt32(GetJsonToString(jSONObject, "complete_seconds")), Convert.ToByte(GetJsonToString(jSONObject, "state")), Convert.ToInt32(GetJsonToString(jSONObject, "boost_flag")));
+				}
+			}
+			break;
+		}
+		// Result 1 shows a message and returns without RequestComplete; other non-zero codes still
+		// complete.
+		case 1:
+			if ((bool)FindObjectManager.instance)
+			{
+				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1658), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
+			}
+			return num;
+		}
+		return RequestComplete(num);
+	}
+}

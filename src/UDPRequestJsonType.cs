@@ -1,0 +1,16 @@
+internal enum UDPRequestJsonType
+{
+	/// <summary>
+	/// Starts at 1 and counts up, so URJT_ARENA_OBSERVER is 10.
+	/// </summary>
+	URJT_ARENA_STATE = 1,
+	URJT_CHAT_PING,
+	URJT_CHAT,
+	URJT_ALARM,
+	URJT_RELAY,
+	URJT_GUILD,
+	URJT_CHANNEL_MOVE,
+	URJT_PARTY_RAID_ADVERTISE,
+	URJT_ARENA_EMOTICON,
+	URJT_ARENA_OBSERVER
+}
