@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class AnnounceRequest : WebRequestBasic
 {
-	public AnnounceRequest(RequestCompleteDelegate _onDelegate) : base("announce", _onDelegate)
+	public AnnounceRequest(RequestCompleteDelegate _onDelegate = null) : base("announce", _onDelegate)
 	{
 	}
 

@@ -32,7 +32,7 @@ public static class AppsflyerTrackingManager
 		GameUtil.Log("AF - InAppPurchase : TrimeRevenue : " + _basic.GetTrimeRevenue() + "/ Currency : " + _basic.GetStringCurrency());
 	}
 	
-	public static void OnTrackEvent(TrackingEventType _type, float _eventValue1, float _eventValue2)
+	public static void OnTrackEvent(TrackingEventType _type, float _eventValue1, float _eventValue2 = 0f)
 	{
 		if (_trackEventInfoTable == null)
 			Init();

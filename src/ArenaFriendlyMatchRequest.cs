@@ -9,7 +9,7 @@ public class ArenaFriendlyMatchRequest : WebRequestBasic
 	/// _flag is sent to the server and also kept as an ArenaMachingState, which decides whether
 	/// result 2 shows a message.
 	/// </summary>
-	public ArenaFriendlyMatchRequest(int _requestCount, int _flag, uint _targetOwnerIndex, GameObject _objectEventTrigger, RequestCompleteDelegate _onDelegate) : base("arenaFriendlyMatch", _onDelegate)
+	public ArenaFriendlyMatchRequest(int _requestCount, int _flag, uint _targetOwnerIndex, GameObject _objectEventTrigger, RequestCompleteDelegate _onDelegate = null) : base("arenaFriendlyMatch", _onDelegate)
 	{
 		_arenaMachingState = (ArenaMachingState)_flag;
 		this._objectEventTrigger = _objectEventTrigger;

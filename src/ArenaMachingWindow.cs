@@ -208,7 +208,7 @@ public class ArenaMachingWindow : MonoBehaviour
 		
 		int mapIdx = BattlePlayManager.GetBackgroundMapIndex();
 		string mapPath = BackgroundMapData.GetUiMapPath(mapIdx);
-		LoadingManager.LoadLevelAsync(GroupSceneManager.SceneType.BATTLE, mapPath);
+		LoadingManager.LoadLevelAsync(LevelType.LT_BATTLE_VIEW, mapPath);
 	}
 	
 	private void OnCompleteCancelMaching()

@@ -7,6 +7,35 @@ using System.Collections.Generic;
 //-------------------------------------------------------------------------------
 public static class ArenaManager
 {
+	static List<ArenaRankingDataBasic> _arenaTopRankingList = new List<ArenaRankingDataBasic>();
+
+	static ArenaBattleMode _matchBattleVSMode;
+	static ArenaAIModeType _matchAIModeType;
+	static List<SimpleBattleData> _matchAIDeckList = null;
+	static int _matchAICode = 0;
+	static int _matchAISeed = 0;
+
+	public static List<ArenaRankingDataBasic> GetArenaTopRankingList()
+	{
+		return _arenaTopRankingList;
+	}
+
+	public static void SetMatchBattleVSMode(ArenaBattleMode _mode)
+	{
+		_matchBattleVSMode = _mode;
+	}
+
+	/// <summary>
+	/// The AI opponent of the next arena battle: its mode, deck, code and random seed.
+	/// </summary>
+	public static void SetArenaAIMatchData(ArenaAIModeType _modeType, List<SimpleBattleData> _deckList, int _aiCode, int _seed)
+	{
+		_matchAIModeType = _modeType;
+		_matchAIDeckList = _deckList;
+		_matchAICode = _aiCode;
+		_matchAISeed = _seed;
+	}
+
 	
 	static int _arenaTopRating              = 0;
     static int _arenaRating                 = 0;

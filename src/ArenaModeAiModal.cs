@@ -52,7 +52,7 @@ public class ArenaModeAiModal : MonoBehaviour
 		ArenaManager.SetArenaAIMatchData(ArenaAIModeType.AAMT_PVE_AI, _data.GetSimpleDeckData(), _basic._code, _basic.GetCreateSeed(ArenaAIModeType.AAMT_PVE_AI) ); 		 //ai전적 정보
 		
 		//=====================================================
-		SimpleBattleData _leaderData = null;
+		SimpleBattleData _leaderData = default;
 		CharBasic _leaderCharBasic;
 		
 		//=====================================================

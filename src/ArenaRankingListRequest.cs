@@ -53,14 +53,14 @@ public class ArenaRankingListRequest : WebRequestBasic
                     }
                 }
 
-                ModeTopRankingManager.AddModeSeasonList((uint)TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT, seasonList);
+                ModeTopRankingManager.AddModeSeasonList((int)TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT, seasonList);
 
                 JSONObject beforeTopRank    = _json.GetField("before_top_rank");
                 // Last season's winner is recorded only when the entry actually carries an
                 // owner_index; a bare or empty object is ignored.
                 if( beforeTopRank != null && beforeTopRank.GetField("owner_index") != null )
                 {
-                    ModeTopRankingManager.InsertModeTopRankingBeforInfo((uint)TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT,
+                    ModeTopRankingManager.InsertModeTopRankingBeforInfo((int)TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT,
                         currSeason, new ModeTopRankingBasic(TopRankingUIType.TRUT_SEASON_RANKING, 
                         TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT, TopRankingStateType.TRST_BEFORE,
                         System.Convert.ToUInt32(GetJsonToString(beforeTopRank, "owner_index")),
@@ -96,7 +96,7 @@ public class ArenaRankingListRequest : WebRequestBasic
                         if (UserDataManager.UserData.GetUserIndex() == ownerIndex)
                             ArenaManager.SetArenaRank(userRank);
 
-                        ModeTopRankingManager.AddModeTopRanking((uint)TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT,
+                        ModeTopRankingManager.AddModeTopRanking((int)TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT,
                         currSeason, new ModeTopRankingBasic(TopRankingUIType.TRUT_SEASON_RANKING,
                         TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT, TopRankingStateType.TRST_CURRENT, ownerIndex,0,0,userRank,
                         GetJsonToString(arraySingle, "user_id"), string.Empty,

@@ -23,7 +23,7 @@ public class ArenaRankingTopListRequest : WebRequestBasic
                 {
                     // The old top list is cleared before parsing, so a reply with no valid rows
                     // leaves it empty rather than stale.
-                    ModeTopRankingManager.Clear1sdTargetModeInfo((uint)TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT);
+                    ModeTopRankingManager.Clear1sdTargetModeInfo((int)TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT);
                     List<ModeTopRankingBasic> List1st = new List<ModeTopRankingBasic>();
                     int userRank = 0;
                     int curRank = 0;
@@ -61,7 +61,7 @@ public class ArenaRankingTopListRequest : WebRequestBasic
                                                                0));
                     }
 
-                    ModeTopRankingManager.AddModeTop1stRanking((uint)TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT, List1st);
+                    ModeTopRankingManager.AddModeTop1stRanking((int)TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT, List1st);
                 }
                 break;
             default:

@@ -92,7 +92,7 @@ public class ArenaUsableCharContain : MonoBehaviour
 		// computed above.
 		this._usableCharList.Sort(delegate(CharInvenBasic x, CharInvenBasic y)
 		{
-			int sortTotalScore = y.GetSortTotalScore();
+			long sortTotalScore = y.GetSortTotalScore();
 			return sortTotalScore.CompareTo(x.GetSortTotalScore());
 		});
 		for (int j = 0; j < this._usableCharIconList.Count; j++)

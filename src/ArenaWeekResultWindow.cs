@@ -214,7 +214,7 @@ public class ArenaWeekResultWindow : MonoBehaviour
 				_flashText	= _flashText.Replace("#", _basic._count.ToString());
 				_viewer = GetViewer((int)ElementType.ET_CHAR);
 				_viewer.SetActive(true);
-				_viewer.SendMessage("SetViewerType", GameUtil.ParseInt( (int)CharacterViewer.Type.NONE_ACTION ));
+				_viewer.SendMessage("SetViewerType", GameUtil.ParseInt( (int)CharViewerType.CVT_JUST_DISPLAY_CHAR ));
 				_viewer.SendMessage( "SetOtherCharBasic", _charBasic );
 			}
 			break;

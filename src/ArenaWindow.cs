@@ -74,7 +74,7 @@ public class ArenaWindow : MonoBehaviour
 		}
 		
 		_objectFriendlyMatchListWindow.SetActive( true );
-		_objectFriendlyMatchListWindow.SendMessage( "SelectTabIndex", GameUtil.ParseInt( (int)FriendlyMatchListWindow.TabIndex.REQUEST ) );
+		_objectFriendlyMatchListWindow.SendMessage( "SelectTabIndex", GameUtil.ParseInt( 0 ) );
 	}
 	
 	void OnEnable()

@@ -96,7 +96,7 @@ public class AttendanceChekWindow : PackageWindowBase
 		{
 			_isRewardEvent = true;
 			_isOpenNewbieAttendance = true;
-			BackButtonManager.BackButtonBlock(block: true);
+			BackButtonManager.BackButtonBlock(true);
 		}
 		else
 		{
@@ -113,7 +113,7 @@ public class AttendanceChekWindow : PackageWindowBase
 			FindObjectManager.instance.SetViewer(_viewerInfo);
 		}
 		// This releases the back-button block taken in OnAttendanceWindow.
-		BackButtonManager.BackButtonBlock(block: false);
+		BackButtonManager.BackButtonBlock(false);
 	}
 
 	private IEnumerator CheckLoadingComplete(AttendanceEvent _openEvent)

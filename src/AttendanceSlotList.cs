@@ -91,7 +91,7 @@ public class AttendanceSlotList : MonoBehaviour
 		int itemArray = GetItemArray(_setBasic.GetAttendanceCount());
 		// Assumes the reward table has an entry for this week and slot. A missing key throws.
 		AttendanceRewardBasic attendanceRewardBasic = _dicAttendanceRewardBasicList[currentAttendanceRound][itemArray];
-		SelectItem(new ViewerCardInfo(attendanceRewardBasic._itemType, attendanceRewardBasic._itemCode, attendanceRewardBasic._itemCount, 0u, 0u, null, base.gameObject, "OnCompleteClose", _isNewItem: true));
+		SelectItem(new ViewerCardInfo(attendanceRewardBasic._itemType, attendanceRewardBasic._itemCode, attendanceRewardBasic._itemCount, 0u, 0u, null, base.gameObject, "OnCompleteClose", true));
 	}
 
 	private void OnCompleteClose()

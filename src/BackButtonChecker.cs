@@ -154,7 +154,7 @@ public class BackButtonChecker : MonoBehaviour
 		if ( objectLoadingCircle != null && objectLoadingCircle.activeSelf == true )
 			return true;
 		
-		if ( BlackScene.instance != null && BlackScene.instance.GetCurrentState() != BlackScene.FadeState.FS_NONE )
+		if ( BlackScene.instance != null && BlackScene.instance.GetCurrentState() != BlackSceneState.NONE )
 			return true;
 		
 		// 배틀 도중 RepeatInput 되는중에 들어왔다면

@@ -12,7 +12,7 @@ public class FriendCharItemData
 	uint _friendIndex = 0;
 	long _useSeconds = 0;
 	string _userID = string.Empty;
-	SimpleBattleData _leaderChar = null;
+	SimpleBattleData _leaderChar = default;
 	ulong _sortValue = 0;
 
 	public FriendCharItemData(ulong _friendInvenIndex, uint _friendIndex, string _id, SimpleBattleData _leader, long _useSeconds, int _star)

@@ -1956,7 +1956,7 @@ public class BattleReadyExtendWindow : MonoBehaviour
 
 	void LoadLobbyScene()
 	{
-		LoadingManager.LoadLevelAsync(LoadingManager.SceneType.LobbyScene);
+		LoadingManager.LoadLevelAsync(LevelType.LT_LOBBY);
 	}
 
 	void UpdateSetEffectList(TeamType _teamType)

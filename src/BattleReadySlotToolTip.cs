@@ -368,7 +368,7 @@ public class BattleReadySlotToolTip : MonoBehaviour
 		if(null == skillBuffInfoBasic)	return;
 		
 		// 캐릭터의 스킬레벨을 구한다
-		uint 			skillLevel = _battleCharData.GetTotalSkillLevel();
+		int 			skillLevel = _battleCharData.GetTotalSkillLevel();
 		
 		// 스킬레벨에 대한 스킬버프정보가 있는지를 확인한다
 		_extendBasicList = skillBuffInfoBasic.GetSkillLevelInfo(skillLevel);

@@ -85,7 +85,7 @@ public class BattleResultData
 	/// Stores the currency first because the campaign branch reads _resultCharExp through
 	/// GetCharExp.
 	/// </summary>
-	public void SetCurrency(int _gold, uint _userExp, int _charExp, int _honer, int _jewelry = 0)
+	public void SetCurrency(int _gold, uint _userExp, int _charExp, int _honer = 0, int _jewelry = 0)
 	{
 		_resultUserExp			= _userExp;
 		_resultCharExp			= _charExp;

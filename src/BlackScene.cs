@@ -131,7 +131,7 @@ public class BlackScene : MonoBehaviour
 		this._blackSceneState = BlackSceneState.BSS_FADE_IN;
 		yield break;
 	}
-	public void SetFadeOut(BlackScene.FadeCompleteDelegate _onDelegate, float _delaySec)
+	public void SetFadeOut(BlackScene.FadeCompleteDelegate _onDelegate, float _delaySec = 0.3f)
 	{
 		if (this._blackSceneState == BlackSceneState.BSS_FADE_IN || this._blackSceneState == BlackSceneState.BSS_FADE_IN_ING || this._blackSceneState == BlackSceneState.BSS_FADE_IN_CALLFUN)
 		{

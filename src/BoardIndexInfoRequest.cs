@@ -8,7 +8,7 @@ public class BoardIndexInfoRequest : WebRequestBasic
 {
     private int _mainCode = 0;
 
-    public BoardIndexInfoRequest(int _mainCode, uint _subCode, RequestCompleteDelegate _onDelegate) : base("selectBoardIndexInfo", _onDelegate)
+    public BoardIndexInfoRequest(int _mainCode, uint _subCode, RequestCompleteDelegate _onDelegate = null) : base("selectBoardIndexInfo", _onDelegate)
     {
         this._mainCode = _mainCode;
 

@@ -89,7 +89,7 @@ public class BoardWriteRequest : WebRequestBasic
 
                     GameUtil.Log("BoardWriteRequest : board_" + _boardWriteData.GetMainCode().ToString() + "_" + _boardWriteData.GetSubCode().ToString() + " : " + nBoardIndex + "-" + _content);
 
-                    MissionManager.CompleteMission(MissionData.MissionMainType.MainType_Etc, 0);
+                    MissionManager.CompleteMission(MissionMainType.MainType_Etc, 0);
                     break;
                 }
             // Writing on another user's guestbook is refused; a message box is shown, then the

@@ -111,7 +111,7 @@ public class BonusExpToolTipItem : MonoBehaviour {
 	
 	private void SetWeekBoostExpItem()
 	{
-		List<MissionDataBasic> missionList = MissionData.GetMissionBasicListByTerm((int)MissionData.MissionTermType.WEEK);
+		List<MissionDataBasic> missionList = MissionData.GetMissionBasicListByTerm((int)MissionTermType.WEEK);
 		if(missionList == null)
 		{
 			return;
@@ -128,7 +128,7 @@ public class BonusExpToolTipItem : MonoBehaviour {
 		// 주차별 부스트 미션 한개만 있는 상태, 향후 필요한 일이 생기면 클라이언트만 수정해주면 됨
 		MissionDataBasic boostMission = missionList.Find(
 			delegate(MissionDataBasic r) {
-				return (r._happenDay == WeekBoostData.CrrentWeek && r._successCondition == (int)MissionData.MissionSuccessConditionType.SUCCESS_WEEK_BOOST_MISSION);
+				return (r._happenDay == WeekBoostData.CrrentWeek && r._successCondition == (int)SuccessConditionType.SUCCESS_WEEK_BOOST_MISSION);
 			}
 		);
 		

@@ -101,7 +101,7 @@ public class CampaignStageStarter : MonoBehaviour
         // during it.
         if (UserCampaignManager.IsLargeTalkClear(_battleBasic._seasonType, _storyBasic._startTalkStartCode) == false)
         {
-            UserCampaignManager.AddLargeTalkClear(_battleBasic._seasonType, _storyBasic._startTalkStartCode);
+            UserCampaignManager.AddLargeTalkClear(_battleBasic._seasonType, _storyBasic._startTalkStartCode, true);
 
             BlackScene.instance.SetFadeIn(OnCompleteFadeIn);
             return;

@@ -71,10 +71,10 @@ public class ChannelManager : MonoBehaviour
 	private long			_channelChatSendBlockTicks = 0;
 	private long			_requestPacketTicks = 0;
 
-	private AlreadyChatCheck _alreadyGuildChatCheck = null;
-	private AlreadyChatCheck _alreadyNormalChatCheck = null;
-	private AlreadyChatCheck _alreadyAlarmChatCheck = null;
-	private AlreadyChatCheck _alreadyRelayChatCheck = null;
+	private AlreadyChatCheck _alreadyGuildChatCheck = default;
+	private AlreadyChatCheck _alreadyNormalChatCheck = default;
+	private AlreadyChatCheck _alreadyAlarmChatCheck = default;
+	private AlreadyChatCheck _alreadyRelayChatCheck = default;
 
 	private List<ChannelChatItem> _channelNormalChatList = new List<ChannelChatItem>();
 	private List<ChannelChatItem> _channelGuildChatList = new List<ChannelChatItem>();

@@ -286,7 +286,7 @@ public class CharCombinationInventory : MonoBehaviour
             // If no inventory entry is found for the index, this check is skipped and the index is
             // still added as picked. Otherwise a blocked character shows its reason and is not
             // added.
-            if (charInvenByIndex != null && !IsUseAbleItem(charInvenByIndex, msg: true))
+            if (charInvenByIndex != null && !IsUseAbleItem(charInvenByIndex, true))
             {
                 return;
             }

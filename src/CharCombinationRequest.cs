@@ -60,7 +60,7 @@ public class CharCombinationRequest : WebRequestBasic
                     int code = Convert.ToInt32(GetJsonToString(_json, "code"));
 					// The combined character is added locally as a new, level 1 card using the
 					// index and code from the reply.
-					CharInvenBasic invenBasic = new CharInvenBasic(baseInvenIndex, code, (short)1, 0, 0, 0, 0, (byte)CharInvenManager.InvenStateType.IST_NEW_GET, 0, 0, 0, 0, 0);
+					CharInvenBasic invenBasic = new CharInvenBasic(baseInvenIndex, code, (short)1, 0, 0, 0, 0, (byte)CharInvenState.CIS_NEW, 0, 0, 0, 0, 0);
 					CharInvenManager.InsertInven(invenBasic, true);
 					_thisObj.SendMessage("CombinationResultInvenIndex", (object)baseInvenIndex);
 
@@ -81,7 +81,7 @@ public class CharCombinationRequest : WebRequestBasic
                         ItemInvenManager.AddInvenByClient(basic._materialResourceCode, 1, -basic._materialResourceNumber);
                     }
 
-                    MissionManager.CompleteMission(MissionData.MissionMainType.MainType_Combination, 0);
+                    MissionManager.CompleteMission(MissionMainType.MainType_Combination, 0);
                 }
                 break;
             // Both errors hand the result to the owner and skip the completion delegate.

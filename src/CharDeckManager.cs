@@ -363,7 +363,7 @@ public static class CharDeckManager
 	/// Writes the main deck in the comma layout that LoadPlayerPrefs reads back. Empty slots are
 	/// written as index 0, so the number of slots is kept.
 	/// </summary>
-	public static void SaveCurrentDeckPlayerPrefs(bool _issueUpdate)
+	public static void SaveCurrentDeckPlayerPrefs(bool _issueUpdate = false)
 	{
 		string text = ",";
 		string text2 = string.Empty;

@@ -550,7 +550,7 @@ public class CharEvolutionContain : MonoBehaviour
         {
             _objectGrowEffectWindow.SetActive(true);
             _objectGrowEffectWindow.SendMessage("SetEventTrigger", this.gameObject);
-            _objectGrowEffectWindow.SendMessage("SetGrowEffectWindow", new GrowEffectWindowData((int)_containType, invenbase.GetCode()));
+            _objectGrowEffectWindow.SendMessage("SetGrowEffectWindow", new GrowEffectWindowData((int)_containType, invenbase.GetCode(), 0f, 0f, 0f, 0f));
         }
         else
             GameUtil.Log("CharEvolutionContain ProcessEvolutionEvent CharInvenBasic is null");

@@ -1,6 +1,22 @@
 using System;
 
 public class CharGrowthUpRequestData {
+	/// <summary>
+	/// Growth request types, as GrowthWindowType: a unit upgrade is an evolution.
+	/// </summary>
+	public enum UpgradeType
+	{
+		ULT_UNIT = (int)GrowthWindowType.GWT_EVOLUTION
+	}
+
+	/// <summary>
+	/// Selected card index: DEFAULT, 0, is no card.
+	/// </summary>
+	public enum SCI : uint
+	{
+		DEFAULT = 0
+	}
+
 	private const int MAX_LEVELUP_STUFF = 10;	//현재 한번에 할수 있는 레벨업 재료
 
 	//우선 <<<<

@@ -108,7 +108,7 @@ public class CharBasic : ElementParent
 	/// The design is looked up on first access and cached; a null result is looked up again on the
 	/// next access.
 	/// </summary>
-	private CharDesignBasic Design
+	public CharDesignBasic Design
 	{
 		get
 		{
@@ -147,7 +147,7 @@ public class CharBasic : ElementParent
 	/// Uses the costume's design when the costume maps to a different design code. A costume code
 	/// that maps to 0, or to this character's own design, falls back to the cached default design.
 	/// </summary>
-	public CharDesignBasic GetCharDesignBasic(int _costumeCode)
+	public CharDesignBasic GetCharDesignBasic(int _costumeCode = 0)
 	{
 		int charDesignCodeByCostumeCode = CostumeData.GetCharDesignCodeByCostumeCode(_costumeCode);
 		if (charDesignCodeByCostumeCode != 0)

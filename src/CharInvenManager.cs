@@ -4,6 +4,16 @@ using UnityEngine;
 
 public static class CharInvenManager
 {
+    /// <summary>
+    /// Growth request types past those of the global GrowthWindowType, which ends with
+    /// GWT_ABILITY_TICKET at 14.
+    /// </summary>
+    public enum GrowthWindowType
+    {
+        GWT_MAX_UPGRADE = 15,
+        GWT_ETERNITY_UPGRADE
+    }
+
     private static uint _lastInsertCharIndex = 0;
     private static int _newInvenCount = 0;
     private static int _newInvenCountByBattle = 0;
@@ -1135,7 +1145,7 @@ public static class CharInvenManager
     /// The result is a shared list that later calls overwrite. RemoveInvenByClient also removes
     /// from it.
     /// </summary>
-    public static List<CharInvenBasic> CharItemListSortByType(SortInfoData _data, CharBasic _targetCharBasic)
+    public static List<CharInvenBasic> CharItemListSortByType(SortInfoData _data, CharBasic _targetCharBasic = null)
     {
         _charInvenSortList.Clear();
 

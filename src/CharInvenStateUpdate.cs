@@ -5,7 +5,7 @@ public class CharInvenStateUpdate : WebRequestBasic
     /// <summary>
     /// Sets the state byte of one character card.
     /// </summary>
-    public CharInvenStateUpdate(UInt32 _invenIndex, byte _invenState, RequestCompleteDelegate _onDelegate)
+    public CharInvenStateUpdate(UInt32 _invenIndex, byte _invenState, RequestCompleteDelegate _onDelegate = null)
         : base("updateCharInvenState", _onDelegate)
     {
         _requestJson.AddField("inven_index", _invenIndex.ToString());

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using GameEnum;
 
 /// <summary>
 /// Inventory screen for characters: switches between normal, sell, lock and favorite modes and

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameEnum;
 
 /// <summary>
 /// Collection book panel: sorts the dictionary grid by filter type and opens viewer, reward and

@@ -9,5 +9,10 @@ public enum CharSkillBuffUpgradeDataType
     CSBUDT_UPGRADE_EXTEND,
     CSBUDT_NEW,
     CSBUDT_LOCK,
-    CSBUDT_NEW_UPGRADE
+    CSBUDT_NEW_UPGRADE,
+    None = CSBUDT_NONE,
+    AttackUpBuffUp = CSBUDT_UPGRADE,
+    BuffChange = CSBUDT_UPGRADE_EXTEND,
+    BuffDiscover = CSBUDT_NEW,
+    BuffDiscoverOpenSlot = CSBUDT_NEW_UPGRADE
 }

@@ -7,5 +7,6 @@ public enum CharType : byte
     CT_DEFENSE,
     CT_MAGIC,
     CT_RECOVERY,
-    CT_MAX
+    CT_MAX,
+    CT_BOSS
 }

@@ -34,7 +34,7 @@ public class ChannelChatItem
     int _chatAlarmType = -1;
 
     public ChannelChatItem(int _index, ChannelChatItemType _type, uint _userIndex, string _id,
-                            string _text, int _linkItemType, string _linkItemData)
+                            string _text, int _linkItemType = 0, string _linkItemData = "")
     {
         _chatIndex = _index;
         this._type = _type;

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
-using BravoVel;
 
 /// <summary>
 /// One cell of the costume grid; the list drives it by SendMessage, so its private methods are

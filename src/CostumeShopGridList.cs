@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using BravoVel;
 
 /// <summary>
 /// Drives an NGUI UIWrapContent that recycles row objects; each row holds _itemInMaxItem cells, and

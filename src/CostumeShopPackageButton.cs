@@ -1,5 +1,4 @@
 using UnityEngine;
-using BravoVel;
 
 /// <summary>
 /// Package button label showing a purchase count.

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Text;
 using UnityEngine;
-using BravoVel;
 
 /// <summary>
 /// Preview panel of the selected costume, with artwork or battle image and the buy, package or use

@@ -15,7 +15,7 @@ public class CostumeShopWindow : MonoBehaviour {
 	public Transform _transformCurrencyParent;
 	public GameObject _objectWindowTitle;
 	public System.Collections.Generic.List<GameObject> _objectButtonList;
-	private CostumeWindowData _windowData = null;
+	private CostumeWindowData _windowData = default;
 	private GameObject _currencyIcon;
 	private GameObject _currencyCostumeTicket;
 	private int _sortType;

@@ -4,5 +4,6 @@
 public enum CostumeWindowOpenType
 {
     CWOP_CHARWINDOW,
-    CWOP_SHOPWINDOW
+    CWOP_SHOPWINDOW,
+    CWOP_INVENWINDOW
 }

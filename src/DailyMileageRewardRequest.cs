@@ -4,7 +4,7 @@ public class DailyMileageRewardRequest : WebRequestBasic
 {
 	private UnityEngine.GameObject _objectMissionWindow;
 
-	public DailyMileageRewardRequest(UnityEngine.GameObject _ownerWindow, RequestCompleteDelegate _onDelegate)
+	public DailyMileageRewardRequest(UnityEngine.GameObject _ownerWindow, RequestCompleteDelegate _onDelegate = null)
 		: base("missionMileageReward", _onDelegate)
 	{
 		_objectMissionWindow = _ownerWindow;

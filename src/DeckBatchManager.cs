@@ -2,14 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-public enum DeckBatchType
-{
-	DBT_DUEL,
-	DBT_TERRITORY,
-	DBT_GUILDWAR,
-	DBT_NEWSTAR_DUEL,
-};
-
 [System.Serializable]
 public class DeckBatchCamMoveData
 {

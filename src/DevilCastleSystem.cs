@@ -162,7 +162,7 @@ public class DevilCastleModeBattleStarter : MonoBehaviour
     
     private void LoadBattleViewScene()
     {
-        LoadingManager.LoadLevelAsync((int)eScene.gameBattle, BackgroundMapData.GetUiMapPath(BattlePlayManager.GetBackgroundMapIndex()));
+        LoadingManager.LoadLevelAsync(LevelType.LT_BATTLE_VIEW, BackgroundMapData.GetUiMapPath(BattlePlayManager.GetBackgroundMapIndex()));
     }
 }
 #endregion

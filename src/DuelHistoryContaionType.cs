@@ -4,5 +4,7 @@
 public enum DuelHistoryContaionType
 {
     DHCT_DEF_HISTORY,
-    DHCT_ATT_HISTORY
+    DHCT_ATT_HISTORY,
+    DHCT_BATTLE,
+    DEFENCE_MY_TEAM = DHCT_DEF_HISTORY
 }

@@ -708,7 +708,7 @@ public class DuelModeWindow : MonoBehaviour
 
             _objectDeckBatchManager.SendMessage("StartDeckChangeCheckProcess");
             _objectDeckBatchManager.SendMessage("SendFunctionExtendDeckBatchWindow", "SetBattleReadyStart");
-            _objectDeckBatchManager.SendMessage("SetDeckBatchType", (int)DeckBatchType.DBT_ONLY_DECK_FIRST);
+            _objectDeckBatchManager.SendMessage("SetDeckBatchType", (int)DeckBatchType.DBT_DUEL);
 
             GameUtil.PlayAudio(SoundType.ST_BGM, SoundExtendData.Data._modeDuelDeckSetting);
         }

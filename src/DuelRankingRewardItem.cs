@@ -184,7 +184,7 @@ private GameObject CreateIcon(RandomGoodsBasic _goods) {
 		case ElementType.ET_SOUL_ITEM: {
 			SoulItemExtendsData _itemExtendData = new SoulItemExtendsData(_goods._code);
 
-			if (_itemExtendData != null && _itemExtendData.GetBasic() != null) {
+			if (_itemExtendData.GetBasic() != null) {
 				_object = GetIcon(19);
 				_object.SetActive(true);
 				_object.SendMessage("SetSoulItemExtendData", _itemExtendData);

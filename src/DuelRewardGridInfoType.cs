@@ -4,5 +4,6 @@
 public enum DuelRewardGridInfoType
 {
     DRGIT_WEEK,
-    DRGIT_BATTLE
+    DRGIT_BATTLE,
+    WeeklyRewardList = DRGIT_WEEK
 }

@@ -133,7 +133,7 @@ public static class ElementResourceData
         return "none";
     }
 
-	public static string GetElementResourceIconPath(int _eType, int _code)
+	public static string GetElementResourceIconPath(int _eType, int _code = 0)
 	{
 		string imageIconPath = string.Empty;
 

@@ -82,7 +82,7 @@ public class EquipEnchantWindow : MonoBehaviour {
 		EnchantGrowthBasic _enchantGrowthBasic = null;
 		// The inventory and character lookups are used without a null check.
 		if(_viewerCardInfo.GetCount() == 0){
-			_index = _viewerCardInfo.GetEquipInvenIndex();
+			_index = _viewerCardInfo.GetOtherInvenIndex();
 			EquipInvenBasic _equipInvenBasic = EquipInvenManager.GetEquipInvenByIndex(_index);
 			_equipmentBasic = _equipInvenBasic.GetBasic();
 			_extendsCode = _equipInvenBasic.GetExtendsCode();
@@ -214,11 +214,11 @@ public class EquipEnchantWindow : MonoBehaviour {
 	void OnEnchantAnimEvent(){
 		int _extendsCode = 0;
 		if(_viewerCardInfo.GetCount() == 0){
-			EquipInvenBasic _equipInvenBasic = EquipInvenManager.GetEquipInvenByIndex(_viewerCardInfo.GetEquipInvenIndex());			
+			EquipInvenBasic _equipInvenBasic = EquipInvenManager.GetEquipInvenByIndex(_viewerCardInfo.GetOtherInvenIndex());			
 			if(_equipInvenBasic == null){
-				GameUtil.Log("_equipInvenBasic null : " + _viewerCardInfo.GetEquipInvenIndex());
+				GameUtil.Log("_equipInvenBasic null : " + _viewerCardInfo.GetOtherInvenIndex());
 			}else if(_equipInvenBasic.GetBasic() == null){
-				GameUtil.Log("_equipmentBasic null : " + _viewerCardInfo.GetEquipInvenIndex());
+				GameUtil.Log("_equipmentBasic null : " + _viewerCardInfo.GetOtherInvenIndex());
 			}else{
 				_extendsCode = _equipInvenBasic.GetExtendsCode();
 			}

@@ -1,4 +1,3 @@
-using Bribevel.SOD.SharedData.Basic;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -191,7 +190,7 @@ public static class EquipInvenManager
 	/// Missions are credited only for items that arrive in state 1, so restoring existing items in
 	/// another state does not count them again.
 	/// </summary>
-	public static EquipInvenBasic InsertInven(EquipInvenBasic _basic, bool _save)
+	public static EquipInvenBasic InsertInven(EquipInvenBasic _basic, bool _save = true)
 	{
 		EquipInvenManager._equipInven.Add(_basic);
 		if (_basic.GetState() == 1)

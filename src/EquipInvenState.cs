@@ -4,5 +4,7 @@
 public enum EquipInvenState : byte
 {
     EIS_NORMAL,
-    EIS_NEW
+    EIS_NEW,
+    EQUIP,
+    NORMAL = EIS_NORMAL
 }

@@ -22,7 +22,7 @@ public class EquipSmeltingRepeatData {
 
 	public bool _isUseRepeat;
 
-	public EquipSmeltingRepeatData(int _count, int _goldCost, int _needCode, int _needCost )
+	public EquipSmeltingRepeatData(int _count = 0, int _goldCost = 0, int _needCode = 0, int _needCost = 0 )
 	{
 		_repeatCount = _count;
 		_resourceCode = _needCode;

@@ -4,6 +4,7 @@
 /// </summary>
 public enum EquipType
 {
+    ET_NONE = 0,
     ET_ATTCK = 10,
     ET_ATTCK_ATTCK,
     ET_ATTCK_HEALTH,

@@ -4,5 +4,6 @@
 public enum EquipmentGrowWindowType
 {
     SIGWT_GROWTH_UP,
-    NONE_MAX
+    NONE_MAX,
+    EGWT_GROW = SIGWT_GROWTH_UP
 }

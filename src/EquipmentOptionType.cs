@@ -13,5 +13,7 @@ public enum EquipmentOptionType
     EOT_CRITICALEFFECT_RATE,
     EOT_DAMAGE_REDUCE,
     EOT_DODGE_RATE,
-    MAX
+    MAX,
+    EOT_NONE = NONE,
+    ECT_MASTER_TOOL_CLOSE_SUB_OPTION
 }

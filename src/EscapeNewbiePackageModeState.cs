@@ -5,5 +5,7 @@ public enum EscapeNewbiePackageModeState
 {
     ENPMS_RESERVE,
     ENPMS_SELL_RESERVE,
-    ENPMS_SELL_DONTRESERVE
+    ENPMS_SELL_DONTRESERVE,
+    ENPMS_TIME_LIMIT_1,
+    ENPMS_TIME_LIMIT_2
 }

@@ -6,5 +6,6 @@ public enum EscortBattleZoneType
     EBZT_START,
     EBZT_BATTLE,
     EBZT_SAFETY,
-    EBZT_END
+    EBZT_END,
+    ESCORT_ZONE_BATTLEPOINT = EBZT_BATTLE
 }

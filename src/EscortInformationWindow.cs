@@ -1,5 +1,3 @@
-using Framework;
-using GameData;
 using UnityEngine;
 
 /// <summary>

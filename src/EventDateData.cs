@@ -101,7 +101,7 @@ public class EventDateData
 	/// Live means the start has been reached and the end is still ahead. The flag chooses whether
 	/// the method reports "live" or "not live".
 	/// </summary>
-	public bool CheckEvent(bool _isLiveCheck)
+	public bool CheckEvent(bool _isLiveCheck = true)
 	{
 		int num = (int)((DateTime.Now.Ticks - this._eventDateDataTicks) / 10000000L);
 		if (this._startSeconds - num <= 0 && this._endSeconds - num > 0)

@@ -7,6 +7,19 @@ using UnityEngine;
 /// </summary>
 public static class EventDateManager
 {
+	/// <summary>
+	/// Event type numbers of EventDateData.GetEventType; 2 is the event dungeon.
+	/// </summary>
+	public static class EventType
+	{
+		public const int ET_SPECIAL_MODE = (int)EventDateType.EDT_DUNGEON;
+	}
+
+	public static class eEVENT_TYPE_TIME
+	{
+		public const int EET_DUNGEON = (int)EventDateType.EDT_DUNGEON;
+	}
+
 	private static List<EventDateData> _eventDateDataList = new List<EventDateData>();
 
 	private static List<EventDateData> _deleteList = new List<EventDateData>();
@@ -276,7 +289,7 @@ public static class EventDateManager
         return result;
     }
 
-	public static int GetEventCountByEventType(int _type, int _dataType)
+	public static int GetEventCountByEventType(int _type, int _dataType = -1)
 	{
 		int num = 0;
 		int i = 0;

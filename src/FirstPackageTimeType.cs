@@ -4,5 +4,8 @@
 public enum FirstPackageTimeType
 {
     FPTT_NORMAL,
-    FPTT_WARNING
+    FPTT_WARNING,
+    NORMAL = FPTT_NORMAL,
+    WARNING = FPTT_WARNING,
+    FPTT_DEFAULT = FPTT_NORMAL
 }

@@ -1,4 +1,3 @@
-using Bribevel.SOD.SharedData.Basic;
 using System;
 
 /// <summary>

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class FriendInvenRequest : WebRequestBasic
 {
-	public FriendInvenRequest(RequestCompleteDelegate _onDelegate)
+	public FriendInvenRequest(RequestCompleteDelegate _onDelegate = null)
 		: base("selectFriendList", _onDelegate)
 	{
 	}

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class FriendRequestInvenRequest : WebRequestBasic
 {
-	public FriendRequestInvenRequest(RequestCompleteDelegate _onDelegate)
+	public FriendRequestInvenRequest(RequestCompleteDelegate _onDelegate = null)
 		: base("selectFriendRequestList", _onDelegate)
 	{
 	}

@@ -166,7 +166,7 @@ public class GamePause : MonoBehaviour
 
     private void LoadLobbyScene()
     {
-        LoadingManager.LoadLevelAsync(LevelName.SCENE_LOBBY);
+        LoadingManager.LoadLevelAsync(LevelType.LT_LOBBY);
     }
 
     private void OnCompleteEscortBattleException()

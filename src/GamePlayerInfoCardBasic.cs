@@ -522,6 +522,9 @@ public static class GamePlayerInfoManager
 
 public static class GlobalDateManager
 {
+	public const int		MINUTE_SECONDS		= 60;
+	public const int		DAY_SECONDS			= 86400;
+
 	private static string	_globalTodayDate;
 	private static int		_globalTodayWeek;
 
@@ -575,6 +578,14 @@ public static class GlobalDateManager
 	public static string GetTodayDate()
 	{
 		return _globalTodayDate;
+	}
+
+	/// <summary>
+	/// 1 while today's arena phase is open, else 0.
+	/// </summary>
+	public static int GetTodayArenaState()
+	{
+		return ArenaManager.GetArenaPhaseInfo().IsArenaOpen() ? 1 : 0;
 	}
 
 	public static int GetTodayWeek()

@@ -537,7 +537,7 @@ public class GameResultManager : MonoBehaviour
         {
             // The world-boss notice is shown only when no clear-count message is set; training
             // always shows it.
-            if (WorldBossManager.BattleClearMsgType == WorldBossManager.BattleCountType.NONE)
+            if (WorldBossManager.BattleClearMsgType == WorldBossBattleClearMsgType.WBBCMT_NONE)
             {
                 resultData.AddReward(new GameRewardItem(27, 0, 0, LocalTextData.GetLocalText(2762)));
             }

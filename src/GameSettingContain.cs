@@ -259,7 +259,7 @@ public class GameSettingContain : MonoBehaviour
 
 
 		PlatformManager.ChangeUserRegionInfo( AppLocaleData.GetSelectRegion().ToString(), 
-		                                     AppLocaleData.ConvertLanguegeTypeByPmangLocale((LanguegeType)_type) );
+		                                     AppLocaleData.ConvertLanguegeTypeByBribevelLocale((LanguegeType)_type) );
 		
 		GameSettingManager.GameSettingData.SetGameSettingInfoByType(GameSettingType.GST_SELECT_LANGUAGE, (int)_type);
 		

@@ -51,7 +51,7 @@ public static class GameSettingManager {
 	//! @date    2014.10.31
 	//------------------------------------------------------------------------------
 	public static void DiviceVibration() {
-		if (_gameSettingBasic.IsSwitchOption(card.GameSettingSwitchType.GGST_VIBRATION)) {
+		if (_gameSettingBasic.IsSwitchOption(GameSettingSwitchType.GGST_VIBRATION)) {
 			#if UNITY_ANDROID || UNITY_IPHONE
 			Handheld.Vibrate();
 			#endif

@@ -287,7 +287,7 @@ public class IconState : MonoBehaviour
         }
 
         //! 리더체크
-        int _leaderCharIndex = UserDataManager.UserData.GetLeaderChar();
+        uint _leaderCharIndex = UserDataManager.UserData.GetLeaderChar();
         if (_leaderCharIndex == _charInvenBasic.GetIndex()) {
             if (_objectLeaderChar != null && !_objectLeaderChar.activeSelf) {
                 _objectLeaderChar.SetActive(true);

@@ -217,7 +217,7 @@ public class GrowEffectSkillTransmission : MonoBehaviour
 					_objectSkillBuffIcon[i].SetActive(true);
 					_objectSkillBuffIcon[i].SendMessage("SetBuffBasic", buffBasic);
 					_objectSkillBuffIcon[i].SendMessage("OnColliderEnabled", true);
-					if (_currentBasicList._itemList[i]._charSkillBuffUpgradeDataType == CharSkillBuffUpgradeDataType.CSBUDT_LOCK)
+					if ((CharSkillBuffUpgradeDataType)_currentBasicList._itemList[i]._charSkillBuffUpgradeDataType == CharSkillBuffUpgradeDataType.CSBUDT_LOCK)
 					{
 						// Slot 4 gets a fixed lock text. The other slots show their unlock level,
 						// for example "+5" followed by the suffix text.

@@ -328,7 +328,7 @@ public class GrowEffectSkillup : MonoBehaviour
 					_objectSkillBuffIcon[i].SetActive(true);
 					_objectSkillBuffIcon[i].SendMessage("SetBuffBasic", buffBasic);
 					_objectSkillBuffIcon[i].SendMessage("OnColliderEnabled", true);
-					if (_currentBasicList._itemList[i]._charSkillBuffUpgradeDataType == CharSkillBuffUpgradeDataType.CSBUDT_LOCK)
+					if ((CharSkillBuffUpgradeDataType)_currentBasicList._itemList[i]._charSkillBuffUpgradeDataType == CharSkillBuffUpgradeDataType.CSBUDT_LOCK)
 					{
 						if (i == 4)
 						{

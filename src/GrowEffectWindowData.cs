@@ -3,6 +3,14 @@ using System.Collections.Generic;
 public class GrowEffectWindowData 
 {	
 	/// <summary>
+	/// Effect window types, as GrowthWindowType: a unit upgrade is an evolution.
+	/// </summary>
+	public static class GrowUpType
+	{
+		public const int GUT_UNIT = (int)GrowthWindowType.GWT_EVOLUTION;
+	}
+
+	/// <summary>
 	/// Type 4 is also used by GrowEffectWindow, where it routes to the combination window.
 	/// </summary>
 	private int		_growWindowType;		//0: 레벨업, 1: 스킬업, 2: 카드강화신규획득, 3: 각성

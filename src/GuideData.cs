@@ -91,6 +91,14 @@ public class GuideItemBasicList
 
 public static class GuideData
 {
+	/// <summary>
+	/// Guide tab keys; the adventure tab is the first.
+	/// </summary>
+	public enum GuideTab
+	{
+		ADVENTURE
+	}
+
 	private static Dictionary<int, List<GuideItemBasic>> _guideItemBasicDictionary = new Dictionary<int, List<GuideItemBasic>>();
 
 	// 게임 리부팅 하면 호출해줄것

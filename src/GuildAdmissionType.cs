@@ -4,5 +4,6 @@
 public enum GuildAdmissionType
 {
     Freedom,
-    Acceptance
+    Acceptance,
+    AT_FREE = Freedom
 }

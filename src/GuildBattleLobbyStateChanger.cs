@@ -106,7 +106,7 @@ public class GuildBattleLobbyStateChanger : MonoBehaviour
       base.gameObject.SendMessage("CheckMemberIsDeckInfo");
       _objLobby.SendMessage("Show");
       _objectDeckBatchManager.SetActive(true);
-      _objectDeckBatchManager.SendMessage("SetDeckBatchType", DeckBatchManager.DeckBatchType.DBT_GUILD_WAR_DEFENCE);
+      _objectDeckBatchManager.SendMessage("SetDeckBatchType", (int)DeckBatchType.DBT_GUILDWAR);
       _objectDeckBatchManager.SendMessage("SetBattleMap", BattlePlayBasic.BattleMapType.GUILD_WAR);
       // The focus object is shown only when the guild war deck has no characters, pointing the
       // player to deck setup.
@@ -122,7 +122,7 @@ public class GuildBattleLobbyStateChanger : MonoBehaviour
       _objectDeckBatchManager.SetActive(true);
       _objectDeckBatchManager.SendMessage("StartDeckChangeCheckProcess");
       _objectDeckBatchManager.SendMessage("SendFunctionExtendDeckBatchWindow", "SetBattleReadyStart");
-      _objectDeckBatchManager.SendMessage("SetDeckBatchType", DeckBatchManager.DeckBatchType.DBT_GUILD_WAR_DEFENCE);
+      _objectDeckBatchManager.SendMessage("SetDeckBatchType", (int)DeckBatchType.DBT_GUILDWAR);
       _objectDeckBatchManager.SendMessage("SetBattleMap", BattlePlayBasic.BattleMapType.GUILD_WAR);
       GameUtil.PlayAudio(SoundType.ST_BGM, SoundExtendData.Data._modeGuildwarDeckSetting);
     }

@@ -49,7 +49,7 @@ public class GuildBoardOtherItem : MonoBehaviour {
         CreateIcon();
 
         GamePlayerInfoCardBasic _playerInfoCard = null;
-        SimpleBattleData _leaderData = null;
+        SimpleBattleData _leaderData = default;
         CharBasic _charBasic = null;
 
 

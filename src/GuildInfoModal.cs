@@ -142,7 +142,7 @@ public class GuildInfoModal : MonoBehaviour
         // Register
         GuildHomeBasic infoData = _showGuildInfoData._homeBasic;
 
-        if (infoData.GetAdmissionType() == GuildHomeBasic.eAdmissionType.FREE)
+        if (infoData.GetAdmissionType() == GuildAdmissionType.Freedom)
         {
             WebServerModule.instance.Request(new GuildRegisterRequest(0, infoData.GetGuildIndex(), this.gameObject));
         }

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Utility;
-using GameEnum;
 
 public class GuildWaitingMemberGridList : MonoBehaviour {
 

@@ -23,6 +23,22 @@ public class InvenBasic
 
 public class SortInfoData
 {
+    /// <summary>
+    /// Sort types by name; each is a CharSortType number.
+    /// </summary>
+    public enum SortType
+    {
+        ST_GRADE = (int)CharSortType.CIST_STAR
+    }
+
+    /// <summary>
+    /// Filter values handed where the character type filter goes; 0 keeps every type.
+    /// </summary>
+    public static class SortSbuType
+    {
+        public const int SST_COLORGRADE = 0;
+    }
+
     public SortInfoData(int _st, bool _isdescending, bool _isGrowCharPass, int _iFilterCharType) { _sortType = _st; _descending = _isdescending; _growCharPass = _isGrowCharPass; _filterCharType = _iFilterCharType; }
 
     public int GetSortType() { return _sortType; }
@@ -490,7 +506,7 @@ public class CharInvenBasic : InvenBasic
     /// True when the character has anything equipped, skill levels or soul stones, and, if asked,
     /// is a combination character, so the caller can warn before it is consumed.
     /// </summary>
-    public bool IsIncludeWarningList(bool _checkCombiantion)
+    public bool IsIncludeWarningList(bool _checkCombiantion = false)
 	{
         if(GetSlot1() != 0) return true;
         if(GetSlot2() != 0) return true;

@@ -52,7 +52,7 @@ public class InventoryMaxCheckManager : MonoBehaviour
 	/// The checks run character, then equipment, then soul stone and stop at the first full bag.
 	/// Only one expand prompt is shown, and later bags are not checked until the first has room.
 	/// </summary>
-	public bool IsOpenAbleByRandomBoxBasic(RandomBoxBasic _basic, bool _isBattleStart)
+	public bool IsOpenAbleByRandomBoxBasic(RandomBoxBasic _basic, bool _isBattleStart = false)
 	{
 		if(_basic == null)
 		{
@@ -133,7 +133,7 @@ public class InventoryMaxCheckManager : MonoBehaviour
 	/// Returns false whenever the bag is full, even when no prompt can be shown because
 	/// FindObjectManager is missing.
 	/// </summary>
-	public bool IsOpenAbleChar(int _count, bool _isBattleStart)
+	public bool IsOpenAbleChar(int _count, bool _isBattleStart = false)
 	{
 		if(CharInvenManager.IsCharInvenMaxCheck(_count))
 		{
@@ -163,7 +163,7 @@ public class InventoryMaxCheckManager : MonoBehaviour
 		return true;
 	}
 
-	public bool IsOpenAbleEquip(int _count, bool _isBattleStart)
+	public bool IsOpenAbleEquip(int _count, bool _isBattleStart = false)
 	{
 		if(EquipInvenManager.IsEquipInvenMaxCheck(_count))
 		{

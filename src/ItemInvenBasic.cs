@@ -6,6 +6,23 @@ using UnityEngine;
 /// </summary>
 public class ItemInvenBasic : InvenBasic
 {
+	/// <summary>
+	/// Item inventory categories, as ItemCategoryType.
+	/// </summary>
+	public enum InvenBasicType
+	{
+		ST_RESOURCES = (int)ItemCategoryType.ICT_RESOURCES
+	}
+
+	/// <summary>
+	/// An item's state, as the global ItemInvenState.
+	/// </summary>
+	public enum ItemInvenState
+	{
+		ST_NONE = (int)global::ItemInvenState.IIS_NORMAL,
+		ST_NEW = (int)global::ItemInvenState.IIS_NEW
+	}
+
 	protected int 						_code;
 	protected int 						_count;
 	protected int 						_category;

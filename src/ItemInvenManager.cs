@@ -305,7 +305,7 @@ public static class ItemInvenManager
 
         // 이슈 갱신 : 자원 제화 수정
         if( IssueUpdateProc.instance )
-            IssueUpdateProc.instance.IssueUpdate( new UpdateAbleToGrowCountData( IssueUpdateType.IUT_RESOURCE_UPDATE ) );
+            IssueUpdateProc.instance.IssueUpdate( new UpdateAbleToGrowCountData( IssueUpdateType.IUT_RESOURCE_UPDATE, IssueUpdateStateType.PLUS, new IssueProcCharData(0, 0, 0) ) );
 
 		return _basic;
 	}
@@ -422,7 +422,7 @@ public static class ItemInvenManager
 		return null;
 	}
 
-	public static ItemInvenBasic GetItemInvenByCode(int _code, int _category)
+	public static ItemInvenBasic GetItemInvenByCode(int _code, int _category = 1)
 	{
 		for(int i = 0; i < _itemInvenList.Count; ++i)
 		{

@@ -59,7 +59,7 @@ public class ItemInvenRandomBoxUse : WebRequestBasic
                 }
 
                 // 다음 채널에 알려준다.
-                if (AppMonitor.instance.GetCurrentLevel() == (int)AppMonitor.LEVEL_TYPE.LT_BATTLE)
+                if (AppMonitor.instance.GetCurrentLevel() == (int)LevelType.LT_BATTLE_VIEW)
                 {
                     // 한정 캐릭터
                     if(BattlePlayManager.IsSpecialEventMode() == true)

@@ -115,7 +115,15 @@ public static class LoadingManager
 		SceneManager.LoadScene((int)LevelType.LOADING);
 	}
 	
-	public static void LoadLevelDirect(int _level , string _background)
+	/// <summary>
+	/// Callers that name the scene by LevelType; the lobby needs no background.
+	/// </summary>
+	public static void LoadLevelAsync(LevelType _level, string _background = "")
+	{
+		LoadLevelAsync((int)_level, _background);
+	}
+
+	public static void LoadLevelDirect(int _level , string _background = "")
 	{
 		_loadingAsync = false;
 		_loadingComplete = false;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Utility;
 
 public class LobbyButtonGuild : MonoBehaviour {
 	public bool				_isTab;

@@ -7,7 +7,7 @@ using System;
 /// </summary>
 public class MailInvenRequest : WebRequestBasic
 {
-    public MailInvenRequest(uint _lastIndex, WebRequestBasic.RequestCompleteDelegate _onDelegate)
+    public MailInvenRequest(uint _lastIndex, WebRequestBasic.RequestCompleteDelegate _onDelegate = null)
         : base("selectMailInven", _onDelegate)
     {
         _requestJson.AddField("last_index", _lastIndex.ToString());

@@ -322,7 +322,7 @@ public class MainInfo : MonoBehaviour
             // choice.
             if (AppLocaleData.GetUserSelectRegion() != -1 || AppLocaleData.GetUserSelectLanguege() != -1)
             {
-                PlatformManager.ChangeUserRegionInfo(AppLocaleData.GetSelectRegion().ToString(), AppLocaleData.ConvertLanguegeTypeByPmangLocale(GameSettingManager.GameSettingData.GetLanguegeType()));
+                PlatformManager.ChangeUserRegionInfo(AppLocaleData.GetSelectRegion().ToString(), AppLocaleData.ConvertLanguegeTypeByBribevelLocale(GameSettingManager.GameSettingData.GetLanguegeType()));
             }
             ArenaTournamentManager.IsPossibleAlarmMessage = true;
         }

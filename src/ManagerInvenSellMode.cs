@@ -27,7 +27,7 @@ public class ManagerInvenSellMode : MonoBehaviour
     void Awake()
     {
         // Gold icon path, resolved once when the object wakes.
-        _strGold = ElementResourceData.GetElementResourceIconPath(ElementResourceData.ElementResource_Type.ERT_CURRENCY, 0);
+        _strGold = ElementResourceData.GetElementResourceIconPath((int)ElementType.ET_CURRENCY, 0);
     }
 
     void SetInvenItemType( InvenItemType _type )

@@ -21,7 +21,7 @@ public class MessageBoxData
 
 	public string			_iconPath				= "GUI1*textbar_char1";
 
-	public MessageBoxData(string _m, GameObject _go, MsgBoxType _type, float _seconds, MsgCommandType _reserveType = MsgCommandType.MCT_NONE, string _okText = "", string _xText = "", string _icon = "GUI1*textbar_char1")
+	public MessageBoxData(string _m, GameObject _go = null, MsgBoxType _type = MsgBoxType.MSG_BASE, float _seconds = 0f, MsgCommandType _reserveType = MsgCommandType.MCT_NONE, string _okText = "", string _xText = "", string _icon = "GUI1*textbar_char1")
 	{
 		_message				= _m;
 		_gameObject				= _go;

@@ -84,7 +84,7 @@ public static class MileageData
         return _currentMileageBasic;
     }
 
-    public static void CheckCurrentMileage(ItemInvenBasic _itemInvenBasic, bool _alarm)
+    public static void CheckCurrentMileage(ItemInvenBasic _itemInvenBasic, bool _alarm = false)
     {
         LoadXML();
 

@@ -5,6 +5,24 @@ using SimpleJSON;
 
 public static class MissionManager
 {
+    /// <summary>
+    /// Mission terms as MissionDataBasic._term holds them; 3 is the character mission event
+    /// term (MissionTerm.MT_CHAR_MISSION_EVENT), whose missions carry the character's icon.
+    /// </summary>
+    public enum _termEnum
+    {
+        MTE_PERSONN = 3,
+    }
+
+    /// <summary>
+    /// Success conditions completed by name; a rank match counts toward the new star duel
+    /// rating missions.
+    /// </summary>
+    public static class MissionType
+    {
+        public const int RankMatch = (int)MissionSuccessType.MST_STAR_DUEL_RATING;
+    }
+
     private static Dictionary<int, List<MissionInvenBasic>> _missionInvenBaicDic = new Dictionary<int, List<MissionInvenBasic>>();
 
     private static List<MissionInvenBasic> _insertAcheivementList = new List<MissionInvenBasic>();
@@ -496,7 +514,7 @@ public static class MissionManager
     /// otherwise. Matches missions whose success value is at least the given sub-type, rather than
     /// equal to it.
     /// </summary>
-    public static void WeekRankCompleteMission(int _condition, int _subType, int _addCount)
+    public static void WeekRankCompleteMission(int _condition, int _subType, int _addCount = 1)
     {
         _insertAcheivementList.Clear();
 
@@ -562,7 +580,7 @@ public static class MissionManager
     /// entries of the week and main terms (index 0) are batched for one insert request; the others
     /// send an update each.
     /// </summary>
-    public static void CompleteMission(int _condition, int _subType, int _addCount)
+    public static void CompleteMission(int _condition, int _subType = 0, int _addCount = 1)
     {
         // The shared insert list is cleared on entry; a nested call from this method would wipe
         // the batch of the outer one.

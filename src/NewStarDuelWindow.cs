@@ -541,7 +541,7 @@ public class NewStarDuelWindow : MonoBehaviour
 	public void OnClickWeekReward()
 	{
 		_objectRewardWindow.SetActive(true);
-		_objectRewardWindow.SendMessage("SelectTabIndex", GameUtil.ParseInt((int)NewStarDuelRewardWindow.NewStarDuelRewardViewType.NDRWT_SESAON_REWARD));
+		_objectRewardWindow.SendMessage("SelectTabIndex", GameUtil.ParseInt(0));
 	}
 
 	public void OnClickRefresh()
@@ -766,7 +766,7 @@ public class NewStarDuelWindow : MonoBehaviour
 			}
 			_objectDeckBatchManager.SendMessage("StartDeckChangeCheckProcess");
 			_objectDeckBatchManager.SendMessage("SendFunctionExtendDeckBatchWindow", "SetBattleReadyStart");
-			_objectDeckBatchManager.SendMessage("SetDeckBatchType", (int)DeckpackManager.DeckBatchType.DBT_DUEL_MODE_DECK);
+			_objectDeckBatchManager.SendMessage("SetDeckBatchType", (int)DeckBatchType.DBT_NEWSTAR_DUEL);
 			GameUtil.PlayAudio(SoundType.ST_BGM, SoundExtendData.Data._modeNewStarDuelDeckSetting);
 		}
 

@@ -41,7 +41,7 @@ public class OtherPlayerCharInvenRequest : WebRequestBasic
 					_invenCharList.Add(new CharInvenBasic(uint.Parse(GetJsonToString(invenInfo, "inven_index")), int.Parse(GetJsonToString(invenInfo, "code")), 
 					                                      short.Parse(GetJsonToString(invenInfo, "level")), int.Parse(GetJsonToString(invenInfo, "skill_level")), 
 					                                      int.Parse(GetJsonToString(invenInfo, "slot_1")), int.Parse(GetJsonToString(invenInfo, "slot_2")), 
-					                                      int.Parse(GetJsonToString(invenInfo, "costume_code")), EquipType.ET_NONE, 0));
+					                                      int.Parse(GetJsonToString(invenInfo, "costume_code")), 0, 0, 0, 0, 0, 0));
 				}
 			}
 			break;

@@ -45,7 +45,7 @@ public class OtherUserDuelDeckList : WebRequestBasic
 						                                                                                  , int.Parse(GetJsonToString(deckInfo, "costume_code"))
 						                                                                                  , int.Parse(GetJsonToString(deckInfo, "soul_item_slot1"))
 						                                                                                  , int.Parse(GetJsonToString(deckInfo, "soul_item_slot2"))
-						                                                                                  , int.Parse(GetJsonToString(deckInfo, "soul_item_slot3"))));
+						                                                                                  , int.Parse(GetJsonToString(deckInfo, "soul_item_slot3")), false));
 				}
 
 				// Runs after the whole deck is loaded, because it works over the full list of this

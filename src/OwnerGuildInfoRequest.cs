@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class OwnerGuildInfoRequest : WebRequestBasic
 {
-	public OwnerGuildInfoRequest(WebRequestBasic.RequestCompleteDelegate _onDelegate) : base("ownerGuildInfo", _onDelegate)
+	public OwnerGuildInfoRequest(WebRequestBasic.RequestCompleteDelegate _onDelegate = null) : base("ownerGuildInfo", _onDelegate)
 	{
 	}
 

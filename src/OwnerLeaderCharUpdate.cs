@@ -9,7 +9,7 @@ public class OwnerLeaderCharUpdate : WebRequestBasic
 {
 	private uint _leaderInvenIndex;
 
-	public OwnerLeaderCharUpdate(uint _charInvenIndex, WebRequestBasic.RequestCompleteDelegate _onDelegate) : base("updateLeaderChar", _onDelegate)
+	public OwnerLeaderCharUpdate(uint _charInvenIndex, WebRequestBasic.RequestCompleteDelegate _onDelegate = null) : base("updateLeaderChar", _onDelegate)
 	{
 		this._leaderInvenIndex = _charInvenIndex;
 		this._requestJson.AddField("inven_index", this._leaderInvenIndex.ToString());

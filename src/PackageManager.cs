@@ -1,5 +1,4 @@
 using UnityEngine;
-using Shared;
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Shared;
 
 /// <summary>
 /// Holds one slot of the party raid roster. The struct is copied by value, so edits to a copy do

@@ -111,7 +111,7 @@ public class PartyRaidPartyList : MonoBehaviour
 	private void RequestPartyList()
 	{
 		GameUtil.LogWarning("RequestPartyList RequestIndex : " + _partyRequestIndex);
-		WebServerModule.instance.Request(new PartyRaidDataListRequest(_partyRequestIndex, _guildFlag: false, OnCompleteDataListRequest));
+		WebServerModule.instance.Request(new PartyRaidDataListRequest(_partyRequestIndex, false, OnCompleteDataListRequest));
 	}
 
 	private void OnCompleteDataListRequest()
@@ -173,10 +173,10 @@ public class PartyRaidPartyList : MonoBehaviour
 		switch (_currentListTab)
 		{
 		case PartyListTabType.PLTT_PUBLIC:
-			WebServerModule.instance.Request(new PartyRaidDataListRequest(0, _guildFlag: false, OnCompleteRefreshRequest));
+			WebServerModule.instance.Request(new PartyRaidDataListRequest(0, false, OnCompleteRefreshRequest));
 			break;
 		case PartyListTabType.PLTT_GUILD:
-			WebServerModule.instance.Request(new PartyRaidDataListRequest(0, _guildFlag: true, OnCompleteRefreshRequest));
+			WebServerModule.instance.Request(new PartyRaidDataListRequest(0, true, OnCompleteRefreshRequest));
 			break;
 		case PartyListTabType.PLTT_HISTORY:
 			WebServerModule.instance.Request(new PartyRaidHistoryDataRequest(OnCompleteRefreshRequest, false));

@@ -136,7 +136,7 @@ public class PartyRaidPublicTabContain : MonoBehaviour
 	private void PartyDataListRequest()
 	{
 		GameUtil.LogWarning("PartyDataListRequest");
-		WebServerModule.instance.Request(new PartyRaidDataListRequest(0, _guildFlag: false, OnCompletePartyListRequest));
+		WebServerModule.instance.Request(new PartyRaidDataListRequest(0, false, OnCompletePartyListRequest));
 	}
 
 	private void OnCompletePartyListRequest()

@@ -273,7 +273,7 @@ public class PlatformLoginCompleteData
 							if(_obj != null)
 								_locale = _obj as string;
 
-							LanguegeType _type = AppLocaleData.ConvertPmangLocaleByLanguegeType(_locale);
+							LanguegeType _type = AppLocaleData.ConvertBribevelLocaleByLanguegeType(_locale);
 							if(GameSettingManager.GameSettingData.GetLanguegeType() != _type)
                             {
 								GameUtil.Log("DefferanceLanguege need Update UserLocaleInfo");

@@ -22,7 +22,7 @@ public class PopularCharTabButton : MonoBehaviour
 			break;
 		case PopularCharTabType.PCTT_NEWSTAR_DUEL:
 			{
-				NewStarDuelData data = NewStarDuelData.GetData();
+				NewStarDuelBattleModeData data = NewStarDuelData.GetData();
 
 				if( data._openNewStarDuelMode == 0 )
 				{

@@ -158,7 +158,7 @@ public class PrefabsManager : MonoBehaviour
 
 				// Only instances still parented here count as free; an instance handed out stays
 				// taken until it is returned.
-				if( _prefabsList[i].transform.parent == _transform )
+				if( _prefabsList[i].transform.parent == this._transform )
 				{
 					_object = _prefabsList[i];
 					break;

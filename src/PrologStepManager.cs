@@ -161,7 +161,7 @@ public class PrologStepManager : MonoBehaviour
 	/// </summary>
 	private void EndText()
 	{
-		if (BlackScene.instance.GetCurrentState() != BlackScene.State.Normal)
+		if (BlackScene.instance.GetCurrentState() != BlackSceneState.NONE)
 		{
 			return;
 		}

@@ -6,7 +6,7 @@ using UnityEngine;
 public class QuestRewardItem : MonoBehaviour {
 	
 	bool					_buttonEnable										=   false;
-	MissionRewardPropeties	_missionRewardProperties							= null;
+	MissionRewardPropeties	_missionRewardProperties							= default;
 	/// <summary>
 	/// Indexed by ElementType value, so every type used as an index must be below 21.
 	/// </summary>

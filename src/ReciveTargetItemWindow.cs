@@ -74,7 +74,7 @@ public class ReciveTargetItemWindow : MonoBehaviour
                     BattleCharData battleCharData = new BattleCharData(GameUtil.ConvertSimpleByCharCode(charBasic._code, (byte)charBasic._growthInfo._maxLevel, (byte)0));
 
                     _objectCharCardWindow.SetActive(true);
-                    _objectCharCardWindow.SendMessage("SetCharAbilltyGridInfo", new CharCardModalViewerInfo((uint)CharCardWindow.State.MODALVIEWER, battleCharData));
+                    _objectCharCardWindow.SendMessage("SetCharAbilltyGridInfo", new CharCardModalViewerInfo((int)CharViewerType.CVT_JUST_DISPLAY_CHAR, battleCharData));
                 }
                 break;
             default:

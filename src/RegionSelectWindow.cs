@@ -89,7 +89,7 @@ public class RegionSelectWindow : MonoBehaviour {
 			//국식유저 체크
 			LocaleIPBasic		_basic	= AppLocaleData.GetIpBasicByGroupCode(_tempSelectRegion);
 			if(_basic != null) {
-				WebServerModule.instance.Request(new CheckBribevelUsnRequest(_basic, gameObject, 
+				WebServerModule.instance.Request(new CheckPmangUsnRequest(_basic, gameObject, 
 																		OnCompleteCheckBribevelUsn));	
 			}
 		} else {

@@ -4,6 +4,14 @@ using System.Xml.Serialization;
 /// A resource definition whose texts are localized after load.
 /// </summary>
 public class ResourcesBasic : ElementParent {
+	/// <summary>
+	/// Resource types by name; ST_ROLLING is the scout new-check resource.
+	/// </summary>
+	public enum ResourceType
+	{
+		ST_ROLLING = (int)ResourcesType.RT_SCOUT_NEW_CHECK
+	}
+
 	public int		_code;
 	public int		_resourceType;
 	public float	_magicValue1;

@@ -1108,7 +1108,7 @@ public class ResultWindow : MonoBehaviour
             {
                 // The player can pay, so the ticket goods are bought directly through the purchase
                 // manager.
-                PurchaseManager.Instance.OnRequest(new ShopRequestData(0, ShopType.ST_NORMAL, goodsBasic));
+                PurchaseManager.Instance.OnRequest(new ShopRequestData(0, ShopType.ST_NORMAL, goodsBasic, null));
             }
             return;
         }

@@ -10,7 +10,7 @@ public class SimpleCharIconButton : MonoBehaviour
     public GameObject _objectMainWindow;
     public GameObject _objectBossEff;
 
-    private SimpleBattleData _simpleBattleData = null;
+    private SimpleBattleData _simpleBattleData = default;
 
     /// <summary>
     /// Hides the icon and turns off the collider, so the button cannot be clicked until SetCharIcon

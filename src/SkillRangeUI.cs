@@ -1,20 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Carries the skill and where its range tooltip should be placed.
-/// </summary>
-public struct SkillRangeTooltipData
-{
-    public SkillBasic _skillBasic;
-    public SkillTooltipShowPositionType _tooltipShowPositionType;
-	
-    public SkillRangeTooltipData(SkillBasic _skill, SkillTooltipShowPositionType _type)
-    {
-    	_skillBasic = _skill;
-    	_tooltipShowPositionType = _type;
-    }
-}
-
 public class SkillRangeUI : MonoBehaviour {
 	public GameObject _objectRangeDotsIcon;
 	public GameObject _objectInfo;

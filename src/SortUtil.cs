@@ -1,4 +1,3 @@
-using GameSessionPlay;
 
 /// <summary>
 /// Static helpers that pack several sort keys into one long per item, each key in its own band of
@@ -33,7 +32,7 @@ public static class SortUtil
     /// _subCharBasic is only passed on to the growth scores, which compare against it and accept
     /// null.
     /// </summary>
-    static public void CharInvenCreteSortTotalScore(CharInvenBasic _invenBasic, CharSortType _type, CharBasic _subCharBasic)
+    static public void CharInvenCreteSortTotalScore(CharInvenBasic _invenBasic, CharSortType _type, CharBasic _subCharBasic = null)
     {
         long sortValue = 0;
         switch(_type)

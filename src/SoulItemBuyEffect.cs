@@ -11,6 +11,7 @@ public enum SoulItemBuyEffectType
 	SIBET_THREE_DEVIL,
 	SIBET_SIX_DEVIL,
 	SIBET_FIVE_STAR,
+	SIBET_NORMAL
 }
 
 public struct SoulItemBuyEffectData

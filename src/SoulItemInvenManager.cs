@@ -124,7 +124,7 @@ public static class SoulItemInvenManager
 
     public static int GetInvenNewCount() { return _newInvenCount; }
 
-    public static SoulItemInvenBasic InsertInven(SoulItemInvenBasic _basic,bool _save)
+    public static SoulItemInvenBasic InsertInven(SoulItemInvenBasic _basic,bool _save = true)
     {
         _soulItemInven.Add(_basic);
 

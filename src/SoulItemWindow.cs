@@ -616,8 +616,8 @@ public class SoulItemWindow : MonoBehaviour
 
 		// msgBox 띄울때 그 인덱스의 소울쥬얼 이름이 출력되게 한다.
 		SoulItemInvenBasic	invenSoulItemData2	= SoulItemInvenManager.GetSoulItemInvenByIndex(_selectIndexList[0]);
-		SoulItemBasic		soulItemData		= invenSoulItemData2.GetBasic();
-		string				msgText				= soulItemData._fullName;
+		SoulItemBasic		soulItemData2		= invenSoulItemData2.GetBasic();
+		string				msgText				= soulItemData2._fullName;
 
 		if (_managementType == InvenManagementType.IMT_SELL)
 		{				

@@ -8,7 +8,7 @@ public class TerritorialOccupiedInfoCharButton : MonoBehaviour
     public GameObject _objectCharIcon;
     public GameObject _objectMainWindow;
 
-    SimpleBattleData _simpleBattleData = null;
+    SimpleBattleData _simpleBattleData = default;
 
     void InitButton()
     {

@@ -52,7 +52,7 @@ public class TerritoryDeckSettingRequest : WebRequestBasic
 		{
 			// Creates the local inventory entry if missing; if it still cannot be had, returns
 			// without completing.
-			TerritoryInvenBasic territoryInvenBasicByObjectIndex = TerritorialManager.GetTerritoryInvenBasicByObjectIndex(_objectIndex, _isCreateTerritoryCharInvenDeck: true);
+			TerritoryInvenBasic territoryInvenBasicByObjectIndex = TerritorialManager.GetTerritoryInvenBasicByObjectIndex(_objectIndex, true);
 			if (territoryInvenBasicByObjectIndex == null)
 			{
 				return num;

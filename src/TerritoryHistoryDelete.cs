@@ -7,7 +7,7 @@ public class TerritoryHistoryDelete : WebRequestBasic
 	/// The list must hold boxed uint values; any other boxed type makes the cast throw. Entries go
 	/// under keys "0".."n-1" at the top level, next to list_count.
 	/// </summary>
-	public TerritoryHistoryDelete(ArrayList _list, RequestCompleteDelegate _onDelegate)
+	public TerritoryHistoryDelete(ArrayList _list, RequestCompleteDelegate _onDelegate = null)
 		: base("deleteTerritoryBattleHistory", _onDelegate)
 	{
 		int num = 0;

@@ -12,5 +12,6 @@ public enum TopRankingUIType
 {
     NONE = 0,
     TRUT_SEASON_RANKING = 1,
-    TRUT_1st_RANKING = 2
+    TRUT_1st_RANKING = 2,
+    ARENA_TOP
 }

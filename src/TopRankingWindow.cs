@@ -1,5 +1,4 @@
 using UnityEngine;
-using Network;
 
 /// <summary>
 /// Shows top rankings for one mode. Private methods here are reached by name through SendMessage,

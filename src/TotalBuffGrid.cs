@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using Network;
 
 /// <summary>
 /// One row of the buff list. Type is 0 to 3 as set in SortList and is cast to TotalBuffItemType by

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Text;
-using Network;
 
 /// <summary>
 /// One recycled buff row. It fills the labels for its buff type and counts down the remaining time.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Network;
 
 public class TotalBuffWindow : MonoBehaviour 
 {

@@ -4,5 +4,6 @@ public enum TotalRankingItemType
 	/// <summary>
 	/// MAX takes 1, the count of ranking item types above it.
 	/// </summary>
-	MAX
+	MAX,
+	TRIT_END = MAX
 }

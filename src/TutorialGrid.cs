@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Network;
 
 /// <summary>
 /// Tutorial entry list. A fixed pool of 9 rows scrolls by moving the rows and refilling them.

@@ -6,6 +6,16 @@ using UnityEngine;
 /// </summary>
 public class UIMoveControllerBasic 
 {
+	/// <summary>
+	/// Campaign targets of a move, as UIMoveTargetWindowsType: the normal stage goes to the season 1
+	/// battle window, the others to the season 2 one.
+	/// </summary>
+	public enum MoveWay
+	{
+		NORMAL_MODE = (int)UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON1_BATTLE,
+		CAMPAIGN_MODE = (int)UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON2_BATTLE
+	}
+
 	public int _windowType;
 	public int _windowSubIndex;
 	public int _tutorialCode;
@@ -13,7 +23,7 @@ public class UIMoveControllerBasic
     public GameObject _objectPrent;
 	
 	// Constuctor
-    public UIMoveControllerBasic(int _wt, int _wi, int _tc, GameObject _obj, string _fc)
+    public UIMoveControllerBasic(int _wt, int _wi = 0, int _tc = 0, GameObject _obj = null, string _fc = "")
 	{
 		_windowType = _wt;
 		_windowSubIndex = _wi;

@@ -5,7 +5,7 @@ public class UpdateCharCollectionRequest : WebRequestBasic
 	private int _charUniqueCode;
 	private int _updateCollectionState;
 
-	public UpdateCharCollectionRequest(int _charUniqueCode, uint _invenIndex, int _updateCollectionState, RequestCompleteDelegate _onDelegate)
+	public UpdateCharCollectionRequest(int _charUniqueCode, uint _invenIndex, int _updateCollectionState, RequestCompleteDelegate _onDelegate = null)
 		: base("updateCharCollection", _onDelegate)
 	{
 		this._charUniqueCode = _charUniqueCode;

@@ -187,7 +187,7 @@ public static class UseItemInvenManager
 		return count;
 	}
 
-	public static List<UseItemInvenBasic> GetBuffList(int _resourceType)
+	public static List<UseItemInvenBasic> GetBuffList(int _resourceType = 3)
 	{
 		List<UseItemInvenBasic> invenList = new List<UseItemInvenBasic>();
 		for (int i = 0, iCount = _useItemInvenBasicList.Count; i < iCount; ++i)

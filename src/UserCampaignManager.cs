@@ -188,7 +188,7 @@ public static class UserCampaignManager
 		_clearDataList.Add(_stageClearData);
 	}
 	
-	public static int GetStageNumber(int _season, int _level)
+	public static int GetStageNumber(int _season = 0, int _level = 0)
 	{
 		if (_level >= 3)
 			return 0;

@@ -387,7 +387,7 @@ public class UserDataBasic
     #endregion
 
     #region Level & EXP Int
-    public void AddExpByClient(uint _exp, bool _isMissionReward)
+    public void AddExpByClient(uint _exp, bool _isMissionReward = false)
     {
         // At or above max level experience is discarded rather than kept, so nothing accrues after
         // the cap.

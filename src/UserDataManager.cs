@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Network;
 
 public static class UserDataManager
 {

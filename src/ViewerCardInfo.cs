@@ -25,7 +25,7 @@ public class ViewerCardInfo
 	/// <summary>
 	/// element, charCode, equipCode, count를 통한 생성자
 	/// </summary>
-	public ViewerCardInfo( int _elementType, int _code, int _count, uint _charInvenIndex, uint _ohterInvenIndex, BattleCharData _charData, GameObject _objectEventTrigger = null, string _closeFunc = "OnCompleteClose", bool _showEffect = false, int _tabIndex = 0 )
+	public ViewerCardInfo( int _elementType, int _code = 0, int _count = 0, uint _charInvenIndex = 0, uint _ohterInvenIndex = 0, BattleCharData _charData = null, GameObject _objectEventTrigger = null, string _closeFunc = "OnCompleteClose", bool _showEffect = false, int _tabIndex = 0 )
 	{
 		this._elementType			= _elementType;
 		this._code					= _code;

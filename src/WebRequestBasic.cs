@@ -8,6 +8,12 @@ public class WebRequestBasic
 {
     public delegate void RequestCompleteDelegate();
 
+    /// <summary>
+    /// The reply field that holds the result code, and the code for success.
+    /// </summary>
+    protected const string RESULT_FIELD = "result";
+    protected const int REQUEST_RESULT_SUCCESS = (int)RequestResult.RR_OK;
+
     int _requestType = 0;
     protected string _requestURL;
 

@@ -199,7 +199,7 @@ public class WeekMissionInventory : MonoBehaviour
 	{
 		if(FindObjectManager.instance != null)
 		{
-			FindObjectManager.instance.SetViewer(new ViewerCardInfo((ElementType)_propeties._elementType, _propeties._resourceCode, _propeties._count));
+			FindObjectManager.instance.SetViewer(new ViewerCardInfo(_propeties._elementType, _propeties._resourceCode, _propeties._count));
 		}
 	}
 }

@@ -62,5 +62,6 @@ public enum WorldBossType
 {
 	WBT_ATTACK = 1,
 	WBT_DEFENCE,
-	WBT_MAX
+	WBT_MAX,
+	WBT_DEFEND = WBT_DEFENCE
 }

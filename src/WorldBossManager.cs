@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using Network;
 
 //월드보스 보스 정보(세계에서 전송되는 정보)
 public class WorldBossInfo

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class WorldBossUserInfoRequest : WebRequestBasic
 {
-	public WorldBossUserInfoRequest(WebRequestBasic.RequestCompleteDelegate _onDelegate) : base("worldbossUserInfo", _onDelegate)
+	public WorldBossUserInfoRequest(WebRequestBasic.RequestCompleteDelegate _onDelegate = null) : base("worldbossUserInfo", _onDelegate)
 	{
 	}
 

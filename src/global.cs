@@ -34,10 +34,10 @@ enum GuildPositionChangeResult { NONE_GUILD_PERMISSIONS = 1, NONE_GUILD_MEMBER =
 
 public enum GuildPostsWindowOpenType { GRWOT_GUILD, GRWOT_GUILD_WAR, MAX }
 /// <summary>
-/// GPWT_AFTER is set to 2 and nothing takes the value 1, so a tab stored as an int must be compared
-/// against these members, not used as a dense index.
+/// GPWT_BEFORE is 0, GPWT_LATEST 1 and GPWT_AFTER 2; a board's key packs the tab with the post
+/// index as index * 4 + tab.
 /// </summary>
-public enum GuildPostsWindowTabType { GPWT_BEFORE, GPWT_AFTER = 2 }
+public enum GuildPostsWindowTabType { GPWT_BEFORE, GPWT_LATEST = 1, GPWT_AFTER = 2 }
 
 enum GuildRegisterRequestAgreeResult { CANCEL_REGISTER = 1, MEMBER_COUNT_OVER = 2, ALREADY_GUILD_MEMBER = 3 }
 
@@ -66,7 +66,7 @@ enum GuildUnmakeMasterResult { GUMR_ALREADY_CHANGE = 1, GUMR_REMAIN_TIME = 2 }
 
 public enum GuildWarGlobalStateType { GWST_CLOSE, GWST_OPEN };
 
-public enum GuildWarMatchType { NONE, GWMT_SERCHING, GWMT_MATCH }
+public enum GuildWarMatchType { NONE, GWMT_SERCHING, GWMT_MATCH, GWMT_PREPARE }
 
 public enum GuildwarBattleEndRequestResult { GBER_XIGNCODE_ERROR = 1, GBER_ALREADY = 2 }
 
@@ -82,7 +82,7 @@ enum GuildwarBattleJoinRequestResult { GBJRR_NOT_FIND_USERINFO = 1, GBJRR_NOT_FI
 /// The five match-fail modes take 4 through 8, then GBRS_NO_ENTRY_WIN jumps to 11, so 9 and 10 are
 /// left unused; NO_ENTRY_LOSE is 12 and NO_ENTRY_DROW 13.
 /// </summary>
-public enum GuildwarBattleResultState { NONE = 0, GBRS_WIN = 1, GBRS_LOSE, GBRS_DROW, GBRS_MATCH_FAIL_MODE1, GBRS_MATCH_FAIL_MODE2, GBRS_MATCH_FAIL_MODE3, GBRS_MATCH_FAIL_MODE4, GBRS_MATCH_FAIL_MODE5, GBRS_NO_ENTRY_WIN = 11, GBRS_NO_ENTRY_LOSE, GBRS_NO_ENTRY_DROW }
+public enum GuildwarBattleResultState { NONE = 0, GBRS_WIN = 1, GBRS_LOSE, GBRS_DROW, GBRS_MATCH_FAIL_MODE1, GBRS_MATCH_FAIL_MODE2, GBRS_MATCH_FAIL_MODE3, GBRS_MATCH_FAIL_MODE4, GBRS_MATCH_FAIL_MODE5, GBRS_NO_ENTRY_WIN = 11, GBRS_NO_ENTRY_LOSE, GBRS_NO_ENTRY_DROW, GBRS_INVALID = NONE }
 
 public enum GuildwarBattleStartRequestResult { GBSRR_NOT_ENOUGH_ATTACK_COUNT = 1, GBSRR_NOT_FIND_USERINFO, GBSRR_NOT_SERCHING_ENEMYDECK, GBSRR_ALREADY_ATTACK_WIN, GBSRR_GUILD_GLOBAL_CLOSE, GBSRR_REMAIN_POINT_ZERO, GBSRR_REMAIN_TOTAL_ATTACK_COUNT_ZERO };
 
@@ -134,16 +134,16 @@ public enum IllustrationTabType { ITT_MAIN_LOBBY, ITT_USER_INFO }
 /// <summary>
 /// Backed by byte, so any value stored or sent in this form has to stay within 0 to 255.
 /// </summary>
-public enum InvenItemType : byte { IIT_CHARACTER, IIT_EQUIPMENT, IIT_ITEM, IIT_SOUL_ITEM, IIT_MAX }
+public enum InvenItemType : byte { IIT_CHARACTER, IIT_EQUIPMENT, IIT_ITEM, IIT_SOUL_ITEM, IIT_MAX, IIT_NORMAL = IIT_SOUL_ITEM }
 
-public enum InvenManagementType { IMT_NONE, IMT_SELL, IMT_DISASSEMBLE, IMT_LOCK, IMT_FAVORITE }
+public enum InvenManagementType { IMT_NONE, IMT_SELL, IMT_DISASSEMBLE, IMT_LOCK, IMT_FAVORITE, IMT_EQUIP_MOUNT, IMT_NORMAL = IMT_NONE }
 
 enum InventoryOpenResult { IOR_NOT_ENOUGH = 1, IOR_INVENTORY_MAX };
 
 /// <summary>
 /// NONE is -1, so IAOT_DOT is 0 and the remaining members count up from there.
 /// </summary>
-public enum IssueActiveObjectType { NONE = -1, IAOT_DOT, IAOT_NEW, IAOT_TIME_OPEN, IAOT_BACKGROUND };
+public enum IssueActiveObjectType { NONE = -1, IAOT_DOT, IAOT_NEW, IAOT_TIME_OPEN, IAOT_BACKGROUND, IAOT_UNACTIVE = NONE };
 
 public enum IssueCampaignStageNew { ICSN_NONE, ICSN_OLD, ICSN_NEW }
 
@@ -178,11 +178,11 @@ enum LabelListArray { MainTitle, Warning, MagicValue, Health, Deffence, Critical
 /// LT_MAX sits at 5, between THAI and CHINESE, so CHINESE is 6 and INDONESIAN is 7; a loop bounded
 /// by LT_MAX stops before those two.
 /// </summary>
-public enum LanguegeType { KOREAN_DEFAULT, ENGLISH, JAPANESE, CHINES_TRADITIONAL, THAI, LT_MAX, CHINESE, INDONESIAN };
+public enum LanguegeType { AL_NONE = -1, KOREAN_DEFAULT, ENGLISH, JAPANESE, CHINES_TRADITIONAL, THAI, LT_MAX, CHINESE, INDONESIAN };
 
 enum LeaderFrameChangeRequestResult { NONE_INVEN_LEADER_FRAME = 1 };
 
-public enum LevelType { LT_SPLASH, LT_REGAME, LT_LOGIN, LT_PATCH, LT_LOGO, LT_PROLOG, LT_LOBBY, LT_BATTLE_VIEW, LT_LOADING }
+public enum LevelType { LT_SPLASH, LT_REGAME, LT_LOGIN, LT_PATCH, LT_LOGO, LT_PROLOG, LT_LOBBY, LT_BATTLE_VIEW, LT_LOADING, LOBBY = LT_LOBBY, LT_LOBBY_SCENE = LT_LOBBY, INGAME = LT_BATTLE_VIEW, LT_BATTLE = LT_BATTLE_VIEW, LOADING = LT_LOADING }
 
 public enum LevelupPackageRewardButtonState { LPRBS_LIMIT_LEVEL, LPRBS_REQUIRE_PURCHASE, LPRBS_GET_REREWARD, LPRBS_COMPLETE }
 
@@ -190,7 +190,7 @@ public enum LevelupPackageRewardButtonType { LPRBT_FREE, LPRBT_CASH }
 
 public enum LevelupRewardState { LRS_NONE, LRS_FREE, LRS_CASH, LRS_ALL }
 
-public enum LobbyButtonType { LBT_CHARINVENTORY, LBT_SCOUT_SHOP, LBT_RUNE, LBT_MISSION, LBT_MAIL, LBT_FRIEND, LBT_NORMAL_SHOP, LBT_PVP, LBT_CHALLENGE, LBT_TERM_PACKAGE, LBT_ROULETTE, LBT_HOTDEAL, LBT_CAMPAIGN, LBT_SOULITEM, LBT_GUILD, LBT_BAG, LBT_FESTIVAL, MAX }
+public enum LobbyButtonType { LBT_CHARINVENTORY, LBT_SCOUT_SHOP, LBT_RUNE, LBT_MISSION, LBT_MAIL, LBT_FRIEND, LBT_NORMAL_SHOP, LBT_PVP, LBT_CHALLENGE, LBT_TERM_PACKAGE, LBT_ROULETTE, LBT_HOTDEAL, LBT_CAMPAIGN, LBT_SOULITEM, LBT_GUILD, LBT_BAG, LBT_FESTIVAL, MAX, LBT_EVENT_CAMPAIGN = LBT_CHALLENGE, LBT_EVENT_MENU = LBT_FESTIVAL, LBT_MINI_MAP = LBT_CAMPAIGN }
 
 enum LobbyEventAlarmMsgType { LEAMT_ARENA_INVITE }
 
@@ -263,7 +263,7 @@ public enum MaintenanceElement { ME_NONE, ME_ALL_MAINTENANCE, ME_SYSOP }
 
 enum ManagementItemType { MT_ManagementMember, MT_WaitMembers, MT_ChangeMaster }
 
-public enum ManagementType { MT_MYMEMBER, MT_WAITMEMBER }
+public enum ManagementType { MT_MYMEMBER, MT_WAITMEMBER, MT_MEMBER = MT_MYMEMBER }
 
 /// <summary>
 /// Starts at 1, so 0 matches no market.
@@ -287,7 +287,7 @@ public enum MaxNewStarDuelRankingValue { Value_Start = 0, Value_Half = 250, Valu
 
 public enum MissionDisplayState { MDS_DISABLE, MDS_ENABLE }
 
-public enum MissionInvenState { MIS_GOTREWARD, MIS_GOING, MIS_CLEAR }
+public enum MissionInvenState { MIS_GOTREWARD, MIS_GOING, MIS_CLEAR, MIS_COMPLETE = MIS_GOTREWARD, MIS_NOTYET = MIS_GOING, MIS_SUCCESS = MIS_CLEAR }
 
 /// <summary>
 /// ENMPTY holds a position in the sequence, and removing it would shift the value of every later
@@ -298,14 +298,14 @@ public enum MissionSuccessCondition { MSC_LOGIN, MSC_SUCCESS_CAMPAIGN_SEASON1, M
 /// <summary>
 /// MT_WHOLE is -1, so MT_ONE_DAY is 0 and MT_MAX is 6.
 /// </summary>
-public enum MissionTerm { MT_WHOLE = -1, MT_ONE_DAY, MT_ACHIEVEMENT, MT_QUEST, MT_CHAR_MISSION_EVENT, MT_WEEK_MISSION, MT_QUEST_SEASON2, MT_MAX }
+public enum MissionTerm { MT_WHOLE = -1, MT_ONE_DAY, MT_ACHIEVEMENT, MT_QUEST, MT_CHAR_MISSION_EVENT, MT_WEEK_MISSION, MT_QUEST_SEASON2, MT_MAX, DAY = MT_ONE_DAY, MISSION_TERM_DAILY = MT_ONE_DAY, THANKS_DAY = MT_ONE_DAY, IATPB_DAY = MT_ONE_DAY, MISSION_TERM_ACHIEVEVEMNT = MT_ACHIEVEMENT, MAIN = MT_QUEST, WEEK = MT_WEEK_MISSION, MISSION_TERM_WEEK = MT_WEEK_MISSION, MAIN_SEASON_2 = MT_QUEST_SEASON2 }
 
 /// <summary>
 /// Values are pinned from 0 to 5, so reordering the members leaves their numbers unchanged.
 /// </summary>
 public enum MsgBoxType { MSG_BASE = 0, MSG_OK = 1, MSG_YESNO = 2, MSG_TIMECLOSE = 3, MSG_SHADOW_OK = 4, MSG_QUIT = 5 }
 
-public enum MsgCommandType { MCT_NONE, MCT_OK, MCT_X }
+public enum MsgCommandType { MCT_NONE, MCT_OK, MCT_X, MCT_UIBAIR }
 
 public enum NewStarDuelBanListCondition { NSDBLT_CURRENT, NSDBLT_NEXT_WEEK, NSDBLT_NEXT_2WEEK, NSDBLT_MAX }
 
@@ -318,9 +318,9 @@ enum NewStarDuelWeekRankingRewardResult { ALREADY_WEEK_REWARD = 1 };
 enum NewbieIDRequestResult { RESULT_ALREADY_ID = 1 };
 
 /// <summary>
-/// Starts at 1 with NS_PROLOG, so NS_CLEAR is 5 and 0 matches no step.
+/// NS_NONE is 0 and NS_PROLOG 1, so NS_CLEAR is 5; the two prologue steps follow at 6 and 7.
 /// </summary>
-public enum NewbieState { NS_PROLOG = 1, NS_NICKNAME, NS_MENT, NS_BONUS, NS_CLEAR };
+public enum NewbieState { NS_NONE = 0, NS_PROLOG = 1, NS_NICKNAME, NS_MENT, NS_BONUS, NS_CLEAR, NS_MAIN_PROLOUGE, NS_DUNGEON_PROLOUGE };
 
 public enum NguiButtonState { NBS_NORMAL, NBS_DISABLE, NBS_OFF }
 

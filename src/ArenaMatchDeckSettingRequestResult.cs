@@ -1,0 +1,11 @@
+/// <summary>
+/// Server result codes: RESULT_SUCCESS is 0 and the errors count from 1, in the order the request
+/// handles them.
+/// </summary>
+public enum ArenaMatchDeckSettingRequestResult
+{
+	RESULT_SUCCESS = 0,
+	RESULT_FAIL = 1,
+	RESULT_GIVEUP = 2,
+	RESULT_GIVEUP_FIND_NOT_GIVEUP = 3
+}

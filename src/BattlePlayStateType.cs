@@ -1,0 +1,16 @@
+/// <summary>
+/// Battle play states in the order a battle goes through them; the ready state has four names.
+/// </summary>
+public enum BattlePlayStateType
+{
+	BPST_NONE = 0,
+	BPST_READY = 1,
+	BPST_BATTLE_READY = BPST_READY,
+	BPST_BATTLEREADY = BPST_READY,
+	BPS_READY = BPST_READY,
+	BPST_BATTLE_START = 2,
+	BPST_BATTLE_PLAY = 3,
+	BPST_BATTLE_RESULT = 4,
+	BPST_BATTLE_RESULT_END = 5,
+	BPST_NORMAL = 6
+}

@@ -1,0 +1,18 @@
+/// <summary>
+/// NONE is 0 and the members count up from it.
+/// </summary>
+public enum BattleRepeatState
+{
+	NONE,
+	BRS_ING,
+	BRS_CANCLE_RESERVATION,
+	BRS_STOP_REPEAT_DONE,
+	BRS_STOP_CANCLE,
+	BRS_STOP_LOSE,
+	BRS_STOP_MOVEMENT,
+	BRS_STOP_DUNGEON_CLOSE,
+	BRS_STOP_INVEN,
+	BRS_STOP_MAX_LEVEL_ONE,
+	BRS_STOP_MAX_LEVEL_ALL,
+	BRS_STOP_FAIL_DUEL_MATCH
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// NONE is 0 and the members count up from it.
+/// </summary>
+public enum BlackSceneState
+{
+	NONE,
+	BSS_FADE_OUT_ING,
+	BSS_FADE_OUT_CALLFUN,
+	BSS_FADE_IN,
+	BSS_FADE_IN_CALLFUN,
+	BSS_FADE_IN_ING,
+	BSS_FADE_OUT
+}

@@ -1,0 +1,13 @@
+/// <summary>
+/// Buff kinds of a BuffBasic (buff 0, debuff 1), and the resource type of the campaign exp booster;
+/// 3 is the experience buff, as GetBuffCount(3) and GetEventCountByEventType(3, 1) count it beside
+/// the same lines.
+/// </summary>
+public static class BuffType
+{
+	public const int BT_BUFF = 0;
+	public const int BUFF = 0;
+	public const int BT_DEBFF = 1;
+	public const int DEBUFF = 1;
+	public const int BFT_EVENTBOOSTER_CAMPAIGN_BUFF = 3;
+}

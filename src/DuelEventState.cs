@@ -1,0 +1,7 @@
+/// <summary>
+/// DES_NONE is 0 and the members count up from it.
+/// </summary>
+public enum DuelEventState
+{
+	DES_NONE
+}

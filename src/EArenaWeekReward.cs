@@ -1,0 +1,7 @@
+/// <summary>
+/// COMPLETE is 0 and the members count up from it.
+/// </summary>
+public enum EArenaWeekReward
+{
+	COMPLETE
+}

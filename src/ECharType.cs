@@ -1,0 +1,7 @@
+/// <summary>
+/// ETHER is 0 and the members count up from it.
+/// </summary>
+public enum ECharType
+{
+	ETHER
+}

@@ -1,0 +1,4 @@
+public enum ErrorCode
+{
+	ERR_NONE = 0,
+}

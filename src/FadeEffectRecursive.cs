@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Fades an object and all its children: SetColor sets the alpha of every widget under it.
+/// </summary>
+public class FadeEffectRecursive : MonoBehaviour
+{
+	void SetColor(float _alpha)
+	{
+		UIWidget[] _widgets = GetComponentsInChildren<UIWidget>(true);
+		for (int i = 0; i < _widgets.Length; ++i)
+			_widgets[i].alpha = _alpha;
+	}
+}

@@ -1,0 +1,17 @@
+/// <summary>
+/// IMIT_CHARACTER is 0 and the members count up from it.
+/// </summary>
+public enum InvenMenuIconType
+{
+	IMIT_CHARACTER,
+	IMIT_EQUIP,
+	IMIT_TITLE,
+	IMIT_FAVORITE_RESOURCES,
+	IMIT_TREE,
+	IMIT_RUNE_UPGRADE,
+	IMIT_COSTUME,
+	IMIT_COSTUME_ENCHANT,
+	IMIT_SKILL_UPGRADE,
+	IMIT_RANDOMBOX,
+	IMIT_RESOURCES
+}

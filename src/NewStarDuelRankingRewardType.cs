@@ -1,0 +1,7 @@
+/// <summary>
+/// AcquireComplete is 0 and the members count up from it.
+/// </summary>
+public enum NewStarDuelRankingRewardType
+{
+	AcquireComplete
+}

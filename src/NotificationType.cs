@@ -1,0 +1,22 @@
+/// <summary>
+/// DuelWeek is 0 and the members count up from it.
+/// </summary>
+public enum NotificationType
+{
+	DuelWeek,
+	DuelNewStarWeek,
+	NT_ROULETTE,
+	NT_TERRITORY_MINING_COMPLETE,
+	NT_EVENT_DUNGEON_OPEN,
+	NT_ARENA_OPEN_2,
+	NT_DUEL_CLOSE,
+	NT_NEW_STAR_DUEL_CLOSE,
+	NT_GUILD_WAR_CLOSE,
+	NT_WORLD_BOSS_CLOSE,
+	NT_ARENA_TOURNAMENT_OPEN,
+	NT_SPECIAL_MODE_OPEN,
+	NT_DISPOSABLE_MODE_OPEN,
+	NT_MOVEMENT_MAX,
+	NT_DUEL_SWOAD_MAX,
+	NT_NEW_STAR_DUEL_SWOAD_MAX
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// PRT_NONE is 0 and the members count up from it.
+/// </summary>
+public enum PartyRaidRewardType
+{
+	PRT_NONE
+}

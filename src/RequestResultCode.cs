@@ -1,0 +1,4 @@
+public enum RequestResultCode
+{
+	RRC_OK = 0,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// RT_KEY is 0 and the members count up from it.
+/// </summary>
+public enum ResourcesTable
+{
+	RT_KEY
+}

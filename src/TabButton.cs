@@ -1,0 +1,73 @@
+using UnityEngine;
+
+/// <summary>
+/// A tab of a tab bar. Pressing it selects it: its parent gets OnSelect with _uniqueIndex and
+/// unselects the others (UnSelectTab), and the tab takes its selected look.
+/// </summary>
+public class TabButton : MonoBehaviour
+{
+	public UISprite _backButton;
+	public UILabel _labelTitle;
+
+	public int _normalDepth = -5;
+	public string _normalName;
+	public Vector2 _normalSize;
+	public Color _normalColor1 = Color.white;
+	public Color _normalColor2 = Color.white;
+
+	public int _selectDepth = -4;
+	public string _selectName;
+	public Vector2 _selectSize;
+	public Color _selectColor1 = Color.white;
+	public Color _selectColor2 = Color.white;
+
+	public bool _selectTab;
+	public int _uniqueIndex;
+
+	public GameObject _objectParent;
+
+	private void SetObjectParent(GameObject _parent)
+	{
+		_objectParent = _parent;
+	}
+
+	private void OnPress(bool _pressed)
+	{
+		if (_pressed && _selectTab == false)
+			SelectTab();
+	}
+
+	private void SelectTab()
+	{
+		_selectTab = true;
+
+		if (_objectParent)
+			_objectParent.SendMessage("OnSelect", _uniqueIndex);
+
+		SetLook(_selectDepth, _selectName, _selectSize, _selectColor1, _selectColor2);
+	}
+
+	private void UnSelectTab()
+	{
+		_selectTab = false;
+
+		SetLook(_normalDepth, _normalName, _normalSize, _normalColor1, _normalColor2);
+	}
+
+	private void SetLook(int _depth, string _spriteName, Vector2 _size, Color _colorTop, Color _colorBottom)
+	{
+		if (_backButton != null)
+		{
+			_backButton.depth = _depth;
+			_backButton.spriteName = _spriteName;
+			_backButton.width = (int)_size.x;
+			_backButton.height = (int)_size.y;
+		}
+
+		if (_labelTitle != null)
+		{
+			_labelTitle.gradientTop = _colorTop;
+			_labelTitle.gradientBottom = _colorBottom;
+		}
+	}
+}

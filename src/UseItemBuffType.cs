@@ -1,0 +1,7 @@
+/// <summary>
+/// EXP is 0 and the members count up from it.
+/// </summary>
+public enum UseItemBuffType
+{
+	EXP
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// NONE is 0 and the members count up from it.
+/// </summary>
+public enum eResultUpType
+{
+	NONE
+}

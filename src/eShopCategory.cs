@@ -1,0 +1,8 @@
+/// <summary>
+/// Scout is 0 and the members count up from it.
+/// </summary>
+public enum eShopCategory
+{
+	Scout,
+	SoulShopGroup
+}

@@ -1,0 +1,92 @@
+// Plain stand-in for the game's server (not rebuilt here): an HTTP server on 127.0.0.1 that answers
+// each endpoint from a reply file given to it (<folder>/<endpoint>.json) and serves the files under
+// <folder>/AssetBundles/ as they are. It logs each request it gets. It holds no game rules.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace GameServer
+{
+	public class GameServerStandIn : IDisposable
+	{
+		private readonly HttpListener _listener = new HttpListener();
+		private readonly string _replyFolder;
+
+		/// <summary>
+		/// Endpoint and body of each request, in the order they came.
+		/// </summary>
+		public readonly List<KeyValuePair<string, string>> _requestLog = new List<KeyValuePair<string, string>>();
+
+		public Action<string> _log = Console.WriteLine;
+
+		public GameServerStandIn(int _port, string _replyFolder)
+		{
+			this._replyFolder = _replyFolder;
+			_listener.Prefixes.Add("http://127.0.0.1:" + _port + "/");
+		}
+
+		public void Start()
+		{
+			_listener.Start();
+			Task.Run(Serve);
+		}
+
+		public void Dispose()
+		{
+			if (_listener.IsListening)
+				_listener.Stop();
+			_listener.Close();
+		}
+
+		private async Task Serve()
+		{
+			while (_listener.IsListening)
+			{
+				HttpListenerContext _context;
+				try
+				{
+					_context = await _listener.GetContextAsync();
+				}
+				catch (Exception)
+				{
+					return;
+				}
+				Answer(_context);
+			}
+		}
+
+		private void Answer(HttpListenerContext _context)
+		{
+			string _path = _context.Request.Url.AbsolutePath.Trim('/');
+			string _body;
+			using (StreamReader _reader = new StreamReader(_context.Request.InputStream, Encoding.UTF8))
+				_body = _reader.ReadToEnd();
+
+			string _endpoint = _path.Substring(_path.LastIndexOf('/') + 1);
+			lock (_requestLog)
+				_requestLog.Add(new KeyValuePair<string, string>(_endpoint, _body));
+			_log("[server] " + _context.Request.HttpMethod + " /" + _path + (_body.Length > 0 ? " " + _body : ""));
+
+			string _file = _path.StartsWith("AssetBundles/", StringComparison.Ordinal)
+				? Path.Combine(_replyFolder, _path)
+				: Path.Combine(_replyFolder, _endpoint + ".json");
+			byte[] _reply;
+			if (_path.Length > 0 && _path.IndexOf("..", StringComparison.Ordinal) < 0 && File.Exists(_file))
+			{
+				_reply = File.ReadAllBytes(_file);
+				_context.Response.StatusCode = 200;
+			}
+			else
+			{
+				_reply = Encoding.UTF8.GetBytes("no reply file for " + _path);
+				_context.Response.StatusCode = 404;
+			}
+			_context.Response.ContentLength64 = _reply.Length;
+			_context.Response.OutputStream.Write(_reply, 0, _reply.Length);
+			_context.Response.Close();
+		}
+	}
+}
