@@ -1,7 +1,8 @@
 /// <summary>
-/// FPT_NONE is -5; the rest counts up from -4, so FPT_HIDE is -2, FPT_DISPLAY is -1 and FPT_ROULETTE is 0. The sequence
-/// continues up to FPT_NORMAL_8 at 40, then FPT_DIA, FPT_POPUP1 and FPT_MONTHLY_LEGEND_PRODUCT at 41 to 43. FPT_NORMAL, FPT_TIME_NORMAL and FPT_MAX are fixed at 100,
-/// 200 and 1000, so new members before them must stay below 100.
+/// FPT_NONE is -5; the rest counts up from -4, so FPT_HIDE is -2, FPT_DISPLAY is -1 and
+/// FPT_ROULETTE is 0. The sequence continues up to FPT_NORMAL_8 at 40, then FPT_DIA, FPT_POPUP1 and
+/// FPT_MONTHLY_LEGEND_PRODUCT at 41 to 43. FPT_NORMAL, FPT_TIME_NORMAL and FPT_MAX are fixed at
+/// 100, 200 and 1000, so new members before them must stay below 100.
 /// </summary>
 public enum FestivalPackageType
 {

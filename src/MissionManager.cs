@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using SimpleJSON;
 
 public static class MissionManager
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// Banned character codes, parsed from a '*'-separated string.

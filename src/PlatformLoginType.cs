@@ -1,12 +1,13 @@
 /// <summary>
-/// PLT_GUEST is 0 and the members count up from it.
+/// Login platforms; -1 (no member) is a user with no platform. The first four follow the order of
+/// their display names, patch texts 54 to 57.
 /// </summary>
 public enum PlatformLoginType
 {
-	PLT_GUEST,
-	PLT_GOOGLE,
-	PLT_FACEBOOK,
-	PLT_GAME_CENTER,
-	PLT_NAVER,
-	PLT_PLAYGAME
+	PLT_GUEST = 0,
+	PLT_GOOGLE = 1,
+	PLT_FACEBOOK = 2,
+	PLT_GAME_CENTER = 3,
+	PLT_NAVER = 4,
+	PLT_PLAYGAME = 5
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Single component that runs the store-review prompt: a start question branches to step A on yes

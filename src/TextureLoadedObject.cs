@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Same timeout wrapper as ResourceLoadedObject, typed for Texture; reading it refreshes the
