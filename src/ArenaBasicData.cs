@@ -19,6 +19,7 @@ public class ArenaBattleInfoBasic
     public int _arenaPlayLimitCampaignStage = 0;
     public int _eloStartRating = 0;
     public int _maxRankCount = 0;
+    public int _arenaEnergyPoint = 0; // AI battle entry cost in arena swords
 
     // 추가 사항
     public string _npcPrefab = "none";

@@ -35,7 +35,7 @@ public class ArenaBattleCharContain : MonoBehaviour
 			return;
 		
 		// Only acts while the room state lies between ABS_TURN_ING and ABS_TURN_END, inclusive.
-		if(info._arenaRoomState < (byte)ArenaBattleState.ABS_TURN_ING || info._arenaRoomState > (byte)ArenaBattleState.ABS_TURN_END)
+		if(info._arenaRoomState < (ArenaRoomState)ArenaBattleState.ABS_TURN_ING || info._arenaRoomState > (ArenaRoomState)ArenaBattleState.ABS_TURN_END)
 			return;
 
 
@@ -79,8 +79,8 @@ public class ArenaBattleCharContain : MonoBehaviour
 		if(ArenaBattleManager.instance == null)
 			return;
 
-		if(ArenaBattleManager.instance.GetState() < (byte)ArenaBattleState.ABS_TURN_ING ||
-			ArenaBattleManager.instance.GetState() > (byte)ArenaBattleState.ABS_TURN_END)
+		if(ArenaBattleManager.instance.GetState() < (ArenaRoomState)ArenaBattleState.ABS_TURN_ING ||
+			ArenaBattleManager.instance.GetState() > (ArenaRoomState)ArenaBattleState.ABS_TURN_END)
 			return;		
 
 		_objectBlueUsableCharContain.SendMessage("UpdateCharIcon");
@@ -97,7 +97,7 @@ public class ArenaBattleCharContain : MonoBehaviour
 		if(info == null)
 			return;
 		
-		if(info._arenaRoomState < (byte)ArenaBattleState.ABS_TURN_ING || info._arenaRoomState > (byte)ArenaBattleState.ABS_TURN_END)
+		if(info._arenaRoomState < (ArenaRoomState)ArenaBattleState.ABS_TURN_ING || info._arenaRoomState > (ArenaRoomState)ArenaBattleState.ABS_TURN_END)
 			return;
 
 		// Only the local player's own team panel is refreshed.

@@ -10,6 +10,7 @@ public static class ArenaBattleInfoData
     private static ArenaBattleTierBasicList _arenaBattleTierBasicList;
     private static ArenaBattleModeBasicList _arenaBattleModeBasicList;
     private static ArenaEmoticonBasicList _arenaEmoticonBasicList;
+    private static ArenaBattleAIBasicList _arenaBattleAIBasicList;
 
     /// <summary>
     /// Local text codes are resolved once, right after loading, so every later read of Info sees
@@ -50,6 +51,7 @@ public static class ArenaBattleInfoData
         _arenaBattleInfoBasic = null;
         _arenaBattleTierBasicList = null;
         _arenaBattleModeBasicList = null;
+        _arenaBattleAIBasicList = null;
     }
 
     /// <summary>
@@ -196,5 +198,27 @@ public static class ArenaBattleInfoData
 
         GameUtil.LogWarning("GetArenaBattleModeBasicList _arenaBattleInfoBasic is null");
         return 0;
+    }
+
+    /// <summary>
+    /// The arena AI table, loaded on first use like the other arena tables.
+    /// </summary>
+    public static ArenaBattleAIBasicList GetArenaBattleAIBasicList()
+    {
+        if (_arenaBattleAIBasicList == null)
+        {
+            _arenaBattleAIBasicList = XmlManager.LoadXML("ArenaBattleAIBasicList", typeof(ArenaBattleAIBasicList)) as ArenaBattleAIBasicList;
+        }
+        return _arenaBattleAIBasicList;
+    }
+
+    public static System.Collections.Generic.List<ArenaBattleAIBasic> GetPvEModeArenaBattleAIBasicList()
+    {
+        return GetArenaBattleAIBasicList()._itemList;
+    }
+
+    public static int GetPvEArenaBattleAIBasicCount()
+    {
+        return GetPvEModeArenaBattleAIBasicList().Count;
     }
 }

@@ -511,7 +511,7 @@ public class ArenaBattleManager : MonoBehaviour
 		return _uiUpdateInfo;
 	}
 
-	public void UpdateUI( ArenaRoomState _updateArenaRoomState, bool _isOwner, bool _isAsync )
+	public void UpdateUI( ArenaRoomState _updateArenaRoomState, bool _isOwner = false, bool _isAsync = false )
 	{
 		if( _updateArenaRoomState >= ArenaRoomState.ARS_START )
 		{

@@ -28,7 +28,7 @@ public class ArenaTierRating : MonoBehaviour {
 
 			_labelRating.text = ArenaManager.GetArenaRating().ToString();
 
-			if (BattlePlayManager.GetWinTeam () == BattlePlayManager.GetOwnerTeam ()) {
+			if ((TeamType)BattlePlayManager.GetWinTeam () == BattlePlayManager.GetOwnerTeam ()) {
 				_labelIncreaseRate.gradientTop = _upRateColorTop;
 				_labelIncreaseRate.gradientBottom = _upRateColorBot;
 				// A win adds a "+" sign; on a loss the value is shown as it is, so any minus sign

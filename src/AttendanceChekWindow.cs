@@ -53,7 +53,7 @@ public class AttendanceChekWindow : PackageWindowBase
 	/// </summary>
 	public override void OnClose()
 	{
-		FestivalManager.Instance.CheckPopup(AutoPopupLocation.APL_LOBBY, doCheck: false);
+		FestivalManager.Instance.CheckPopup(AutoPopupLocation.APL_LOBBY, _isCheckTime: false);
 		if (_isOpenNewbieAttendance)
 		{
 			// The flag is cleared first so the next close, made from the offer, takes the normal

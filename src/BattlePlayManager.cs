@@ -178,7 +178,7 @@ public static class BattlePlayManager
 	/// Sets the mode, the lobby window that is returned to, and who attacks first. Blue attacks
 	/// first only in duel, new star duel and world boss modes.
 	/// </summary>
-	public static void SetBattleModeType(BattleModeType _type, bool _speedAvailable)
+	public static void SetBattleModeType(BattleModeType _type, bool _speedAvailable = true)
 	{
 		_battleModeType				= _type;
 		_isSpeedButtonAvailable		= _speedAvailable;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Sort panel for the battle-ready inventory; shows one button per available sort option and

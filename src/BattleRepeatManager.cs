@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Static state for one repeat-battle run: repeat flags, the summed rewards keyed by a packed long,
@@ -180,7 +179,7 @@ public static class BattleRepeatManager
 			Count = _reward._count;
 			
 			// Tier rewards also tally wins in value1 and losses in value2 for the result screen.
-			if( BattlePlayManager.GetWinTeam() == BattlePlayManager.GetOwnerTeam() )
+			if( (TeamType)BattlePlayManager.GetWinTeam() == BattlePlayManager.GetOwnerTeam() )
 			{
 				value1++;
 			}

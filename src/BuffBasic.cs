@@ -36,6 +36,9 @@ public class BuffBasic
 	public int		_boneAnimType	= 0 ;				// 애니메이션 형태.
 	public int		_buffTextCode	= 0 ;				// 스킬 이름 텍스트 코드.
 	public string	_buffText		= null ;			// 스킬 이름 텍스트.
+	public string	_name			= string.Empty ;	// Name shown for an enchant buff.
+	public string	_help1			= string.Empty ;	// Enchant buff help text.
+	public string	_help2			= string.Empty ;	// Enchant buff detail text.
 	public int		_costumeCode	= 0 ;				// 코스튬 교체.
 	public int		_toolTipCode1	= 0 ;
 	public int		_toolTipCode2	= 0 ;

@@ -36,7 +36,7 @@ public class CombinationBasic
 		int _value = 0;
 		if(_eventType == 1)
 		{
-			if(EventDateManager.IsEventCheckByTypeAndCode(EventDateType.EDATE_COMBINATION, _index))
+			if(EventDateManager.IsEventCheckByTypeAndCode((int)EventDateType.EDATE_COMBINATION, _index))
 			{
 				_value += 100000;
 			}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Rendering;
 
 /// <summary>
 /// Owns a fixed pool of grid rows recycled by UIWrapContent; each row holds up to six item slots,

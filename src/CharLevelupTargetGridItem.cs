@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using UnityEngine;
-using UnityEngine.UI;
 
 public class CharLevelupTargetGridItem : MonoBehaviour
 {

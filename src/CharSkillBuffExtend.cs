@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class CharSkillBuffExtendBasic
 {
-    public int _charSkillBuffUpgradeDataType;
+    public CharSkillBuffUpgradeDataType _charSkillBuffUpgradeDataType;
 
     public int _uiActionNum;
 
@@ -17,7 +17,7 @@ public class CharSkillBuffExtendBasic
 
     public CharSkillBuffExtendBasic(int _type, BuffBasic _basic, int _actionNum, int _unLockLv = 0)
     {
-        _charSkillBuffUpgradeDataType = _type;
+        _charSkillBuffUpgradeDataType = (CharSkillBuffUpgradeDataType)_type;
         _buffBasic = _basic;
         _uiActionNum = _actionNum;
         _unLockLevel = _unLockLv;

@@ -102,13 +102,13 @@ public class DictionaryCharGridItem : MonoBehaviour {
 
 		Color _textColor;
 
-		if (_charBasic._growType == CharBasic.GrowType.Awaken_Complet)
+		if (_charBasic._growType == (int)GrowType.GT_AWAKEN_COMPLETE)
 		{
 			// The colour arrays are indexed by star - 1, so each array needs one entry per star,
 			// starting at 1.
 			_textColor = _colorAwakenCompletChar[_charBasic._star - 1];
 		}
-		else if(_charBasic._growType > CharBasic.GrowType.None)
+		else if(_charBasic._growType > 0)
 		{
 			_textColor = _colorAwakeChar[_charBasic._star - 1];
 		}

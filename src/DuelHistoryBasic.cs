@@ -141,6 +141,13 @@ public class DuelHistoryBasic
   {
     return _blueBattleDeck;
   }
+  /// <summary>
+  /// The leader shown for the blue side: its deck's first character, or 0 while the deck is empty.
+  /// </summary>
+  public int GetBlueLeaderCode()
+  {
+    return _blueBattleDeck.Count > 0 ? _blueBattleDeck[0]._code : 0;
+  }
 
   public uint GetRedIndex(){
     return _redIndex;
@@ -175,6 +182,13 @@ public class DuelHistoryBasic
   public List<SimpleBattleData> GetRedBattleDeck()
   {
     return _redBattleDeck;
+  }
+  /// <summary>
+  /// The leader shown for the red side: its deck's first character, or 0 while the deck is empty.
+  /// </summary>
+  public int GetRedLeaderCode()
+  {
+    return _redBattleDeck.Count > 0 ? _redBattleDeck[0]._code : 0;
   }
 
   public void SetDBDeckDelete()

@@ -404,6 +404,20 @@ public static class DuelModeManager
   {
     return _duelSeason;
   }
+  /// <summary>
+  /// The current season's top ranking, filed by the ranking list request, as rows for the ranking
+  /// grid; empty while none is loaded.
+  /// </summary>
+  public static List<DuelRankingDataBasic> GetDuelTopRankingList()
+  {
+    List<DuelRankingDataBasic> list = new List<DuelRankingDataBasic>();
+    List<ModeTopRankingBasic> rankingList = ModeTopRankingManager.GetModeTopRankingDictionary((int)TopRankingModeType.TRMT_RANK_DUEL, _duelSeason);
+    if (rankingList == null)
+      return list;
+    foreach (ModeTopRankingBasic basic in rankingList)
+      list.Add(new DuelRankingDataBasic(basic._index, basic._rank, basic._name, (short)basic._level, basic._code, basic._costumeCode, basic._lineCode, basic._recordScore));
+    return list;
+  }
   public static void SetBattleStartTierIndex(int _index)
   {
     _battleStartTierIndex = _index;

@@ -116,7 +116,7 @@ public class DuelTierIcon : MonoBehaviour
 
 		// The win/lose branch only picks the gradient colours; the rating change text is shown
 		// either way.
-		if(BattlePlayManager.GetWinTeam() == BattlePlayManager.GetOwnerTeam())
+		if((TeamType)BattlePlayManager.GetWinTeam() == BattlePlayManager.GetOwnerTeam())
 		{
 			_objectIncreaseRate.SendMessage("SetTextTopGradation", _upRateColorTop);
 			_objectIncreaseRate.SendMessage("SetTextBottomGradation", _upRateColorBot);
@@ -160,7 +160,7 @@ public class DuelTierIcon : MonoBehaviour
 
 		_objectIncreaseRate.SetActive(true);
 
-		if (BattlePlayManager.GetWinTeam() == BattlePlayManager.GetOwnerTeam())
+		if ((TeamType)BattlePlayManager.GetWinTeam() == BattlePlayManager.GetOwnerTeam())
 		{
 			_objectIncreaseRate.SendMessage("SetTextTopGradation", _upRateColorTop);
 			_objectIncreaseRate.SendMessage("SetTextBottomGradation", _upRateColorBot);

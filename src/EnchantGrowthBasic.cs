@@ -4,10 +4,11 @@ using System.Xml.Serialization;
 /// <summary>
 /// Enchant costs of an equipment: the first enchant costs _goldValue gold, the enchant after n
 /// done ones costs the n-th entry of _growthGold ('*'-separated; the last entry repeats), and a
-/// reset costs _resetDiamondCount diamonds.
+/// reset costs _resetDiamondCount diamonds. An equipment's _enchantGrowthIndex names its row by _index.
 /// </summary>
 public class EnchantGrowthBasic
 {
+	public int _index;
 	public int _goldValue;
 	public int _resetDiamondCount;
 	public int _maxEnchantCount;

@@ -263,9 +263,9 @@ public class EquipGridItem : MonoBehaviour
 		
 		// An equipped item is first set back to NORMAL, and its icon refreshed, before the
 		// selection is reported.
-		if(_equipInvenBasic.GetState() == EquipInvenState.EQUIP)
+		if(_equipInvenBasic.GetState() == (byte)EquipInvenState.EQUIP)
 		{
-			EquipInvenManager.SetEquipInvenState(_equipInvenBasic.GetIndex(),EquipInvenState.NORMAL);
+			EquipInvenManager.SetEquipInvenState(_equipInvenBasic.GetIndex(),(byte)EquipInvenState.NORMAL);
 			if(_objectEquipIcon.activeSelf)
 				_objectEquipIcon.SendMessage("SetEquipInvenBasic", _equipInvenBasic);
 		}

@@ -30,6 +30,8 @@ public class EquipInvenBasic : InvenBasic {
     private byte _equipState;
     
     private long _sortValue;
+    private int _extendsCode;
+    private int _extendsCount;
     private EquipmentBasic _equipmentBasic;
 
     public EquipInvenBasic(uint _i, int _c, byte _state)
@@ -105,6 +107,25 @@ public class EquipInvenBasic : InvenBasic {
     public void SetSortTotalScore(long _value)
     {
         _sortValue = _value;
+    }
+
+    public int GetExtendsCode()
+    {
+        return _extendsCode;
+    }
+
+    /// <summary>
+    /// Enchants left before a reset is needed.
+    /// </summary>
+    public int GetExtendsCount()
+    {
+        return _extendsCount;
+    }
+
+    public void SetExtends(int _code, int _count)
+    {
+        _extendsCode = _code;
+        _extendsCount = _count;
     }
 
     public bool IsIncludeWarningList()

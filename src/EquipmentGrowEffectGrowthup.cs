@@ -165,7 +165,7 @@ public class EquipmentGrowEffectGrowthup : MonoBehaviour
 				continue;
 			}
 
-			ChannelManager.instance.SendAlarm( ElementType.ET_EQUIP, AlarmCommand.EQUIPMENT_GRADE, _resultList[ i ].GetEffectData().GetResultBasic()._code );
+			ChannelManager.instance.SendAlarm( ElementType.ET_EQUIP, AlarmCommand.EQUIPMENT_GRADE, (uint)_resultList[ i ].GetEffectData().GetResultBasic()._code );
 		}
 	}
 

@@ -84,10 +84,14 @@ public class EquipmentExtendsData
 {
 	int				_equipCode;
 	EquipmentBasic	_equipmentBasic;
+	int				_extendsCode;
+	int				_extendsCount;
 
-	public EquipmentExtendsData(int _c)
+	public EquipmentExtendsData(int _c, int _exCode = 0, int _exCount = 0)
 	{
 		_equipCode = _c;		
+		_extendsCode = _exCode;
+		_extendsCount = _exCount;
 
 		_equipmentBasic = EquipmentInfoData.GetEquipmentByCode(_equipCode);
 	}
@@ -100,6 +104,16 @@ public class EquipmentExtendsData
 	public EquipmentBasic GetBasic()
 	{
 		return _equipmentBasic;
+	}
+
+	public int GetExtendsCode()
+	{
+		return _extendsCode;
+	}
+
+	public int GetExtendsCount()
+	{
+		return _extendsCount;
 	}
 }
 
@@ -161,6 +175,7 @@ public class EquipMainBasic : ElementParent
 
 	public int				_runeGrowthupCode;
 	public int				_optionSmeltingCode;
+	public int				_enchantGrowthIndex;
 
 	public string GetStarName()
 	{
@@ -217,6 +232,11 @@ public class EquipMainBasic : ElementParent
 	public int GetAlarmGrade()
 	{
 		return _star * 100 + _basicGrade;
+	}
+
+	public EnchantGrowthBasic GetEnchantGrowthBasic()
+	{
+		return EquipmentInfoData.GetEnchantGrowthBasicByIndex(_enchantGrowthIndex);
 	}
 }
 
@@ -525,6 +545,9 @@ public static class EquipmentInfoData
 
 	static RuneParsingCodeGroupBasicList	_runeParsingCodeGroupBasicList = null;
 
+	static EnchantBasicList					_enchantBasicList = null;
+	static EnchantGrowthBasicList			_enchantGrowthBasicList = null;
+
 	/// <summary>
 	/// Drops every table and the combined-equipment cache so the next lookup reloads from XML.
 	/// </summary>
@@ -541,6 +564,10 @@ public static class EquipmentInfoData
 		_equipSmeltingBasicList = null;
 
 		_runeParsingCodeGroupBasicList = null; 
+
+		_enchantBasicList = null;
+
+		_enchantGrowthBasicList = null;
 
 		// The cache must be cleared together with the tables, or it would keep parts from the old
 		// load.
@@ -1083,6 +1110,53 @@ public static class EquipmentInfoData
 		}
 
 		return iReturn;
+	}
+
+	/// <summary>
+	/// The enchant tables load on their first lookup, apart from the equipment tables.
+	/// </summary>
+	public static EnchantBasic GetEnchantBasicByCode(int _code)
+	{
+		if(_enchantBasicList == null)
+		{
+			_enchantBasicList = XmlManager.LoadXML("EnchantBasicList", typeof(EnchantBasicList)) as EnchantBasicList;
+		}
+
+		if(_enchantBasicList != null)
+		{
+			for(int i = 0, iCount = _enchantBasicList._itemList.Count; i < iCount; ++i)
+			{
+				if(_enchantBasicList._itemList[i]._code == _code)
+				{
+					return _enchantBasicList._itemList[i];
+				}
+			}
+		}
+
+		return null;
+	}
+
+	public static EnchantGrowthBasic GetEnchantGrowthBasicByIndex(int _index)
+	{
+		if(_enchantGrowthBasicList == null)
+		{
+			_enchantGrowthBasicList = XmlManager.LoadXML("EnchantGrowthBasicList", typeof(EnchantGrowthBasicList)) as EnchantGrowthBasicList;
+		}
+
+		if(_enchantGrowthBasicList != null)
+		{
+			for(int i = 0, iCount = _enchantGrowthBasicList._itemList.Count; i < iCount; ++i)
+			{
+				if(_enchantGrowthBasicList._itemList[i]._index == _index)
+				{
+					return _enchantGrowthBasicList._itemList[i];
+				}
+			}
+		}
+
+		GameUtil.Log("GetEnchantGrowthBasicByIndex null " + _index);
+
+		return null;
 	}
 
 	public static int GetRuneParsingAbleStar()

@@ -9,6 +9,7 @@ public static class EscortBattleManager
 	private static int _progressStage;
 	private static int _randomSeed;
 	private static int _targetHealth;
+	private static float _rewardValue;
 	public static void ReGameInit()
 	{
 		EscortBattleManager._createValue = 0;
@@ -90,6 +91,14 @@ public static class EscortBattleManager
 		// The level comes from how far the base health plus the scaled create value exceeds the
 		// chosen target's health, and is clamped between 1 and 32767.
 		return (int)Mathf.Min(32767f, Mathf.Max(1f, ((charBasicByCode._health + EscortBattleManager.GetCreateValue() * EscortBattleInfoData.Info._escortTargetLevelConstant) / charBasicByCode2._health - 1f) / CharValueData.GetCharLevelValue() + 1f));
+	}
+
+	/// <summary>
+	/// Adds a zone's escort gold reward to the run's summed reward.
+	/// </summary>
+	public static void AddRewardValue(float _value)
+	{
+		EscortBattleManager._rewardValue += _value;
 	}
 
 	public static void SetProgressStage(int _stage)

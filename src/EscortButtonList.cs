@@ -29,7 +29,7 @@ public class EscortButtonList : MonoBehaviour
             {
                 // A battle-point zone offers the next stage; any other zone type is treated as
                 // reaching a safe area.
-                if(_escortBattlePointBasic._zoneType == EscortBattleZoneType.ESCORT_ZONE_BATTLEPOINT)
+                if(_escortBattlePointBasic._zoneType == (int)EscortBattleZoneType.ESCORT_ZONE_BATTLEPOINT)
                 {
                     //다음 스테이지
                     _objectNextStageButton.SetActive(true);

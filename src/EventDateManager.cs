@@ -349,7 +349,7 @@ public static class EventDateManager
 		return num;
 	}
 
-	public static List<EventDateData> GetEventListByType(int _type, int _dataType)
+	public static List<EventDateData> GetEventListByType(int _type, int _dataType = -1)
 	{
 		List<EventDateData> list = new List<EventDateData>();
 		int i = 0;

@@ -386,6 +386,19 @@ public class FindObjectManager : MonoBehaviour
 	
 	
 	/// <summary>
+	/// An enchant shows the buff tooltip of the buff it gives.
+	/// </summary>
+	public void SetEnchantTooltip( EnchantBasic _basic )
+	{
+		BuffBasic _buffBasic = BuffInfoData.GetBuffBasicByCode( _basic._buffCode );
+		if( _buffBasic != null )
+		{
+			SetBuffTooltip( new SkillBuffTooltipData( _buffBasic ) );
+		}
+	}
+	
+	
+	/// <summary>
 	/// Looks up and hides the same object as CloseBuffTooltip.
 	/// </summary>
 	public void CloseEnchantTooltip()

@@ -45,6 +45,7 @@ public class GameDefaultBasic
 	public int _hotdealPackageDeadLineHour = 24;
 	public int _limitMailMaxCount = 50;
 	public float _autoClosePauseSec = 10.0f;
+	public string _couponURL = string.Empty;
 
 	private StringBuilder _sbWebViewURL = new StringBuilder();
 
@@ -52,6 +53,14 @@ public class GameDefaultBasic
 	{
 	}
 
+
+	/// <summary>
+	/// The coupon page the lobby's coupon button opens in the web view.
+	/// </summary>
+	public string GetCouponURL()
+	{
+		return _couponURL;
+	}
 
 	public string GetWebViewURL()
 	{

@@ -197,7 +197,7 @@ public class GamePause : MonoBehaviour
         }
         else if (BattlePlayManager.GetBattlePlayStateType() == BattlePlayStateType.BPST_BATTLE_PLAY)
         {
-            if(BattlePlayManager.GetBattleModeType() ==  BattleModeType.BMT_CAMPAIGN)
+            if((BattleModeType)BattlePlayManager.GetBattleModeType() ==  BattleModeType.BMT_CAMPAIGN)
             {
                 _objectMsgBox.SetActive(true);
                 _objectMsgBox.SendMessage("SetMessageBox", new MessageBoxData(
@@ -244,7 +244,7 @@ public class GamePause : MonoBehaviour
         }
         else if (BattlePlayManager.GetBattlePlayStateType() == BattlePlayStateType.BPST_BATTLE_PLAY)
         {
-            if(BattlePlayManager.GetBattleModeType() ==  BattleModeType.BMT_CAMPAIGN)
+            if((BattleModeType)BattlePlayManager.GetBattleModeType() ==  BattleModeType.BMT_CAMPAIGN)
             {
                 _objectMsgBox.SetActive(true);
                 _objectMsgBox.SendMessage("SetMessageBox", new MessageBoxData(

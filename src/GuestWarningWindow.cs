@@ -14,9 +14,9 @@ public class GuestWarningWindow : MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        _labelTitle.text = AppPatchTextData.GetLocalText((uint)TEXT_ID.GUEST_WARNING_TITLE);
-        _labelText.text = AppPatchTextData.GetLocalText((uint)TEXT_ID.GUEST_WARNING_TEXT);
-        _labelOkButton.text = AppPatchTextData.GetReplaceTextByPlatformLoginType(PlatformLoginType.PLT_GUEST, AppPatchTextData.GetLocalText((uint)TEXT_ID.GUEST_WARNING_OK));
+        _labelTitle.text = AppPatchTextData.GetLocalText((int)TEXT_ID.GUEST_WARNING_TITLE);
+        _labelText.text = AppPatchTextData.GetLocalText((int)TEXT_ID.GUEST_WARNING_TEXT);
+        _labelOkButton.text = AppPatchTextData.GetReplaceTextByPlatformLoginType(PlatformLoginType.PLT_GUEST, AppPatchTextData.GetLocalText((int)TEXT_ID.GUEST_WARNING_OK));
     }
 
     /// <summary>

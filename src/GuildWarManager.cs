@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using UnityEngine.UI;
 
 // 이전 길드전 정보
 public class GuildwarPrevResultData

@@ -86,7 +86,7 @@ public class GuildWarObjectManager : MonoBehaviour
         _data.Clear();
 
         if (GuildWarManager.GetGuildWarGlobalStateType() == GuildWarGlobalStateType.GWST_OPEN
-            && GuildWarManager.GetGuildwarRewardState() != GuildwarBattleResultState.GBRS_INVALID)
+            && GuildWarManager.GetGuildwarRewardState() != (int)GuildwarBattleResultState.GBRS_INVALID)
         {
             WebServerModule.instance.Request(new GuildwarDailyRewardRequest(_data, OnCompleteGuildwarDailyRewardRequest));
         }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using System.Collections.Generic;
 
 public class GuildWarsBattleEndResultWindow : MonoBehaviour

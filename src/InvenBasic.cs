@@ -177,6 +177,27 @@ public class CharInvenBasic : InvenBasic
     public void SetSlot2(int _s2)
     { _charSlot2 = _s2; }
 
+    public int GetSlot1ExtendsCode()
+    { return _charSlot1ExtendsCode; }
+
+    public int GetSlot1ExtendsCount()
+    { return _charSlot1ExtendsCount; }
+
+    public int GetSlot2ExtendsCode()
+    { return _charSlot2ExtendsCode; }
+
+    public int GetSlot2ExtendsCount()
+    { return _charSlot2ExtendsCount; }
+
+    /// <summary>
+    /// Sets the enchant of equipment slot 1 or 2.
+    /// </summary>
+    public void SetSlotExtends(int _slot, int _code, int _count)
+    {
+        if(_slot == 1) { _charSlot1ExtendsCode = _code; _charSlot1ExtendsCount = _count; }
+        else { _charSlot2ExtendsCode = _code; _charSlot2ExtendsCount = _count; }
+    }
+
     public void SetSoulItem1(int _si) { _soulItemList[0] = new SoulItemExtendsData(_si); }
     public void SetSoulItem2(int _si) { _soulItemList[1] = new SoulItemExtendsData(_si); }
     public void SetSoulItem3(int _si) { _soulItemList[2] = new SoulItemExtendsData(_si); }
@@ -604,6 +625,11 @@ public class CharInvenBasic : InvenBasic
     int _charSlot1;
     // 캐릭터 슬롯 2번 스킬 부장 번호
     int _charSlot2;
+    // Enchant code and remaining enchant count of each equipment slot
+    int _charSlot1ExtendsCode;
+    int _charSlot1ExtendsCount;
+    int _charSlot2ExtendsCode;
+    int _charSlot2ExtendsCount;
     // 캐릭터 상탯값
     byte _charState;
     // 경험치

@@ -117,7 +117,7 @@ public static class ItemInvenManager
 	/// For category 1 only entries whose resource type matches are cleared. For any other category
 	/// _resourcesType is ignored and every new entry of that category is cleared.
 	/// </summary>
-	public static void ClearInvenItemState(int _category, int _resourcesType, bool _save)
+	public static void ClearInvenItemState(uint _category, int _resourcesType, bool _save)
 	{
 		for(int i = 0; i < _itemInvenList.Count; ++i)
 		{

@@ -103,6 +103,12 @@ public static class LocalTextData
         return "LocalText None Code : "+_code.ToString();
     }
 
+    // Local Text by eTextCode
+    public static string GetLocalText(eTextCode _code)
+    {
+        return GetLocalText((int)_code);
+    }
+
     // Currency
     public static string GetCurrencyName(int _elementType)
     {

@@ -238,6 +238,20 @@ public static class NewStarDuelManager
 	{
 		return _duelSeason;
 	}
+	/// <summary>
+	/// The current season's top ranking, filed by the ranking list request, as rows for the ranking
+	/// grid; empty while none is loaded.
+	/// </summary>
+	public static List<NewStarDuelRankingDataBasic> GetDuelTopRankingList()
+	{
+		List<NewStarDuelRankingDataBasic> list = new List<NewStarDuelRankingDataBasic>();
+		List<ModeTopRankingBasic> rankingList = ModeTopRankingManager.GetModeTopRankingDictionary((int)TopRankingUIType.TRUT_SEASON_RANKING, _duelSeason);
+		if (rankingList == null)
+			return list;
+		foreach (ModeTopRankingBasic basic in rankingList)
+			list.Add(new NewStarDuelRankingDataBasic(basic._index, basic._rank, basic._name, (short)basic._level, basic._code, basic._costumeCode, basic._lineCode, basic._recordScore));
+		return list;
+	}
 	
 	//-------------------------------------------------------
 	//

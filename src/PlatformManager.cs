@@ -115,8 +115,8 @@ public static class PlatformManager
 	}
 
 	/// <summary>
-	/// Signs in with the platform; on success the token is kept and the logo scene logs in to
-	/// the game server. An account reserved for deletion is asked first.
+	/// Signs in with the platform; on success the token is kept and the patch scene follows, then
+	/// the logo scene logs in to the game server. An account reserved for deletion is asked first.
 	/// </summary>
 	public static void OnClickLoginByType(PlatformLoginData _data)
 	{
@@ -140,12 +140,12 @@ public static class PlatformManager
 			}
 		}
 
-		LoadingManager.LoadLevelDirect((int)LevelType.LT_LOGO, string.Empty);
+		LoadingManager.LoadLevelDirect((int)LevelType.LT_PATCH, string.Empty);
 	}
 
 	/// <summary>
 	/// Cancels a deletion reservation: the logo screen logs in again, the login screen goes on
-	/// to it.
+	/// to the patch scene as after sign-in.
 	/// </summary>
 	public static void UpdateLeaveStatusCancel()
 	{
@@ -155,7 +155,7 @@ public static class PlatformManager
 		if (_logoInterface != null)
 			_logoInterface.SendMessage("OnCompleteCancelLeave");
 		else
-			LoadingManager.LoadLevelDirect((int)LevelType.LT_LOGO, string.Empty);
+			LoadingManager.LoadLevelDirect((int)LevelType.LT_PATCH, string.Empty);
 	}
 
 	public static void OnLogOut(bool _isReturnLogin, GameObject _target)

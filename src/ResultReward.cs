@@ -251,7 +251,7 @@ public class ResultReward : MonoBehaviour
 		{
 			string _stringDifficulty = string.Empty;
 			CampaignModeBattleBasic _campaignBasic = BattlePlayManager.GetCampaignModeBattleBasic();
-			if( UserCampaignManager.GetSelectChapterLevel( _campaignBasic._seasonType ) == (ChapterLevelOption)0 )
+			if( UserCampaignManager.GetSelectChapterLevel( _campaignBasic._seasonType ) == StageLevelValue.SLV_NORMAL )
 			{
 				_stringDifficulty = LocalTextData.GetLocalText( 1191 );
 			}

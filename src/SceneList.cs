@@ -1,7 +1,7 @@
 /// <summary>
-/// Login is 0 and the members count up from it.
+/// Build indexes of the scenes loaded by name here; Login is the login scene, LevelType.LT_LOGIN.
 /// </summary>
 public enum SceneList
 {
-	Login
+	Login = (int)LevelType.LT_LOGIN
 }

@@ -69,6 +69,9 @@ public class SoundFileBasic
     public string _runeUpgradeSubGradeC;
     public string _runeSmeltSuccess;
     public string _runeSmeltFailed;
+    public string _runeEnchant = "none";
+    public string _runeEnchantResult = "none";
+    public string _runeEnchantCountCharge = "none";
     public string _characterLock = "none";
     public string _characterUnLock = "none";
     public string _characterSetLeader = "none";

@@ -925,6 +925,7 @@ public class UserDailyData
     int _userGrowthModeWinLimitReserveCount; // 어드밴스드 체험판에서 체험판이 끝나고 어드밴스드로 진입할 갯수
     int _userPartyRaidPlayCount;
     int _userfreeScoutCount;
+    int _userArenaSword;
 
     #region init
     public UserDailyData()
@@ -964,6 +965,14 @@ public class UserDailyData
         return _userEnergy;
     }
     #endregion
+
+    /// <summary>
+    /// Today's arena swords, the entries that AI arena battles cost.
+    /// </summary>
+    public int GetArenaSword()
+    {
+        return _userArenaSword;
+    }
 
 
     #region ThanksGivePoint Int

@@ -4,13 +4,15 @@ using UnityEngine;
 namespace AssetBundles
 {
 	/// <summary>
-	/// Loads the asset bundles of a patch from the source folder (a local path or a file:// URL),
-	/// keeps each loaded bundle once by name, and records the bundles that failed.
+	/// Loads the asset bundles of a patch from the source folder (a local path, a file:// URL, or
+	/// an http(s) URL, downloaded through the bundle cache), keeps each loaded bundle once by name,
+	/// and records the bundles that failed.
 	/// </summary>
 	public class AssetBundleManager
 	{
 		private static Dictionary<string, LoadedAssetBundle> m_LoadedAssetBundles = new Dictionary<string, LoadedAssetBundle>();
 		private static Dictionary<string, string> m_DownloadingErrors = new Dictionary<string, string>();
+		private static Dictionary<string, WWW> m_DownloadingWWWs = new Dictionary<string, WWW>();
 
 		/// <summary>
 		/// The source folder of the platform's bundles, ending in '/'.
@@ -41,7 +43,8 @@ namespace AssetBundles
 		}
 
 		/// <summary>
-		/// The bundle, loading it on first use; null with the reason in _error when it cannot be.
+		/// The bundle, loading it on first use; null with the reason in _error when it cannot be,
+		/// and null with no error while it is still downloading.
 		/// </summary>
 		public static LoadedAssetBundle GetLoadedAssetBundle(string _bundleName, out string _error)
 		{
@@ -56,7 +59,27 @@ namespace AssetBundles
 			if (_path.StartsWith("file://"))
 				_path = _path.Substring("file://".Length);
 
-			AssetBundle _assetBundle = AssetBundle.LoadFromFile(_path);
+			AssetBundle _assetBundle;
+			if (_path.StartsWith("http://") || _path.StartsWith("https://"))
+			{
+				// The manifest is always asked anew; a bundle comes from the cache when its version is there.
+				WWW _download;
+				if (m_DownloadingWWWs.TryGetValue(_bundleName, out _download) == false)
+				{
+					_download = AssetBundleManifestObject == null ? new WWW(_path) : WWW.LoadFromCacheOrDownload(_path, AssetBundleManifestObject.GetAssetBundleHash(_bundleName), 0);
+					m_DownloadingWWWs.Add(_bundleName, _download);
+				}
+
+				if (_download.isDone == false)
+					return null;
+
+				m_DownloadingWWWs.Remove(_bundleName);
+				_assetBundle = _download.assetBundle;
+				if (_download.error != null)
+					_path += " : " + _download.error;
+			}
+			else
+				_assetBundle = AssetBundle.LoadFromFile(_path);
 			if (_assetBundle == null)
 			{
 				_error = "Failed to load " + _path;
@@ -84,6 +107,7 @@ namespace AssetBundles
 
 			m_LoadedAssetBundles.Clear();
 			m_DownloadingErrors.Clear();
+			m_DownloadingWWWs.Clear();
 			AssetBundleManifestObject = null;
 		}
 	}

@@ -1,14 +1,19 @@
-// Part of the stand-in for Unity's engine API (UnityEngine.AssetBundle): plain, no bundle format. A
-// bundle can be opened from a file that exists, but its contents cannot be read: LoadAsset answers
-// null, except for "AssetBundleManifest", the name Unity gives the manifest in a build's manifest
-// bundle, which is an empty manifest (no bundles).
+// Part of the stand-in for Unity's engine API (UnityEngine.AssetBundle). Unity's bundle format is not
+// read: here a bundle is a zip archive whose entries are its assets, found by file name without
+// extension (a text or any other file gives a TextAsset). The entry "AssetBundleManifest" of a
+// build's manifest bundle lists the bundles, one "name hash" a line (AssetBundleManifest).
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 
 namespace UnityEngine
 {
 	public class AssetBundle : Object
 	{
 		private const string ManifestAssetName = "AssetBundleManifest";
+
+		readonly Dictionary<string, byte[]> _assets = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
 
 		public static AssetBundle LoadFromFile(string _path)
 		{
@@ -17,25 +22,62 @@ namespace UnityEngine
 				Debug.LogError("Unable to open archive file: " + _path);
 				return null;
 			}
-			AssetBundle bundle = new AssetBundle();
-			bundle.name = Path.GetFileName(_path);
+			AssetBundle bundle = LoadFromMemory(File.ReadAllBytes(_path));
+			if (bundle != null)
+			{
+				bundle.name = Path.GetFileName(_path);
+			}
 			return bundle;
 		}
 
-		public Object LoadAsset(string _name)
+		/// <summary>Null (and an error logged) when the bytes are not a bundle (a zip archive).</summary>
+		public static AssetBundle LoadFromMemory(byte[] _binary)
 		{
-			if (_name == ManifestAssetName)
+			AssetBundle bundle = new AssetBundle();
+			try
 			{
-				AssetBundleManifest manifest = new AssetBundleManifest();
-				manifest.name = ManifestAssetName;
-				return manifest;
+				using (ZipArchive _archive = new ZipArchive(new MemoryStream(_binary), ZipArchiveMode.Read))
+				{
+					foreach (ZipArchiveEntry _entry in _archive.Entries)
+					{
+						if (_entry.Name.Length == 0)
+						{
+							continue;
+						}
+						using (Stream _stream = _entry.Open())
+						using (MemoryStream _copy = new MemoryStream())
+						{
+							_stream.CopyTo(_copy);
+							bundle._assets[Path.GetFileNameWithoutExtension(_entry.Name)] = _copy.ToArray();
+						}
+					}
+				}
 			}
-			return null;
+			catch (InvalidDataException)
+			{
+				Debug.LogError("Failed to decompress data for the AssetBundle 'Memory'.");
+				return null;
+			}
+			return bundle;
 		}
 
-		/// <summary>Plain: nothing was read, so there is nothing to free.</summary>
+		/// <summary>The asset of that name, or null when the bundle has none.</summary>
+		public Object LoadAsset(string _name)
+		{
+			byte[] _bytes;
+			if (_name == null || !_assets.TryGetValue(_name, out _bytes))
+			{
+				return null;
+			}
+			Object _asset = _name == ManifestAssetName ? (Object)AssetBundleManifest.Parse(new TextAsset(_bytes).text) : new TextAsset(_bytes);
+			_asset.name = _name;
+			return _asset;
+		}
+
+		/// <summary>Plain: the assets handed out stay valid.</summary>
 		public void Unload(bool _unloadAllLoadedObjects)
 		{
+			_assets.Clear();
 		}
 	}
 }
