@@ -34,7 +34,7 @@ namespace Host
 		static void BuildLogin()
 		{
 			Activate(Add<AppMonitor>(Root("AppMonitor")));
-			Activate(Add<FindObjectManager>(Root("FindObjectManager")));
+			AddFindObjectManager();
 
 			GameObject _root = Root("LoginInterface");
 			LoginInterface _login = Add<LoginInterface>(_root);
@@ -90,7 +90,7 @@ namespace Host
 
 		static void BuildLogo()
 		{
-			Activate(Add<FindObjectManager>(Root("FindObjectManager")));
+			AddFindObjectManager();
 			Activate(Add<ChannelManager>(Root("ChannelManager")));
 
 			PrefabsManager _prefabs = Add<PrefabsManager>(Root("PrefabsManager"));
@@ -129,8 +129,15 @@ namespace Host
 
 		static void BuildLobby()
 		{
-			Activate(Add<FindObjectManager>(Root("FindObjectManager")));
+			AddFindObjectManager();
 			Activate(Add<LobbyCreator>(Root("LobbyCreator")));
+		}
+
+		static void AddFindObjectManager()
+		{
+			FindObjectManager _manager = Add<FindObjectManager>(Root("FindObjectManager"));
+			_manager._objectFindList = new GameObject[0];
+			Activate(_manager);
 		}
 
 		/// <summary>A scene root, inactive until its scripts' fields are set (as a loaded scene's are before Awake).</summary>

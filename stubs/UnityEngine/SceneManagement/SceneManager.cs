@@ -46,9 +46,21 @@ namespace UnityEngine.SceneManagement
 		internal static void RaiseSceneLoaded(Scene _scene, LoadSceneMode _mode)
 		{
 			Action<Scene, LoadSceneMode> _handler = sceneLoaded;
-			if (_handler != null)
+			if (_handler == null)
 			{
-				_handler(_scene, _mode);
+				return;
+			}
+			// Each handler on its own, as Unity logs a handler's exception and goes on with the next.
+			foreach (Action<Scene, LoadSceneMode> _each in _handler.GetInvocationList())
+			{
+				try
+				{
+					_each(_scene, _mode);
+				}
+				catch (Exception _exception)
+				{
+					EngineHost.ReportException(_exception);
+				}
 			}
 		}
 
