@@ -1,5 +1,7 @@
 /// <summary>
-/// BATTLE_MODE_NONE is 0 and the members count up from it.
+/// BATTLE_MODE_NONE is 0 and the members count up from it. The growth dungeon is 9 and the rune
+/// dungeon 10: BackgroundBattleTermResultRequest completes their missions (39 and 37, the
+/// MissionSuccessCondition numbers of their wins) by these mode numbers.
 /// </summary>
 public enum BattleModeType
 {
@@ -10,10 +12,10 @@ public enum BattleModeType
 	BATTLE_MODE_ARENA_TOURNAMENT,
 	BATTLE_MODE_ARENA_TOURNAMENT_OBSERVER,
 	BATTLE_MODE_AI_ARENA,
-	BATTLE_MODE_RUNE_DUNGEON,
-	BATTLE_MODE_EVENT_DUNGEON,
-	BATTLE_MODE_GROWTH_DUNGEON,
 	BATTLE_MODE_WORLD_BOSS,
+	BATTLE_MODE_EVENT_DUNGEON,
+	BATTLE_MODE_GROWTH_DUNGEON = 9,
+	BATTLE_MODE_RUNE_DUNGEON = 10,
 	BATTLE_MODE_WORLD_BOSS_TRAINNING,
 	BATTLE_MODE_DUEL_PLAY,
 	BATTLE_MODE_NEW_STAR_DUEL_PLAY,
