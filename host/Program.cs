@@ -6,7 +6,10 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Security.Cryptography;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
+using System.Xml;
+using System.Xml.Serialization;
 using GameServer;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -21,7 +24,8 @@ namespace Host
 		public static int Main(string[] _args)
 		{
 			string _persistentDataPath = _args.Length > 0 ? _args[0] : Path.Combine(Path.GetTempPath(), "game-host");
-			return Run(_persistentDataPath, 120f) ? 0 : 1;
+			float _timeoutSeconds = _args.Length > 1 ? float.Parse(_args[1], System.Globalization.CultureInfo.InvariantCulture) : 120f;
+			return Run(_persistentDataPath, _timeoutSeconds) ? 0 : 1;
 		}
 
 		/// <summary>
@@ -37,7 +41,7 @@ namespace Host
 
 			EngineHost.Setup(_resourcesFolder, _persistentDataPath);
 			EngineHost.SetApplicationInfo(AppVersion, "com.example.game", RuntimePlatform.Android);
-			BuildBundles(Path.Combine(_resourcesFolder, "XML"), Path.Combine(_replyFolder, "AssetBundles", AssetBundles.Utility.GetPlatformName()));
+			BuildBundles(_resourcesFolder, Path.Combine(_replyFolder, "AssetBundles", AssetBundles.Utility.GetPlatformName()));
 
 			using (GameServerStandIn _server = new GameServerStandIn(ServerPort, _replyFolder))
 			{
@@ -48,6 +52,8 @@ namespace Host
 				SceneManager.LoadScene(0);
 				EngineHost.RunFrame();
 				bool _reached = EngineHost.RunUntil(() => Player.Step() || EngineHost.isQuitRequested, _timeoutSeconds) && EngineHost.isQuitRequested == false;
+				// A few seconds more, so the lobby's own start (its data requests) runs.
+				EngineHost.RunUntil(() => EngineHost.isQuitRequested, _reached ? 3f : 0f);
 
 				foreach (Exception _exception in EngineHost.exceptions)
 				{
@@ -59,37 +65,61 @@ namespace Host
 		}
 
 		/// <summary>
-		/// The editor's part: the "xml" bundle holds the XML tables, and the manifest bundle (named
-		/// after the platform) lists it with a hash of its contents, so an unchanged bundle stays cached.
+		/// The editor's part: the "xml" bundle holds the XML tables; the "bytes" bundle holds the binary
+		/// tables, converted from their XML source (Resources/BIN, root element = type) as the editor's
+		/// converter does (BinManager.ConvertBIN). The manifest bundle, named after the platform, lists
+		/// both with a hash of their contents, so an unchanged bundle stays cached.
 		/// </summary>
-		static void BuildBundles(string _xmlFolder, string _outputFolder)
+		static void BuildBundles(string _resourcesFolder, string _outputFolder)
 		{
 			Directory.CreateDirectory(_outputFolder);
-			string[] _files = Directory.GetFiles(_xmlFolder, "*.xml");
-			Array.Sort(_files, StringComparer.Ordinal);
+			StringBuilder _manifest = new StringBuilder();
+			_manifest.Append("xml ").Append(WriteBundle(Path.Combine(_outputFolder, "xml"), Path.Combine(_resourcesFolder, "XML"), ".xml", File.ReadAllBytes)).Append('\n');
+			_manifest.Append("bytes ").Append(WriteBundle(Path.Combine(_outputFolder, "bytes"), Path.Combine(_resourcesFolder, "BIN"), ".bytes", ConvertBin)).Append('\n');
 
-			File.Delete(Path.Combine(_outputFolder, "xml"));
-			using (IncrementalHash _hash = IncrementalHash.CreateHash(HashAlgorithmName.SHA256))
-			using (ZipArchive _bundle = ZipFile.Open(Path.Combine(_outputFolder, "xml"), ZipArchiveMode.Create))
+			string _manifestPath = Path.Combine(_outputFolder, AssetBundles.Utility.GetPlatformName());
+			File.Delete(_manifestPath);
+			using (ZipArchive _bundle = ZipFile.Open(_manifestPath, ZipArchiveMode.Create))
+			using (StreamWriter _writer = new StreamWriter(_bundle.CreateEntry("AssetBundleManifest").Open()))
 			{
-				foreach (string _file in _files)
-				{
-					_hash.AppendData(Encoding.UTF8.GetBytes(Path.GetFileName(_file)));
-					_hash.AppendData(File.ReadAllBytes(_file));
-					_bundle.CreateEntryFromFile(_file, Path.GetFileName(_file));
-				}
-				string _hex = Convert.ToHexString(_hash.GetHashAndReset(), 0, 16).ToLowerInvariant();
-				WriteBundle(Path.Combine(_outputFolder, AssetBundles.Utility.GetPlatformName()), "AssetBundleManifest", "xml " + _hex + "\n");
+				_writer.Write(_manifest.ToString());
 			}
 		}
 
-		static void WriteBundle(string _path, string _assetName, string _text)
+		/// <summary>Writes one entry a source file and returns the bundle's hash (of names and contents).</summary>
+		static string WriteBundle(string _path, string _sourceFolder, string _extension, Func<string, byte[]> _read)
 		{
+			string[] _files = Directory.Exists(_sourceFolder) ? Directory.GetFiles(_sourceFolder, "*.xml") : new string[0];
+			Array.Sort(_files, StringComparer.Ordinal);
 			File.Delete(_path);
+			using (IncrementalHash _hash = IncrementalHash.CreateHash(HashAlgorithmName.SHA256))
 			using (ZipArchive _bundle = ZipFile.Open(_path, ZipArchiveMode.Create))
-			using (StreamWriter _writer = new StreamWriter(_bundle.CreateEntry(_assetName).Open()))
 			{
-				_writer.Write(_text);
+				foreach (string _file in _files)
+				{
+					string _name = Path.GetFileNameWithoutExtension(_file) + _extension;
+					byte[] _bytes = _read(_file);
+					_hash.AppendData(Encoding.UTF8.GetBytes(_name));
+					_hash.AppendData(_bytes);
+					using (Stream _entry = _bundle.CreateEntry(_name).Open())
+					{
+						_entry.Write(_bytes, 0, _bytes.Length);
+					}
+				}
+				return Convert.ToHexString(_hash.GetHashAndReset(), 0, 16).ToLowerInvariant();
+			}
+		}
+
+		static byte[] ConvertBin(string _xmlFile)
+		{
+			XmlDocument _document = new XmlDocument();
+			_document.Load(_xmlFile);
+			Type _type = typeof(LevelType).Assembly.GetType(_document.DocumentElement.Name, true);
+			object _table = new XmlSerializer(_type).Deserialize(new XmlNodeReader(_document));
+			using (MemoryStream _stream = new MemoryStream())
+			{
+				new BinaryFormatter().Serialize(_stream, _table);
+				return _stream.ToArray();
 			}
 		}
 	}

@@ -1,13 +1,15 @@
 // The scenes of the build, by build index (LevelType): each builder creates the objects of that scene
 // that the scripts look up or send messages to. Scenes and prefabs are not rebuilt: where a script
 // needs a field that the scene would have set, the field gets a plain object of the stand-in.
-using System;
 using UnityEngine;
 
 namespace Host
 {
 	public static class Scenes
 	{
+		/// <summary>A prefab that MainInfo instantiates; here a blank placeholder (no art, no script).</summary>
+		const string CurrencyButtonPrefab = "Prefabs/GlobalGUI/Button - Currency";
+
 		public static void Register()
 		{
 			EngineHost.RegisterScene((int)LevelType.LT_SPLASH, "Splash", BuildSplash);
@@ -92,6 +94,8 @@ namespace Host
 		{
 			AddFindObjectManager();
 			Activate(Add<ChannelManager>(Root("ChannelManager")));
+			Activate(Add<UDPModule>(Root("UDPModule")));
+			Activate(Add<NotificationManager>(Root("NotificationManager")));
 
 			PrefabsManager _prefabs = Add<PrefabsManager>(Root("PrefabsManager"));
 			_prefabs._prefabsLoadNameList = new string[0];
@@ -130,7 +134,32 @@ namespace Host
 		static void BuildLobby()
 		{
 			AddFindObjectManager();
-			Activate(Add<LobbyCreator>(Root("LobbyCreator")));
+			if (Resources.Load(CurrencyButtonPrefab) == null)
+			{
+				EngineHost.CreatePrefab(CurrencyButtonPrefab, "Button - Currency");
+			}
+
+			GameObject _infoRoot = Root("MainInfo");
+			MainInfo _info = Add<MainInfo>(_infoRoot);
+			_info._objectLobbyArarm = Child(_infoRoot, "LobbyArarm", false);
+			_info._objectMissionButtonCount = Child(_infoRoot, "MissionButtonCount", false);
+
+			GameObject _questRoot = Root("MainQuestHelper");
+			MainQuestHelper _quest = Add<MainQuestHelper>(_questRoot);
+			_quest._objectMainQuestWindow = Child(_questRoot, "MainQuestWindow", false);
+			_quest._objectActiveCheckList = new GameObject[0];
+			_quest._objectDisableCheckList = new GameObject[0];
+			_quest._objectQuestButton = Child(_questRoot, "QuestButton", false);
+			Activate(_quest);
+
+			Activate(Add<FestivalManager>(Root("_FestivalManager")));
+
+			LobbyCreator _creator = Add<LobbyCreator>(Root("LobbyCreator"));
+			_creator._objectMainInfo = _infoRoot;
+			_creator._objectUiMoveController = Child(_creator.gameObject, "UiMoveController", true);
+
+			Activate(_info);
+			Activate(_creator);
 		}
 
 		static void AddFindObjectManager()
