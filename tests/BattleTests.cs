@@ -1,0 +1,148 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Collections.Generic;
+using AssetBundles;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Battle rules on live characters. Each test builds the tables a character needs as the game
+/// reads them: an "xml" bundle (balance, costumes, character value) and a "bytes" bundle of BinaryFormatter tables
+/// (growth, designs, characters, skills, skill texts). Character 101 has 1000 health and skill 500 (no cool
+/// time); character 102 has skill 600 with a two-turn cool time.
+/// </summary>
+public class BattleTests : IDisposable
+{
+	string _oldURL;
+
+	public BattleTests()
+	{
+		TestEngine.Reset();
+		string _bundleFolder = Path.Combine(Application.persistentDataPath, "bundles");
+		Directory.CreateDirectory(_bundleFolder);
+		WriteBundle(Path.Combine(_bundleFolder, "xml"), new Dictionary<string, byte[]>
+		{
+			{ "CharBalanceList.xml", System.Text.Encoding.UTF8.GetBytes("<CharBalanceBasicList><_reduceEfficiency>0.4</_reduceEfficiency><_specialGrowLevelFrequency>10</_specialGrowLevelFrequency></CharBalanceBasicList>") },
+			{ "CostumeBasicList.xml", System.Text.Encoding.UTF8.GetBytes("<CostumeBasicList />") },
+			{ "CharValueBasic.xml", System.Text.Encoding.UTF8.GetBytes("<CharValueBasic />") },
+		});
+		WriteBundle(Path.Combine(_bundleFolder, "bytes"), new Dictionary<string, byte[]>
+		{
+			{ "CharGrowthBasicList.bytes", Bin(new CharGrowthBasicList { _itemList = new List<CharGrowthBasic>() }) },
+			{ "CharDesignBasicList.bytes", Bin(new CharDesignBasicList { _itemList = new List<CharDesignBasic>() }) },
+			{ "CharBasicList.bytes", Bin(new CharBasicList { _itemList = new List<CharBasic>
+				{
+					new CharBasic { _code = 101, _type = 1, _health = 1000f, _damageValue = 100f, _skill = 500 },
+					new CharBasic { _code = 102, _type = 1, _health = 1000f, _damageValue = 100f, _skill = 600 },
+				} }) },
+			{ "SkillBasicList.bytes", Bin(new SkillBasicList { _itemList = new List<SkillBasic>
+				{
+					new SkillBasic { _code = 500 },
+					new SkillBasic { _code = 600, _coolTimeCount = 2 },
+				} }) },
+			{ "SkillBasicListText" + AppLocaleData.Data.LocalePath() + ".bytes", Bin(new LocalTextBasicList { _itemList = new List<LocalTextBasic>() }) },
+		});
+		_oldURL = AssetBundleManager.BaseDownloadingURL;
+		ResetTables();
+		AssetBundleManager.BaseDownloadingURL = _bundleFolder + "/";
+	}
+
+	public void Dispose()
+	{
+		ResetTables();
+		AssetBundleManager.BaseDownloadingURL = _oldURL;
+	}
+
+	static void ResetTables()
+	{
+		AssetBundleManager.ReGameInit();
+		ResourceManager.ReGameInit();
+		CharInfoData.ReGameInit();
+		SkillInfoData.ReGameInit();
+		CharBalanceData.ReGameInit();
+		CostumeData.ReGameInit();
+		CharValueData.ReGameInit();
+		BattlePlayManager.Initialize();
+	}
+
+	static byte[] Bin(object _table)
+	{
+		using (MemoryStream _stream = new MemoryStream())
+		{
+			new BinaryFormatter().Serialize(_stream, _table);
+			return _stream.ToArray();
+		}
+	}
+
+	static void WriteBundle(string _path, Dictionary<string, byte[]> _files)
+	{
+		using (ZipArchive _zip = ZipFile.Open(_path, ZipArchiveMode.Create))
+		{
+			foreach (KeyValuePair<string, byte[]> _file in _files)
+			{
+				using (Stream _entry = _zip.CreateEntry(_file.Key).Open())
+					_entry.Write(_file.Value, 0, _file.Value.Length);
+			}
+		}
+	}
+
+	static BattleCharData LiveChar(int _code, TeamType _team)
+	{
+		BattleCharData _char = new BattleCharData(new SimpleBattleData(_code, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, false));
+		_char.SetTeam(_team);
+		return _char;
+	}
+
+	/// <summary>
+	/// A buff (type 1) keeps its whole duration when the target dodges; a dodged debuff (type 2)
+	/// keeps only the balance table's share (5 turns at 0.4: 2 turns). The count runs only on the
+	/// buff's own turn type (1: the owner's attack, as GameManager ticks the acting character;
+	/// 0 is the round tick of every character), and the buff leaves the owner when it runs out.
+	/// </summary>
+	[Theory]
+	[InlineData(1, 3, true, 3)]
+	[InlineData(2, 5, true, 2)]
+	[InlineData(2, 5, false, 5)]
+	public void ABuffRunsOutAfterItsTurnsOnItsOwnTurnType(int _type, int _turn, bool _dodge, int _turnsLeft)
+	{
+		BattleCharData _owner = LiveChar(101, TeamType.TEAM_BLUE);
+		BattleCharData _creator = LiveChar(101, TeamType.TEAM_RED);
+		BuffBasic _basic = new BuffBasic { _code = 9001, _classType = "BuffParent", _type = _type, _turn = _turn, _turnType = 1, _targetType = 2 };
+
+		BuffParent _buff = BuffManager.CreateBuff(_basic, _owner, _creator, 0f, _dodge, false);
+		_buff.Start();
+
+		Assert.Equal(_turnsLeft, _buff.GetRemainTurnCount());
+		for (int i = 0; i < _turnsLeft; ++i)
+		{
+			Assert.Contains(_buff, _owner.GetBuffList());
+			_owner.UpdateBuff(0);
+			_owner.UpdateBuff(1);
+		}
+		Assert.Empty(_owner.GetBuffList());
+	}
+
+	/// <summary>
+	/// A dodge cushion (DodgeReduceDamage) that acts now (0 turns) only marks the cast and adds no
+	/// lasting stat; a lasting one adds its value to the owner's dodge damage cut and takes it back
+	/// when it runs out.
+	/// </summary>
+	[Theory]
+	[InlineData(0, 0f)]
+	[InlineData(1, 0.3f)]
+	public void ADodgeCushionAddsItsCutOnlyWhileItLasts(int _turn, float _added)
+	{
+		BattleCharData _owner = LiveChar(101, TeamType.TEAM_BLUE);
+		float _base = _owner.GetDodgeReduceDamageRate();
+		BuffBasic _basic = new BuffBasic { _code = 9002, _classType = "DodgeReduceDamage", _type = 1, _turn = _turn, _turnType = 1, _magicValue1 = 0.3f };
+
+		BuffManager.CreateBuff(_basic, _owner, _owner, 0f, false, false).Start();
+
+		Assert.Equal(_base + _added, _owner.GetDodgeReduceDamageRate(), 3);
+		_owner.UpdateBuff(1);
+		Assert.Equal(_base, _owner.GetDodgeReduceDamageRate(), 3);
+		Assert.Empty(_owner.GetBuffList());
+	}
+}
