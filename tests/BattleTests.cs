@@ -9,9 +9,9 @@ using Xunit;
 
 /// <summary>
 /// Battle rules on live characters. Each test builds the tables a character needs as the game
-/// reads them: an "xml" bundle (balance, costumes, character value) and a "bytes" bundle of BinaryFormatter tables
-/// (growth, designs, characters, skills, skill texts). Character 101 has 1000 health and skill 500 (no cool
-/// time); character 102 has skill 600 with a two-turn cool time.
+/// reads them: an "xml" bundle (balance, costumes, character value, deck sets, formations) and a
+/// "bytes" bundle of BinaryFormatter tables (growth, designs, characters, skills, skill texts).
+/// Character 101 has skill 500 (no cool time); character 102 has skill 600, a two-turn cool time.
 /// </summary>
 public class BattleTests : IDisposable
 {
@@ -27,6 +27,8 @@ public class BattleTests : IDisposable
 			{ "CharBalanceList.xml", System.Text.Encoding.UTF8.GetBytes("<CharBalanceBasicList><_reduceEfficiency>0.4</_reduceEfficiency><_specialGrowLevelFrequency>10</_specialGrowLevelFrequency></CharBalanceBasicList>") },
 			{ "CostumeBasicList.xml", System.Text.Encoding.UTF8.GetBytes("<CostumeBasicList />") },
 			{ "CharValueBasic.xml", System.Text.Encoding.UTF8.GetBytes("<CharValueBasic />") },
+			{ "CharDeckSetBasicList.xml", System.Text.Encoding.UTF8.GetBytes("<CharDeckSetBasicList />") },
+			{ "FormationBasicList.xml", System.Text.Encoding.UTF8.GetBytes("<FormationBasicList />") },
 		});
 		WriteBundle(Path.Combine(_bundleFolder, "bytes"), new Dictionary<string, byte[]>
 		{
@@ -34,8 +36,8 @@ public class BattleTests : IDisposable
 			{ "CharDesignBasicList.bytes", Bin(new CharDesignBasicList { _itemList = new List<CharDesignBasic>() }) },
 			{ "CharBasicList.bytes", Bin(new CharBasicList { _itemList = new List<CharBasic>
 				{
-					new CharBasic { _code = 101, _type = 1, _health = 1000f, _damageValue = 100f, _skill = 500 },
-					new CharBasic { _code = 102, _type = 1, _health = 1000f, _damageValue = 100f, _skill = 600 },
+					new CharBasic { _code = 101, _type = 1, _health = 1000f, _skill = 500 },
+					new CharBasic { _code = 102, _type = 1, _health = 1000f, _skill = 600 },
 				} }) },
 			{ "SkillBasicList.bytes", Bin(new SkillBasicList { _itemList = new List<SkillBasic>
 				{
@@ -64,6 +66,8 @@ public class BattleTests : IDisposable
 		CharBalanceData.ReGameInit();
 		CostumeData.ReGameInit();
 		CharValueData.ReGameInit();
+		CharDeckSetData.ReGameInit();
+		DeckFormationData.ReGameInit();
 		BattlePlayManager.Initialize();
 	}
 
@@ -144,5 +148,36 @@ public class BattleTests : IDisposable
 		_owner.UpdateBuff(1);
 		Assert.Equal(_base, _owner.GetDodgeReduceDamageRate(), 3);
 		Assert.Empty(_owner.GetBuffList());
+	}
+
+	/// <summary>
+	/// The world turn order: red opens unless the mode lets blue attack first (duel, world boss);
+	/// a pick passes the turn across only when its skill is ready (character 102's two-turn cool
+	/// time keeps the turn on its side), world boss keeps it on one side, and a side that runs out
+	/// leaves the rest to the other.
+	/// </summary>
+	[Theory]
+	[InlineData(BattleModeType.BATTLE_MODE_SIMULATION, new byte[] { 2, 4, 5 }, new byte[] { 1, 3 })]
+	[InlineData(BattleModeType.BATTLE_MODE_DUEL_PLAY, new byte[] { 1, 3, 4 }, new byte[] { 2, 5 })]
+	[InlineData(BattleModeType.BATTLE_MODE_WORLD_BOSS, new byte[] { 1, 2, 3 }, new byte[] { 4, 5 })]
+	public void TurnsAlternateFromTheModesFirstSideWhileSkillsAreReady(BattleModeType _mode, byte[] _blueOrder, byte[] _redOrder)
+	{
+		BattlePlayManager.SetBattleModeType(_mode);
+		BattlePlayManager.SetPlayDataBySimulation(TeamType.TEAM_BLUE, new List<SimulationBasic>
+		{
+			new SimulationBasic { _charCode = 101, _charLevel = 1, _sequence = 1 },
+			new SimulationBasic { _charCode = 102, _charLevel = 1, _sequence = 2 },
+			new SimulationBasic { _charCode = 101, _charLevel = 1, _sequence = 3 },
+		});
+		BattlePlayManager.SetPlayDataBySimulation(TeamType.TEAM_RED, new List<SimulationBasic>
+		{
+			new SimulationBasic { _charCode = 101, _charLevel = 1, _sequence = 1 },
+			new SimulationBasic { _charCode = 101, _charLevel = 1, _sequence = 2 },
+		});
+
+		BattlePlayManager.CreateWorldSequence();
+
+		Assert.Equal(_blueOrder, BattlePlayManager.GetTeamBattleCharList(TeamType.TEAM_BLUE).ConvertAll(_char => _char.GetWorldSequence()));
+		Assert.Equal(_redOrder, BattlePlayManager.GetTeamBattleCharList(TeamType.TEAM_RED).ConvertAll(_char => _char.GetWorldSequence()));
 	}
 }
