@@ -1,6 +1,8 @@
 /// <summary>
 /// Byte-sized, so there can be at most 256 values. ET_END is 21; the ET_EX_ members that follow
 /// continue from 22, and inserting before ET_END shifts all of them.
+/// ET_DUEL_SWORD is the new-star duel sword (NewStarDuelWindow shows it with the new-star maximum);
+/// ET_DUEL_SWORD_POINT is the duel sword of DuelModeWindow.
 /// </summary>
 public enum ElementType : byte
 {
@@ -42,7 +44,7 @@ public enum ElementType : byte
     ET_PARTY_ADVERTISE,
     ET_MAX = ET_END,
     ET_CURRENCY = ET_GOLD,
-    ET_DUEL_SWORD = ET_DUELSWORD,
+    ET_DUEL_SWORD = ET_NEWSTAR_DUELSWORD,
     ET_DUEL_SWORD_POINT = ET_DUELSWORD,
     ET_NEW_STAR_DUEL_SWORD = ET_NEWSTAR_DUELSWORD,
     ET_ARENA_INVITE = ET_EX_ARENA_INVITE

@@ -1,6 +1,7 @@
 /// <summary>
 /// Resource types in the order the archive handles them, from RT_NORMAL at 0, so the character
-/// exp booster is 3, the type UseItemInvenManager counts as the experience buff.
+/// exp booster is 3, the type UseItemInvenManager counts as the experience buff. RT_EQUIP_ENCHANT
+/// is 11, the type EquipmentEnchantResourceInventory lists.
 /// </summary>
 public enum ResourcesType
 {
@@ -15,7 +16,7 @@ public enum ResourcesType
 	RT_CHAR_PIECE,
 	RT_EQUIP_PIECE,
 	RT_CHARACTERBOX,
-	CHARACTER_TICKET,
+	RT_EQUIP_ENCHANT,
 	RT_SPANKY_AWAKE,
 	RT_SELECT_ITEM,
 	RT_STAMINA_AWAKE,
@@ -26,7 +27,7 @@ public enum ResourcesType
 	RT_PIECE,
 	RT_MILEAGE,
 	RT_SCOUT_NEW_CHECK,
-	RT_EQUIP_ENCHANT,
+	CHARACTER_TICKET,
 	RT_SKILL_TRANSMISSION,
 	PACKAGE,
 	RT_MAGIC_ADV_TICKET,

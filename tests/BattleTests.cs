@@ -180,4 +180,44 @@ public class BattleTests : IDisposable
 		Assert.Equal(_blueOrder, BattlePlayManager.GetTeamBattleCharList(TeamType.TEAM_BLUE).ConvertAll(_char => _char.GetWorldSequence()));
 		Assert.Equal(_redOrder, BattlePlayManager.GetTeamBattleCharList(TeamType.TEAM_RED).ConvertAll(_char => _char.GetWorldSequence()));
 	}
+
+	/// <summary>
+	/// Stat buffs are none of the states the battle tests by sub type number: a damage buff does
+	/// not pass the owner's turn (12) and a critical buff does not silence it (14), so its next
+	/// buff still lands.
+	/// </summary>
+	[Fact]
+	public void StatBuffsNeitherPassTheTurnNorSilence()
+	{
+		BattleCharData _owner = LiveChar(101, TeamType.TEAM_BLUE);
+		foreach (BuffSubType _subType in new[] { BuffSubType.BST_STAT_DAMAGE_VALUE_MULTIPLY, BuffSubType.BST_STAT_CIRTICAL_RATE_PLUS })
+			BuffManager.CreateBuff(new BuffBasic { _code = 9003, _classType = "StatBuff", _type = 1, _subType = (int)_subType, _turn = 2, _turnType = 1, _magicValue1 = 0.1f }, _owner, _owner, 0f, false, false).Start();
+		BuffBasic _next = new BuffBasic { _code = 9004, _classType = "BuffParent", _type = 1, _turn = 2, _turnType = 1, _targetType = 1 };
+
+		BattlePlayLibrary.CreateBuffProcess(_owner, _owner, _next, null, 0f, false, false);
+
+		Assert.False(BattlePlayLibrary.IsTurnPass(_owner));
+		Assert.Contains(_owner.GetBuffList(), _buff => _buff.GetBuffBasic() == _next);
+	}
+
+	/// <summary>
+	/// A copy-only-buff copy takes the owner's buffs (cancel type REMOVE_BUFF, any group) and
+	/// puts them on its creator; the owner's debuffs stay.
+	/// </summary>
+	[Fact]
+	public void ACopyOnlyBuffMovesTheOwnersBuffsToItsCreator()
+	{
+		BattleCharData _owner = LiveChar(101, TeamType.TEAM_RED);
+		BattleCharData _creator = LiveChar(101, TeamType.TEAM_BLUE);
+		BuffBasic _buff = new BuffBasic { _code = 9005, _classType = "BuffParent", _type = 1, _groupCode = 5, _turn = 3, _turnType = 1, _targetType = 2 };
+		BuffBasic _debuff = new BuffBasic { _code = 9006, _classType = "BuffParent", _type = 2, _groupCode = 6, _turn = 3, _turnType = 1, _targetType = 2 };
+		BuffManager.CreateBuff(_buff, _owner, _owner, 0f, false, false).Start();
+		BuffManager.CreateBuff(_debuff, _owner, _owner, 0f, false, false).Start();
+
+		BuffManager.CreateBuff(new BuffBasic { _code = 9007, _classType = "BuffCopy", _type = 2, _subType = (int)BuffSubType.BST_COPY_ONLY_BUFF, _turn = 0, _targetType = 2 }, _owner, _creator, 0f, false, false).Start();
+
+		Assert.DoesNotContain(_owner.GetBuffList(), _parent => _parent.GetBuffBasic() == _buff);
+		Assert.Contains(_owner.GetBuffList(), _parent => _parent.GetBuffBasic() == _debuff);
+		Assert.Contains(_creator.GetBuffList(), _parent => _parent.GetBuffBasic() == _buff);
+	}
 }

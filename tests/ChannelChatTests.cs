@@ -71,7 +71,8 @@ public class ChannelChatTests : IDisposable
 	{
 		JSONObject _packet = SendChatAndReceive("  hello all ", out IPEndPoint _gameEndPoint);
 
-		Assert.Equal(((int)UDPSendJsonType.USJT_CHAT).ToString(), _packet["t"].str);
+		// A chat goes out under the code the server's chat comes back with (3, as ChatPacket writes it).
+		Assert.Equal("3", _packet["t"].str);
 		Assert.Equal("501", _packet["u"].str);
 		Assert.Equal("hello all", _packet["c"].str);
 		Assert.Equal("0", _packet["et"].str);

@@ -54,4 +54,23 @@ public class EnumValueTests
 		Assert.Equal(_energy + 4, UserDataManager.DailyData.GetEnergy());
 		Assert.Equal(2, _rewardData._goodsBasicList.Count);
 	}
+
+	/// <summary>
+	/// The server's soul item (rune) shop discounts are filed under shop type 7, and the soul item
+	/// shop reads them back under ShopType.ST_SOULITEM; scout discounts (3) are not its own.
+	/// </summary>
+	[Fact]
+	public void ASoulItemShopFindsTheDiscountsTheServerSent()
+	{
+		TestEngine.Reset();
+		ShopDiscountManager.ReGameInit();
+		ShopDiscountRequest _request = new ShopDiscountRequest(null, null);
+
+		int _result = _request.OnRequestParse(new JSONObject("{\"result\":0,\"soul_item_discount_list\":[{\"goods_index\":41,\"next_goods_index\":42,\"remain_seconds\":600}]," +
+			"\"scout_discount_list\":[{\"goods_index\":51,\"next_goods_index\":52,\"remain_seconds\":600}]}"));
+
+		Assert.Equal(0, _result);
+		Assert.NotNull(ShopDiscountManager.GetShopDiscountCheck((int)ShopType.ST_SOULITEM, new GoodsDataBasic { _index = 41, _nextGoodsIndex = 42 }));
+		Assert.Null(ShopDiscountManager.GetShopDiscountCheck((int)ShopType.ST_SOULITEM, new GoodsDataBasic { _index = 51, _nextGoodsIndex = 52 }));
+	}
 }

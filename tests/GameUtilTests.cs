@@ -66,4 +66,14 @@ public class GameUtilTests
 		Color _color = GameUtil.GetStringByColor(_text);
 		Assert.Equal(new[] { _r, _g, _b, _a }, new[] { _color.r, _color.g, _color.b, _color.a });
 	}
+
+	/// <summary>
+	/// The settings screen's version label ends in the build name, e.g. "Ver 1.2.3.Live".
+	/// </summary>
+	[Fact]
+	public void LiveBuildIsNamedLiveInTheVersionLabel()
+	{
+		GameUtil.SetLiveExcute();
+		Assert.Equal("Live", GameUtil.GetBuildServerName());
+	}
 }
