@@ -23,7 +23,6 @@ public static class PlatformManager
 
 	private static Dictionary<string, string> _priceInfoDictionary = new Dictionary<string, string>();
 	private static List<PurchasePaymentData> _unfinishedPurchaseList = new List<PurchasePaymentData>();
-	private static Dictionary<int, long> _localNotificationMap = new Dictionary<int, long>();
 
 	public static void ReGameInit()
 	{
@@ -291,15 +290,13 @@ public static class PlatformManager
 	}
 
 	/// <summary>
-	/// Keeps when each notification is due; the device shows none here.
+	/// Notifications are the device's; none is shown here.
 	/// </summary>
 	public static void SetLocalNotification(int _id, long _delayMilliSec, Dictionary<string, object> _param)
 	{
-		_localNotificationMap[_id] = System.DateTime.Now.Ticks + _delayMilliSec * 10000L;
 	}
 
 	public static void LocalNotificationCancel(int _id)
 	{
-		_localNotificationMap.Remove(_id);
 	}
 }
