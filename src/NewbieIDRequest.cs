@@ -24,6 +24,13 @@ public class NewbieIDRequest : WebRequestBasic
         GameUtil.Log("NewbieIDRequiest :\n\taccessToken : ***");
     }
 
+    /// <summary>
+    /// For a request whose success reply carries the player's state as joining's does (LoginRequest).
+    /// </summary>
+    protected NewbieIDRequest(string _url, WebRequestBasic.RequestCompleteDelegate _onDelegate) : base(_url, _onDelegate)
+    {
+    }
+
     public override int OnRequestParse(JSONObject _json)
     {
         // Every field is read as a string and converted. A missing or non-numeric value makes
