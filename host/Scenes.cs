@@ -73,7 +73,8 @@ namespace Host
 			_screen._connectLabel = Add<UILabel>(Child(_screenRoot, "ConnectLabel", true));
 			_screen._storyText = Add<UILabel>(Child(_screenRoot, "StoryText", true));
 			_screen._downLoadState = Add<UILabel>(Child(_screenRoot, "DownLoadState", true));
-			_screen._appPatchPrefabs = new GameObject[0];
+			// One blank tip: the tips are art, and the screen's tip carousel needs at least one.
+			_screen._appPatchPrefabs = new[] { EngineHost.CreatePrefab("Prefabs/AppPatch/Tip", "Tip") };
 			_screen._offObject = new GameObject[0];
 			_screen._prefabsParent = Child(_screenRoot, "Prefabs", true).transform;
 
