@@ -35,32 +35,68 @@ namespace Host
 		/// </summary>
 		public static bool Run(string _persistentDataPath, float _timeoutSeconds)
 		{
+			using (Session _session = Start(_persistentDataPath, _timeoutSeconds))
+			{
+				foreach (Exception _exception in EngineHost.exceptions)
+				{
+					Console.WriteLine("[host] script exception: " + _exception.GetType().Name + ": " + _exception.Message);
+				}
+				Console.WriteLine(_session._lobbyReached ? "[host] lobby reached" : "[host] lobby not reached");
+				return _session._lobbyReached;
+			}
+		}
+
+		/// <summary>
+		/// The start, left running: the server stand-in keeps answering and the scene stays, so that
+		/// the player's taps in the lobby (a job) can follow. Dispose stops the server.
+		/// </summary>
+		public static Session Start(string _persistentDataPath, float _timeoutSeconds)
+		{
 			string _baseFolder = AppContext.BaseDirectory;
 			string _resourcesFolder = Path.Combine(_baseFolder, "Resources");
 			string _replyFolder = Path.Combine(_baseFolder, "replies");
 
 			EngineHost.Setup(_resourcesFolder, _persistentDataPath);
 			EngineHost.SetApplicationInfo(AppVersion, "com.example.game", RuntimePlatform.Android);
+			Prefabs.Register();
 			BuildBundles(_resourcesFolder, Path.Combine(_replyFolder, "AssetBundles", AssetBundles.Utility.GetPlatformName()));
 
-			using (GameServerStandIn _server = new GameServerStandIn(ServerPort, _replyFolder))
+			Session _session = new Session(new GameServerStandIn(ServerPort, _replyFolder));
+			_session._server.Start();
+			SceneManager.sceneLoaded += (_scene, _mode) => Console.WriteLine("[host] scene " + _scene.buildIndex + " " + _scene.name);
+			Scenes.Register();
+
+			SceneManager.LoadScene(0);
+			EngineHost.RunFrame();
+			_session._lobbyReached = EngineHost.RunUntil(() => Player.Step() || EngineHost.isQuitRequested, _timeoutSeconds) && EngineHost.isQuitRequested == false;
+			// A few seconds more, so the lobby's own start (its data requests) runs.
+			EngineHost.RunUntil(() => EngineHost.isQuitRequested, _session._lobbyReached ? 3f : 0f);
+			return _session;
+		}
+
+		/// <summary>A started game: the server stand-in that answers it, and whether the lobby was reached.</summary>
+		public class Session : IDisposable
+		{
+			public readonly GameServerStandIn _server;
+			public bool _lobbyReached;
+
+			public Session(GameServerStandIn _server)
 			{
-				_server.Start();
-				SceneManager.sceneLoaded += (_scene, _mode) => Console.WriteLine("[host] scene " + _scene.buildIndex + " " + _scene.name);
-				Scenes.Register();
+				this._server = _server;
+			}
 
-				SceneManager.LoadScene(0);
-				EngineHost.RunFrame();
-				bool _reached = EngineHost.RunUntil(() => Player.Step() || EngineHost.isQuitRequested, _timeoutSeconds) && EngineHost.isQuitRequested == false;
-				// A few seconds more, so the lobby's own start (its data requests) runs.
-				EngineHost.RunUntil(() => EngineHost.isQuitRequested, _reached ? 3f : 0f);
-
-				foreach (Exception _exception in EngineHost.exceptions)
+			/// <summary>The bodies of the requests the server got for that endpoint, in order.</summary>
+			public System.Collections.Generic.List<string> Requests(string _endpoint)
+			{
+				lock (_server._requestLog)
 				{
-					Console.WriteLine("[host] script exception: " + _exception.GetType().Name + ": " + _exception.Message);
+					return _server._requestLog.FindAll(_entry => _entry.Key == _endpoint).ConvertAll(_entry => _entry.Value);
 				}
-				Console.WriteLine(_reached ? "[host] lobby reached" : "[host] lobby not reached");
-				return _reached;
+			}
+
+			public void Dispose()
+			{
+				_server.Dispose();
 			}
 		}
 
@@ -76,6 +112,10 @@ namespace Host
 			StringBuilder _manifest = new StringBuilder();
 			_manifest.Append("xml ").Append(WriteBundle(Path.Combine(_outputFolder, "xml"), Path.Combine(_resourcesFolder, "XML"), ".xml", File.ReadAllBytes)).Append('\n');
 			_manifest.Append("bytes ").Append(WriteBundle(Path.Combine(_outputFolder, "bytes"), Path.Combine(_resourcesFolder, "BIN"), ".bytes", ConvertBin)).Append('\n');
+			foreach (System.Linq.IGrouping<string, string> _bundle in System.Linq.Enumerable.GroupBy(Prefabs.BundleNames, _name => ResourceManager.GetBundleName(BundleType.Prefab, ref _name)))
+			{
+				_manifest.Append(_bundle.Key).Append(' ').Append(WritePrefabBundle(Path.Combine(_outputFolder, _bundle.Key), _bundle)).Append('\n');
+			}
 
 			string _manifestPath = Path.Combine(_outputFolder, AssetBundles.Utility.GetPlatformName());
 			File.Delete(_manifestPath);
@@ -108,6 +148,20 @@ namespace Host
 				}
 				return Convert.ToHexString(_hash.GetHashAndReset(), 0, 16).ToLowerInvariant();
 			}
+		}
+
+		/// <summary>A bundle of GameObject assets: an empty "name.prefab" entry each (AssetBundle gives the host's placeholder).</summary>
+		static string WritePrefabBundle(string _path, System.Collections.Generic.IEnumerable<string> _names)
+		{
+			File.Delete(_path);
+			using (ZipArchive _bundle = ZipFile.Open(_path, ZipArchiveMode.Create))
+			{
+				foreach (string _name in _names)
+				{
+					_bundle.CreateEntry(_name + ".prefab");
+				}
+			}
+			return Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(string.Join("\n", _names))), 0, 16).ToLowerInvariant();
 		}
 
 		static byte[] ConvertBin(string _xmlFile)

@@ -1,17 +1,41 @@
 // The scenes of the build, by build index (LevelType): each builder creates the objects of that scene
 // that the scripts look up or send messages to. Scenes and prefabs are not rebuilt: where a script
-// needs a field that the scene would have set, the field gets a plain object of the stand-in.
+// needs a field that the scene would have set, the field gets a plain object of the stand-in (Kit.Fill).
+// Each feature builds its own part of a scene in its Scenes.<Feature>.cs.
+using System.Collections.Generic;
 using UnityEngine;
+using static Host.Kit;
 
 namespace Host
 {
-	public static class Scenes
+	public static partial class Scenes
 	{
-		/// <summary>A prefab that MainInfo instantiates; here a blank placeholder (no art, no script).</summary>
-		const string CurrencyButtonPrefab = "Prefabs/GlobalGUI/Button - Currency";
+		/// <summary>The objects of the scene being built that FindObjectManager finds by name.</summary>
+		static readonly List<GameObject> s_findList = new List<GameObject>();
+
+		/// <summary>The lobby's shortcut controller, whose _targetWindowList slots each feature fills with its window.</summary>
+		static UIMoveController s_uiMoveController;
+
+		/// <summary>The lobby's parent of modal windows ("Modals"), the PVP menu and the challenge-mode menu.</summary>
+		static GameObject s_modals;
+		static GameObject s_pvpMenu;
+		static GameObject s_challengeMenu;
+
+		static partial void BuildLobbyCampaign();
+		static partial void BuildLobbyTutorial();
+		static partial void BuildLobbyPvp();
+		static partial void BuildLobbyChallenge();
+		static partial void BuildLobbyGuild();
+		static partial void BuildLobbyCharacters();
+		static partial void BuildLobbyShop();
+		static partial void BuildLobbyCommunity();
+		static partial void RegisterBattle();
+		static partial void RegisterProlog();
 
 		public static void Register()
 		{
+			RegisterBattle();
+			RegisterProlog();
 			EngineHost.RegisterScene((int)LevelType.LT_SPLASH, "Splash", BuildSplash);
 			EngineHost.RegisterScene((int)LevelType.LT_REGAME, "ReGame", BuildReGame);
 			EngineHost.RegisterScene((int)LevelType.LT_LOGIN, "Login", BuildLogin);
@@ -97,17 +121,18 @@ namespace Host
 			Activate(Add<ChannelManager>(Root("ChannelManager")));
 			Activate(Add<UDPModule>(Root("UDPModule")));
 			Activate(Add<NotificationManager>(Root("NotificationManager")));
+			// Managers that live across scenes (each keeps itself with DontDestroyOnLoad).
+			Activate(Add<SoundManager>(Root("SoundManager")));
+			Activate(Add<CharacterLoadingManager>(Root("CharacterLoadingManager")));
+			Activate(Add<IssueUpdateProc>(Root("IssueUpdateProc")));
+			Activate(Fill(Add<WebViewManager>(Root("WebViewManager"))));
 
 			PrefabsManager _prefabs = Add<PrefabsManager>(Root("PrefabsManager"));
 			_prefabs._prefabsLoadNameList = new string[0];
 			_prefabs._prefabsLoadCountList = new int[0];
 			Activate(_prefabs);
 
-			GameObject _blackRoot = Root("BlackScene");
-			BlackScene _black = Add<BlackScene>(_blackRoot);
-			_black._objectPanel = Child(_blackRoot, "Panel", false);
-			_black._widgetBlack = Add<UIWidget>(_black._objectPanel);
-			Activate(_black);
+			AddBlackScene();
 
 			GameObject _logoRoot = Root("LogoInterface");
 			LogoInterface _logo = Add<LogoInterface>(_logoRoot);
@@ -134,11 +159,18 @@ namespace Host
 
 		static void BuildLobby()
 		{
-			AddFindObjectManager();
-			if (Resources.Load(CurrencyButtonPrefab) == null)
-			{
-				EngineHost.CreatePrefab(CurrencyButtonPrefab, "Button - Currency");
-			}
+			FindObjectManager _findManager = Add<FindObjectManager>(Root("FindObjectManager"));
+			s_findList.Clear();
+			AddBlackScene();
+			Activate(Add<NpcPrefabsManager>(Root("NPCUtil")));
+			Activate(Add<InventoryMaxCheckManager>(Root("InventoryMaxCheckManager")));
+
+			GameObject _uiRoot = Root("UI Root");
+			s_modals = Found(Child(_uiRoot, "Modals", true));
+			Found(MessageBoxObject<MessageBox>(_uiRoot, "MessageBox"));
+			Found(MessageBoxObject<ShopMoveMessageBox>(_uiRoot, "ShopMoveMessageBox"));
+			Found(MessageBoxObject<CurrencyUseMessageBox>(_uiRoot, "CurrencyUseMessageBox"));
+			Found(Child(_uiRoot, "LoadingCircle", false));
 
 			GameObject _infoRoot = Root("MainInfo");
 			MainInfo _info = Add<MainInfo>(_infoRoot);
@@ -151,16 +183,81 @@ namespace Host
 			_quest._objectActiveCheckList = new GameObject[0];
 			_quest._objectDisableCheckList = new GameObject[0];
 			_quest._objectQuestButton = Child(_questRoot, "QuestButton", false);
-			Activate(_quest);
 
-			Activate(Add<FestivalManager>(Root("_FestivalManager")));
+			GameObject _festivalRoot = Root("_FestivalManager");
+			Add<FestivalManager>(_festivalRoot);
 
 			LobbyCreator _creator = Add<LobbyCreator>(Root("LobbyCreator"));
 			_creator._objectMainInfo = _infoRoot;
 			_creator._objectUiMoveController = Child(_creator.gameObject, "UiMoveController", true);
+			s_uiMoveController = Fill(Add<UIMoveController>(_creator._objectUiMoveController));
+			s_uiMoveController._targetWindowList = new GameObject[(int)UIMoveTargetWindowsType.MAX];
 
+			// The PVP and challenge-mode menus, opened from their lobby buttons; each feature adds its links.
+			s_pvpMenu = Child(_uiRoot, "PVPMenu", false);
+			LobbyTabLink(_uiRoot, "PVPButton", s_pvpMenu);
+			s_challengeMenu = Child(_uiRoot, "ChallengeMenu", false);
+			LobbyTabLink(_uiRoot, "ChallengeButton", s_challengeMenu);
+
+			BuildLobbyCampaign();
+			BuildLobbyTutorial();
+			BuildLobbyPvp();
+			BuildLobbyChallenge();
+			BuildLobbyGuild();
+			BuildLobbyCharacters();
+			BuildLobbyShop();
+			BuildLobbyCommunity();
+
+			_findManager._objectFindList = s_findList.ToArray();
+			Activate(_findManager);
+			_uiRoot.SetActive(true);
+			Activate(_quest);
+			Activate(Fill(_festivalRoot.GetComponent<FestivalManager>()));
 			Activate(_info);
 			Activate(_creator);
+		}
+
+		/// <summary>Puts the object in the scene's FindObjectManager list (found by its name).</summary>
+		static GameObject Found(GameObject _object)
+		{
+			s_findList.Add(_object);
+			return _object;
+		}
+
+		/// <summary>Fills a lobby shortcut slot of UIMoveController (indexed by the target type) with its window.</summary>
+		static GameObject Slot(UIMoveTargetWindowsType _type, GameObject _window)
+		{
+			s_uiMoveController._targetWindowList[(int)_type] = _window;
+			return _window;
+		}
+
+		/// <summary>A lobby button (LobbyButtonTabLink) that opens _window.</summary>
+		static LobbyButtonTabLink LobbyTabLink(GameObject _parent, string _name, GameObject _window)
+		{
+			LobbyButtonTabLink _link = AddChild<LobbyButtonTabLink>(_parent, _name, true);
+			_link._objectTabWindow = _window;
+			return _link;
+		}
+
+		/// <summary>An inactive pop-up with its script and the fade receivers (ActiveProcess, SetColor) it sends to itself.</summary>
+		static GameObject MessageBoxObject<T>(GameObject _parent, string _name) where T : Component
+		{
+			GameObject _box = Child(_parent, _name, false);
+			Fill(Add<T>(_box));
+			Add<ActiveFadeProcess>(_box);
+			Add<FadeEffectRecursive>(_box);
+			return _box;
+		}
+
+		/// <summary>The scene's fade (BlackScene.instance), as every scene whose scripts fade holds one.</summary>
+		static BlackScene AddBlackScene()
+		{
+			GameObject _blackRoot = Root("BlackScene");
+			BlackScene _black = Add<BlackScene>(_blackRoot);
+			_black._objectPanel = Child(_blackRoot, "Panel", false);
+			_black._widgetBlack = Add<UIWidget>(_black._objectPanel);
+			Activate(_black);
+			return _black;
 		}
 
 		static void AddFindObjectManager()
@@ -168,32 +265,6 @@ namespace Host
 			FindObjectManager _manager = Add<FindObjectManager>(Root("FindObjectManager"));
 			_manager._objectFindList = new GameObject[0];
 			Activate(_manager);
-		}
-
-		/// <summary>A scene root, inactive until its scripts' fields are set (as a loaded scene's are before Awake).</summary>
-		static GameObject Root(string _name)
-		{
-			GameObject _object = new GameObject(_name);
-			_object.SetActive(false);
-			return _object;
-		}
-
-		static GameObject Child(GameObject _parent, string _name, bool _active)
-		{
-			GameObject _object = new GameObject(_name);
-			_object.transform.SetParent(_parent.transform, false);
-			_object.SetActive(_active);
-			return _object;
-		}
-
-		static T Add<T>(GameObject _object) where T : Component
-		{
-			return _object.AddComponent<T>();
-		}
-
-		static void Activate(Component _component)
-		{
-			_component.gameObject.SetActive(true);
 		}
 	}
 }

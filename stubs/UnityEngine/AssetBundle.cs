@@ -1,6 +1,7 @@
 // Part of the stand-in for Unity's engine API (UnityEngine.AssetBundle). Unity's bundle format is not
 // read: here a bundle is a zip archive whose entries are its assets, found by file name without
-// extension (a text or any other file gives a TextAsset). The entry "AssetBundleManifest" of a
+// extension (a text or any other file gives a TextAsset; a ".prefab" entry gives the GameObject the host
+// created for that name with EngineHost.CreateBundlePrefab). The entry "AssetBundleManifest" of a
 // build's manifest bundle lists the bundles, one "name hash" a line (AssetBundleManifest).
 using System;
 using System.Collections.Generic;
@@ -14,6 +15,7 @@ namespace UnityEngine
 		private const string ManifestAssetName = "AssetBundleManifest";
 
 		readonly Dictionary<string, byte[]> _assets = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
+		readonly HashSet<string> _prefabNames = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
 		public static AssetBundle LoadFromFile(string _path)
 		{
@@ -49,6 +51,10 @@ namespace UnityEngine
 						{
 							_stream.CopyTo(_copy);
 							bundle._assets[Path.GetFileNameWithoutExtension(_entry.Name)] = _copy.ToArray();
+							if (Path.GetExtension(_entry.Name) == ".prefab")
+							{
+								bundle._prefabNames.Add(Path.GetFileNameWithoutExtension(_entry.Name));
+							}
 						}
 					}
 				}
@@ -68,6 +74,11 @@ namespace UnityEngine
 			if (_name == null || !_assets.TryGetValue(_name, out _bytes))
 			{
 				return null;
+			}
+			Object _prefab;
+			if (_prefabNames.Contains(_name))
+			{
+				return EngineHost.s_bundlePrefabs.TryGetValue(_name, out _prefab) ? _prefab : null;
 			}
 			Object _asset = _name == ManifestAssetName ? (Object)AssetBundleManifest.Parse(new TextAsset(_bytes).text) : new TextAsset(_bytes);
 			_asset.name = _name;

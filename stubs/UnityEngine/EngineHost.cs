@@ -37,6 +37,7 @@ namespace UnityEngine
 		static readonly List<SceneEntry> s_scenes = new List<SceneEntry>();
 		static readonly List<SceneLoad> s_sceneLoads = new List<SceneLoad>();
 		internal static readonly Dictionary<string, Object> s_prefabs = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+		internal static readonly Dictionary<string, Object> s_bundlePrefabs = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
 		internal static bool s_inFrame;
 		internal static bool s_inEndOfFrame;
 		internal static Scene s_activeScene;
@@ -71,6 +72,7 @@ namespace UnityEngine
 			s_scenes.Clear();
 			s_sceneLoads.Clear();
 			s_prefabs.Clear();
+			s_bundlePrefabs.Clear();
 			exceptions.Clear();
 			s_inFrame = false;
 			s_inEndOfFrame = false;
@@ -120,6 +122,18 @@ namespace UnityEngine
 			GameObject _gameObject = new GameObject(_name, false);
 			_gameObject._isAsset = true;
 			s_prefabs[_path] = _gameObject;
+			return _gameObject;
+		}
+
+		/// <summary>
+		/// Creates an empty prefab root that a bundle's "_name.prefab" entry stands for: AssetBundle.LoadAsset(_name)
+		/// of a bundle holding that entry returns it (the bundle itself is built by the host, as Unity's editor would).
+		/// </summary>
+		public static GameObject CreateBundlePrefab(string _name)
+		{
+			GameObject _gameObject = new GameObject(_name, false);
+			_gameObject._isAsset = true;
+			s_bundlePrefabs[_name] = _gameObject;
 			return _gameObject;
 		}
 

@@ -1,0 +1,122 @@
+// Small helpers the scene builders share: scene roots and children, components, and Fill, which does
+// what a scene file would: gives a script's unset object fields plain objects of the stand-in (a child
+// with the field's engine or UI component), and its unset arrays, lists and strings empty values, as
+// Unity's serializer does.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+namespace Host
+{
+	public static class Kit
+	{
+		/// <summary>A scene root, inactive until its scripts' fields are set (as a loaded scene's are before Awake).</summary>
+		public static GameObject Root(string _name)
+		{
+			GameObject _object = new GameObject(_name);
+			_object.SetActive(false);
+			return _object;
+		}
+
+		public static GameObject Child(GameObject _parent, string _name, bool _active)
+		{
+			GameObject _object = new GameObject(_name);
+			_object.transform.SetParent(_parent.transform, false);
+			_object.SetActive(_active);
+			return _object;
+		}
+
+		public static T Add<T>(GameObject _object) where T : Component
+		{
+			return _object.AddComponent<T>();
+		}
+
+		/// <summary>A child of _parent carrying T (filled), active or not.</summary>
+		public static T AddChild<T>(GameObject _parent, string _name, bool _active) where T : Component
+		{
+			return Fill(Add<T>(Child(_parent, _name, _active)));
+		}
+
+		public static void Activate(Component _component)
+		{
+			_component.gameObject.SetActive(true);
+		}
+
+		/// <summary>
+		/// Gives each unset serialized field of the script (public, or marked SerializeField) a plain
+		/// value: a GameObject field an inactive child named after the field, a Transform field an
+		/// active child's transform, an engine or UI component field an active child carrying that
+		/// component; arrays, lists and strings empty. Game scripts in fields are left to the caller.
+		/// </summary>
+		public static T Fill<T>(T _script) where T : Component
+		{
+			for (Type _type = _script.GetType(); _type != null && _type != typeof(MonoBehaviour); _type = _type.BaseType)
+			{
+				foreach (FieldInfo _field in _type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if ((!_field.IsPublic && _field.GetCustomAttribute<SerializeField>() == null) || _field.IsInitOnly || _field.GetCustomAttribute<NonSerializedAttribute>() != null)
+					{
+						continue;
+					}
+					object _value = _field.GetValue(_script);
+					if (_value != null && !(_value is UnityEngine.Object && (UnityEngine.Object)_value == null))
+					{
+						continue;
+					}
+					object _plain = PlainValue(_script.gameObject, _field.Name, _field.FieldType);
+					if (_plain != null)
+					{
+						_field.SetValue(_script, _plain);
+					}
+				}
+			}
+			return _script;
+		}
+
+		static object PlainValue(GameObject _owner, string _name, Type _type)
+		{
+			if (_type == typeof(string))
+			{
+				return string.Empty;
+			}
+			if (_type.IsArray)
+			{
+				return Array.CreateInstance(_type.GetElementType(), 0);
+			}
+			if (_type.IsGenericType && _type.GetGenericTypeDefinition() == typeof(List<>))
+			{
+				return Activator.CreateInstance(_type);
+			}
+			if (_type == typeof(GameObject))
+			{
+				return Child(_owner, _name, false);
+			}
+			if (_type == typeof(Transform))
+			{
+				return Child(_owner, _name, true).transform;
+			}
+			if (IsPlainComponent(_type))
+			{
+				Type _concrete = _type == typeof(Collider) ? typeof(BoxCollider) : _type;
+				return Child(_owner, _name, true).AddComponent(_concrete);
+			}
+			return null;
+		}
+
+		static readonly Type[] s_uiTypes = { typeof(UIPanel), typeof(UIButton), typeof(UIButtonColor), typeof(UIButtonScale), typeof(UIScrollView), typeof(UIWrapContent),
+			typeof(UIToggle), typeof(UISlider), typeof(UIProgressBar), typeof(UIInput), typeof(UICamera), typeof(UIRoot) };
+
+		/// <summary>Engine and UI-library components (the stand-ins'), not the game's own scripts.</summary>
+		static bool IsPlainComponent(Type _type)
+		{
+			if (!typeof(Component).IsAssignableFrom(_type) || (_type.IsAbstract && _type != typeof(Collider)))
+			{
+				return false;
+			}
+			return _type.Assembly == typeof(GameObject).Assembly || typeof(UIWidget).IsAssignableFrom(_type) || Array.IndexOf(s_uiTypes, _type) >= 0
+				|| _type.Name.StartsWith("tk2d", StringComparison.Ordinal);
+		}
+	}
+}

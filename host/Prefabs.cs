@@ -1,0 +1,70 @@
+// The prefabs the code loads, as the editor's build would hold them: each is a blank placeholder (no art)
+// carrying the scripts the code takes from it, with the fields their paths use. Resource prefabs are
+// found by Resources.Load(path); bundle prefabs by name in their "prefabs<first letter>" bundle, which
+// Program builds from BundleNames. Each feature registers its own in its Prefabs.<Feature>.cs.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Host
+{
+	public static partial class Prefabs
+	{
+		static readonly List<string> s_bundleNames = new List<string>();
+
+		/// <summary>The names of the bundle prefabs registered, for the bundles Program builds.</summary>
+		public static IEnumerable<string> BundleNames
+		{
+			get { return s_bundleNames; }
+		}
+
+		public static void Register()
+		{
+			s_bundleNames.Clear();
+			// The top bar's currency button (MainInfo, and the mode windows' currency bars).
+			Kit.Fill(Resource("Prefabs/GlobalGUI/Button - Currency").AddComponent<MyInfoCurrency>());
+			RegisterLobby();
+			RegisterBattle();
+			RegisterProlog();
+			RegisterPvp();
+			RegisterChallenge();
+			RegisterGuild();
+			RegisterCharacters();
+			RegisterShop();
+			RegisterCommunity();
+		}
+
+		static partial void RegisterLobby();
+		static partial void RegisterBattle();
+		static partial void RegisterProlog();
+		static partial void RegisterPvp();
+		static partial void RegisterChallenge();
+		static partial void RegisterGuild();
+		static partial void RegisterCharacters();
+		static partial void RegisterShop();
+		static partial void RegisterCommunity();
+
+		/// <summary>A placeholder that Resources.Load(_path) returns, named after the path's last part.</summary>
+		public static GameObject Resource(string _path)
+		{
+			return EngineHost.CreatePrefab(_path, _path.Substring(_path.LastIndexOf('/') + 1));
+		}
+
+		/// <summary>A placeholder that ResourceManager.Load(BundleType.Prefab, _name) returns from its bundle.</summary>
+		public static GameObject Bundle(string _name)
+		{
+			if (!s_bundleNames.Contains(_name))
+			{
+				s_bundleNames.Add(_name);
+			}
+			return EngineHost.CreateBundlePrefab(_name);
+		}
+
+		/// <summary>A child of a placeholder carrying T, filled as Kit.Fill does.</summary>
+		public static T Part<T>(GameObject _prefab, string _name) where T : Component
+		{
+			GameObject _child = new GameObject(_name);
+			_child.transform.SetParent(_prefab.transform, false);
+			return Kit.Fill(_child.AddComponent<T>());
+		}
+	}
+}

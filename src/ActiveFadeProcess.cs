@@ -1,0 +1,56 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Fades the pop-up it sits on: ActiveProcess fades it in over the given seconds, InActiveProcess
+/// fades it out over the same time and then deactivates it, StopAllProcess ends a fade. The alpha
+/// goes out as SetColor, which the fade receivers on the same object apply.
+/// </summary>
+public class ActiveFadeProcess : MonoBehaviour
+{
+	private float _fadeTime;
+
+	private void ActiveProcess(float _seconds)
+	{
+		_fadeTime = _seconds;
+		StopAllProcess();
+		StartCoroutine("ColorFadeInProcess");
+	}
+
+	private void InActiveProcess()
+	{
+		StopAllProcess();
+		StartCoroutine("ColorFadeOutProcess");
+	}
+
+	private void StopAllProcess()
+	{
+		StopCoroutine("ColorFadeInProcess");
+		StopCoroutine("ColorFadeOutProcess");
+	}
+
+	private IEnumerator ColorFadeInProcess()
+	{
+		float _currentTime = 0;
+		while (_currentTime < _fadeTime)
+		{
+			gameObject.SendMessage("SetColor", _currentTime / _fadeTime);
+			_currentTime += Time.deltaTime;
+			yield return null;
+		}
+		gameObject.SendMessage("SetColor", 1.0f);
+	}
+
+	private IEnumerator ColorFadeOutProcess()
+	{
+		float _currentTime = 0;
+		while (_currentTime < _fadeTime)
+		{
+			gameObject.SendMessage("SetColor", 1 - (_currentTime / _fadeTime));
+			_currentTime += Time.deltaTime;
+			yield return null;
+		}
+		gameObject.SendMessage("SetColor", 0.0f);
+		gameObject.SetActive(false);
+	}
+}
