@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using Host;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// A job test's start: the host's start, afresh, to the lobby (the server stand-in keeps answering),
+/// then the job's taps and frames until what it waits for holds.
+/// </summary>
+public static class LobbyStart
+{
+	public static Program.Session Start()
+	{
+		string _persistent = Path.Combine(Path.GetTempPath(), "game-job-" + Guid.NewGuid().ToString("N"));
+		Program.Session _session = Program.Start(_persistent, 120f);
+		Assert.True(_session._lobbyReached);
+		return _session;
+	}
+
+	/// <summary>The active script of that type in the scene (as a tap finds its button).</summary>
+	public static T Find<T>() where T : UnityEngine.Object
+	{
+		T _found = UnityEngine.Object.FindObjectOfType<T>();
+		Assert.NotNull(_found);
+		return _found;
+	}
+
+	/// <summary>Runs frames until _condition holds; fails the test after _seconds.</summary>
+	public static void RunUntil(Func<bool> _condition, float _seconds = 10f)
+	{
+		Assert.True(EngineHost.RunUntil(_condition, _seconds), "timed out");
+	}
+}
