@@ -30,6 +30,10 @@ namespace Host
 		static partial void BuildLobbyShop();
 		static partial void BuildLobbyCommunity();
 		static partial void RegisterBattle();
+		/// <summary>Called by the battle scene's builder with its "_GameManager" root, for each mode's own battle objects.</summary>
+		static partial void BuildBattlePvp(GameObject _gameManager);
+		static partial void BuildBattleChallenge(GameObject _gameManager);
+		static partial void BuildBattleGuild(GameObject _gameManager);
 		static partial void RegisterProlog();
 
 		public static void Register()
