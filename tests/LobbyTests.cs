@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using Host;
+using UnityEngine;
+using Xunit;
+
+public class LobbyTests
+{
+	class Answer : MonoBehaviour
+	{
+		public List<string> _messages = new List<string>();
+
+		void OnMsgOk()
+		{
+			_messages.Add("OnMsgOk");
+		}
+	}
+
+	/// <summary>Each fade-gated tap waits on a completed fade: a fade in after a fade out must complete again.</summary>
+	[Fact]
+	public void AFadeCompletesEachTimeItIsStarted()
+	{
+		TestEngine.Reset();
+		GameObject _root = new GameObject("BlackScene");
+		_root.SetActive(false);
+		BlackScene _black = _root.AddComponent<BlackScene>();
+		_black._objectPanel = new GameObject("Panel");
+		_black._widgetBlack = _black._objectPanel.AddComponent<UIWidget>();
+		_root.SetActive(true);
+		List<string> _done = new List<string>();
+
+		_black.SetFadeIn(() => _done.Add("in 1"));
+		EngineHost.RunFrames(10);
+		_black.SetFadeOut(() => _done.Add("out 1"), 0f);
+		EngineHost.RunFrames(20);
+		_black.SetFadeIn(() => _done.Add("in 2"));
+		EngineHost.RunFrames(10);
+
+		Assert.Equal(new[] { "in 1", "out 1", "in 2" }, _done);
+		Assert.Equal(BlackSceneState.BSS_FADE_IN, _black.GetCurrentState());
+	}
+
+	/// <summary>The lobby's yes/no box answers its asker and closes, so a question never blocks the next.</summary>
+	[Fact]
+	public void TheLobbysMessageBoxAnswersOkAndCloses()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Assert.NotNull(BlackScene.instance);
+			Answer _asker = new GameObject("Asker").AddComponent<Answer>();
+			FindObjectManager.instance.SetMessageBox(new MessageBoxData("?", _asker.gameObject, MsgBoxType.MSG_YESNO));
+			GameObject _box = FindObjectManager.instance.GetObject("MessageBox");
+			Assert.True(_box.activeSelf);
+
+			_box.GetComponent<MessageBox>().OnOk();
+			LobbyStart.RunUntil(() => !_box.activeSelf, 5f);
+			Assert.Equal(new[] { "OnMsgOk" }, _asker._messages);
+		}
+	}
+}
