@@ -57,6 +57,9 @@ public class SharedDataTests
 			CharInfoData.ReGameInit();
 			SkillInfoData.ReGameInit();
 			CharBalanceData.ReGameInit();
+			CostumeData.ReGameInit();
+			BuffInfoData.ReGameInit();
+			LocalTextData.ReGameInit();
 			AssetBundleManager.BaseDownloadingURL = _oldURL;
 		}
 	}
