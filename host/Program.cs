@@ -25,7 +25,8 @@ namespace Host
 		{
 			string _persistentDataPath = _args.Length > 0 ? _args[0] : Path.Combine(Path.GetTempPath(), "game-host");
 			float _timeoutSeconds = _args.Length > 1 ? float.Parse(_args[1], System.Globalization.CultureInfo.InvariantCulture) : 120f;
-			return Run(_persistentDataPath, _timeoutSeconds) ? 0 : 1;
+			string _replyOverlay = _args.Length > 2 ? _args[2] : null;
+			return Run(_persistentDataPath, _timeoutSeconds, _replyOverlay) ? 0 : 1;
 		}
 
 		/// <summary>
@@ -33,9 +34,9 @@ namespace Host
 		/// until the time limit passes or the game quits (false). Prints each scene it enters and
 		/// each request the server gets.
 		/// </summary>
-		public static bool Run(string _persistentDataPath, float _timeoutSeconds)
+		public static bool Run(string _persistentDataPath, float _timeoutSeconds, string _replyOverlay = null)
 		{
-			using (Session _session = Start(_persistentDataPath, _timeoutSeconds))
+			using (Session _session = Start(_persistentDataPath, _timeoutSeconds, _replyOverlay))
 			{
 				foreach (Exception _exception in EngineHost.exceptions)
 				{
@@ -48,9 +49,10 @@ namespace Host
 
 		/// <summary>
 		/// The start, left running: the server stand-in keeps answering and the scene stays, so that
-		/// the player's taps in the lobby (a job) can follow. Dispose stops the server.
+		/// the player's taps in the lobby (a job) can follow. Dispose stops the server. _replyOverlay
+		/// names a folder under the replies (e.g. "newPlayer") whose files answer in place of theirs.
 		/// </summary>
-		public static Session Start(string _persistentDataPath, float _timeoutSeconds)
+		public static Session Start(string _persistentDataPath, float _timeoutSeconds, string _replyOverlay = null)
 		{
 			string _baseFolder = AppContext.BaseDirectory;
 			string _resourcesFolder = Path.Combine(_baseFolder, "Resources");
@@ -62,6 +64,7 @@ namespace Host
 			BuildBundles(_resourcesFolder, Path.Combine(_replyFolder, "AssetBundles", AssetBundles.Utility.GetPlatformName()));
 
 			Session _session = new Session(new GameServerStandIn(ServerPort, _replyFolder));
+			_session._server._overlayFolder = _replyOverlay == null ? null : Path.Combine(_replyFolder, _replyOverlay);
 			_session._server.Start();
 			SceneManager.sceneLoaded += (_scene, _mode) => Console.WriteLine("[host] scene " + _scene.buildIndex + " " + _scene.name);
 			Scenes.Register();

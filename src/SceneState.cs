@@ -1,8 +1,8 @@
 /// <summary>
-/// Scene states; the lobby has two names.
+/// Scene states by build index (LevelType); the lobby has two names.
 /// </summary>
 public enum SceneState
 {
-	STATE_LOBBY = 0,
+	STATE_LOBBY = (int)LevelType.LT_LOBBY,
 	SS_LOBBY = STATE_LOBBY
 }

@@ -1,8 +1,9 @@
 /// <summary>
-/// ST_DUNGEON_PROLOUGE is 0 and the members count up from it.
+/// Prologue step types as PrologSetBasic._type holds them (the NewbieState of the step played):
+/// the dungeon prologue starts at the first story step, any other state at the nickname step.
 /// </summary>
 public enum StepType
 {
-	ST_DUNGEON_PROLOUGE,
-	ST_LV_UP
+	ST_DUNGEON_PROLOUGE = (int)NewbieState.NS_PROLOG,
+	ST_LV_UP = (int)NewbieState.NS_NICKNAME
 }

@@ -22,6 +22,12 @@ namespace GameServer
 
 		public Action<string> _log = Console.WriteLine;
 
+		/// <summary>
+		/// A folder whose reply files answer in place of the reply folder's where present (e.g. a new
+		/// player's: only the replies that differ); null for none.
+		/// </summary>
+		public string _overlayFolder;
+
 		public GameServerStandIn(int _port, string _replyFolder)
 		{
 			this._replyFolder = _replyFolder;
@@ -73,6 +79,8 @@ namespace GameServer
 			string _file = _path.StartsWith("AssetBundles/", StringComparison.Ordinal)
 				? Path.Combine(_replyFolder, _path)
 				: Path.Combine(_replyFolder, _endpoint + ".json");
+			if (_overlayFolder != null && !_path.StartsWith("AssetBundles/", StringComparison.Ordinal) && File.Exists(Path.Combine(_overlayFolder, _endpoint + ".json")))
+				_file = Path.Combine(_overlayFolder, _endpoint + ".json");
 			byte[] _reply;
 			if (_path.Length > 0 && _path.IndexOf("..", StringComparison.Ordinal) < 0 && File.Exists(_file))
 			{
