@@ -31,7 +31,9 @@ namespace Host
 			_nickName._objectMsgBox = MessageBoxObject<MessageBox>(_root, "MsgBox");
 			_manager._objectCreateNickName = _nickName.gameObject;
 
-			_manager._objectRandomBoxUseWindow = AddChild<RandomBoxUseWindow>(_root, "RandomBoxUseWindow", false).gameObject;
+			RandomBoxUseWindow _bonus = AddChild<RandomBoxUseWindow>(_root, "RandomBoxUseWindow", false);
+			Fill(Add<RandomBoxViewer>(_bonus._objectTouchCard));
+			_manager._objectRandomBoxUseWindow = _bonus.gameObject;
 			Activate(Fill(_manager));
 		}
 
