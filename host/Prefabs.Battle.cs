@@ -1,0 +1,73 @@
+// The battle scene's prefabs: the grid tile and the character on it (with the parts its turn sends
+// messages to), the drag item, the turn order icon, the campaign map's tiles and stage items, and the
+// bundle objects the turn and result steps load (focus markers, result stars, effects and illustrations).
+using UnityEngine;
+
+namespace Host
+{
+	public static partial class Prefabs
+	{
+		static partial void RegisterBattle()
+		{
+			GameObject _gridItem = Resource("Prefabs/Play/BattleGridItem");
+			Kit.Fill(_gridItem.AddComponent<BattleGridTouch>());
+			Kit.Fill(_gridItem.AddComponent<BattleGridSelecting>());
+			Kit.Fill(_gridItem.AddComponent<BattleGridTarget>());
+			Kit.Fill(_gridItem.AddComponent<BattleGridFormation>());
+			GameObject _additive = new GameObject("GridAdditive");
+			_additive.transform.SetParent(_gridItem.transform, false);
+			Kit.Fill(_gridItem.AddComponent<GridItemListOut>())._itemList = new[] { _additive };
+
+			GameObject _char = Resource("Prefabs/Play/BattleGridChar");
+			Kit.Fill(_char.AddComponent<BattleCharBone>());
+			Kit.Fill(_char.AddComponent<BattleCharTurn>());
+			Kit.Fill(_char.AddComponent<BattleCharHealth>());
+			Kit.Fill(_char.AddComponent<BattleCharEffect>());
+			Kit.Fill(_char.AddComponent<BattleCharDie>());
+			Kit.Fill(_char.AddComponent<BattleCharCost>());
+			Kit.Fill(_char.AddComponent<BattleCharSequence>());
+			Kit.Fill(_char.AddComponent<BattleCharSelecting>());
+			Kit.Fill(_char.AddComponent<BattleCharColor>());
+			Kit.Fill(_char.AddComponent<BattleCharDepthZero>());
+			Kit.Fill(_char.AddComponent<BattleCharDisabled>());
+			Kit.Fill(_char.AddComponent<BattleCharInactiveObject>());
+			Kit.Fill(_char.AddComponent<BattleCharMove>());
+			Kit.Fill(_char.AddComponent<BattleCharAnim>());
+			Kit.Fill(_char.AddComponent<BattleCharProjectiles>());
+			Kit.Fill(_char.AddComponent<BattleCharSound>());
+			Kit.Fill(_char.AddComponent<BattleCharBuff>());
+			Kit.Fill(_char.AddComponent<BattleGridTouch>());
+
+			Kit.Fill(Resource("Prefabs/Play/BattleCharDragItem").AddComponent<BattleCharDragItem>());
+			Kit.Fill(Resource("Prefabs/Play/GameWidgetCharIcon").AddComponent<GameWidgetCharIcon>());
+
+			GameObject _tile = Resource("Prefabs/CampaignGUI/CampaignModeTile");
+			Kit.Fill(_tile.AddComponent<CampaignModeTile>())._objectStars = Parts(_tile, "Star", (int)StageLevelValue.SLV_LEVEL_MAX);
+			CampaignStageGridItem _stageItem = Kit.Fill(Resource("Prefabs/CampaignGUI/CampaignListItem").AddComponent<CampaignStageGridItem>());
+			_stageItem._colorStageLevel = new Color[(int)StageLevelValue.SLV_LEVEL_MAX];
+			_stageItem._spriteStageLevelBackgroundName = new string[(int)StageLevelValue.SLV_LEVEL_MAX];
+			Resource("Prefabs/CampaignGUI/CampaignChar");
+
+			foreach (string _name in new[] { "Focus", "FocusUnion", "FocusResult",
+				"result_effect_battle_end", "result_effect_star_1", "result_effect_star_2", "result_effect_star_3", "result_effect_win", "result_effect_lose",
+				"result_particle_win", "result_particle_lose",
+				"result_illust_char_elin1", "result_illust_char_elin2", "result_illust_char_elin3", "result_illust_char_elin_lose" })
+			{
+				Bundle(_name);
+			}
+		}
+
+		/// <summary>_count inactive children of a placeholder, for an array field the code indexes.</summary>
+		static GameObject[] Parts(GameObject _prefab, string _name, int _count)
+		{
+			GameObject[] _parts = new GameObject[_count];
+			for (int i = 0; i < _count; i++)
+			{
+				_parts[i] = new GameObject(_name + i);
+				_parts[i].transform.SetParent(_prefab.transform, false);
+				_parts[i].SetActive(false);
+			}
+			return _parts;
+		}
+	}
+}

@@ -1,0 +1,130 @@
+// The battle scene (LevelType.LT_BATTLE_VIEW, build index 7): the "_GameManager" root with the battle's
+// managers (ready, turns, result, camera, touch), the two team grids, the widgets, the ready window with
+// its parts, the result window, the damage text and the fade. Each mode adds its own battle objects
+// through the BuildBattle* hooks.
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		static partial void RegisterBattle()
+		{
+			EngineHost.RegisterScene((int)LevelType.LT_BATTLE_VIEW, "BattleView", BuildBattle);
+		}
+
+		static void BuildBattle()
+		{
+			FindObjectManager _findManager = Add<FindObjectManager>(Root("FindObjectManager"));
+			s_findList.Clear();
+			AddBlackScene();
+			Activate(Add<NpcPrefabsManager>(Root("NPCUtil")));
+
+			GameObject _uiRoot = Root("UI Root");
+			s_modals = Found(Child(_uiRoot, "Modals", true));
+			GameObject _msgBox = Found(MessageBoxObject<MessageBox>(_uiRoot, "MessageBox"));
+			Found(Child(_uiRoot, "LoadingCircle", false));
+			Camera _mainCamera = Add<Camera>(Child(_uiRoot, "Main Camera", true));
+
+			GameObject _gameManager = Found(Root("_GameManager"));
+			GameManager _game = Add<GameManager>(_gameManager);
+			GameReadyManager _ready = Add<GameReadyManager>(_gameManager);
+			GameTurnManager _turn = Add<GameTurnManager>(_gameManager);
+			GameResultManager _result = Add<GameResultManager>(_gameManager);
+			GameResultStepManager _resultStep = Add<GameResultStepManager>(_gameManager);
+			GameCameraManager _camera = Add<GameCameraManager>(_gameManager);
+			GameGridTouchManager _touch = Add<GameGridTouchManager>(_gameManager);
+			_touch.enabled = false;
+			Add<GameBlindManager>(_gameManager);
+			Add<GameBossStageDirect>(_gameManager);
+			Add<BattleVoicePlayer>(_gameManager);
+			DeckBatchManager _deckBatch = Add<DeckBatchManager>(_gameManager);
+			Add<BattleModeEffectManager>(_gameManager);
+
+			// The team grids.
+			BattleGridBatch _gridBlue = BattleGrid(_uiRoot, "GridBlue", TeamType.TEAM_BLUE, _gameManager);
+			BattleGridBatch _gridRed = BattleGrid(_uiRoot, "GridRed", TeamType.TEAM_RED, _gameManager);
+
+			// The widgets.
+			GameObject _widgets = Child(_uiRoot, "Widgets", true);
+			GameObject _widgetMain = AddChild<GameWidgetMain>(_widgets, "GameWidgetMain", true).gameObject;
+			GameObject _widgetCharGrid = AddChild<GameWidgetCharGrid>(_widgets, "GameWidgetCharGrid", true).gameObject;
+			GameObject _widgetRound = AddChild<GameWidgetRound>(_widgets, "GameWidgetRound", true).gameObject;
+			GameObject _widgetWave = AddChild<GameWidgetWave>(_widgets, "GameWidgetWave", true).gameObject;
+			GameObject _teamEffect = AddChild<GameWidgetTeamSetEffect>(_widgets, "GameWidgetTeamSetEffect", true).gameObject;
+			AddChild<BattleHudText>(_widgets, "GameWidgetBattleHudText", true);
+			GameObject _scriptWindow = Found(Child(_uiRoot, "BattleScriptWindow - Modal", false));
+
+			// The ready window (deck setup) and its parts.
+			GameObject _readyWindowObject = Child(_uiRoot, "BattleReadyExtendWindow", false);
+			BattleReadyExtendWindow _readyWindow = Add<BattleReadyExtendWindow>(_readyWindowObject);
+			_readyWindow._objectGameManager = _gameManager;
+			_readyWindow._objectWidgetMain = _widgetMain;
+			_readyWindow._objectMsgBox = _msgBox;
+			Fill(Add<BattleReadyExtendBattleRepeat>(_readyWindowObject));
+			Fill(Add<BattleReadyExtendFieldControll>(_readyWindowObject));
+			Fill(Add<BattleReadyExtendModeToolTip>(_readyWindowObject));
+			Fill(Add<BattleReadyExtendBlackBack>(_readyWindowObject));
+			_readyWindow._objectDeckEffectList = AddChild<BattleReadyExtendPlayerDeckEffectList>(_readyWindowObject, "DeckEffectList", true).gameObject;
+			Fill(_readyWindow);
+
+			// The result window.
+			GameObject _resultWindow = Child(_uiRoot, "ResultWindow", false);
+			Fill(Add<ResultWindow>(_resultWindow));
+
+			_game._objectGridBlue = _gridBlue.gameObject;
+			_game._objectGridRed = _gridRed.gameObject;
+			_game._objectWidgetMain = _widgetMain;
+			_game._objectWidgetCharGrid = _widgetCharGrid;
+			_game._objectWidgetRound = _widgetRound;
+			_game._objectWidgetWave = _widgetWave;
+			_game._objectTeamEffect = _teamEffect;
+			_ready._objectBattleReadyExtendWindow = _readyWindowObject;
+			_ready._objectBlueGrid = _gridBlue.gameObject;
+			_ready._objectRedGrid = _gridRed.gameObject;
+			_ready._objectBattleScriptWindow = _scriptWindow;
+			_turn._mainCamera = _mainCamera;
+			_turn._objectBattleGridBlue = _gridBlue.gameObject;
+			_turn._objectBattleGridRed = _gridRed.gameObject;
+			_turn._objectTeamEffect = _teamEffect;
+			_result._objectWidgetMain = _widgetMain;
+			_result._objectWidgetCharGrid = _widgetCharGrid;
+			_resultStep._objectResultWindow = _resultWindow;
+			_resultStep._objectBattleScriptWindow = _scriptWindow;
+			_resultStep._objectInActiveArray = new GameObject[0];
+			_camera._mainCamera = _mainCamera;
+			_camera._objectMsgBox = _msgBox;
+			_touch._mainCamera = _mainCamera;
+			_touch._objectBattleReadyExtendWindow = _readyWindowObject;
+			_deckBatch._objectGridBlue = _gridBlue.gameObject;
+			_gameManager.GetComponent<GameBossStageDirect>()._mainCamera = _mainCamera;
+			foreach (MonoBehaviour _script in _gameManager.GetComponents<MonoBehaviour>())
+			{
+				Fill(_script);
+			}
+
+			BuildBattlePvp(_gameManager);
+			BuildBattleChallenge(_gameManager);
+			BuildBattleGuild(_gameManager);
+
+			_findManager._objectFindList = s_findList.ToArray();
+			Activate(_findManager);
+			_uiRoot.SetActive(true);
+			_gameManager.SetActive(true);
+		}
+
+		/// <summary>A team's grid: BattleGridBatch with its additive part and the touch target line.</summary>
+		static BattleGridBatch BattleGrid(GameObject _parent, string _name, TeamType _team, GameObject _gameManager)
+		{
+			GameObject _object = Child(_parent, _name, true);
+			BattleGridBatch _grid = Add<BattleGridBatch>(_object);
+			_grid._teamType = _team;
+			_grid._objectGameManager = _gameManager;
+			Fill(_grid);
+			Fill(Add<BattleGridBatchAdditive>(_object));
+			Fill(Add<GameGridTouchTargetLine>(_object));
+			return _grid;
+		}
+	}
+}

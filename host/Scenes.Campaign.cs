@@ -1,0 +1,86 @@
+// The lobby's campaign: the stage starter (CampaignStageStarter), the campaign window
+// (CampaignChapterSelect, UIMoveController slots 1 and 44) with its chapter map (_objectCampaignMap)
+// and its stage window (CampaignContain, CampaignItemList), the repeat-battle and background-battle
+// windows, and the lobby's deck windows.
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		static partial void BuildLobbyCampaign()
+		{
+			GameObject _root = Child(s_modals, "Campaign", true);
+			GameObject _msgBox = MessageBoxObject<MessageBox>(_root, "CampaignMessageBox");
+			GameObject _largeTalk = Found(Child(_root, "LargeTalkWindow - Modal", false));
+
+			CampaignStageStarter _starter = Add<CampaignStageStarter>(Child(_root, "CampaignStageStarter", true));
+			_starter._objectMsgBox = _msgBox;
+			_starter._objectLargeTalkWindow = _largeTalk;
+			_starter._objectUiMoveController = s_uiMoveController.gameObject;
+			s_uiMoveController._objectCampaignStageStarter = _starter.gameObject;
+
+			// The campaign window: the chapter map, and the stage window the map's chapter opens.
+			GameObject _window = Child(_root, "CampaignWindow", false);
+			CampaignChapterSelect _select = Add<CampaignChapterSelect>(_window);
+			_select._objectStageStarter = _starter.gameObject;
+			_select._objectMsgBox = _msgBox;
+			_select._objectLargeTalkWindow = _largeTalk;
+
+			CampaignChapterItemList _map = Add<CampaignChapterItemList>(Child(_window, "CampaignMap", true));
+			_map._objectOwner = _window;
+			_map._camera = Add<Camera>(Child(_map.gameObject, "MapCamera", true));
+			Fill(_map);
+			_select._objectChapterList = _map.gameObject;
+			s_uiMoveController._objectCampaignMap = _map.gameObject;
+
+			GameObject _modal = Child(_window, "CampaignModal", false);
+			CampaignContain _contain = Add<CampaignContain>(_modal);
+			_contain._objectStageStarter = _starter.gameObject;
+			_contain._objectMessageBox = _msgBox;
+			_contain._objectLargeTalkWindow = _largeTalk;
+			_contain._objectWindowffect = Children(_modal, "WindowEffect", 3);
+			_contain._objectWindowLineffect = Children(_modal, "WindowLineEffect", 3);
+			CampaignItemList _grid = Add<CampaignItemList>(Child(_modal, "Grid", true));
+			_grid._ownerWindow = _modal;
+			Fill(_grid);
+			_contain._objectGrid = _grid.gameObject;
+			Fill(_contain);
+			_select._campaignModal = _modal;
+			_select._campaignContain = _modal;
+			// The difficulty tabs: each selects its level in the stage window.
+			CampaignTabWindow _tabs = Add<CampaignTabWindow>(Child(_modal, "LevelTab", true));
+			_tabs._objectModal = _modal;
+			_tabs._objectMessageBox = _msgBox;
+			_tabs._objectButtonList = new GameObject[(int)StageLevelValue.SLV_LEVEL_MAX];
+			for (int i = 0; i < _tabs._objectButtonList.Length; i++)
+			{
+				CampaignTabButton _button = AddChild<CampaignTabButton>(_tabs.gameObject, "LevelButton" + i, true);
+				Add<BoxCollider>(_button.gameObject);
+				_button._uniqueIndex = (StageLevelValue)i;
+				_button._containObejct = _modal;
+				_tabs._objectButtonList[i] = _button.gameObject;
+			}
+			_select._chapterTabWindow = _tabs.gameObject;
+			Fill(_select);
+			Slot(UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON1_LOBBY, _window);
+			Slot(UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON2_LOBBY, _window);
+
+			// Repeat battles and background battles (found by name).
+			Found(AddChild<BattleRepeatWindow>(s_modals, "BattleRepeatWindow", false).gameObject);
+			Found(AddChild<BackgroundBattleWindow>(s_modals, "BackgroundBattleWindow", false).gameObject);
+		}
+
+		/// <summary>_count inactive children named _name0.._name(n-1).</summary>
+		static GameObject[] Children(GameObject _parent, string _name, int _count)
+		{
+			GameObject[] _objects = new GameObject[_count];
+			for (int i = 0; i < _count; i++)
+			{
+				_objects[i] = Child(_parent, _name + i, false);
+			}
+			return _objects;
+		}
+	}
+}

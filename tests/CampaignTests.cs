@@ -1,0 +1,31 @@
+using Host;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>A campaign stage from the lobby: the stage's tap, the ready screen's start, the battle in scene 7, the result and back.</summary>
+public class CampaignTests
+{
+	[Fact]
+	public void CampaignStagePlaysToItsResultAndBackToTheLobby()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbyStart.Find<UIMoveController>().SendMessage("SelectTarget", new UIMoveControllerBasic((int)UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON1_LOBBY, 10));
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<CampaignContain>() != null);
+			EngineHost.RunFrames(10);
+			LobbyStart.Find<CampaignContain>().OnStageBattleClick();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<BattleReadyExtendWindow>() != null, 30f);
+			EngineHost.RunFrames(30);
+			LobbyStart.Find<BattleReadyExtendWindow>().OnMainButtonsByStartClick();
+			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count > 0, 300f);
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
+			EngineHost.RunFrames(30);
+			LobbyStart.Find<ResultWindow>().OnClickOk();
+			LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
+
+			Assert.Single(_session.Requests("userCampaignStageStart"));
+			Assert.Equal(1, UserCampaignManager.GetLastPlayStageNumber(0));
+		}
+	}
+}
