@@ -16,6 +16,7 @@ namespace Host
 			Kit.Fill(_gridItem.AddComponent<BattleGridFormation>());
 			GameObject _additive = new GameObject("GridAdditive");
 			_additive.transform.SetParent(_gridItem.transform, false);
+			_additive.AddComponent<tk2dSprite>();
 			Kit.Fill(_gridItem.AddComponent<GridItemListOut>())._itemList = new[] { _additive };
 
 			GameObject _char = Resource("Prefabs/Play/BattleGridChar");
@@ -48,7 +49,7 @@ namespace Host
 			_stageItem._spriteStageLevelBackgroundName = new string[(int)StageLevelValue.SLV_LEVEL_MAX];
 			Resource("Prefabs/CampaignGUI/CampaignChar");
 
-			foreach (string _name in new[] { "Focus", "FocusUnion", "FocusResult",
+			foreach (string _name in new[] { "Focus", "FocusUnion", "FocusResult", "AttackMark1", "AttackMark2", "AttackMarkLine",
 				"result_effect_battle_end", "result_effect_star_1", "result_effect_star_2", "result_effect_star_3", "result_effect_win", "result_effect_lose",
 				"result_particle_win", "result_particle_lose",
 				"result_illust_char_elin1", "result_illust_char_elin2", "result_illust_char_elin3", "result_illust_char_elin_lose" })

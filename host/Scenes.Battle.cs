@@ -41,6 +41,7 @@ namespace Host
 			Add<BattleVoicePlayer>(_gameManager);
 			DeckBatchManager _deckBatch = Add<DeckBatchManager>(_gameManager);
 			Add<BattleModeEffectManager>(_gameManager);
+			Add<GameGridTouchTargetLine>(_gameManager);
 
 			// The team grids.
 			BattleGridBatch _gridBlue = BattleGrid(_uiRoot, "GridBlue", TeamType.TEAM_BLUE, _gameManager);
@@ -57,7 +58,7 @@ namespace Host
 			GameObject _scriptWindow = Found(Child(_uiRoot, "BattleScriptWindow - Modal", false));
 
 			// The ready window (deck setup) and its parts.
-			GameObject _readyWindowObject = Child(_uiRoot, "BattleReadyExtendWindow", false);
+			GameObject _readyWindowObject = Child(_uiRoot, "BattleReadyExtendWindow", true);
 			BattleReadyExtendWindow _readyWindow = Add<BattleReadyExtendWindow>(_readyWindowObject);
 			_readyWindow._objectGameManager = _gameManager;
 			_readyWindow._objectWidgetMain = _widgetMain;
@@ -95,6 +96,7 @@ namespace Host
 			_resultStep._objectInActiveArray = new GameObject[0];
 			_camera._mainCamera = _mainCamera;
 			_camera._objectMsgBox = _msgBox;
+			_camera._objectBlackResources = AddChild<GameObjectScaleByOrthographic>(_uiRoot, "BlackResources", true).gameObject;
 			_touch._mainCamera = _mainCamera;
 			_touch._objectBattleReadyExtendWindow = _readyWindowObject;
 			_deckBatch._objectGridBlue = _gridBlue.gameObject;
@@ -114,7 +116,7 @@ namespace Host
 			_gameManager.SetActive(true);
 		}
 
-		/// <summary>A team's grid: BattleGridBatch with its additive part and the touch target line.</summary>
+		/// <summary>A team's grid: BattleGridBatch with its additive part.</summary>
 		static BattleGridBatch BattleGrid(GameObject _parent, string _name, TeamType _team, GameObject _gameManager)
 		{
 			GameObject _object = Child(_parent, _name, true);
@@ -123,7 +125,6 @@ namespace Host
 			_grid._objectGameManager = _gameManager;
 			Fill(_grid);
 			Fill(Add<BattleGridBatchAdditive>(_object));
-			Fill(Add<GameGridTouchTargetLine>(_object));
 			return _grid;
 		}
 	}
