@@ -17,8 +17,16 @@ public class CampaignTests
 			LobbyStart.Find<CampaignContain>().OnStageBattleClick();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<BattleReadyExtendWindow>() != null, 30f);
 			EngineHost.RunFrames(30);
+			BattleReadyExtendWindow _ready = LobbyStart.Find<BattleReadyExtendWindow>();
+			_ready.OnAutoDeckBatch();
+			System.DateTime _opened = System.DateTime.Now;
+			LobbyStart.RunUntil(() => (System.DateTime.Now - _opened).TotalSeconds > _ready._customDeckChangeLimitSeconds);
+			_ready.SendMessage("OnAcceptAutoDeckBatch");
+			System.Console.WriteLine("DBG deck " + BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true) + " max " + BattlePlayManager.IsMaxDeckCharCountLimit(true) + " cost " + BattlePlayManager.IsOwnerDeckCheckCost() + " one " + BattlePlayManager.GetOwnerPlayData().IsDeckOneCharTypeAllSettting(4));
 			LobbyStart.Find<BattleReadyExtendWindow>().OnMainButtonsByStartClick();
-			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count > 0, 300f);
+			EngineHost.RunFrames(5);
+			foreach (MessageBox _box in Object.FindObjectsOfType<MessageBox>()) System.Console.WriteLine("DBG box " + _box.gameObject.name);
+			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count > 0, 20f);
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
 			EngineHost.RunFrames(30);
 			LobbyStart.Find<ResultWindow>().OnClickOk();
