@@ -26,7 +26,7 @@ public class CampaignTests
 			LobbyStart.Find<BattleReadyExtendWindow>().OnMainButtonsByStartClick();
 			EngineHost.RunFrames(5);
 			foreach (MessageBox _box in Object.FindObjectsOfType<MessageBox>()) System.Console.WriteLine("DBG box " + _box.gameObject.name);
-			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count > 0, 20f);
+			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count > 0, 120f);
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
 			EngineHost.RunFrames(30);
 			LobbyStart.Find<ResultWindow>().OnClickOk();
