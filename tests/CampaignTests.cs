@@ -22,10 +22,7 @@ public class CampaignTests
 			System.DateTime _opened = System.DateTime.Now;
 			LobbyStart.RunUntil(() => (System.DateTime.Now - _opened).TotalSeconds > _ready._customDeckChangeLimitSeconds);
 			_ready.SendMessage("OnAcceptAutoDeckBatch");
-			System.Console.WriteLine("DBG deck " + BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true) + " max " + BattlePlayManager.IsMaxDeckCharCountLimit(true) + " cost " + BattlePlayManager.IsOwnerDeckCheckCost() + " one " + BattlePlayManager.GetOwnerPlayData().IsDeckOneCharTypeAllSettting(4));
 			LobbyStart.Find<BattleReadyExtendWindow>().OnMainButtonsByStartClick();
-			EngineHost.RunFrames(5);
-			foreach (MessageBox _box in Object.FindObjectsOfType<MessageBox>()) System.Console.WriteLine("DBG box " + _box.gameObject.name);
 			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count > 0, 120f);
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
 			EngineHost.RunFrames(30);
@@ -34,6 +31,7 @@ public class CampaignTests
 
 			Assert.Single(_session.Requests("userCampaignStageStart"));
 			Assert.Equal(1, UserCampaignManager.GetLastPlayStageNumber(0));
+			Assert.Equal(3, UserCampaignManager.GetStageClearStar(0, 0, 1));
 		}
 	}
 }
