@@ -10,6 +10,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
+using ChatServer;
 using GameServer;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -19,6 +20,8 @@ namespace Host
 	public static class Program
 	{
 		public const int ServerPort = 5315;
+		/// <summary>The chat channel's port, as the stand-in's enterChannel reply names it.</summary>
+		public const int ChatPort = 5316;
 		public const string AppVersion = "1.0.0";
 
 		public static int Main(string[] _args)
@@ -61,8 +64,9 @@ namespace Host
 			Prefabs.Register();
 			BuildBundles(_resourcesFolder, Path.Combine(_replyFolder, "AssetBundles", AssetBundles.Utility.GetPlatformName()));
 
-			Session _session = new Session(new GameServerStandIn(ServerPort, _replyFolder));
+			Session _session = new Session(new GameServerStandIn(ServerPort, _replyFolder), new ChatServerStandIn(ChatPort, Path.Combine(_replyFolder, "chatEnterMessages.txt")));
 			_session._server.Start();
+			_session._chatServer.Start();
 			SceneManager.sceneLoaded += (_scene, _mode) => Console.WriteLine("[host] scene " + _scene.buildIndex + " " + _scene.name);
 			Scenes.Register();
 
@@ -78,11 +82,13 @@ namespace Host
 		public class Session : IDisposable
 		{
 			public readonly GameServerStandIn _server;
+			public readonly ChatServerStandIn _chatServer;
 			public bool _lobbyReached;
 
-			public Session(GameServerStandIn _server)
+			public Session(GameServerStandIn _server, ChatServerStandIn _chatServer)
 			{
 				this._server = _server;
+				this._chatServer = _chatServer;
 			}
 
 			/// <summary>The bodies of the requests the server got for that endpoint, in order.</summary>
@@ -97,6 +103,7 @@ namespace Host
 			public void Dispose()
 			{
 				_server.Dispose();
+				_chatServer.Dispose();
 			}
 		}
 

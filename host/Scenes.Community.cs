@@ -1,0 +1,114 @@
+// The lobby's mail and item inventory, friends and chat channel windows, and the buttons that open them.
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		static partial void BuildLobbyCommunity()
+		{
+			GameObject _uiRoot = s_modals.transform.parent.gameObject;
+
+			// Mail window: tabs mail (0), item inventory (1), notices (2), as LobbyButtonArchive picks them.
+			GameObject _mailWindow = Child(s_modals, "MailWindow - Modal", false);
+			GameObject _mail = Child(_mailWindow, "MailContain", false);
+			GameObject _archive = Child(_mailWindow, "ArchiveContain", false);
+			GameObject _notice = Child(_mailWindow, "NoticeContain", false);
+			MailContain _mailContain = Fill(Add<MailContain>(_mail));
+			_mailContain._objectMessageBox = FindMessageBox();
+			_mailContain._objectRandomBoxUseWindow = RandomBoxUseWindowObject(_mailWindow);
+			MailInventory _mailInventory = Add<MailInventory>(Child(_mail, "MailInventory", false));
+			Add<UIWrapContent>(_mailInventory.gameObject);
+			_mailInventory._ownerWindow = _mail;
+			_mailInventory._objectPanel = Add<UIPanel>(Child(_mail, "Panel", true)).gameObject;
+			Fill(_mailInventory);
+			_mailContain._objectInventory = _mailInventory.gameObject;
+			ArchiveContain _archiveContain = Fill(Add<ArchiveContain>(_archive));
+			_archiveContain._objectMsgBox = _mailContain._objectMessageBox;
+			_archiveContain._objectRandomBoxUseWindow = _mailContain._objectRandomBoxUseWindow;
+			Fill(Add<NoticeContain>(_notice));
+			AddTabWindow(_mailWindow, _mail, _archive, _notice);
+			Slot(UIMoveTargetWindowsType.UTWT_MAILWINDOW, _mailWindow);
+			AddChild<LobbyButtonArchive>(_uiRoot, "MailButton", true)._objectTabWindow = _mailWindow;
+
+			// Friends: my friends (0), search (1), requests received, requests sent.
+			GameObject _friendWindow = Child(s_modals, "FriendWindow - Modal", false);
+			GameObject _friendTabs = Child(_friendWindow, "TabWindow", true);
+			GameObject[] _friendContains =
+			{
+				FriendContain<MyFriendListContain>(_friendTabs, "MyFriendListContain"),
+				FriendContain<FindFriendContain>(_friendTabs, "FindFriendContain"),
+				FriendContain<AcceptFriendContain>(_friendTabs, "AcceptFriendContain"),
+				FriendContain<RequestFriendContain>(_friendTabs, "RequestFriendContain"),
+			};
+			AddTabWindow(_friendTabs, _friendContains);
+			Add<FriendWindowTabWindowSelecter>(_friendWindow)._objectTabWindow = _friendTabs;
+			Slot(UIMoveTargetWindowsType.UTWT_FRIEND, _friendWindow);
+			AddChild<LobbyButtonTabFriend>(_uiRoot, "FriendButton", true)._objectTabWindow = _friendWindow;
+
+			// Chat: the channel window (tabs normal, guild, alarm, in-game alarm), its list, the lobby's chat bar and announcement.
+			GameObject _channelWindow = Found(Child(s_modals, "ChannelWindow - Modal", false));
+			ChannelChatList _chatList = Add<ChannelChatList>(Child(_channelWindow, "ChannelChatList", true));
+			Add<UIWrapContent>(_chatList.gameObject);
+			_chatList._ownerWindow = _channelWindow;
+			Fill(_chatList);
+			Add<UIPanel>(_chatList._objectPanel);
+			_chatList._objectPanel.SetActive(true);
+			ChannelWindow _channel = Fill(Add<ChannelWindow>(_channelWindow));
+			_channel._objectChatList = _chatList.gameObject;
+			AddChild<LobbyButtonChannel>(_uiRoot, "ChannelButton", true)._objectTabWindow = _channelWindow;
+			ChannelChatButton _chatButton = AddChild<ChannelChatButton>(Found(Child(_uiRoot, "ChannelChatButtonParent", true)), "ChannelChatButton", false);
+			_chatButton.gameObject.name = "ChannelChatButton";
+			_chatButton._objectGridItem = Fill(Add<ChannelGridItem>(Child(_chatButton.gameObject, "GridItem", true))).gameObject;
+			_chatButton._objectChatWindow = _channelWindow;
+			s_findList[s_findList.Count - 1] = _chatButton.gameObject;
+			Found(AddChild<AnnounceBox>(_uiRoot, "AnnounceBox", false).gameObject);
+		}
+
+		/// <summary>The pop-up that RandomBoxUseWindow is (used by the item inventory and the mail).</summary>
+		static GameObject RandomBoxUseWindowObject(GameObject _parent)
+		{
+			return AddChild<RandomBoxUseWindow>(_parent, "RandomBoxUseWindow", false).gameObject;
+		}
+
+		static GameObject FindMessageBox()
+		{
+			return s_findList.Find(_object => _object.name == "MessageBox");
+		}
+
+		/// <summary>A friend tab's panel with its list grid (FriendListGrid on a UIWrapContent, shown through its panel).</summary>
+		static GameObject FriendContain<T>(GameObject _parent, string _name) where T : Component
+		{
+			GameObject _contain = Child(_parent, _name, false);
+			T _script = Add<T>(_contain);
+			FriendListGrid _grid = Add<FriendListGrid>(Child(_contain, "FriendInven", true));
+			Add<UIWrapContent>(_grid.gameObject);
+			_grid._objectParent = _contain;
+			_grid._objectContain1 = _contain;
+			_grid._objectMessageBox = FindMessageBox();
+			Fill(_grid);
+			Add<UIPanel>(_grid._objectPanel);
+			_grid._objectPanel.SetActive(true);
+			System.Reflection.FieldInfo _inven = typeof(T).GetField("_friendInven");
+			_inven.SetValue(_script, _grid.gameObject);
+			Fill(_script);
+			return _contain;
+		}
+
+		/// <summary>The generic tab window on _window: a TabButton a panel, _uniqueIndex = its place.</summary>
+		static TabWindow AddTabWindow(GameObject _window, params GameObject[] _contains)
+		{
+			TabWindow _tabs = Add<TabWindow>(_window);
+			_tabs._objectContainList = _contains;
+			_tabs._objectButtonList = new GameObject[_contains.Length];
+			for (int i = 0; i < _contains.Length; i++)
+			{
+				TabButton _button = AddChild<TabButton>(_window, "TabButton" + i, true);
+				_button._uniqueIndex = i;
+				_tabs._objectButtonList[i] = _button.gameObject;
+			}
+			return _tabs;
+		}
+	}
+}
