@@ -52,6 +52,9 @@ namespace Host
 			ChannelChatList _chatList = Add<ChannelChatList>(Child(_channelWindow, "ChannelChatList", true));
 			Add<UIWrapContent>(_chatList.gameObject);
 			_chatList._ownerWindow = _channelWindow;
+			// A chat row's line limits, as the window's layout sets them (ChannelManager.ResizeChatList splits lines by them).
+			_chatList._maxGridCharacterCount = 40;
+			_chatList._maxGridCharacterWidth = 600;
 			Fill(_chatList);
 			Add<UIPanel>(_chatList._objectPanel);
 			_chatList._objectPanel.SetActive(true);
