@@ -39,9 +39,12 @@ public class LobbyTests
 		Assert.Equal(BlackSceneState.BSS_FADE_IN, _black.GetCurrentState());
 	}
 
-	/// <summary>The lobby's yes/no box answers its asker and closes, so a question never blocks the next.</summary>
+	/// <summary>
+	/// The lobby's shared parts: its fade, its yes/no box (answers its asker and closes, so a question never
+	/// blocks the next), and the prefabs the code loads by path and from a bundle.
+	/// </summary>
 	[Fact]
-	public void TheLobbysMessageBoxAnswersOkAndCloses()
+	public void TheLobbysSharedPartsServeItsWindows()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
@@ -54,6 +57,11 @@ public class LobbyTests
 			_box.GetComponent<MessageBox>().OnOk();
 			LobbyStart.RunUntil(() => !_box.activeSelf, 5f);
 			Assert.Equal(new[] { "OnMsgOk" }, _asker._messages);
+
+			GameObject _currency = FindObjectManager.instance.ObjectResourcesLoad("Prefabs/GlobalGUI/Button - Currency", _asker.gameObject);
+			Assert.NotNull(_currency.GetComponent<MyInfoCurrency>());
+			GameObject _focus = ResourceManager.LoadBundleToGameObject(BundleType.Prefab, "Focus");
+			Assert.StartsWith("Focus", _focus.name);
 		}
 	}
 }
