@@ -240,6 +240,7 @@ public class MainInfo : MonoBehaviour
                 ArenaManager.GetArenaPhaseInfo().CheckPhaseState();
 
                 WebServerModule.instance.Request(new PartyRaidHistoryDataRequest(null, false));
+                WebServerModule.instance.Request(new CheckAttendanceReward(null));
             }
 
             SetInPos();

@@ -83,6 +83,8 @@ public class NewbieIDRequest : WebRequestBasic
 
                 // 2. char inventory
                 WebServerModule.instance.Request(new CharInvenRequest(null));
+                WebServerModule.instance.Request(new MissionInvenRequest(null));
+                WebServerModule.instance.Request(new RecoveryLimitListRequest(null));
 
                 // 3. channel info
                 WebServerModule.instance.Request(new EnterChannelRequest(0, null));
