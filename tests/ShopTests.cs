@@ -1,0 +1,49 @@
+using System.Linq;
+using System.Reflection;
+using Host;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The shop, missions, attendance, festivals and recovery rewards, from the lobby the host reaches.</summary>
+public class ShopTests
+{
+	/// <summary>Opens a lobby shortcut as a lobby button does.</summary>
+	static void Shortcut(UIMoveTargetWindowsType _type, int _subIndex)
+	{
+		LobbyStart.Find<UIMoveController>().SendMessage("SelectTarget", new UIMoveControllerBasic((int)_type, _subIndex));
+	}
+
+	/// <summary>Presses OK on the lobby's yes/no box.</summary>
+	static void PressOk()
+	{
+		GameObject _box = FindObjectManager.instance.GetObject("MessageBox");
+		LobbyStart.RunUntil(() => _box.activeInHierarchy);
+		_box.GetComponent<MessageBox>().OnOk();
+	}
+
+	/// <summary>Taps the buy button of the shown goods with that index.</summary>
+	static void TapBuy(int _goodsIndex)
+	{
+		FieldInfo _goods = typeof(ShopGridItem).GetField("_goodsDataBasic", BindingFlags.Instance | BindingFlags.NonPublic);
+		ShopGridItem _item = null;
+		LobbyStart.RunUntil(() => (_item = Object.FindObjectsOfType<ShopGridItem>().FirstOrDefault(_grid => _grid.gameObject.activeInHierarchy && (_goods.GetValue(_grid) as GoodsDataBasic)?._index == _goodsIndex)) != null);
+		_item.OnClickBuy();
+	}
+
+	[Fact]
+	public void AGoodsBuyWithGoldTakesThePriceAndAddsTheGoods()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _gold = UserDataManager.UserData.GetGold();
+			int _count = ItemInvenManager.GetItemInvenCountByCode((int)ItemType.IT_RESOURCES_ETC, 2);
+			Shortcut(UIMoveTargetWindowsType.UTWT_SHOP_NORMAL, (int)ShopTabType.STT_AP);
+			TapBuy(3);
+			PressOk();
+			LobbyStart.RunUntil(() => _session.Requests("shopBuy").Count == 1);
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold - 1000);
+			Assert.Contains("\"goods_index\":\"3\"", _session.Requests("shopBuy")[0]);
+			Assert.Equal(_count + 1, ItemInvenManager.GetItemInvenCountByCode((int)ItemType.IT_RESOURCES_ETC, 2));
+		}
+	}
+}
