@@ -13,11 +13,11 @@ public class ShopTests
 		LobbyStart.Find<UIMoveController>().SendMessage("SelectTarget", new UIMoveControllerBasic((int)_type, _subIndex));
 	}
 
-	/// <summary>Presses OK on the lobby's yes/no box.</summary>
+	/// <summary>Presses OK on the lobby's yes/no box once it asks its question.</summary>
 	static void PressOk()
 	{
 		GameObject _box = FindObjectManager.instance.GetObject("MessageBox");
-		LobbyStart.RunUntil(() => _box.activeInHierarchy);
+		LobbyStart.RunUntil(() => _box.activeInHierarchy && _box.GetComponent<MessageBox>()._labelMent.text.EndsWith("?"));
 		_box.GetComponent<MessageBox>().OnOk();
 	}
 
@@ -44,6 +44,25 @@ public class ShopTests
 			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold - 1000);
 			Assert.Contains("\"goods_index\":\"3\"", _session.Requests("shopBuy")[0]);
 			Assert.Equal(_count + 1, ItemInvenManager.GetItemInvenCountByCode((int)ItemType.IT_RESOURCES_ETC, 2));
+		}
+	}
+
+	/// <summary>A cash goods goes through the store check to the publisher SDK, which answers unpaid: nothing is granted.</summary>
+	[Fact]
+	public void ACashPurchaseEndsUnpaidAndGrantsNothing()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _jewelry = UserDataManager.UserData.GetJewelry();
+			Shortcut(UIMoveTargetWindowsType.UTWT_SHOP_NORMAL, (int)ShopTabType.STT_AP);
+			TapBuy(5);
+			LobbyStart.RunUntil(() => _session.Requests("checkPayable").Count == 1);
+			PressOk();
+			GameObject _box = FindObjectManager.instance.GetObject("MessageBox");
+			LobbyStart.RunUntil(() => _box.activeInHierarchy && _box.GetComponent<MessageBox>()._labelMent.text == LocalTextData.GetLocalText(5032));
+			EngineHost.RunFrames(30);
+			Assert.Empty(_session.Requests("checkBilling"));
+			Assert.Equal(_jewelry, UserDataManager.UserData.GetJewelry());
 		}
 	}
 }
