@@ -7,6 +7,15 @@ namespace Host
 	{
 		static partial void RegisterShop()
 		{
+			GameObject _missionItem = Resource("Prefabs/MissionGUI/MissionGridItem");
+			MissionGridItem _mission = _missionItem.AddComponent<MissionGridItem>();
+			for (int i = 0; i < _mission._objectRewardIconList.Length; i++)
+			{
+				_mission._objectRewardIconList[i] = Kit.Child(_missionItem, "RewardIcon" + i, false);
+			}
+			Kit.Fill(_mission);
+			// The daily mission window's mileage icon.
+			Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>());
 			Kit.Fill(Resource("Prefabs/ShopGUI/ShopGridItem").AddComponent<ShopGridItem>());
 			// The goods viewers a shop grid item shows its goods in (by element type).
 			foreach (string _viewer in new[] { "CharacterViewer", "EquipmentViewer", "RandomBoxViewer", "ResourcesViewer", "CurrencyViewer", "CostumeViewer", "SoulItemViewer" })

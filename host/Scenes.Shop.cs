@@ -37,6 +37,52 @@ namespace Host
 			_shopWindow._objectTabButtonList = _tabs._objectButtonList;
 			Add<GrowTabWindowSelecter>(_shop)._objectTabWindow = _shop;
 			Fill(_shopWindow);
+
+			BuildLobbyMission();
+		}
+
+		/// <summary>
+		/// The mission window (slot 3): its tabs' MissionContains open the daily (term 0) and the weekly
+		/// (term 4) inventories, wrap contents of pooled MissionGridItems.
+		/// </summary>
+		static void BuildLobbyMission()
+		{
+			GameObject _mission = Slot(UIMoveTargetWindowsType.UTWT_MISSION, Child(s_modals, "MissionWindow", false));
+			MissionWindow _window = Add<MissionWindow>(_mission);
+			_window._objectUiMoveController = s_uiMoveController.gameObject;
+			_window._objectDailyMissionWindow = Fill(Add<DailyMissionWindow>(Child(_mission, "DailyMissionWindow", true))).gameObject;
+			Fill(_window);
+			GameObject _daily = MissionList<MissionInventory>(_mission, "MissionInventory");
+			GameObject _week = MissionList<WeekMissionInventory>(_mission, "WeekMissionInventory");
+			TabWindow _tabs = Add<TabWindow>(_mission);
+			_tabs._objectButtonList = new GameObject[2];
+			_tabs._objectContainList = new GameObject[2];
+			GameObject[] _inventories = { _daily, _week };
+			int[] _terms = { (int)MissionTerm.MISSION_TERM_DAILY, (int)MissionTerm.MISSION_TERM_WEEK };
+			for (int i = 0; i < 2; i++)
+			{
+				TabButton _tab = AddChild<TabButton>(_mission, "Tab" + i, true);
+				_tab._uniqueIndex = i;
+				_tabs._objectButtonList[i] = _tab.gameObject;
+				MissionContain _contain = AddChild<MissionContain>(_mission, "Contain" + i, false);
+				_contain._inventoryObject = _inventories[i];
+				_contain._category = _terms[i];
+				_tabs._objectContainList[i] = _contain.gameObject;
+			}
+			Add<GrowTabWindowSelecter>(_mission)._objectTabWindow = _mission;
+		}
+
+		/// <summary>A mission list: a wrap content (under a panel) with the inventory script T.</summary>
+		static GameObject MissionList<T>(GameObject _window, string _name) where T : Component
+		{
+			GameObject _list = Child(_window, _name, false);
+			Add<UIPanel>(_list);
+			Add<UIWrapContent>(_list);
+			T _inventory = Add<T>(_list);
+			typeof(T).GetField("_objectMissionWindow").SetValue(_inventory, _window);
+			typeof(T).GetField("_objectPanel").SetValue(_inventory, Child(_window, _name + "Panel", false));
+			typeof(T).GetField("_objectEmpty").SetValue(_inventory, Child(_window, _name + "Empty", false));
+			return _list;
 		}
 	}
 }

@@ -94,7 +94,7 @@ public class DailyMissionWindow : MonoBehaviour {
 	}
 
 	void SetProgressGauge() {
-		_curMileage = ItemInvenManager.GetItemInvenCountByCode( (int)ElementType.ET_RESOURCES, _missionMileageDataBasic._mileageCode );
+		_curMileage = ItemInvenManager.GetItemInvenCountByCode( ItemType.IT_RESOURCES_ETC, _missionMileageDataBasic._mileageCode );
 		int maxMileage = _missionMileageDataBasic._mileageCount;
 		SetMileage( _curMileage, maxMileage );
 		// A _mileageCount of zero makes this division infinite or NaN, which the clamp below does
@@ -106,7 +106,7 @@ public class DailyMissionWindow : MonoBehaviour {
 	}
 
 	void UpdateProgressGauge() {
-		int curMieage = ItemInvenManager.GetItemInvenCountByCode( (int)ElementType.ET_RESOURCES, _missionMileageDataBasic._mileageCode );
+		int curMieage = ItemInvenManager.GetItemInvenCountByCode( ItemType.IT_RESOURCES_ETC, _missionMileageDataBasic._mileageCode );
 		int maxMieage = _missionMileageDataBasic._mileageCount;
 		SetMileage( curMieage, maxMieage );
 		// Animates only when the count changed since the last read; otherwise only the text and

@@ -65,4 +65,38 @@ public class ShopTests
 			Assert.Equal(_jewelry, UserDataManager.UserData.GetJewelry());
 		}
 	}
+
+	/// <summary>Taps the reward button of the shown mission row with that code.</summary>
+	static void TapMissionReward(int _code)
+	{
+		FieldInfo _inven = typeof(MissionGridItem).GetField("_missionInven", BindingFlags.Instance | BindingFlags.NonPublic);
+		MissionGridItem _item = null;
+		LobbyStart.RunUntil(() => (_item = Object.FindObjectsOfType<MissionGridItem>().FirstOrDefault(_grid => (_inven.GetValue(_grid) as MissionInvenBasic)?.GetMissionInvenCode() == _code)) != null);
+		_item.OnBtnReward();
+	}
+
+	/// <summary>
+	/// The missions the start asked for are listed; a daily and a weekly reward are claimed, and the
+	/// daily mileage reward is claimed as the daily tab finds the mileage full.
+	/// </summary>
+	[Fact]
+	public void TheMissionWindowListsTheMissionsAndClaimsDailyWeeklyAndMileageRewards()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Assert.Single(_session.Requests("selectMissionInven"));
+			int _gold = UserDataManager.UserData.GetGold();
+			Shortcut(UIMoveTargetWindowsType.UTWT_MISSION, 0);
+			TapMissionReward(1001);
+			LobbyStart.RunUntil(() => _session.Requests("missionReward").Count == 1 && _session.Requests("missionMileageReward").Count == 1);
+			Shortcut(UIMoveTargetWindowsType.UTWT_MISSION, 1);
+			TapMissionReward(4001);
+			LobbyStart.RunUntil(() => _session.Requests("missionReward").Count == 2);
+			Assert.Contains("\"inven_index\":\"1\"", _session.Requests("missionReward")[0]);
+			Assert.Contains("\"inven_index\":\"2\"", _session.Requests("missionReward")[1]);
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold + 500 + 1000 + 500);
+			Assert.Equal(MissionInvenState.MIS_GOTREWARD, MissionManager.GetMissionBasicByIndex(2).GetMissionInvenState());
+			Assert.Equal(1, UserDataManager.UserData.DailyMissionRewardOrder);
+		}
+	}
 }
