@@ -14,6 +14,8 @@ namespace Host
 				_mission._objectRewardIconList[i] = Kit.Child(_missionItem, "RewardIcon" + i, false);
 			}
 			Kit.Fill(_mission);
+			// The attendance slot list's focus mark.
+			Resource("Prefabs/Effect/AttendanceFocus");
 			// The daily mission window's mileage icon.
 			Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>());
 			Kit.Fill(Resource("Prefabs/ShopGUI/ShopGridItem").AddComponent<ShopGridItem>());

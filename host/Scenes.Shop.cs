@@ -1,5 +1,6 @@
 // The lobby's shop, mission, attendance, recovery and festival objects (issue 19): each window is an
 // inactive modal the lobby's shortcuts (UIMoveController slots) and the found-by-name lookups open.
+using System.Collections.Generic;
 using UnityEngine;
 using static Host.Kit;
 
@@ -39,6 +40,31 @@ namespace Host
 			Fill(_shopWindow);
 
 			BuildLobbyMission();
+			BuildLobbyAttendance();
+		}
+
+		/// <summary>
+		/// The attendance windows that checkAttendanceReward opens by name: the normal one (slot 17) with
+		/// its week tabs and its slot list of seven day slots, and the returning player's.
+		/// </summary>
+		static void BuildLobbyAttendance()
+		{
+			GameObject _attendance = Found(Slot(UIMoveTargetWindowsType.UTWT_ATTENDANCE, Child(s_modals, "AttendanceCheckWindow - Modal", false)));
+			AttendanceChekWindow _window = Add<AttendanceChekWindow>(_attendance);
+			_window._objectWeekTab = new[] { Child(_attendance, "WeekTab0", true) };
+			GameObject _list = Child(_attendance, "AttendanceItemList", false);
+			AttendanceSlotList _slots = Add<AttendanceSlotList>(_list);
+			_slots._objectAttendanceWindow = _attendance;
+			_slots._objectSlotList = new List<GameObject>();
+			for (int i = 0; i < 7; i++)
+			{
+				_slots._objectSlotList.Add(Child(_list, "Slot" + i, true));
+			}
+			_window._objectAttendanceItemList = _list;
+			Fill(_window);
+
+			GameObject _return = Found(Child(s_modals, "ReturnAttendanceCheckWindow - Modal", false));
+			Fill(Add<ReturnAttendanceCheckWindow>(_return));
 		}
 
 		/// <summary>

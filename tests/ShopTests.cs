@@ -99,4 +99,21 @@ public class ShopTests
 			Assert.Equal(1, UserDataManager.UserData.DailyMissionRewardOrder);
 		}
 	}
+
+	/// <summary>The lobby's entry checks attendance: the day's reward is added and the attendance window shows it.</summary>
+	[Fact]
+	public void AttendanceShowsAndRewardsOnEntry()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject _window = FindObjectManager.instance.GetObject("AttendanceCheckWindow - Modal");
+			LobbyStart.RunUntil(() => _window.activeInHierarchy);
+			Assert.Single(_session.Requests("checkAttendanceReward"));
+			Assert.Equal(AttendanceFlag.AF_NORMAL, UserDataManager._attendanceSetData.GetAttendanceFlag());
+			Assert.Equal(1, UserDataManager._attendanceSetData.GetAttendanceCount());
+			Assert.Equal(2, UserDataManager.DailyData.GetPartyRaidPlayCount());
+			// loginUser's gold 1000000 and the day's 100.
+			Assert.Equal(1000100, UserDataManager.UserData.GetGold());
+		}
+	}
 }
