@@ -10,10 +10,10 @@ using Xunit;
 /// </summary>
 public static class LobbyStart
 {
-	public static Program.Session Start()
+	public static Program.Session Start(string _replyOverlay = null)
 	{
 		string _persistent = Path.Combine(Path.GetTempPath(), "game-job-" + Guid.NewGuid().ToString("N"));
-		Program.Session _session = Program.Start(_persistent, 120f);
+		Program.Session _session = Program.Start(_persistent, 120f, _replyOverlay);
 		Assert.True(_session._lobbyReached);
 		return _session;
 	}

@@ -77,12 +77,13 @@ public class ShopTests
 
 	/// <summary>
 	/// The missions the start asked for are listed; a daily and a weekly reward are claimed, and the
-	/// daily mileage reward is claimed as the daily tab finds the mileage full.
+	/// daily mileage reward is claimed as the daily tab finds the mileage full. The day's attendance is
+	/// already checked (a new day's check clears the daily missions).
 	/// </summary>
 	[Fact]
 	public void TheMissionWindowListsTheMissionsAndClaimsDailyWeeklyAndMileageRewards()
 	{
-		using (Program.Session _session = LobbyStart.Start())
+		using (Program.Session _session = LobbyStart.Start("attendanceChecked"))
 		{
 			Assert.Single(_session.Requests("selectMissionInven"));
 			int _gold = UserDataManager.UserData.GetGold();
