@@ -14,6 +14,11 @@ namespace Host
 				_mission._objectRewardIconList[i] = Kit.Child(_missionItem, "RewardIcon" + i, false);
 			}
 			Kit.Fill(_mission);
+			// The scout shop's salesman where its table names none.
+			Bundle("npc_none");
+			// The scout shop's drawn goods and the costume shop's grid rows.
+			Kit.Fill(Resource("Prefabs/ScoutShopWindow/RandomBoxIcon").AddComponent<RandomBoxIcon>());
+			Kit.Fill(Resource("Prefabs/CostumeInven/CostumeShopGridItem_x4").AddComponent<GridItemListOut>());
 			// The attendance slot list's focus mark.
 			Resource("Prefabs/Effect/AttendanceFocus");
 			// The daily mission window's mileage icon.

@@ -39,8 +39,65 @@ namespace Host
 			Add<GrowTabWindowSelecter>(_shop)._objectTabWindow = _shop;
 			Fill(_shopWindow);
 
+			// The lobby's shop menu (ShopListWindow), opened by its lobby button, leads to the shop, the
+			// scout shop (also the lobby's character-shop shortcut, slot 16) and the costume shop (slot 39).
+			GameObject _shopList = Child(s_modals, "ShopListWindow", false);
+			ShopListWindow _list = Add<ShopListWindow>(_shopList);
+			_list._objectShopWindow = _shop;
+			_list._objectScoutShopWindow = Slot(UIMoveTargetWindowsType.UTWT_SHOP_CHAR, BuildScoutShop());
+			_list._objectCostumeShop = Slot(UIMoveTargetWindowsType.UTWT_COSTUME_SHOP, BuildCostumeShop());
+			Fill(_list);
+			LobbyTabLink(s_modals.transform.parent.gameObject, "ShopButton", _shopList);
+
 			BuildLobbyMission();
 			BuildLobbyAttendance();
+		}
+
+		/// <summary>The scout shop: goods tabs (ScoutTabButton) and the row of drawn goods (ScoutShopGoodsList).</summary>
+		static GameObject BuildScoutShop()
+		{
+			GameObject _scout = Child(s_modals, "ScoutShopWindow", false);
+			ScoutShopWindow _window = Add<ScoutShopWindow>(_scout);
+			_window._objectTabButtonList = new GameObject[2];
+			for (int i = 0; i < _window._objectTabButtonList.Length; i++)
+			{
+				ScoutTabButton _tab = AddChild<ScoutTabButton>(_scout, "ScoutTab" + i, true);
+				_tab._objectScoutWindow = _scout;
+				_window._objectTabButtonList[i] = _tab.gameObject;
+			}
+			ScoutShopGoodsList _goods = Add<ScoutShopGoodsList>(Child(_scout, "GoodsList", false));
+			_goods._objectOwner = _scout;
+			_window._objectGoodsList = _goods.gameObject;
+			// The scout result window: the drawn character's reveal.
+			CharScoutEffect _effect = Add<CharScoutEffect>(Child(_scout, "CharScoutEffect", false));
+			_effect._objectScoutWindow = _scout;
+			// Name colours by star (1 to 7).
+			_effect._colorNormalChar = _effect._colorAwakeChar = _effect._colorAwakenCompletChar = new[] { Color.white, Color.white, Color.white, Color.white, Color.white, Color.white, Color.white };
+			_window._objectCharScoutEffect = Fill(_effect).gameObject;
+			Fill(_window);
+			return _scout;
+		}
+
+		/// <summary>The costume shop: its grid list selects a costume into the viewer, whose buy button buys it.</summary>
+		static GameObject BuildCostumeShop()
+		{
+			GameObject _costume = Child(s_modals, "CostumeShopWindow", false);
+			CostumeShopWindow _window = Add<CostumeShopWindow>(_costume);
+			CostumeShopViewer _viewer = AddChild<CostumeShopViewer>(_costume, "CostumeShopViewer", false);
+			GameObject _grid = Child(_costume, "CostumeGrid", false);
+			Add<UIPanel>(_grid);
+			Add<UIWrapContent>(_grid);
+			CostumeShopGridList _gridList = Add<CostumeShopGridList>(_grid);
+			_gridList._objectCostumeWindow = _costume;
+			_gridList._objectCostumeViewer = _viewer.gameObject;
+			_gridList._objectPanel = Child(_costume, "CostumePanel", false);
+			_gridList._objectArraySort = Child(_costume, "ArraySort", true);
+			_gridList._objectInvenSort = Child(_costume, "InvenSort", true);
+			Fill(_gridList);
+			_window._costumeGrid = _grid;
+			_window._objectCostumeShopViewer = _viewer.gameObject;
+			Fill(_window);
+			return _costume;
 		}
 
 		/// <summary>

@@ -117,4 +117,48 @@ public class ShopTests
 			Assert.Equal(1000100, UserDataManager.UserData.GetGold());
 		}
 	}
+
+	/// <summary>From the lobby's shop menu, a scout: a tab's goods are drawn and bought; the jewels go and the character comes.</summary>
+	[Fact]
+	public void AScoutBuysACharacterWithJewels()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _jewelry = UserDataManager.UserData.GetJewelry();
+			int _chars = CharInvenManager.GetCount();
+			GameObject.Find("UI Root/ShopButton").GetComponent<LobbyButtonTabLink>().SendMessage("OnClick");
+			LobbyStart.RunUntil(() => LobbyStart.Find<ShopListWindow>() != null);
+			LobbyStart.Find<ShopListWindow>().OnClickScoutShop();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ScoutTabButton>() != null && GameObject.Find("ScoutShopWindow") != null);
+			EngineHost.RunFrames(20);
+			LobbyStart.Find<ScoutTabButton>().OnClickGoodsTab();
+			FieldInfo _goods = typeof(RandomBoxIcon).GetField("_goodsDataBasic", BindingFlags.Instance | BindingFlags.NonPublic);
+			RandomBoxIcon _icon = null;
+			LobbyStart.RunUntil(() => (_icon = Object.FindObjectsOfType<RandomBoxIcon>().FirstOrDefault(_item => (_goods.GetValue(_item) as GoodsDataBasic)?._index == 101)) != null);
+			_icon.OnClickBuy();
+			PressOk();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 1);
+			Assert.Contains("\"goods_index\":\"101\"", _session.Requests("scoutShopBuy")[0]);
+			Assert.True(LobbyStart.Find<ScoutShopWindow>()._objectCharScoutEffect.activeSelf);
+			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
+		}
+	}
+
+	/// <summary>The costume shop shortcut shows the first costume on sale; its buy button buys it with jewels.</summary>
+	[Fact]
+	public void ACostumeBuyAddsTheCostume()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _jewelry = UserDataManager.UserData.GetJewelry();
+			Shortcut(UIMoveTargetWindowsType.UTWT_COSTUME_SHOP, 0);
+			CostumeShopViewer _viewer = null;
+			LobbyStart.RunUntil(() => (_viewer = Object.FindObjectOfType<CostumeShopViewer>()) != null);
+			_viewer.OnClickCostumeBuyButton();
+			PressOk();
+			LobbyStart.RunUntil(() => CostumeInvenManager.IsInvenCostume(10101));
+			Assert.Contains("\"costume_code\":\"10101\"", _session.Requests("requestCostumeBuy")[0]);
+			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
+		}
+	}
 }
