@@ -14,6 +14,13 @@ namespace Host
 				_mission._objectRewardIconList[i] = Kit.Child(_missionItem, "RewardIcon" + i, false);
 			}
 			Kit.Fill(_mission);
+			// The hot-deal package window the lobby's hot-deal button creates, and its list's rows.
+			GameObject _hotdeal = Resource("Prefabs/HotdealPackageWindow/HotdealPackageWindow");
+			HotdealPackageWindow _hotdealWindow = _hotdeal.AddComponent<HotdealPackageWindow>();
+			_hotdealWindow._objectScrollArrow = new[] { Kit.Child(_hotdeal, "ArrowLeft", false), Kit.Child(_hotdeal, "ArrowRight", false) };
+			Kit.Fill(_hotdealWindow);
+			Kit.Fill(Resource("Prefabs/HotdealPackageWindow/HotdealPackageGridItem").AddComponent<HotdealPackageGridItem>());
+			Kit.Fill(Resource("Prefabs/HotdealPackageWindow/HotdealPackageItem").AddComponent<HotdealPackageItem>());
 			// The scout shop's salesman where its table names none.
 			Bundle("npc_none");
 			// The scout shop's drawn goods and the costume shop's grid rows.
