@@ -1,0 +1,173 @@
+// The lobby's shop, mission, attendance, recovery and festival objects (issue 19): each window is an
+// inactive modal the lobby's shortcuts (UIMoveController slots) and the found-by-name lookups open.
+using System.Collections.Generic;
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		static partial void BuildLobbyShop()
+		{
+			GameObject _shop = Found(Slot(UIMoveTargetWindowsType.UTWT_SHOP_NORMAL, Child(s_modals, "ShopWindow - Modal", false)));
+			ShopWindow _shopWindow = Add<ShopWindow>(_shop);
+			_shopWindow._objectUiMoveController = s_uiMoveController.gameObject;
+			// The goods list: a wrap content of pooled ShopGridItems that send OnGoodsBuy to the window.
+			GameObject _goods = Child(_shop, "GoodsList", false);
+			Add<UIPanel>(_goods);
+			Add<UIWrapContent>(_goods);
+			GoodsList _goodsList = Add<GoodsList>(_goods);
+			_goodsList._objectOwner = _shop;
+			_goodsList._objectPanel = Child(_shop, "GoodsPanel", false);
+			_shopWindow._objectGoodsList = _goods;
+			// Tabs: the window's SelectTabIndex picks a TabButton, whose ShopContain sends SelectGoodsTab (1-based).
+			TabWindow _tabs = Add<TabWindow>(_shop);
+			_tabs._objectButtonList = new GameObject[3];
+			_tabs._objectContainList = new GameObject[3];
+			for (int i = 0; i < _tabs._objectButtonList.Length; i++)
+			{
+				TabButton _tab = AddChild<TabButton>(_shop, "Tab" + i, true);
+				_tab._uniqueIndex = i;
+				_tabs._objectButtonList[i] = _tab.gameObject;
+				ShopContain _contain = AddChild<ShopContain>(_shop, "Contain" + i, false);
+				_contain._goodsTab = i + 1;
+				_contain._objectShopWindow = _shop;
+				_tabs._objectContainList[i] = _contain.gameObject;
+			}
+			_shopWindow._objectTabButtonList = _tabs._objectButtonList;
+			Add<GrowTabWindowSelecter>(_shop)._objectTabWindow = _shop;
+			Fill(_shopWindow);
+
+			// The lobby's shop menu (ShopListWindow), opened by its lobby button, leads to the shop, the
+			// scout shop (also the lobby's character-shop shortcut, slot 16) and the costume shop (slot 39).
+			GameObject _shopList = Child(s_modals, "ShopListWindow", false);
+			ShopListWindow _list = Add<ShopListWindow>(_shopList);
+			_list._objectShopWindow = _shop;
+			_list._objectScoutShopWindow = Slot(UIMoveTargetWindowsType.UTWT_SHOP_CHAR, BuildScoutShop());
+			_list._objectCostumeShop = Slot(UIMoveTargetWindowsType.UTWT_COSTUME_SHOP, BuildCostumeShop());
+			Fill(_list);
+			LobbyTabLink(s_modals.transform.parent.gameObject, "ShopButton", _shopList);
+			// The hot-deal package button, which creates its window under the modals once packages are loaded.
+			AddChild<LobbyButtonHotdealPackage>(s_modals.transform.parent.gameObject, "HotdealPackageButton", true)._windowParent = s_modals.transform;
+
+			BuildLobbyMission();
+			BuildLobbyAttendance();
+		}
+
+		/// <summary>The scout shop: goods tabs (ScoutTabButton) and the row of drawn goods (ScoutShopGoodsList).</summary>
+		static GameObject BuildScoutShop()
+		{
+			GameObject _scout = Child(s_modals, "ScoutShopWindow", false);
+			ScoutShopWindow _window = Add<ScoutShopWindow>(_scout);
+			_window._objectTabButtonList = new GameObject[2];
+			for (int i = 0; i < _window._objectTabButtonList.Length; i++)
+			{
+				ScoutTabButton _tab = AddChild<ScoutTabButton>(_scout, "ScoutTab" + i, true);
+				_tab._objectScoutWindow = _scout;
+				_window._objectTabButtonList[i] = _tab.gameObject;
+			}
+			ScoutShopGoodsList _goods = Add<ScoutShopGoodsList>(Child(_scout, "GoodsList", false));
+			_goods._objectOwner = _scout;
+			_window._objectGoodsList = _goods.gameObject;
+			// The scout result window: the drawn character's reveal.
+			CharScoutEffect _effect = Add<CharScoutEffect>(Child(_scout, "CharScoutEffect", false));
+			_effect._objectScoutWindow = _scout;
+			// Name colours by star (1 to 7).
+			_effect._colorNormalChar = _effect._colorAwakeChar = _effect._colorAwakenCompletChar = new[] { Color.white, Color.white, Color.white, Color.white, Color.white, Color.white, Color.white };
+			_window._objectCharScoutEffect = Fill(_effect).gameObject;
+			Fill(_window);
+			return _scout;
+		}
+
+		/// <summary>The costume shop: its grid list selects a costume into the viewer, whose buy button buys it.</summary>
+		static GameObject BuildCostumeShop()
+		{
+			GameObject _costume = Child(s_modals, "CostumeShopWindow", false);
+			CostumeShopWindow _window = Add<CostumeShopWindow>(_costume);
+			CostumeShopViewer _viewer = AddChild<CostumeShopViewer>(_costume, "CostumeShopViewer", false);
+			GameObject _grid = Child(_costume, "CostumeGrid", false);
+			Add<UIPanel>(_grid);
+			Add<UIWrapContent>(_grid);
+			CostumeShopGridList _gridList = Add<CostumeShopGridList>(_grid);
+			_gridList._objectCostumeWindow = _costume;
+			_gridList._objectCostumeViewer = _viewer.gameObject;
+			_gridList._objectPanel = Child(_costume, "CostumePanel", false);
+			_gridList._objectArraySort = Child(_costume, "ArraySort", true);
+			_gridList._objectInvenSort = Child(_costume, "InvenSort", true);
+			Fill(_gridList);
+			_window._costumeGrid = _grid;
+			_window._objectCostumeShopViewer = _viewer.gameObject;
+			Fill(_window);
+			return _costume;
+		}
+
+		/// <summary>
+		/// The attendance windows that checkAttendanceReward opens by name: the normal one (slot 17) with
+		/// its week tabs and its slot list of seven day slots, and the returning player's.
+		/// </summary>
+		static void BuildLobbyAttendance()
+		{
+			GameObject _attendance = Found(Slot(UIMoveTargetWindowsType.UTWT_ATTENDANCE, Child(s_modals, "AttendanceCheckWindow - Modal", false)));
+			AttendanceChekWindow _window = Add<AttendanceChekWindow>(_attendance);
+			_window._objectWeekTab = new[] { Child(_attendance, "WeekTab0", true) };
+			GameObject _list = Child(_attendance, "AttendanceItemList", false);
+			AttendanceSlotList _slots = Add<AttendanceSlotList>(_list);
+			_slots._objectAttendanceWindow = _attendance;
+			_slots._objectSlotList = new List<GameObject>();
+			for (int i = 0; i < 7; i++)
+			{
+				_slots._objectSlotList.Add(Child(_list, "Slot" + i, true));
+			}
+			_window._objectAttendanceItemList = _list;
+			Fill(_window);
+
+			GameObject _return = Found(Child(s_modals, "ReturnAttendanceCheckWindow - Modal", false));
+			Fill(Add<ReturnAttendanceCheckWindow>(_return));
+		}
+
+		/// <summary>
+		/// The mission window (slot 3): its tabs' MissionContains open the daily (term 0) and the weekly
+		/// (term 4) inventories, wrap contents of pooled MissionGridItems.
+		/// </summary>
+		static void BuildLobbyMission()
+		{
+			GameObject _mission = Slot(UIMoveTargetWindowsType.UTWT_MISSION, Child(s_modals, "MissionWindow", false));
+			MissionWindow _window = Add<MissionWindow>(_mission);
+			_window._objectUiMoveController = s_uiMoveController.gameObject;
+			_window._objectDailyMissionWindow = Fill(Add<DailyMissionWindow>(Child(_mission, "DailyMissionWindow", true))).gameObject;
+			Fill(_window);
+			GameObject _daily = MissionList<MissionInventory>(_mission, "MissionInventory");
+			GameObject _week = MissionList<WeekMissionInventory>(_mission, "WeekMissionInventory");
+			TabWindow _tabs = Add<TabWindow>(_mission);
+			_tabs._objectButtonList = new GameObject[2];
+			_tabs._objectContainList = new GameObject[2];
+			GameObject[] _inventories = { _daily, _week };
+			int[] _terms = { (int)MissionTerm.MISSION_TERM_DAILY, (int)MissionTerm.MISSION_TERM_WEEK };
+			for (int i = 0; i < 2; i++)
+			{
+				TabButton _tab = AddChild<TabButton>(_mission, "Tab" + i, true);
+				_tab._uniqueIndex = i;
+				_tabs._objectButtonList[i] = _tab.gameObject;
+				MissionContain _contain = AddChild<MissionContain>(_mission, "Contain" + i, false);
+				_contain._inventoryObject = _inventories[i];
+				_contain._category = _terms[i];
+				_tabs._objectContainList[i] = _contain.gameObject;
+			}
+			Add<GrowTabWindowSelecter>(_mission)._objectTabWindow = _mission;
+		}
+
+		/// <summary>A mission list: a wrap content (under a panel) with the inventory script T.</summary>
+		static GameObject MissionList<T>(GameObject _window, string _name) where T : Component
+		{
+			GameObject _list = Child(_window, _name, false);
+			Add<UIPanel>(_list);
+			Add<UIWrapContent>(_list);
+			T _inventory = Add<T>(_list);
+			typeof(T).GetField("_objectMissionWindow").SetValue(_inventory, _window);
+			typeof(T).GetField("_objectPanel").SetValue(_inventory, Child(_window, _name + "Panel", false));
+			typeof(T).GetField("_objectEmpty").SetValue(_inventory, Child(_window, _name + "Empty", false));
+			return _list;
+		}
+	}
+}
