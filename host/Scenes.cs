@@ -21,6 +21,9 @@ namespace Host
 		static GameObject s_pvpMenu;
 		static GameObject s_challengeMenu;
 
+		/// <summary>The lobby's FestivalManager (its root still inactive while the hooks run), for the hooks that set its windows.</summary>
+		static FestivalManager s_festivalManager;
+
 		static partial void BuildLobbyCampaign();
 		static partial void BuildLobbyTutorial();
 		static partial void BuildLobbyPvp();
@@ -189,7 +192,7 @@ namespace Host
 			_quest._objectQuestButton = Child(_questRoot, "QuestButton", false);
 
 			GameObject _festivalRoot = Root("_FestivalManager");
-			Add<FestivalManager>(_festivalRoot);
+			s_festivalManager = Add<FestivalManager>(_festivalRoot);
 
 			LobbyCreator _creator = Add<LobbyCreator>(Root("LobbyCreator"));
 			_creator._objectMainInfo = _infoRoot;
