@@ -1,7 +1,8 @@
 using System;
 
 /// <summary>
-/// Syncs the server's date, weekday and the day and week countdowns into GlobalDateManager.
+/// Syncs the server's date, weekday and the day and week countdowns into GlobalDateManager, and the
+/// world boss mode's current boss and countdown into WorldBossManager.
 /// </summary>
 public class GlobalDateRequest : WebRequestBasic
 {
@@ -22,6 +23,9 @@ public class GlobalDateRequest : WebRequestBasic
 				Convert.ToInt32(GetJsonToString(_json, "duel_week_remain_seconds")),
 				Convert.ToInt32(GetJsonToString(_json, "newstar_duel_week_state")),
 				Convert.ToInt32(GetJsonToString(_json, "newstar_duel_week_remain_seconds")));
+			WorldBossManager.SetModeInfo(Convert.ToUInt32(GetJsonToString(_json, "worldboss_index")),
+				Convert.ToInt32(GetJsonToString(_json, "worldboss_code")),
+				Convert.ToInt32(GetJsonToString(_json, "worldboss_remain_seconds")));
 		}
 		return RequestComplete(result);
 	}

@@ -1,0 +1,100 @@
+// The challenge modes' part of the lobby (world boss, devil castle, party raid, escort): the four mode
+// links in the challenge menu, each mode's window with the windows and lists its scripts send to.
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		static partial void BuildLobbyChallenge()
+		{
+			GameObject _root = Child(s_modals, "Challenge", true);
+			BuildWorldBoss(_root);
+			BuildDevilCastle(_root);
+			BuildPartyRaid(_root);
+			BuildEscort(_root);
+		}
+
+		/// <summary>An inactive window (or part) carrying T, filled.</summary>
+		static T Window<T>(GameObject _parent, string _name) where T : Component
+		{
+			return AddChild<T>(_parent, _name, false);
+		}
+
+		/// <summary>A part carrying T on an existing placeholder child (a field Fill made), filled.</summary>
+		static T Part<T>(GameObject _object) where T : Component
+		{
+			return Fill(Add<T>(_object));
+		}
+
+		/// <summary>A wrapped list: its own active object with UIWrapContent (added before T, which takes it in Awake) and a panel with UIPanel.</summary>
+		static T WrapList<T>(GameObject _parent, string _name) where T : Component
+		{
+			GameObject _object = Child(_parent, _name, true);
+			Add<UIWrapContent>(_object);
+			T _list = Fill(Add<T>(_object));
+			System.Reflection.FieldInfo _panel = typeof(T).GetField("_objectPanel");
+			if (_panel != null)
+			{
+				GameObject _panelObject = Child(_object, "Panel", true);
+				Add<UIPanel>(_panelObject);
+				_panel.SetValue(_list, _panelObject);
+			}
+			return _list;
+		}
+
+		static void BuildWorldBoss(GameObject _root)
+		{
+			WorldBossModeWindow _window = Window<WorldBossModeWindow>(_root, "WorldBossModeWindow");
+			_window._objectMoveMenu = new GameObject[0];
+			GameObject _object = _window.gameObject;
+
+			WorldBossLobbyCreator _creator = Window<WorldBossLobbyCreator>(_object, "WorldBossLobbyCreator");
+			Part<WorldBossLobbyChar>(_creator._objectBossPrefab);
+			Part<TiledMapChanger>(_creator._objectTiledMapChanger)._objectTiled1List = new GameObject[0];
+			_creator._objectBossPrefab.SetActive(true);
+			_creator._objectTiledMapChanger.SetActive(true);
+			_window._objectWorldBossLobbyCreator = _creator.gameObject;
+
+			WorldBossTrainingWindow _training = Window<WorldBossTrainingWindow>(_object, "WorldBossTrainingWindow");
+			_training._objectGrid = WrapList<WorldBossTrainingGridList>(_training.gameObject, "Grid").gameObject;
+			_window._objectBossTrainingWindow = _training.gameObject;
+
+			WorldBossPointRefreshWindow _refresh = Window<WorldBossPointRefreshWindow>(_object, "WorldBossPointRefreshWindow");
+			_refresh._objectGrid = WrapList<WorldBossPointRefreshGridList>(_refresh.gameObject, "Grid").gameObject;
+			_window._objectBossPointRefreshWindow = _refresh.gameObject;
+
+			WorldBossTopRankingWindow _ranking = Window<WorldBossTopRankingWindow>(_object, "WorldBossTopRankingWindow");
+			_ranking._objectItemList = WrapList<WorldBossTopRankingList>(_ranking.gameObject, "ItemList").gameObject;
+			_window._objectTopRankingWindow = _ranking.gameObject;
+
+			WorldBossLobbyInfo _info = AddChild<WorldBossLobbyInfo>(_object, "LobbyInfo", true);
+			_info._objectWorldBossWindow = _object;
+			_window._objectLobbyInfo = _info.gameObject;
+			_window._objectMyGroupRankingList = WrapList<WorldBossMyGroupRankingList>(_object, "MyGroupRankingList").gameObject;
+			_window._objectCompleteAlram = Window<WorldBossCompleteAlram>(_object, "CompleteAlram").gameObject;
+			_window._objectGetReward = Window<WorldBossGetReward>(_object, "GetReward").gameObject;
+			_window._objectRankRefresh = Window<WorldBossGroupRefresh>(_object, "RankRefresh").gameObject;
+			_window._objectBossInfoWindow = Window<WorldBossInfoWindow>(_object, "BossInfoWindow").gameObject;
+			Fill(_window);
+			Slot(UIMoveTargetWindowsType.UTWT_WORLD_BOSS, _object);
+
+			WorldBossModeButtonLink _link = AddChild<WorldBossModeButtonLink>(s_challengeMenu, "WorldBossModeButton", true);
+			_link._objectWorldBossWindow = _object;
+			_link._objectMenuParent = s_challengeMenu;
+		}
+
+		static void BuildDevilCastle(GameObject _root)
+		{
+		}
+
+		static void BuildPartyRaid(GameObject _root)
+		{
+		}
+
+		static void BuildEscort(GameObject _root)
+		{
+		}
+	}
+}

@@ -1,0 +1,32 @@
+using Host;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The challenge modes from the lobby: the challenge menu's mode links, each mode's window and
+/// requests, its battle load and the clear reply applied.
+/// </summary>
+public class ChallengeTests
+{
+	/// <summary>The lobby's challenge button, then the mode link of that type in the menu it opens.</summary>
+	static T OpenMode<T>() where T : Component
+	{
+		GameObject.Find("ChallengeButton").SendMessage("OnClick");
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<T>() != null);
+		return LobbyStart.Find<T>();
+	}
+
+	[Fact]
+	public void WorldBoss_EntersFromTheMenu_ShowsTheBoss_AndLoadsItsBattle()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenMode<WorldBossModeButtonLink>().OnClickEnterWorldBoss();
+			LobbyStart.RunUntil(() => _session.Requests("selectPrevGroupLastData").Count > 0 && WorldBossManager.BossInfo.CurrentHealth == 40000);
+			Assert.Equal(500, WorldBossManager.UserInfo.TotalPoint);
+
+			LobbyStart.Find<WorldBossModeWindow>().OnClickBattleEnter();
+			LobbyStart.RunUntil(() => _session.Requests("worldbossBattleEnter").Count == 1 && BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_WORLD_BOSS);
+		}
+	}
+}
