@@ -28,8 +28,16 @@ namespace Host
 			Script<PartyRaidRewardItemIcon>("Prefabs/PartyRaid/PartyRaidRewardItemIcon");
 			Script<PartyRaidRewardMemberSlot>("Prefabs/PartyRaid/PartyRaidRewardMemberSlot");
 
-			Script<EscortMapObjectItem>("Prefabs/EscortBattleGUI/EscortMapObjectItem");
+			// A map point: its point and road sprites are widgets it sizes.
+			EscortMapObjectItem _mapItem = Script<EscortMapObjectItem>("Prefabs/EscortBattleGUI/EscortMapObjectItem");
+			_mapItem._objectSpritePoint.AddComponent<UISprite>();
+			_mapItem._objectSpriteLoad.AddComponent<UISprite>();
 			Script<ItemIcon>("Prefabs/Icon/ItemIcon");
+			// The character icon the ranking, friend and top-user rows make (no script of its own; shared with other modes).
+			if (Resources.Load("Prefabs/Icon/CharSimpleIcon") == null)
+			{
+				Resource("Prefabs/Icon/CharSimpleIcon");
+			}
 		}
 
 		/// <summary>A Resources placeholder carrying T (filled) on its root.</summary>

@@ -95,6 +95,32 @@ namespace Host
 
 		static void BuildEscort(GameObject _root)
 		{
+			EscortInformationWindow _window = Window<EscortInformationWindow>(_root, "EscortInformationWindow");
+			GameObject _object = _window.gameObject;
+			_window._objectMsgBox = Lobby("MessageBox");
+			_window._objectChashMessageBox = Lobby("CurrencyUseMessageBox");
+
+			// The map: a scrolled background (UIWidget, BoxCollider) under its panel, inactive until the window opens it.
+			EscortMapManager _map = Window<EscortMapManager>(_object, "EscortMapManager");
+			_map._objectEscortInfoWindow = _object;
+			_map._objectMessageBox = _window._objectMsgBox;
+			Add<UIPanel>(_map._objectPanel);
+			_map._objectBackground.SetActive(true);
+			Add<UIWidget>(_map._objectBackground);
+			Add<BoxCollider>(_map._objectBackground);
+			_window._objectMapManager = _map.gameObject;
+			Fill(_window);
+			Slot(UIMoveTargetWindowsType.UTWT_ESCORT, _object);
+
+			EscortMenuButtonLink _link = AddChild<EscortMenuButtonLink>(s_challengeMenu, "EscortButton", true);
+			_link._objectCallengeMenu = s_challengeMenu;
+			_link._objectEscortWindow = _object;
+		}
+
+		/// <summary>A lobby object already in the find list (the message boxes), by name.</summary>
+		static GameObject Lobby(string _name)
+		{
+			return s_findList.Find(_found => _found.name == _name);
 		}
 	}
 }

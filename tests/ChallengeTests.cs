@@ -22,11 +22,27 @@ public class ChallengeTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			OpenMode<WorldBossModeButtonLink>().OnClickEnterWorldBoss();
-			LobbyStart.RunUntil(() => _session.Requests("selectPrevGroupLastData").Count > 0 && WorldBossManager.BossInfo.CurrentHealth == 40000);
+			LobbyStart.RunUntil(() => _session.Requests("worldbossGroupList").Count > 0);
+			Assert.Equal(40000, WorldBossManager.BossInfo.CurrentHealth);
 			Assert.Equal(500, WorldBossManager.UserInfo.TotalPoint);
 
 			LobbyStart.Find<WorldBossModeWindow>().OnClickBattleEnter();
 			LobbyStart.RunUntil(() => _session.Requests("worldbossBattleEnter").Count == 1 && BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_WORLD_BOSS);
+		}
+	}
+
+	[Fact]
+	public void Escort_EntersFromTheMenu_ShowsTheMap_AndLoadsTheStageBattle()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenMode<EscortMenuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<EscortMapManager>() != null);
+			Assert.Single(_session.Requests("escortBattleData"));
+			Assert.Equal(2, EscortBattleManager.GetProgressStage());
+
+			LobbyStart.Find<EscortInformationWindow>().OnClickEscortBattleStart();
+			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_ESCORT);
 		}
 	}
 }
