@@ -28,16 +28,25 @@ namespace Host
 			return Fill(Add<T>(_object));
 		}
 
-		/// <summary>A wrapped list: its own active object with UIWrapContent (added before T, which takes it in Awake) and a panel with UIPanel.</summary>
+		/// <summary>
+		/// A wrapped list: its own active object with UIWrapContent (added before T, which takes it in
+		/// Awake), whose only children are the rows it makes; the parts Fill made for its fields, and
+		/// its panel with UIPanel, stand beside it.
+		/// </summary>
 		static T WrapList<T>(GameObject _parent, string _name) where T : Component
 		{
 			GameObject _object = Child(_parent, _name, true);
 			Add<UIWrapContent>(_object);
 			T _list = Fill(Add<T>(_object));
+			GameObject _parts = Child(_parent, _name + "Parts", true);
+			while (_object.transform.childCount > 0)
+			{
+				_object.transform.GetChild(0).SetParent(_parts.transform, false);
+			}
 			System.Reflection.FieldInfo _panel = typeof(T).GetField("_objectPanel");
 			if (_panel != null)
 			{
-				GameObject _panelObject = Child(_object, "Panel", true);
+				GameObject _panelObject = Child(_parts, "Panel", true);
 				Add<UIPanel>(_panelObject);
 				_panel.SetValue(_list, _panelObject);
 			}
@@ -87,6 +96,46 @@ namespace Host
 
 		static void BuildDevilCastle(GameObject _root)
 		{
+			DevilCastleWindow _window = Window<DevilCastleWindow>(_root, "DevilCastleWindow");
+			GameObject _object = _window.gameObject;
+
+			DevilCastleTopUserInfo _topUser = AddChild<DevilCastleTopUserInfo>(_object, "TopUserInfo", true);
+			_topUser._objectDeckCharIconList = new GameObject[0];
+			_window._objectTopUserInfo = _topUser.gameObject;
+			DevilCastleRewardInfo _reward = AddChild<DevilCastleRewardInfo>(_object, "RewardInfo", true);
+			_reward._transformRewardInfoItems = new Transform[4];
+			for (int i = 0; i < _reward._transformRewardInfoItems.Length; ++i)
+			{
+				_reward._transformRewardInfoItems[i] = Child(_reward.gameObject, "RewardInfoItem" + i, true).transform;
+			}
+			_window._objectRewardInfo = _reward.gameObject;
+
+			DevilCastleItemList _list = WrapList<DevilCastleItemList>(_object, "ItemList");
+			_list._objectParent = _list.gameObject;
+			_list._objectDevilCastleWindow = _object;
+			Add<UIWidget>(_list._objectMoveBackground);
+			Part<DevilCastleMoveBackground>(_list._objectMoveBackground).gameObject.SetActive(true);
+			DevilCastleScoreRewardInfo _scoreReward = Window<DevilCastleScoreRewardInfo>(_object, "ScoreRewardWindow");
+			_scoreReward._transformScoreRewardInfoItems = new Transform[3];
+			for (int i = 0; i < _scoreReward._transformScoreRewardInfoItems.Length; ++i)
+			{
+				_scoreReward._transformScoreRewardInfoItems[i] = Child(_scoreReward.gameObject, "ScoreRewardInfoItem" + i, true).transform;
+			}
+			_list._objectScoreRewardWindow = _scoreReward.gameObject;
+			DevilCastleFriendWindow _friend = Window<DevilCastleFriendWindow>(_object, "DevilCastleFriendWindow");
+			_friend._objectFriendList = WrapList<DevilCastleFriendList>(_friend.gameObject, "FriendList").gameObject;
+			_list._objectFriendWindow = _friend.gameObject;
+			_window._objectItemList = _list.gameObject;
+
+			DevilCastleBriefBlock _brief = Window<DevilCastleBriefBlock>(_object, "BriefBlock");
+			_brief._objectItemList = _list.gameObject;
+			_window._objectBriefBlock = _brief.gameObject;
+			Fill(_window);
+			Slot(UIMoveTargetWindowsType.UTWT_DEVIL_CASTLE, _object);
+
+			DevilCastleModeButtonLink _link = AddChild<DevilCastleModeButtonLink>(s_challengeMenu, "DevilCastleModeButton", true);
+			_link._objectDevilCastleWindow = _object;
+			_link._objectMenuParent = s_challengeMenu;
 		}
 
 		static void BuildPartyRaid(GameObject _root)

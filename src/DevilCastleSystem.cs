@@ -215,6 +215,13 @@ public class DevilCastleModeButtonLink : MonoBehaviour
     /// </summary>
     public void OnClickEnterCastle()
     {
+        // The castle's floors (clear points, rewards, special terms) are loaded first; the window
+        // opens once they arrive.
+        WebServerModule.instance.Request(new DevilCastleListRequest(OnCompleteCastleList));
+    }
+
+    private void OnCompleteCastleList()
+    {
         // The window swap waits for the fade-in so it happens behind the black screen.
         BlackScene.instance.SetFadeIn(OnClickProcess);
     }

@@ -45,4 +45,23 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_ESCORT);
 		}
 	}
+
+	[Fact]
+	public void DevilCastle_EntersFromTheMenu_ShowsFloorsAndAFriend_AndLoadsTheFloorBattle()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenMode<DevilCastleModeButtonLink>().OnClickEnterCastle();
+			LobbyStart.RunUntil(() => _session.Requests("selectCastleTopData").Count > 0 && Object.FindObjectOfType<DevilCastleGridItem>() != null);
+			Assert.Single(_session.Requests("selectCastleList"));
+			Assert.Equal(800, DevilCastleManager.GetCastleInvenBasic(1)._castleClearScore);
+
+			LobbyStart.Find<DevilCastleGridItem>().OnClickFriendList();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<DevilCastleFriendWindow>() != null);
+			Assert.Single(FriendManager.GetFriendListByDevilCastleStage(0));
+
+			LobbyStart.Find<DevilCastleRewardInfo>().OnClickEnterCastle();
+			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_DEVIL_CASTLE);
+		}
+	}
 }
