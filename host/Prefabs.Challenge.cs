@@ -27,6 +27,8 @@ namespace Host
 			Script<PartyRaidWaveInfoCharIcon>("Prefabs/PartyRaid/PartyRaidWaveInfoCharIcon");
 			Script<PartyRaidRewardItemIcon>("Prefabs/PartyRaid/PartyRaidRewardItemIcon");
 			Script<PartyRaidRewardMemberSlot>("Prefabs/PartyRaid/PartyRaidRewardMemberSlot");
+			// The reward window's disabled-icon effect (its _iconDisableEffect names it).
+			Resource("Prefabs/Effect/PartyRaidRewardIconDisable");
 
 			// A map point: its point and road sprites are widgets it sizes.
 			EscortMapObjectItem _mapItem = Script<EscortMapObjectItem>("Prefabs/EscortBattleGUI/EscortMapObjectItem");

@@ -140,6 +140,73 @@ namespace Host
 
 		static void BuildPartyRaid(GameObject _root)
 		{
+			GameObject _object = Child(_root, "PartyRaidModeWindow", false);
+			Add<TabWindow>(_object);
+			PartyRaidModeWindow _window = Fill(Add<PartyRaidModeWindow>(_object));
+			Part<PartyRaidNpcContainer>(_window._objectNpcContainer).gameObject.SetActive(true);
+
+			// The reward window the history list opens, and the lists of the three tabs (public, guild, history).
+			PartyRaidRewardWindow _reward = Window<PartyRaidRewardWindow>(_root, "PartyRaidRewardWindow");
+			_reward._iconDisableEffect = "PartyRaidRewardIconDisable";
+			PartyRaidPublicTabContain _public = AddChild<PartyRaidPublicTabContain>(_object, "PublicTab", false);
+			_public._objectItemGrid = PartyList(_object, "PublicPartyList", _reward, _window);
+			_public._objectCreateWindow = Window<PartyRaidCreateWindow>(_object, "PartyRaidCreateWindow").gameObject;
+			PartyRaidSettingWindow _setting = Window<PartyRaidSettingWindow>(_object, "PartyRaidSettingWindow");
+			_setting._objectPublicTabContain = _public.gameObject;
+			_public._objectSettingWindow = _setting.gameObject;
+			PartyRaidGuildTabContain _guild = AddChild<PartyRaidGuildTabContain>(_object, "GuildTab", false);
+			_guild._objectItemGrid = PartyList(_object, "GuildPartyList", _reward, _window);
+			PartyRaidHistoryTabContain _history = AddChild<PartyRaidHistoryTabContain>(_object, "HistoryTab", false);
+			_history._objectItemGrid = PartyList(_object, "HistoryPartyList", _reward, _window);
+			_reward._objectPartyList = _history._objectItemGrid;
+			Tabs(_object, _public.gameObject, _guild.gameObject, _history.gameObject);
+
+			PartyRaidHuntInfoWindow _hunt = Window<PartyRaidHuntInfoWindow>(_object, "PartyRaidHuntInfoWindow");
+			_hunt._objectItemList = WrapList<PartyRaidHuntInfoItemList>(_hunt.gameObject, "ItemList").gameObject;
+			_hunt._objectHuntInfoContain = AddChild<PartyRaidHuntInfoContain>(_hunt.gameObject, "HuntInfoContain", true).gameObject;
+			_hunt._objectTabButtonArray = new GameObject[0];
+			_window._objectHuntInfoWindow = _hunt.gameObject;
+			Slot(UIMoveTargetWindowsType.UTWT_PARTY_RAID, _object);
+
+			// The party's own window and the invite window, which FindObjectManager opens by name.
+			PartyRaidPartyInfoWindow _info = Fill(Add<PartyRaidPartyInfoWindow>(Found(Child(s_modals, "PartyRaidPartyInfoWindow", false))));
+			Add<WindowDepth>(_info.gameObject);
+			_info._objectWaveInfo = AddChild<PartyRaidWaveInfo>(_info.gameObject, "WaveInfo", true).gameObject;
+			PartyRaidPartyInfoButtonContainer _buttons = AddChild<PartyRaidPartyInfoButtonContainer>(_info.gameObject, "ButtonContainer", true);
+			_buttons._objectPartyRaidModeWindow = _object;
+			_buttons._objectPartyRaidInfoWindow = _info.gameObject;
+			_info._objectButtonContainer = _buttons.gameObject;
+			PartyRaidInviteWindow _invite = Fill(Add<PartyRaidInviteWindow>(Found(Child(s_modals, "PartyRaidInviteWindow", false))));
+			PartyRaidInvitePartyList _inviteList = WrapList<PartyRaidInvitePartyList>(_invite.gameObject, "PartyList");
+			_inviteList._objectInviteWindow = _invite.gameObject;
+			_invite._objectPartyList = _inviteList.gameObject;
+
+			PartyRaidModeButtonLink _link = AddChild<PartyRaidModeButtonLink>(s_challengeMenu, "PartyRaidModeButton", true);
+			_link._objectPartyRaidWindow = _object;
+			_link._objectMenuParent = s_challengeMenu;
+		}
+
+		/// <summary>A tab's party list (wrapped), whose history rows open the reward window.</summary>
+		static GameObject PartyList(GameObject _parent, string _name, PartyRaidRewardWindow _reward, PartyRaidModeWindow _window)
+		{
+			PartyRaidPartyList _list = WrapList<PartyRaidPartyList>(_parent, _name);
+			_list._objectRewardWindow = _reward.gameObject;
+			_list._objectNpcContainer = _window._objectNpcContainer;
+			return _list.gameObject;
+		}
+
+		/// <summary>The window's TabWindow: one TabButton (unique index i) a panel, in order.</summary>
+		static void Tabs(GameObject _window, params GameObject[] _contains)
+		{
+			TabWindow _tabs = _window.GetComponent<TabWindow>();
+			_tabs._objectContainList = _contains;
+			_tabs._objectButtonList = new GameObject[_contains.Length];
+			for (int i = 0; i < _contains.Length; ++i)
+			{
+				TabButton _button = AddChild<TabButton>(_window, "TabButton" + i, true);
+				_button._uniqueIndex = i;
+				_tabs._objectButtonList[i] = _button.gameObject;
+			}
 		}
 
 		static void BuildEscort(GameObject _root)

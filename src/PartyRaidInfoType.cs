@@ -1,8 +1,9 @@
 /// <summary>
-/// PRIT_GUILD is 0 and the members count up from it.
+/// The guild and history tabs' list types, sent to PartyRaidPartyList.Initialize, which reads them
+/// as PartyListTabType: PRIT_GUILD is 1 and PRIT_HISTORY 2.
 /// </summary>
 public enum PartyRaidInfoType
 {
-	PRIT_GUILD,
+	PRIT_GUILD = 1,
 	PRIT_HISTORY
 }

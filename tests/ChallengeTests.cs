@@ -64,4 +64,29 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_DEVIL_CASTLE);
 		}
 	}
+
+	[Fact]
+	public void PartyRaid_CreatesAPartyFromTheMenu_ShowsItsMembers_AndLoadsItsBattle()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
+			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1);
+
+			// The daily play count comes with the attendance check (checkAttendanceReward), which the
+			// missions job joins; until it lands the count that reply carries is set here.
+			UserDataManager.DailyData.SetPartyRaidPlayCount(3);
+			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickCreateParty();
+			LobbyStart.Find<PartyRaidCreateWindow>().OnClickCreate();
+			PartyRaidPartyInfoButtonContainer _buttons = null;
+			LobbyStart.RunUntil(() => (_buttons = Object.FindObjectOfType<PartyRaidPartyInfoButtonContainer>()) != null && _buttons._objectBattleEnterButton.activeSelf);
+			Assert.Equal(101u, PartyRaidManager.CurrentPartyIndex);
+			Assert.Single(_session.Requests("selectPartyRaidUserDataList"));
+			Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberInfo.activeSelf).Length);
+
+			_buttons.OnClickBattleEnter();
+			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_PARTY_RAID);
+			Assert.Single(_session.Requests("partyRaidEnter"));
+		}
+	}
 }
