@@ -9,7 +9,12 @@ namespace Host
 		static partial void RegisterChallenge()
 		{
 			Script<WorlBossTrainingGridItem>("Prefabs/WorldBoss/WorldBossTrainingGridItem");
-			Script<WorldBossPointRefreshGridItem>("Prefabs/WorldBoss/WorldBossPointRefreshGridItem");
+			// A milestone row: one icon slot for each of its three rewards.
+			WorldBossPointRefreshGridItem _milestone = Script<WorldBossPointRefreshGridItem>("Prefabs/WorldBoss/WorldBossPointRefreshGridItem");
+			for (int i = 0; i < 3; ++i)
+			{
+				_milestone._transIconParent.Add(Part<Transform>(_milestone.gameObject, "Icon" + i));
+			}
 			Script<WorldBossTopRankingGridItem>("Prefabs/WorldBoss/WorldBossTopRankingGridItem");
 			Script<WorldBossMyGroupRankingGridItem>("Prefabs/WorldBoss/WorldBossMyGroupRankingGridItem");
 			Script<WorldBossMyPointItem>("Prefabs/WorldBoss/WorldBossMyPointItem");
@@ -35,6 +40,10 @@ namespace Host
 			_mapItem._objectSpritePoint.AddComponent<UISprite>();
 			_mapItem._objectSpriteLoad.AddComponent<UISprite>();
 			Script<ItemIcon>("Prefabs/Icon/ItemIcon");
+			if (Resources.Load("Prefabs/Icon/CurrencyIcon") == null)
+			{
+				Script<CurrencyIcon>("Prefabs/Icon/CurrencyIcon");
+			}
 			// The character icon the ranking, friend and top-user rows make (no script of its own; shared with other modes).
 			if (Resources.Load("Prefabs/Icon/CharSimpleIcon") == null)
 			{

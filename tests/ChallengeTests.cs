@@ -26,7 +26,18 @@ public class ChallengeTests
 			Assert.Equal(40000, WorldBossManager.BossInfo.CurrentHealth);
 			Assert.Equal(500, WorldBossManager.UserInfo.TotalPoint);
 
-			LobbyStart.Find<WorldBossModeWindow>().OnClickBattleEnter();
+			WorldBossModeWindow _window = LobbyStart.Find<WorldBossModeWindow>();
+			_window.OnClickBossTraining();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<WorldBossTrainingWindow>() != null);
+			Assert.Equal(2000, WorldBossManager.BossLabInfoList[0].WorldTopPoint);
+			_window.OnClickTopRanking();
+			LobbyStart.RunUntil(() => WorldBossManager.GetWorldBossTopRankingDataList().Count == 2);
+			_window.OnClickPointRefresh();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<WorldBossPointRefreshGridItem>() != null);
+			System.Array.Find(Object.FindObjectsOfType<WorldBossPointRefreshGridItem>(), _row => _row._objectButton.activeSelf).OnClickRecive();
+			LobbyStart.RunUntil(() => WorldBossManager.UserInfo.PointRewardCount == 1);
+
+			_window.OnClickBattleEnter();
 			LobbyStart.RunUntil(() => _session.Requests("worldbossBattleEnter").Count == 1 && BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_WORLD_BOSS);
 		}
 	}
