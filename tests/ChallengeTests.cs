@@ -16,6 +16,27 @@ public class ChallengeTests
 		return LobbyStart.Find<T>();
 	}
 
+	/// <summary>Scene 7's ready window: the auto deck, its confirmation once the change limit has passed, then start; frames until the clear request went.</summary>
+	static void PlayBattle(Program.Session _session, string _clearEndpoint)
+	{
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<BattleReadyExtendWindow>() != null, 30f);
+		EngineHost.RunFrames(30);
+		BattleReadyExtendWindow _ready = LobbyStart.Find<BattleReadyExtendWindow>();
+		_ready.OnAutoDeckBatch();
+		System.DateTime _opened = System.DateTime.Now;
+		LobbyStart.RunUntil(() => (System.DateTime.Now - _opened).TotalSeconds > _ready._customDeckChangeLimitSeconds);
+		_ready.SendMessage("OnAcceptAutoDeckBatch");
+		_ready.OnMainButtonsByStartClick();
+		LobbyStart.RunUntil(() => _session.Requests(_clearEndpoint).Count > 0, 60f);
+		EngineHost.RunFrames(5);
+	}
+
+	/// <summary>Frames until scene 7 has loaded for the mode.</summary>
+	static void RunUntilBattleScene()
+	{
+		LobbyStart.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_BATTLE_VIEW && !LoadingManager.IsNotChangeLevel(), 30f);
+	}
+
 	[Fact]
 	public void WorldBoss_EntersFromTheMenu_ShowsTheBoss_AndLoadsItsBattle()
 	{
@@ -39,6 +60,7 @@ public class ChallengeTests
 
 			_window.OnClickBattleEnter();
 			LobbyStart.RunUntil(() => _session.Requests("worldbossBattleEnter").Count == 1 && BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_WORLD_BOSS);
+			RunUntilBattleScene();
 		}
 	}
 
@@ -54,6 +76,9 @@ public class ChallengeTests
 
 			LobbyStart.Find<EscortInformationWindow>().OnClickEscortBattleStart();
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_ESCORT);
+			PlayBattle(_session, "escortBattleClear");
+			Assert.Equal(3, EscortBattleManager.GetProgressStage());
+			Assert.Equal(900, EscortBattleManager.GetTargetCurrentHealth());
 		}
 	}
 
@@ -73,6 +98,7 @@ public class ChallengeTests
 
 			LobbyStart.Find<DevilCastleRewardInfo>().OnClickEnterCastle();
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_DEVIL_CASTLE);
+			RunUntilBattleScene();
 		}
 	}
 
@@ -98,6 +124,7 @@ public class ChallengeTests
 			_buttons.OnClickBattleEnter();
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_PARTY_RAID);
 			Assert.Single(_session.Requests("partyRaidEnter"));
+			RunUntilBattleScene();
 		}
 	}
 }
