@@ -20,6 +20,9 @@ namespace Host
 			Script<WorldBossMyPointItem>("Prefabs/WorldBoss/WorldBossMyPointItem");
 			Script<WorldBossInfoGridItem>("Prefabs/WorldBoss/WorldBossInfoGridItem");
 
+			// The world boss battle's point pop-up.
+			Resource("Prefabs/Play/BattlePointObject");
+
 			Script<DevilCastleGridItem>("Prefabs/DevilCastle/DevilCastleGridItem");
 			Script<DevilCastleFriendGridItem>("Prefabs/DevilCastle/DevilCastleFriendGridItem");
 			Script<DevilCastleScoreIcon>("Prefabs/DevilCastle/DevilCastleScoreIcon");

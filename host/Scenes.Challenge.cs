@@ -53,6 +53,19 @@ namespace Host
 			return _list;
 		}
 
+		/// <summary>
+		/// Scene 7's part for these modes: the world boss's point manager and widget, and the party
+		/// raid's widget, under the main widget (each hides itself outside its mode).
+		/// </summary>
+		static partial void BuildBattleChallenge(GameObject _gameManager)
+		{
+			// Its own root, active before the widgets wake, as the world boss widget finds it then.
+			Activate(Fill(Add<GameBattlePointManager>(Root("GameBattlePointManager"))));
+			GameWidgetMain _widgetMain = _gameManager.GetComponent<GameManager>()._objectWidgetMain.GetComponent<GameWidgetMain>();
+			Part<GameWidgetMainWorldBoss>(_widgetMain._objectWorldBossWidget).gameObject.SetActive(true);
+			Part<GameWidgetPartyRaid>(_widgetMain._objectPartyRaidWidget).gameObject.SetActive(true);
+		}
+
 		static void BuildWorldBoss(GameObject _root)
 		{
 			WorldBossModeWindow _window = Window<WorldBossModeWindow>(_root, "WorldBossModeWindow");
