@@ -110,9 +110,6 @@ public class ChallengeTests
 			OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
 			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1);
 
-			// The daily play count comes with the attendance check (checkAttendanceReward), which the
-			// missions job joins; until it lands the count that reply carries is set here.
-			UserDataManager.DailyData.SetPartyRaidPlayCount(3);
 			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickCreateParty();
 			LobbyStart.Find<PartyRaidCreateWindow>().OnClickCreate();
 			PartyRaidPartyInfoButtonContainer _buttons = null;
