@@ -21,6 +21,7 @@ public class ArenaWindow : MonoBehaviour
 	public GameObject 				_objectPhaseItemList;
 	private GameObject 				_objectArenaMatchingWindow;
 	public GameObject				_objectTournamentCheerGetReward;
+	public GameObject				_objectWeekResultWindow;
 
 	private List<RandomGoodsBasic> 	_rewardGoodsList = new List<RandomGoodsBasic>();
 
@@ -145,6 +146,9 @@ public class ArenaWindow : MonoBehaviour
 		// 페이즈 정보 로드 한번 하고..
 		WebServerModule.instance.Request( new ArenaPhaseInfoRequest( null ) );
 		
+		// The registered arena characters, then the owner's data.
+		WebServerModule.instance.Request( new ArenaUsableCharSelectRequest( null ) );
+		
 		// 그다음 아레나 Owner의 데이터 받아오고..
 		WebServerModule.instance.Request( new OwnerArenaDataRequest( base.gameObject, OnCompleteOwnerArenaData ) );
 	}
@@ -265,6 +269,14 @@ public class ArenaWindow : MonoBehaviour
 	
 	void CheckRankingSeason()
 	{
+		// An unclaimed week reward is taken first; the week result window sends ArenaNewSeasonCheck when it closes.
+		if( ArenaManager.GetWeekRewardAcquire() != (int)EArenaWeekReward.COMPLETE )
+		{
+			_rewardGoodsList.Clear();
+			WebServerModule.instance.Request( new OwnerArenaWeekRankingRewardRequest( base.gameObject, OnCompleteWeekReward ) );
+			return;
+		}
+		
 		// On a new season the player is told and the phase info is requested again.
 		if( ArenaManager.IsNewSeason() == true )
 		{
@@ -278,6 +290,29 @@ public class ArenaWindow : MonoBehaviour
 		}
 		
 		_objectRankingButton.SendMessage( "SetIcon", ArenaManager.IsNewPhaseRanking() );
+	}
+	
+	void SetWeekRewardGoodsList( List<RandomGoodsBasic> _goodsList )
+	{
+		_rewardGoodsList = _goodsList;
+	}
+	
+	void OnCompleteWeekReward()
+	{
+		if( _rewardGoodsList.Count > 0 )
+		{
+			_objectWeekResultWindow.SetActive( true );
+			_objectWeekResultWindow.SendMessage( "SetWeekResult", _rewardGoodsList );
+		}
+		else
+		{
+			CheckRankingSeason();
+		}
+	}
+	
+	void ArenaNewSeasonCheck()
+	{
+		CheckRankingSeason();
 	}
 	
 	/// <summary>

@@ -1,7 +1,7 @@
 /// <summary>
-/// COMPLETE is 0 and the members count up from it.
+/// ArenaManager's week reward state: 0 while the reward can be taken, COMPLETE once it was taken.
 /// </summary>
 public enum EArenaWeekReward
 {
-	COMPLETE
+	COMPLETE = 1
 }

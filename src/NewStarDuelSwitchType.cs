@@ -1,8 +1,9 @@
 /// <summary>
-/// New star duel week states of GlobalDateManager: 0 is an open week.
+/// New star duel week states of GlobalDateManager: 0 is a closed week (the next week's ban list
+/// applies), 1 an open week.
 /// </summary>
 public enum NewStarDuelSwitchType
 {
-	A_OPEN = 0,
-	A_CLOSE = 1
+	A_CLOSE = 0,
+	A_OPEN = 1
 }

@@ -1,0 +1,32 @@
+// The arena's, duel's, new-star duel's and mode rankings' prefabs: blank placeholders with the scripts
+// the code takes from them (tier icons, newbie windows, ranking rows, ban icons).
+using UnityEngine;
+
+namespace Host
+{
+	public static partial class Prefabs
+	{
+		static partial void RegisterPvp()
+		{
+			foreach (string _icon in new[] { "Prefabs/Icon/CharSimpleIcon", "Prefabs/Icon/CharIcon" })
+			{
+				if (Resources.Load(_icon) == null)
+				{
+					Resource(_icon);
+				}
+			}
+			Kit.Fill(Resource("Prefabs/Icon/DuelTierIcon").AddComponent<DuelTierIcon>());
+			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaUsableCharIcon").AddComponent<ArenaUsableCharIcon>());
+			Kit.Fill(Resource("Prefabs/DuelGUI/DuelNewbieWindow").AddComponent<DuelNewbieWindow>());
+			Kit.Fill(Resource("Prefabs/NewStarDuelGUI/NewStarDuelNewbieWindow").AddComponent<NewStarDuelNewbieWindow>());
+			Kit.Fill(Resource("Prefabs/NewStarDuelGUI/NewStarDuelBanCharIcon").AddComponent<NewStarDuelBanCharIcon>());
+			Kit.Fill(Resource("Prefabs/TopRankingUI/TopRankingSeasonGridItem").AddComponent<TopRankingSeasonGridItem>());
+
+			GameObject _row = Resource("Prefabs/TopRankingUI/TopRankingGridItem");
+			TopRankingGridItem _item = _row.AddComponent<TopRankingGridItem>();
+			_item._objectRankItem = Part<TopRankingGridItemRank>(_row, "RankItem").gameObject;
+			_item._objectIconParent = Part<TopRankingGridItemIcon>(_row, "IconParent").gameObject;
+			Kit.Fill(_item);
+		}
+	}
+}

@@ -1,0 +1,114 @@
+// The PVP menu's arena, duel and new-star duel entries and their windows, the mode ranking window and
+// the player info card; in the battle scene, the arena's battle manager.
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		static partial void BuildLobbyPvp()
+		{
+			GameObject _root = Child(s_modals, "PvpWindows", true);
+
+			GameObject _arenaWindow = Slot(UIMoveTargetWindowsType.UTWT_ARENA, BuildArenaWindow(_root));
+			ArenaMenuButtonLink _arenaLink = AddChild<ArenaMenuButtonLink>(s_pvpMenu, "ArenaMenuButton", true);
+			_arenaLink._objectPVPMenu = s_pvpMenu;
+			_arenaLink._objectArenaWindow = _arenaWindow;
+			_arenaLink._objectArenaTournamentWindow = Child(_root, "ArenaTournamentWindow", false);
+
+			GameObject _duelWindow = Slot(UIMoveTargetWindowsType.UTWT_DUEL_MAIN, BuildDuelWindow(_root));
+			DuelManuButtonLink _duelLink = AddChild<DuelManuButtonLink>(s_pvpMenu, "DuelMenuButton", true);
+			_duelLink._objectPVPMenu = s_pvpMenu;
+			_duelLink._objectDuelMainWindow = _duelWindow;
+
+			GameObject _newStarWindow = Slot(UIMoveTargetWindowsType.UTWT_NEW_STAR_DUEL_MAIN, BuildNewStarDuelWindow(_root));
+			NewStarDuelModeButtonLink _newStarLink = AddChild<NewStarDuelModeButtonLink>(s_pvpMenu, "NewStarDuelModeButton", true);
+			_newStarLink._objectPvpModeMenu = s_pvpMenu;
+			_newStarLink._objectNewStarDuelMainWindow = _newStarWindow;
+
+			Slot(UIMoveTargetWindowsType.UTWT_RANKING, BuildTopRankingWindow(_root));
+			BuildPlayerInfoCardWindow(_root);
+		}
+
+		static GameObject BuildArenaWindow(GameObject _root)
+		{
+			GameObject _window = Child(_root, "ArenaWindow", false);
+			ArenaWindow _arena = Add<ArenaWindow>(_window);
+			ArenaMatchingButton _matchingButton = AddChild<ArenaMatchingButton>(_window, "MatchingButton", true);
+			_matchingButton._objectArenaWindow = _window;
+			_arena._objectMatchingButton = _matchingButton.gameObject;
+			ArenaWeekResultWindow _weekResult = AddChild<ArenaWeekResultWindow>(_window, "ArenaWeekResultWindow", false);
+			_weekResult._objectArenaWindow = _window;
+			_arena._objectWeekResultWindow = _weekResult.gameObject;
+			Fill(_arena);
+
+			GameObject _matching = Found(Child(_root, "ArenaMatchingWindow", false));
+			Fill(Add<ArenaMachingWindow>(_matching));
+			return _window;
+		}
+
+		/// <summary>The duel-type mode windows' deck placement (DeckBatchManager), its map, grid and extended window.</summary>
+		static GameObject DeckBatch(GameObject _window)
+		{
+			DeckBatchManager _batch = AddChild<DeckBatchManager>(_window, "DeckBatchManager", false);
+			return _batch.gameObject;
+		}
+
+		static GameObject BuildDuelWindow(GameObject _root)
+		{
+			GameObject _window = Child(_root, "DuelModeWindow", false);
+			DuelModeWindow _duel = Add<DuelModeWindow>(_window);
+			_duel._objectDeckBatchManager = DeckBatch(_window);
+			Fill(_duel);
+			_duel._objectTransfom = new GameObject[0];
+			return _window;
+		}
+
+		static GameObject BuildNewStarDuelWindow(GameObject _root)
+		{
+			GameObject _window = Child(_root, "NewStarDuelWindow", false);
+			NewStarDuelWindow _duel = Add<NewStarDuelWindow>(_window);
+			_duel._objectDeckBatchManager = DeckBatch(_window);
+			_duel._objectBanCharListWindow = Child(_window, "NewStarDuelBanCharWindow", false);
+			NewStarDuelBanCharWindow _ban = Add<NewStarDuelBanCharWindow>(_duel._objectBanCharListWindow);
+			_ban._transformCurrentCharIcons = new[] { Child(_ban.gameObject, "Current", true).transform };
+			_ban._transformNextCharIcons = new[] { Child(_ban.gameObject, "Next", true).transform };
+			Fill(_ban);
+			Fill(_duel);
+			_duel._objectTransfom = new GameObject[0];
+			return _window;
+		}
+
+		/// <summary>"TopRankingWindow - Modal": the window, its season and ranking grids, and the card opener.</summary>
+		static GameObject BuildTopRankingWindow(GameObject _root)
+		{
+			GameObject _window = Found(Child(_root, "TopRankingWindow - Modal", false));
+			TopRankingWindow _ranking = Add<TopRankingWindow>(_window);
+			Add<ShowGamePlayerInfoCard>(_window);
+			_ranking._objectRankingGrid = Child(_window, "RankingGrid", false);
+			Add<UIWrapContent>(_ranking._objectRankingGrid);
+			Fill(Add<TopRankingGrid>(_ranking._objectRankingGrid))._objectWindow = _window;
+			_ranking._objectSeasonGrid = Child(_window, "SeasonGrid", false);
+			Add<UIWrapContent>(_ranking._objectSeasonGrid);
+			Fill(Add<TopRankingSeasonGrid>(_ranking._objectSeasonGrid))._ownerWindow = _window;
+			Fill(_ranking);
+			return _window;
+		}
+
+		/// <summary>"PlayerInfoCardWindow": one tab (index 0) paired with the user info panel.</summary>
+		static void BuildPlayerInfoCardWindow(GameObject _root)
+		{
+			GameObject _window = Found(Child(_root, "PlayerInfoCardWindow", false));
+			PlayerInfoCardWindow _card = Add<PlayerInfoCardWindow>(_window);
+			TabButton _tab = AddChild<TabButton>(_window, "UserInfoTab", true);
+			_tab._uniqueIndex = 0;
+			_card._objectButtonList = new[] { _tab.gameObject };
+			_card._objectContainList = new[] { AddChild<PlayerUserInfoContain>(_window, "PlayerUserInfoContain", false).gameObject };
+		}
+
+		static partial void BuildBattlePvp(GameObject _gameManager)
+		{
+		}
+	}
+}

@@ -1,0 +1,101 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The PVP jobs from the lobby the host reaches: the arena, the duel and the new-star duel up to their
+/// battle, the mode ranking window and a player's card.
+/// </summary>
+public class PvpTests
+{
+	/// <summary>Taps the lobby's PVP button and returns the menu's link of that type.</summary>
+	static T Open<T>() where T : Component
+	{
+		LobbyStart.Find<LobbyCreator>();
+		GameObject.Find("PVPButton").SendMessage("OnClick");
+		return LobbyStart.Find<T>();
+	}
+
+	static bool BattleLoading()
+	{
+		return LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW;
+	}
+
+	[Fact]
+	public void TheArenaOpensMatchesAndLoadsItsBattle()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		{
+			Open<ArenaMenuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => _session.Requests("arenaReward").Count == 1);
+			Assert.Equal(4, ArenaManager.GetRealUsableCharCount());
+
+			GameObject.Find("MatchingButton").GetComponent<ArenaMatchingButton>().OnClickMatchingStart();
+			LobbyStart.RunUntil(BattleLoading);
+			Assert.Contains("\"arena_flag\":\"1\"", _session.Requests("arenaMatch")[0]);
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_ARENA, BattlePlayManager.GetBattleModeType());
+			Assert.Equal(4, ArenaManager.GetEnemyUsableCharList().Count);
+		}
+	}
+
+	[Fact]
+	public void TheDuelStartsItsBattleWithTheServersEnemy()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		{
+			Open<DuelManuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => _session.Requests("duelReward").Count == 1 && _session.Requests("selectDuelBattleHistory").Count == 1);
+			int _swords = UserDataManager.UserData.GetDuelSword();
+
+			LobbyStart.Find<DuelModeWindow>().OnClickBattleStart();
+			LobbyStart.RunUntil(BattleLoading);
+			Assert.Single(_session.Requests("duelBattleStart"));
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_DUEL_PLAY, BattlePlayManager.GetBattleModeType());
+			Assert.Equal(2, DuelModeManager.GetEnemySimpleBattleData().Count);
+			Assert.Equal(_swords - DuelModeData.GetData()._duelSwordPoint, UserDataManager.UserData.GetDuelSword());
+		}
+	}
+
+	[Fact]
+	public void TheNewStarDuelShowsItsBansAndStartsItsBattle()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		{
+			Open<NewStarDuelModeButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => _session.Requests("userNewStarDuelData").Count == 1);
+			Assert.Single(_session.Requests("selectNewStarDuelBanList"));
+			Assert.True(NewStarDuelManager.CheckBanChar(1031));
+			Assert.False(NewStarDuelManager.CheckBanChar(1011));
+
+			NewStarDuelWindow _window = LobbyStart.Find<NewStarDuelWindow>();
+			_window.OnClickBanCharList();
+			Assert.True(_window._objectBanCharListWindow.activeSelf);
+
+			_window.OnClickBattleStart();
+			LobbyStart.RunUntil(BattleLoading);
+			Assert.Single(_session.Requests("newStarDuelBattleStart"));
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_NEW_STAR_DUEL_PLAY, BattlePlayManager.GetBattleModeType());
+		}
+	}
+
+	[Fact]
+	public void TheRankingListsTheRowsAndAPlayersCardFillsFromTheServer()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		{
+			Open<DuelManuButtonLink>().OnClick();
+			DuelModeWindow _window = null;
+			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<DuelModeWindow>()) != null && _session.Requests("userDuelData").Count == 1);
+			_window.OnClickTopRank();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<TopRankingWindow>() != null);
+			Assert.Equal(2, _session.Requests("duelRankingList").Count);
+
+			TopRankingGridItem[] _rows = Object.FindObjectsOfType<TopRankingGridItem>().Where(_r => _r.gameObject.activeInHierarchy).ToArray();
+			Assert.Equal(2, _rows.Length);
+
+			_rows[0].OnClickInfo();
+			LobbyStart.RunUntil(() => _session.Requests("selectOtherUserData").Count == 1);
+			LobbyStart.RunUntil(() => LobbyStart.Find<PlayerUserInfoContain>()._labelUserName.text == "rival");
+		}
+	}
+}
