@@ -17,8 +17,13 @@ namespace Host
 			}
 			Kit.Fill(Resource("Prefabs/Icon/DuelTierIcon").AddComponent<DuelTierIcon>());
 			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaUsableCharIcon").AddComponent<ArenaUsableCharIcon>());
-			Kit.Fill(Resource("Prefabs/DuelGUI/DuelNewbieWindow").AddComponent<DuelNewbieWindow>());
-			Kit.Fill(Resource("Prefabs/NewStarDuelGUI/NewStarDuelNewbieWindow").AddComponent<NewStarDuelNewbieWindow>());
+			// The newbie windows (shown while the mode's deck is empty) place their guide NPC from the bundles.
+			if (!s_bundleNames.Contains("npc1_6"))
+			{
+				Bundle("npc1_6");
+			}
+			Kit.Fill(Resource("Prefabs/DuelGUI/DuelNewbieWindow").AddComponent<DuelNewbieWindow>())._npcPrefabsName = "npc1_6";
+			Kit.Fill(Resource("Prefabs/NewStarDuelGUI/NewStarDuelNewbieWindow").AddComponent<NewStarDuelNewbieWindow>())._npcPrefabsName = "npc1_6";
 			Kit.Fill(Resource("Prefabs/NewStarDuelGUI/NewStarDuelBanCharIcon").AddComponent<NewStarDuelBanCharIcon>());
 			Kit.Fill(Resource("Prefabs/TopRankingUI/TopRankingSeasonGridItem").AddComponent<TopRankingSeasonGridItem>());
 

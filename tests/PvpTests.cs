@@ -27,12 +27,14 @@ public class PvpTests
 		using (Host.Program.Session _session = LobbyStart.Start())
 		{
 			Open<ArenaMenuButtonLink>().OnClick();
-			LobbyStart.RunUntil(() => _session.Requests("arenaReward").Count == 1);
+			ArenaWindow _window = null;
+			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<ArenaWindow>()) != null && _window._objectWeekResultWindow.activeSelf);
+			Assert.Single(_session.Requests("arenaReward"));
 			Assert.Equal(4, ArenaManager.GetRealUsableCharCount());
 
 			GameObject.Find("MatchingButton").GetComponent<ArenaMatchingButton>().OnClickMatchingStart();
 			LobbyStart.RunUntil(BattleLoading);
-			Assert.Contains("\"arena_flag\":\"1\"", _session.Requests("arenaMatch")[0]);
+			Assert.Contains("\"arena_match_count\":\"1\"", _session.Requests("arenaMatch")[0]);
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_ARENA, BattlePlayManager.GetBattleModeType());
 			Assert.Equal(4, ArenaManager.GetEnemyUsableCharList().Count);
 		}
@@ -62,7 +64,7 @@ public class PvpTests
 		using (Host.Program.Session _session = LobbyStart.Start())
 		{
 			Open<NewStarDuelModeButtonLink>().OnClick();
-			LobbyStart.RunUntil(() => _session.Requests("userNewStarDuelData").Count == 1);
+			LobbyStart.RunUntil(() => _session.Requests("userNewStarDuelData").Count == 2);
 			Assert.Single(_session.Requests("selectNewStarDuelBanList"));
 			Assert.True(NewStarDuelManager.CheckBanChar(1031));
 			Assert.False(NewStarDuelManager.CheckBanChar(1011));
@@ -85,7 +87,7 @@ public class PvpTests
 		{
 			Open<DuelManuButtonLink>().OnClick();
 			DuelModeWindow _window = null;
-			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<DuelModeWindow>()) != null && _session.Requests("userDuelData").Count == 1);
+			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<DuelModeWindow>()) != null && _session.Requests("userDuelData").Count == 2);
 			_window.OnClickTopRank();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<TopRankingWindow>() != null);
 			Assert.Equal(2, _session.Requests("duelRankingList").Count);
