@@ -15,6 +15,11 @@ namespace Host
 					Resource(_icon);
 				}
 			}
+			// The week result's reward icons.
+			if (Resources.Load("Prefabs/Icon/CurrencyIcon") == null)
+			{
+				Kit.Fill(Resource("Prefabs/Icon/CurrencyIcon").AddComponent<CurrencyIcon>());
+			}
 			Kit.Fill(Resource("Prefabs/Icon/DuelTierIcon").AddComponent<DuelTierIcon>());
 			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaUsableCharIcon").AddComponent<ArenaUsableCharIcon>());
 			// The newbie windows (shown while the mode's deck is empty) place their guide NPC from the bundles.
@@ -29,7 +34,9 @@ namespace Host
 
 			GameObject _row = Resource("Prefabs/TopRankingUI/TopRankingGridItem");
 			TopRankingGridItem _item = _row.AddComponent<TopRankingGridItem>();
-			_item._objectRankItem = Part<TopRankingGridItemRank>(_row, "RankItem").gameObject;
+			TopRankingGridItemRank _rank = Part<TopRankingGridItemRank>(_row, "RankItem");
+			_rank._sort = Kit.Fill(_rank.gameObject.AddComponent<ChildLabelSort>());
+			_item._objectRankItem = _rank.gameObject;
 			_item._objectIconParent = Part<TopRankingGridItemIcon>(_row, "IconParent").gameObject;
 			Kit.Fill(_item);
 		}

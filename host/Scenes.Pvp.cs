@@ -40,7 +40,9 @@ namespace Host
 			_arena._objectMatchingButton = _matchingButton.gameObject;
 			ArenaWeekResultWindow _weekResult = AddChild<ArenaWeekResultWindow>(_window, "ArenaWeekResultWindow", false);
 			_weekResult._objectArenaWindow = _window;
+			_weekResult._objectWeekResultEffect = AddChild<ArenaWeekResultEffect>(_weekResult.gameObject, "WeekResultEffect", false).gameObject;
 			_arena._objectWeekResultWindow = _weekResult.gameObject;
+			_arena._objectRankingButton = AddChild<ArenaPhaseRankingButton>(_window, "RankingButton", true).gameObject;
 			Fill(_arena);
 
 			GameObject _matching = Found(Child(_root, "ArenaMatchingWindow", false));
@@ -55,11 +57,34 @@ namespace Host
 			return _batch.gameObject;
 		}
 
+		/// <summary>The popular-character window: a tab window (duel, new-star duel) that takes SelectTabIndex.</summary>
+		static GameObject PopularCharWindow(GameObject _parent)
+		{
+			GameObject _window = Child(_parent, "PopularCharWindow", false);
+			Fill(Add<PopularCharWindow>(_window));
+			TabWindow _tabs = Add<TabWindow>(_window);
+			Add<GrowTabWindowSelecter>(_window)._objectTabWindow = _window;
+			PopularCharTabType[] _types = { PopularCharTabType.PCTT_DUEL, PopularCharTabType.PCTT_NEWSTAR_DUEL };
+			_tabs._objectButtonList = new GameObject[_types.Length];
+			_tabs._objectContainList = new GameObject[_types.Length];
+			for (int i = 0; i < _types.Length; ++i)
+			{
+				TabButton _tab = AddChild<TabButton>(_window, "Tab" + i, true);
+				_tab._uniqueIndex = i;
+				_tabs._objectButtonList[i] = _tab.gameObject;
+				PopularCharDuelContain _contain = AddChild<PopularCharDuelContain>(_window, _types[i].ToString(), false);
+				_contain._tabType = _types[i];
+				_tabs._objectContainList[i] = _contain.gameObject;
+			}
+			return _window;
+		}
+
 		static GameObject BuildDuelWindow(GameObject _root)
 		{
 			GameObject _window = Child(_root, "DuelModeWindow", false);
 			DuelModeWindow _duel = Add<DuelModeWindow>(_window);
 			_duel._objectDeckBatchManager = DeckBatch(_window);
+			_duel._objectPopularCharWindow = PopularCharWindow(_window);
 			Fill(_duel);
 			_duel._objectTransfom = new GameObject[0];
 			return _window;
@@ -70,6 +95,7 @@ namespace Host
 			GameObject _window = Child(_root, "NewStarDuelWindow", false);
 			NewStarDuelWindow _duel = Add<NewStarDuelWindow>(_window);
 			_duel._objectDeckBatchManager = DeckBatch(_window);
+			_duel._objectPopularCharWindow = PopularCharWindow(_window);
 			_duel._objectBanCharListWindow = Child(_window, "NewStarDuelBanCharWindow", false);
 			NewStarDuelBanCharWindow _ban = Add<NewStarDuelBanCharWindow>(_duel._objectBanCharListWindow);
 			_ban._transformCurrentCharIcons = new[] { Child(_ban.gameObject, "Current", true).transform };
@@ -96,15 +122,25 @@ namespace Host
 			return _window;
 		}
 
-		/// <summary>"PlayerInfoCardWindow": one tab (index 0) paired with the user info panel.</summary>
+		/// <summary>"PlayerInfoCardWindow": the user info tab (GPIUT_INFO) and the duel tab (GPIUT_DUEL) with their panels.</summary>
 		static void BuildPlayerInfoCardWindow(GameObject _root)
 		{
 			GameObject _window = Found(Child(_root, "PlayerInfoCardWindow", false));
 			PlayerInfoCardWindow _card = Add<PlayerInfoCardWindow>(_window);
-			TabButton _tab = AddChild<TabButton>(_window, "UserInfoTab", true);
-			_tab._uniqueIndex = 0;
-			_card._objectButtonList = new[] { _tab.gameObject };
-			_card._objectContainList = new[] { AddChild<PlayerUserInfoContain>(_window, "PlayerUserInfoContain", false).gameObject };
+			_card._objectButtonList = new GameObject[2];
+			_card._objectContainList = new[]
+			{
+				AddChild<PlayerUserInfoContain>(_window, "PlayerUserInfoContain", false).gameObject,
+				AddChild<PlayerUserInfoDuelContain>(_window, "PlayerUserInfoDuelContain", false).gameObject,
+			};
+			for (int i = 0; i < _card._objectButtonList.Length; ++i)
+			{
+				TabButton _tab = AddChild<TabButton>(_window, "Tab" + (GamePlayerInfoUITab)i, true);
+				_tab._uniqueIndex = i;
+				_card._objectButtonList[i] = _tab.gameObject;
+			}
+			GameObject _deck = _card._objectContainList[1].GetComponent<PlayerUserInfoDuelContain>()._objectPlayerDeck;
+			Fill(Add<GamePlayerInfoDeck>(_deck));
 		}
 
 		static partial void BuildBattlePvp(GameObject _gameManager)
