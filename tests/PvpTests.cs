@@ -32,6 +32,10 @@ public class PvpTests
 			Assert.Single(_session.Requests("arenaReward"));
 			Assert.Equal(4, ArenaManager.GetRealUsableCharCount());
 
+			_window._objectRankingButton.GetComponent<ArenaPhaseRankingButton>().OnClickRanking();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<TopRankingWindow>() != null);
+			Assert.Equal(2, ModeTopRankingManager.GetModeTopRankingDictionary((int)TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT, ModeTopRankingManager.SeasonListTopNumber(TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT)).Count);
+
 			GameObject.Find("MatchingButton").GetComponent<ArenaMatchingButton>().OnClickMatchingStart();
 			LobbyStart.RunUntil(BattleLoading);
 			Assert.Contains("\"arena_match_count\":\"1\"", _session.Requests("arenaMatch")[0]);
@@ -98,6 +102,12 @@ public class PvpTests
 			_rows[0].OnClickInfo();
 			LobbyStart.RunUntil(() => _session.Requests("selectOtherUserData").Count == 1);
 			LobbyStart.RunUntil(() => LobbyStart.Find<PlayerUserInfoContain>()._labelUserName.text == "rival");
+
+			LobbyStart.Find<PlayerInfoCardWindow>()._objectButtonList[(int)GamePlayerInfoUITab.GPIUT_DUEL].SendMessage("SelectTab");
+			LobbyStart.RunUntil(() => GamePlayerInfoManager.GetPlayerInfoCardByIndex(2).GetSimpleBattleDataList(GamePlayerInfoUITab.GPIUT_DUEL).Count == 2);
+
+			_window.OnClickPopularChar();
+			LobbyStart.RunUntil(() => _session.Requests("selectDuelCharRank").Count == 3);
 		}
 	}
 }
