@@ -32,6 +32,11 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/NewStarDuelGUI/NewStarDuelBanCharIcon").AddComponent<NewStarDuelBanCharIcon>());
 			Kit.Fill(Resource("Prefabs/TopRankingUI/TopRankingSeasonGridItem").AddComponent<TopRankingSeasonGridItem>());
 
+			// The battle scene's match effects and the arena's input delay pop-up.
+			Kit.Fill(Resource("Prefabs/Effect/DuelMatchEffect").AddComponent<BattleReadyExtendDuelMatchEffect>());
+			Kit.Fill(Resource("Prefabs/BattleReadyGUI/ArenaMatchEffect").AddComponent<BattleReadyExtendArenaMatchEffect>());
+			Kit.Fill(Resource("Prefabs/BattleReadyGUI/ArenaDelayPopup").AddComponent<BattleReadyExtendArenaDelayPopup>());
+
 			GameObject _row = Resource("Prefabs/TopRankingUI/TopRankingGridItem");
 			TopRankingGridItem _item = _row.AddComponent<TopRankingGridItem>();
 			TopRankingGridItemRank _rank = Part<TopRankingGridItemRank>(_row, "RankItem");

@@ -143,8 +143,35 @@ namespace Host
 			Fill(Add<GamePlayerInfoDeck>(_deck));
 		}
 
+		/// <summary>
+		/// The duel's and the new-star duel's battle intro (DuelModeBattleManager: match effect, then both
+		/// decks placed) and the arena's battle room (ArenaBattleManager), on the battle scene's "_GameManager".
+		/// </summary>
 		static partial void BuildBattlePvp(GameObject _gameManager)
 		{
+			GameObject _readyWindow = GameObject.Find("BattleReadyExtendWindow");
+			GameObject _widgetMain = GameObject.Find("GameWidgetMain");
+			Transform _highPanel = Child(_readyWindow, "HighPanel", true).transform;
+
+			DuelModeBattleManager _duel = Add<DuelModeBattleManager>(_gameManager);
+			_duel._objectGameManager = _gameManager;
+			_duel._objectBattleReadyWindow = _readyWindow;
+			_duel._objectWidgetMain = _widgetMain;
+			_duel._transformBattleReadyHighPanel = _highPanel;
+			Fill(_duel);
+
+			ArenaBattleManager _arena = Add<ArenaBattleManager>(_gameManager);
+			_arena._objectMsgBox = FindObjectManagerObject("MessageBox");
+			_arena._objectBattleReadyWindow = _readyWindow;
+			_arena._transformBattleReadyHighPanel = _highPanel;
+			_arena._objectGameWidgetArena = AddChild<GameWidgetArena>(_widgetMain.transform.parent.gameObject, "GameWidgetArena", true).gameObject;
+			Fill(_arena);
+		}
+
+		/// <summary>An object of the scene being built that FindObjectManager will find by that name.</summary>
+		static GameObject FindObjectManagerObject(string _name)
+		{
+			return s_findList.Find(_object => _object.name == _name);
 		}
 	}
 }
