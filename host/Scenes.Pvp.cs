@@ -149,8 +149,8 @@ namespace Host
 		/// </summary>
 		static partial void BuildBattlePvp(GameObject _gameManager)
 		{
-			GameObject _readyWindow = GameObject.Find("BattleReadyExtendWindow");
-			GameObject _widgetMain = GameObject.Find("GameWidgetMain");
+			GameObject _readyWindow = _gameManager.GetComponent<GameReadyManager>()._objectBattleReadyExtendWindow;
+			GameObject _widgetMain = _gameManager.GetComponent<GameManager>()._objectWidgetMain;
 			Transform _highPanel = Child(_readyWindow, "HighPanel", true).transform;
 
 			DuelModeBattleManager _duel = Add<DuelModeBattleManager>(_gameManager);
