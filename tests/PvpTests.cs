@@ -59,6 +59,7 @@ public class PvpTests
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_DUEL_PLAY, BattlePlayManager.GetBattleModeType());
 			Assert.Equal(2, DuelModeManager.GetEnemySimpleBattleData().Count);
 			Assert.Equal(_swords - DuelModeData.GetData()._duelSwordPoint, UserDataManager.UserData.GetDuelSword());
+			LobbyStart.RunUntil(() => _session.Requests("duelBattleClear").Count > 0, 120f);
 		}
 	}
 
