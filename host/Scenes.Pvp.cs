@@ -153,6 +153,15 @@ namespace Host
 			GameObject _widgetMain = _gameManager.GetComponent<GameManager>()._objectWidgetMain;
 			Transform _highPanel = Child(_readyWindow, "HighPanel", true).transform;
 
+			// The duel intro places both decks through the ready window's field control, which hands each
+			// placement to its team's grid.
+			BattleReadyExtendFieldControll _field = _readyWindow.GetComponent<BattleReadyExtendFieldControll>();
+			if (_field._objectBlueTeamGrid.GetComponent<BattleGridBatch>() == null)
+			{
+				_field._objectBlueTeamGrid = _gameManager.GetComponent<GameManager>()._objectGridBlue;
+				_field._objectRedTeamGrid = _gameManager.GetComponent<GameManager>()._objectGridRed;
+			}
+
 			DuelModeBattleManager _duel = Add<DuelModeBattleManager>(_gameManager);
 			_duel._objectGameManager = _gameManager;
 			_duel._objectBattleReadyWindow = _readyWindow;

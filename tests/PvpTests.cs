@@ -59,7 +59,12 @@ public class PvpTests
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_DUEL_PLAY, BattlePlayManager.GetBattleModeType());
 			Assert.Equal(2, DuelModeManager.GetEnemySimpleBattleData().Count);
 			Assert.Equal(_swords - DuelModeData.GetData()._duelSwordPoint, UserDataManager.UserData.GetDuelSword());
+
+			// Scene 7 plays the battle; the clear's rating change (won or lost) is applied.
 			LobbyStart.RunUntil(() => _session.Requests("duelBattleClear").Count > 0, 120f);
+			LobbyStart.RunUntil(() => DuelModeManager.GetDuelRating() != 1200);
+			Assert.Equal(15, System.Math.Abs(DuelModeManager.GetIncreaseRating()));
+			Assert.Equal(1200 + DuelModeManager.GetIncreaseRating(), DuelModeManager.GetDuelRating());
 		}
 	}
 
@@ -82,6 +87,9 @@ public class PvpTests
 			LobbyStart.RunUntil(BattleLoading);
 			Assert.Single(_session.Requests("newStarDuelBattleStart"));
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_NEW_STAR_DUEL_PLAY, BattlePlayManager.GetBattleModeType());
+			LobbyStart.RunUntil(() => _session.Requests("newStarDuelBattleClear").Count > 0, 120f);
+			LobbyStart.RunUntil(() => NewStarDuelManager.UserInfo.DuelRating != 1200);
+			Assert.Equal(1200 + NewStarDuelManager.GetIncreaseRating(), NewStarDuelManager.UserInfo.DuelRating);
 		}
 	}
 
