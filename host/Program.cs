@@ -10,6 +10,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
+using ArenaServer;
 using ChatServer;
 using GameServer;
 using UnityEngine;
@@ -22,6 +23,8 @@ namespace Host
 		public const int ServerPort = 5315;
 		/// <summary>The chat channel's port, as the stand-in's enterChannel reply names it.</summary>
 		public const int ChatPort = 5316;
+		/// <summary>The arena match server's port, as the stand-in's arenaMatch reply names it.</summary>
+		public const int ArenaPort = 5317;
 		public const string AppVersion = "1.0.0";
 
 		public static int Main(string[] _args)
@@ -66,10 +69,11 @@ namespace Host
 			Prefabs.Register();
 			BuildBundles(_resourcesFolder, Path.Combine(_replyFolder, "AssetBundles", AssetBundles.Utility.GetPlatformName()));
 
-			Session _session = new Session(new GameServerStandIn(ServerPort, _replyFolder), new ChatServerStandIn(ChatPort, Path.Combine(_replyFolder, "chatEnterMessages.txt")));
+			Session _session = new Session(new GameServerStandIn(ServerPort, _replyFolder), new ChatServerStandIn(ChatPort, Path.Combine(_replyFolder, "chatEnterMessages.txt")), new ArenaServerStandIn(ArenaPort, Path.Combine(_replyFolder, "arenaMatch.json")));
 			_session._server._overlayFolder = _replyOverlay == null ? null : Path.Combine(_replyFolder, _replyOverlay);
 			_session._server.Start();
 			_session._chatServer.Start();
+			_session._arenaServer.Start();
 			SceneManager.sceneLoaded += (_scene, _mode) => Console.WriteLine("[host] scene " + _scene.buildIndex + " " + _scene.name);
 			Scenes.Register();
 
@@ -86,12 +90,14 @@ namespace Host
 		{
 			public readonly GameServerStandIn _server;
 			public readonly ChatServerStandIn _chatServer;
+			public readonly ArenaServerStandIn _arenaServer;
 			public bool _lobbyReached;
 
-			public Session(GameServerStandIn _server, ChatServerStandIn _chatServer)
+			public Session(GameServerStandIn _server, ChatServerStandIn _chatServer, ArenaServerStandIn _arenaServer)
 			{
 				this._server = _server;
 				this._chatServer = _chatServer;
+				this._arenaServer = _arenaServer;
 			}
 
 			/// <summary>The bodies of the requests the server got for that endpoint, in order.</summary>
@@ -107,6 +113,7 @@ namespace Host
 			{
 				_server.Dispose();
 				_chatServer.Dispose();
+				_arenaServer.Dispose();
 			}
 		}
 

@@ -173,7 +173,12 @@ namespace Host
 			_arena._objectMsgBox = FindObjectManagerObject("MessageBox");
 			_arena._objectBattleReadyWindow = _readyWindow;
 			_arena._transformBattleReadyHighPanel = _highPanel;
-			_arena._objectGameWidgetArena = AddChild<GameWidgetArena>(_widgetMain.transform.parent.gameObject, "GameWidgetArena", true).gameObject;
+			GameWidgetArena _widgetArena = AddChild<GameWidgetArena>(_widgetMain.transform.parent.gameObject, "GameWidgetArena", true);
+			_widgetArena._objectBattleReadyExtendWindow = _readyWindow;
+			ArenaBattleGuideContain _guide = AddChild<ArenaBattleGuideContain>(_widgetArena.gameObject, "BattleGuideContain", true);
+			_guide._objectBattleReadyExtendWindow = _readyWindow;
+			_widgetArena._objectBattleGuideContain = Fill(_guide).gameObject;
+			_arena._objectGameWidgetArena = Fill(_widgetArena).gameObject;
 			Fill(_arena);
 		}
 

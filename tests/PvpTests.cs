@@ -41,6 +41,22 @@ public class PvpTests
 			Assert.Contains("\"arena_match_count\":\"1\"", _session.Requests("arenaMatch")[0]);
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_ARENA, BattlePlayManager.GetBattleModeType());
 			Assert.Equal(4, ArenaManager.GetEnemyUsableCharList().Count);
+
+			// Scene 7: the room server's stand-in takes the draft through its steps (the idle red side passes
+			// its own); the player ends each of its turns, the battle starts and plays to its clear.
+			LobbyStart.RunUntil(() =>
+			{
+				if (ArenaBattleManager.instance != null && ArenaBattleManager.instance.IsMyTurn())
+				{
+					Object.FindObjectOfType<ArenaBattleGuideContain>().OnClickTurnEnd();
+				}
+				return _session.Requests("arenaBattleStart").Count > 0;
+			}, 60f);
+			Assert.Equal(new[] { "3", "5", "7" }, _session.Requests("arenaMatchDeckSetting").ConvertAll(_body => System.Text.RegularExpressions.Regex.Match(_body, "\"room_state\":\"(\\d)\"").Groups[1].Value));
+			Assert.Equal(3, _session.Requests("arenaMatchEnemyDeckData").Count);
+			LobbyStart.RunUntil(() => _session.Requests("arenaBattleClear").Count > 0, 120f);
+			LobbyStart.RunUntil(() => ArenaManager.GetArenaRating() == 1030);
+			Assert.Equal(30, ArenaManager.GetIncreaseRating());
 		}
 	}
 
