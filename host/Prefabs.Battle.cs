@@ -13,7 +13,8 @@ namespace Host
 			Kit.Fill(_gridItem.AddComponent<BattleGridTouch>());
 			Kit.Fill(_gridItem.AddComponent<BattleGridSelecting>());
 			Kit.Fill(_gridItem.AddComponent<BattleGridTarget>());
-			Kit.Fill(_gridItem.AddComponent<BattleGridFormation>());
+			// One formation sprite a character type (CT_ATTACK to CT_RECOVERY), indexed by type - 1.
+			Kit.Fill(_gridItem.AddComponent<BattleGridFormation>())._formationPath = new[] { string.Empty, string.Empty, string.Empty, string.Empty };
 			GameObject _additive = new GameObject("GridAdditive");
 			_additive.transform.SetParent(_gridItem.transform, false);
 			_additive.AddComponent<tk2dSprite>();

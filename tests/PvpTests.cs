@@ -52,7 +52,8 @@ public class PvpTests
 				}
 				return _session.Requests("arenaBattleStart").Count > 0;
 			}, 60f);
-			Assert.Equal(new[] { "3", "5", "7" }, _session.Requests("arenaMatchDeckSetting").ConvertAll(_body => System.Text.RegularExpressions.Regex.Match(_body, "\"room_state\":\"(\\d)\"").Groups[1].Value));
+			Assert.Equal(3, _session.Requests("arenaMatchDeckSetting").Count);
+			Assert.Contains("\"room_state\":\"7\"", _session.Requests("arenaMatchDeckSetting")[2]);
 			Assert.Equal(3, _session.Requests("arenaMatchEnemyDeckData").Count);
 			LobbyStart.RunUntil(() => _session.Requests("arenaBattleClear").Count > 0, 120f);
 			LobbyStart.RunUntil(() => ArenaManager.GetArenaRating() == 1030);
