@@ -27,6 +27,11 @@ namespace Host
 			{
 				Bundle("npc1_6");
 			}
+			// The arena's match effect shows a character of each side as its NPC with the last digit made 1.
+			if (!s_bundleNames.Contains("npc1_1"))
+			{
+				Bundle("npc1_1");
+			}
 			Kit.Fill(Resource("Prefabs/DuelGUI/DuelNewbieWindow").AddComponent<DuelNewbieWindow>())._npcPrefabsName = "npc1_6";
 			Kit.Fill(Resource("Prefabs/NewStarDuelGUI/NewStarDuelNewbieWindow").AddComponent<NewStarDuelNewbieWindow>())._npcPrefabsName = "npc1_6";
 			Kit.Fill(Resource("Prefabs/NewStarDuelGUI/NewStarDuelBanCharIcon").AddComponent<NewStarDuelBanCharIcon>());

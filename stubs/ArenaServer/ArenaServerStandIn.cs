@@ -7,7 +7,8 @@
 // and 5, blue in 2, 4 and 6, and a player ends its step by pinging the next state; after step 6 comes
 // the battle (state 8). The teams are those of the game server's match reply (its "owner_team" for the
 // player, the other team for its "enemy_index"); a side no client holds passes its step at the ping after
-// the room announced it. An emoticon ("t" 9) goes to the client whose user index is its "u". No game rules.
+// the room announced it. An observer's ping ("t" 1) gets the room's state as "t" 10, with the placements
+// of the side on turn. An emoticon ("t" 9) goes to the client whose user index is its "u". No game rules.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,7 +26,6 @@ namespace ArenaServer
 		const int STATE_INIT = 0;
 		const int STATE_STEP1 = 2;
 		const int STATE_STEP6 = 7;
-		const int STATE_START = 8;
 		const int TEAM_BLUE = 1;
 		const int TEAM_RED = 2;
 
@@ -113,18 +113,24 @@ namespace ArenaServer
 					}
 					return;
 				}
+				if (_type == "1")
+				{
+					Send(StateReply("10", _roomIndex, _room, StepTeam(_room._state)), _from);
+					return;
+				}
 				if (_type != "0")
 				{
 					return;
 				}
 				Seat _sender = new Seat { _endPoint = _from, _userIndex = Field(_packet, "u"), _content = Field(_packet, "c") };
-				_room._seats[TeamOf(_sender._userIndex)] = _sender;
+				int _senderTeam = TeamOf(_sender._userIndex);
+				_room._seats[_senderTeam] = _sender;
 				int _senderState = int.Parse(Field(_packet, "s"));
 				if (_room._state == STATE_INIT)
 				{
 					SetState(_room, STATE_STEP1);
 				}
-				else if (_senderState > _room._state && _senderState <= STATE_START)
+				else if (_senderState == _room._state + 1 && _room._state <= STATE_STEP6 && StepTeam(_room._state) == _senderTeam)
 				{
 					SetState(_room, _senderState);
 				}
@@ -135,15 +141,24 @@ namespace ArenaServer
 				_room._announcedState = _room._state;
 				foreach (KeyValuePair<int, Seat> _seat in _room._seats)
 				{
-					JsonObject _reply = new JsonObject { ["t"] = "1", ["r"] = _roomIndex, ["s"] = _room._state.ToString() };
-					Seat _other;
-					if (_room._state <= STATE_STEP6 && _room._seats.TryGetValue(TEAM_BLUE + TEAM_RED - _seat.Key, out _other) && _other._content.Length > 0)
-					{
-						_reply["c"] = (int)(DateTime.Now - _room._stateStart).TotalSeconds + "*" + _other._content;
-					}
-					Send(_reply, _seat.Value._endPoint);
+					Send(StateReply("1", _roomIndex, _room, TEAM_BLUE + TEAM_RED - _seat.Key), _seat.Value._endPoint);
 				}
 			}
+		}
+
+		/// <summary>
+		/// The room's state and, in the draft, the placements of that team's client behind the seconds the
+		/// step has run.
+		/// </summary>
+		private static JsonObject StateReply(string _type, string _roomIndex, Room _room, int _team)
+		{
+			JsonObject _reply = new JsonObject { ["t"] = _type, ["r"] = _roomIndex, ["s"] = _room._state.ToString() };
+			Seat _seat;
+			if (_room._state >= STATE_STEP1 && _room._state <= STATE_STEP6 && _room._seats.TryGetValue(_team, out _seat) && _seat._content.Length > 0)
+			{
+				_reply["c"] = (int)(DateTime.Now - _room._stateStart).TotalSeconds + "*" + _seat._content;
+			}
+			return _reply;
 		}
 
 		private void SetState(Room _room, int _state)
