@@ -84,6 +84,12 @@ public class NewbieIDRequest : WebRequestBasic
                 // 2. char inventory
                 WebServerModule.instance.Request(new CharInvenRequest(null));
 
+                // equipment, soul item inventories and the dictionaries
+                WebServerModule.instance.Request(new EquipInvenRequest(null));
+                WebServerModule.instance.Request(new SoulItemInvenRequest(null));
+                WebServerModule.instance.Request(new CharDictionaryRequest(null));
+                WebServerModule.instance.Request(new SoulItemDictionaryRequest(null));
+
                 // 3. channel info
                 WebServerModule.instance.Request(new EnterChannelRequest(0, null));
 
