@@ -1,0 +1,143 @@
+// The lobby's character, soul item and equipment windows: the character inventory (UIMoveController
+// slot 0) with its card window (slot 28), growth window and grow effect; the soul item window (slot
+// 42) with its slot and character select windows, grow window and shop; the equipment window (slot
+// 33) with its grow, enchant and smelting windows; the dictionary (slot 8); and the pop-ups that the
+// scripts find by name.
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		static partial void BuildLobbyCharacters()
+		{
+			GameObject _messageBox = s_findList.Find(_o => _o.name == "MessageBox");
+			GameObject _changeStatBox = Found(MessageBoxObject<EquipmentChangeStatMessgaeBox>(s_modals, "EquipmentChangeStatMessageBox"));
+			EquipmentChangeStatMessgaeBox _changeStat = _changeStatBox.GetComponent<EquipmentChangeStatMessgaeBox>();
+			_changeStat._labelList = Rows<EqupmentChangeStateLabel>(_changeStatBox, 8);
+			_changeStat._objectButtons = Rows<EqupmentChangeButton>(_changeStatBox, 2);
+			_changeStat._spriteBackground = new[] { AddChild<UISprite>(_changeStatBox, "Background", true) };
+			_changeStat._windowHeight = new int[1];
+			GameObject _awakenBox = Found(MessageBoxObject<CharNotAwakenMessage>(s_modals, "AwakenMessageBox"));
+
+			// Characters: inventory, card, growth (contains indexed by GrowthWindowType) and its effect.
+			CharInventoryWindow _charInventory = AddChild<CharInventoryWindow>(s_modals, "CharInventoryWindow - Modal", false);
+			Found(Slot(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY, _charInventory.gameObject));
+			_charInventory._objectCharInvenController = AddChild<CharInventoryController>(_charInventory.gameObject, "CharInvenController", true).gameObject;
+			_charInventory._objectMessageBox = _messageBox;
+
+			CharCardModalWindow _card = AddChild<CharCardModalWindow>(s_modals, "CharCardWindow", false);
+			Found(Slot(UIMoveTargetWindowsType.UTWT_CHAR_CARD_WINDOW, _card.gameObject));
+			_card._objectMsgBox = _messageBox;
+			_card.AwakenMessageBox = _awakenBox.GetComponent<CharNotAwakenMessage>();
+			_charInventory._objectCharCardWindow = _card.gameObject;
+
+			GrowthWindow _grow = AddChild<GrowthWindow>(s_modals, "CharGrowWindow - Modal", false);
+			_grow._objectContainList = new System.Collections.Generic.List<GameObject>(new GameObject[(int)GrowthWindowType.NONE_MAX]);
+			_charInventory._objectGrowthWindow = _grow.gameObject;
+			_card._objectGrowWindow = _grow.gameObject;
+
+			GrowEffectWindow _growEffect = AddChild<GrowEffectWindow>(s_modals, "CharGrowEffectWindow", false);
+			_growEffect._objectGrowWindow = _grow.gameObject;
+			_growEffect._effectPrefabsName = new[] { "GrowEffectLevelup", "GrowEffectSkillup", "GrowEffectUpgrade", "GrowEffectWakeup", string.Empty, "GrowEffectSkillup", "GrowEffectSkillTransmission" };
+
+			CharGrowInventory _growInventory = Grid<CharGrowInventory>(_grow.gameObject, "CharGrowInventory", false);
+
+			LevelUpContain _levelUp = AddChild<LevelUpContain>(_grow.gameObject, "LevelUpContain", false);
+			_grow._objectContainList[(int)GrowthWindowType.GWT_LEVEL_UP] = _levelUp.gameObject;
+			_levelUp._objectInventory = _growInventory.gameObject;
+			_levelUp._objectMainModalWindow = _grow.gameObject;
+			_levelUp._objectCharGrowEffectWindow = _growEffect.gameObject;
+			CharLevelupTargetItemList _levelUpTargets = Grid<CharLevelupTargetItemList>(_levelUp.gameObject, "TargetItemList", true);
+			_levelUpTargets._objectLevelupContain = _levelUp.gameObject;
+			_levelUpTargets._objectMainWindow = _grow.gameObject;
+			_levelUpTargets._objectGrowInventory = _growInventory.gameObject;
+			_levelUpTargets._objectGrowEffectWindow = _growEffect.gameObject;
+			_levelUp._objectTargetItemList = _levelUpTargets.gameObject;
+
+			CharEvolutionContain _evolution = AddChild<CharEvolutionContain>(_grow.gameObject, "EvolutionContain", false);
+			_evolution._containType = GrowthWindowType.GWT_EVOLUTION;
+			_grow._objectContainList[(int)GrowthWindowType.GWT_EVOLUTION] = _evolution.gameObject;
+			_evolution._objectInventory = _growInventory.gameObject;
+			_evolution._objectMainModalWindow = _grow.gameObject;
+			_evolution._objectGrowEffectWindow = _growEffect.gameObject;
+			_evolution._objectMsgBox = _messageBox;
+			_evolution._charCardWindow = _card.gameObject;
+
+			// Soul items.
+			SoulItemWindow _soulItemWindow = AddChild<SoulItemWindow>(s_modals, "SoulItemWindow", false);
+			Found(Slot(UIMoveTargetWindowsType.UTWT_SOUL_ITEM_INVENTORY, _soulItemWindow.gameObject));
+			_card._objectSoulItemWindow = _soulItemWindow.gameObject;
+			Found(AddChild<SoulItemSlotSelectWindow>(s_modals, "SoulItemSlotSelectWindow", false).gameObject);
+			Found(AddChild<SoulItemCharSelectWindow>(s_modals, "SoulItemCharSelectWindow", false).gameObject);
+			GrowthWindow _soulItemGrow = AddChild<GrowthWindow>(s_modals, "SoulItemGrowWindow - Modal", false);
+			Found(_soulItemGrow.gameObject);
+			_soulItemGrow._objectContainList = new System.Collections.Generic.List<GameObject>();
+			ViewerCardWindow _viewerCard = AddChild<ViewerCardWindow>(s_modals, "ViewerCardWindow", false);
+			Found(_viewerCard.gameObject);
+			_card._objectViewerCardWindow = _viewerCard.gameObject;
+			AddChild<SoulItemShopWindow>(s_modals, "SoulItemShopWindow", false);
+
+			// Equipment.
+			EquipmentWindow _equipmentWindow = AddChild<EquipmentWindow>(s_modals, "EquipmentWindow", false);
+			Found(Slot(UIMoveTargetWindowsType.UTWT_RUNE_INVENTORY, _equipmentWindow.gameObject));
+			_equipmentWindow._objectMessageBox = _messageBox;
+			EquipmentInventory _equipInventory = Grid<EquipmentInventory>(_equipmentWindow.gameObject, "EquipInvenGrid", false);
+			_equipInventory._ownerWindow = _equipmentWindow.gameObject;
+			_equipmentWindow._objectInvenGrid = _equipInventory.gameObject;
+			_card._objectEquipmentWindow = _equipmentWindow.gameObject;
+			_charInventory._objectEquipmentWindow = _equipmentWindow.gameObject;
+
+			GrowthWindow _equipGrow = AddChild<GrowthWindow>(s_modals, "EquipmentGrowWindow - Modal", false);
+			Found(_equipGrow.gameObject);
+			_equipGrow._objectContainList = new System.Collections.Generic.List<GameObject>();
+			_card._objectEquipUpgradeWindow = AddChild<EquipUpgradeContain>(s_modals, "EquipUpgradeWindow", false).gameObject;
+			_card._objectEquipSmeltingWindow = AddChild<EquipmentSmeltingWindow>(s_modals, "EquipmentSmeltingWindow", false).gameObject;
+			AddChild<EquipEnchantWindow>(s_modals, "EquipEnchantWindow", false);
+
+			// The dictionary: its tabs and the character reward window.
+			TabWindow _dictionary = AddChild<TabWindow>(s_modals, "DictionaryWindow", false);
+			Slot(UIMoveTargetWindowsType.UTWT_DICTIONARY, _dictionary.gameObject);
+			AddChild<DictionaryCharRewardWindow>(_dictionary.gameObject, "DictionaryCharRewardWindow", false);
+		}
+
+		/// <summary>
+		/// A pooled grid (the script with its UIWrapContent): its fields' plain objects stand beside it,
+		/// so that the grid's children are only the rows it makes.
+		/// </summary>
+		static T Grid<T>(GameObject _parent, string _name, bool _active) where T : Component
+		{
+			GameObject _grid = Child(_parent, _name, _active);
+			Add<UIWrapContent>(_grid);
+			T _script = Fill(Add<T>(_grid));
+			while (_grid.transform.childCount > 0)
+			{
+				_grid.transform.GetChild(0).SetParent(_parent.transform, false);
+			}
+			return _script;
+		}
+
+		/// <summary>A script's serialized rows (plain classes of widgets): each widget an active child, each object an inactive one.</summary>
+		static T[] Rows<T>(GameObject _parent, int _count) where T : new()
+		{
+			T[] _rows = new T[_count];
+			for (int i = 0; i < _count; ++i)
+			{
+				_rows[i] = new T();
+				foreach (System.Reflection.FieldInfo _field in typeof(T).GetFields())
+				{
+					if (_field.FieldType == typeof(GameObject))
+					{
+						_field.SetValue(_rows[i], Child(_parent, _field.Name + i, false));
+					}
+					else if (typeof(Component).IsAssignableFrom(_field.FieldType))
+					{
+						_field.SetValue(_rows[i], Child(_parent, _field.Name + i, true).AddComponent(_field.FieldType));
+					}
+				}
+			}
+			return _rows;
+		}
+	}
+}

@@ -1,0 +1,55 @@
+using System.Linq;
+using Host;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The character, soul item and equipment jobs from the lobby the host reaches: each opens its
+/// window through the lobby's shortcut controller, taps through, and checks what the server got
+/// and what the code applied.
+/// </summary>
+public class CharacterTests
+{
+	static void Open(UIMoveTargetWindowsType _type)
+	{
+		LobbyStart.Find<UIMoveController>().SendMessage("SelectTarget", new UIMoveControllerBasic((int)_type));
+	}
+
+	static GameObject Window(string _name)
+	{
+		return FindObjectManager.instance.GetObject(_name);
+	}
+
+	/// <summary>The yes of the lobby's yes/no box: the box answers its target with OnMsgOk.</summary>
+	static void Yes()
+	{
+		GameObject _box = Window("MessageBox");
+		LobbyStart.RunUntil(() => _box.activeInHierarchy);
+		_box.GetComponent<MessageBox>().OnOk();
+	}
+
+	[Fact]
+	public void EquipmentDisassemblyReachesServerAndRemovesTheRune()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Assert.Equal(3, EquipInvenManager.GetCount());
+			int _resources = ItemInvenManager.GetItemInvenByCode(1).GetCount();
+			Open(UIMoveTargetWindowsType.UTWT_RUNE_INVENTORY);
+			GameObject _window = Window("EquipmentWindow");
+			LobbyStart.RunUntil(() => _window.activeInHierarchy);
+			EquipmentWindow _equipment = _window.GetComponent<EquipmentWindow>();
+			_window.SendMessage("SelectWindow");
+			LobbyStart.RunUntil(() => _equipment._objectInvenGrid.activeSelf);
+			_equipment.OnClickDisassembleModeOpen();
+			_window.SendMessage("SelectEquipInvenItem", 1u);
+			_equipment.OnClickSellOrDisassemble();
+			Yes();
+			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(1) == null);
+
+			Assert.Contains("\"inven_index\":\"1\"", _session.Requests("disassembleEquip").Single());
+			Assert.Equal(2, EquipInvenManager.GetCount());
+			Assert.Equal(_resources + 5, ItemInvenManager.GetItemInvenByCode(1).GetCount());
+		}
+	}
+}
