@@ -8,7 +8,12 @@ namespace Host
 	{
 		static partial void RegisterCharacters()
 		{
-			Kit.Fill(Resource("Prefabs/ViewerGUI/CharacterDetailViewer").AddComponent<CharDetailViewer>());
+			// Type names by character type (1-4) and name colours by star (1-7), each read as value - 1.
+			CharDetailViewer _detail = Kit.Fill(Resource("Prefabs/ViewerGUI/CharacterDetailViewer").AddComponent<CharDetailViewer>());
+			_detail._stringTypeName = new string[4];
+			_detail._colorNormalCharName = new Color[7];
+			_detail._colorAwakeCharName = new Color[7];
+			_detail._colorAwakenCompletCharName = new Color[7];
 			Kit.Fill(Resource("Prefabs/ViewerGUI/CharacterViewer").AddComponent<CharacterViewer>());
 
 			GameObject _soulItemViewer = Resource("Prefabs/ViewerGUI/SoulItemViewer");
@@ -23,7 +28,10 @@ namespace Host
 			_viewer._objectEquipmentSmallMenu.SetActive(false);
 
 			Resource("Prefabs/Effect/EquipFocus_eff");
-			Kit.Fill(Resource("Prefabs/CharUpgrade/CharLevelupTargetGridItem").AddComponent<CharLevelupTargetGridItem>());
+			GameObject _levelupTarget = Resource("Prefabs/CharUpgrade/CharLevelupTargetGridItem");
+			Kit.Fill(_levelupTarget.AddComponent<CharLevelupTargetGridItem>())._objectStuffIconArray = Icons(_levelupTarget, 10);
+			Resource("Prefabs/Icon/CharIcon");
+			Kit.Fill(Resource("Prefabs/Effect/GrowEffectLevelup").AddComponent<GrowEffectLevelup>());
 			Kit.Fill(Resource("Prefabs/CharEquipmentWindow/EquipGrowthupTargetGridItem").AddComponent<EquipGrowthupTargetGridItem>());
 			Kit.Fill(Resource("Prefabs/SoulItemWindow/SoulItemLevelupTargetGridItem").AddComponent<SoulItemLevelupTargetGridItem>());
 
@@ -34,6 +42,18 @@ namespace Host
 			{
 				Kit.Fill(Resource(_row).AddComponent<GridItemListOut>());
 			}
+		}
+
+		/// <summary>A row of _count blank icon slots under _prefab.</summary>
+		static GameObject[] Icons(GameObject _prefab, int _count)
+		{
+			GameObject[] _icons = new GameObject[_count];
+			for (int i = 0; i < _count; ++i)
+			{
+				_icons[i] = new GameObject("Icon" + i);
+				_icons[i].transform.SetParent(_prefab.transform, false);
+			}
+			return _icons;
 		}
 	}
 }

@@ -52,4 +52,31 @@ public class CharacterTests
 			Assert.Equal(_resources + 5, ItemInvenManager.GetItemInvenByCode(1).GetCount());
 		}
 	}
+
+	[Fact]
+	public void CharacterLevelUpTakesTheMaterialAndTheGold()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
+			GameObject _inventory = Window("CharInventoryWindow - Modal");
+			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
+			_inventory.SendMessage("OnClickIconType", new ViewerCardInfo((int)ElementType.ET_CHAR, 0, 0, 2u));
+			CharCardModalWindow _card = Window("CharCardWindow").GetComponent<CharCardModalWindow>();
+			Assert.True(_card.gameObject.activeInHierarchy);
+			_card.OnLevelUpClick();
+			LevelUpContain _levelUp = LobbyStart.Find<LevelUpContain>();
+			_levelUp.SendMessage("OnSelectStuff", 4u);
+			int _gold = UserDataManager.UserData.GetGold();
+			_levelUp.OnClickLevelup();
+			Yes();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(4) == null);
+
+			string _request = _session.Requests("charLevelUp").Single();
+			Assert.Contains("\"inven_index\":\"2\"", _request);
+			Assert.Contains("{\"inven_index\":\"4\"}", _request);
+			Assert.True(CharInvenManager.GetCharInvenByIndex(2).GetExpert() > 0);
+			Assert.True(UserDataManager.UserData.GetGold() < _gold);
+		}
+	}
 }
