@@ -18,19 +18,26 @@ namespace Host
 
 			GameObject _soulItemViewer = Resource("Prefabs/ViewerGUI/SoulItemViewer");
 			SoulItemViewer _soulViewer = Kit.Fill(_soulItemViewer.AddComponent<SoulItemViewer>());
-			_soulViewer._objectSoulItemSmallMenu = Part<SoulItemViewerSmallMenu>(_soulItemViewer, "SoulItemSmallMenu").gameObject;
+			SoulItemViewerSmallMenu _soulMenu = Part<SoulItemViewerSmallMenu>(_soulItemViewer, "SoulItemSmallMenu");
+			// The menus find their message box in the scene when it is unset.
+			_soulMenu._objectChangeStatMessageBox = null;
+			_soulViewer._objectSoulItemSmallMenu = _soulMenu.gameObject;
 			_soulViewer._objectSoulItemSmallMenu.SetActive(false);
 
 			GameObject _equipViewer = Resource("Prefabs/ViewerGUI/EquipmentViewer");
 			EquipmentViewer _viewer = Kit.Fill(_equipViewer.AddComponent<EquipmentViewer>());
 			_viewer._stringWindowLine = new[] { string.Empty };
-			_viewer._objectEquipmentSmallMenu = Part<CharEquipmentSmallMenu>(_equipViewer, "EquipmentSmallMenu").gameObject;
+			CharEquipmentSmallMenu _equipMenu = Part<CharEquipmentSmallMenu>(_equipViewer, "EquipmentSmallMenu");
+			_equipMenu._objectEquipmentChangeStatMessageBox = null;
+			_viewer._objectEquipmentSmallMenu = _equipMenu.gameObject;
 			_viewer._objectEquipmentSmallMenu.SetActive(false);
 
 			Resource("Prefabs/Effect/EquipFocus_eff");
 			GameObject _levelupTarget = Resource("Prefabs/CharUpgrade/CharLevelupTargetGridItem");
 			Kit.Fill(_levelupTarget.AddComponent<CharLevelupTargetGridItem>())._objectStuffIconArray = Icons(_levelupTarget, 10);
 			Resource("Prefabs/Icon/CharIcon");
+			Resource("Prefabs/Icon/SoulItemIcon");
+			Resource("Prefabs/Icon/EquipIcon");
 			Kit.Fill(Resource("Prefabs/Effect/GrowEffectLevelup").AddComponent<GrowEffectLevelup>());
 			Kit.Fill(Resource("Prefabs/CharEquipmentWindow/EquipGrowthupTargetGridItem").AddComponent<EquipGrowthupTargetGridItem>());
 			Kit.Fill(Resource("Prefabs/SoulItemWindow/SoulItemLevelupTargetGridItem").AddComponent<SoulItemLevelupTargetGridItem>());

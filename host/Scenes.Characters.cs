@@ -92,8 +92,8 @@ namespace Host
 			GrowthWindow _equipGrow = AddChild<GrowthWindow>(s_modals, "EquipmentGrowWindow - Modal", false);
 			Found(_equipGrow.gameObject);
 			_equipGrow._objectContainList = new System.Collections.Generic.List<GameObject>();
-			_card._objectEquipUpgradeWindow = AddChild<EquipUpgradeContain>(s_modals, "EquipUpgradeWindow", false).gameObject;
-			_card._objectEquipSmeltingWindow = AddChild<EquipmentSmeltingWindow>(s_modals, "EquipmentSmeltingWindow", false).gameObject;
+			_card._objectEquipUpgradeWindow = Found(AddChild<EquipUpgradeContain>(s_modals, "EquipmentUpgradeWindow", false).gameObject);
+			_card._objectEquipSmeltingWindow = Found(AddChild<EquipmentSmeltingWindow>(s_modals, "EquipmentSmeltingWindow", false).gameObject);
 			AddChild<EquipEnchantWindow>(s_modals, "EquipEnchantWindow", false);
 
 			// The dictionary: its tabs and the character reward window.

@@ -79,4 +79,28 @@ public class CharacterTests
 			Assert.True(UserDataManager.UserData.GetGold() < _gold);
 		}
 	}
+
+	[Fact]
+	public void SoulItemMountPutsItInTheCharactersSlot()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Open(UIMoveTargetWindowsType.UTWT_SOUL_ITEM_INVENTORY);
+			GameObject _window = Window("SoulItemWindow");
+			LobbyStart.RunUntil(() => _window.activeInHierarchy && _window.GetComponent<SoulItemWindow>()._objectInvenGrid.activeSelf);
+			_window.SendMessage("SelectSoulItemInvenItem", 1u);
+			SoulItemViewerSmallMenu _menu = LobbyStart.Find<SoulItemViewerSmallMenu>();
+			_menu.OnClickEquipped();
+			GameObject _charSelect = Window("SoulItemCharSelectWindow");
+			Assert.True(_charSelect.activeInHierarchy);
+			SoulItemCharSelectGridData _pick = new SoulItemCharSelectGridData(CharInvenManager.GetCharInvenByIndex(1), SoulItemInvenManager.GetSoulItemInvenByIndex(1));
+			_pick._selectSlost = 1;
+			_charSelect.SendMessage("TargetSelectData", _pick);
+			Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>().OnOk();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(1).GetSoulItem1().GetFullCode() != 0);
+
+			Assert.Contains("\"slot_type\":\"1\"", _session.Requests("charSoulItemMount").Single());
+			Assert.Equal(1010101, CharInvenManager.GetCharInvenByIndex(1).GetSoulItem1().GetFullCode());
+		}
+	}
 }
