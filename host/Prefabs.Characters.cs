@@ -33,6 +33,8 @@ namespace Host
 			_viewer._objectEquipmentSmallMenu.SetActive(false);
 
 			Resource("Prefabs/Effect/EquipFocus_eff");
+			// The soul item shop's salesman (its table names none).
+			Bundle("npc_none");
 			GameObject _levelupTarget = Resource("Prefabs/CharUpgrade/CharLevelupTargetGridItem");
 			Kit.Fill(_levelupTarget.AddComponent<CharLevelupTargetGridItem>())._objectStuffIconArray = Icons(_levelupTarget, 10);
 			Resource("Prefabs/Icon/CharIcon");

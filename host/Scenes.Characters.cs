@@ -77,7 +77,14 @@ namespace Host
 			ViewerCardWindow _viewerCard = AddChild<ViewerCardWindow>(s_modals, "ViewerCardWindow", false);
 			Found(_viewerCard.gameObject);
 			_card._objectViewerCardWindow = _viewerCard.gameObject;
-			AddChild<SoulItemShopWindow>(s_modals, "SoulItemShopWindow", false);
+			SoulItemShopWindow _soulItemShop = AddChild<SoulItemShopWindow>(s_modals, "SoulItemShopWindow", false);
+			_soulItemShop._objectMainInfo = s_uiMoveController.transform.parent.GetComponent<LobbyCreator>()._objectMainInfo;
+			_soulItemShop._objectTabButtonList = AddChild<SoulItemShopTabButtonList>(_soulItemShop.gameObject, "TabButtonList", false).gameObject;
+			SoulItemShopGoodsList _goodsList = AddChild<SoulItemShopGoodsList>(_soulItemShop.gameObject, "GoodsList", false);
+			_goodsList._objectOwner = _soulItemShop.gameObject;
+			_soulItemShop._objectGoodsList = _goodsList.gameObject;
+			_soulItemShop._objectSoulItemBuyEffect = AddChild<SoulItemBuyEffect>(_soulItemShop.gameObject, "SoulItemBuyEffect", false).gameObject;
+			LobbyTabLink(s_modals.transform.parent.gameObject, "SoulItemShopButton", _soulItemShop.gameObject);
 
 			// Equipment.
 			EquipmentWindow _equipmentWindow = AddChild<EquipmentWindow>(s_modals, "EquipmentWindow", false);

@@ -103,4 +103,26 @@ public class CharacterTests
 			Assert.Equal(1010101, CharInvenManager.GetCharInvenByIndex(1).GetSoulItem1().GetFullCode());
 		}
 	}
+
+	[Fact]
+	public void SoulItemShopBuyTakesTheGoldAndGivesTheGoods()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbyButtonTabLink _link = UnityEngine.Object.FindObjectsOfType<LobbyButtonTabLink>().Single(_l => _l.name == "SoulItemShopButton");
+			_link.SendMessage("OnClick");
+			GameObject _shop = _link._objectTabWindow;
+			LobbyStart.RunUntil(() => _shop.activeInHierarchy);
+			int _gold = UserDataManager.UserData.GetGold();
+			int _count = ItemInvenManager.GetItemInvenByCode(2).GetCount();
+			_shop.SendMessage("OnGoodsBuy", ShopGoodsData.GetSoulItemShopGoodsByIndex(401));
+			GameObject _box = Window("MessageBox");
+			LobbyStart.RunUntil(() => _box.activeInHierarchy);
+			_box.GetComponent<MessageBox>().OnOk();
+			LobbyStart.RunUntil(() => _session.Requests("soulItemShopBuy").Count == 1 && ItemInvenManager.GetItemInvenByCode(2).GetCount() > _count);
+
+			Assert.Contains("\"goods_index\":\"401\"", _session.Requests("soulItemShopBuy")[0]);
+			Assert.Equal(_gold - 500, UserDataManager.UserData.GetGold());
+		}
+	}
 }
