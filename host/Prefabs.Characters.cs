@@ -41,7 +41,14 @@ namespace Host
 			Resource("Prefabs/Icon/SoulItemIcon");
 			Resource("Prefabs/Icon/EquipIcon");
 			Kit.Fill(Resource("Prefabs/Effect/GrowEffectLevelup").AddComponent<GrowEffectLevelup>());
-			Kit.Fill(Resource("Prefabs/CharEquipmentWindow/EquipGrowthupTargetGridItem").AddComponent<EquipGrowthupTargetGridItem>());
+			// Grade up's target row: the current and the next grade (icons 0, 1) and ten material slots.
+			GameObject _growthupTarget = Resource("Prefabs/CharEquipmentWindow/EquipGrowthupTargetGridItem");
+			EquipGrowthupTargetGridItem _growthupItem = Kit.Fill(_growthupTarget.AddComponent<EquipGrowthupTargetGridItem>());
+			_growthupItem._objectGradeIcon = Icons(_growthupTarget, 2);
+			_growthupItem._transformTargetEquipIcon = new[] { Icons(_growthupTarget, 1)[0].transform, Icons(_growthupTarget, 1)[0].transform };
+			_growthupItem._objectStuffIconArray = Icons(_growthupTarget, 10);
+			// Rune backgrounds by grade (1-7, read as grade - 1).
+			Kit.Fill(Resource("Prefabs/Effect/EquipmentGrowEffectGrowthup").AddComponent<EquipmentGrowEffectGrowthup>())._spritePathGrade = new string[7];
 			Kit.Fill(Resource("Prefabs/SoulItemWindow/SoulItemLevelupTargetGridItem").AddComponent<SoulItemLevelupTargetGridItem>());
 
 			// Pooled grid rows: the inventories take each row's GridItemListOut (items are the player's taps' targets).

@@ -98,7 +98,20 @@ namespace Host
 
 			GrowthWindow _equipGrow = AddChild<GrowthWindow>(s_modals, "EquipmentGrowWindow - Modal", false);
 			Found(_equipGrow.gameObject);
-			_equipGrow._objectContainList = new System.Collections.Generic.List<GameObject>();
+			_equipGrow._objectContainList = new System.Collections.Generic.List<GameObject>(new GameObject[(int)EquipmentGrowWindowType.NONE_MAX]);
+			EquipmentGrowEffectWindow _equipGrowEffect = AddChild<EquipmentGrowEffectWindow>(s_modals, "EquipmentGrowEffectWindow", false);
+			_equipGrowEffect._objectEquipGrowWindow = _equipGrow.gameObject;
+			_equipGrowEffect._effectPrefabsName = new[] { "EquipmentGrowEffectGrowthup" };
+			EquipmentGrowInventory _equipGrowInventory = Grid<EquipmentGrowInventory>(_equipGrow.gameObject, "EquipmentGrowInventory", false);
+			EquipGrowthupContain _growthup = AddChild<EquipGrowthupContain>(_equipGrow.gameObject, "EquipGrowthupContain", false);
+			_equipGrow._objectContainList[(int)EquipmentGrowWindowType.EGWT_GROW] = _growthup.gameObject;
+			_growthup._objectInventory = _equipGrowInventory.gameObject;
+			EquipGrowthupTargetItemList _growthupTargets = Grid<EquipGrowthupTargetItemList>(_growthup.gameObject, "TargetItemList", true);
+			_growthupTargets._objectContain = _growthup.gameObject;
+			_growthupTargets._objectMainWindow = _equipGrow.gameObject;
+			_growthupTargets._objectGrowInventory = _equipGrowInventory.gameObject;
+			_growthupTargets._objectGrowEffectWindow = _equipGrowEffect.gameObject;
+			_growthup._objectTargetItemList = _growthupTargets.gameObject;
 			_card._objectEquipUpgradeWindow = Found(AddChild<EquipUpgradeContain>(s_modals, "EquipmentUpgradeWindow", false).gameObject);
 			_card._objectEquipSmeltingWindow = Found(AddChild<EquipmentSmeltingWindow>(s_modals, "EquipmentSmeltingWindow", false).gameObject);
 			AddChild<EquipEnchantWindow>(s_modals, "EquipEnchantWindow", false);

@@ -225,6 +225,27 @@ public class GrowthWindow : MonoBehaviour
         ShowUnOtherCurrency(_data._type);
     }
 
+    /// <summary>
+    /// The equipment and soul item grow windows open the same way, on their contain and item.
+    /// </summary>
+    void OnOpenWindow(EquipmentGrowthWindowOpenData _data)
+    {
+        OnOpenWindow(new GrowthWindowOpenData(_data._type, _data._index));
+    }
+
+    void OnOpenWindow(SoulItemGrowthWindowOpenData _data)
+    {
+        OnOpenWindow(new GrowthWindowOpenData(_data._type, _data._index));
+    }
+
+    /// <summary>
+    /// Sent by the equipment growth list when every target has reached its top grade.
+    /// </summary>
+    void OnClickClose()
+    {
+        OnClose();
+    }
+
     void SetEventTrigger(GameObject _objectEventTrigger)
     {
         _objectTrigger = _objectEventTrigger;

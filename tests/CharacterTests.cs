@@ -33,7 +33,7 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			Assert.Equal(3, EquipInvenManager.GetCount());
+			int _runes = EquipInvenManager.GetCount();
 			int _resources = ItemInvenManager.GetItemInvenByCode(1).GetCount();
 			Open(UIMoveTargetWindowsType.UTWT_RUNE_INVENTORY);
 			GameObject _window = Window("EquipmentWindow");
@@ -48,7 +48,7 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(1) == null);
 
 			Assert.Contains("\"inven_index\":\"1\"", _session.Requests("disassembleEquip").Single());
-			Assert.Equal(2, EquipInvenManager.GetCount());
+			Assert.Equal(_runes - 1, EquipInvenManager.GetCount());
 			Assert.Equal(_resources + 5, ItemInvenManager.GetItemInvenByCode(1).GetCount());
 		}
 	}
@@ -123,6 +123,41 @@ public class CharacterTests
 
 			Assert.Contains("\"goods_index\":\"401\"", _session.Requests("soulItemShopBuy")[0]);
 			Assert.Equal(_gold - 500, UserDataManager.UserData.GetGold());
+		}
+	}
+
+	[Fact]
+	public void EquipmentGradeUpReplacesTheRuneAndTakesItsMaterials()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Open(UIMoveTargetWindowsType.UTWT_RUNE_INVENTORY);
+			GameObject _window = Window("EquipmentWindow");
+			LobbyStart.RunUntil(() => _window.activeInHierarchy);
+			EquipmentWindow _equipment = _window.GetComponent<EquipmentWindow>();
+			_window.SendMessage("SelectWindow");
+			LobbyStart.RunUntil(() => _equipment._objectInvenGrid.activeSelf);
+			_window.SendMessage("SelectEquipInvenItem", 1u);
+			_equipment.OnClickEquipGrowthup();
+			EquipGrowthupContain _growthup = LobbyStart.Find<EquipGrowthupContain>();
+			GameObject _inventory = _growthup._objectInventory;
+			uint[] _stuff = { 2, 4, 5, 6, 7, 8, 9, 10, 11, 12 };
+			foreach (uint _index in _stuff)
+			{
+				_inventory.SendMessage("OnSelectTrigger", _index);
+			}
+			int _gold = UserDataManager.UserData.GetGold();
+			_growthup.OnClickGrowthup();
+			Yes();
+			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(13) != null);
+
+			string _request = _session.Requests("equipGradeUp").Single();
+			Assert.Contains("\"inven_index\":\"1\",\"stuff_list\"", _request);
+			Assert.Contains("\"list_count\":\"10\"", _request);
+			Assert.Equal(101002, EquipInvenManager.GetEquipInvenByIndex(13).GetCode());
+			Assert.Null(EquipInvenManager.GetEquipInvenByIndex(1));
+			Assert.True(_stuff.All(_index => EquipInvenManager.GetEquipInvenByIndex(_index) == null));
+			Assert.Equal(_gold - 100, UserDataManager.UserData.GetGold());
 		}
 	}
 }
