@@ -113,7 +113,16 @@ namespace Host
 			_growthupTargets._objectGrowEffectWindow = _equipGrowEffect.gameObject;
 			_growthup._objectTargetItemList = _growthupTargets.gameObject;
 			_card._objectEquipUpgradeWindow = Found(AddChild<EquipUpgradeContain>(s_modals, "EquipmentUpgradeWindow", false).gameObject);
-			_card._objectEquipSmeltingWindow = Found(AddChild<EquipmentSmeltingWindow>(s_modals, "EquipmentSmeltingWindow", false).gameObject);
+			EquipmentSmeltingWindow _smelting = AddChild<EquipmentSmeltingWindow>(s_modals, "EquipmentSmeltingWindow", false);
+			_card._objectEquipSmeltingWindow = Found(_smelting.gameObject);
+			_smelting._obejctTabWindow = AddChild<TabWindow>(_smelting.gameObject, "TabWindow", true).gameObject;
+			EquipmentSmeltingContain _smeltingContain = AddChild<EquipmentSmeltingContain>(_smelting.gameObject, "SmeltingContain", false);
+			_smeltingContain._objectParent = _smelting.gameObject;
+			// One row for each of the three random option slots (the sub code's digits).
+			_smeltingContain._objectRanOptionList = new[] { Child(_smeltingContain.gameObject, "RanOption0", false), Child(_smeltingContain.gameObject, "RanOption1", false), Child(_smeltingContain.gameObject, "RanOption2", false) };
+			_smelting._objectContain = new[] { _smeltingContain.gameObject };
+			_smelting._objectCharCardWindow = _card.gameObject;
+			_smelting._equipmentInventory = _equipInventory.gameObject;
 			AddChild<EquipEnchantWindow>(s_modals, "EquipEnchantWindow", false);
 
 			// The dictionary: its tabs and the character reward window.

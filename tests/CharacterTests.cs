@@ -160,4 +160,31 @@ public class CharacterTests
 			Assert.Equal(_gold - 100, UserDataManager.UserData.GetGold());
 		}
 	}
+
+	[Fact]
+	public void EquipmentSmeltingTakesItsGoldAndMaterial()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Open(UIMoveTargetWindowsType.UTWT_RUNE_INVENTORY);
+			GameObject _equipment = Window("EquipmentWindow");
+			LobbyStart.RunUntil(() => _equipment.activeInHierarchy);
+			_equipment.SendMessage("SelectWindow");
+			LobbyStart.RunUntil(() => _equipment.GetComponent<EquipmentWindow>()._objectInvenGrid.activeSelf);
+			_equipment.SendMessage("SelectEquipInvenItem", 14u);
+			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickSmelting();
+			GameObject _window = Window("EquipmentSmeltingWindow");
+			Assert.True(_window.activeInHierarchy);
+			_window.SendMessage("CurrentSelectIndex", (object)0);
+			EquipmentSmeltingContain _contain = LobbyStart.Find<EquipmentSmeltingContain>();
+			int _gold = UserDataManager.UserData.GetGold();
+			int _material = ItemInvenManager.GetItemInvenByCode(1).GetCount();
+			_contain.OnClickActionSmelting();
+			LobbyStart.RunUntil(() => _session.Requests("smeltingEquip").Count == 1 && UserDataManager.UserData.GetGold() < _gold);
+
+			Assert.Contains("\"inven_index\":\"14\"", _session.Requests("smeltingEquip").Single());
+			Assert.Equal(_gold - 100, UserDataManager.UserData.GetGold());
+			Assert.Equal(_material - 1, ItemInvenManager.GetItemInvenByCode(1).GetCount());
+		}
+	}
 }
