@@ -187,4 +187,24 @@ public class CharacterTests
 			Assert.Equal(_material - 1, ItemInvenManager.GetItemInvenByCode(1).GetCount());
 		}
 	}
+
+	[Fact]
+	public void DictionaryRewardGivesTheRewardAndRecordsItsState()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Open(UIMoveTargetWindowsType.UTWT_DICTIONARY);
+			GameObject _dictionary = LobbyStart.Find<UIMoveController>()._targetWindowList[(int)UIMoveTargetWindowsType.UTWT_DICTIONARY];
+			LobbyStart.RunUntil(() => _dictionary.activeInHierarchy);
+			DictionaryCharRewardWindow _reward = _dictionary.transform.Find("DictionaryCharRewardWindow").GetComponent<DictionaryCharRewardWindow>();
+			_reward.gameObject.SetActive(true);
+			_reward.SendMessage("SetData", CharDictionaryData.GetCharDictionaryBasicByUniqueCode(101));
+			int _resources = ItemInvenManager.GetItemInvenByCode(1).GetCount();
+			_reward.SendMessage("OnGetReward");
+			LobbyStart.RunUntil(() => CharInvenManager.GetCollectionCharRewardState(101) == 2);
+
+			Assert.Contains("\"char_unique_code\":\"101\"", _session.Requests("rewardCharCollection").Single());
+			Assert.Equal(_resources + 100, ItemInvenManager.GetItemInvenByCode(1).GetCount());
+		}
+	}
 }
