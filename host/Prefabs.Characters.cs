@@ -1,5 +1,6 @@
 // The prefabs the character, soul item and equipment windows load: the viewers (with their small
-// menus), the focus effect, and the pooled grid rows and target items of the inventories.
+// menus; the shop and the prologue show goods in the same ones), the focus effect, and the pooled
+// grid rows and target items of the inventories.
 using UnityEngine;
 
 namespace Host

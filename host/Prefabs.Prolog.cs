@@ -10,7 +10,7 @@ namespace Host
 			Bundle("prolog_01");
 			Bundle("npc1_6");
 			Bundle("npc2_6");
-			foreach (string _viewer in new[] { "CharacterViewer", "EquipmentViewer", "RandomBoxViewer", "ResourcesViewer", "CurrencyViewer", "CostumeViewer", "SoulItemViewer" })
+			foreach (string _viewer in new[] { "RandomBoxViewer", "ResourcesViewer", "CurrencyViewer", "CostumeViewer" })
 			{
 				Resource("Prefabs/ViewerGUI/" + _viewer);
 			}

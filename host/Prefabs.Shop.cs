@@ -32,7 +32,7 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>());
 			Kit.Fill(Resource("Prefabs/ShopGUI/ShopGridItem").AddComponent<ShopGridItem>());
 			// The goods viewers a shop grid item shows its goods in (by element type).
-			foreach (string _viewer in new[] { "CharacterViewer", "EquipmentViewer", "RandomBoxViewer", "ResourcesViewer", "CurrencyViewer", "CostumeViewer", "SoulItemViewer" })
+			foreach (string _viewer in new[] { "RandomBoxViewer", "ResourcesViewer", "CurrencyViewer", "CostumeViewer" })
 			{
 				Resource("Prefabs/ViewerGUI/" + _viewer);
 			}
