@@ -1,0 +1,210 @@
+using System.Linq;
+using Host;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The character, soul item and equipment jobs from the lobby the host reaches: each opens its
+/// window through the lobby's shortcut controller, taps through, and checks what the server got
+/// and what the code applied.
+/// </summary>
+public class CharacterTests
+{
+	static void Open(UIMoveTargetWindowsType _type)
+	{
+		LobbyStart.Find<UIMoveController>().SendMessage("SelectTarget", new UIMoveControllerBasic((int)_type));
+	}
+
+	static GameObject Window(string _name)
+	{
+		return FindObjectManager.instance.GetObject(_name);
+	}
+
+	/// <summary>The yes of the lobby's yes/no box: the box answers its target with OnMsgOk.</summary>
+	static void Yes()
+	{
+		GameObject _box = Window("MessageBox");
+		LobbyStart.RunUntil(() => _box.activeInHierarchy);
+		_box.GetComponent<MessageBox>().OnOk();
+	}
+
+	[Fact]
+	public void EquipmentDisassemblyReachesServerAndRemovesTheRune()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _runes = EquipInvenManager.GetCount();
+			int _resources = ItemInvenManager.GetItemInvenByCode(1).GetCount();
+			Open(UIMoveTargetWindowsType.UTWT_RUNE_INVENTORY);
+			GameObject _window = Window("EquipmentWindow");
+			LobbyStart.RunUntil(() => _window.activeInHierarchy);
+			EquipmentWindow _equipment = _window.GetComponent<EquipmentWindow>();
+			_window.SendMessage("SelectWindow");
+			LobbyStart.RunUntil(() => _equipment._objectInvenGrid.activeSelf);
+			_equipment.OnClickDisassembleModeOpen();
+			_window.SendMessage("SelectEquipInvenItem", 1u);
+			_equipment.OnClickSellOrDisassemble();
+			Yes();
+			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(1) == null);
+
+			Assert.Contains("\"inven_index\":\"1\"", _session.Requests("disassembleEquip").Single());
+			Assert.Equal(_runes - 1, EquipInvenManager.GetCount());
+			Assert.Equal(_resources + 5, ItemInvenManager.GetItemInvenByCode(1).GetCount());
+		}
+	}
+
+	[Fact]
+	public void CharacterLevelUpTakesTheMaterialAndTheGold()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
+			GameObject _inventory = Window("CharInventoryWindow - Modal");
+			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
+			_inventory.SendMessage("OnClickIconType", new ViewerCardInfo((int)ElementType.ET_CHAR, 0, 0, 2u));
+			CharCardModalWindow _card = Window("CharCardWindow").GetComponent<CharCardModalWindow>();
+			Assert.True(_card.gameObject.activeInHierarchy);
+			_card.OnLevelUpClick();
+			LevelUpContain _levelUp = LobbyStart.Find<LevelUpContain>();
+			_levelUp.SendMessage("OnSelectStuff", 4u);
+			int _gold = UserDataManager.UserData.GetGold();
+			_levelUp.OnClickLevelup();
+			Yes();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(4) == null);
+
+			string _request = _session.Requests("charLevelUp").Single();
+			Assert.Contains("\"inven_index\":\"2\"", _request);
+			Assert.Contains("{\"inven_index\":\"4\"}", _request);
+			Assert.True(CharInvenManager.GetCharInvenByIndex(2).GetExpert() > 0);
+			Assert.True(UserDataManager.UserData.GetGold() < _gold);
+		}
+	}
+
+	[Fact]
+	public void SoulItemMountPutsItInTheCharactersSlot()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Open(UIMoveTargetWindowsType.UTWT_SOUL_ITEM_INVENTORY);
+			GameObject _window = Window("SoulItemWindow");
+			LobbyStart.RunUntil(() => _window.activeInHierarchy && _window.GetComponent<SoulItemWindow>()._objectInvenGrid.activeSelf);
+			_window.SendMessage("SelectSoulItemInvenItem", 1u);
+			SoulItemViewerSmallMenu _menu = LobbyStart.Find<SoulItemViewerSmallMenu>();
+			_menu.OnClickEquipped();
+			GameObject _charSelect = Window("SoulItemCharSelectWindow");
+			Assert.True(_charSelect.activeInHierarchy);
+			SoulItemCharSelectGridData _pick = new SoulItemCharSelectGridData(CharInvenManager.GetCharInvenByIndex(1), SoulItemInvenManager.GetSoulItemInvenByIndex(1));
+			_pick._selectSlost = 1;
+			_charSelect.SendMessage("TargetSelectData", _pick);
+			Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>().OnOk();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(1).GetSoulItem1().GetFullCode() != 0);
+
+			Assert.Contains("\"slot_type\":\"1\"", _session.Requests("charSoulItemMount").Single());
+			Assert.Equal(1010101, CharInvenManager.GetCharInvenByIndex(1).GetSoulItem1().GetFullCode());
+		}
+	}
+
+	[Fact]
+	public void SoulItemShopBuyTakesTheGoldAndGivesTheGoods()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbyButtonTabLink _link = UnityEngine.Object.FindObjectsOfType<LobbyButtonTabLink>().Single(_l => _l.name == "SoulItemShopButton");
+			_link.SendMessage("OnClick");
+			GameObject _shop = _link._objectTabWindow;
+			LobbyStart.RunUntil(() => _shop.activeInHierarchy);
+			int _gold = UserDataManager.UserData.GetGold();
+			int _count = ItemInvenManager.GetItemInvenByCode(2).GetCount();
+			_shop.SendMessage("OnGoodsBuy", ShopGoodsData.GetSoulItemShopGoodsByIndex(401));
+			GameObject _box = Window("MessageBox");
+			LobbyStart.RunUntil(() => _box.activeInHierarchy);
+			_box.GetComponent<MessageBox>().OnOk();
+			LobbyStart.RunUntil(() => _session.Requests("soulItemShopBuy").Count == 1 && ItemInvenManager.GetItemInvenByCode(2).GetCount() > _count);
+
+			Assert.Contains("\"goods_index\":\"401\"", _session.Requests("soulItemShopBuy")[0]);
+			Assert.Equal(_gold - 500, UserDataManager.UserData.GetGold());
+		}
+	}
+
+	[Fact]
+	public void EquipmentGradeUpReplacesTheRuneAndTakesItsMaterials()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Open(UIMoveTargetWindowsType.UTWT_RUNE_INVENTORY);
+			GameObject _window = Window("EquipmentWindow");
+			LobbyStart.RunUntil(() => _window.activeInHierarchy);
+			EquipmentWindow _equipment = _window.GetComponent<EquipmentWindow>();
+			_window.SendMessage("SelectWindow");
+			LobbyStart.RunUntil(() => _equipment._objectInvenGrid.activeSelf);
+			_window.SendMessage("SelectEquipInvenItem", 1u);
+			_equipment.OnClickEquipGrowthup();
+			EquipGrowthupContain _growthup = LobbyStart.Find<EquipGrowthupContain>();
+			GameObject _inventory = _growthup._objectInventory;
+			uint[] _stuff = { 2, 4, 5, 6, 7, 8, 9, 10, 11, 12 };
+			foreach (uint _index in _stuff)
+			{
+				_inventory.SendMessage("OnSelectTrigger", _index);
+			}
+			int _gold = UserDataManager.UserData.GetGold();
+			_growthup.OnClickGrowthup();
+			Yes();
+			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(13) != null);
+
+			string _request = _session.Requests("equipGradeUp").Single();
+			Assert.Contains("\"inven_index\":\"1\",\"stuff_list\"", _request);
+			Assert.Contains("\"list_count\":\"10\"", _request);
+			Assert.Equal(101002, EquipInvenManager.GetEquipInvenByIndex(13).GetCode());
+			Assert.Null(EquipInvenManager.GetEquipInvenByIndex(1));
+			Assert.True(_stuff.All(_index => EquipInvenManager.GetEquipInvenByIndex(_index) == null));
+			Assert.Equal(_gold - 100, UserDataManager.UserData.GetGold());
+		}
+	}
+
+	[Fact]
+	public void EquipmentSmeltingTakesItsGoldAndMaterial()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Open(UIMoveTargetWindowsType.UTWT_RUNE_INVENTORY);
+			GameObject _equipment = Window("EquipmentWindow");
+			LobbyStart.RunUntil(() => _equipment.activeInHierarchy);
+			_equipment.SendMessage("SelectWindow");
+			LobbyStart.RunUntil(() => _equipment.GetComponent<EquipmentWindow>()._objectInvenGrid.activeSelf);
+			_equipment.SendMessage("SelectEquipInvenItem", 14u);
+			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickSmelting();
+			GameObject _window = Window("EquipmentSmeltingWindow");
+			Assert.True(_window.activeInHierarchy);
+			_window.SendMessage("CurrentSelectIndex", (object)0);
+			EquipmentSmeltingContain _contain = LobbyStart.Find<EquipmentSmeltingContain>();
+			int _gold = UserDataManager.UserData.GetGold();
+			int _material = ItemInvenManager.GetItemInvenByCode(1).GetCount();
+			_contain.OnClickActionSmelting();
+			LobbyStart.RunUntil(() => _session.Requests("smeltingEquip").Count == 1 && UserDataManager.UserData.GetGold() < _gold);
+
+			Assert.Contains("\"inven_index\":\"14\"", _session.Requests("smeltingEquip").Single());
+			Assert.Equal(_gold - 100, UserDataManager.UserData.GetGold());
+			Assert.Equal(_material - 1, ItemInvenManager.GetItemInvenByCode(1).GetCount());
+		}
+	}
+
+	[Fact]
+	public void DictionaryRewardGivesTheRewardAndRecordsItsState()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Open(UIMoveTargetWindowsType.UTWT_DICTIONARY);
+			GameObject _dictionary = LobbyStart.Find<UIMoveController>()._targetWindowList[(int)UIMoveTargetWindowsType.UTWT_DICTIONARY];
+			LobbyStart.RunUntil(() => _dictionary.activeInHierarchy);
+			DictionaryCharRewardWindow _reward = _dictionary.transform.Find("DictionaryCharRewardWindow").GetComponent<DictionaryCharRewardWindow>();
+			_reward.gameObject.SetActive(true);
+			_reward.SendMessage("SetData", CharDictionaryData.GetCharDictionaryBasicByUniqueCode(101));
+			int _resources = ItemInvenManager.GetItemInvenByCode(1).GetCount();
+			_reward.SendMessage("OnGetReward");
+			LobbyStart.RunUntil(() => CharInvenManager.GetCollectionCharRewardState(101) == 2);
+
+			Assert.Contains("\"char_unique_code\":\"101\"", _session.Requests("rewardCharCollection").Single());
+			Assert.Equal(_resources + 100, ItemInvenManager.GetItemInvenByCode(1).GetCount());
+		}
+	}
+}
