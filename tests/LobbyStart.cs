@@ -14,7 +14,12 @@ public static class LobbyStart
 	{
 		string _persistent = Path.Combine(Path.GetTempPath(), "game-job-" + Guid.NewGuid().ToString("N"));
 		Program.Session _session = Program.Start(_persistent, 120f, _replyOverlay);
-		Assert.True(_session._lobbyReached);
+		if (!_session._lobbyReached)
+		{
+			// The next test's start needs the ports.
+			_session.Dispose();
+			Assert.Fail("the lobby was not reached");
+		}
 		return _session;
 	}
 
