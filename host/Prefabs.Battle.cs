@@ -40,7 +40,10 @@ namespace Host
 			Kit.Fill(_char.AddComponent<BattleGridTouch>());
 
 			Kit.Fill(Resource("Prefabs/Play/BattleCharDragItem").AddComponent<BattleCharDragItem>());
-			Kit.Fill(Resource("Prefabs/Play/GameWidgetCharIcon").AddComponent<GameWidgetCharIcon>());
+			GameObject _icon = Resource("Prefabs/Play/GameWidgetCharIcon");
+			GameWidgetCharIcon _charIcon = _icon.AddComponent<GameWidgetCharIcon>();
+			_charIcon._objectCharIcon = Part<UISprite>(_icon, "_objectCharIcon").gameObject;
+			Kit.Fill(_charIcon);
 
 			GameObject _tile = Resource("Prefabs/CampaignGUI/CampaignModeTile");
 			Kit.Fill(_tile.AddComponent<CampaignModeTile>())._objectStars = Parts(_tile, "Star", (int)StageLevelValue.SLV_LEVEL_MAX);

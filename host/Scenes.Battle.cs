@@ -64,8 +64,16 @@ namespace Host
 			_readyWindow._objectWidgetMain = _widgetMain;
 			_readyWindow._objectMsgBox = _msgBox;
 			Fill(Add<BattleReadyExtendBattleRepeat>(_readyWindowObject));
-			Fill(Add<BattleReadyExtendFieldControll>(_readyWindowObject));
-			Fill(Add<BattleReadyExtendModeToolTip>(_readyWindowObject));
+			BattleReadyExtendFieldControll _fieldControll = Add<BattleReadyExtendFieldControll>(_readyWindowObject);
+			_fieldControll._objectGameManager = _gameManager;
+			_fieldControll._objectBlueTeamGrid = _gridBlue.gameObject;
+			_fieldControll._objectRedTeamGrid = _gridRed.gameObject;
+			BattleReadyExtendModeToolTip _toolTip = Add<BattleReadyExtendModeToolTip>(_readyWindowObject);
+			_toolTip._objectWidgetMain = _widgetMain;
+			Fill(_toolTip);
+			AutoDeckBatchTip _autoDeckTip = Add<AutoDeckBatchTip>(_toolTip._objectAutoDeckBatchTip);
+			_autoDeckTip._objectBattleReadyExtendWindow = _readyWindowObject;
+			Fill(_autoDeckTip);
 			Fill(Add<BattleReadyExtendBlackBack>(_readyWindowObject));
 			_readyWindow._objectDeckEffectList = AddChild<BattleReadyExtendPlayerDeckEffectList>(_readyWindowObject, "DeckEffectList", true).gameObject;
 			Fill(_readyWindow);
