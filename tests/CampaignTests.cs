@@ -15,14 +15,16 @@ public class CampaignTests
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<CampaignContain>() != null);
 			EngineHost.RunFrames(10);
 			LobbyStart.Find<CampaignContain>().OnStageBattleClick();
-			LobbyStart.RunUntil(() => Object.FindObjectOfType<BattleReadyExtendWindow>() != null, 30f);
-			EngineHost.RunFrames(30);
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<BattleReadyExtendWindow>() != null && Object.FindObjectOfType<BattleReadyExtendWindow>()._objectMainButtons.activeInHierarchy, 30f);
 			BattleReadyExtendWindow _ready = LobbyStart.Find<BattleReadyExtendWindow>();
-			_ready.OnAutoDeckBatch();
+			// The ready screen takes no deck load in its first second (real time).
 			System.DateTime _opened = System.DateTime.Now;
 			LobbyStart.RunUntil(() => (System.DateTime.Now - _opened).TotalSeconds > _ready._customDeckChangeLimitSeconds);
-			_ready.SendMessage("OnAcceptAutoDeckBatch");
-			LobbyStart.Find<BattleReadyExtendWindow>().OnMainButtonsByStartClick();
+			_ready.OnAutoDeckBatch();
+			EngineHost.RunFrames(2);
+			LobbyStart.Find<AutoDeckBatchTip>().OnClickOk();
+			Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+			_ready.OnMainButtonsByStartClick();
 			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count > 0, 120f);
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
 			EngineHost.RunFrames(30);
