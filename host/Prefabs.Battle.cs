@@ -13,7 +13,7 @@ namespace Host
 			Kit.Fill(_gridItem.AddComponent<BattleGridTouch>());
 			Kit.Fill(_gridItem.AddComponent<BattleGridSelecting>());
 			Kit.Fill(_gridItem.AddComponent<BattleGridTarget>());
-			Kit.Fill(_gridItem.AddComponent<BattleGridFormation>());
+			Kit.Fill(_gridItem.AddComponent<BattleGridFormation>())._formationPath = new string[(int)CharType.CT_MAX - 1];
 			GameObject _additive = new GameObject("GridAdditive");
 			_additive.transform.SetParent(_gridItem.transform, false);
 			_additive.AddComponent<tk2dSprite>();
