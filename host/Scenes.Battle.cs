@@ -63,7 +63,7 @@ namespace Host
 			_readyWindow._objectGameManager = _gameManager;
 			_readyWindow._objectWidgetMain = _widgetMain;
 			_readyWindow._objectMsgBox = _msgBox;
-			Fill(Add<BattleReadyExtendBattleRepeat>(_readyWindowObject));
+			Add<BattleReadyExtendBattleRepeat>(_readyWindowObject);
 			BattleReadyExtendFieldControll _fieldControll = Add<BattleReadyExtendFieldControll>(_readyWindowObject);
 			_fieldControll._objectGameManager = _gameManager;
 			_fieldControll._objectBlueTeamGrid = _gridBlue.gameObject;
@@ -78,9 +78,32 @@ namespace Host
 			_readyWindow._objectDeckEffectList = AddChild<BattleReadyExtendPlayerDeckEffectList>(_readyWindowObject, "DeckEffectList", true).gameObject;
 			Fill(_readyWindow);
 
-			// The result window.
+			// The result window; its retry starts the stage again through a stage starter of this scene.
 			GameObject _resultWindow = Child(_uiRoot, "ResultWindow", false);
-			Fill(Add<ResultWindow>(_resultWindow));
+			ResultWindow _resultScript = Add<ResultWindow>(_resultWindow);
+			GameObject _largeTalk = Found(Child(_uiRoot, "LargeTalkWindow - Modal", false));
+			CampaignStageStarter _starter = Add<CampaignStageStarter>(Child(_uiRoot, "CampaignStageStarter", true));
+			_starter._objectMsgBox = _msgBox;
+			_starter._objectLargeTalkWindow = _largeTalk;
+			Fill(_starter);
+			_resultScript._objectGameResultStepManager = _gameManager;
+			ResultReward _reward = Add<ResultReward>(Child(_resultWindow, "ResultReward", false));
+			_reward._objectGameRsultStepManager = _gameManager;
+			_reward._objectResultWindow = _resultWindow;
+			_reward._objectMessageBox = _msgBox;
+			_reward._labelRewardIconList = new UILabel[4];
+			for (int i = 0; i < _reward._labelRewardIconList.Length; i++)
+			{
+				_reward._labelRewardIconList[i] = Add<UILabel>(Child(_reward.gameObject, "RewardLabel" + i, false));
+			}
+			Fill(_reward);
+			_resultScript._objectReward = _reward.gameObject;
+			_resultStep._objectResultResward = _reward.gameObject;
+			_resultScript._objectCampaignStageStarter = _starter.gameObject;
+			_resultScript._objectLargeTalkWindow = _largeTalk;
+			_resultScript._objectMsgBox = _msgBox;
+			Fill(_resultScript);
+			BuildBattleRepeat(_uiRoot, _readyWindow, _resultStep, _resultWindow);
 
 			_game._objectGridBlue = _gridBlue.gameObject;
 			_game._objectGridRed = _gridRed.gameObject;
@@ -122,6 +145,44 @@ namespace Host
 			Activate(_findManager);
 			_uiRoot.SetActive(true);
 			_gameManager.SetActive(true);
+		}
+
+		/// <summary>
+		/// Repeat battles: the setting window the ready window's repeat button opens, the alarm that counts down
+		/// on the result screen to the next run, the window that tells why a repeat stopped, the screen lock.
+		/// </summary>
+		static void BuildBattleRepeat(GameObject _uiRoot, BattleReadyExtendWindow _readyWindow, GameResultStepManager _resultStep, GameObject _resultWindow)
+		{
+			GameObject _root = Child(_uiRoot, "BattleRepeat", true);
+			ScreenLockManager _screenLock = Add<ScreenLockManager>(Child(_root, "ScreenLock", true));
+			_screenLock._animName = new string[2];
+			Fill(_screenLock);
+			GameObject _settingWindow = Child(_root, "BattleRepeatSettingWindow", false);
+			GameObject _alarm = Child(_root, "BattleRepeatAlarm", false);
+			GameObject _repeatWindow = Found(Child(_root, "BattleRepeatWindow", false));
+
+			BattleRepeatSettingWindow _setting = Add<BattleRepeatSettingWindow>(_settingWindow);
+			_setting._objectBattleReadyExtendWindow = _readyWindow.gameObject;
+			_setting._objectBattleRepeatWindow = _repeatWindow;
+			_setting._objectScreenLockObject = _screenLock.gameObject;
+			_setting._objectRepeatAlarm = _alarm;
+			_setting._objectBattleCharMaxLevelStopType = Children(_settingWindow, "MaxLevelStopType", 2);
+			Fill(_setting);
+			BattleRepeatAlarm _repeatAlarm = Add<BattleRepeatAlarm>(_alarm);
+			_repeatAlarm._objectResultWindow = _resultWindow;
+			_repeatAlarm._objectBattleRepeatSettingWindow = _settingWindow;
+			Fill(_repeatAlarm);
+			BattleRepeatWindow _window = Add<BattleRepeatWindow>(_repeatWindow);
+			_window._objectRepeatSettingWindow = _settingWindow;
+			_window._objectScreenLockObject = _screenLock.gameObject;
+			_window._objectRepeatAlarm = _alarm;
+			Fill(_window);
+
+			BattleReadyExtendBattleRepeat _readyRepeat = _readyWindow.GetComponent<BattleReadyExtendBattleRepeat>();
+			_readyRepeat._objectRepeatSettingWindow = _settingWindow;
+			_readyRepeat._objectScreenLockObject = _screenLock.gameObject;
+			_readyWindow._objectBattleRepeatAlarm = _alarm;
+			_resultStep._objectBattleRepeatAlarm = _alarm;
 		}
 
 		/// <summary>A team's grid: BattleGridBatch with its additive part.</summary>

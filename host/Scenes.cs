@@ -130,6 +130,7 @@ namespace Host
 			Activate(Add<CharacterLoadingManager>(Root("CharacterLoadingManager")));
 			Activate(Add<IssueUpdateProc>(Root("IssueUpdateProc")));
 			Activate(Fill(Add<WebViewManager>(Root("WebViewManager"))));
+			Activate(Add<BackButtonChecker>(Root("BackButtonChecker")));
 
 			PrefabsManager _prefabs = Add<PrefabsManager>(Root("PrefabsManager"));
 			_prefabs._prefabsLoadNameList = new string[0];

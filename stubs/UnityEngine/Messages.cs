@@ -52,12 +52,29 @@ namespace UnityEngine
 				{
 					_none = _none ?? _method;
 				}
-				else if (_value == null ? !_parameters[0].ParameterType.IsValueType : _parameters[0].ParameterType.IsInstanceOfType(_value))
+				else if (_value == null ? !_parameters[0].ParameterType.IsValueType : _parameters[0].ParameterType.IsInstanceOfType(_value) || IsEnumNumber(_parameters[0].ParameterType, _value))
 				{
 					_one = _one ?? _method;
 				}
 			}
 			return _hasValue ? (_one ?? _none) : (_none ?? _one);
+		}
+
+		/// <summary>A number of an enum's underlying type, which a message taking that enum takes as Unity's does.</summary>
+		static bool IsEnumNumber(Type _parameterType, object _value)
+		{
+			return _parameterType.IsEnum && _value.GetType() == Enum.GetUnderlyingType(_parameterType);
+		}
+
+		/// <summary>The argument list for a message: none, or the value (a number given for an enum parameter as that enum).</summary>
+		static object[] Arguments(MethodInfo _method, object _value)
+		{
+			ParameterInfo[] _parameters = _method.GetParameters();
+			if (_parameters.Length == 0)
+			{
+				return null;
+			}
+			return new object[] { _value != null && IsEnumNumber(_parameters[0].ParameterType, _value) ? Enum.ToObject(_parameters[0].ParameterType, _value) : _value };
 		}
 
 		/// <summary>Calls a message without parameter if the script has it; an exception is logged, as Unity does.</summary>
@@ -79,7 +96,7 @@ namespace UnityEngine
 			MethodInfo _method = FindForValue(_behaviour.GetType(), _name, _value, true);
 			if (_method != null)
 			{
-				Invoke(_behaviour, _method, _method.GetParameters().Length == 0 ? null : new object[] { _value });
+				Invoke(_behaviour, _method, Arguments(_method, _value));
 			}
 		}
 
@@ -122,7 +139,7 @@ namespace UnityEngine
 					continue;
 				}
 				_received = true;
-				Invoke(_behaviour, _method, _method.GetParameters().Length == 0 ? null : new object[] { _value });
+				Invoke(_behaviour, _method, Arguments(_method, _value));
 			}
 			return _received;
 		}
