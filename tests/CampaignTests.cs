@@ -3,37 +3,67 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>A campaign stage from the lobby: the stage's tap, the ready screen's start, the battle in scene 7, the result and back.</summary>
-public class CampaignTests
+/// <summary>A campaign stage from the lobby: the stage's tap, the ready screen's start, the battle in scene 7, the result and back; a repeat battle.</summary>
+public class CampaignTests : System.IDisposable
 {
+	public void Dispose()
+	{
+		EngineHost.frameStep = 1f / 30f;
+	}
+
+	/// <summary>From the lobby to the ready screen of stage 1, its auto deck (through the tip's OK) placed.</summary>
+	static BattleReadyExtendWindow ReadyWithAutoDeck()
+	{
+		LobbyStart.Find<UIMoveController>().SendMessage("SelectTarget", new UIMoveControllerBasic((int)UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON1_LOBBY, 10));
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<CampaignContain>() != null);
+		EngineHost.RunFrames(10);
+		LobbyStart.Find<CampaignContain>().OnStageBattleClick();
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<BattleReadyExtendWindow>() != null && Object.FindObjectOfType<BattleReadyExtendWindow>()._objectMainButtons.activeInHierarchy, 30f);
+		BattleReadyExtendWindow _ready = LobbyStart.Find<BattleReadyExtendWindow>();
+		// The ready screen takes no deck load in its first second (real time).
+		System.DateTime _opened = System.DateTime.Now;
+		LobbyStart.RunUntil(() => (System.DateTime.Now - _opened).TotalSeconds > _ready._customDeckChangeLimitSeconds);
+		_ready.OnAutoDeckBatch();
+		EngineHost.RunFrames(2);
+		LobbyStart.Find<AutoDeckBatchTip>().OnClickOk();
+		Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+		// The battle's frames in longer steps: the same turns in fewer frames.
+		EngineHost.frameStep = 0.2f;
+		return _ready;
+	}
+
 	[Fact]
 	public void CampaignStagePlaysToItsResultAndBackToTheLobby()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			LobbyStart.Find<UIMoveController>().SendMessage("SelectTarget", new UIMoveControllerBasic((int)UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON1_LOBBY, 10));
-			LobbyStart.RunUntil(() => Object.FindObjectOfType<CampaignContain>() != null);
-			EngineHost.RunFrames(10);
-			LobbyStart.Find<CampaignContain>().OnStageBattleClick();
-			LobbyStart.RunUntil(() => Object.FindObjectOfType<BattleReadyExtendWindow>() != null && Object.FindObjectOfType<BattleReadyExtendWindow>()._objectMainButtons.activeInHierarchy, 30f);
-			BattleReadyExtendWindow _ready = LobbyStart.Find<BattleReadyExtendWindow>();
-			// The ready screen takes no deck load in its first second (real time).
-			System.DateTime _opened = System.DateTime.Now;
-			LobbyStart.RunUntil(() => (System.DateTime.Now - _opened).TotalSeconds > _ready._customDeckChangeLimitSeconds);
-			_ready.OnAutoDeckBatch();
-			EngineHost.RunFrames(2);
-			LobbyStart.Find<AutoDeckBatchTip>().OnClickOk();
-			Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
-			_ready.OnMainButtonsByStartClick();
-			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count > 0, 120f);
+			ReadyWithAutoDeck().OnMainButtonsByStartClick();
+			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count > 0, 60f);
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
 			EngineHost.RunFrames(30);
 			LobbyStart.Find<ResultWindow>().OnClickOk();
 			LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
 
 			Assert.Single(_session.Requests("userCampaignStageStart"));
+			Assert.Contains("\"battle_result\":\"1\"", _session.Requests("userCampaignStageClear")[0]);
 			Assert.Equal(1, UserCampaignManager.GetLastPlayStageNumber(0));
 			Assert.Equal(3, UserCampaignManager.GetStageClearStar(0, 0, 1));
+		}
+	}
+
+	[Fact]
+	public void RepeatBattleRunsTheStageAgainByItself()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			BattleReadyExtendWindow _ready = ReadyWithAutoDeck();
+			_ready.GetComponent<BattleReadyExtendBattleRepeat>().OnClickRepeatSettingButton();
+			LobbyStart.Find<BattleRepeatSettingWindow>().OnClickBattleStart();
+			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count == 2, 60f);
+
+			Assert.Equal(2, _session.Requests("userCampaignStageStart").Count);
+			Assert.Equal(2, BattleRepeatManager.GetRepeatCount());
+			Assert.True(BattleRepeatManager.IsBattleRepeat());
 		}
 	}
 }
