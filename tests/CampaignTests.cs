@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>A campaign stage from the lobby: the stage's tap, the ready screen's start, the battle in scene 7, the result and back; a repeat battle.</summary>
+/// <summary>A campaign stage from the lobby: the stage's tap, the ready screen's start, the battle in scene 7, the result and back; a repeat battle; a background battle.</summary>
 public class CampaignTests : System.IDisposable
 {
 	public void Dispose()
@@ -64,6 +64,27 @@ public class CampaignTests : System.IDisposable
 			Assert.Equal(2, _session.Requests("userCampaignStageStart").Count);
 			Assert.Equal(2, BattleRepeatManager.GetRepeatCount());
 			Assert.True(BattleRepeatManager.IsBattleRepeat());
+		}
+	}
+
+	[Fact]
+	public void BackgroundBattleRunsItsRepeatsAndAppliesTheirResults()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			// The rune stage's repeat button (SpecialModeItemList.BattleRepeatSetting) opens the window by its stage.
+			FindObjectManager.instance.OpenBackgroundBattleWindowByBasic(SpecialModeData.GetBattleBasicByTypeAndIndex(SpecialModeType.SMT_RUNE, 1), null);
+			BackgroundBattleWindow _window = LobbyStart.Find<BackgroundBattleWindow>();
+			_window.RequestBackgroundBattleStart();
+			_window.SendMessage("OnMsgOk");
+			LobbyStart.RunUntil(() => _session.Requests("backgroundBattleCancel").Count > 0, 20f);
+			EngineHost.RunFrames(5);
+
+			Assert.Contains("\"repeat_battle_count\":\"2\"", _session.Requests("backgroundBattleStart")[0]);
+			Assert.Equal(2, _session.Requests("backgroundBattleTermResult").Count);
+			Assert.Equal(1000200, UserDataManager.UserData.GetGold());
+			Assert.Equal(90, UserDataManager.UserData.GetMovement());
+			Assert.Equal(BackgroundBattleEndType.BBET_COMPLETE_COUNT, BackgroundBattleManager.Instance.GetBackgroundBattleRepeatDataByMode((int)BattleModeType.BATTLE_MODE_RUNE_DUNGEON).GetEndType());
 		}
 	}
 }
