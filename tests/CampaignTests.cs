@@ -72,6 +72,7 @@ public class CampaignTests : System.IDisposable
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
+			int _gold = UserDataManager.UserData.GetGold();
 			// The rune stage's repeat button (SpecialModeItemList.BattleRepeatSetting) opens the window by its stage.
 			FindObjectManager.instance.OpenBackgroundBattleWindowByBasic(SpecialModeData.GetBattleBasicByTypeAndIndex(SpecialModeType.SMT_RUNE, 1), null);
 			BackgroundBattleWindow _window = LobbyStart.Find<BackgroundBattleWindow>();
@@ -82,7 +83,7 @@ public class CampaignTests : System.IDisposable
 
 			Assert.Contains("\"repeat_battle_count\":\"2\"", _session.Requests("backgroundBattleStart")[0]);
 			Assert.Equal(2, _session.Requests("backgroundBattleTermResult").Count);
-			Assert.Equal(1000200, UserDataManager.UserData.GetGold());
+			Assert.Equal(_gold + 200, UserDataManager.UserData.GetGold());
 			Assert.Equal(90, UserDataManager.UserData.GetMovement());
 			Assert.Equal(BackgroundBattleEndType.BBET_COMPLETE_COUNT, BackgroundBattleManager.Instance.GetBackgroundBattleRepeatDataByMode((int)BattleModeType.BATTLE_MODE_RUNE_DUNGEON).GetEndType());
 		}
