@@ -1,0 +1,103 @@
+// The guild's part of the lobby: the guild button and its window (home, find, create, board), and the
+// PVP menu's guild war and territory links with their windows; and the battle scene's objects those
+// two battles use. Plain objects of the stand-in where the scene would set a field (Kit.Fill).
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		static partial void BuildLobbyGuild()
+		{
+			GameObject _guildWindow = BuildGuildWindow();
+			LobbyButtonGuild _guildButton = AddChild<LobbyButtonGuild>(s_modals.transform.parent.gameObject, "LobbyButtonGuild", true);
+			_guildButton._objectTabWindow = _guildWindow;
+			_guildButton._isTab = true;
+			_guildButton._tabIndex = (int)GuildWindowMainMenuIndex.GWMMI_SYSTEM_GUILD_BUTTON;
+			Slot(UIMoveTargetWindowsType.UTWT_GUILD, _guildWindow);
+			BuildGuildBoardWindow();
+		}
+
+		/// <summary>"GuildWindow - Modal": the main window's tab window (my guild, find, invitation) and its panels.</summary>
+		static GameObject BuildGuildWindow()
+		{
+			GameObject _window = Found(Child(s_modals, "GuildWindow - Modal", false));
+			GuildWindow _guild = Fill(Add<GuildWindow>(_window));
+			Fill(Add<ShowGuildInfoModal>(_window));
+
+			GameObject _main = _guild._objectMainWindow;
+			GrowTabWindowSelecter _selecter = Add<GrowTabWindowSelecter>(_main);
+			GuildTabWindow _tabs = AddChild<GuildTabWindow>(_main, "GuildTabWindow", true);
+			_selecter._objectTabWindow = _tabs.gameObject;
+			_tabs._objectWindowSelector = _main;
+
+			GuildContain _contain = AddChild<GuildContain>(_main, "GuildContain", false);
+			_contain._objectGuildWindow = _window;
+			_guild._objectGuildContain = _contain.gameObject;
+			_contain._objectMyGuild = BuildMyGuild(_contain.gameObject, _window);
+			_contain._objectNewGuild = BuildNewGuild(_contain.gameObject, _window);
+
+			FindGuildContain _find = AddChild<FindGuildContain>(_main, "FindGuildContain", false);
+			_find._objectGuildWindow = _window;
+			Fill(Add<FindGuildGridList>(_find._objectGrid)).gameObject.AddComponent<UIWrapContent>();
+			GameObject _invitation = Child(_main, "InvitationContain", false);
+
+			GameObject[] _panels = { _contain.gameObject, _find.gameObject, _invitation };
+			_tabs._objectButtonList = new GameObject[_panels.Length];
+			_guild._transTabButtonList = new Transform[_panels.Length];
+			for (int i = 0; i < _panels.Length; ++i)
+			{
+				GuildTabbutton _button = AddChild<GuildTabbutton>(_tabs.gameObject, "GuildTabbutton" + i, true);
+				Add<BoxCollider>(_button.gameObject);
+				_button._uniqueIndex = i;
+				_button._containObejct = _panels[i];
+				_button._objectGuildContain = _contain.gameObject;
+				_tabs._objectButtonList[i] = _button.gameObject;
+				_guild._transTabButtonList[i] = _button.transform;
+			}
+			_guild._objectEventReciveList = new GameObject[0];
+			Add<GuildPostButton>(_guild._objectGuildPostButton)._objectNew = Child(_guild._objectGuildPostButton, "New", false);
+			return _window;
+		}
+
+		static GameObject BuildMyGuild(GameObject _contain, GameObject _window)
+		{
+			MyGuild _my = AddChild<MyGuild>(_contain, "MyGuild", false);
+			_my._objectGuildWindow = _window;
+			Fill(Add<GuildButtons>(_my._objectGuildButtons));
+			Fill(Add<GuildBaseInfoView>(_my._objectGuildBaseInfoView));
+			Add<UIWrapContent>(_my._objectGuildMemberList);
+			Fill(Add<GuildMemberGridList>(_my._objectGuildMemberList))._objectContain = _my.gameObject;
+			GuildAttendanceInfo _attendance = Fill(Add<GuildAttendanceInfo>(_my._objectAttendanceInfo));
+			_attendance._objectMyGuildContaion = _my.gameObject;
+			Fill(Add<ChildWidgetSort>(_my._sortIntroductTitle));
+			Fill(Add<ChildWidgetSort>(_my._sortNoticeTitle));
+			foreach (GameObject _receiver in new[] { _my._objectGuildButtons, _my._objectGuildBaseInfoView, _my._objectAttendanceInfo, _my._sortIntroductTitle, _my._sortNoticeTitle })
+			{
+				_receiver.SetActive(true);
+			}
+			return _my.gameObject;
+		}
+
+		static GameObject BuildNewGuild(GameObject _contain, GameObject _window)
+		{
+			NewGuild _new = Fill(Add<NewGuild>(Child(_contain, "NewGuild", false)));
+			_new._objectGuildWindow = _window;
+			Add<UIWrapContent>(_new._objectGuildMarkGrid);
+			Fill(Add<GuildMarkGridList>(_new._objectGuildMarkGrid))._ownerWindow = _new.gameObject;
+			Fill(Add<CreateGuildButton>(_new._objectGuildCreateButton));
+			Add<ToggleButton>(_new._objectAdmissionTypeButton);
+			return _new.gameObject;
+		}
+
+		static void BuildGuildBoardWindow()
+		{
+			GuildBoardWindow _board = AddChild<GuildBoardWindow>(s_modals, "GuildBoardWindow", false);
+			Found(_board.gameObject);
+			Fill(Add<GuildBoardGridInventory>(_board._objectGird)).gameObject.AddComponent<UIWrapContent>();
+			Fill(Add<GuildIcon>(_board._objectIcon));
+			Fill(Add<ChildWidgetSort>(_board._objectTitleSort));
+		}
+	}
+}
