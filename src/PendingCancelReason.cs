@@ -1,7 +1,8 @@
 /// <summary>
-/// PGC_CANCEL is 0 and the members count up from it.
+/// Sent as cancel_flag when the player withdraws their own application: the server's owner
+/// flag, GuildRegisterRequestCancelFlag.GRCR_OWNER (2).
 /// </summary>
 public enum PendingCancelReason
 {
-	PGC_CANCEL
+	PGC_CANCEL = (int)GuildRegisterRequestCancelFlag.GRCR_OWNER
 }
