@@ -16,6 +16,8 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/GuildGUI/GuildMemberItem").AddComponent<MemberGridItem>());
 			Kit.Fill(Resource("Prefabs/GuildGUI/GuildListGridItem").AddComponent<GuildListGridItem>());
 			Kit.Fill(Resource("Prefabs/ReviewWindowGui/GuildBoardGridItem").AddComponent<GuildBoardGridItem>());
+			Resource("Prefabs/GuildGUI/GuildWarsCastleFriendly");
+			Resource("Prefabs/GuildGUI/GuildWarsCastleEnemy");
 			GameObject _marks = Resource("Prefabs/GuildGUI/GuildMarkGridItemX4");
 			GridItemListOut _markList = Kit.Fill(_marks.AddComponent<GridItemListOut>());
 			_markList._itemList = new GameObject[4];

@@ -17,6 +17,20 @@ namespace Host
 			_guildButton._tabIndex = (int)GuildWindowMainMenuIndex.GWMMI_SYSTEM_GUILD_BUTTON;
 			Slot(UIMoveTargetWindowsType.UTWT_GUILD, _guildWindow);
 			BuildGuildBoardWindow();
+			BuildGuildWar();
+		}
+
+		/// <summary>The PVP menu's guild war link and GuildWarObjectManager with its lobby and map windows; the map holds the castle info.</summary>
+		static void BuildGuildWar()
+		{
+			GuildWarObjectManager _manager = AddChild<GuildWarObjectManager>(s_modals, "GuildWarObjectManager", false);
+			GuildWarsCastleInfo _castleInfo = AddChild<GuildWarsCastleInfo>(_manager._objectGuildwarMapWindow, "GuildWarsCastleInfo", false);
+			Fill(Add<GuildWarsCastleInfoMyTeam>(_castleInfo._objectMyTeam));
+			Fill(Add<GuildWarsCastleInfoEnemyTeam>(_castleInfo._objectEnemyTeam));
+
+			GuildBattleButtonLink _link = AddChild<GuildBattleButtonLink>(s_pvpMenu, "GuildBattleButtonLink", true);
+			_link._objectPVPMenu = s_pvpMenu;
+			_link._objectGuildWarObjectWindow = _manager.gameObject;
 		}
 
 		/// <summary>"GuildWindow - Modal": the main window's tab window (my guild, find, invitation) and its panels.</summary>

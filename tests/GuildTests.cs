@@ -13,6 +13,13 @@ public class GuildTests
 		return _object;
 	}
 
+	/// <summary>The lobby's PVP button, as a tap sends it; the PVP menu holds the guild war and territory links.</summary>
+	static void OpenPvpMenu()
+	{
+		GameObject.Find("PVPButton").SendMessage("OnClick");
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<GuildBattleButtonLink>() != null);
+	}
+
 	[Fact]
 	public void GuildHomeOpensWithItsMembersTakesTheAttendanceRewardLevelsUpAndOpensTheBoard()
 	{
@@ -34,6 +41,30 @@ public class GuildTests
 
 			Named("GuildWindow - Modal").GetComponent<GuildWindow>()._objectGuildPostButton.GetComponent<GuildPostButton>().OnClickButton();
 			LobbyStart.RunUntil(() => _session.Requests("selectBoardSwipe").Count == 1 && GuildPostsManager.GetOwnerGuildBoardLastIndex() == 1);
+		}
+	}
+
+	[Fact]
+	public void GuildWarMapOpensOnTheMatchedEnemyAndACastleJoinsTheBattle()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Assert.Equal(GuildWarMatchType.GWMT_MATCH, GuildWarManager.GetGuildWarMatchType());
+			OpenPvpMenu();
+			LobbyStart.Find<GuildBattleButtonLink>().OnClick();
+			GuildWarObjectManager _manager = LobbyStart.Find<GuildWarObjectManager>();
+			LobbyStart.RunUntil(() => _manager._objectGuildwarMapWindow.activeSelf);
+			Assert.Equal(2u, GuildWarManager.GetEnemyGuildIndex());
+			Assert.Equal("Rival", GuildManager.GetGuildHomeByIndex(2).GetName());
+			Assert.Equal(2, _session.Requests("requestMyGuildwarRanking").Count);
+
+			GuildWarsCastleInfo _castleInfo = _manager._objectGuildwarMapWindow.GetComponentInChildren<GuildWarsCastleInfo>(true);
+			_castleInfo.gameObject.SetActive(true);
+			_castleInfo.SendMessage("SetInfo", GuildwarMapManager.GetEnemyGuildwarObjectBasicList()[0]);
+			_castleInfo.OnClickBattleEnter();
+			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW);
+			Assert.Contains("\"enemy_index\":\"2\"", _session.Requests("requestGuildwarBattleJoin").Single());
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_GUILDWARS, BattlePlayManager.GetBattleModeType());
 		}
 	}
 }
