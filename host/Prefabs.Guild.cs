@@ -18,6 +18,21 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/ReviewWindowGui/GuildBoardGridItem").AddComponent<GuildBoardGridItem>());
 			Resource("Prefabs/GuildGUI/GuildWarsCastleFriendly");
 			Resource("Prefabs/GuildGUI/GuildWarsCastleEnemy");
+			TerritorialTile _tile = Kit.Fill(Resource("Prefabs/TerritorialGUI/TerritorialTile").AddComponent<TerritorialTile>());
+			for (int i = 0; i < _tile._gradationColors.Length; ++i)
+			{
+				_tile._gradationColors[i] = new LabelGradationColor();
+			}
+			Kit.Fill(Resource("Prefabs/TerritorialGUI/TerritorialObject").AddComponent<TerritoryObjectAnimationPlay>());
+			Kit.Fill(Resource("Prefabs/TerritorialGUI/TerritorialNewbieWindow").AddComponent<TerritorialNewbieWindow>());
+			Kit.Fill(Resource("Prefabs/TerritorialGUI/TerritoryLogGridItem").AddComponent<TerritoryLogGridItem>());
+			foreach (string _icon in new[] { "Prefabs/Icon/ItemIcon", "Prefabs/Icon/CurrencyIcon" })
+			{
+				if (Resources.Load(_icon) == null)
+				{
+					Resource(_icon);
+				}
+			}
 			GameObject _marks = Resource("Prefabs/GuildGUI/GuildMarkGridItemX4");
 			GridItemListOut _markList = Kit.Fill(_marks.AddComponent<GridItemListOut>());
 			_markList._itemList = new GameObject[4];

@@ -18,6 +18,44 @@ namespace Host
 			Slot(UIMoveTargetWindowsType.UTWT_GUILD, _guildWindow);
 			BuildGuildBoardWindow();
 			BuildGuildWar();
+			BuildTerritory();
+		}
+
+		/// <summary>
+		/// The PVP menu's territory link and TerritorialExpansion: the area list (TerritorialItemList with its camera),
+		/// the object info and its four state panels, the shop, the log and the defence relocation window.
+		/// </summary>
+		static void BuildTerritory()
+		{
+			GameObject _window = Child(s_modals, "TerritorialExpansion", false);
+			TerritorialExpansion _expansion = Fill(Add<TerritorialExpansion>(_window));
+			Fill(Add<TerritoryLobbyObjectController>(_window));
+			Fill(Add<BackButtonSetter>(_window));
+
+			TerritorialItemList _list = Fill(Add<TerritorialItemList>(_expansion._objectTerritorialList));
+			_list._objectOwner = _window;
+			Fill(Add<TerritorialStaticCamera>(_list._camera.gameObject))._camera = _list._camera;
+
+			TerritorialObjectInfo _info = Fill(Add<TerritorialObjectInfo>(_expansion._objectTerritorialObjectInfo));
+			_info._objectTerritorialExpansion = _window;
+			Fill(Add<TerritorialObjectInfoEmpty>(_info._objectEmpty))._objectExpansion = _window;
+			Fill(Add<TerritorialObjectInfoExtraction>(_info._objectExtraction))._objectExpansion = _window;
+			Fill(Add<TerritorialObjectInfoComplete>(_info._objectComplete))._objectExpansion = _window;
+			Fill(Add<TerritorialObjectInfoLooting>(_info._objectLooting))._objectExpansion = _window;
+
+			Fill(Add<ShopWindow>(_expansion._objectShopWindow))._objectUiMoveController = s_uiMoveController.gameObject;
+			TerritoryLogContain _log = Fill(Add<TerritoryLogContain>(_expansion._objectLogView));
+			_log._objectTerritorialList = _list.gameObject;
+			_log._objectTerritorialExpansion = _window;
+			Add<UIWrapContent>(_log._objectInventory);
+			Fill(Add<TerritoryLogInventory>(_log._objectInventory))._objectOwner = _log.gameObject;
+			Fill(Add<TerritoryDefenceRelocationWindow>(_expansion._objectTerritoryDefenceRelocationWindow))._objectTerritorialExpansion = _window;
+			Slot(UIMoveTargetWindowsType.UTWT_TERRITORY, _window);
+
+			TerritorialMenuButtonLink _link = AddChild<TerritorialMenuButtonLink>(s_pvpMenu, "TerritorialMenuButtonLink", true);
+			_link._objectPVPMenu = s_pvpMenu;
+			_link._objectTerritorialWindow = _window;
+			_link._objectUiMoveController = s_uiMoveController.gameObject;
 		}
 
 		/// <summary>The PVP menu's guild war link and GuildWarObjectManager with its lobby and map windows; the map holds the castle info.</summary>

@@ -50,8 +50,7 @@ public class TerritoryDeckSettingRequest : WebRequestBasic
 		{
 		case 0:
 		{
-			// Creates the local inventory entry if missing; if it still cannot be had, returns
-			// without completing.
+			// The entry of the player's own territory; without one, returns without completing.
 			TerritoryInvenBasic territoryInvenBasicByObjectIndex = TerritorialManager.GetTerritoryInvenBasicByObjectIndex(_objectIndex, true);
 			if (territoryInvenBasicByObjectIndex == null)
 			{

@@ -20,6 +20,8 @@ public class TerritoryInfoRequest : WebRequestBasic
 		}
 		int num2 = Convert.ToInt32(GetJsonToString(_json, "search_count"));
 		TerritorialManager.SearchCount = num2;
+		// The territory is open to a player whose territory info the server gives.
+		TerritorialManager.OpenTerritory = true;
 		return RequestComplete(num);
 	}
 }

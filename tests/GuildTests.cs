@@ -67,4 +67,31 @@ public class GuildTests
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_GUILDWARS, BattlePlayManager.GetBattleModeType());
 		}
 	}
+
+	[Fact]
+	public void TerritoryOpensItsAreasObjectInfoShopInvasionAndReturnsAnExtraction()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Assert.True(TerritorialManager.OpenTerritory);
+			OpenPvpMenu();
+			PlayerPrefs.SetInt("_territorynewbietalkcode_1", 1); LobbyStart.Find<TerritorialMenuButtonLink>().SendMessage("OnClickProcess"); // TEMP
+			TerritorialExpansion _expansion = null;
+			LobbyStart.RunUntil(() => (_expansion = Object.FindObjectOfType<TerritorialExpansion>()) != null && Object.FindObjectOfType<TerritorialTile>() != null);
+			Assert.Single(_session.Requests("selectTerritoryBattleHistory"));
+			Assert.Equal(2, Object.FindObjectsOfType<TerritorialTile>().Length);
+
+			Object.FindObjectsOfType<TerritorialTile>()[0].OnItemClick();
+			TerritorialObjectInfoComplete _complete = null;
+			LobbyStart.RunUntil(() => (_complete = Object.FindObjectOfType<TerritorialObjectInfoComplete>()) != null);
+			_complete.OnClickReturn();
+			LobbyStart.RunUntil(() => TerritorialManager.GetTerritoryInvenBasicByObjectIndex(1).GetInvenState() == TerritoryInvenState.TIS_EMPTY);
+
+			_expansion.OnClickTradingPostButton();
+			LobbyStart.RunUntil(() => TerritorialManager.ShopOpenSlot == 1 && TerritorialManager.IsBuyShopItem(1));
+
+			_expansion.OnClickLooting();
+			LobbyStart.RunUntil(() => TerritorialManager.CurrentOwnerIndex == 2 && TerritorialManager.GetTerritoryInvenBasicByObjectIndex(1, false) != null);
+		}
+	}
 }
