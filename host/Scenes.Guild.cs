@@ -94,10 +94,12 @@ namespace Host
 			_find._objectGuildWindow = _window;
 			Fill(Add<FindGuildGridList>(_find._objectGrid)).gameObject.AddComponent<UIWrapContent>();
 			GameObject _invitation = Child(_main, "InvitationContain", false);
+			GameObject _system = Child(_main, "GuildSystemContain", false);
 
-			GameObject[] _panels = { _contain.gameObject, _find.gameObject, _invitation };
+			// The main tab (my guild, or a new guild without one) is always shown and titled by
+			// _labelMainTapTitle; the others are placed by GuildWindowMainMenuIndex.
+			GameObject[] _panels = { _contain.gameObject, _find.gameObject, _invitation, _system };
 			_tabs._objectButtonList = new GameObject[_panels.Length];
-			_guild._transTabButtonList = new Transform[_panels.Length];
 			for (int i = 0; i < _panels.Length; ++i)
 			{
 				GuildTabbutton _button = AddChild<GuildTabbutton>(_tabs.gameObject, "GuildTabbutton" + i, true);
@@ -106,8 +108,12 @@ namespace Host
 				_button._containObejct = _panels[i];
 				_button._objectGuildContain = _contain.gameObject;
 				_tabs._objectButtonList[i] = _button.gameObject;
-				_guild._transTabButtonList[i] = _button.transform;
 			}
+			_guild._labelMainTapTitle = _tabs._objectButtonList[0].GetComponent<GuildTabbutton>()._labelTitle;
+			_guild._transTabButtonList = new Transform[3];
+			_guild._transTabButtonList[(int)GuildWindowMainMenuIndex.GWMMI_SYSTEM_GUILD_BUTTON] = _tabs._objectButtonList[3].transform;
+			_guild._transTabButtonList[(int)GuildWindowMainMenuIndex.GWMMI_FIND_BUTTON] = _tabs._objectButtonList[1].transform;
+			_guild._transTabButtonList[(int)GuildWindowMainMenuIndex.GWMMI_INVITATION_BUTTON] = _tabs._objectButtonList[2].transform;
 			_guild._objectEventReciveList = new GameObject[0];
 			Add<GuildPostButton>(_guild._objectGuildPostButton)._objectNew = Child(_guild._objectGuildPostButton, "New", false);
 			return _window;

@@ -45,6 +45,38 @@ public class GuildTests
 	}
 
 	[Fact]
+	public void WithoutAGuildTheWindowFindsGuildsAndCreatesOne()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbyStart.Find<LobbyButtonGuild>().SendMessage("OnClick");
+			MyGuild _my = null;
+			LobbyStart.RunUntil(() => (_my = Object.FindObjectOfType<MyGuild>()) != null);
+			_my.OnClickSecession();
+			LobbyStart.Find<MessageBox>().OnOk();
+			NewGuild _new = null;
+			LobbyStart.RunUntil(() => (_new = Object.FindObjectOfType<NewGuild>()) != null);
+			Assert.False(GuildManager.IsGuild());
+
+			GuildTabbutton _findTab = Named("GuildWindow - Modal").GetComponentsInChildren<GuildTabbutton>().Single(_tab => _tab._uniqueIndex == (int)GuildWindowMainMenuIndex.GWMMI_FIND_BUTTON);
+			_findTab.SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => GuildManager.GetFindGuildIndexList().Contains(2u));
+
+			GuildTabbutton _mainTab = Named("GuildWindow - Modal").GetComponentsInChildren<GuildTabbutton>().Single(_tab => _tab._uniqueIndex == 0);
+			_mainTab.SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => _new.gameObject.activeInHierarchy);
+			_new._inputScriptName.value = "Guild";
+			_new.OnChangeName();
+			_new._inputScriptIntroduct.value = "Hello";
+			_new.OnChangeIntroduct();
+			_new.CreateGuild();
+			LobbyStart.Find<MessageBox>().OnOk();
+			LobbyStart.RunUntil(() => GuildManager.IsGuild() && GuildManager.GetMyGuildHomeInfo().GetGuildIndex() == 3);
+			Assert.Contains("\"guild_name\":\"Guild\"", _session.Requests("guildCreate").Single());
+		}
+	}
+
+	[Fact]
 	public void GuildWarMapOpensOnTheMatchedEnemyAndACastleJoinsTheBattle()
 	{
 		using (Program.Session _session = LobbyStart.Start())
