@@ -180,6 +180,10 @@ public static class CharDeckManager
 	public static void InitDuelDeckByServerData()
 	{
 		_duelCharDeck.Clear();
+		for (int i = 0; i < UserDataManager.UserData.GetMaxDeckSlot(); i++)
+		{
+			_duelCharDeck.Add(new CharDeckBasic());
+		}
 	}
 
 	public static void SetDuelDeckServerRequest(string _stringDeckList)
@@ -241,6 +245,10 @@ public static class CharDeckManager
 	public static void InitNewStarDuelDeckByServerData()
 	{
 		_newStarDuelCharDeck.Clear();
+		for (int i = 0; i < UserDataManager.UserData.GetMaxDeckSlot(); i++)
+		{
+			_newStarDuelCharDeck.Add(new CharDeckBasic());
+		}
 	}
 
 	public static void SetNewStarDuelDeckServerRequest(string _stringDeckList)

@@ -81,7 +81,8 @@ public class NewbieIDRequest : WebRequestBasic
                 // 1. item inventory
                 WebServerModule.instance.Request(new ItemInvenRequest(null));
 
-                // 2. char inventory
+                // 2. char inventory, after the saved decks it commits
+                WebServerModule.instance.Request(new CharDeckListRequest(null));
                 WebServerModule.instance.Request(new CharInvenRequest(null));
 
                 // 3. channel info

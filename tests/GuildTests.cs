@@ -107,7 +107,7 @@ public class GuildTests
 		{
 			Assert.True(TerritorialManager.OpenTerritory);
 			OpenPvpMenu();
-			PlayerPrefs.SetInt("_territorynewbietalkcode_1", 1); LobbyStart.Find<TerritorialMenuButtonLink>().SendMessage("OnClickProcess"); // TEMP
+			LobbyStart.Find<TerritorialMenuButtonLink>().OnClick();
 			TerritorialExpansion _expansion = null;
 			LobbyStart.RunUntil(() => (_expansion = Object.FindObjectOfType<TerritorialExpansion>()) != null && Object.FindObjectOfType<TerritorialTile>() != null);
 			Assert.Single(_session.Requests("selectTerritoryBattleHistory"));
