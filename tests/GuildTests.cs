@@ -101,7 +101,7 @@ public class GuildTests
 	}
 
 	[Fact]
-	public void TerritoryOpensItsAreasObjectInfoShopInvasionAndReturnsAnExtraction()
+	public void TerritoryOpensItsAreasReturnsAnOccupationOpensTheShopAndInvades()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
