@@ -157,5 +157,18 @@ namespace Host
 			Fill(Add<GuildIcon>(_board._objectIcon));
 			Fill(Add<ChildWidgetSort>(_board._objectTitleSort));
 		}
+
+		/// <summary>
+		/// The battle scene's guild war and territory parts: the ready window's mode tooltip widgets (the castle point
+		/// info, the territory reward info) and the castle tooltip it finds.
+		/// </summary>
+		static partial void BuildBattleGuild(GameObject _gameManager)
+		{
+			GameObject _readyWindow = _gameManager.GetComponent<GameReadyManager>()._objectBattleReadyExtendWindow;
+			BattleReadyExtendModeToolTip _modeTip = _readyWindow.GetComponent<BattleReadyExtendModeToolTip>();
+			Fill(Add<GuildwarBattleReadyExtendPointInfo>(_modeTip._objectGuildwarBattleReadyWidget));
+			Fill(Add<TerritoryBattleRewardInfo>(_modeTip._objectTerritoryBattleRewardInfo));
+			Found(Fill(Add<GuildWarBattleReadyTooltip>(Child(s_modals, "GuildwarReadyCastleTooltip", false))).gameObject);
+		}
 	}
 }
