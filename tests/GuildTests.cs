@@ -126,4 +126,25 @@ public class GuildTests
 			LobbyStart.RunUntil(() => TerritorialManager.CurrentOwnerIndex == 2 && TerritorialManager.GetTerritoryInvenBasicByObjectIndex(1, false) != null);
 		}
 	}
+
+	[Fact]
+	public void GuildWarApplyingSearchesAFoundEnemyMatchesAndCancellingLeavesTheWar()
+	{
+		TestEngine.Reset();
+		GuildWarManager.ReGameInit();
+		new GuildwarJoinApplyRequest(1, 1, new System.Collections.Generic.List<uint> { 1 }, null, null).OnRequestParse(new JSONObject("{\"result\":0}"));
+		Assert.Equal(GuildWarMatchType.GWMT_SERCHING, GuildWarManager.GetGuildWarMatchType());
+		new GuildwarMatchingCheckRequest(1, null).OnRequestParse(new JSONObject("{\"result\":0,\"enemy_guild_index\":5}"));
+		Assert.Equal(GuildWarMatchType.GWMT_MATCH, GuildWarManager.GetGuildWarMatchType());
+		new GuildwarJoinCancelRequest(1, null, null).OnRequestParse(new JSONObject("{\"result\":0}"));
+		Assert.Equal(GuildWarMatchType.NONE, GuildWarManager.GetGuildWarMatchType());
+	}
+
+	[Fact]
+	public void WithdrawingAnApplicationSendsTheOwnersCancelFlag()
+	{
+		TestEngine.Reset();
+		GuildRegisterRequestCancel _request = new GuildRegisterRequestCancel((int)PendingCancelReason.PGC_CANCEL, new System.Collections.Generic.List<uint> { 7 }, new System.Collections.Generic.List<uint> { 1 }, null);
+		Assert.Equal(((int)GuildRegisterRequestCancelFlag.GRCR_OWNER).ToString(), _request.GetJsonObject()["cancel_flag"].str);
+	}
 }
