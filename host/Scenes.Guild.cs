@@ -1,0 +1,174 @@
+// The guild's part of the lobby: the guild button and its window (home, find, create, board), and the
+// PVP menu's guild war and territory links with their windows; and the battle scene's objects those
+// two battles use. Plain objects of the stand-in where the scene would set a field (Kit.Fill).
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		static partial void BuildLobbyGuild()
+		{
+			GameObject _guildWindow = BuildGuildWindow();
+			LobbyButtonGuild _guildButton = AddChild<LobbyButtonGuild>(s_modals.transform.parent.gameObject, "LobbyButtonGuild", true);
+			_guildButton._objectTabWindow = _guildWindow;
+			_guildButton._isTab = true;
+			_guildButton._tabIndex = (int)GuildWindowMainMenuIndex.GWMMI_SYSTEM_GUILD_BUTTON;
+			Slot(UIMoveTargetWindowsType.UTWT_GUILD, _guildWindow);
+			BuildGuildBoardWindow();
+			BuildGuildWar();
+			BuildTerritory();
+		}
+
+		/// <summary>
+		/// The PVP menu's territory link and TerritorialExpansion: the area list (TerritorialItemList with its camera),
+		/// the object info and its four state panels, the shop, the log and the defence relocation window.
+		/// </summary>
+		static void BuildTerritory()
+		{
+			GameObject _window = Child(s_modals, "TerritorialExpansion", false);
+			TerritorialExpansion _expansion = Fill(Add<TerritorialExpansion>(_window));
+			Fill(Add<TerritoryLobbyObjectController>(_window));
+			Fill(Add<BackButtonSetter>(_window));
+
+			TerritorialItemList _list = Fill(Add<TerritorialItemList>(_expansion._objectTerritorialList));
+			_list._objectOwner = _window;
+			Fill(Add<TerritorialStaticCamera>(_list._camera.gameObject))._camera = _list._camera;
+
+			TerritorialObjectInfo _info = Fill(Add<TerritorialObjectInfo>(_expansion._objectTerritorialObjectInfo));
+			_info._objectTerritorialExpansion = _window;
+			Fill(Add<TerritorialObjectInfoEmpty>(_info._objectEmpty))._objectExpansion = _window;
+			Fill(Add<TerritorialObjectInfoExtraction>(_info._objectExtraction))._objectExpansion = _window;
+			Fill(Add<TerritorialObjectInfoComplete>(_info._objectComplete))._objectExpansion = _window;
+			Fill(Add<TerritorialObjectInfoLooting>(_info._objectLooting))._objectExpansion = _window;
+
+			Fill(Add<ShopWindow>(_expansion._objectShopWindow))._objectUiMoveController = s_uiMoveController.gameObject;
+			TerritoryLogContain _log = Fill(Add<TerritoryLogContain>(_expansion._objectLogView));
+			_log._objectTerritorialList = _list.gameObject;
+			_log._objectTerritorialExpansion = _window;
+			Add<UIWrapContent>(_log._objectInventory);
+			Fill(Add<TerritoryLogInventory>(_log._objectInventory))._objectOwner = _log.gameObject;
+			Fill(Add<TerritoryDefenceRelocationWindow>(_expansion._objectTerritoryDefenceRelocationWindow))._objectTerritorialExpansion = _window;
+			Slot(UIMoveTargetWindowsType.UTWT_TERRITORY, _window);
+
+			TerritorialMenuButtonLink _link = AddChild<TerritorialMenuButtonLink>(s_pvpMenu, "TerritorialMenuButtonLink", true);
+			_link._objectPVPMenu = s_pvpMenu;
+			_link._objectTerritorialWindow = _window;
+			_link._objectUiMoveController = s_uiMoveController.gameObject;
+		}
+
+		/// <summary>The PVP menu's guild war link and GuildWarObjectManager with its lobby and map windows; the map holds the castle info.</summary>
+		static void BuildGuildWar()
+		{
+			GuildWarObjectManager _manager = AddChild<GuildWarObjectManager>(s_modals, "GuildWarObjectManager", false);
+			GuildWarsCastleInfo _castleInfo = AddChild<GuildWarsCastleInfo>(_manager._objectGuildwarMapWindow, "GuildWarsCastleInfo", false);
+			Fill(Add<GuildWarsCastleInfoMyTeam>(_castleInfo._objectMyTeam));
+			Fill(Add<GuildWarsCastleInfoEnemyTeam>(_castleInfo._objectEnemyTeam));
+
+			GuildBattleButtonLink _link = AddChild<GuildBattleButtonLink>(s_pvpMenu, "GuildBattleButtonLink", true);
+			_link._objectPVPMenu = s_pvpMenu;
+			_link._objectGuildWarObjectWindow = _manager.gameObject;
+		}
+
+		/// <summary>"GuildWindow - Modal": the main window's tab window (my guild, find, invitation) and its panels.</summary>
+		static GameObject BuildGuildWindow()
+		{
+			GameObject _window = Found(Child(s_modals, "GuildWindow - Modal", false));
+			GuildWindow _guild = Fill(Add<GuildWindow>(_window));
+			Fill(Add<ShowGuildInfoModal>(_window));
+
+			GameObject _main = _guild._objectMainWindow;
+			GrowTabWindowSelecter _selecter = Add<GrowTabWindowSelecter>(_main);
+			GuildTabWindow _tabs = AddChild<GuildTabWindow>(_main, "GuildTabWindow", true);
+			_selecter._objectTabWindow = _tabs.gameObject;
+			_tabs._objectWindowSelector = _main;
+
+			GuildContain _contain = AddChild<GuildContain>(_main, "GuildContain", false);
+			_contain._objectGuildWindow = _window;
+			_guild._objectGuildContain = _contain.gameObject;
+			_contain._objectMyGuild = BuildMyGuild(_contain.gameObject, _window);
+			_contain._objectNewGuild = BuildNewGuild(_contain.gameObject, _window);
+
+			FindGuildContain _find = AddChild<FindGuildContain>(_main, "FindGuildContain", false);
+			_find._objectGuildWindow = _window;
+			Fill(Add<FindGuildGridList>(_find._objectGrid)).gameObject.AddComponent<UIWrapContent>();
+			GameObject _invitation = Child(_main, "InvitationContain", false);
+			GameObject _system = Child(_main, "GuildSystemContain", false);
+
+			// The main tab (my guild, or a new guild without one) is always shown and titled by
+			// _labelMainTapTitle; the others are placed by GuildWindowMainMenuIndex.
+			GameObject[] _panels = { _contain.gameObject, _find.gameObject, _invitation, _system };
+			_tabs._objectButtonList = new GameObject[_panels.Length];
+			for (int i = 0; i < _panels.Length; ++i)
+			{
+				GuildTabbutton _button = AddChild<GuildTabbutton>(_tabs.gameObject, "GuildTabbutton" + i, true);
+				Add<BoxCollider>(_button.gameObject);
+				_button._uniqueIndex = i;
+				_button._containObejct = _panels[i];
+				_button._objectGuildContain = _contain.gameObject;
+				_tabs._objectButtonList[i] = _button.gameObject;
+			}
+			_guild._labelMainTapTitle = _tabs._objectButtonList[0].GetComponent<GuildTabbutton>()._labelTitle;
+			_guild._transTabButtonList = new Transform[3];
+			_guild._transTabButtonList[(int)GuildWindowMainMenuIndex.GWMMI_SYSTEM_GUILD_BUTTON] = _tabs._objectButtonList[3].transform;
+			_guild._transTabButtonList[(int)GuildWindowMainMenuIndex.GWMMI_FIND_BUTTON] = _tabs._objectButtonList[1].transform;
+			_guild._transTabButtonList[(int)GuildWindowMainMenuIndex.GWMMI_INVITATION_BUTTON] = _tabs._objectButtonList[2].transform;
+			_guild._objectEventReciveList = new GameObject[0];
+			Add<GuildPostButton>(_guild._objectGuildPostButton)._objectNew = Child(_guild._objectGuildPostButton, "New", false);
+			return _window;
+		}
+
+		static GameObject BuildMyGuild(GameObject _contain, GameObject _window)
+		{
+			MyGuild _my = AddChild<MyGuild>(_contain, "MyGuild", false);
+			_my._objectGuildWindow = _window;
+			Fill(Add<GuildButtons>(_my._objectGuildButtons));
+			Fill(Add<GuildBaseInfoView>(_my._objectGuildBaseInfoView));
+			Add<UIWrapContent>(_my._objectGuildMemberList);
+			Fill(Add<GuildMemberGridList>(_my._objectGuildMemberList))._objectContain = _my.gameObject;
+			GuildAttendanceInfo _attendance = Fill(Add<GuildAttendanceInfo>(_my._objectAttendanceInfo));
+			_attendance._objectMyGuildContaion = _my.gameObject;
+			Fill(Add<ChildWidgetSort>(_my._sortIntroductTitle));
+			Fill(Add<ChildWidgetSort>(_my._sortNoticeTitle));
+			foreach (GameObject _receiver in new[] { _my._objectGuildButtons, _my._objectGuildBaseInfoView, _my._objectAttendanceInfo, _my._sortIntroductTitle, _my._sortNoticeTitle })
+			{
+				_receiver.SetActive(true);
+			}
+			return _my.gameObject;
+		}
+
+		static GameObject BuildNewGuild(GameObject _contain, GameObject _window)
+		{
+			NewGuild _new = Fill(Add<NewGuild>(Child(_contain, "NewGuild", false)));
+			_new._objectGuildWindow = _window;
+			Add<UIWrapContent>(_new._objectGuildMarkGrid);
+			Fill(Add<GuildMarkGridList>(_new._objectGuildMarkGrid))._ownerWindow = _new.gameObject;
+			Fill(Add<CreateGuildButton>(_new._objectGuildCreateButton));
+			Add<ToggleButton>(_new._objectAdmissionTypeButton);
+			return _new.gameObject;
+		}
+
+		static void BuildGuildBoardWindow()
+		{
+			GuildBoardWindow _board = AddChild<GuildBoardWindow>(s_modals, "GuildBoardWindow", false);
+			Found(_board.gameObject);
+			Fill(Add<GuildBoardGridInventory>(_board._objectGird)).gameObject.AddComponent<UIWrapContent>();
+			Fill(Add<GuildIcon>(_board._objectIcon));
+			Fill(Add<ChildWidgetSort>(_board._objectTitleSort));
+		}
+
+		/// <summary>
+		/// The battle scene's guild war and territory parts: the ready window's mode tooltip widgets (the castle point
+		/// info, the territory reward info) and the castle tooltip it finds.
+		/// </summary>
+		static partial void BuildBattleGuild(GameObject _gameManager)
+		{
+			GameObject _readyWindow = _gameManager.GetComponent<GameReadyManager>()._objectBattleReadyExtendWindow;
+			BattleReadyExtendModeToolTip _modeTip = _readyWindow.GetComponent<BattleReadyExtendModeToolTip>();
+			Fill(Add<GuildwarBattleReadyExtendPointInfo>(_modeTip._objectGuildwarBattleReadyWidget));
+			Fill(Add<TerritoryBattleRewardInfo>(_modeTip._objectTerritoryBattleRewardInfo));
+			Found(Fill(Add<GuildWarBattleReadyTooltip>(Child(s_modals, "GuildwarReadyCastleTooltip", false))).gameObject);
+		}
+	}
+}

@@ -1,0 +1,150 @@
+using System.Linq;
+using Host;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The guild, guild war and territory jobs, each from the lobby the host reaches.</summary>
+public class GuildTests
+{
+	static GameObject Named(string _name)
+	{
+		GameObject _object = FindObjectManager.instance.GetObject(_name);
+		Assert.NotNull(_object);
+		return _object;
+	}
+
+	/// <summary>The lobby's PVP button, as a tap sends it; the PVP menu holds the guild war and territory links.</summary>
+	static void OpenPvpMenu()
+	{
+		GameObject.Find("PVPButton").SendMessage("OnClick");
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<GuildBattleButtonLink>() != null);
+	}
+
+	[Fact]
+	public void GuildHomeOpensWithItsMembersTakesTheAttendanceRewardLevelsUpAndOpensTheBoard()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _memberLists = _session.Requests("guildMemberList").Count;
+			LobbyStart.Find<LobbyButtonGuild>().SendMessage("OnClick");
+			MyGuild _my = null;
+			LobbyStart.RunUntil(() => (_my = Object.FindObjectOfType<MyGuild>()) != null);
+			Assert.True(_session.Requests("guildMemberList").Count > _memberLists);
+			Assert.Equal(GuildMemberPosition.GMP_MASTER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(1).GetMemberType());
+
+			_my.OnClickReward();
+			LobbyStart.RunUntil(() => _session.Requests("guildTodayReward").Count == 1 && GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(1).GetRewardDay() == "2026-01-01");
+
+			_my.OnClickGuildLevelUp();
+			LobbyStart.RunUntil(() => GuildManager.GetMyGuildHomeInfo().GetLevel() == 2);
+			LobbyStart.RunUntil(() => _session.Requests("writeBoard").Count == 1);
+
+			Named("GuildWindow - Modal").GetComponent<GuildWindow>()._objectGuildPostButton.GetComponent<GuildPostButton>().OnClickButton();
+			LobbyStart.RunUntil(() => _session.Requests("selectBoardSwipe").Count == 1 && GuildPostsManager.GetOwnerGuildBoardLastIndex() == 1);
+		}
+	}
+
+	[Fact]
+	public void WithoutAGuildTheWindowFindsGuildsAndCreatesOne()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbyStart.Find<LobbyButtonGuild>().SendMessage("OnClick");
+			MyGuild _my = null;
+			LobbyStart.RunUntil(() => (_my = Object.FindObjectOfType<MyGuild>()) != null);
+			_my.OnClickSecession();
+			LobbyStart.Find<MessageBox>().OnOk();
+			NewGuild _new = null;
+			LobbyStart.RunUntil(() => (_new = Object.FindObjectOfType<NewGuild>()) != null);
+			Assert.False(GuildManager.IsGuild());
+
+			GuildTabbutton _findTab = Named("GuildWindow - Modal").GetComponentsInChildren<GuildTabbutton>().Single(_tab => _tab._uniqueIndex == (int)GuildWindowMainMenuIndex.GWMMI_FIND_BUTTON);
+			_findTab.SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => GuildManager.GetFindGuildIndexList().Contains(2u));
+
+			GuildTabbutton _mainTab = Named("GuildWindow - Modal").GetComponentsInChildren<GuildTabbutton>().Single(_tab => _tab._uniqueIndex == 0);
+			_mainTab.SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => _new.gameObject.activeInHierarchy);
+			_new._inputScriptName.value = "Guild";
+			_new.OnChangeName();
+			_new._inputScriptIntroduct.value = "Hello";
+			_new.OnChangeIntroduct();
+			_new.CreateGuild();
+			LobbyStart.Find<MessageBox>().OnOk();
+			LobbyStart.RunUntil(() => GuildManager.IsGuild() && GuildManager.GetMyGuildHomeInfo().GetGuildIndex() == 3);
+			Assert.Contains("\"guild_name\":\"Guild\"", _session.Requests("guildCreate").Single());
+		}
+	}
+
+	[Fact]
+	public void GuildWarMapOpensOnTheMatchedEnemyAndACastleJoinsTheBattle()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Assert.Equal(GuildWarMatchType.GWMT_MATCH, GuildWarManager.GetGuildWarMatchType());
+			OpenPvpMenu();
+			LobbyStart.Find<GuildBattleButtonLink>().OnClick();
+			GuildWarObjectManager _manager = LobbyStart.Find<GuildWarObjectManager>();
+			LobbyStart.RunUntil(() => _manager._objectGuildwarMapWindow.activeSelf);
+			Assert.Equal(2u, GuildWarManager.GetEnemyGuildIndex());
+			Assert.Equal("Rival", GuildManager.GetGuildHomeByIndex(2).GetName());
+			Assert.Equal(2, _session.Requests("requestMyGuildwarRanking").Count);
+
+			GuildWarsCastleInfo _castleInfo = _manager._objectGuildwarMapWindow.GetComponentInChildren<GuildWarsCastleInfo>(true);
+			_castleInfo.gameObject.SetActive(true);
+			_castleInfo.SendMessage("SetInfo", GuildwarMapManager.GetEnemyGuildwarObjectBasicList()[0]);
+			_castleInfo.OnClickBattleEnter();
+			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW);
+			Assert.Contains("\"enemy_index\":\"2\"", _session.Requests("requestGuildwarBattleJoin").Single());
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_GUILDWARS, BattlePlayManager.GetBattleModeType());
+		}
+	}
+
+	[Fact]
+	public void TerritoryOpensItsAreasReturnsAnOccupationOpensTheShopAndInvades()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Assert.True(TerritorialManager.OpenTerritory);
+			OpenPvpMenu();
+			LobbyStart.Find<TerritorialMenuButtonLink>().OnClick();
+			TerritorialExpansion _expansion = null;
+			LobbyStart.RunUntil(() => (_expansion = Object.FindObjectOfType<TerritorialExpansion>()) != null && Object.FindObjectOfType<TerritorialTile>() != null);
+			Assert.Single(_session.Requests("selectTerritoryBattleHistory"));
+			Assert.Equal(2, Object.FindObjectsOfType<TerritorialTile>().Length);
+
+			Object.FindObjectsOfType<TerritorialTile>()[0].OnItemClick();
+			TerritorialObjectInfoComplete _complete = null;
+			LobbyStart.RunUntil(() => (_complete = Object.FindObjectOfType<TerritorialObjectInfoComplete>()) != null);
+			_complete.OnClickReturn();
+			LobbyStart.RunUntil(() => TerritorialManager.GetTerritoryInvenBasicByObjectIndex(1).GetInvenState() == TerritoryInvenState.TIS_EMPTY);
+
+			_expansion.OnClickTradingPostButton();
+			LobbyStart.RunUntil(() => TerritorialManager.ShopOpenSlot == 1 && TerritorialManager.IsBuyShopItem(1));
+
+			_expansion.OnClickLooting();
+			LobbyStart.RunUntil(() => TerritorialManager.CurrentOwnerIndex == 2 && TerritorialManager.GetTerritoryInvenBasicByObjectIndex(1, false) != null);
+		}
+	}
+
+	[Fact]
+	public void GuildWarApplyingSearchesAFoundEnemyMatchesAndCancellingLeavesTheWar()
+	{
+		TestEngine.Reset();
+		GuildWarManager.ReGameInit();
+		new GuildwarJoinApplyRequest(1, 1, new System.Collections.Generic.List<uint> { 1 }, null, null).OnRequestParse(new JSONObject("{\"result\":0}"));
+		Assert.Equal(GuildWarMatchType.GWMT_SERCHING, GuildWarManager.GetGuildWarMatchType());
+		new GuildwarMatchingCheckRequest(1, null).OnRequestParse(new JSONObject("{\"result\":0,\"enemy_guild_index\":5}"));
+		Assert.Equal(GuildWarMatchType.GWMT_MATCH, GuildWarManager.GetGuildWarMatchType());
+		new GuildwarJoinCancelRequest(1, null, null).OnRequestParse(new JSONObject("{\"result\":0}"));
+		Assert.Equal(GuildWarMatchType.NONE, GuildWarManager.GetGuildWarMatchType());
+	}
+
+	[Fact]
+	public void WithdrawingAnApplicationSendsTheOwnersCancelFlag()
+	{
+		TestEngine.Reset();
+		GuildRegisterRequestCancel _request = new GuildRegisterRequestCancel((int)PendingCancelReason.PGC_CANCEL, new System.Collections.Generic.List<uint> { 7 }, new System.Collections.Generic.List<uint> { 1 }, null);
+		Assert.Equal(((int)GuildRegisterRequestCancelFlag.GRCR_OWNER).ToString(), _request.GetJsonObject()["cancel_flag"].str);
+	}
+}
