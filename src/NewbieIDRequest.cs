@@ -81,10 +81,17 @@ public class NewbieIDRequest : WebRequestBasic
                 // 1. item inventory
                 WebServerModule.instance.Request(new ItemInvenRequest(null));
 
-                // 2. char inventory
+                // 2. char inventory, after the saved decks it commits
+                WebServerModule.instance.Request(new CharDeckListRequest(null));
                 WebServerModule.instance.Request(new CharInvenRequest(null));
                 WebServerModule.instance.Request(new MissionInvenRequest(null));
                 WebServerModule.instance.Request(new RecoveryLimitListRequest(null));
+
+                // equipment, soul item inventories and the dictionaries
+                WebServerModule.instance.Request(new EquipInvenRequest(null));
+                WebServerModule.instance.Request(new SoulItemInvenRequest(null));
+                WebServerModule.instance.Request(new CharDictionaryRequest(null));
+                WebServerModule.instance.Request(new SoulItemDictionaryRequest(null));
 
                 // 3. channel info
                 WebServerModule.instance.Request(new EnterChannelRequest(0, null));
@@ -104,6 +111,7 @@ public class NewbieIDRequest : WebRequestBasic
                 WebServerModule.instance.Request(new OwnerCampaignClearData(null));
                 WebServerModule.instance.Request(new OwnerCampaignSeason2ClearData(null));
                 WebServerModule.instance.Request(new OwnerRuneModeData(null));
+                WebServerModule.instance.Request(new OwnerModeTurnCountRecordRequest(null));
                 WebServerModule.instance.Request(new FirstPackageRequest(null));
                 WebServerModule.instance.Request(new TerritoryInfoRequest(null));
 
