@@ -43,6 +43,9 @@ public class ChannelChatTests : IDisposable
 		_chatServer.Dispose();
 		_server.Dispose();
 		LoadingManager.LoadingComplete();
+		// The chat reads its tables with no bundle there: forget that failed load, so a later start downloads it.
+		AssetBundles.AssetBundleManager.ReGameInit();
+		ResourceManager.ReGameInit();
 	}
 
 	JSONObject SendChatAndReceive(string _text, out IPEndPoint _gameEndPoint)
