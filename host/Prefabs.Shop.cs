@@ -21,6 +21,16 @@ namespace Host
 			Kit.Fill(_hotdealWindow);
 			Kit.Fill(Resource("Prefabs/HotdealPackageWindow/HotdealPackageGridItem").AddComponent<HotdealPackageGridItem>());
 			Kit.Fill(Resource("Prefabs/HotdealPackageWindow/HotdealPackageItem").AddComponent<HotdealPackageItem>());
+			// The festival list's rows, and the day-memory package window (a festival's window, from its
+			// bundle): the free package, no paid ones shown, and the countdown's two looks (default, warning).
+			Kit.Fill(Resource("Prefabs/Festival/FestivalListGridItem").AddComponent<FestivalListGridItem>());
+			GameObject _day200 = Bundle("Day200PackageWindow");
+			Day200PackageWindow _day200Window = _day200.AddComponent<Day200PackageWindow>();
+			_day200Window._freePackageContainer = new PackageContainer { _objectButton = Kit.Child(_day200, "FreeButton", true), _objectBuyButtonImage = Kit.Child(_day200, "FreeButtonImage", true),
+				_objectCompleteText = Kit.Child(_day200, "FreeCompleteText", false), _objectPriceText = Kit.Child(_day200, "FreePriceText", true) };
+			_day200Window._packageTimeContainers = new[] { new FirstPackageTimeContainer { _objectTimeText = Kit.Child(_day200, "TimeText", false) }, new FirstPackageTimeContainer { _objectTimeText = Kit.Child(_day200, "WarningTimeText", false) } };
+			Kit.Fill(_day200Window);
+			Kit.Fill(_day200.AddComponent<ModalWindow>());
 			// The scout shop's salesman where its table names none.
 			Bundle("npc_none");
 			// The scout shop's drawn goods and the costume shop's grid rows.

@@ -53,6 +53,31 @@ namespace Host
 
 			BuildLobbyMission();
 			BuildLobbyAttendance();
+			BuildLobbyFestival();
+		}
+
+		/// <summary>
+		/// The lobby's FestivalManager: the festival window (its list of festivals opens each one's
+		/// package window) and the modal root, whose ManagerModals the package windows loaded from the
+		/// bundle join. No preset windows: each festival's window comes from its bundle.
+		/// </summary>
+		static void BuildLobbyFestival()
+		{
+			ManagerModals _manager = s_modals.GetComponent<ManagerModals>() ?? Add<ManagerModals>(s_modals);
+			GameObject _festival = Child(s_modals, "FestivalWindow", false);
+			FestivalWindow _window = Add<FestivalWindow>(_festival);
+			Add<ModalWindow>(_festival)._parent = _manager;
+			GameObject _grid = Child(_festival, "FestivalItemList", false);
+			Add<UIWrapContent>(_grid);
+			FestivalItemList _list = Add<FestivalItemList>(_grid);
+			_list._objectParent = _festival;
+			_list._objectPanel = Child(_festival, "FestivalPanel", true);
+			Fill(_list);
+			_window._objectGrid = _grid;
+			Fill(_window);
+			s_festivalManager._objectModalParent = s_modals;
+			s_festivalManager._objectFestivalWindow = _festival;
+			s_festivalManager._objectDefaultWindow = new GameObject[0];
 		}
 
 		/// <summary>The scout shop: goods tabs (ScoutTabButton) and the row of drawn goods (ScoutShopGoodsList).</summary>

@@ -161,4 +161,27 @@ public class ShopTests
 			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
 		}
 	}
+
+	/// <summary>
+	/// The shop menu's package shop opens the festival window, whose list opens the day-memory package
+	/// window from its bundle; its free package is claimed: the gold comes and the once-a-account limit is used.
+	/// </summary>
+	[Fact]
+	public void AFestivalFreeItemIsClaimedFromThePackageShop()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _gold = UserDataManager.UserData.GetGold();
+			GameObject.Find("UI Root/ShopButton").GetComponent<LobbyButtonTabLink>().SendMessage("OnClick");
+			LobbyStart.RunUntil(() => LobbyStart.Find<ShopListWindow>() != null);
+			LobbyStart.Find<ShopListWindow>().OnClickPackageShop();
+			Day200PackageWindow _window = null;
+			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<Day200PackageWindow>()) != null);
+			_window.OnClickGetFreePackage();
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold + 500);
+			Assert.Contains("\"festival_index\":\"1\"", _session.Requests("festivalFreeItem")[0]);
+			Assert.Equal(1, ShopBuyLimitManager.GetLimitCount(10001));
+			Assert.True(PackageManager.IsPurchasePackage);
+		}
+	}
 }
