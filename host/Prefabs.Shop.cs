@@ -1,4 +1,5 @@
 // The shop's, missions' and festivals' prefabs (issue 19).
+using System.Reflection;
 using UnityEngine;
 
 namespace Host
@@ -18,6 +19,20 @@ namespace Host
 			GameObject _hotdeal = Resource("Prefabs/HotdealPackageWindow/HotdealPackageWindow");
 			HotdealPackageWindow _hotdealWindow = _hotdeal.AddComponent<HotdealPackageWindow>();
 			_hotdealWindow._objectScrollArrow = new[] { Kit.Child(_hotdeal, "ArrowLeft", false), Kit.Child(_hotdeal, "ArrowRight", false) };
+			// Its list of packages (selecting one opens it in the package view) and the package view with its buy button.
+			_hotdealWindow._objectGrid = Kit.Child(_hotdeal, "Grid", false);
+			_hotdealWindow._objectGrid.AddComponent<UIWrapContent>();
+			HotdealItemList _hotdealList = _hotdealWindow._objectGrid.AddComponent<HotdealItemList>();
+			_hotdealList._objectParent = _hotdeal;
+			Kit.Fill(_hotdealList);
+			HotdealPackage _package = Kit.Child(_hotdeal, "HotdealPackage", false).AddComponent<HotdealPackage>();
+			HotdealPackageButton _buy = Kit.Child(_package.gameObject, "BuyButton", true).AddComponent<HotdealPackageButton>();
+			_buy._objectParent = _hotdeal;
+			typeof(HotdealPackageButton).GetField("_container", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(_buy, new HotdealPackageContainer { _objectButton = Kit.Child(_buy.gameObject, "Button", true),
+				_objectBuyButtonImage = Kit.Child(_buy.gameObject, "ButtonImage", true), _objectCompleteText = Kit.Child(_buy.gameObject, "CompleteText", false),
+				_objectPriceText = Kit.Child(_buy.gameObject, "PriceText", true), _objectLimitCountText = Kit.Child(_buy.gameObject, "LimitCountText", false) });
+			_package._objectBuyButton = Kit.Fill(_buy).gameObject;
+			_hotdealWindow._objectHotDealPackage = Kit.Fill(_package).gameObject;
 			Kit.Fill(_hotdealWindow);
 			Kit.Fill(Resource("Prefabs/HotdealPackageWindow/HotdealPackageGridItem").AddComponent<HotdealPackageGridItem>());
 			Kit.Fill(Resource("Prefabs/HotdealPackageWindow/HotdealPackageItem").AddComponent<HotdealPackageItem>());

@@ -48,6 +48,8 @@ namespace Host
 			_list._objectCostumeShop = Slot(UIMoveTargetWindowsType.UTWT_COSTUME_SHOP, BuildCostumeShop());
 			Fill(_list);
 			LobbyTabLink(s_modals.transform.parent.gameObject, "ShopButton", _shopList);
+			// The hot-deal shop's button: the shop window as the hot-deal shop (the hot deal the chat ping announced).
+			LobbyTabLink(s_modals.transform.parent.gameObject, "HotdealShopButton", _shop)._callFunction = "CreateHotDealShop";
 			// The hot-deal package button, which creates its window under the modals once packages are loaded.
 			AddChild<LobbyButtonHotdealPackage>(s_modals.transform.parent.gameObject, "HotdealPackageButton", true)._windowParent = s_modals.transform;
 

@@ -184,4 +184,49 @@ public class ShopTests
 			Assert.True(PackageManager.IsPurchasePackage);
 		}
 	}
+
+	/// <summary>
+	/// The chat ping on entry announces hot deal 1: the lobby's hot-deal button opens the shop window
+	/// as the hot-deal shop, whose deal is bought with jewels; the goods come and the deal is marked bought.
+	/// </summary>
+	[Fact]
+	public void AHotDealBuyFromTheChatAnnouncedShop()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbyStart.RunUntil(() => HotDealManager.GetHotDealItemBasicList().Count == 1);
+			int _jewelry = UserDataManager.UserData.GetJewelry();
+			int _count = ItemInvenManager.GetItemInvenCountByCode((int)ItemType.IT_RESOURCES_ETC, 3);
+			GameObject.Find("UI Root/HotdealShopButton").GetComponent<LobbyButtonTabLink>().SendMessage("OnClick");
+			TapBuy(201);
+			PressOk();
+			LobbyStart.RunUntil(() => HotDealManager.IsBuyHotDealItem(201));
+			Assert.Contains("\"hotdeal_index\":\"1\"", _session.Requests("selectHotdeal")[0]);
+			Assert.Contains("\"goods_index\":\"201\"", _session.Requests("buyHotdeal")[0]);
+			Assert.Equal(_jewelry - 50, UserDataManager.UserData.GetJewelry());
+			Assert.Equal(_count + 5, ItemInvenManager.GetItemInvenCountByCode((int)ItemType.IT_RESOURCES_ETC, 3));
+		}
+	}
+
+	/// <summary>The chat ping announces hot-deal packages: the lobby's package button opens their window, whose first package is bought.</summary>
+	[Fact]
+	public void AHotDealPackageBuyAddsItsItems()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbyStart.RunUntil(() => HotDealManager.IsOpenAbleHotDealPackage());
+			int _gold = UserDataManager.UserData.GetGold();
+			int _jewelry = UserDataManager.UserData.GetJewelry();
+			LobbyStart.Find<LobbyButtonHotdealPackage>().OnClickHotDealPackage();
+			HotdealPackageButton _button = null;
+			LobbyStart.RunUntil(() => (_button = Object.FindObjectOfType<HotdealPackageButton>()) != null);
+			_button.OnClickBuyGoods();
+			PressOk();
+			LobbyStart.RunUntil(() => HotDealManager.IsBuyHotDealPackageBasic(1u));
+			Assert.Single(_session.Requests("selectHotdealPackage"));
+			Assert.Contains("\"goods_index\":\"1\"", _session.Requests("buyHotdealPackage")[0]);
+			Assert.Equal(_gold + 5000, UserDataManager.UserData.GetGold());
+			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
+		}
+	}
 }
