@@ -24,6 +24,7 @@ namespace Host
 			_hotdealWindow._objectGrid.AddComponent<UIWrapContent>();
 			HotdealItemList _hotdealList = _hotdealWindow._objectGrid.AddComponent<HotdealItemList>();
 			_hotdealList._objectParent = _hotdeal;
+			_hotdealList._objectPanel = _hotdealWindow._objectItemListPanel = Kit.Child(_hotdeal, "ItemListPanel", true);
 			Kit.Fill(_hotdealList);
 			HotdealPackage _package = Kit.Child(_hotdeal, "HotdealPackage", false).AddComponent<HotdealPackage>();
 			HotdealPackageButton _buy = Kit.Child(_package.gameObject, "BuyButton", true).AddComponent<HotdealPackageButton>();
@@ -46,6 +47,10 @@ namespace Host
 			_day200Window._packageTimeContainers = new[] { new FirstPackageTimeContainer { _objectTimeText = Kit.Child(_day200, "TimeText", false) }, new FirstPackageTimeContainer { _objectTimeText = Kit.Child(_day200, "WarningTimeText", false) } };
 			Kit.Fill(_day200Window);
 			Kit.Fill(_day200.AddComponent<ModalWindow>());
+			// The recovery reward window's rows (recovery events; characters to resolve, each with its icon).
+			Kit.Fill(Resource("Prefabs/RecoverReward/RecoveryRewardGridItem").AddComponent<RecoveryRewardGridItem>());
+			Resource("Prefabs/RecoverReward/ResolveGirdItem").AddComponent<ResolveGridItem>();
+			Resource("Prefabs/Icon/CharSimpleIcon");
 			// The scout shop's salesman where its table names none.
 			Bundle("npc_none");
 			// The scout shop's drawn goods and the costume shop's grid rows.

@@ -56,6 +56,43 @@ namespace Host
 			BuildLobbyMission();
 			BuildLobbyAttendance();
 			BuildLobbyFestival();
+			BuildRecoveryRewardWindow();
+		}
+
+		/// <summary>The recovery reward window, which the settings window's recovery button opens (its _objectRecoveryRewardWindow).</summary>
+		static GameObject s_recoveryRewardWindow;
+
+		/// <summary>
+		/// The recovery reward window: the recovery panel's list of recovery events (RecoveryRewardGridList),
+		/// and the resolve panel's list of the event's characters (ResolveGridList) with the chosen one's viewer.
+		/// </summary>
+		static void BuildRecoveryRewardWindow()
+		{
+			s_recoveryRewardWindow = Child(s_modals, "RecoveryRewardWindow", false);
+			RecoveryRewardWindow _window = Add<RecoveryRewardWindow>(s_recoveryRewardWindow);
+			_window._objectRecoveryPanel = Child(s_recoveryRewardWindow, "RecoveryPanel", false);
+			RecoveryRewardGridList _recoveryList = Add<RecoveryRewardGridList>(GridUnderPanel(_window._objectRecoveryPanel, "RecoveryGridList"));
+			_recoveryList._objectPanel = _recoveryList.transform.parent.gameObject;
+			_recoveryList._objectEmptyText = Child(_window._objectRecoveryPanel, "EmptyText", false);
+			_recoveryList._objectRecoveryWindow = s_recoveryRewardWindow;
+			_window._objectRecovery = _recoveryList.gameObject;
+			_window._objectResolvePanel = Child(s_recoveryRewardWindow, "ResolvePanel", false);
+			ResolveGridList _resolveList = Add<ResolveGridList>(GridUnderPanel(_window._objectResolvePanel, "ResolveGridList"));
+			_resolveList._objectPanel = _resolveList.transform.parent.gameObject;
+			_resolveList._objectWindow = s_recoveryRewardWindow;
+			_window._objectResolve = _resolveList.gameObject;
+			_window._objectCharResolve = AddChild<ResolveDataViewer>(s_recoveryRewardWindow, "ResolveDataViewer", false).gameObject;
+			Fill(_window);
+		}
+
+		/// <summary>A wrap content (its rows are all its children) under a scroll panel, both active, in _parent.</summary>
+		static GameObject GridUnderPanel(GameObject _parent, string _name)
+		{
+			GameObject _panel = Child(_parent, _name + "Panel", true);
+			Add<UIPanel>(_panel);
+			GameObject _grid = Child(_panel, _name, true);
+			Add<UIWrapContent>(_grid);
+			return _grid;
 		}
 
 		/// <summary>

@@ -26,7 +26,12 @@ public class CommunityTests
 			ChannelWindow _window = LobbyStart.Find<ChannelWindow>();
 			_window._inputChat.value = "hello channel";
 			_window.OnClickSend();
+			// The chat stand-in's enter messages (pings) come to the other player first.
 			JSONObject _line = Receive(_other);
+			while (_line["t"].str == "2")
+			{
+				_line = Receive(_other);
+			}
 			Assert.Equal("3", _line["t"].str);
 			Assert.Equal("hello channel", _line["c"].str);
 			Assert.Equal("local", _line["i"].str);

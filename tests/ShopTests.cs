@@ -229,4 +229,35 @@ public class ShopTests
 			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
 		}
 	}
+
+	/// <summary>
+	/// The recovery event (a game event of the recovery data type) is listed; its character is chosen
+	/// and its skill books recovered: the server gets the event and the character, the event is marked
+	/// claimed and the character's skill level is 0. This lobby has no settings window, so the window
+	/// is opened as GameSettingContain.OnClickRecoveryRewardButton opens it.
+	/// </summary>
+	[Fact]
+	public void ARecoveryRewardIsClaimed()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Assert.Single(_session.Requests("selectRecoveryLimitList"));
+			GameObject _window = FindObjectManager.instance.GetObject("Modals").transform.Find("RecoveryRewardWindow").gameObject;
+			_window.SetActive(true);
+			_window.SendMessage("SetRecoveryRewardData");
+			RecoveryRewardGridItem _event = null;
+			LobbyStart.RunUntil(() => (_event = Object.FindObjectOfType<RecoveryRewardGridItem>()) != null);
+			_event.OnClickSkillBookResolveButton();
+			ResolveGridItem _char = null;
+			LobbyStart.RunUntil(() => (_char = Object.FindObjectOfType<ResolveGridItem>()) != null);
+			// The character icon's tap sends its inventory index to its grid cell.
+			_char.SendMessage("OnSelectTrigger", 3u);
+			LobbyStart.Find<ResolveDataViewer>().OnClickResolve();
+			PressOk();
+			LobbyStart.RunUntil(() => RecoveryRewardManager.IsRecoveryEventData(2));
+			Assert.Contains("\"create_index\":\"2\"", _session.Requests("recoveryReward")[0]);
+			Assert.Contains("\"inven_index\":\"3\"", _session.Requests("recoveryReward")[0]);
+			Assert.Equal(0, CharInvenManager.GetCharInvenByIndex(3).GetSkillLevel());
+		}
+	}
 }
