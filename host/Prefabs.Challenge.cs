@@ -1,0 +1,63 @@
+// The challenge modes' prefabs (world boss, devil castle, party raid, escort): the grid items and icons
+// their lists load, each a blank placeholder with the script the code sends its messages to.
+using UnityEngine;
+
+namespace Host
+{
+	public static partial class Prefabs
+	{
+		static partial void RegisterChallenge()
+		{
+			Script<WorlBossTrainingGridItem>("Prefabs/WorldBoss/WorldBossTrainingGridItem");
+			// A milestone row: one icon slot for each of its three rewards.
+			WorldBossPointRefreshGridItem _milestone = Script<WorldBossPointRefreshGridItem>("Prefabs/WorldBoss/WorldBossPointRefreshGridItem");
+			for (int i = 0; i < 3; ++i)
+			{
+				_milestone._transIconParent.Add(Part<Transform>(_milestone.gameObject, "Icon" + i));
+			}
+			Script<WorldBossTopRankingGridItem>("Prefabs/WorldBoss/WorldBossTopRankingGridItem");
+			Script<WorldBossMyGroupRankingGridItem>("Prefabs/WorldBoss/WorldBossMyGroupRankingGridItem");
+			Script<WorldBossMyPointItem>("Prefabs/WorldBoss/WorldBossMyPointItem");
+			Script<WorldBossInfoGridItem>("Prefabs/WorldBoss/WorldBossInfoGridItem");
+
+			// The world boss battle's point pop-up.
+			Resource("Prefabs/Play/BattlePointObject");
+
+			Script<DevilCastleGridItem>("Prefabs/DevilCastle/DevilCastleGridItem");
+			Script<DevilCastleFriendGridItem>("Prefabs/DevilCastle/DevilCastleFriendGridItem");
+			Script<DevilCastleScoreIcon>("Prefabs/DevilCastle/DevilCastleScoreIcon");
+			Script<DevilCastleRewardInfoItem>("Prefabs/DevilCastle/DevilCastleRewardInfoItem");
+			Script<DevilCastleScoreRewardInfoItem>("Prefabs/DevilCastle/DevilCastleScoreRewardInfoItem");
+
+			Script<PartyRaidMemberInfoItem>("Prefabs/PartyRaid/PartyRaidMemberInfoItem");
+			Script<PartyRaidPartyGridItem>("Prefabs/PartyRaid/PartyRaidPartyGridItem");
+			Script<PartyRaidHuntInfoGridItem>("Prefabs/PartyRaid/PartyRaidHuntInfoGridItem");
+			Script<PartyRaidWaveInfoCharIcon>("Prefabs/PartyRaid/PartyRaidWaveInfoCharIcon");
+			Script<PartyRaidRewardItemIcon>("Prefabs/PartyRaid/PartyRaidRewardItemIcon");
+			Script<PartyRaidRewardMemberSlot>("Prefabs/PartyRaid/PartyRaidRewardMemberSlot");
+			// The reward window's disabled-icon effect (its _iconDisableEffect names it).
+			Resource("Prefabs/Effect/PartyRaidRewardIconDisable");
+
+			// A map point: its point and road sprites are widgets it sizes.
+			EscortMapObjectItem _mapItem = Script<EscortMapObjectItem>("Prefabs/EscortBattleGUI/EscortMapObjectItem");
+			_mapItem._objectSpritePoint.AddComponent<UISprite>();
+			_mapItem._objectSpriteLoad.AddComponent<UISprite>();
+			Script<ItemIcon>("Prefabs/Icon/ItemIcon");
+			if (Resources.Load("Prefabs/Icon/CurrencyIcon") == null)
+			{
+				Script<CurrencyIcon>("Prefabs/Icon/CurrencyIcon");
+			}
+			// The character icon the ranking, friend and top-user rows make (no script of its own; shared with other modes).
+			if (Resources.Load("Prefabs/Icon/CharSimpleIcon") == null)
+			{
+				Resource("Prefabs/Icon/CharSimpleIcon");
+			}
+		}
+
+		/// <summary>A Resources placeholder carrying T (filled) on its root.</summary>
+		static T Script<T>(string _path) where T : Component
+		{
+			return Kit.Fill(Resource(_path).AddComponent<T>());
+		}
+	}
+}

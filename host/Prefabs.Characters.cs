@@ -1,0 +1,76 @@
+// The prefabs the character, soul item and equipment windows load: the viewers (with their small
+// menus; the shop and the prologue show goods in the same ones), the focus effect, and the pooled
+// grid rows and target items of the inventories.
+using UnityEngine;
+
+namespace Host
+{
+	public static partial class Prefabs
+	{
+		static partial void RegisterCharacters()
+		{
+			// Type names by character type (1-4) and name colours by star (1-7), each read as value - 1.
+			CharDetailViewer _detail = Kit.Fill(Resource("Prefabs/ViewerGUI/CharacterDetailViewer").AddComponent<CharDetailViewer>());
+			_detail._stringTypeName = new string[4];
+			_detail._colorNormalCharName = new Color[7];
+			_detail._colorAwakeCharName = new Color[7];
+			_detail._colorAwakenCompletCharName = new Color[7];
+			Kit.Fill(Resource("Prefabs/ViewerGUI/CharacterViewer").AddComponent<CharacterViewer>());
+
+			GameObject _soulItemViewer = Resource("Prefabs/ViewerGUI/SoulItemViewer");
+			SoulItemViewer _soulViewer = Kit.Fill(_soulItemViewer.AddComponent<SoulItemViewer>());
+			SoulItemViewerSmallMenu _soulMenu = Part<SoulItemViewerSmallMenu>(_soulItemViewer, "SoulItemSmallMenu");
+			// The menus find their message box in the scene when it is unset.
+			_soulMenu._objectChangeStatMessageBox = null;
+			_soulViewer._objectSoulItemSmallMenu = _soulMenu.gameObject;
+			_soulViewer._objectSoulItemSmallMenu.SetActive(false);
+
+			GameObject _equipViewer = Resource("Prefabs/ViewerGUI/EquipmentViewer");
+			EquipmentViewer _viewer = Kit.Fill(_equipViewer.AddComponent<EquipmentViewer>());
+			_viewer._stringWindowLine = new[] { string.Empty };
+			CharEquipmentSmallMenu _equipMenu = Part<CharEquipmentSmallMenu>(_equipViewer, "EquipmentSmallMenu");
+			_equipMenu._objectEquipmentChangeStatMessageBox = null;
+			_viewer._objectEquipmentSmallMenu = _equipMenu.gameObject;
+			_viewer._objectEquipmentSmallMenu.SetActive(false);
+
+			Resource("Prefabs/Effect/EquipFocus_eff");
+			// The soul item shop's salesman (its table names none).
+			Bundle("npc_none");
+			GameObject _levelupTarget = Resource("Prefabs/CharUpgrade/CharLevelupTargetGridItem");
+			Kit.Fill(_levelupTarget.AddComponent<CharLevelupTargetGridItem>())._objectStuffIconArray = Icons(_levelupTarget, 10);
+			Resource("Prefabs/Icon/CharIcon");
+			Resource("Prefabs/Icon/SoulItemIcon");
+			Resource("Prefabs/Icon/EquipIcon");
+			Kit.Fill(Resource("Prefabs/Effect/GrowEffectLevelup").AddComponent<GrowEffectLevelup>());
+			// Grade up's target row: the current and the next grade (icons 0, 1) and ten material slots.
+			GameObject _growthupTarget = Resource("Prefabs/CharEquipmentWindow/EquipGrowthupTargetGridItem");
+			EquipGrowthupTargetGridItem _growthupItem = Kit.Fill(_growthupTarget.AddComponent<EquipGrowthupTargetGridItem>());
+			_growthupItem._objectGradeIcon = Icons(_growthupTarget, 2);
+			_growthupItem._transformTargetEquipIcon = new[] { Icons(_growthupTarget, 1)[0].transform, Icons(_growthupTarget, 1)[0].transform };
+			_growthupItem._objectStuffIconArray = Icons(_growthupTarget, 10);
+			// Rune backgrounds by grade (1-7, read as grade - 1).
+			Kit.Fill(Resource("Prefabs/Effect/EquipmentGrowEffectGrowthup").AddComponent<EquipmentGrowEffectGrowthup>())._spritePathGrade = new string[7];
+			Kit.Fill(Resource("Prefabs/SoulItemWindow/SoulItemLevelupTargetGridItem").AddComponent<SoulItemLevelupTargetGridItem>());
+
+			// Pooled grid rows: the inventories take each row's GridItemListOut (items are the player's taps' targets).
+			foreach (string _row in new[] { "Prefabs/CharEquipmentWindow/EquipGridItem_x4", "Prefabs/CharEquipmentWindow/EquipGridItem_x3",
+				"Prefabs/CharEquipmentWindow/EquipGrowthupGridItem_x4", "Prefabs/CharEquipmentWindow/EquipEnchantGridItem_x6",
+				"Prefabs/ManagerGUI/CharGridItem_x3", "Prefabs/ManagerGUI/SoulItemGridItem_x3", "Prefabs/SoulItemWindow/SoulItemLevelupGridItem_x4" })
+			{
+				Kit.Fill(Resource(_row).AddComponent<GridItemListOut>());
+			}
+		}
+
+		/// <summary>A row of _count blank icon slots under _prefab.</summary>
+		static GameObject[] Icons(GameObject _prefab, int _count)
+		{
+			GameObject[] _icons = new GameObject[_count];
+			for (int i = 0; i < _count; ++i)
+			{
+				_icons[i] = new GameObject("Icon" + i);
+				_icons[i].transform.SetParent(_prefab.transform, false);
+			}
+			return _icons;
+		}
+	}
+}

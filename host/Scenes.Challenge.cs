@@ -1,0 +1,255 @@
+// The challenge modes' part of the lobby (world boss, devil castle, party raid, escort): the four mode
+// links in the challenge menu, each mode's window with the windows and lists its scripts send to.
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		static partial void BuildLobbyChallenge()
+		{
+			GameObject _root = Child(s_modals, "Challenge", true);
+			BuildWorldBoss(_root);
+			BuildDevilCastle(_root);
+			BuildPartyRaid(_root);
+			BuildEscort(_root);
+		}
+
+		/// <summary>An inactive window (or part) carrying T, filled.</summary>
+		static T Window<T>(GameObject _parent, string _name) where T : Component
+		{
+			return AddChild<T>(_parent, _name, false);
+		}
+
+		/// <summary>A part carrying T on an existing placeholder child (a field Fill made), filled.</summary>
+		static T Part<T>(GameObject _object) where T : Component
+		{
+			return Fill(Add<T>(_object));
+		}
+
+		/// <summary>
+		/// A wrapped list: its own active object with UIWrapContent (added before T, which takes it in
+		/// Awake), whose only children are the rows it makes; the parts Fill made for its fields, and
+		/// its panel with UIPanel, stand beside it.
+		/// </summary>
+		static T WrapList<T>(GameObject _parent, string _name) where T : Component
+		{
+			GameObject _object = Child(_parent, _name, true);
+			Add<UIWrapContent>(_object);
+			T _list = Fill(Add<T>(_object));
+			GameObject _parts = Child(_parent, _name + "Parts", true);
+			while (_object.transform.childCount > 0)
+			{
+				_object.transform.GetChild(0).SetParent(_parts.transform, false);
+			}
+			System.Reflection.FieldInfo _panel = typeof(T).GetField("_objectPanel");
+			if (_panel != null)
+			{
+				GameObject _panelObject = Child(_parts, "Panel", true);
+				Add<UIPanel>(_panelObject);
+				_panel.SetValue(_list, _panelObject);
+			}
+			return _list;
+		}
+
+		/// <summary>
+		/// Scene 7's part for these modes: the world boss's point manager and widget, and the party
+		/// raid's widget, under the main widget (each hides itself outside its mode).
+		/// </summary>
+		static partial void BuildBattleChallenge(GameObject _gameManager)
+		{
+			// Its own root, active before the widgets wake, as the world boss widget finds it then.
+			Activate(Fill(Add<GameBattlePointManager>(Root("GameBattlePointManager"))));
+			GameWidgetMain _widgetMain = _gameManager.GetComponent<GameManager>()._objectWidgetMain.GetComponent<GameWidgetMain>();
+			Part<GameWidgetMainWorldBoss>(_widgetMain._objectWorldBossWidget).gameObject.SetActive(true);
+			Part<GameWidgetPartyRaid>(_widgetMain._objectPartyRaidWidget).gameObject.SetActive(true);
+		}
+
+		static void BuildWorldBoss(GameObject _root)
+		{
+			WorldBossModeWindow _window = Window<WorldBossModeWindow>(_root, "WorldBossModeWindow");
+			_window._objectMoveMenu = new GameObject[0];
+			GameObject _object = _window.gameObject;
+
+			WorldBossLobbyCreator _creator = Window<WorldBossLobbyCreator>(_object, "WorldBossLobbyCreator");
+			Part<WorldBossLobbyChar>(_creator._objectBossPrefab);
+			Part<TiledMapChanger>(_creator._objectTiledMapChanger)._objectTiled1List = new GameObject[0];
+			_creator._objectBossPrefab.SetActive(true);
+			_creator._objectTiledMapChanger.SetActive(true);
+			_window._objectWorldBossLobbyCreator = _creator.gameObject;
+
+			WorldBossTrainingWindow _training = Window<WorldBossTrainingWindow>(_object, "WorldBossTrainingWindow");
+			_training._objectGrid = WrapList<WorldBossTrainingGridList>(_training.gameObject, "Grid").gameObject;
+			_window._objectBossTrainingWindow = _training.gameObject;
+
+			WorldBossPointRefreshWindow _refresh = Window<WorldBossPointRefreshWindow>(_object, "WorldBossPointRefreshWindow");
+			_refresh._objectGrid = WrapList<WorldBossPointRefreshGridList>(_refresh.gameObject, "Grid").gameObject;
+			_window._objectBossPointRefreshWindow = _refresh.gameObject;
+
+			WorldBossTopRankingWindow _ranking = Window<WorldBossTopRankingWindow>(_object, "WorldBossTopRankingWindow");
+			_ranking._objectItemList = WrapList<WorldBossTopRankingList>(_ranking.gameObject, "ItemList").gameObject;
+			_window._objectTopRankingWindow = _ranking.gameObject;
+
+			WorldBossLobbyInfo _info = AddChild<WorldBossLobbyInfo>(_object, "LobbyInfo", true);
+			_info._objectWorldBossWindow = _object;
+			_window._objectLobbyInfo = _info.gameObject;
+			_window._objectMyGroupRankingList = WrapList<WorldBossMyGroupRankingList>(_object, "MyGroupRankingList").gameObject;
+			_window._objectCompleteAlram = Window<WorldBossCompleteAlram>(_object, "CompleteAlram").gameObject;
+			_window._objectGetReward = Window<WorldBossGetReward>(_object, "GetReward").gameObject;
+			_window._objectRankRefresh = Window<WorldBossGroupRefresh>(_object, "RankRefresh").gameObject;
+			_window._objectBossInfoWindow = Window<WorldBossInfoWindow>(_object, "BossInfoWindow").gameObject;
+			Fill(_window);
+			Slot(UIMoveTargetWindowsType.UTWT_WORLD_BOSS, _object);
+
+			WorldBossModeButtonLink _link = AddChild<WorldBossModeButtonLink>(s_challengeMenu, "WorldBossModeButton", true);
+			_link._objectWorldBossWindow = _object;
+			_link._objectMenuParent = s_challengeMenu;
+		}
+
+		static void BuildDevilCastle(GameObject _root)
+		{
+			DevilCastleWindow _window = Window<DevilCastleWindow>(_root, "DevilCastleWindow");
+			GameObject _object = _window.gameObject;
+
+			DevilCastleTopUserInfo _topUser = AddChild<DevilCastleTopUserInfo>(_object, "TopUserInfo", true);
+			_topUser._objectDeckCharIconList = new GameObject[0];
+			_window._objectTopUserInfo = _topUser.gameObject;
+			DevilCastleRewardInfo _reward = AddChild<DevilCastleRewardInfo>(_object, "RewardInfo", true);
+			_reward._transformRewardInfoItems = new Transform[4];
+			for (int i = 0; i < _reward._transformRewardInfoItems.Length; ++i)
+			{
+				_reward._transformRewardInfoItems[i] = Child(_reward.gameObject, "RewardInfoItem" + i, true).transform;
+			}
+			_window._objectRewardInfo = _reward.gameObject;
+
+			DevilCastleItemList _list = WrapList<DevilCastleItemList>(_object, "ItemList");
+			_list._objectParent = _list.gameObject;
+			_list._objectDevilCastleWindow = _object;
+			Add<UIWidget>(_list._objectMoveBackground);
+			Part<DevilCastleMoveBackground>(_list._objectMoveBackground).gameObject.SetActive(true);
+			DevilCastleScoreRewardInfo _scoreReward = Window<DevilCastleScoreRewardInfo>(_object, "ScoreRewardWindow");
+			_scoreReward._transformScoreRewardInfoItems = new Transform[3];
+			for (int i = 0; i < _scoreReward._transformScoreRewardInfoItems.Length; ++i)
+			{
+				_scoreReward._transformScoreRewardInfoItems[i] = Child(_scoreReward.gameObject, "ScoreRewardInfoItem" + i, true).transform;
+			}
+			_list._objectScoreRewardWindow = _scoreReward.gameObject;
+			DevilCastleFriendWindow _friend = Window<DevilCastleFriendWindow>(_object, "DevilCastleFriendWindow");
+			_friend._objectFriendList = WrapList<DevilCastleFriendList>(_friend.gameObject, "FriendList").gameObject;
+			_list._objectFriendWindow = _friend.gameObject;
+			_window._objectItemList = _list.gameObject;
+
+			DevilCastleBriefBlock _brief = Window<DevilCastleBriefBlock>(_object, "BriefBlock");
+			_brief._objectItemList = _list.gameObject;
+			_window._objectBriefBlock = _brief.gameObject;
+			Fill(_window);
+			Slot(UIMoveTargetWindowsType.UTWT_DEVIL_CASTLE, _object);
+
+			DevilCastleModeButtonLink _link = AddChild<DevilCastleModeButtonLink>(s_challengeMenu, "DevilCastleModeButton", true);
+			_link._objectDevilCastleWindow = _object;
+			_link._objectMenuParent = s_challengeMenu;
+		}
+
+		static void BuildPartyRaid(GameObject _root)
+		{
+			GameObject _object = Child(_root, "PartyRaidModeWindow", false);
+			Add<TabWindow>(_object);
+			PartyRaidModeWindow _window = Fill(Add<PartyRaidModeWindow>(_object));
+			Part<PartyRaidNpcContainer>(_window._objectNpcContainer).gameObject.SetActive(true);
+
+			// The reward window the history list opens, and the lists of the three tabs (public, guild, history).
+			PartyRaidRewardWindow _reward = Window<PartyRaidRewardWindow>(_root, "PartyRaidRewardWindow");
+			_reward._iconDisableEffect = "PartyRaidRewardIconDisable";
+			PartyRaidPublicTabContain _public = AddChild<PartyRaidPublicTabContain>(_object, "PublicTab", false);
+			_public._objectItemGrid = PartyList(_object, "PublicPartyList", _reward, _window);
+			_public._objectCreateWindow = Window<PartyRaidCreateWindow>(_object, "PartyRaidCreateWindow").gameObject;
+			PartyRaidSettingWindow _setting = Window<PartyRaidSettingWindow>(_object, "PartyRaidSettingWindow");
+			_setting._objectPublicTabContain = _public.gameObject;
+			_public._objectSettingWindow = _setting.gameObject;
+			PartyRaidGuildTabContain _guild = AddChild<PartyRaidGuildTabContain>(_object, "GuildTab", false);
+			_guild._objectItemGrid = PartyList(_object, "GuildPartyList", _reward, _window);
+			PartyRaidHistoryTabContain _history = AddChild<PartyRaidHistoryTabContain>(_object, "HistoryTab", false);
+			_history._objectItemGrid = PartyList(_object, "HistoryPartyList", _reward, _window);
+			_reward._objectPartyList = _history._objectItemGrid;
+			Tabs(_object, _public.gameObject, _guild.gameObject, _history.gameObject);
+
+			PartyRaidHuntInfoWindow _hunt = Window<PartyRaidHuntInfoWindow>(_object, "PartyRaidHuntInfoWindow");
+			_hunt._objectItemList = WrapList<PartyRaidHuntInfoItemList>(_hunt.gameObject, "ItemList").gameObject;
+			_hunt._objectHuntInfoContain = AddChild<PartyRaidHuntInfoContain>(_hunt.gameObject, "HuntInfoContain", true).gameObject;
+			_hunt._objectTabButtonArray = new GameObject[0];
+			_window._objectHuntInfoWindow = _hunt.gameObject;
+			Slot(UIMoveTargetWindowsType.UTWT_PARTY_RAID, _object);
+
+			// The party's own window and the invite window, which FindObjectManager opens by name.
+			PartyRaidPartyInfoWindow _info = Fill(Add<PartyRaidPartyInfoWindow>(Found(Child(s_modals, "PartyRaidPartyInfoWindow", false))));
+			Add<WindowDepth>(_info.gameObject);
+			_info._objectWaveInfo = AddChild<PartyRaidWaveInfo>(_info.gameObject, "WaveInfo", true).gameObject;
+			PartyRaidPartyInfoButtonContainer _buttons = AddChild<PartyRaidPartyInfoButtonContainer>(_info.gameObject, "ButtonContainer", true);
+			_buttons._objectPartyRaidModeWindow = _object;
+			_buttons._objectPartyRaidInfoWindow = _info.gameObject;
+			_info._objectButtonContainer = _buttons.gameObject;
+			PartyRaidInviteWindow _invite = Fill(Add<PartyRaidInviteWindow>(Found(Child(s_modals, "PartyRaidInviteWindow", false))));
+			PartyRaidInvitePartyList _inviteList = WrapList<PartyRaidInvitePartyList>(_invite.gameObject, "PartyList");
+			_inviteList._objectInviteWindow = _invite.gameObject;
+			_invite._objectPartyList = _inviteList.gameObject;
+
+			PartyRaidModeButtonLink _link = AddChild<PartyRaidModeButtonLink>(s_challengeMenu, "PartyRaidModeButton", true);
+			_link._objectPartyRaidWindow = _object;
+			_link._objectMenuParent = s_challengeMenu;
+		}
+
+		/// <summary>A tab's party list (wrapped), whose history rows open the reward window.</summary>
+		static GameObject PartyList(GameObject _parent, string _name, PartyRaidRewardWindow _reward, PartyRaidModeWindow _window)
+		{
+			PartyRaidPartyList _list = WrapList<PartyRaidPartyList>(_parent, _name);
+			_list._objectRewardWindow = _reward.gameObject;
+			_list._objectNpcContainer = _window._objectNpcContainer;
+			return _list.gameObject;
+		}
+
+		/// <summary>The window's TabWindow: one TabButton (unique index i) a panel, in order.</summary>
+		static void Tabs(GameObject _window, params GameObject[] _contains)
+		{
+			TabWindow _tabs = _window.GetComponent<TabWindow>();
+			_tabs._objectContainList = _contains;
+			_tabs._objectButtonList = new GameObject[_contains.Length];
+			for (int i = 0; i < _contains.Length; ++i)
+			{
+				TabButton _button = AddChild<TabButton>(_window, "TabButton" + i, true);
+				_button._uniqueIndex = i;
+				_tabs._objectButtonList[i] = _button.gameObject;
+			}
+		}
+
+		static void BuildEscort(GameObject _root)
+		{
+			EscortInformationWindow _window = Window<EscortInformationWindow>(_root, "EscortInformationWindow");
+			GameObject _object = _window.gameObject;
+			_window._objectMsgBox = Lobby("MessageBox");
+			_window._objectChashMessageBox = Lobby("CurrencyUseMessageBox");
+
+			// The map: a scrolled background (UIWidget, BoxCollider) under its panel, inactive until the window opens it.
+			EscortMapManager _map = Window<EscortMapManager>(_object, "EscortMapManager");
+			_map._objectEscortInfoWindow = _object;
+			_map._objectMessageBox = _window._objectMsgBox;
+			Add<UIPanel>(_map._objectPanel);
+			_map._objectBackground.SetActive(true);
+			Add<UIWidget>(_map._objectBackground);
+			Add<BoxCollider>(_map._objectBackground);
+			_window._objectMapManager = _map.gameObject;
+			Fill(_window);
+			Slot(UIMoveTargetWindowsType.UTWT_ESCORT, _object);
+
+			EscortMenuButtonLink _link = AddChild<EscortMenuButtonLink>(s_challengeMenu, "EscortButton", true);
+			_link._objectCallengeMenu = s_challengeMenu;
+			_link._objectEscortWindow = _object;
+		}
+
+		/// <summary>A lobby object already in the find list (the message boxes), by name.</summary>
+		static GameObject Lobby(string _name)
+		{
+			return s_findList.Find(_found => _found.name == _name);
+		}
+	}
+}

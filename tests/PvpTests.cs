@@ -1,0 +1,122 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The PVP jobs from the lobby the host reaches: the arena, the duel and the new-star duel up to their
+/// battle, the mode ranking window and a player's card.
+/// </summary>
+public class PvpTests
+{
+	/// <summary>Taps the lobby's PVP button and returns the menu's link of that type.</summary>
+	static T Open<T>() where T : Component
+	{
+		LobbyStart.Find<LobbyCreator>();
+		GameObject.Find("PVPButton").SendMessage("OnClick");
+		return LobbyStart.Find<T>();
+	}
+
+	static bool BattleLoading()
+	{
+		return LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW;
+	}
+
+	[Fact]
+	public void TheArenaOpensMatchesAndLoadsItsBattle()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		{
+			Open<ArenaMenuButtonLink>().OnClick();
+			ArenaWindow _window = null;
+			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<ArenaWindow>()) != null && _window._objectWeekResultWindow.activeSelf);
+			Assert.Single(_session.Requests("arenaReward"));
+			Assert.Equal(4, ArenaManager.GetRealUsableCharCount());
+
+			_window._objectRankingButton.GetComponent<ArenaPhaseRankingButton>().OnClickRanking();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<TopRankingWindow>() != null);
+			Assert.Equal(2, ModeTopRankingManager.GetModeTopRankingDictionary((int)TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT, ModeTopRankingManager.SeasonListTopNumber(TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT)).Count);
+
+			GameObject.Find("MatchingButton").GetComponent<ArenaMatchingButton>().OnClickMatchingStart();
+			LobbyStart.RunUntil(BattleLoading);
+			Assert.Contains("\"arena_match_count\":\"1\"", _session.Requests("arenaMatch")[0]);
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_ARENA, BattlePlayManager.GetBattleModeType());
+			Assert.Equal(4, ArenaManager.GetEnemyUsableCharList().Count);
+		}
+	}
+
+	[Fact]
+	public void TheDuelStartsItsBattleWithTheServersEnemy()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		{
+			Open<DuelManuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => _session.Requests("duelReward").Count == 1 && _session.Requests("selectDuelBattleHistory").Count == 1);
+			int _swords = UserDataManager.UserData.GetDuelSword();
+
+			LobbyStart.Find<DuelModeWindow>().OnClickBattleStart();
+			LobbyStart.RunUntil(BattleLoading);
+			Assert.Single(_session.Requests("duelBattleStart"));
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_DUEL_PLAY, BattlePlayManager.GetBattleModeType());
+			Assert.Equal(2, DuelModeManager.GetEnemySimpleBattleData().Count);
+			Assert.Equal(_swords - DuelModeData.GetData()._duelSwordPoint, UserDataManager.UserData.GetDuelSword());
+
+			// Scene 7 plays the battle; the clear's rating change (won or lost) is applied.
+			LobbyStart.RunUntil(() => _session.Requests("duelBattleClear").Count > 0, 120f);
+			LobbyStart.RunUntil(() => DuelModeManager.GetDuelRating() != 1200);
+			Assert.Equal(15, System.Math.Abs(DuelModeManager.GetIncreaseRating()));
+			Assert.Equal(1200 + DuelModeManager.GetIncreaseRating(), DuelModeManager.GetDuelRating());
+		}
+	}
+
+	[Fact]
+	public void TheNewStarDuelShowsItsBansAndStartsItsBattle()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		{
+			Open<NewStarDuelModeButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => _session.Requests("userNewStarDuelData").Count == 2);
+			Assert.Single(_session.Requests("selectNewStarDuelBanList"));
+			Assert.True(NewStarDuelManager.CheckBanChar(1031));
+			Assert.False(NewStarDuelManager.CheckBanChar(1011));
+
+			NewStarDuelWindow _window = LobbyStart.Find<NewStarDuelWindow>();
+			_window.OnClickBanCharList();
+			Assert.True(_window._objectBanCharListWindow.activeSelf);
+
+			_window.OnClickBattleStart();
+			LobbyStart.RunUntil(BattleLoading);
+			Assert.Single(_session.Requests("newStarDuelBattleStart"));
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_NEW_STAR_DUEL_PLAY, BattlePlayManager.GetBattleModeType());
+			LobbyStart.RunUntil(() => _session.Requests("newStarDuelBattleClear").Count > 0, 120f);
+			LobbyStart.RunUntil(() => NewStarDuelManager.UserInfo.DuelRating != 1200);
+			Assert.Equal(1200 + NewStarDuelManager.GetIncreaseRating(), NewStarDuelManager.UserInfo.DuelRating);
+		}
+	}
+
+	[Fact]
+	public void TheRankingListsTheRowsAndAPlayersCardFillsFromTheServer()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		{
+			Open<DuelManuButtonLink>().OnClick();
+			DuelModeWindow _window = null;
+			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<DuelModeWindow>()) != null && _session.Requests("userDuelData").Count == 2);
+			_window.OnClickTopRank();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<TopRankingWindow>() != null);
+			Assert.Equal(2, _session.Requests("duelRankingList").Count);
+
+			TopRankingGridItem[] _rows = Object.FindObjectsOfType<TopRankingGridItem>().Where(_r => _r.gameObject.activeInHierarchy).ToArray();
+			Assert.Equal(2, _rows.Length);
+
+			_rows[0].OnClickInfo();
+			LobbyStart.RunUntil(() => _session.Requests("selectOtherUserData").Count == 1);
+			LobbyStart.RunUntil(() => LobbyStart.Find<PlayerUserInfoContain>()._labelUserName.text == "rival");
+
+			LobbyStart.Find<PlayerInfoCardWindow>()._objectButtonList[(int)GamePlayerInfoUITab.GPIUT_DUEL].SendMessage("SelectTab");
+			LobbyStart.RunUntil(() => GamePlayerInfoManager.GetPlayerInfoCardByIndex(2).GetSimpleBattleDataList(GamePlayerInfoUITab.GPIUT_DUEL).Count == 2);
+
+			_window.OnClickPopularChar();
+			LobbyStart.RunUntil(() => _session.Requests("selectDuelCharRank").Count == 3);
+		}
+	}
+}
