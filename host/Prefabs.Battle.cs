@@ -31,7 +31,8 @@ namespace Host
 			Kit.Fill(_char.AddComponent<BattleCharColor>());
 			Kit.Fill(_char.AddComponent<BattleCharDepthZero>());
 			Kit.Fill(_char.AddComponent<BattleCharDisabled>());
-			Kit.Fill(_char.AddComponent<BattleCharInactiveObject>());
+			// One part a hidden type (shadow, cost, disabled, drag mark, health, sequence, buff), as the world boss hides them.
+			Kit.Fill(_char.AddComponent<BattleCharInactiveObject>())._objectInactiveArray = Parts(_char, "InactivePart", 7);
 			Kit.Fill(_char.AddComponent<BattleCharMove>());
 			Kit.Fill(_char.AddComponent<BattleCharAnim>());
 			Kit.Fill(_char.AddComponent<BattleCharProjectiles>());

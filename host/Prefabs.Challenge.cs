@@ -20,6 +20,8 @@ namespace Host
 			Script<WorldBossMyPointItem>("Prefabs/WorldBoss/WorldBossMyPointItem");
 			Script<WorldBossInfoGridItem>("Prefabs/WorldBoss/WorldBossInfoGridItem");
 
+			// The world boss's tile on the enemy grid: the plain grid tile's scripts.
+			EngineHost.RegisterPrefab("Prefabs/Play/BattleGridItemWorldBoss", Resources.Load("Prefabs/Play/BattleGridItem"));
 			// The world boss battle's point pop-up.
 			Resource("Prefabs/Play/BattlePointObject");
 

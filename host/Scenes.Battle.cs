@@ -50,7 +50,8 @@ namespace Host
 			// The widgets.
 			GameObject _widgets = Child(_uiRoot, "Widgets", true);
 			GameObject _widgetMain = AddChild<GameWidgetMain>(_widgets, "GameWidgetMain", true).gameObject;
-			GameObject _widgetCharGrid = AddChild<GameWidgetCharGrid>(_widgets, "GameWidgetCharGrid", true).gameObject;
+			// The turn order strip: inactive until the turns start it (the world boss battle has none).
+			GameObject _widgetCharGrid = AddChild<GameWidgetCharGrid>(_widgets, "GameWidgetCharGrid", false).gameObject;
 			GameObject _widgetRound = AddChild<GameWidgetRound>(_widgets, "GameWidgetRound", true).gameObject;
 			GameObject _widgetWave = AddChild<GameWidgetWave>(_widgets, "GameWidgetWave", true).gameObject;
 			GameObject _teamEffect = AddChild<GameWidgetTeamSetEffect>(_widgets, "GameWidgetTeamSetEffect", true).gameObject;

@@ -38,7 +38,7 @@ public class ChallengeTests
 	}
 
 	[Fact]
-	public void WorldBoss_EntersFromTheMenu_ShowsTheBoss_AndLoadsItsBattle()
+	public void WorldBoss_EntersFromTheMenu_ShowsTheBoss_AndPlaysItsBattleToTheClear()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
@@ -58,9 +58,13 @@ public class ChallengeTests
 			System.Array.Find(Object.FindObjectsOfType<WorldBossPointRefreshGridItem>(), _row => _row._objectButton.activeSelf).OnClickRecive();
 			LobbyStart.RunUntil(() => WorldBossManager.UserInfo.PointRewardCount == 1);
 
+			int _points = WorldBossManager.UserInfo.TotalPoint;
 			_window.OnClickBattleEnter();
 			LobbyStart.RunUntil(() => _session.Requests("worldbossBattleEnter").Count == 1 && BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_WORLD_BOSS);
-			RunUntilBattleScene();
+			PlayBattle(_session, "worldbossBattleClear");
+			Assert.Single(_session.Requests("worldbossBattleStart"));
+			Assert.Equal(39200, WorldBossManager.BossInfo.CurrentHealth);
+			Assert.Equal(_points + 800, WorldBossManager.UserInfo.TotalPoint);
 		}
 	}
 
