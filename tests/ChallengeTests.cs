@@ -6,8 +6,13 @@ using Xunit;
 /// The challenge modes from the lobby: the challenge menu's mode links, each mode's window and
 /// requests, its battle load and the clear reply applied.
 /// </summary>
-public class ChallengeTests
+public class ChallengeTests : System.IDisposable
 {
+	public void Dispose()
+	{
+		EngineHost.frameStep = 1f / 30f;
+	}
+
 	/// <summary>The lobby's challenge button, then the mode link of that type in the menu it opens.</summary>
 	static T OpenMode<T>() where T : Component
 	{
@@ -16,16 +21,18 @@ public class ChallengeTests
 		return LobbyStart.Find<T>();
 	}
 
-	/// <summary>Scene 7's ready window: the auto deck, its confirmation once the change limit has passed, then start; frames until the clear request went.</summary>
+	/// <summary>Scene 7's ready window: once its first second (real time) has passed, the auto deck through its tip's OK, then start; the battle in longer frame steps until the clear request went.</summary>
 	static void PlayBattle(Program.Session _session, string _clearEndpoint)
 	{
-		LobbyStart.RunUntil(() => Object.FindObjectOfType<BattleReadyExtendWindow>() != null, 30f);
-		EngineHost.RunFrames(30);
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<BattleReadyExtendWindow>() != null && Object.FindObjectOfType<BattleReadyExtendWindow>()._objectMainButtons.activeInHierarchy, 30f);
 		BattleReadyExtendWindow _ready = LobbyStart.Find<BattleReadyExtendWindow>();
-		_ready.OnAutoDeckBatch();
 		System.DateTime _opened = System.DateTime.Now;
 		LobbyStart.RunUntil(() => (System.DateTime.Now - _opened).TotalSeconds > _ready._customDeckChangeLimitSeconds);
-		_ready.SendMessage("OnAcceptAutoDeckBatch");
+		_ready.OnAutoDeckBatch();
+		EngineHost.RunFrames(2);
+		LobbyStart.Find<AutoDeckBatchTip>().OnClickOk();
+		Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+		EngineHost.frameStep = 0.2f;
 		_ready.OnMainButtonsByStartClick();
 		LobbyStart.RunUntil(() => _session.Requests(_clearEndpoint).Count > 0, 60f);
 		EngineHost.RunFrames(5);
@@ -107,7 +114,7 @@ public class ChallengeTests
 	}
 
 	[Fact]
-	public void PartyRaid_CreatesAPartyFromTheMenu_ShowsItsMembers_AndLoadsItsBattle()
+	public void PartyRaid_CreatesAPartyFromTheMenu_ShowsItsMembers_AndPlaysItsBattleToTheClear()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
@@ -122,10 +129,16 @@ public class ChallengeTests
 			Assert.Single(_session.Requests("selectPartyRaidUserDataList"));
 			Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberInfo.activeSelf).Length);
 
+			int _playCount = UserDataManager.DailyData.GetPartyRaidPlayCount();
 			_buttons.OnClickBattleEnter();
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_PARTY_RAID);
 			Assert.Single(_session.Requests("partyRaidEnter"));
-			RunUntilBattleScene();
+			PlayBattle(_session, "partyRaidBattleClear");
+			Assert.Single(_session.Requests("partyRaidBattleStart"));
+			// The progress sent is the share of the dungeon's health taken (0-100).
+			Assert.InRange(int.Parse(new JSONObject(_session.Requests("partyRaidBattleClear")[0]).GetField("progress").str), 0, 100);
+			Assert.Equal(40, BattlePlayManager.GetPartyInvenBasic().ProgressRate);
+			Assert.Equal(_playCount - 1, UserDataManager.DailyData.GetPartyRaidPlayCount());
 		}
 	}
 }
