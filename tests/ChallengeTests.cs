@@ -94,14 +94,14 @@ public class ChallengeTests : System.IDisposable
 	}
 
 	[Fact]
-	public void DevilCastle_EntersFromTheMenu_ShowsFloorsAndAFriend_AndLoadsTheFloorBattle()
+	public void DevilCastle_EntersFromTheMenu_ShowsFloorsAndAFriend_AndClearsTheFloor()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			OpenMode<DevilCastleModeButtonLink>().OnClickEnterCastle();
 			LobbyStart.RunUntil(() => _session.Requests("selectCastleTopData").Count > 0 && Object.FindObjectOfType<DevilCastleGridItem>() != null);
 			Assert.Single(_session.Requests("selectCastleList"));
-			Assert.Equal(800, DevilCastleManager.GetCastleInvenBasic(1)._castleClearScore);
+			Assert.Equal(0, UserDataManager.UserData.DevilCastleClearStage);
 
 			LobbyStart.Find<DevilCastleGridItem>().OnClickFriendList();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<DevilCastleFriendWindow>() != null);
@@ -109,7 +109,10 @@ public class ChallengeTests : System.IDisposable
 
 			LobbyStart.Find<DevilCastleRewardInfo>().OnClickEnterCastle();
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_DEVIL_CASTLE);
-			RunUntilBattleScene();
+			PlayBattle(_session, "castleStageClear");
+			Assert.Single(_session.Requests("castleStageStart"));
+			Assert.Equal(1, UserDataManager.UserData.DevilCastleClearStage);
+			Assert.Equal(1500, DevilCastleManager.GetCastleInvenBasic(1)._castleClearScore);
 		}
 	}
 
