@@ -21,7 +21,7 @@ public class ChallengeTests : System.IDisposable
 		return LobbyStart.Find<T>();
 	}
 
-	/// <summary>Scene 7's ready window: once its first second (real time) has passed, the auto deck through its tip's OK, then start; the battle in longer frame steps until the clear request went.</summary>
+	/// <summary>Scene 7's ready window: once its first second (real time) has passed, the auto deck through its tip's OK, then start; the battle in longer frame steps until the clear request went (its reply follows).</summary>
 	static void PlayBattle(Program.Session _session, string _clearEndpoint)
 	{
 		LobbyStart.RunUntil(() => Object.FindObjectOfType<BattleReadyExtendWindow>() != null && Object.FindObjectOfType<BattleReadyExtendWindow>()._objectMainButtons.activeInHierarchy, 30f);
@@ -35,13 +35,6 @@ public class ChallengeTests : System.IDisposable
 		EngineHost.frameStep = 0.2f;
 		_ready.OnMainButtonsByStartClick();
 		LobbyStart.RunUntil(() => _session.Requests(_clearEndpoint).Count > 0, 60f);
-		EngineHost.RunFrames(5);
-	}
-
-	/// <summary>Frames until scene 7 has loaded for the mode.</summary>
-	static void RunUntilBattleScene()
-	{
-		LobbyStart.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_BATTLE_VIEW && !LoadingManager.IsNotChangeLevel(), 30f);
 	}
 
 	[Fact]
@@ -70,7 +63,7 @@ public class ChallengeTests : System.IDisposable
 			LobbyStart.RunUntil(() => _session.Requests("worldbossBattleEnter").Count == 1 && BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_WORLD_BOSS);
 			PlayBattle(_session, "worldbossBattleClear");
 			Assert.Single(_session.Requests("worldbossBattleStart"));
-			Assert.Equal(39200, WorldBossManager.BossInfo.CurrentHealth);
+			LobbyStart.RunUntil(() => WorldBossManager.BossInfo.CurrentHealth == 39200);
 			Assert.Equal(_points + 800, WorldBossManager.UserInfo.TotalPoint);
 		}
 	}
@@ -88,7 +81,7 @@ public class ChallengeTests : System.IDisposable
 			LobbyStart.Find<EscortInformationWindow>().OnClickEscortBattleStart();
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_ESCORT);
 			PlayBattle(_session, "escortBattleClear");
-			Assert.Equal(3, EscortBattleManager.GetProgressStage());
+			LobbyStart.RunUntil(() => EscortBattleManager.GetProgressStage() == 3);
 			Assert.Equal(900, EscortBattleManager.GetTargetCurrentHealth());
 		}
 	}
@@ -111,7 +104,7 @@ public class ChallengeTests : System.IDisposable
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_DEVIL_CASTLE);
 			PlayBattle(_session, "castleStageClear");
 			Assert.Single(_session.Requests("castleStageStart"));
-			Assert.Equal(1, UserDataManager.UserData.DevilCastleClearStage);
+			LobbyStart.RunUntil(() => UserDataManager.UserData.DevilCastleClearStage == 1);
 			Assert.Equal(1500, DevilCastleManager.GetCastleInvenBasic(1)._castleClearScore);
 		}
 	}
@@ -140,7 +133,7 @@ public class ChallengeTests : System.IDisposable
 			Assert.Single(_session.Requests("partyRaidBattleStart"));
 			// The progress sent is the share of the dungeon's health taken (0-100).
 			Assert.InRange(int.Parse(new JSONObject(_session.Requests("partyRaidBattleClear")[0]).GetField("progress").str), 0, 100);
-			Assert.Equal(40, BattlePlayManager.GetPartyInvenBasic().ProgressRate);
+			LobbyStart.RunUntil(() => BattlePlayManager.GetPartyInvenBasic().ProgressRate == 40);
 			Assert.Equal(_playCount - 1, UserDataManager.DailyData.GetPartyRaidPlayCount());
 		}
 	}
