@@ -161,4 +161,103 @@ public class ShopTests
 			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
 		}
 	}
+
+	/// <summary>
+	/// The shop menu's package shop opens the festival window, whose list opens the day-memory package
+	/// window from its bundle; its free package is claimed: the gold comes and the once-a-account limit is used.
+	/// </summary>
+	[Fact]
+	public void AFestivalFreeItemIsClaimedFromThePackageShop()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _gold = UserDataManager.UserData.GetGold();
+			GameObject.Find("UI Root/ShopButton").GetComponent<LobbyButtonTabLink>().SendMessage("OnClick");
+			LobbyStart.RunUntil(() => LobbyStart.Find<ShopListWindow>() != null);
+			LobbyStart.Find<ShopListWindow>().OnClickPackageShop();
+			Day200PackageWindow _window = null;
+			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<Day200PackageWindow>()) != null);
+			_window.OnClickGetFreePackage();
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold + 500);
+			Assert.Contains("\"festival_index\":\"1\"", _session.Requests("festivalFreeItem")[0]);
+			Assert.Equal(1, ShopBuyLimitManager.GetLimitCount(10001));
+			Assert.True(PackageManager.IsPurchasePackage);
+		}
+	}
+
+	/// <summary>
+	/// The chat ping on entry announces hot deal 1: the lobby's hot-deal button opens the shop window
+	/// as the hot-deal shop, whose deal is bought with jewels; the goods come and the deal is marked bought.
+	/// </summary>
+	[Fact]
+	public void AHotDealBuyFromTheChatAnnouncedShop()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbyStart.RunUntil(() => HotDealManager.GetHotDealItemBasicList().Count == 1);
+			int _jewelry = UserDataManager.UserData.GetJewelry();
+			int _count = ItemInvenManager.GetItemInvenCountByCode((int)ItemType.IT_RESOURCES_ETC, 3);
+			GameObject.Find("UI Root/HotdealShopButton").GetComponent<LobbyButtonTabLink>().SendMessage("OnClick");
+			TapBuy(201);
+			PressOk();
+			LobbyStart.RunUntil(() => HotDealManager.IsBuyHotDealItem(201));
+			Assert.Contains("\"hotdeal_index\":\"1\"", _session.Requests("selectHotdeal")[0]);
+			Assert.Contains("\"goods_index\":\"201\"", _session.Requests("buyHotdeal")[0]);
+			Assert.Equal(_jewelry - 50, UserDataManager.UserData.GetJewelry());
+			Assert.Equal(_count + 5, ItemInvenManager.GetItemInvenCountByCode((int)ItemType.IT_RESOURCES_ETC, 3));
+		}
+	}
+
+	/// <summary>The chat ping announces hot-deal packages: the lobby's package button opens their window, whose first package is bought.</summary>
+	[Fact]
+	public void AHotDealPackageBuyAddsItsItems()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbyStart.RunUntil(() => HotDealManager.IsOpenAbleHotDealPackage());
+			int _gold = UserDataManager.UserData.GetGold();
+			int _jewelry = UserDataManager.UserData.GetJewelry();
+			LobbyStart.Find<LobbyButtonHotdealPackage>().OnClickHotDealPackage();
+			HotdealPackageButton _button = null;
+			LobbyStart.RunUntil(() => (_button = Object.FindObjectOfType<HotdealPackageButton>()) != null);
+			_button.OnClickBuyGoods();
+			PressOk();
+			LobbyStart.RunUntil(() => HotDealManager.IsBuyHotDealPackageBasic(1u));
+			Assert.Single(_session.Requests("selectHotdealPackage"));
+			Assert.Contains("\"goods_index\":\"1\"", _session.Requests("buyHotdealPackage")[0]);
+			Assert.Equal(_gold + 5000, UserDataManager.UserData.GetGold());
+			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
+		}
+	}
+
+	/// <summary>
+	/// The recovery event (a game event of the recovery data type) is listed; its character is chosen
+	/// and its skill books recovered: the server gets the event and the character, the event is marked
+	/// claimed and the character's skill level is 0. This lobby has no settings window, so the window
+	/// is opened as GameSettingContain.OnClickRecoveryRewardButton opens it.
+	/// </summary>
+	[Fact]
+	public void ARecoveryRewardIsClaimed()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Assert.Single(_session.Requests("selectRecoveryLimitList"));
+			GameObject _window = FindObjectManager.instance.GetObject("Modals").transform.Find("RecoveryRewardWindow").gameObject;
+			_window.SetActive(true);
+			_window.SendMessage("SetRecoveryRewardData");
+			RecoveryRewardGridItem _event = null;
+			LobbyStart.RunUntil(() => (_event = Object.FindObjectOfType<RecoveryRewardGridItem>()) != null);
+			_event.OnClickSkillBookResolveButton();
+			ResolveGridItem _char = null;
+			LobbyStart.RunUntil(() => (_char = Object.FindObjectOfType<ResolveGridItem>()) != null);
+			// The character icon's tap sends its inventory index to its grid cell.
+			_char.SendMessage("OnSelectTrigger", 3u);
+			LobbyStart.Find<ResolveDataViewer>().OnClickResolve();
+			PressOk();
+			LobbyStart.RunUntil(() => RecoveryRewardManager.IsRecoveryEventData(2));
+			Assert.Contains("\"create_index\":\"2\"", _session.Requests("recoveryReward")[0]);
+			Assert.Contains("\"inven_index\":\"3\"", _session.Requests("recoveryReward")[0]);
+			Assert.Equal(0, CharInvenManager.GetCharInvenByIndex(3).GetSkillLevel());
+		}
+	}
 }
