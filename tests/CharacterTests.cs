@@ -207,4 +207,27 @@ public class CharacterTests
 			Assert.Equal(_resources + 100, ItemInvenManager.GetItemInvenByCode(1).GetCount());
 		}
 	}
+
+	[Fact]
+	public void CharacterEvolutionChangesTheCodeAndTakesTheGold()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
+			GameObject _inventory = Window("CharInventoryWindow - Modal");
+			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
+			_inventory.SendMessage("OnClickIconType", new ViewerCardInfo((int)ElementType.ET_CHAR, 0, 0, 5u));
+			Window("CharCardWindow").GetComponent<CharCardModalWindow>().OnEvolutionClick();
+			CharEvolutionContain _evolution = LobbyStart.Find<CharEvolutionContain>();
+			Assert.True(_evolution.gameObject.activeInHierarchy);
+			int _gold = UserDataManager.UserData.GetGold();
+			_evolution.OnGrowthUpClick();
+			Yes();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(5).GetCode() == 1012);
+
+			Assert.Contains("\"inven_index\":\"5\"", _session.Requests("charGrowsUp").Single());
+			Assert.Equal(1, CharInvenManager.GetCharInvenByIndex(5).GetLevel());
+			Assert.Equal(_gold - 5000, UserDataManager.UserData.GetGold());
+		}
+	}
 }
