@@ -50,7 +50,21 @@ namespace Host
 			_growthupItem._objectStuffIconArray = Icons(_growthupTarget, 10);
 			// Rune backgrounds by grade (1-7, read as grade - 1).
 			Kit.Fill(Resource("Prefabs/Effect/EquipmentGrowEffectGrowthup").AddComponent<EquipmentGrowEffectGrowthup>())._spritePathGrade = new string[7];
-			Kit.Fill(Resource("Prefabs/SoulItemWindow/SoulItemLevelupTargetGridItem").AddComponent<SoulItemLevelupTargetGridItem>());
+			// Soul item level up's target row: ten material slots; its effect.
+			GameObject _soulItemTarget = Resource("Prefabs/SoulItemWindow/SoulItemLevelupTargetGridItem");
+			Kit.Fill(_soulItemTarget.AddComponent<SoulItemLevelupTargetGridItem>())._objectStuffIconArray = Icons(_soulItemTarget, 10);
+			// Its two stat rows, and a result icon for each of up to three targets.
+			GameObject _soulItemEffectPrefab = Resource("Prefabs/Effect/SoulItemGrowEffectLevelup");
+			SoulItemGrowEffectLevelup _soulItemEffect = Kit.Fill(_soulItemEffectPrefab.AddComponent<SoulItemGrowEffectLevelup>());
+			_soulItemEffect._spriteTypeIcon = new[] { Kit.AddChild<UISprite>(_soulItemEffectPrefab, "TypeIcon0", true), Kit.AddChild<UISprite>(_soulItemEffectPrefab, "TypeIcon1", true) };
+			_soulItemEffect._labelTypeTitle = new[] { Kit.AddChild<UILabel>(_soulItemEffectPrefab, "TypeTitle0", true), Kit.AddChild<UILabel>(_soulItemEffectPrefab, "TypeTitle1", true) };
+			_soulItemEffect._objectTypeValue = Icons(_soulItemEffectPrefab, 2);
+			_soulItemEffect._objectTypeAddValue = Icons(_soulItemEffectPrefab, 2);
+			_soulItemEffect._objectTypeValueSort = Icons(_soulItemEffectPrefab, 2);
+			_soulItemEffect._objectMainSupportPer = Icons(_soulItemEffectPrefab, 2);
+			_soulItemEffect._objectAddSupportPer = Icons(_soulItemEffectPrefab, 2);
+			_soulItemEffect._transformSoulItemIconArray = System.Array.ConvertAll(Icons(_soulItemEffectPrefab, 3), _icon => _icon.transform);
+			Kit.Fill(Resource("Prefabs/SoulItemWindow/GrowEffectLevelupSoulItemItem").AddComponent<GrowEffectLevelupSoulItemItem>());
 
 			// Pooled grid rows: the inventories take each row's GridItemListOut (items are the player's taps' targets).
 			foreach (string _row in new[] { "Prefabs/CharEquipmentWindow/EquipGridItem_x4", "Prefabs/CharEquipmentWindow/EquipGridItem_x3",

@@ -230,4 +230,30 @@ public class CharacterTests
 			Assert.Equal(_gold - 5000, UserDataManager.UserData.GetGold());
 		}
 	}
+
+	[Fact]
+	public void SoulItemLevelUpTakesTheMaterialAndRaisesTheLevel()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Open(UIMoveTargetWindowsType.UTWT_SOUL_ITEM_INVENTORY);
+			GameObject _window = Window("SoulItemWindow");
+			LobbyStart.RunUntil(() => _window.activeInHierarchy && _window.GetComponent<SoulItemWindow>()._objectInvenGrid.activeSelf);
+			_window.SendMessage("SelectSoulItemInvenItem", 1u);
+			LobbyStart.Find<SoulItemViewerSmallMenu>().OnClickUpgrade();
+			SoulItemLevelupContain _levelUp = LobbyStart.Find<SoulItemLevelupContain>();
+			Assert.True(_levelUp.gameObject.activeInHierarchy);
+			_levelUp._objectInventory.SendMessage("OnSelectTrigger", 2u);
+			int _gold = UserDataManager.UserData.GetGold();
+			_levelUp.OnClickLevelup();
+			Yes();
+			LobbyStart.RunUntil(() => SoulItemInvenManager.GetTotalSoulItemInvenByIndex(1).GetFullCode() == 1010102);
+
+			string _request = _session.Requests("soulItemLevelUp").Single();
+			Assert.Contains("\"inven_index\":\"1\"", _request);
+			Assert.Contains("{\"inven_index\":\"2\"}", _request);
+			Assert.Null(SoulItemInvenManager.GetTotalSoulItemInvenByIndex(2));
+			Assert.Equal(_gold - 100, UserDataManager.UserData.GetGold());
+		}
+	}
 }
