@@ -42,6 +42,13 @@ namespace Host
 			Resource("Prefabs/Icon/SoulItemIcon");
 			Resource("Prefabs/Icon/EquipIcon");
 			Kit.Fill(Resource("Prefabs/Effect/GrowEffectLevelup").AddComponent<GrowEffectLevelup>());
+			GameObject _skillUpTarget = Resource("Prefabs/CharUpgrade/CharSkillupTargetGridItem");
+			Kit.Fill(_skillUpTarget.AddComponent<CharSkillUpTargetGridItem>())._objectStuffIconArray = Icons(_skillUpTarget, 10);
+			// Skill up's effect: the skill range icon and four buff icons, each under its parent.
+			GameObject _skillUpEffectPrefab = Resource("Prefabs/Effect/GrowEffectSkillup");
+			Kit.Fill(_skillUpEffectPrefab.AddComponent<GrowEffectSkillup>())._iconParent = System.Array.ConvertAll(Icons(_skillUpEffectPrefab, 5), _icon => _icon.transform);
+			Resource("Prefabs/Icon/CharSkillRangeIcon");
+			Resource("Prefabs/Icon/BuffIcon");
 			// Grade up's target row: the current and the next grade (icons 0, 1) and ten material slots.
 			GameObject _growthupTarget = Resource("Prefabs/CharEquipmentWindow/EquipGrowthupTargetGridItem");
 			EquipGrowthupTargetGridItem _growthupItem = Kit.Fill(_growthupTarget.AddComponent<EquipGrowthupTargetGridItem>());

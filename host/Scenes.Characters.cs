@@ -56,6 +56,18 @@ namespace Host
 			_levelUpTargets._objectGrowEffectWindow = _growEffect.gameObject;
 			_levelUp._objectTargetItemList = _levelUpTargets.gameObject;
 
+			SkillLevelUpContain _skillUp = AddChild<SkillLevelUpContain>(_grow.gameObject, "SkillLevelUpContain", false);
+			_grow._objectContainList[(int)GrowthWindowType.GWT_SKILL_UP] = _skillUp.gameObject;
+			_skillUp._objectInventory = _growInventory.gameObject;
+			_skillUp._objectMainModalWindow = _grow.gameObject;
+			_skillUp._objectGrowEffectWindow = _growEffect.gameObject;
+			CharSkillupTargetItemList _skillUpTargets = Grid<CharSkillupTargetItemList>(_skillUp.gameObject, "TargetItemList", true);
+			_skillUpTargets._objectSkillupContain = _skillUp.gameObject;
+			_skillUpTargets._objectMainWindow = _grow.gameObject;
+			_skillUpTargets._objectGrowInventory = _growInventory.gameObject;
+			_skillUpTargets._objectGrowEffectWindow = _growEffect.gameObject;
+			_skillUp._objectTargetItemList = _skillUpTargets.gameObject;
+
 			CharEvolutionContain _evolution = AddChild<CharEvolutionContain>(_grow.gameObject, "EvolutionContain", false);
 			_evolution._containType = GrowthWindowType.GWT_EVOLUTION;
 			_grow._objectContainList[(int)GrowthWindowType.GWT_EVOLUTION] = _evolution.gameObject;

@@ -256,4 +256,29 @@ public class CharacterTests
 			Assert.Equal(_gold - 100, UserDataManager.UserData.GetGold());
 		}
 	}
+
+	[Fact]
+	public void CharacterSkillUpTakesTheMaterialAndRaisesTheSkill()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
+			GameObject _inventory = Window("CharInventoryWindow - Modal");
+			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
+			_inventory.SendMessage("OnClickIconType", new ViewerCardInfo((int)ElementType.ET_CHAR, 0, 0, 1u));
+			Window("CharCardWindow").GetComponent<CharCardModalWindow>().OnSkillUpClick();
+			SkillLevelUpContain _skillUp = LobbyStart.Find<SkillLevelUpContain>();
+			_skillUp.SendMessage("OnSelectStuff", 4u);
+			int _gold = UserDataManager.UserData.GetGold();
+			_skillUp.OnSkillLevelUpClick();
+			Yes();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(4) == null);
+
+			string _request = _session.Requests("charSkillUp").Single();
+			Assert.Contains("\"inven_index\":\"1\"", _request);
+			Assert.Contains("{\"inven_index\":\"4\"}", _request);
+			Assert.Equal(2, CharInvenManager.GetCharInvenByIndex(1).GetSkillLevel());
+			Assert.Equal(_gold - 1000, UserDataManager.UserData.GetGold());
+		}
+	}
 }
