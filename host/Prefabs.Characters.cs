@@ -44,6 +44,7 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/Effect/GrowEffectLevelup").AddComponent<GrowEffectLevelup>());
 			GameObject _skillUpTarget = Resource("Prefabs/CharUpgrade/CharSkillupTargetGridItem");
 			Kit.Fill(_skillUpTarget.AddComponent<CharSkillUpTargetGridItem>())._objectStuffIconArray = Icons(_skillUpTarget, 10);
+			Resource("Prefabs/CharUpgrade/CharSynthesisTargetGridItem");
 			// Skill up's effect: the skill range icon and four buff icons, each under its parent.
 			GameObject _skillUpEffectPrefab = Resource("Prefabs/Effect/GrowEffectSkillup");
 			Kit.Fill(_skillUpEffectPrefab.AddComponent<GrowEffectSkillup>())._iconParent = System.Array.ConvertAll(Icons(_skillUpEffectPrefab, 5), _icon => _icon.transform);

@@ -68,6 +68,16 @@ namespace Host
 			_skillUpTargets._objectGrowEffectWindow = _growEffect.gameObject;
 			_skillUp._objectTargetItemList = _skillUpTargets.gameObject;
 
+			CharSynthesisContain _synthesis = AddChild<CharSynthesisContain>(_grow.gameObject, "SynthesisContain", false);
+			_grow._objectContainList[(int)GrowthWindowType.GWT_SYNTHESIS] = _synthesis.gameObject;
+			_synthesis._objectInventory = _growInventory.gameObject;
+			_synthesis._objectMainModalWindow = _grow.gameObject;
+			CharSynthesisTargetItemList _synthesisTargets = Grid<CharSynthesisTargetItemList>(_synthesis.gameObject, "TargetItemList", true);
+			_synthesisTargets._objectSynthesisContain = _synthesis.gameObject;
+			_synthesisTargets._objectMainWindow = _grow.gameObject;
+			_synthesisTargets._objectGrowInventory = _growInventory.gameObject;
+			_synthesis._objectTargetItemList = _synthesisTargets.gameObject;
+
 			CharEvolutionContain _evolution = AddChild<CharEvolutionContain>(_grow.gameObject, "EvolutionContain", false);
 			_evolution._containType = GrowthWindowType.GWT_EVOLUTION;
 			_grow._objectContainList[(int)GrowthWindowType.GWT_EVOLUTION] = _evolution.gameObject;

@@ -281,4 +281,34 @@ public class CharacterTests
 			Assert.Equal(_gold - 1000, UserDataManager.UserData.GetGold());
 		}
 	}
+
+	[Fact]
+	public void CharacterSynthesisTakesBothMaterialsAndGivesTheReward()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
+			GameObject _inventory = Window("CharInventoryWindow - Modal");
+			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
+			_inventory.GetComponent<CharInventoryWindow>().OnClickSynthesis();
+			CharSynthesisContain _synthesis = LobbyStart.Find<CharSynthesisContain>();
+			Assert.True(_synthesis.gameObject.activeInHierarchy);
+			// The leader (1) is refused; the two full-skill characters of one group are taken.
+			foreach (uint _index in new uint[] { 1, 5, 6 })
+			{
+				_synthesis._objectInventory.SendMessage("OnSelectTrigger", _index);
+			}
+			int _gold = UserDataManager.UserData.GetGold();
+			_synthesis.OnClickSynthesis();
+			Yes();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(7) != null);
+
+			Assert.Contains("{\"synthesis_code\":\"101\",\"stuff_index1\":\"5\",\"stuff_index2\":\"6\"}", _session.Requests("charSynthesis").Single());
+			Assert.Null(CharInvenManager.GetCharInvenByIndex(5));
+			Assert.Null(CharInvenManager.GetCharInvenByIndex(6));
+			Assert.NotNull(CharInvenManager.GetCharInvenByIndex(1));
+			Assert.Equal(1031, CharInvenManager.GetCharInvenByIndex(7).GetCode());
+			Assert.Equal(_gold - 1000, UserDataManager.UserData.GetGold());
+		}
+	}
 }
