@@ -48,6 +48,9 @@ namespace Host
 			// Skill up's effect: the skill range icon and four buff icons, each under its parent.
 			GameObject _skillUpEffectPrefab = Resource("Prefabs/Effect/GrowEffectSkillup");
 			Kit.Fill(_skillUpEffectPrefab.AddComponent<GrowEffectSkillup>())._iconParent = System.Array.ConvertAll(Icons(_skillUpEffectPrefab, 5), _icon => _icon.transform);
+			Kit.Fill(Resource("Prefabs/Effect/GrowEffectUpgrade").AddComponent<GrowEffectUpgrade>());
+			GameObject _transmissionEffectPrefab = Resource("Prefabs/Effect/GrowEffectSkillTransmission");
+			Kit.Fill(_transmissionEffectPrefab.AddComponent<GrowEffectSkillTransmission>())._iconParent = System.Array.ConvertAll(Icons(_transmissionEffectPrefab, 5), _icon => _icon.transform);
 			Resource("Prefabs/Icon/CharSkillRangeIcon");
 			Resource("Prefabs/Icon/BuffIcon");
 			// Grade up's target row: the current and the next grade (icons 0, 1) and ten material slots.

@@ -78,6 +78,12 @@ namespace Host
 			_synthesisTargets._objectGrowInventory = _growInventory.gameObject;
 			_synthesis._objectTargetItemList = _synthesisTargets.gameObject;
 
+			CharSkillTransmissionContaion _transmission = AddChild<CharSkillTransmissionContaion>(_grow.gameObject, "SkillTransmissionContain", false);
+			_grow._objectContainList[(int)GrowthWindowType.GWT_SKILL_TRANSMISSION] = _transmission.gameObject;
+			_transmission._objectInventory = _growInventory.gameObject;
+			_transmission._objectMainModalWindow = _grow.gameObject;
+			_transmission._objectGrowEffectWindow = _growEffect.gameObject;
+
 			CharEvolutionContain _evolution = AddChild<CharEvolutionContain>(_grow.gameObject, "EvolutionContain", false);
 			_evolution._containType = GrowthWindowType.GWT_EVOLUTION;
 			_grow._objectContainList[(int)GrowthWindowType.GWT_EVOLUTION] = _evolution.gameObject;

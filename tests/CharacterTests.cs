@@ -311,4 +311,28 @@ public class CharacterTests
 			Assert.Equal(_gold - 1000, UserDataManager.UserData.GetGold());
 		}
 	}
+
+	[Fact]
+	public void SkillTransmissionMovesASkillLevelAndTakesTheGems()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
+			GameObject _inventory = Window("CharInventoryWindow - Modal");
+			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
+			_inventory.GetComponent<CharInventoryWindow>().OnClickCharSkillTransmission();
+			CharSkillTransmissionContaion _transmission = LobbyStart.Find<CharSkillTransmissionContaion>();
+			Assert.True(_transmission.gameObject.activeInHierarchy);
+			_transmission._objectInventory.SendMessage("OnSelectTrigger", 5u);
+			_transmission._objectInventory.SendMessage("OnSelectTrigger", 1u);
+			int _jewelry = UserDataManager.UserData.GetJewelry();
+			_transmission.OnClickTransmission();
+			Yes();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(1).GetSkillLevel() == 2);
+
+			Assert.Contains("\"transfer_char_index\":\"5\",\"receiver_char_index\":\"1\"", _session.Requests("transferSkill").Single());
+			Assert.Equal(2, CharInvenManager.GetCharInvenByIndex(5).GetSkillLevel());
+			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
+		}
+	}
 }
