@@ -56,6 +56,34 @@ namespace Host
 			_levelUpTargets._objectGrowEffectWindow = _growEffect.gameObject;
 			_levelUp._objectTargetItemList = _levelUpTargets.gameObject;
 
+			SkillLevelUpContain _skillUp = AddChild<SkillLevelUpContain>(_grow.gameObject, "SkillLevelUpContain", false);
+			_grow._objectContainList[(int)GrowthWindowType.GWT_SKILL_UP] = _skillUp.gameObject;
+			_skillUp._objectInventory = _growInventory.gameObject;
+			_skillUp._objectMainModalWindow = _grow.gameObject;
+			_skillUp._objectGrowEffectWindow = _growEffect.gameObject;
+			CharSkillupTargetItemList _skillUpTargets = Grid<CharSkillupTargetItemList>(_skillUp.gameObject, "TargetItemList", true);
+			_skillUpTargets._objectSkillupContain = _skillUp.gameObject;
+			_skillUpTargets._objectMainWindow = _grow.gameObject;
+			_skillUpTargets._objectGrowInventory = _growInventory.gameObject;
+			_skillUpTargets._objectGrowEffectWindow = _growEffect.gameObject;
+			_skillUp._objectTargetItemList = _skillUpTargets.gameObject;
+
+			CharSynthesisContain _synthesis = AddChild<CharSynthesisContain>(_grow.gameObject, "SynthesisContain", false);
+			_grow._objectContainList[(int)GrowthWindowType.GWT_SYNTHESIS] = _synthesis.gameObject;
+			_synthesis._objectInventory = _growInventory.gameObject;
+			_synthesis._objectMainModalWindow = _grow.gameObject;
+			CharSynthesisTargetItemList _synthesisTargets = Grid<CharSynthesisTargetItemList>(_synthesis.gameObject, "TargetItemList", true);
+			_synthesisTargets._objectSynthesisContain = _synthesis.gameObject;
+			_synthesisTargets._objectMainWindow = _grow.gameObject;
+			_synthesisTargets._objectGrowInventory = _growInventory.gameObject;
+			_synthesis._objectTargetItemList = _synthesisTargets.gameObject;
+
+			CharSkillTransmissionContaion _transmission = AddChild<CharSkillTransmissionContaion>(_grow.gameObject, "SkillTransmissionContain", false);
+			_grow._objectContainList[(int)GrowthWindowType.GWT_SKILL_TRANSMISSION] = _transmission.gameObject;
+			_transmission._objectInventory = _growInventory.gameObject;
+			_transmission._objectMainModalWindow = _grow.gameObject;
+			_transmission._objectGrowEffectWindow = _growEffect.gameObject;
+
 			CharEvolutionContain _evolution = AddChild<CharEvolutionContain>(_grow.gameObject, "EvolutionContain", false);
 			_evolution._containType = GrowthWindowType.GWT_EVOLUTION;
 			_grow._objectContainList[(int)GrowthWindowType.GWT_EVOLUTION] = _evolution.gameObject;
@@ -71,9 +99,31 @@ namespace Host
 			_card._objectSoulItemWindow = _soulItemWindow.gameObject;
 			Found(AddChild<SoulItemSlotSelectWindow>(s_modals, "SoulItemSlotSelectWindow", false).gameObject);
 			Found(AddChild<SoulItemCharSelectWindow>(s_modals, "SoulItemCharSelectWindow", false).gameObject);
+			SoulItemInventory _soulItemInventory = Grid<SoulItemInventory>(_soulItemWindow.gameObject, "SoulItemInvenGrid", false);
+			_soulItemInventory._ownerWindow = _soulItemWindow.gameObject;
+			_soulItemWindow._objectInvenGrid = _soulItemInventory.gameObject;
 			GrowthWindow _soulItemGrow = AddChild<GrowthWindow>(s_modals, "SoulItemGrowWindow - Modal", false);
 			Found(_soulItemGrow.gameObject);
-			_soulItemGrow._objectContainList = new System.Collections.Generic.List<GameObject>();
+			// The soul item grow window's one contain (opened as 0): level up.
+			SoulItemGrowEffectWindow _soulItemGrowEffect = AddChild<SoulItemGrowEffectWindow>(s_modals, "SoulItemGrowEffectWindow", false);
+			_soulItemGrowEffect._objectSoulItemGrowWindow = _soulItemGrow.gameObject;
+			_soulItemGrowEffect._effectPrefabsName = new string[(int)GrowType.GT_SIZE];
+			_soulItemGrowEffect._effectPrefabsName[(int)GrowType.GT_GROW_SOULITEM] = "SoulItemGrowEffectLevelup";
+			SoulItemGrowInventory _soulItemGrowInventory = Grid<SoulItemGrowInventory>(_soulItemGrow.gameObject, "SoulItemGrowInventory", false);
+			SoulItemLevelupContain _soulItemLevelUp = AddChild<SoulItemLevelupContain>(_soulItemGrow.gameObject, "SoulItemLevelupContain", false);
+			_soulItemGrow._objectContainList = new System.Collections.Generic.List<GameObject> { _soulItemLevelUp.gameObject };
+			_soulItemLevelUp._objectInventory = _soulItemGrowInventory.gameObject;
+			SoulItemLevelupTargetItemList _soulItemTargets = Grid<SoulItemLevelupTargetItemList>(_soulItemLevelUp.gameObject, "TargetItemList", true);
+			_soulItemTargets._objectLevelupContain = _soulItemLevelUp.gameObject;
+			_soulItemTargets._objectMainWindow = _soulItemGrow.gameObject;
+			_soulItemTargets._objectGrowInventory = _soulItemGrowInventory.gameObject;
+			_soulItemTargets._objectGrowEffectWindow = _soulItemGrowEffect.gameObject;
+			_soulItemLevelUp._objectTargetItemList = _soulItemTargets.gameObject;
+			SoulItemLevelupTargetSelectWindow _soulItemSelect = AddChild<SoulItemLevelupTargetSelectWindow>(_soulItemGrow.gameObject, "SoulItemLevelupTargetSelectWindow", false);
+			SoulItemLevelupSelectItemList _soulItemSelectList = Grid<SoulItemLevelupSelectItemList>(_soulItemSelect.gameObject, "SelectItemList", true);
+			_soulItemSelectList._objectLevelUpContain = _soulItemLevelUp.gameObject;
+			_soulItemSelect._objectSelectItemList = _soulItemSelectList.gameObject;
+			_soulItemLevelUp._objectLevelupSelectWindow = _soulItemSelect.gameObject;
 			ViewerCardWindow _viewerCard = AddChild<ViewerCardWindow>(s_modals, "ViewerCardWindow", false);
 			Found(_viewerCard.gameObject);
 			_card._objectViewerCardWindow = _viewerCard.gameObject;

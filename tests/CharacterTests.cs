@@ -207,4 +207,132 @@ public class CharacterTests
 			Assert.Equal(_resources + 100, ItemInvenManager.GetItemInvenByCode(1).GetCount());
 		}
 	}
+
+	[Fact]
+	public void CharacterEvolutionChangesTheCodeAndTakesTheGold()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
+			GameObject _inventory = Window("CharInventoryWindow - Modal");
+			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
+			_inventory.SendMessage("OnClickIconType", new ViewerCardInfo((int)ElementType.ET_CHAR, 0, 0, 5u));
+			Window("CharCardWindow").GetComponent<CharCardModalWindow>().OnEvolutionClick();
+			CharEvolutionContain _evolution = LobbyStart.Find<CharEvolutionContain>();
+			Assert.True(_evolution.gameObject.activeInHierarchy);
+			int _gold = UserDataManager.UserData.GetGold();
+			_evolution.OnGrowthUpClick();
+			Yes();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(5).GetCode() == 1012);
+
+			Assert.Contains("\"inven_index\":\"5\"", _session.Requests("charGrowsUp").Single());
+			Assert.Equal(1, CharInvenManager.GetCharInvenByIndex(5).GetLevel());
+			Assert.Equal(_gold - 5000, UserDataManager.UserData.GetGold());
+		}
+	}
+
+	[Fact]
+	public void SoulItemLevelUpTakesTheMaterialAndRaisesTheLevel()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Open(UIMoveTargetWindowsType.UTWT_SOUL_ITEM_INVENTORY);
+			GameObject _window = Window("SoulItemWindow");
+			LobbyStart.RunUntil(() => _window.activeInHierarchy && _window.GetComponent<SoulItemWindow>()._objectInvenGrid.activeSelf);
+			_window.SendMessage("SelectSoulItemInvenItem", 1u);
+			LobbyStart.Find<SoulItemViewerSmallMenu>().OnClickUpgrade();
+			SoulItemLevelupContain _levelUp = LobbyStart.Find<SoulItemLevelupContain>();
+			Assert.True(_levelUp.gameObject.activeInHierarchy);
+			_levelUp._objectInventory.SendMessage("OnSelectTrigger", 2u);
+			int _gold = UserDataManager.UserData.GetGold();
+			_levelUp.OnClickLevelup();
+			Yes();
+			LobbyStart.RunUntil(() => SoulItemInvenManager.GetTotalSoulItemInvenByIndex(1).GetFullCode() == 1010102);
+
+			string _request = _session.Requests("soulItemLevelUp").Single();
+			Assert.Contains("\"inven_index\":\"1\"", _request);
+			Assert.Contains("{\"inven_index\":\"2\"}", _request);
+			Assert.Null(SoulItemInvenManager.GetTotalSoulItemInvenByIndex(2));
+			Assert.Equal(_gold - 100, UserDataManager.UserData.GetGold());
+		}
+	}
+
+	[Fact]
+	public void CharacterSkillUpTakesTheMaterialAndRaisesTheSkill()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
+			GameObject _inventory = Window("CharInventoryWindow - Modal");
+			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
+			_inventory.SendMessage("OnClickIconType", new ViewerCardInfo((int)ElementType.ET_CHAR, 0, 0, 1u));
+			Window("CharCardWindow").GetComponent<CharCardModalWindow>().OnSkillUpClick();
+			SkillLevelUpContain _skillUp = LobbyStart.Find<SkillLevelUpContain>();
+			_skillUp.SendMessage("OnSelectStuff", 4u);
+			int _gold = UserDataManager.UserData.GetGold();
+			_skillUp.OnSkillLevelUpClick();
+			Yes();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(4) == null);
+
+			string _request = _session.Requests("charSkillUp").Single();
+			Assert.Contains("\"inven_index\":\"1\"", _request);
+			Assert.Contains("{\"inven_index\":\"4\"}", _request);
+			Assert.Equal(2, CharInvenManager.GetCharInvenByIndex(1).GetSkillLevel());
+			Assert.Equal(_gold - 1000, UserDataManager.UserData.GetGold());
+		}
+	}
+
+	[Fact]
+	public void CharacterSynthesisTakesBothMaterialsAndGivesTheReward()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
+			GameObject _inventory = Window("CharInventoryWindow - Modal");
+			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
+			_inventory.GetComponent<CharInventoryWindow>().OnClickSynthesis();
+			CharSynthesisContain _synthesis = LobbyStart.Find<CharSynthesisContain>();
+			Assert.True(_synthesis.gameObject.activeInHierarchy);
+			// The leader (1) is refused; the two full-skill characters of one group are taken.
+			foreach (uint _index in new uint[] { 1, 5, 6 })
+			{
+				_synthesis._objectInventory.SendMessage("OnSelectTrigger", _index);
+			}
+			int _gold = UserDataManager.UserData.GetGold();
+			_synthesis.OnClickSynthesis();
+			Yes();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(7) != null);
+
+			Assert.Contains("{\"synthesis_code\":\"101\",\"stuff_index1\":\"5\",\"stuff_index2\":\"6\"}", _session.Requests("charSynthesis").Single());
+			Assert.Null(CharInvenManager.GetCharInvenByIndex(5));
+			Assert.Null(CharInvenManager.GetCharInvenByIndex(6));
+			Assert.NotNull(CharInvenManager.GetCharInvenByIndex(1));
+			Assert.Equal(1031, CharInvenManager.GetCharInvenByIndex(7).GetCode());
+			Assert.Equal(_gold - 1000, UserDataManager.UserData.GetGold());
+		}
+	}
+
+	[Fact]
+	public void SkillTransmissionMovesASkillLevelAndTakesTheGems()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
+			GameObject _inventory = Window("CharInventoryWindow - Modal");
+			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
+			_inventory.GetComponent<CharInventoryWindow>().OnClickCharSkillTransmission();
+			CharSkillTransmissionContaion _transmission = LobbyStart.Find<CharSkillTransmissionContaion>();
+			Assert.True(_transmission.gameObject.activeInHierarchy);
+			_transmission._objectInventory.SendMessage("OnSelectTrigger", 5u);
+			_transmission._objectInventory.SendMessage("OnSelectTrigger", 1u);
+			int _jewelry = UserDataManager.UserData.GetJewelry();
+			_transmission.OnClickTransmission();
+			Yes();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(1).GetSkillLevel() == 2);
+
+			Assert.Contains("\"transfer_char_index\":\"5\",\"receiver_char_index\":\"1\"", _session.Requests("transferSkill").Single());
+			Assert.Equal(2, CharInvenManager.GetCharInvenByIndex(5).GetSkillLevel());
+			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
+		}
+	}
 }
