@@ -10,6 +10,18 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/MailGUI/MailGridItem").AddComponent<MailGridItem>());
 			Kit.Fill(Resource("Prefabs/FriendGUI/FriendListItem").AddComponent<FriendListItem>());
 			Kit.Fill(Resource("Prefabs/ChannelGUI/ChannelGridItem").AddComponent<ChannelGridItem>());
+			Kit.Fill(Resource("Prefabs/ArchiveGUI/ArchiveGridItem").AddComponent<ArchiveGridItem>());
+			Kit.Fill(Resource("Prefabs/AllReciveResult/AllReciveResultGridItem").AddComponent<AllReciveResultGridItem>());
+			Kit.Fill(Resource("Prefabs/Icon/CurrencyIcon").AddComponent<CurrencyIcon>());
+			Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>());
+			// The viewers the mail and the item inventory show the selected item in (the prologue's bonus card uses them blank).
+			Kit.Fill(Resource("Prefabs/ViewerGUI/CurrencyViewer").AddComponent<CurrencyViewer>());
+			Kit.Fill(Resource("Prefabs/ViewerGUI/RandomBoxViewer").AddComponent<RandomBoxViewer>());
+			Kit.Fill(Resource("Prefabs/ViewerGUI/ResourcesViewer").AddComponent<ResourcesViewer>());
+			Kit.Fill(Resource("Prefabs/ViewerGUI/CharacterViewer").AddComponent<CharacterViewer>());
+			Kit.Fill(Resource("Prefabs/ViewerGUI/EquipmentViewer").AddComponent<EquipmentViewer>());
+			Kit.Fill(Resource("Prefabs/ViewerGUI/CostumeViewer").AddComponent<CostumeRandomBoxViewer>());
+			Kit.Fill(Resource("Prefabs/ViewerGUI/SoulItemViewer").AddComponent<SoulItemViewer>());
 		}
 	}
 }

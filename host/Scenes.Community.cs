@@ -21,12 +21,24 @@ namespace Host
 			MailInventory _mailInventory = Add<MailInventory>(Child(_mail, "MailInventory", false));
 			Add<UIWrapContent>(_mailInventory.gameObject);
 			_mailInventory._ownerWindow = _mail;
-			_mailInventory._objectPanel = Add<UIPanel>(Child(_mail, "Panel", true)).gameObject;
+			_mailInventory._objectPanel = ScrollPanel(_mail);
 			Fill(_mailInventory);
 			_mailContain._objectInventory = _mailInventory.gameObject;
-			ArchiveContain _archiveContain = Fill(Add<ArchiveContain>(_archive));
+			AllReciveResult _allResult = AddChild<AllReciveResult>(_mailWindow, "AllReciveResult - Modal", false);
+			AllReciveResultGrid _allGrid = AddChild<AllReciveResultGrid>(_allResult.gameObject, "Grid", true);
+			Add<UIWrapContent>(_allGrid.gameObject);
+			_allGrid._objectPanel = ScrollPanel(_allResult.gameObject);
+			_allResult._objectGrid = _allGrid.gameObject;
+			_mailContain._objectAllReciveResultModal = _allResult.gameObject;
+			ArchiveContain _archiveContain = Add<ArchiveContain>(_archive);
 			_archiveContain._objectMsgBox = _mailContain._objectMessageBox;
 			_archiveContain._objectRandomBoxUseWindow = _mailContain._objectRandomBoxUseWindow;
+			ArchiveInventory _archiveInventory = Add<ArchiveInventory>(Child(_archive, "ArchiveInventory", false));
+			Add<UIWrapContent>(_archiveInventory.gameObject);
+			_archiveInventory._ownerWindow = _archive;
+			_archiveInventory._objectPanel = ScrollPanel(_archive);
+			_archiveContain._objectInventory = Fill(_archiveInventory).gameObject;
+			Fill(_archiveContain);
 			Fill(Add<NoticeContain>(_notice));
 			AddTabWindow(_mailWindow, _mail, _archive, _notice);
 			Slot(UIMoveTargetWindowsType.UTWT_MAILWINDOW, _mailWindow);
@@ -72,7 +84,19 @@ namespace Host
 		/// <summary>The pop-up that RandomBoxUseWindow is (used by the item inventory and the mail).</summary>
 		static GameObject RandomBoxUseWindowObject(GameObject _parent)
 		{
-			return AddChild<RandomBoxUseWindow>(_parent, "RandomBoxUseWindow", false).gameObject;
+			RandomBoxUseWindow _window = Fill(AddChild<RandomBoxUseWindow>(_parent, "RandomBoxUseWindow", false));
+			Fill(Add<RandomBoxViewer>(_window._objectTouchCard));
+			return _window.gameObject;
+		}
+
+		/// <summary>A list's scroll panel (the lists send it Init and SetMovePanel).</summary>
+		static GameObject ScrollPanel(GameObject _parent)
+		{
+			GameObject _panel = Child(_parent, "Panel", true);
+			Add<UIPanel>(_panel);
+			Add<UIScrollView>(_panel);
+			Add<ScrollPanelInit>(_panel);
+			return _panel;
 		}
 
 		static GameObject FindMessageBox()

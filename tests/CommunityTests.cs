@@ -41,6 +41,35 @@ public class CommunityTests
 		}
 	}
 
+	/// <summary>
+	/// The mail job: the lobby's mail button lists the three mails of selectMailInven; receiving the
+	/// selected one adds its gold, receiving all claims the other two (jewelry and a material) at once.
+	/// </summary>
+	[Fact]
+	public void MailIsListedAndReceivedOneAndAll()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _gold = UserDataManager.UserData.GetGold();
+			int _jewelry = UserDataManager.UserData.GetJewelry();
+			GameObject.Find("MailButton").SendMessage("OnClick");
+			Assert.Equal(3, MailManager.GetMailList().Count);
+
+			LobbyStart.Find<MailInventory>().SendMessage("ReceiveButton");
+			LobbyStart.RunUntil(() => MailManager.GetMailList().Count == 2);
+			Assert.Contains("\"inven_index\":\"101\"", _session.Requests("mailInvenRecv")[0]);
+			Assert.Equal(_gold + 500, UserDataManager.UserData.GetGold());
+
+			LobbyStart.Find<MailContain>().ButtonClickReciveAll();
+			LobbyStart.RunUntil(() => MailManager.GetMailList().Count == 0);
+			string _all = _session.Requests("mailInvenAllRecv")[0];
+			Assert.Contains("\"102\"", _all);
+			Assert.Contains("\"103\"", _all);
+			Assert.Equal(_jewelry + 50, UserDataManager.UserData.GetJewelry());
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
 	static void Send(UdpClient _client, string _json)
 	{
 		byte[] _bytes = Encoding.UTF8.GetBytes(_json);
