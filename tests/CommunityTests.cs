@@ -70,6 +70,37 @@ public class CommunityTests
 		}
 	}
 
+	/// <summary>
+	/// The item inventory job: the mail window's second tab lists the items; a stamina charge is used
+	/// after its yes/no (useActiveItem), and a box is opened (itemInvenRandomBoxUse), each applied.
+	/// </summary>
+	[Fact]
+	public void AnItemIsUsedAndABoxOpenedFromTheItemInventory()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _movement = UserDataManager.UserData.GetMovement();
+			int _gold = UserDataManager.UserData.GetGold();
+			GameObject.Find("MailButton").SendMessage("OnClick");
+			GameObject.Find("TabButton1").SendMessage("OnPress", true);
+			ArchiveInventory _inventory = LobbyStart.Find<ArchiveInventory>();
+
+			_inventory.SendMessage("OnSelectItem", 2u);
+			_inventory.SendMessage("ReceiveButton");
+			FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
+			LobbyStart.RunUntil(() => _session.Requests("useActiveItem").Count == 1 && ItemInvenManager.GetItemInvenByIndex(2).GetCount() == 19);
+			Assert.Contains("\"use_count\":\"1\"", _session.Requests("useActiveItem")[0]);
+			Assert.Equal(_movement + 50, UserDataManager.UserData.GetMovement());
+
+			_inventory.SendMessage("OnSelectItem", 4u);
+			_inventory.SendMessage("ReceiveButton");
+			LobbyStart.RunUntil(() => ItemInvenManager.GetItemInvenByIndex(4).GetCount() == 1);
+			Assert.Contains("\"inven_index\":\"4\"", _session.Requests("itemInvenRandomBoxUse")[0]);
+			Assert.Equal(_gold + 1000, UserDataManager.UserData.GetGold());
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
 	static void Send(UdpClient _client, string _json)
 	{
 		byte[] _bytes = Encoding.UTF8.GetBytes(_json);
