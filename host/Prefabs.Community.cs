@@ -14,6 +14,7 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/AllReciveResult/AllReciveResultGridItem").AddComponent<AllReciveResultGridItem>());
 			Kit.Fill(Resource("Prefabs/Icon/CurrencyIcon").AddComponent<CurrencyIcon>());
 			Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>());
+			Resource("Prefabs/Icon/CharSimpleIcon");
 			// The viewers the mail and the item inventory show the selected item in (the prologue's bonus card uses them blank).
 			Kit.Fill(Resource("Prefabs/ViewerGUI/CurrencyViewer").AddComponent<CurrencyViewer>());
 			Kit.Fill(Resource("Prefabs/ViewerGUI/RandomBoxViewer").AddComponent<RandomBoxViewer>());

@@ -22,6 +22,7 @@ namespace Host
 			Add<UIWrapContent>(_mailInventory.gameObject);
 			_mailInventory._ownerWindow = _mail;
 			_mailInventory._objectPanel = ScrollPanel(_mail);
+			_mailInventory._objectEmpty = Child(_mail, "Empty", false);
 			Fill(_mailInventory);
 			_mailContain._objectInventory = _mailInventory.gameObject;
 			AllReciveResult _allResult = AddChild<AllReciveResult>(_mailWindow, "AllReciveResult - Modal", false);
@@ -37,6 +38,7 @@ namespace Host
 			Add<UIWrapContent>(_archiveInventory.gameObject);
 			_archiveInventory._ownerWindow = _archive;
 			_archiveInventory._objectPanel = ScrollPanel(_archive);
+			_archiveInventory._objectEmpty = Child(_archive, "Empty", false);
 			_archiveContain._objectInventory = Fill(_archiveInventory).gameObject;
 			Fill(_archiveContain);
 			Fill(Add<NoticeContain>(_notice));
@@ -114,9 +116,10 @@ namespace Host
 			_grid._objectParent = _contain;
 			_grid._objectContain1 = _contain;
 			_grid._objectMessageBox = FindMessageBox();
+			// The list's panel and empty label sit beside it: the rows are all its children.
+			_grid._objectPanel = ScrollPanel(_contain);
+			_grid._objectEmpty = Child(_contain, "Empty", false);
 			Fill(_grid);
-			Add<UIPanel>(_grid._objectPanel);
-			_grid._objectPanel.SetActive(true);
 			System.Reflection.FieldInfo _inven = typeof(T).GetField("_friendInven");
 			_inven.SetValue(_script, _grid.gameObject);
 			Fill(_script);

@@ -102,6 +102,7 @@ public class NewbieIDRequest : WebRequestBasic
                 WebServerModule.instance.Request(new OwnerCampaignClearData(null));
                 WebServerModule.instance.Request(new OwnerCampaignSeason2ClearData(null));
                 WebServerModule.instance.Request(new OwnerRuneModeData(null));
+                WebServerModule.instance.Request(new OwnerDailyDataRequest(null));
                 WebServerModule.instance.Request(new FirstPackageRequest(null));
                 WebServerModule.instance.Request(new TerritoryInfoRequest(null));
 

@@ -101,6 +101,51 @@ public class CommunityTests
 		}
 	}
 
+	/// <summary>
+	/// The friends job: the friend window lists the friend of selectFriendList; a gift goes to him,
+	/// a found player is asked (friendAcceptRequest), a received request is accepted (friendRequestOK),
+	/// and the friend is removed after the yes/no (friendDelete, allowed by the daily data of the login).
+	/// </summary>
+	[Fact]
+	public void FriendsAreListedGiftedRequestedAcceptedAndRemoved()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("FriendButton").SendMessage("OnClick");
+			LobbyStart.RunUntil(() => Row("MyFriendListContain") != null);
+			Row("MyFriendListContain").Button2OnClick();
+			LobbyStart.RunUntil(() => FriendManager.GetMyFriendByIndex(301).GetGiftSeconds() < FriendInfoData.Data._friendGiftTime);
+			Assert.Contains("\"301\"", _session.Requests("friendshipPresent")[0]);
+
+			GameObject.Find("TabButton1").SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Row("FindFriendContain") != null);
+			Row("FindFriendContain").Button2OnClick();
+			LobbyStart.RunUntil(() => FriendManager.IsAcceptFriend(9003));
+			Assert.Contains("9003", _session.Requests("friendAcceptRequest")[0]);
+
+			GameObject.Find("TabButton2").SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Row("AcceptFriendContain") != null);
+			Row("AcceptFriendContain").Button1OnClick();
+			LobbyStart.RunUntil(() => FriendManager.IsFriend(9002));
+			Assert.Contains("\"302\"", _session.Requests("friendRequestOK")[0]);
+
+			GameObject.Find("TabButton0").SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Row("MyFriendListContain") != null && _session.Requests("selectFriendList").Count == 3);
+			Row("MyFriendListContain").Button1OnClick();
+			FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
+			LobbyStart.RunUntil(() => !FriendManager.IsFriend(9001));
+			Assert.Equal(FriendInfoData.Data._friendMaxDeleteOneDay - 1, UserDataManager.DailyData.GetDeleteFriendCount());
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>The first shown row of a friend tab's list.</summary>
+	static FriendListItem Row(string _contain)
+	{
+		GameObject _tab = GameObject.Find(_contain);
+		return _tab == null ? null : System.Array.Find(_tab.GetComponentsInChildren<FriendListItem>(), _item => _item.gameObject.activeInHierarchy);
+	}
+
 	static void Send(UdpClient _client, string _json)
 	{
 		byte[] _bytes = Encoding.UTF8.GetBytes(_json);
