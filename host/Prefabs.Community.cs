@@ -15,6 +15,15 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/Icon/CurrencyIcon").AddComponent<CurrencyIcon>());
 			Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>());
 			Resource("Prefabs/Icon/CharSimpleIcon");
+			Kit.Fill(Resource("Prefabs/NoticeGUI/NoticeGridItem").AddComponent<NoticeGridItem>());
+			WebViewObject _webView = Resource("Prefabs/GlobalGUI/WebViewObject").AddComponent<WebViewObject>();
+			_webView._objectBackgroundArray = new GameObject[(int)WebViewType.WVT_MAX];
+			for (int i = 0; i < _webView._objectBackgroundArray.Length; i++)
+			{
+				_webView._objectBackgroundArray[i] = Kit.Child(_webView.gameObject, "Background" + i, false);
+			}
+			Kit.Fill(_webView);
+			Kit.Fill(Resource("Prefabs/GameSecessionWindow/UserGameSecessionWindow - Modal").AddComponent<GameSecessionWindow>());
 			// The viewers the mail and the item inventory show the selected item in (the prologue's bonus card uses them blank).
 			Kit.Fill(Resource("Prefabs/ViewerGUI/CurrencyViewer").AddComponent<CurrencyViewer>());
 			Kit.Fill(Resource("Prefabs/ViewerGUI/RandomBoxViewer").AddComponent<RandomBoxViewer>());

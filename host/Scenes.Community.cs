@@ -41,7 +41,16 @@ namespace Host
 			_archiveInventory._objectEmpty = Child(_archive, "Empty", false);
 			_archiveContain._objectInventory = Fill(_archiveInventory).gameObject;
 			Fill(_archiveContain);
-			Fill(Add<NoticeContain>(_notice));
+			NoticeContain _noticeContain = Add<NoticeContain>(_notice);
+			NoticeGridItemList _noticeList = Add<NoticeGridItemList>(Child(_notice, "NoticeGridItemList", false));
+			Add<UIWrapContent>(_noticeList.gameObject);
+			_noticeList._ownerWindow = _notice;
+			_noticeList._isStartSelect = true;
+			_noticeList._objectPanel = ScrollPanel(_notice);
+			_noticeList._objectEmpty = Child(_notice, "Empty", false);
+			_noticeContain._objectItemList = Fill(_noticeList).gameObject;
+			_noticeContain._objectPanel = _noticeList._objectPanel;
+			Fill(_noticeContain);
 			AddTabWindow(_mailWindow, _mail, _archive, _notice);
 			Slot(UIMoveTargetWindowsType.UTWT_MAILWINDOW, _mailWindow);
 			AddChild<LobbyButtonArchive>(_uiRoot, "MailButton", true)._objectTabWindow = _mailWindow;
@@ -81,6 +90,10 @@ namespace Host
 			_chatButton._objectChatWindow = _channelWindow;
 			s_findList[s_findList.Count - 1] = _chatButton.gameObject;
 			Found(AddChild<AnnounceBox>(_uiRoot, "AnnounceBox", false).gameObject);
+
+			// The lobby's web event page (WebViewManager shows it in its WebViewObject).
+			AddChild<LobbyButtonWebView>(_uiRoot, "WebViewButton", true);
+			BuildLobbySettings(_uiRoot);
 		}
 
 		/// <summary>The pop-up that RandomBoxUseWindow is (used by the item inventory and the mail).</summary>

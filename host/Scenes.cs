@@ -129,7 +129,10 @@ namespace Host
 			Activate(Add<SoundManager>(Root("SoundManager")));
 			Activate(Add<CharacterLoadingManager>(Root("CharacterLoadingManager")));
 			Activate(Add<IssueUpdateProc>(Root("IssueUpdateProc")));
-			Activate(Fill(Add<WebViewManager>(Root("WebViewManager"))));
+			WebViewManager _webView = Add<WebViewManager>(Root("WebViewManager"));
+			// A margin a web view type (CreateWebObject indexes them by WebViewType).
+			_webView._webViewMarginArray = new[] { new WebViewMargin(), new WebViewMargin(), new WebViewMargin() };
+			Activate(Fill(_webView));
 
 			PrefabsManager _prefabs = Add<PrefabsManager>(Root("PrefabsManager"));
 			_prefabs._prefabsLoadNameList = new string[0];

@@ -139,6 +139,115 @@ public class CommunityTests
 		}
 	}
 
+	/// <summary>The settings job: the lobby's option button opens the settings, where the vibration button turns vibration over.</summary>
+	[Fact]
+	public void ASettingIsChangedFromTheSettingsWindow()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			bool _vibration = GameSettingManager.GameSettingData.IsGameSettingStateByType(GameSettingType.GST_VIBRATION);
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			LobbyStart.Find<GameSettingButtonItem>().OnClickButtonEvent();
+			Assert.NotEqual(_vibration, GameSettingManager.GameSettingData.IsGameSettingStateByType(GameSettingType.GST_VIBRATION));
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>The account job: the settings' account change issues a code (changeDeviceCertificate) that the code window shows.</summary>
+	[Fact]
+	public void AnAccountCodeIsIssued()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			LobbyStart.Find<GameSettingContain>().OnClickAccountChange();
+			LobbyStart.Find<UserAccountChangeWindow>().OnClickCodeIssuance();
+			LobbyStart.RunUntil(() => UserDataManager.AccountChangeCode == "AB12CD34");
+			Assert.Single(_session.Requests("changeDeviceCertificate"));
+			Assert.Equal(3600, UserDataManager.AccountChangeRemainSeconds);
+			LobbyStart.Find<UserAccountChangeCodeInteraction>();
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>The notice job: the mail window's notice tab shows the first notice of the login's list, a tap on the second shows it.</summary>
+	[Fact]
+	public void NoticesAreListedAndOneIsRead()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("MailButton").SendMessage("OnClick");
+			GameObject.Find("TabButton2").SendMessage("OnPress", true);
+			NoticeContain _notice = LobbyStart.Find<NoticeContain>();
+			Assert.Equal("New event", _notice._labelTitle.text);
+
+			System.Array.Find(Object.FindObjectsOfType<NoticeGridItem>(), _row => _row.gameObject.activeInHierarchy && _row._labelTitle.text == "Maintenance").OnClickItem();
+			Assert.Equal("Maintenance", _notice._labelTitle.text);
+			Assert.Equal("The servers rest on Monday.", _notice._labelScrollText.text);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>The web event job: the lobby's event button opens the event page; closing it asks for the mail again.</summary>
+	[Fact]
+	public void TheWebEventOpensAndClosingAsksForMail()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("WebViewButton").GetComponent<LobbyButtonWebView>().OnOpenEvent();
+			Assert.Equal(GameDefaultData.Data.GetWebViewURL(), LobbyStart.Find<UniWebView>().url);
+
+			LobbyStart.Find<WebViewObject>().OnClickClose();
+			LobbyStart.RunUntil(() => _session.Requests("selectMailInven").Count == 2);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>The secession job: the settings' secession window takes the shown code, sends gameLeave, and its OK reloads scene 1.</summary>
+	[Fact]
+	public void LeavingTheGameReturnsToSceneOne()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			System.Collections.Generic.List<int> _scenes = Scenes();
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			LobbyStart.Find<GameSettingContain>().OnClickGameSecession();
+			GameSecessionWindow _window = LobbyStart.Find<GameSecessionWindow>();
+			_window._uiInputCode.text = _window._labelResetMatchText.text;
+			_window.OnClickConfirm();
+			LobbyStart.RunUntil(() => FindObjectManager.instance.GetObject("MessageBox").activeSelf);
+			Assert.Contains(_window._labelResetMatchText.text, _session.Requests("gameLeave")[0]);
+
+			FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
+			LobbyStart.RunUntil(() => _scenes.Contains((int)LevelType.LT_REGAME));
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>The logout job: the settings' logout button asks, OK signs out and the game goes back to the login scene.</summary>
+	[Fact]
+	public void LoggingOutReturnsToTheLoginScene()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			System.Collections.Generic.List<int> _scenes = Scenes();
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			LobbyStart.Find<PlatformLogOutButton>().OnClickLogOut();
+			LobbyStart.Find<GameLogOutWindow>().OnClickOk();
+			LobbyStart.RunUntil(() => _scenes.Contains((int)LevelType.LT_LOGIN));
+			Assert.Equal(-1, UserDataManager.UserData.GetPlatformLoginType());
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>The build indexes of the scenes loaded from now on.</summary>
+	static System.Collections.Generic.List<int> Scenes()
+	{
+		System.Collections.Generic.List<int> _loaded = new System.Collections.Generic.List<int>();
+		UnityEngine.SceneManagement.SceneManager.sceneLoaded += (_scene, _mode) => _loaded.Add(_scene.buildIndex);
+		return _loaded;
+	}
+
 	/// <summary>The first shown row of a friend tab's list.</summary>
 	static FriendListItem Row(string _contain)
 	{
