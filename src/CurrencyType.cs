@@ -1,7 +1,8 @@
 /// <summary>
-/// GOLD is 0 and the members count up from it.
+/// A currency as its readers take it: an element type (UserDataManager.RemoveUserCurrencyByClient,
+/// LocalTextData.GetCurrencyMentLack), so GOLD is ElementType.ET_GOLD.
 /// </summary>
 public enum CurrencyType
 {
-	GOLD
+	GOLD = ElementType.ET_GOLD
 }

@@ -102,6 +102,31 @@ public class CommunityTests
 	}
 
 	/// <summary>
+	/// The inventory expansion job: with the character bag full (the "fullCharBag" replies), receiving
+	/// a character by mail asks to expand the bag for gold; OK sends inventoryOpen and the bag grows.
+	/// </summary>
+	[Fact]
+	public void AFullBagIsExpandedForGoldBeforeACharacterIsReceived()
+	{
+		string _persistent = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-job-" + System.Guid.NewGuid().ToString("N"));
+		using (Program.Session _session = Program.Start(_persistent, 120f, "fullCharBag"))
+		{
+			Assert.True(_session._lobbyReached);
+			int _gold = UserDataManager.UserData.GetGold();
+			int _cost = GameDefaultData.Data.GetSlotAddNeedGold(ElementType.ET_CHAR);
+			GameObject.Find("MailButton").SendMessage("OnClick");
+			LobbyStart.Find<MailInventory>().SendMessage("ReceiveButton");
+			Assert.Empty(_session.Requests("mailInvenRecv"));
+
+			FindObjectManager.instance.GetObject("CurrencyUseMessageBox").GetComponent<CurrencyUseMessageBox>().OnOk();
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetMaxCharInventory() == 4 + GameDefaultData.Data._charInvenSlotOpenCount);
+			Assert.Contains("\"inven_type\":\"1\"", _session.Requests("inventoryOpen")[0]);
+			Assert.Equal(_gold - _cost, UserDataManager.UserData.GetGold());
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
 	/// The friends job: the friend window lists the friend of selectFriendList; a gift goes to him,
 	/// a found player is asked (friendAcceptRequest), a received request is accepted (friendRequestOK),
 	/// and the friend is removed after the yes/no (friendDelete, allowed by the daily data of the login).
