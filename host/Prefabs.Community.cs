@@ -12,9 +12,19 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/ChannelGUI/ChannelGridItem").AddComponent<ChannelGridItem>());
 			Kit.Fill(Resource("Prefabs/ArchiveGUI/ArchiveGridItem").AddComponent<ArchiveGridItem>());
 			Kit.Fill(Resource("Prefabs/AllReciveResult/AllReciveResultGridItem").AddComponent<AllReciveResultGridItem>());
-			Kit.Fill(Resource("Prefabs/Icon/CurrencyIcon").AddComponent<CurrencyIcon>());
-			Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>());
-			Resource("Prefabs/Icon/CharSimpleIcon");
+			// The mail rows' icons (shared with other modes, which may have registered them).
+			if (Resources.Load("Prefabs/Icon/CurrencyIcon") == null)
+			{
+				Kit.Fill(Resource("Prefabs/Icon/CurrencyIcon").AddComponent<CurrencyIcon>());
+			}
+			if (Resources.Load("Prefabs/Icon/ItemIcon") == null)
+			{
+				Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>());
+			}
+			if (Resources.Load("Prefabs/Icon/CharSimpleIcon") == null)
+			{
+				Resource("Prefabs/Icon/CharSimpleIcon");
+			}
 			Kit.Fill(Resource("Prefabs/NoticeGUI/NoticeGridItem").AddComponent<NoticeGridItem>());
 			WebViewObject _webView = Resource("Prefabs/GlobalGUI/WebViewObject").AddComponent<WebViewObject>();
 			_webView._objectBackgroundArray = new GameObject[(int)WebViewType.WVT_MAX];
@@ -24,14 +34,12 @@ namespace Host
 			}
 			Kit.Fill(_webView);
 			Kit.Fill(Resource("Prefabs/GameSecessionWindow/UserGameSecessionWindow - Modal").AddComponent<GameSecessionWindow>());
-			// The viewers the mail and the item inventory show the selected item in (the prologue's bonus card uses them blank).
+			// The viewers the mail and the item inventory show the selected item in, with their scripts (the prologue's and
+			// the shop's lists register them blank before; the character, equipment and soul item viewers are the characters').
 			Kit.Fill(Resource("Prefabs/ViewerGUI/CurrencyViewer").AddComponent<CurrencyViewer>());
 			Kit.Fill(Resource("Prefabs/ViewerGUI/RandomBoxViewer").AddComponent<RandomBoxViewer>());
 			Kit.Fill(Resource("Prefabs/ViewerGUI/ResourcesViewer").AddComponent<ResourcesViewer>());
-			Kit.Fill(Resource("Prefabs/ViewerGUI/CharacterViewer").AddComponent<CharacterViewer>());
-			Kit.Fill(Resource("Prefabs/ViewerGUI/EquipmentViewer").AddComponent<EquipmentViewer>());
 			Kit.Fill(Resource("Prefabs/ViewerGUI/CostumeViewer").AddComponent<CostumeRandomBoxViewer>());
-			Kit.Fill(Resource("Prefabs/ViewerGUI/SoulItemViewer").AddComponent<SoulItemViewer>());
 		}
 	}
 }

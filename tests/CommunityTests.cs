@@ -138,7 +138,8 @@ public class CommunityTests
 		{
 			GameObject.Find("FriendButton").SendMessage("OnClick");
 			LobbyStart.RunUntil(() => Row("MyFriendListContain") != null);
-			Row("MyFriendListContain").Button2OnClick();
+			FriendListGrid _myFriends = GameObject.Find("MyFriendListContain").GetComponentInChildren<FriendListGrid>();
+			_myFriends.SendMessage("GiftMyFriend", FriendManager.GetMyFriendByIndex(301));
 			LobbyStart.RunUntil(() => FriendManager.GetMyFriendByIndex(301).GetGiftSeconds() < FriendInfoData.Data._friendGiftTime);
 			Assert.Contains("\"301\"", _session.Requests("friendshipPresent")[0]);
 
@@ -156,7 +157,7 @@ public class CommunityTests
 
 			GameObject.Find("TabButton0").SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => Row("MyFriendListContain") != null && _session.Requests("selectFriendList").Count == 3);
-			Row("MyFriendListContain").Button1OnClick();
+			_myFriends.SendMessage("DeleteMyFriend", FriendManager.GetMyFriendByIndex(301));
 			FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
 			LobbyStart.RunUntil(() => !FriendManager.IsFriend(9001));
 			Assert.Equal(FriendInfoData.Data._friendMaxDeleteOneDay - 1, UserDataManager.DailyData.GetDeleteFriendCount());

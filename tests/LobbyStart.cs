@@ -10,11 +10,16 @@ using Xunit;
 /// </summary>
 public static class LobbyStart
 {
-	public static Program.Session Start()
+	public static Program.Session Start(string _replyOverlay = null)
 	{
 		string _persistent = Path.Combine(Path.GetTempPath(), "game-job-" + Guid.NewGuid().ToString("N"));
-		Program.Session _session = Program.Start(_persistent, 120f);
-		Assert.True(_session._lobbyReached);
+		Program.Session _session = Program.Start(_persistent, 120f, _replyOverlay);
+		if (!_session._lobbyReached)
+		{
+			// The next test's start needs the ports.
+			_session.Dispose();
+			Assert.Fail("the lobby was not reached");
+		}
 		return _session;
 	}
 

@@ -1,0 +1,49 @@
+// The arena's, duel's, new-star duel's and mode rankings' prefabs: blank placeholders with the scripts
+// the code takes from them (tier icons, newbie windows, ranking rows, ban icons).
+using UnityEngine;
+
+namespace Host
+{
+	public static partial class Prefabs
+	{
+		static partial void RegisterPvp()
+		{
+			foreach (string _icon in new[] { "Prefabs/Icon/CharSimpleIcon", "Prefabs/Icon/CharIcon" })
+			{
+				if (Resources.Load(_icon) == null)
+				{
+					Resource(_icon);
+				}
+			}
+			// The week result's reward icons.
+			if (Resources.Load("Prefabs/Icon/CurrencyIcon") == null)
+			{
+				Kit.Fill(Resource("Prefabs/Icon/CurrencyIcon").AddComponent<CurrencyIcon>());
+			}
+			Kit.Fill(Resource("Prefabs/Icon/DuelTierIcon").AddComponent<DuelTierIcon>());
+			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaUsableCharIcon").AddComponent<ArenaUsableCharIcon>());
+			// The newbie windows (shown while the mode's deck is empty) place their guide NPC from the bundles.
+			if (!s_bundleNames.Contains("npc1_6"))
+			{
+				Bundle("npc1_6");
+			}
+			Kit.Fill(Resource("Prefabs/DuelGUI/DuelNewbieWindow").AddComponent<DuelNewbieWindow>())._npcPrefabsName = "npc1_6";
+			Kit.Fill(Resource("Prefabs/NewStarDuelGUI/NewStarDuelNewbieWindow").AddComponent<NewStarDuelNewbieWindow>())._npcPrefabsName = "npc1_6";
+			Kit.Fill(Resource("Prefabs/NewStarDuelGUI/NewStarDuelBanCharIcon").AddComponent<NewStarDuelBanCharIcon>());
+			Kit.Fill(Resource("Prefabs/TopRankingUI/TopRankingSeasonGridItem").AddComponent<TopRankingSeasonGridItem>());
+
+			// The battle scene's match effects and the arena's input delay pop-up.
+			Kit.Fill(Resource("Prefabs/Effect/DuelMatchEffect").AddComponent<BattleReadyExtendDuelMatchEffect>());
+			Kit.Fill(Resource("Prefabs/BattleReadyGUI/ArenaMatchEffect").AddComponent<BattleReadyExtendArenaMatchEffect>());
+			Kit.Fill(Resource("Prefabs/BattleReadyGUI/ArenaDelayPopup").AddComponent<BattleReadyExtendArenaDelayPopup>());
+
+			GameObject _row = Resource("Prefabs/TopRankingUI/TopRankingGridItem");
+			TopRankingGridItem _item = _row.AddComponent<TopRankingGridItem>();
+			TopRankingGridItemRank _rank = Part<TopRankingGridItemRank>(_row, "RankItem");
+			_rank._sort = Kit.Fill(_rank.gameObject.AddComponent<ChildLabelSort>());
+			_item._objectRankItem = _rank.gameObject;
+			_item._objectIconParent = Part<TopRankingGridItemIcon>(_row, "IconParent").gameObject;
+			Kit.Fill(_item);
+		}
+	}
+}

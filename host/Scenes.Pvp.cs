@@ -1,0 +1,186 @@
+// The PVP menu's arena, duel and new-star duel entries and their windows, the mode ranking window and
+// the player info card; in the battle scene, the arena's battle manager.
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		static partial void BuildLobbyPvp()
+		{
+			GameObject _root = Child(s_modals, "PvpWindows", true);
+
+			GameObject _arenaWindow = Slot(UIMoveTargetWindowsType.UTWT_ARENA, BuildArenaWindow(_root));
+			ArenaMenuButtonLink _arenaLink = AddChild<ArenaMenuButtonLink>(s_pvpMenu, "ArenaMenuButton", true);
+			_arenaLink._objectPVPMenu = s_pvpMenu;
+			_arenaLink._objectArenaWindow = _arenaWindow;
+			_arenaLink._objectArenaTournamentWindow = Child(_root, "ArenaTournamentWindow", false);
+
+			GameObject _duelWindow = Slot(UIMoveTargetWindowsType.UTWT_DUEL_MAIN, BuildDuelWindow(_root));
+			DuelManuButtonLink _duelLink = AddChild<DuelManuButtonLink>(s_pvpMenu, "DuelMenuButton", true);
+			_duelLink._objectPVPMenu = s_pvpMenu;
+			_duelLink._objectDuelMainWindow = _duelWindow;
+
+			GameObject _newStarWindow = Slot(UIMoveTargetWindowsType.UTWT_NEW_STAR_DUEL_MAIN, BuildNewStarDuelWindow(_root));
+			NewStarDuelModeButtonLink _newStarLink = AddChild<NewStarDuelModeButtonLink>(s_pvpMenu, "NewStarDuelModeButton", true);
+			_newStarLink._objectPvpModeMenu = s_pvpMenu;
+			_newStarLink._objectNewStarDuelMainWindow = _newStarWindow;
+
+			Slot(UIMoveTargetWindowsType.UTWT_RANKING, BuildTopRankingWindow(_root));
+			BuildPlayerInfoCardWindow(_root);
+		}
+
+		static GameObject BuildArenaWindow(GameObject _root)
+		{
+			GameObject _window = Child(_root, "ArenaWindow", false);
+			ArenaWindow _arena = Add<ArenaWindow>(_window);
+			ArenaMatchingButton _matchingButton = AddChild<ArenaMatchingButton>(_window, "MatchingButton", true);
+			_matchingButton._objectArenaWindow = _window;
+			_arena._objectMatchingButton = _matchingButton.gameObject;
+			ArenaWeekResultWindow _weekResult = AddChild<ArenaWeekResultWindow>(_window, "ArenaWeekResultWindow", false);
+			_weekResult._objectArenaWindow = _window;
+			_weekResult._objectWeekResultEffect = AddChild<ArenaWeekResultEffect>(_weekResult.gameObject, "WeekResultEffect", false).gameObject;
+			_arena._objectWeekResultWindow = _weekResult.gameObject;
+			_arena._objectRankingButton = AddChild<ArenaPhaseRankingButton>(_window, "RankingButton", true).gameObject;
+			Fill(_arena);
+
+			GameObject _matching = Found(Child(_root, "ArenaMatchingWindow", false));
+			Fill(Add<ArenaMachingWindow>(_matching));
+			return _window;
+		}
+
+		/// <summary>The duel-type mode windows' deck placement (DeckBatchManager), its map, grid and extended window.</summary>
+		static GameObject DeckBatch(GameObject _window)
+		{
+			DeckBatchManager _batch = AddChild<DeckBatchManager>(_window, "DeckBatchManager", false);
+			return _batch.gameObject;
+		}
+
+		/// <summary>The popular-character window: a tab window (duel, new-star duel) that takes SelectTabIndex.</summary>
+		static GameObject PopularCharWindow(GameObject _parent)
+		{
+			GameObject _window = Child(_parent, "PopularCharWindow", false);
+			Fill(Add<PopularCharWindow>(_window));
+			TabWindow _tabs = Add<TabWindow>(_window);
+			Add<GrowTabWindowSelecter>(_window)._objectTabWindow = _window;
+			PopularCharTabType[] _types = { PopularCharTabType.PCTT_DUEL, PopularCharTabType.PCTT_NEWSTAR_DUEL };
+			_tabs._objectButtonList = new GameObject[_types.Length];
+			_tabs._objectContainList = new GameObject[_types.Length];
+			for (int i = 0; i < _types.Length; ++i)
+			{
+				TabButton _tab = AddChild<TabButton>(_window, "Tab" + i, true);
+				_tab._uniqueIndex = i;
+				_tabs._objectButtonList[i] = _tab.gameObject;
+				PopularCharDuelContain _contain = AddChild<PopularCharDuelContain>(_window, _types[i].ToString(), false);
+				_contain._tabType = _types[i];
+				_tabs._objectContainList[i] = _contain.gameObject;
+			}
+			return _window;
+		}
+
+		static GameObject BuildDuelWindow(GameObject _root)
+		{
+			GameObject _window = Child(_root, "DuelModeWindow", false);
+			DuelModeWindow _duel = Add<DuelModeWindow>(_window);
+			_duel._objectDeckBatchManager = DeckBatch(_window);
+			_duel._objectPopularCharWindow = PopularCharWindow(_window);
+			Fill(_duel);
+			_duel._objectTransfom = new GameObject[0];
+			return _window;
+		}
+
+		static GameObject BuildNewStarDuelWindow(GameObject _root)
+		{
+			GameObject _window = Child(_root, "NewStarDuelWindow", false);
+			NewStarDuelWindow _duel = Add<NewStarDuelWindow>(_window);
+			_duel._objectDeckBatchManager = DeckBatch(_window);
+			_duel._objectPopularCharWindow = PopularCharWindow(_window);
+			_duel._objectBanCharListWindow = Child(_window, "NewStarDuelBanCharWindow", false);
+			NewStarDuelBanCharWindow _ban = Add<NewStarDuelBanCharWindow>(_duel._objectBanCharListWindow);
+			_ban._transformCurrentCharIcons = new[] { Child(_ban.gameObject, "Current", true).transform };
+			_ban._transformNextCharIcons = new[] { Child(_ban.gameObject, "Next", true).transform };
+			Fill(_ban);
+			Fill(_duel);
+			_duel._objectTransfom = new GameObject[0];
+			return _window;
+		}
+
+		/// <summary>"TopRankingWindow - Modal": the window, its season and ranking grids, and the card opener.</summary>
+		static GameObject BuildTopRankingWindow(GameObject _root)
+		{
+			GameObject _window = Found(Child(_root, "TopRankingWindow - Modal", false));
+			TopRankingWindow _ranking = Add<TopRankingWindow>(_window);
+			Add<ShowGamePlayerInfoCard>(_window);
+			_ranking._objectRankingGrid = Child(_window, "RankingGrid", false);
+			Add<UIWrapContent>(_ranking._objectRankingGrid);
+			Fill(Add<TopRankingGrid>(_ranking._objectRankingGrid))._objectWindow = _window;
+			_ranking._objectSeasonGrid = Child(_window, "SeasonGrid", false);
+			Add<UIWrapContent>(_ranking._objectSeasonGrid);
+			Fill(Add<TopRankingSeasonGrid>(_ranking._objectSeasonGrid))._ownerWindow = _window;
+			Fill(_ranking);
+			return _window;
+		}
+
+		/// <summary>"PlayerInfoCardWindow": the user info tab (GPIUT_INFO) and the duel tab (GPIUT_DUEL) with their panels.</summary>
+		static void BuildPlayerInfoCardWindow(GameObject _root)
+		{
+			GameObject _window = Found(Child(_root, "PlayerInfoCardWindow", false));
+			PlayerInfoCardWindow _card = Add<PlayerInfoCardWindow>(_window);
+			_card._objectButtonList = new GameObject[2];
+			_card._objectContainList = new[]
+			{
+				AddChild<PlayerUserInfoContain>(_window, "PlayerUserInfoContain", false).gameObject,
+				AddChild<PlayerUserInfoDuelContain>(_window, "PlayerUserInfoDuelContain", false).gameObject,
+			};
+			for (int i = 0; i < _card._objectButtonList.Length; ++i)
+			{
+				TabButton _tab = AddChild<TabButton>(_window, "Tab" + (GamePlayerInfoUITab)i, true);
+				_tab._uniqueIndex = i;
+				_card._objectButtonList[i] = _tab.gameObject;
+			}
+			GameObject _deck = _card._objectContainList[1].GetComponent<PlayerUserInfoDuelContain>()._objectPlayerDeck;
+			Fill(Add<GamePlayerInfoDeck>(_deck));
+		}
+
+		/// <summary>
+		/// The duel's and the new-star duel's battle intro (DuelModeBattleManager: match effect, then both
+		/// decks placed) and the arena's battle room (ArenaBattleManager), on the battle scene's "_GameManager".
+		/// </summary>
+		static partial void BuildBattlePvp(GameObject _gameManager)
+		{
+			GameObject _readyWindow = _gameManager.GetComponent<GameReadyManager>()._objectBattleReadyExtendWindow;
+			GameObject _widgetMain = _gameManager.GetComponent<GameManager>()._objectWidgetMain;
+			Transform _highPanel = Child(_readyWindow, "HighPanel", true).transform;
+
+			// The duel intro places both decks through the ready window's field control, which hands each
+			// placement to its team's grid.
+			BattleReadyExtendFieldControll _field = _readyWindow.GetComponent<BattleReadyExtendFieldControll>();
+			if (_field._objectBlueTeamGrid.GetComponent<BattleGridBatch>() == null)
+			{
+				_field._objectBlueTeamGrid = _gameManager.GetComponent<GameManager>()._objectGridBlue;
+				_field._objectRedTeamGrid = _gameManager.GetComponent<GameManager>()._objectGridRed;
+			}
+
+			DuelModeBattleManager _duel = Add<DuelModeBattleManager>(_gameManager);
+			_duel._objectGameManager = _gameManager;
+			_duel._objectBattleReadyWindow = _readyWindow;
+			_duel._objectWidgetMain = _widgetMain;
+			_duel._transformBattleReadyHighPanel = _highPanel;
+			Fill(_duel);
+
+			ArenaBattleManager _arena = Add<ArenaBattleManager>(_gameManager);
+			_arena._objectMsgBox = FindObjectManagerObject("MessageBox");
+			_arena._objectBattleReadyWindow = _readyWindow;
+			_arena._transformBattleReadyHighPanel = _highPanel;
+			_arena._objectGameWidgetArena = AddChild<GameWidgetArena>(_widgetMain.transform.parent.gameObject, "GameWidgetArena", true).gameObject;
+			Fill(_arena);
+		}
+
+		/// <summary>An object of the scene being built that FindObjectManager will find by that name.</summary>
+		static GameObject FindObjectManagerObject(string _name)
+		{
+			return s_findList.Find(_object => _object.name == _name);
+		}
+	}
+}

@@ -1,0 +1,127 @@
+using Host;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The challenge modes from the lobby: the challenge menu's mode links, each mode's window and
+/// requests, its battle load and the clear reply applied.
+/// </summary>
+public class ChallengeTests
+{
+	/// <summary>The lobby's challenge button, then the mode link of that type in the menu it opens.</summary>
+	static T OpenMode<T>() where T : Component
+	{
+		GameObject.Find("ChallengeButton").SendMessage("OnClick");
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<T>() != null);
+		return LobbyStart.Find<T>();
+	}
+
+	/// <summary>Scene 7's ready window: the auto deck, its confirmation once the change limit has passed, then start; frames until the clear request went.</summary>
+	static void PlayBattle(Program.Session _session, string _clearEndpoint)
+	{
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<BattleReadyExtendWindow>() != null, 30f);
+		EngineHost.RunFrames(30);
+		BattleReadyExtendWindow _ready = LobbyStart.Find<BattleReadyExtendWindow>();
+		_ready.OnAutoDeckBatch();
+		System.DateTime _opened = System.DateTime.Now;
+		LobbyStart.RunUntil(() => (System.DateTime.Now - _opened).TotalSeconds > _ready._customDeckChangeLimitSeconds);
+		_ready.SendMessage("OnAcceptAutoDeckBatch");
+		_ready.OnMainButtonsByStartClick();
+		LobbyStart.RunUntil(() => _session.Requests(_clearEndpoint).Count > 0, 60f);
+		EngineHost.RunFrames(5);
+	}
+
+	/// <summary>Frames until scene 7 has loaded for the mode.</summary>
+	static void RunUntilBattleScene()
+	{
+		LobbyStart.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_BATTLE_VIEW && !LoadingManager.IsNotChangeLevel(), 30f);
+	}
+
+	[Fact]
+	public void WorldBoss_EntersFromTheMenu_ShowsTheBoss_AndLoadsItsBattle()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenMode<WorldBossModeButtonLink>().OnClickEnterWorldBoss();
+			LobbyStart.RunUntil(() => _session.Requests("worldbossGroupList").Count > 0);
+			Assert.Equal(40000, WorldBossManager.BossInfo.CurrentHealth);
+			Assert.Equal(500, WorldBossManager.UserInfo.TotalPoint);
+
+			WorldBossModeWindow _window = LobbyStart.Find<WorldBossModeWindow>();
+			_window.OnClickBossTraining();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<WorldBossTrainingWindow>() != null);
+			Assert.Equal(2000, WorldBossManager.BossLabInfoList[0].WorldTopPoint);
+			_window.OnClickTopRanking();
+			LobbyStart.RunUntil(() => WorldBossManager.GetWorldBossTopRankingDataList().Count == 2);
+			_window.OnClickPointRefresh();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<WorldBossPointRefreshGridItem>() != null);
+			System.Array.Find(Object.FindObjectsOfType<WorldBossPointRefreshGridItem>(), _row => _row._objectButton.activeSelf).OnClickRecive();
+			LobbyStart.RunUntil(() => WorldBossManager.UserInfo.PointRewardCount == 1);
+
+			_window.OnClickBattleEnter();
+			LobbyStart.RunUntil(() => _session.Requests("worldbossBattleEnter").Count == 1 && BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_WORLD_BOSS);
+			RunUntilBattleScene();
+		}
+	}
+
+	[Fact]
+	public void Escort_EntersFromTheMenu_ShowsTheMap_AndLoadsTheStageBattle()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenMode<EscortMenuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<EscortMapManager>() != null);
+			Assert.Single(_session.Requests("escortBattleData"));
+			Assert.Equal(2, EscortBattleManager.GetProgressStage());
+
+			LobbyStart.Find<EscortInformationWindow>().OnClickEscortBattleStart();
+			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_ESCORT);
+			PlayBattle(_session, "escortBattleClear");
+			Assert.Equal(3, EscortBattleManager.GetProgressStage());
+			Assert.Equal(900, EscortBattleManager.GetTargetCurrentHealth());
+		}
+	}
+
+	[Fact]
+	public void DevilCastle_EntersFromTheMenu_ShowsFloorsAndAFriend_AndLoadsTheFloorBattle()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenMode<DevilCastleModeButtonLink>().OnClickEnterCastle();
+			LobbyStart.RunUntil(() => _session.Requests("selectCastleTopData").Count > 0 && Object.FindObjectOfType<DevilCastleGridItem>() != null);
+			Assert.Single(_session.Requests("selectCastleList"));
+			Assert.Equal(800, DevilCastleManager.GetCastleInvenBasic(1)._castleClearScore);
+
+			LobbyStart.Find<DevilCastleGridItem>().OnClickFriendList();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<DevilCastleFriendWindow>() != null);
+			Assert.Single(FriendManager.GetFriendListByDevilCastleStage(0));
+
+			LobbyStart.Find<DevilCastleRewardInfo>().OnClickEnterCastle();
+			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_DEVIL_CASTLE);
+			RunUntilBattleScene();
+		}
+	}
+
+	[Fact]
+	public void PartyRaid_CreatesAPartyFromTheMenu_ShowsItsMembers_AndLoadsItsBattle()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
+			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1);
+
+			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickCreateParty();
+			LobbyStart.Find<PartyRaidCreateWindow>().OnClickCreate();
+			PartyRaidPartyInfoButtonContainer _buttons = null;
+			LobbyStart.RunUntil(() => (_buttons = Object.FindObjectOfType<PartyRaidPartyInfoButtonContainer>()) != null && _buttons._objectBattleEnterButton.activeSelf);
+			Assert.Equal(101u, PartyRaidManager.CurrentPartyIndex);
+			Assert.Single(_session.Requests("selectPartyRaidUserDataList"));
+			Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberInfo.activeSelf).Length);
+
+			_buttons.OnClickBattleEnter();
+			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_PARTY_RAID);
+			Assert.Single(_session.Requests("partyRaidEnter"));
+			RunUntilBattleScene();
+		}
+	}
+}
