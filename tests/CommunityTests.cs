@@ -128,26 +128,32 @@ public class CommunityTests
 
 	/// <summary>
 	/// The friends job: the friend window lists the friend of selectFriendList; a gift goes to him,
-	/// a found player is asked (friendAcceptRequest), a received request is accepted (friendRequestOK),
+	/// a found player is asked (friendAcceptRequest, relayed to him through the chat stand-in), a received request is accepted (friendRequestOK),
 	/// and the friend is removed after the yes/no (friendDelete, allowed by the daily data of the login).
 	/// </summary>
 	[Fact]
 	public void FriendsAreListedGiftedRequestedAcceptedAndRemoved()
 	{
 		using (Program.Session _session = LobbyStart.Start())
+		using (UdpClient _found = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
 		{
+			_found.Client.ReceiveTimeout = 5000;
+			Send(_found, "{\"t\":\"2\",\"u\":\"9003\",\"i\":\"Stranger\",\"g\":\"0\"}");
+			Receive(_found);
 			GameObject.Find("FriendButton").SendMessage("OnClick");
 			LobbyStart.RunUntil(() => Row("MyFriendListContain") != null);
-			FriendListGrid _myFriends = GameObject.Find("MyFriendListContain").GetComponentInChildren<FriendListGrid>();
-			_myFriends.SendMessage("GiftMyFriend", FriendManager.GetMyFriendByIndex(301));
-			LobbyStart.RunUntil(() => FriendManager.GetMyFriendByIndex(301).GetGiftSeconds() < FriendInfoData.Data._friendGiftTime);
-			Assert.Contains("\"301\"", _session.Requests("friendshipPresent")[0]);
+			Row("MyFriendListContain").Button2OnClick();
+			LobbyStart.RunUntil(() => FriendManager.GetMyFriendByIndex(1).GetGiftSeconds() < FriendInfoData.Data._friendGiftTime);
+			Assert.Contains("\"inven_index\":\"1\"", _session.Requests("friendshipPresent")[0]);
 
 			GameObject.Find("TabButton1").SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => Row("FindFriendContain") != null);
 			Row("FindFriendContain").Button2OnClick();
 			LobbyStart.RunUntil(() => FriendManager.IsAcceptFriend(9003));
 			Assert.Contains("9003", _session.Requests("friendAcceptRequest")[0]);
+			JSONObject _relay = Receive(_found);
+			Assert.Equal("5", _relay["t"].str);
+			Assert.Equal(((int)ChannelRelayType.CRT_FRIEND_REQUEST).ToString(), _relay["st"].str);
 
 			GameObject.Find("TabButton2").SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => Row("AcceptFriendContain") != null);
@@ -157,9 +163,9 @@ public class CommunityTests
 
 			GameObject.Find("TabButton0").SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => Row("MyFriendListContain") != null && _session.Requests("selectFriendList").Count == 3);
-			_myFriends.SendMessage("DeleteMyFriend", FriendManager.GetMyFriendByIndex(301));
+			Row("MyFriendListContain").Button1OnClick();
 			FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
-			LobbyStart.RunUntil(() => !FriendManager.IsFriend(9001));
+			LobbyStart.RunUntil(() => !FriendManager.IsFriend(2));
 			Assert.Equal(FriendInfoData.Data._friendMaxDeleteOneDay - 1, UserDataManager.DailyData.GetDeleteFriendCount());
 			Assert.Empty(EngineHost.exceptions);
 		}
@@ -241,7 +247,7 @@ public class CommunityTests
 			GameSecessionWindow _window = LobbyStart.Find<GameSecessionWindow>();
 			_window._uiInputCode.text = _window._labelResetMatchText.text;
 			_window.OnClickConfirm();
-			LobbyStart.RunUntil(() => FindObjectManager.instance.GetObject("MessageBox").activeSelf);
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetPlatformLoginType() == -1 && FindObjectManager.instance.GetObject("MessageBox").activeSelf);
 			Assert.Contains(_window._labelResetMatchText.text, _session.Requests("gameLeave")[0]);
 
 			FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
