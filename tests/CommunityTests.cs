@@ -42,8 +42,9 @@ public class CommunityTests
 	}
 
 	/// <summary>
-	/// The mail job: the lobby's mail button lists the three mails of selectMailInven; receiving the
-	/// selected one adds its gold, receiving all claims the other two (jewelry and a material) at once.
+	/// The mail job: the lobby's mail button lists the five mails of selectMailInven; receiving the
+	/// selected one adds its gold, receiving all claims jewelry and a material at once and leaves the
+	/// character and the select box, which are received one by one.
 	/// </summary>
 	[Fact]
 	public void MailIsListedAndReceivedOneAndAll()
@@ -53,18 +54,19 @@ public class CommunityTests
 			int _gold = UserDataManager.UserData.GetGold();
 			int _jewelry = UserDataManager.UserData.GetJewelry();
 			GameObject.Find("MailButton").SendMessage("OnClick");
-			Assert.Equal(3, MailManager.GetMailList().Count);
+			Assert.Equal(5, MailManager.GetMailList().Count);
 
 			LobbyStart.Find<MailInventory>().SendMessage("ReceiveButton");
-			LobbyStart.RunUntil(() => MailManager.GetMailList().Count == 2);
+			LobbyStart.RunUntil(() => MailManager.GetMailList().Count == 4);
 			Assert.Contains("\"inven_index\":\"101\"", _session.Requests("mailInvenRecv")[0]);
 			Assert.Equal(_gold + 500, UserDataManager.UserData.GetGold());
 
 			LobbyStart.Find<MailContain>().ButtonClickReciveAll();
-			LobbyStart.RunUntil(() => MailManager.GetMailList().Count == 0);
+			LobbyStart.RunUntil(() => MailManager.GetMailList().Count == 2);
 			string _all = _session.Requests("mailInvenAllRecv")[0];
 			Assert.Contains("\"102\"", _all);
 			Assert.Contains("\"103\"", _all);
+			Assert.Equal(new uint[] { 104, 105 }, MailManager.GetMailList().ConvertAll(_mail => _mail.GetIndex()));
 			Assert.Equal(_jewelry + 50, UserDataManager.UserData.GetJewelry());
 			Assert.Empty(EngineHost.exceptions);
 		}
