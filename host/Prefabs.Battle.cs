@@ -13,7 +13,7 @@ namespace Host
 			Kit.Fill(_gridItem.AddComponent<BattleGridTouch>());
 			Kit.Fill(_gridItem.AddComponent<BattleGridSelecting>());
 			Kit.Fill(_gridItem.AddComponent<BattleGridTarget>());
-			Kit.Fill(_gridItem.AddComponent<BattleGridFormation>());
+			Kit.Fill(_gridItem.AddComponent<BattleGridFormation>())._formationPath = new string[(int)CharType.CT_MAX - 1];
 			GameObject _additive = new GameObject("GridAdditive");
 			_additive.transform.SetParent(_gridItem.transform, false);
 			_additive.AddComponent<tk2dSprite>();
@@ -40,7 +40,13 @@ namespace Host
 			Kit.Fill(_char.AddComponent<BattleGridTouch>());
 
 			Kit.Fill(Resource("Prefabs/Play/BattleCharDragItem").AddComponent<BattleCharDragItem>());
-			Kit.Fill(Resource("Prefabs/Play/GameWidgetCharIcon").AddComponent<GameWidgetCharIcon>());
+			// The result's reward icons (and the stage window's reward icon).
+			Kit.Fill(Resource("Prefabs/Icon/CurrencyIcon").AddComponent<CurrencyIcon>());
+			Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>());
+			GameObject _icon = Resource("Prefabs/Play/GameWidgetCharIcon");
+			GameWidgetCharIcon _charIcon = _icon.AddComponent<GameWidgetCharIcon>();
+			_charIcon._objectCharIcon = Part<UISprite>(_icon, "_objectCharIcon").gameObject;
+			Kit.Fill(_charIcon);
 
 			GameObject _tile = Resource("Prefabs/CampaignGUI/CampaignModeTile");
 			Kit.Fill(_tile.AddComponent<CampaignModeTile>())._objectStars = Parts(_tile, "Star", (int)StageLevelValue.SLV_LEVEL_MAX);

@@ -1,4 +1,5 @@
 // The shop's, missions' and festivals' prefabs (issue 19).
+using System.Reflection;
 using UnityEngine;
 
 namespace Host
@@ -18,9 +19,38 @@ namespace Host
 			GameObject _hotdeal = Resource("Prefabs/HotdealPackageWindow/HotdealPackageWindow");
 			HotdealPackageWindow _hotdealWindow = _hotdeal.AddComponent<HotdealPackageWindow>();
 			_hotdealWindow._objectScrollArrow = new[] { Kit.Child(_hotdeal, "ArrowLeft", false), Kit.Child(_hotdeal, "ArrowRight", false) };
+			// Its list of packages (selecting one opens it in the package view) and the package view with its buy button.
+			_hotdealWindow._objectGrid = Kit.Child(_hotdeal, "Grid", false);
+			_hotdealWindow._objectGrid.AddComponent<UIWrapContent>();
+			HotdealItemList _hotdealList = _hotdealWindow._objectGrid.AddComponent<HotdealItemList>();
+			_hotdealList._objectParent = _hotdeal;
+			_hotdealList._objectPanel = _hotdealWindow._objectItemListPanel = Kit.Child(_hotdeal, "ItemListPanel", true);
+			Kit.Fill(_hotdealList);
+			HotdealPackage _package = Kit.Child(_hotdeal, "HotdealPackage", false).AddComponent<HotdealPackage>();
+			HotdealPackageButton _buy = Kit.Child(_package.gameObject, "BuyButton", true).AddComponent<HotdealPackageButton>();
+			_buy._objectParent = _hotdeal;
+			typeof(HotdealPackageButton).GetField("_container", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(_buy, new HotdealPackageContainer { _objectButton = Kit.Child(_buy.gameObject, "Button", true),
+				_objectBuyButtonImage = Kit.Child(_buy.gameObject, "ButtonImage", true), _objectCompleteText = Kit.Child(_buy.gameObject, "CompleteText", false),
+				_objectPriceText = Kit.Child(_buy.gameObject, "PriceText", true), _objectLimitCountText = Kit.Child(_buy.gameObject, "LimitCountText", false) });
+			_package._objectBuyButton = Kit.Fill(_buy).gameObject;
+			_hotdealWindow._objectHotDealPackage = Kit.Fill(_package).gameObject;
 			Kit.Fill(_hotdealWindow);
 			Kit.Fill(Resource("Prefabs/HotdealPackageWindow/HotdealPackageGridItem").AddComponent<HotdealPackageGridItem>());
 			Kit.Fill(Resource("Prefabs/HotdealPackageWindow/HotdealPackageItem").AddComponent<HotdealPackageItem>());
+			// The festival list's rows, and the day-memory package window (a festival's window, from its
+			// bundle): the free package, no paid ones shown, and the countdown's two looks (default, warning).
+			Kit.Fill(Resource("Prefabs/Festival/FestivalListGridItem").AddComponent<FestivalListGridItem>());
+			GameObject _day200 = Bundle("Day200PackageWindow");
+			Day200PackageWindow _day200Window = _day200.AddComponent<Day200PackageWindow>();
+			_day200Window._freePackageContainer = new PackageContainer { _objectButton = Kit.Child(_day200, "FreeButton", true), _objectBuyButtonImage = Kit.Child(_day200, "FreeButtonImage", true),
+				_objectCompleteText = Kit.Child(_day200, "FreeCompleteText", false), _objectPriceText = Kit.Child(_day200, "FreePriceText", true) };
+			_day200Window._packageTimeContainers = new[] { new FirstPackageTimeContainer { _objectTimeText = Kit.Child(_day200, "TimeText", false) }, new FirstPackageTimeContainer { _objectTimeText = Kit.Child(_day200, "WarningTimeText", false) } };
+			Kit.Fill(_day200Window);
+			Kit.Fill(_day200.AddComponent<ModalWindow>());
+			// The recovery reward window's rows (recovery events; characters to resolve, each with its icon).
+			Kit.Fill(Resource("Prefabs/RecoverReward/RecoveryRewardGridItem").AddComponent<RecoveryRewardGridItem>());
+			Resource("Prefabs/RecoverReward/ResolveGirdItem").AddComponent<ResolveGridItem>();
+			Resource("Prefabs/Icon/CharSimpleIcon");
 			// The scout shop's salesman where its table names none.
 			Bundle("npc_none");
 			// The scout shop's drawn goods and the costume shop's grid rows.

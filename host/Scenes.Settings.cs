@@ -19,6 +19,8 @@ namespace Host
 			UserAccountChangeWindow _account = AddChild<UserAccountChangeWindow>(_window, "UserAccountChangeWindow", false);
 			_account._objectCodeInteraction = Fill(AddChild<UserAccountChangeCodeInteraction>(_window, "CodeInteraction", false)).gameObject;
 			_contain._objectAccountChangeWindow = _account.gameObject;
+			// The recovery button opens the shop's recovery reward window (built by BuildLobbyShop, before this).
+			_contain._objectRecoveryRewardWindow = s_recoveryRewardWindow;
 			Fill(_contain);
 			AddTabWindow(_window, _setting);
 

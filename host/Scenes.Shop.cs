@@ -48,11 +48,75 @@ namespace Host
 			_list._objectCostumeShop = Slot(UIMoveTargetWindowsType.UTWT_COSTUME_SHOP, BuildCostumeShop());
 			Fill(_list);
 			LobbyTabLink(s_modals.transform.parent.gameObject, "ShopButton", _shopList);
+			// The hot-deal shop's button: the shop window as the hot-deal shop (the hot deal the chat ping announced).
+			LobbyTabLink(s_modals.transform.parent.gameObject, "HotdealShopButton", _shop)._callFunction = "CreateHotDealShop";
 			// The hot-deal package button, which creates its window under the modals once packages are loaded.
 			AddChild<LobbyButtonHotdealPackage>(s_modals.transform.parent.gameObject, "HotdealPackageButton", true)._windowParent = s_modals.transform;
 
 			BuildLobbyMission();
 			BuildLobbyAttendance();
+			BuildLobbyFestival();
+			BuildRecoveryRewardWindow();
+		}
+
+		/// <summary>The recovery reward window, which the settings window's recovery button opens (its _objectRecoveryRewardWindow).</summary>
+		static GameObject s_recoveryRewardWindow;
+
+		/// <summary>
+		/// The recovery reward window: the recovery panel's list of recovery events (RecoveryRewardGridList),
+		/// and the resolve panel's list of the event's characters (ResolveGridList) with the chosen one's viewer.
+		/// </summary>
+		static void BuildRecoveryRewardWindow()
+		{
+			s_recoveryRewardWindow = Child(s_modals, "RecoveryRewardWindow", false);
+			RecoveryRewardWindow _window = Add<RecoveryRewardWindow>(s_recoveryRewardWindow);
+			_window._objectRecoveryPanel = Child(s_recoveryRewardWindow, "RecoveryPanel", false);
+			RecoveryRewardGridList _recoveryList = Add<RecoveryRewardGridList>(GridUnderPanel(_window._objectRecoveryPanel, "RecoveryGridList"));
+			_recoveryList._objectPanel = _recoveryList.transform.parent.gameObject;
+			_recoveryList._objectEmptyText = Child(_window._objectRecoveryPanel, "EmptyText", false);
+			_recoveryList._objectRecoveryWindow = s_recoveryRewardWindow;
+			_window._objectRecovery = _recoveryList.gameObject;
+			_window._objectResolvePanel = Child(s_recoveryRewardWindow, "ResolvePanel", false);
+			ResolveGridList _resolveList = Add<ResolveGridList>(GridUnderPanel(_window._objectResolvePanel, "ResolveGridList"));
+			_resolveList._objectPanel = _resolveList.transform.parent.gameObject;
+			_resolveList._objectWindow = s_recoveryRewardWindow;
+			_window._objectResolve = _resolveList.gameObject;
+			_window._objectCharResolve = AddChild<ResolveDataViewer>(s_recoveryRewardWindow, "ResolveDataViewer", false).gameObject;
+			Fill(_window);
+		}
+
+		/// <summary>A wrap content (its rows are all its children) under a scroll panel, both active, in _parent.</summary>
+		static GameObject GridUnderPanel(GameObject _parent, string _name)
+		{
+			GameObject _panel = Child(_parent, _name + "Panel", true);
+			Add<UIPanel>(_panel);
+			GameObject _grid = Child(_panel, _name, true);
+			Add<UIWrapContent>(_grid);
+			return _grid;
+		}
+
+		/// <summary>
+		/// The lobby's FestivalManager: the festival window (its list of festivals opens each one's
+		/// package window) and the modal root, whose ManagerModals the package windows loaded from the
+		/// bundle join. No preset windows: each festival's window comes from its bundle.
+		/// </summary>
+		static void BuildLobbyFestival()
+		{
+			ManagerModals _manager = s_modals.GetComponent<ManagerModals>() ?? Add<ManagerModals>(s_modals);
+			GameObject _festival = Child(s_modals, "FestivalWindow", false);
+			FestivalWindow _window = Add<FestivalWindow>(_festival);
+			Add<ModalWindow>(_festival)._parent = _manager;
+			GameObject _grid = Child(_festival, "FestivalItemList", false);
+			Add<UIWrapContent>(_grid);
+			FestivalItemList _list = Add<FestivalItemList>(_grid);
+			_list._objectParent = _festival;
+			_list._objectPanel = Child(_festival, "FestivalPanel", true);
+			Fill(_list);
+			_window._objectGrid = _grid;
+			Fill(_window);
+			s_festivalManager._objectModalParent = s_modals;
+			s_festivalManager._objectFestivalWindow = _festival;
+			s_festivalManager._objectDefaultWindow = new GameObject[0];
 		}
 
 		/// <summary>The scout shop: goods tabs (ScoutTabButton) and the row of drawn goods (ScoutShopGoodsList).</summary>

@@ -136,6 +136,7 @@ namespace Host
 			// A margin a web view type (CreateWebObject indexes them by WebViewType).
 			_webView._webViewMarginArray = new[] { new WebViewMargin(), new WebViewMargin(), new WebViewMargin() };
 			Activate(Fill(_webView));
+			Activate(Add<BackButtonChecker>(Root("BackButtonChecker")));
 
 			PrefabsManager _prefabs = Add<PrefabsManager>(Root("PrefabsManager"));
 			_prefabs._prefabsLoadNameList = new string[0];

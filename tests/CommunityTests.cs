@@ -26,7 +26,12 @@ public class CommunityTests
 			ChannelWindow _window = LobbyStart.Find<ChannelWindow>();
 			_window._inputChat.value = "hello channel";
 			_window.OnClickSend();
+			// The chat stand-in's enter messages (pings) come to the other player first.
 			JSONObject _line = Receive(_other);
+			while (_line["t"].str == "2")
+			{
+				_line = Receive(_other);
+			}
 			Assert.Equal("3", _line["t"].str);
 			Assert.Equal("hello channel", _line["c"].str);
 			Assert.Equal("local", _line["i"].str);
@@ -154,7 +159,10 @@ public class CommunityTests
 			LobbyStart.RunUntil(() => FriendManager.IsAcceptFriend(9003));
 			Assert.Contains("9003", _session.Requests("friendAcceptRequest")[0]);
 			JSONObject _relay = Receive(_found);
-			Assert.Equal("5", _relay["t"].str);
+			while (_relay["t"].str != "5")
+			{
+				_relay = Receive(_found);
+			}
 			Assert.Equal(((int)ChannelRelayType.CRT_FRIEND_REQUEST).ToString(), _relay["st"].str);
 
 			GameObject.Find("TabButton2").SendMessage("OnPress", true);
