@@ -6,8 +6,13 @@ using Xunit;
 /// The challenge modes from the lobby: the challenge menu's mode links, each mode's window and
 /// requests, its battle load and the clear reply applied.
 /// </summary>
-public class ChallengeTests
+public class ChallengeTests : System.IDisposable
 {
+	public void Dispose()
+	{
+		EngineHost.frameStep = 1f / 30f;
+	}
+
 	/// <summary>The lobby's challenge button, then the mode link of that type in the menu it opens.</summary>
 	static T OpenMode<T>() where T : Component
 	{
@@ -16,29 +21,24 @@ public class ChallengeTests
 		return LobbyStart.Find<T>();
 	}
 
-	/// <summary>Scene 7's ready window: the auto deck, its confirmation once the change limit has passed, then start; frames until the clear request went.</summary>
+	/// <summary>Scene 7's ready window: once its first second (real time) has passed, the auto deck through its tip's OK, then start; the battle in longer frame steps until the clear request went (its reply follows).</summary>
 	static void PlayBattle(Program.Session _session, string _clearEndpoint)
 	{
-		LobbyStart.RunUntil(() => Object.FindObjectOfType<BattleReadyExtendWindow>() != null, 30f);
-		EngineHost.RunFrames(30);
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<BattleReadyExtendWindow>() != null && Object.FindObjectOfType<BattleReadyExtendWindow>()._objectMainButtons.activeInHierarchy, 30f);
 		BattleReadyExtendWindow _ready = LobbyStart.Find<BattleReadyExtendWindow>();
-		_ready.OnAutoDeckBatch();
 		System.DateTime _opened = System.DateTime.Now;
 		LobbyStart.RunUntil(() => (System.DateTime.Now - _opened).TotalSeconds > _ready._customDeckChangeLimitSeconds);
-		_ready.SendMessage("OnAcceptAutoDeckBatch");
+		_ready.OnAutoDeckBatch();
+		EngineHost.RunFrames(2);
+		LobbyStart.Find<AutoDeckBatchTip>().OnClickOk();
+		Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+		EngineHost.frameStep = 0.2f;
 		_ready.OnMainButtonsByStartClick();
 		LobbyStart.RunUntil(() => _session.Requests(_clearEndpoint).Count > 0, 60f);
-		EngineHost.RunFrames(5);
-	}
-
-	/// <summary>Frames until scene 7 has loaded for the mode.</summary>
-	static void RunUntilBattleScene()
-	{
-		LobbyStart.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_BATTLE_VIEW && !LoadingManager.IsNotChangeLevel(), 30f);
 	}
 
 	[Fact]
-	public void WorldBoss_EntersFromTheMenu_ShowsTheBoss_AndLoadsItsBattle()
+	public void WorldBoss_EntersFromTheMenu_ShowsTheBoss_AndPlaysItsBattleToTheClear()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
@@ -58,9 +58,13 @@ public class ChallengeTests
 			System.Array.Find(Object.FindObjectsOfType<WorldBossPointRefreshGridItem>(), _row => _row._objectButton.activeSelf).OnClickRecive();
 			LobbyStart.RunUntil(() => WorldBossManager.UserInfo.PointRewardCount == 1);
 
+			int _points = WorldBossManager.UserInfo.TotalPoint;
 			_window.OnClickBattleEnter();
 			LobbyStart.RunUntil(() => _session.Requests("worldbossBattleEnter").Count == 1 && BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_WORLD_BOSS);
-			RunUntilBattleScene();
+			PlayBattle(_session, "worldbossBattleClear");
+			Assert.Single(_session.Requests("worldbossBattleStart"));
+			LobbyStart.RunUntil(() => WorldBossManager.BossInfo.CurrentHealth == 39200);
+			Assert.Equal(_points + 800, WorldBossManager.UserInfo.TotalPoint);
 		}
 	}
 
@@ -77,20 +81,20 @@ public class ChallengeTests
 			LobbyStart.Find<EscortInformationWindow>().OnClickEscortBattleStart();
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_ESCORT);
 			PlayBattle(_session, "escortBattleClear");
-			Assert.Equal(3, EscortBattleManager.GetProgressStage());
+			LobbyStart.RunUntil(() => EscortBattleManager.GetProgressStage() == 3);
 			Assert.Equal(900, EscortBattleManager.GetTargetCurrentHealth());
 		}
 	}
 
 	[Fact]
-	public void DevilCastle_EntersFromTheMenu_ShowsFloorsAndAFriend_AndLoadsTheFloorBattle()
+	public void DevilCastle_EntersFromTheMenu_ShowsFloorsAndAFriend_AndClearsTheFloor()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			OpenMode<DevilCastleModeButtonLink>().OnClickEnterCastle();
 			LobbyStart.RunUntil(() => _session.Requests("selectCastleTopData").Count > 0 && Object.FindObjectOfType<DevilCastleGridItem>() != null);
 			Assert.Single(_session.Requests("selectCastleList"));
-			Assert.Equal(800, DevilCastleManager.GetCastleInvenBasic(1)._castleClearScore);
+			Assert.Equal(0, UserDataManager.UserData.DevilCastleClearStage);
 
 			LobbyStart.Find<DevilCastleGridItem>().OnClickFriendList();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<DevilCastleFriendWindow>() != null);
@@ -98,12 +102,15 @@ public class ChallengeTests
 
 			LobbyStart.Find<DevilCastleRewardInfo>().OnClickEnterCastle();
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_DEVIL_CASTLE);
-			RunUntilBattleScene();
+			PlayBattle(_session, "castleStageClear");
+			Assert.Single(_session.Requests("castleStageStart"));
+			LobbyStart.RunUntil(() => UserDataManager.UserData.DevilCastleClearStage == 1);
+			Assert.Equal(1500, DevilCastleManager.GetCastleInvenBasic(1)._castleClearScore);
 		}
 	}
 
 	[Fact]
-	public void PartyRaid_CreatesAPartyFromTheMenu_ShowsItsMembers_AndLoadsItsBattle()
+	public void PartyRaid_CreatesAPartyFromTheMenu_ShowsItsMembers_AndPlaysItsBattleToTheClear()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
@@ -118,10 +125,16 @@ public class ChallengeTests
 			Assert.Single(_session.Requests("selectPartyRaidUserDataList"));
 			Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberInfo.activeSelf).Length);
 
+			int _playCount = UserDataManager.DailyData.GetPartyRaidPlayCount();
 			_buttons.OnClickBattleEnter();
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_PARTY_RAID);
 			Assert.Single(_session.Requests("partyRaidEnter"));
-			RunUntilBattleScene();
+			PlayBattle(_session, "partyRaidBattleClear");
+			Assert.Single(_session.Requests("partyRaidBattleStart"));
+			// The progress sent is the share of the dungeon's health taken (0-100).
+			Assert.InRange(int.Parse(new JSONObject(_session.Requests("partyRaidBattleClear")[0]).GetField("progress").str), 0, 100);
+			LobbyStart.RunUntil(() => BattlePlayManager.GetPartyInvenBasic().ProgressRate == 40);
+			Assert.Equal(_playCount - 1, UserDataManager.DailyData.GetPartyRaidPlayCount());
 		}
 	}
 }
