@@ -10,6 +10,36 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/MailGUI/MailGridItem").AddComponent<MailGridItem>());
 			Kit.Fill(Resource("Prefabs/FriendGUI/FriendListItem").AddComponent<FriendListItem>());
 			Kit.Fill(Resource("Prefabs/ChannelGUI/ChannelGridItem").AddComponent<ChannelGridItem>());
+			Kit.Fill(Resource("Prefabs/ArchiveGUI/ArchiveGridItem").AddComponent<ArchiveGridItem>());
+			Kit.Fill(Resource("Prefabs/AllReciveResult/AllReciveResultGridItem").AddComponent<AllReciveResultGridItem>());
+			// The mail rows' icons (shared with other modes, which may have registered them).
+			if (Resources.Load("Prefabs/Icon/CurrencyIcon") == null)
+			{
+				Kit.Fill(Resource("Prefabs/Icon/CurrencyIcon").AddComponent<CurrencyIcon>());
+			}
+			if (Resources.Load("Prefabs/Icon/ItemIcon") == null)
+			{
+				Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>());
+			}
+			if (Resources.Load("Prefabs/Icon/CharSimpleIcon") == null)
+			{
+				Resource("Prefabs/Icon/CharSimpleIcon");
+			}
+			Kit.Fill(Resource("Prefabs/NoticeGUI/NoticeGridItem").AddComponent<NoticeGridItem>());
+			WebViewObject _webView = Resource("Prefabs/GlobalGUI/WebViewObject").AddComponent<WebViewObject>();
+			_webView._objectBackgroundArray = new GameObject[(int)WebViewType.WVT_MAX];
+			for (int i = 0; i < _webView._objectBackgroundArray.Length; i++)
+			{
+				_webView._objectBackgroundArray[i] = Kit.Child(_webView.gameObject, "Background" + i, false);
+			}
+			Kit.Fill(_webView);
+			Kit.Fill(Resource("Prefabs/GameSecessionWindow/UserGameSecessionWindow - Modal").AddComponent<GameSecessionWindow>());
+			// The viewers the mail and the item inventory show the selected item in, with their scripts (the prologue's and
+			// the shop's lists register them blank before; the character, equipment and soul item viewers are the characters').
+			Kit.Fill(Resource("Prefabs/ViewerGUI/CurrencyViewer").AddComponent<CurrencyViewer>());
+			Kit.Fill(Resource("Prefabs/ViewerGUI/RandomBoxViewer").AddComponent<RandomBoxViewer>());
+			Kit.Fill(Resource("Prefabs/ViewerGUI/ResourcesViewer").AddComponent<ResourcesViewer>());
+			Kit.Fill(Resource("Prefabs/ViewerGUI/CostumeViewer").AddComponent<CostumeRandomBoxViewer>());
 		}
 	}
 }

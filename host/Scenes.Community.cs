@@ -21,13 +21,36 @@ namespace Host
 			MailInventory _mailInventory = Add<MailInventory>(Child(_mail, "MailInventory", false));
 			Add<UIWrapContent>(_mailInventory.gameObject);
 			_mailInventory._ownerWindow = _mail;
-			_mailInventory._objectPanel = Add<UIPanel>(Child(_mail, "Panel", true)).gameObject;
+			_mailInventory._objectPanel = ScrollPanel(_mail);
+			_mailInventory._objectEmpty = Child(_mail, "Empty", false);
 			Fill(_mailInventory);
 			_mailContain._objectInventory = _mailInventory.gameObject;
-			ArchiveContain _archiveContain = Fill(Add<ArchiveContain>(_archive));
+			AllReciveResult _allResult = AddChild<AllReciveResult>(_mailWindow, "AllReciveResult - Modal", false);
+			AllReciveResultGrid _allGrid = AddChild<AllReciveResultGrid>(_allResult.gameObject, "Grid", true);
+			Add<UIWrapContent>(_allGrid.gameObject);
+			_allGrid._objectPanel = ScrollPanel(_allResult.gameObject);
+			_allResult._objectGrid = _allGrid.gameObject;
+			_mailContain._objectAllReciveResultModal = _allResult.gameObject;
+			ArchiveContain _archiveContain = Add<ArchiveContain>(_archive);
 			_archiveContain._objectMsgBox = _mailContain._objectMessageBox;
 			_archiveContain._objectRandomBoxUseWindow = _mailContain._objectRandomBoxUseWindow;
-			Fill(Add<NoticeContain>(_notice));
+			ArchiveInventory _archiveInventory = Add<ArchiveInventory>(Child(_archive, "ArchiveInventory", false));
+			Add<UIWrapContent>(_archiveInventory.gameObject);
+			_archiveInventory._ownerWindow = _archive;
+			_archiveInventory._objectPanel = ScrollPanel(_archive);
+			_archiveInventory._objectEmpty = Child(_archive, "Empty", false);
+			_archiveContain._objectInventory = Fill(_archiveInventory).gameObject;
+			Fill(_archiveContain);
+			NoticeContain _noticeContain = Add<NoticeContain>(_notice);
+			NoticeGridItemList _noticeList = Add<NoticeGridItemList>(Child(_notice, "NoticeGridItemList", false));
+			Add<UIWrapContent>(_noticeList.gameObject);
+			_noticeList._ownerWindow = _notice;
+			_noticeList._isStartSelect = true;
+			_noticeList._objectPanel = ScrollPanel(_notice);
+			_noticeList._objectEmpty = Child(_notice, "Empty", false);
+			_noticeContain._objectItemList = Fill(_noticeList).gameObject;
+			_noticeContain._objectPanel = _noticeList._objectPanel;
+			Fill(_noticeContain);
 			AddTabWindow(_mailWindow, _mail, _archive, _notice);
 			Slot(UIMoveTargetWindowsType.UTWT_MAILWINDOW, _mailWindow);
 			AddChild<LobbyButtonArchive>(_uiRoot, "MailButton", true)._objectTabWindow = _mailWindow;
@@ -67,12 +90,28 @@ namespace Host
 			_chatButton._objectChatWindow = _channelWindow;
 			s_findList[s_findList.Count - 1] = _chatButton.gameObject;
 			Found(AddChild<AnnounceBox>(_uiRoot, "AnnounceBox", false).gameObject);
+
+			// The lobby's web event page (WebViewManager shows it in its WebViewObject).
+			AddChild<LobbyButtonWebView>(_uiRoot, "WebViewButton", true);
+			BuildLobbySettings(_uiRoot);
 		}
 
 		/// <summary>The pop-up that RandomBoxUseWindow is (used by the item inventory and the mail).</summary>
 		static GameObject RandomBoxUseWindowObject(GameObject _parent)
 		{
-			return AddChild<RandomBoxUseWindow>(_parent, "RandomBoxUseWindow", false).gameObject;
+			RandomBoxUseWindow _window = Fill(AddChild<RandomBoxUseWindow>(_parent, "RandomBoxUseWindow", false));
+			Fill(Add<RandomBoxViewer>(_window._objectTouchCard));
+			return _window.gameObject;
+		}
+
+		/// <summary>A list's scroll panel (the lists send it Init and SetMovePanel).</summary>
+		static GameObject ScrollPanel(GameObject _parent)
+		{
+			GameObject _panel = Child(_parent, "Panel", true);
+			Add<UIPanel>(_panel);
+			Add<UIScrollView>(_panel);
+			Add<ScrollPanelInit>(_panel);
+			return _panel;
 		}
 
 		static GameObject FindMessageBox()
@@ -90,9 +129,10 @@ namespace Host
 			_grid._objectParent = _contain;
 			_grid._objectContain1 = _contain;
 			_grid._objectMessageBox = FindMessageBox();
+			// The list's panel and empty label sit beside it: the rows are all its children.
+			_grid._objectPanel = ScrollPanel(_contain);
+			_grid._objectEmpty = Child(_contain, "Empty", false);
 			Fill(_grid);
-			Add<UIPanel>(_grid._objectPanel);
-			_grid._objectPanel.SetActive(true);
 			System.Reflection.FieldInfo _inven = typeof(T).GetField("_friendInven");
 			_inven.SetValue(_script, _grid.gameObject);
 			Fill(_script);

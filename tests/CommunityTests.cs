@@ -46,6 +46,257 @@ public class CommunityTests
 		}
 	}
 
+	/// <summary>
+	/// The mail job: the lobby's mail button lists the five mails of selectMailInven; receiving the
+	/// selected one adds its gold, receiving all claims jewelry and a material at once and leaves the
+	/// character and the select box, which are received one by one.
+	/// </summary>
+	[Fact]
+	public void MailIsListedAndReceivedOneAndAll()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _gold = UserDataManager.UserData.GetGold();
+			int _jewelry = UserDataManager.UserData.GetJewelry();
+			GameObject.Find("MailButton").SendMessage("OnClick");
+			Assert.Equal(5, MailManager.GetMailList().Count);
+
+			LobbyStart.Find<MailInventory>().SendMessage("ReceiveButton");
+			LobbyStart.RunUntil(() => MailManager.GetMailList().Count == 4);
+			Assert.Contains("\"inven_index\":\"101\"", _session.Requests("mailInvenRecv")[0]);
+			Assert.Equal(_gold + 500, UserDataManager.UserData.GetGold());
+
+			LobbyStart.Find<MailContain>().ButtonClickReciveAll();
+			LobbyStart.RunUntil(() => MailManager.GetMailList().Count == 2);
+			string _all = _session.Requests("mailInvenAllRecv")[0];
+			Assert.Contains("\"102\"", _all);
+			Assert.Contains("\"103\"", _all);
+			Assert.Equal(new uint[] { 104, 105 }, MailManager.GetMailList().ConvertAll(_mail => _mail.GetIndex()));
+			Assert.Equal(_jewelry + 50, UserDataManager.UserData.GetJewelry());
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
+	/// The item inventory job: the mail window's second tab lists the items; a stamina charge is used
+	/// after its yes/no (useActiveItem), and a box is opened (itemInvenRandomBoxUse), each applied.
+	/// </summary>
+	[Fact]
+	public void AnItemIsUsedAndABoxOpenedFromTheItemInventory()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _movement = UserDataManager.UserData.GetMovement();
+			int _gold = UserDataManager.UserData.GetGold();
+			GameObject.Find("MailButton").SendMessage("OnClick");
+			GameObject.Find("TabButton1").SendMessage("OnPress", true);
+			ArchiveInventory _inventory = LobbyStart.Find<ArchiveInventory>();
+
+			_inventory.SendMessage("OnSelectItem", 2u);
+			_inventory.SendMessage("ReceiveButton");
+			FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
+			LobbyStart.RunUntil(() => _session.Requests("useActiveItem").Count == 1 && ItemInvenManager.GetItemInvenByIndex(2).GetCount() == 19);
+			Assert.Contains("\"use_count\":\"1\"", _session.Requests("useActiveItem")[0]);
+			Assert.Equal(_movement + 50, UserDataManager.UserData.GetMovement());
+
+			_inventory.SendMessage("OnSelectItem", 4u);
+			_inventory.SendMessage("ReceiveButton");
+			LobbyStart.RunUntil(() => ItemInvenManager.GetItemInvenByIndex(4).GetCount() == 1);
+			Assert.Contains("\"inven_index\":\"4\"", _session.Requests("itemInvenRandomBoxUse")[0]);
+			Assert.Equal(_gold + 1000, UserDataManager.UserData.GetGold());
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
+	/// The inventory expansion job: with the character bag full (the "fullCharBag" replies), receiving
+	/// a character by mail asks to expand the bag for gold; OK sends inventoryOpen and the bag grows.
+	/// </summary>
+	[Fact]
+	public void AFullBagIsExpandedForGoldBeforeACharacterIsReceived()
+	{
+		string _persistent = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-job-" + System.Guid.NewGuid().ToString("N"));
+		using (Program.Session _session = Program.Start(_persistent, 120f, "fullCharBag"))
+		{
+			Assert.True(_session._lobbyReached);
+			int _gold = UserDataManager.UserData.GetGold();
+			int _cost = GameDefaultData.Data.GetSlotAddNeedGold(ElementType.ET_CHAR);
+			GameObject.Find("MailButton").SendMessage("OnClick");
+			LobbyStart.Find<MailInventory>().SendMessage("ReceiveButton");
+			Assert.Empty(_session.Requests("mailInvenRecv"));
+
+			FindObjectManager.instance.GetObject("CurrencyUseMessageBox").GetComponent<CurrencyUseMessageBox>().OnOk();
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetMaxCharInventory() == 4 + GameDefaultData.Data._charInvenSlotOpenCount);
+			Assert.Contains("\"inven_type\":\"1\"", _session.Requests("inventoryOpen")[0]);
+			Assert.Equal(_gold - _cost, UserDataManager.UserData.GetGold());
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
+	/// The friends job: the friend window lists the friend of selectFriendList; a gift goes to him,
+	/// a found player is asked (friendAcceptRequest, relayed to him through the chat stand-in), a received request is accepted (friendRequestOK),
+	/// and the friend is removed after the yes/no (friendDelete, allowed by the daily data of the login).
+	/// </summary>
+	[Fact]
+	public void FriendsAreListedGiftedRequestedAcceptedAndRemoved()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		using (UdpClient _found = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+		{
+			_found.Client.ReceiveTimeout = 5000;
+			Send(_found, "{\"t\":\"2\",\"u\":\"9003\",\"i\":\"Stranger\",\"g\":\"0\"}");
+			Receive(_found);
+			GameObject.Find("FriendButton").SendMessage("OnClick");
+			LobbyStart.RunUntil(() => Row("MyFriendListContain") != null);
+			Row("MyFriendListContain").Button2OnClick();
+			LobbyStart.RunUntil(() => FriendManager.GetMyFriendByIndex(1).GetGiftSeconds() < FriendInfoData.Data._friendGiftTime);
+			Assert.Contains("\"inven_index\":\"1\"", _session.Requests("friendshipPresent")[0]);
+
+			GameObject.Find("TabButton1").SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Row("FindFriendContain") != null);
+			Row("FindFriendContain").Button2OnClick();
+			LobbyStart.RunUntil(() => FriendManager.IsAcceptFriend(9003));
+			Assert.Contains("9003", _session.Requests("friendAcceptRequest")[0]);
+			JSONObject _relay = Receive(_found);
+			while (_relay["t"].str != "5")
+			{
+				_relay = Receive(_found);
+			}
+			Assert.Equal(((int)ChannelRelayType.CRT_FRIEND_REQUEST).ToString(), _relay["st"].str);
+
+			GameObject.Find("TabButton2").SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Row("AcceptFriendContain") != null);
+			Row("AcceptFriendContain").Button1OnClick();
+			LobbyStart.RunUntil(() => FriendManager.IsFriend(9002));
+			Assert.Contains("\"302\"", _session.Requests("friendRequestOK")[0]);
+
+			GameObject.Find("TabButton0").SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Row("MyFriendListContain") != null && _session.Requests("selectFriendList").Count == 3);
+			Row("MyFriendListContain").Button1OnClick();
+			FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
+			LobbyStart.RunUntil(() => !FriendManager.IsFriend(2));
+			Assert.Equal(FriendInfoData.Data._friendMaxDeleteOneDay - 1, UserDataManager.DailyData.GetDeleteFriendCount());
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>The settings job: the lobby's option button opens the settings, where the vibration button turns vibration over.</summary>
+	[Fact]
+	public void ASettingIsChangedFromTheSettingsWindow()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			bool _vibration = GameSettingManager.GameSettingData.IsGameSettingStateByType(GameSettingType.GST_VIBRATION);
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			LobbyStart.Find<GameSettingButtonItem>().OnClickButtonEvent();
+			Assert.NotEqual(_vibration, GameSettingManager.GameSettingData.IsGameSettingStateByType(GameSettingType.GST_VIBRATION));
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>The account job: the settings' account change issues a code (changeDeviceCertificate) that the code window shows.</summary>
+	[Fact]
+	public void AnAccountCodeIsIssued()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			LobbyStart.Find<GameSettingContain>().OnClickAccountChange();
+			LobbyStart.Find<UserAccountChangeWindow>().OnClickCodeIssuance();
+			LobbyStart.RunUntil(() => UserDataManager.AccountChangeCode == "AB12CD34");
+			Assert.Single(_session.Requests("changeDeviceCertificate"));
+			Assert.Equal(3600, UserDataManager.AccountChangeRemainSeconds);
+			LobbyStart.Find<UserAccountChangeCodeInteraction>();
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>The notice job: the mail window's notice tab shows the first notice of the login's list, a tap on the second shows it.</summary>
+	[Fact]
+	public void NoticesAreListedAndOneIsRead()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("MailButton").SendMessage("OnClick");
+			GameObject.Find("TabButton2").SendMessage("OnPress", true);
+			NoticeContain _notice = LobbyStart.Find<NoticeContain>();
+			Assert.Equal("New event", _notice._labelTitle.text);
+
+			System.Array.Find(Object.FindObjectsOfType<NoticeGridItem>(), _row => _row.gameObject.activeInHierarchy && _row._labelTitle.text == "Maintenance").OnClickItem();
+			Assert.Equal("Maintenance", _notice._labelTitle.text);
+			Assert.Equal("The servers rest on Monday.", _notice._labelScrollText.text);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>The web event job: the lobby's event button opens the event page; closing it asks for the mail again.</summary>
+	[Fact]
+	public void TheWebEventOpensAndClosingAsksForMail()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("WebViewButton").GetComponent<LobbyButtonWebView>().OnOpenEvent();
+			Assert.Equal(GameDefaultData.Data.GetWebViewURL(), LobbyStart.Find<UniWebView>().url);
+
+			LobbyStart.Find<WebViewObject>().OnClickClose();
+			LobbyStart.RunUntil(() => _session.Requests("selectMailInven").Count == 2);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>The secession job: the settings' secession window takes the shown code, sends gameLeave, and its OK reloads scene 1.</summary>
+	[Fact]
+	public void LeavingTheGameReturnsToSceneOne()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			System.Collections.Generic.List<int> _scenes = Scenes();
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			LobbyStart.Find<GameSettingContain>().OnClickGameSecession();
+			GameSecessionWindow _window = LobbyStart.Find<GameSecessionWindow>();
+			_window._uiInputCode.text = _window._labelResetMatchText.text;
+			_window.OnClickConfirm();
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetPlatformLoginType() == -1 && FindObjectManager.instance.GetObject("MessageBox").activeSelf);
+			Assert.Contains(_window._labelResetMatchText.text, _session.Requests("gameLeave")[0]);
+
+			FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
+			LobbyStart.RunUntil(() => _scenes.Contains((int)LevelType.LT_REGAME));
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>The logout job: the settings' logout button asks, OK signs out and the game goes back to the login scene.</summary>
+	[Fact]
+	public void LoggingOutReturnsToTheLoginScene()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			System.Collections.Generic.List<int> _scenes = Scenes();
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			LobbyStart.Find<PlatformLogOutButton>().OnClickLogOut();
+			LobbyStart.Find<GameLogOutWindow>().OnClickOk();
+			LobbyStart.RunUntil(() => _scenes.Contains((int)LevelType.LT_LOGIN));
+			Assert.Equal(-1, UserDataManager.UserData.GetPlatformLoginType());
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>The build indexes of the scenes loaded from now on.</summary>
+	static System.Collections.Generic.List<int> Scenes()
+	{
+		System.Collections.Generic.List<int> _loaded = new System.Collections.Generic.List<int>();
+		UnityEngine.SceneManagement.SceneManager.sceneLoaded += (_scene, _mode) => _loaded.Add(_scene.buildIndex);
+		return _loaded;
+	}
+
+	/// <summary>The first shown row of a friend tab's list.</summary>
+	static FriendListItem Row(string _contain)
+	{
+		GameObject _tab = GameObject.Find(_contain);
+		return _tab == null ? null : System.Array.Find(_tab.GetComponentsInChildren<FriendListItem>(), _item => _item.gameObject.activeInHierarchy);
+	}
+
 	static void Send(UdpClient _client, string _json)
 	{
 		byte[] _bytes = Encoding.UTF8.GetBytes(_json);
