@@ -4,8 +4,30 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The guild, guild war and territory jobs, each from the lobby the host reaches.</summary>
-public class GuildTests
+public class GuildTests : System.IDisposable
 {
+	public void Dispose()
+	{
+		EngineHost.frameStep = 1f / 30f;
+	}
+
+	/// <summary>Scene 7's ready window: after its first second (real time), the auto deck through its tip's OK, then start; the battle in longer frame steps until the end request went (the guild war asks first: its message box's OK).</summary>
+	static void PlayBattle(Program.Session _session, string _endEndpoint)
+	{
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<BattleReadyExtendWindow>() != null && Object.FindObjectOfType<BattleReadyExtendWindow>()._objectMainButtons.activeInHierarchy, 30f);
+		BattleReadyExtendWindow _ready = LobbyStart.Find<BattleReadyExtendWindow>();
+		System.DateTime _opened = System.DateTime.Now;
+		LobbyStart.RunUntil(() => (System.DateTime.Now - _opened).TotalSeconds > _ready._customDeckChangeLimitSeconds);
+		_ready.OnAutoDeckBatch();
+		EngineHost.RunFrames(2);
+		LobbyStart.Find<AutoDeckBatchTip>().OnClickOk();
+		Assert.NotEqual(0, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+		EngineHost.frameStep = 0.2f;
+		_ready.OnMainButtonsByStartClick();
+		if (BattlePlayManager.IsGuildWar())
+			_ready.SendMessage("OnMsgOk");
+		LobbyStart.RunUntil(() => _session.Requests(_endEndpoint).Count > 0, 60f);
+	}
 	static GameObject Named(string _name)
 	{
 		GameObject _object = FindObjectManager.instance.GetObject(_name);
@@ -97,6 +119,8 @@ public class GuildTests
 			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW);
 			Assert.Contains("\"enemy_index\":\"2\"", _session.Requests("requestGuildwarBattleJoin").Single());
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_GUILDWARS, BattlePlayManager.GetBattleModeType());
+			PlayBattle(_session, "requestGuildwarBattleEnd");
+			Assert.Single(_session.Requests("requestGuildwarBattleStart"));
 		}
 	}
 
