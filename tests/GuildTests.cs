@@ -119,8 +119,11 @@ public class GuildTests : System.IDisposable
 			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW);
 			Assert.Contains("\"enemy_index\":\"2\"", _session.Requests("requestGuildwarBattleJoin").Single());
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_GUILDWARS, BattlePlayManager.GetBattleModeType());
+			int _gold = UserDataManager.UserData.GetGold();
 			PlayBattle(_session, "requestGuildwarBattleEnd");
 			Assert.Single(_session.Requests("requestGuildwarBattleStart"));
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold + 100);
+			Assert.Equal(100, BattlePlayManager.ResultData.GetGoodsBasicList().Single()._count);
 		}
 	}
 
