@@ -151,6 +151,18 @@ public class GuildTests : System.IDisposable
 
 			_expansion.OnClickLooting();
 			LobbyStart.RunUntil(() => TerritorialManager.CurrentOwnerIndex == 2 && TerritorialManager.GetTerritoryInvenBasicByObjectIndex(1, false) != null);
+
+			EngineHost.RunFrames(10);
+			Object.FindObjectsOfType<TerritorialTile>()[0].OnItemClick();
+			TerritorialObjectInfoLooting _looting = null;
+			LobbyStart.RunUntil(() => (_looting = Object.FindObjectOfType<TerritorialObjectInfoLooting>()) != null);
+			int _gold = UserDataManager.UserData.GetGold();
+			_looting.OnClickEnter();
+			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW && BattlePlayManager.IsTerritorialExpansion());
+			PlayBattle(_session, "territoryBattleResult");
+			Assert.Single(_session.Requests("territoryBattleStart"));
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold + 100);
+			Assert.Equal(2, TerritorialManager.SearchCount);
 		}
 	}
 
