@@ -161,6 +161,7 @@ public class GuildTests : System.IDisposable
 			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW && BattlePlayManager.IsTerritorialExpansion());
 			PlayBattle(_session, "territoryBattleResult");
 			Assert.Single(_session.Requests("territoryBattleStart"));
+			Assert.Equal(4, UserDataManager.DailyData.GetTerritoryClearCount());
 			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold + 100);
 			Assert.Equal(2, TerritorialManager.SearchCount);
 		}
