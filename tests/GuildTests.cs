@@ -4,8 +4,30 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The guild, guild war and territory jobs, each from the lobby the host reaches.</summary>
-public class GuildTests
+public class GuildTests : System.IDisposable
 {
+	public void Dispose()
+	{
+		EngineHost.frameStep = 1f / 30f;
+	}
+
+	/// <summary>Scene 7's ready window: after its first second (real time), the auto deck through its tip's OK, then start; the battle in longer frame steps until the end request went (the guild war asks first: its message box's OK).</summary>
+	static void PlayBattle(Program.Session _session, string _endEndpoint)
+	{
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<BattleReadyExtendWindow>() != null && Object.FindObjectOfType<BattleReadyExtendWindow>()._objectMainButtons.activeInHierarchy, 30f);
+		BattleReadyExtendWindow _ready = LobbyStart.Find<BattleReadyExtendWindow>();
+		System.DateTime _opened = System.DateTime.Now;
+		LobbyStart.RunUntil(() => (System.DateTime.Now - _opened).TotalSeconds > _ready._customDeckChangeLimitSeconds);
+		_ready.OnAutoDeckBatch();
+		EngineHost.RunFrames(2);
+		LobbyStart.Find<AutoDeckBatchTip>().OnClickOk();
+		Assert.NotEqual(0, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+		EngineHost.frameStep = 0.2f;
+		_ready.OnMainButtonsByStartClick();
+		if (BattlePlayManager.IsGuildWar())
+			_ready.SendMessage("OnMsgOk");
+		LobbyStart.RunUntil(() => _session.Requests(_endEndpoint).Count > 0, 60f);
+	}
 	static GameObject Named(string _name)
 	{
 		GameObject _object = FindObjectManager.instance.GetObject(_name);
@@ -97,6 +119,11 @@ public class GuildTests
 			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW);
 			Assert.Contains("\"enemy_index\":\"2\"", _session.Requests("requestGuildwarBattleJoin").Single());
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_GUILDWARS, BattlePlayManager.GetBattleModeType());
+			int _gold = UserDataManager.UserData.GetGold();
+			PlayBattle(_session, "requestGuildwarBattleEnd");
+			Assert.Single(_session.Requests("requestGuildwarBattleStart"));
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold + 100);
+			Assert.Equal(100, BattlePlayManager.ResultData.GetGoodsBasicList().Single()._count);
 		}
 	}
 
@@ -124,6 +151,19 @@ public class GuildTests
 
 			_expansion.OnClickLooting();
 			LobbyStart.RunUntil(() => TerritorialManager.CurrentOwnerIndex == 2 && TerritorialManager.GetTerritoryInvenBasicByObjectIndex(1, false) != null);
+
+			EngineHost.RunFrames(10);
+			Object.FindObjectsOfType<TerritorialTile>()[0].OnItemClick();
+			TerritorialObjectInfoLooting _looting = null;
+			LobbyStart.RunUntil(() => (_looting = Object.FindObjectOfType<TerritorialObjectInfoLooting>()) != null);
+			int _gold = UserDataManager.UserData.GetGold();
+			_looting.OnClickEnter();
+			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW && BattlePlayManager.IsTerritorialExpansion());
+			PlayBattle(_session, "territoryBattleResult");
+			Assert.Single(_session.Requests("territoryBattleStart"));
+			Assert.Equal(4, UserDataManager.DailyData.GetTerritoryClearCount());
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold + 100);
+			Assert.Equal(2, TerritorialManager.SearchCount);
 		}
 	}
 
