@@ -41,9 +41,6 @@ namespace Host
 			Kit.Fill(_char.AddComponent<BattleGridTouch>());
 
 			Kit.Fill(Resource("Prefabs/Play/BattleCharDragItem").AddComponent<BattleCharDragItem>());
-			// The result's reward icons (and the stage window's reward icon).
-			Kit.Fill(Resource("Prefabs/Icon/CurrencyIcon").AddComponent<CurrencyIcon>());
-			Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>());
 			GameObject _icon = Resource("Prefabs/Play/GameWidgetCharIcon");
 			GameWidgetCharIcon _charIcon = _icon.AddComponent<GameWidgetCharIcon>();
 			_charIcon._objectCharIcon = Part<UISprite>(_icon, "_objectCharIcon").gameObject;

@@ -44,16 +44,6 @@ namespace Host
 			EscortMapObjectItem _mapItem = Script<EscortMapObjectItem>("Prefabs/EscortBattleGUI/EscortMapObjectItem");
 			_mapItem._objectSpritePoint.AddComponent<UISprite>();
 			_mapItem._objectSpriteLoad.AddComponent<UISprite>();
-			Script<ItemIcon>("Prefabs/Icon/ItemIcon");
-			if (Resources.Load("Prefabs/Icon/CurrencyIcon") == null)
-			{
-				Script<CurrencyIcon>("Prefabs/Icon/CurrencyIcon");
-			}
-			// The character icon the ranking, friend and top-user rows make (no script of its own; shared with other modes).
-			if (Resources.Load("Prefabs/Icon/CharSimpleIcon") == null)
-			{
-				Resource("Prefabs/Icon/CharSimpleIcon");
-			}
 		}
 
 		/// <summary>A Resources placeholder carrying T (filled) on its root.</summary>

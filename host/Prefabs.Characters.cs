@@ -38,7 +38,6 @@ namespace Host
 			Bundle("npc_none");
 			GameObject _levelupTarget = Resource("Prefabs/CharUpgrade/CharLevelupTargetGridItem");
 			Kit.Fill(_levelupTarget.AddComponent<CharLevelupTargetGridItem>())._objectStuffIconArray = Icons(_levelupTarget, 10);
-			Resource("Prefabs/Icon/CharIcon");
 			Resource("Prefabs/Icon/SoulItemIcon");
 			Resource("Prefabs/Icon/EquipIcon");
 			Kit.Fill(Resource("Prefabs/Effect/GrowEffectLevelup").AddComponent<GrowEffectLevelup>());

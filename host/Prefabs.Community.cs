@@ -12,19 +12,6 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/ChannelGUI/ChannelGridItem").AddComponent<ChannelGridItem>());
 			Kit.Fill(Resource("Prefabs/ArchiveGUI/ArchiveGridItem").AddComponent<ArchiveGridItem>());
 			Kit.Fill(Resource("Prefabs/AllReciveResult/AllReciveResultGridItem").AddComponent<AllReciveResultGridItem>());
-			// The mail rows' icons (shared with other modes, which may have registered them).
-			if (Resources.Load("Prefabs/Icon/CurrencyIcon") == null)
-			{
-				Kit.Fill(Resource("Prefabs/Icon/CurrencyIcon").AddComponent<CurrencyIcon>());
-			}
-			if (Resources.Load("Prefabs/Icon/ItemIcon") == null)
-			{
-				Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>());
-			}
-			if (Resources.Load("Prefabs/Icon/CharSimpleIcon") == null)
-			{
-				Resource("Prefabs/Icon/CharSimpleIcon");
-			}
 			Kit.Fill(Resource("Prefabs/NoticeGUI/NoticeGridItem").AddComponent<NoticeGridItem>());
 			WebViewObject _webView = Resource("Prefabs/GlobalGUI/WebViewObject").AddComponent<WebViewObject>();
 			_webView._objectBackgroundArray = new GameObject[(int)WebViewType.WVT_MAX];

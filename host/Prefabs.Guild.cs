@@ -9,10 +9,6 @@ namespace Host
 		static partial void RegisterGuild()
 		{
 			Kit.Fill(Resource("Prefabs/Icon/GuildIcon").AddComponent<GuildIcon>());
-			if (Resources.Load("Prefabs/Icon/CharSimpleIcon") == null)
-			{
-				Resource("Prefabs/Icon/CharSimpleIcon");
-			}
 			Kit.Fill(Resource("Prefabs/GuildGUI/GuildMemberItem").AddComponent<MemberGridItem>());
 			Kit.Fill(Resource("Prefabs/GuildGUI/GuildListGridItem").AddComponent<GuildListGridItem>());
 			Kit.Fill(Resource("Prefabs/ReviewWindowGui/GuildBoardGridItem").AddComponent<GuildBoardGridItem>());
@@ -26,13 +22,6 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/TerritorialGUI/TerritorialObject").AddComponent<TerritoryObjectAnimationPlay>());
 			Kit.Fill(Resource("Prefabs/TerritorialGUI/TerritorialNewbieWindow").AddComponent<TerritorialNewbieWindow>());
 			Kit.Fill(Resource("Prefabs/TerritorialGUI/TerritoryLogGridItem").AddComponent<TerritoryLogGridItem>());
-			foreach (string _icon in new[] { "Prefabs/Icon/ItemIcon", "Prefabs/Icon/CurrencyIcon" })
-			{
-				if (Resources.Load(_icon) == null)
-				{
-					Resource(_icon);
-				}
-			}
 			GameObject _marks = Resource("Prefabs/GuildGUI/GuildMarkGridItemX4");
 			GridItemListOut _markList = Kit.Fill(_marks.AddComponent<GridItemListOut>());
 			_markList._itemList = new GameObject[4];

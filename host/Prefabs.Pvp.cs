@@ -8,18 +8,6 @@ namespace Host
 	{
 		static partial void RegisterPvp()
 		{
-			foreach (string _icon in new[] { "Prefabs/Icon/CharSimpleIcon", "Prefabs/Icon/CharIcon" })
-			{
-				if (Resources.Load(_icon) == null)
-				{
-					Resource(_icon);
-				}
-			}
-			// The week result's reward icons.
-			if (Resources.Load("Prefabs/Icon/CurrencyIcon") == null)
-			{
-				Kit.Fill(Resource("Prefabs/Icon/CurrencyIcon").AddComponent<CurrencyIcon>());
-			}
 			Kit.Fill(Resource("Prefabs/Icon/DuelTierIcon").AddComponent<DuelTierIcon>());
 			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaUsableCharIcon").AddComponent<ArenaUsableCharIcon>());
 			// The newbie windows (shown while the mode's deck is empty) place their guide NPC from the bundles.

@@ -50,7 +50,6 @@ namespace Host
 			// The recovery reward window's rows (recovery events; characters to resolve, each with its icon).
 			Kit.Fill(Resource("Prefabs/RecoverReward/RecoveryRewardGridItem").AddComponent<RecoveryRewardGridItem>());
 			Resource("Prefabs/RecoverReward/ResolveGirdItem").AddComponent<ResolveGridItem>();
-			Resource("Prefabs/Icon/CharSimpleIcon");
 			// The scout shop's salesman where its table names none.
 			Bundle("npc_none");
 			// The scout shop's drawn goods and the costume shop's grid rows.
@@ -58,8 +57,6 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/CostumeInven/CostumeShopGridItem_x4").AddComponent<GridItemListOut>());
 			// The attendance slot list's focus mark.
 			Resource("Prefabs/Effect/AttendanceFocus");
-			// The daily mission window's mileage icon.
-			Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>());
 			Kit.Fill(Resource("Prefabs/ShopGUI/ShopGridItem").AddComponent<ShopGridItem>());
 			// The goods viewers a shop grid item shows its goods in (by element type).
 			foreach (string _viewer in new[] { "RandomBoxViewer", "ResourcesViewer", "CurrencyViewer", "CostumeViewer" })

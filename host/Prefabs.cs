@@ -22,6 +22,11 @@ namespace Host
 			s_bundleNames.Clear();
 			// The top bar's currency button (MainInfo, and the mode windows' currency bars).
 			Kit.Fill(Resource("Prefabs/GlobalGUI/Button - Currency").AddComponent<MyInfoCurrency>());
+			// The icons many windows make (rewards, goods, mail, rankings, friends): registered once for all.
+			Kit.Fill(Resource("Prefabs/Icon/CurrencyIcon").AddComponent<CurrencyIcon>());
+			Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>());
+			Resource("Prefabs/Icon/CharSimpleIcon");
+			Resource("Prefabs/Icon/CharIcon");
 			RegisterLobby();
 			RegisterBattle();
 			RegisterProlog();

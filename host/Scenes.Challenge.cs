@@ -172,7 +172,7 @@ namespace Host
 			PartyRaidHistoryTabContain _history = AddChild<PartyRaidHistoryTabContain>(_object, "HistoryTab", false);
 			_history._objectItemGrid = PartyList(_object, "HistoryPartyList", _reward, _window);
 			_reward._objectPartyList = _history._objectItemGrid;
-			Tabs(_object, _public.gameObject, _guild.gameObject, _history.gameObject);
+			AddTabWindow(_object, _public.gameObject, _guild.gameObject, _history.gameObject);
 
 			PartyRaidHuntInfoWindow _hunt = Window<PartyRaidHuntInfoWindow>(_object, "PartyRaidHuntInfoWindow");
 			_hunt._objectItemList = WrapList<PartyRaidHuntInfoItemList>(_hunt.gameObject, "ItemList").gameObject;
@@ -206,20 +206,6 @@ namespace Host
 			_list._objectRewardWindow = _reward.gameObject;
 			_list._objectNpcContainer = _window._objectNpcContainer;
 			return _list.gameObject;
-		}
-
-		/// <summary>The window's TabWindow: one TabButton (unique index i) a panel, in order.</summary>
-		static void Tabs(GameObject _window, params GameObject[] _contains)
-		{
-			TabWindow _tabs = _window.GetComponent<TabWindow>();
-			_tabs._objectContainList = _contains;
-			_tabs._objectButtonList = new GameObject[_contains.Length];
-			for (int i = 0; i < _contains.Length; ++i)
-			{
-				TabButton _button = AddChild<TabButton>(_window, "TabButton" + i, true);
-				_button._uniqueIndex = i;
-				_tabs._objectButtonList[i] = _button.gameObject;
-			}
 		}
 
 		static void BuildEscort(GameObject _root)

@@ -138,20 +138,5 @@ namespace Host
 			Fill(_script);
 			return _contain;
 		}
-
-		/// <summary>The generic tab window on _window: a TabButton a panel, _uniqueIndex = its place.</summary>
-		static TabWindow AddTabWindow(GameObject _window, params GameObject[] _contains)
-		{
-			TabWindow _tabs = Add<TabWindow>(_window);
-			_tabs._objectContainList = _contains;
-			_tabs._objectButtonList = new GameObject[_contains.Length];
-			for (int i = 0; i < _contains.Length; i++)
-			{
-				TabButton _button = AddChild<TabButton>(_window, "TabButton" + i, true);
-				_button._uniqueIndex = i;
-				_tabs._objectButtonList[i] = _button.gameObject;
-			}
-			return _tabs;
-		}
 	}
 }

@@ -242,6 +242,24 @@ namespace Host
 			return _window;
 		}
 
+		/// <summary>
+		/// The generic tab window on _window (its own, where it already carries one ahead of the scripts that
+		/// select a tab): a TabButton a panel, _uniqueIndex = its place.
+		/// </summary>
+		static TabWindow AddTabWindow(GameObject _window, params GameObject[] _contains)
+		{
+			TabWindow _tabs = _window.GetComponent<TabWindow>() ?? Add<TabWindow>(_window);
+			_tabs._objectContainList = _contains;
+			_tabs._objectButtonList = new GameObject[_contains.Length];
+			for (int i = 0; i < _contains.Length; i++)
+			{
+				TabButton _button = AddChild<TabButton>(_window, "TabButton" + i, true);
+				_button._uniqueIndex = i;
+				_tabs._objectButtonList[i] = _button.gameObject;
+			}
+			return _tabs;
+		}
+
 		/// <summary>A lobby button (LobbyButtonTabLink) that opens _window.</summary>
 		static LobbyButtonTabLink LobbyTabLink(GameObject _parent, string _name, GameObject _window)
 		{
