@@ -18,17 +18,8 @@ public class CampaignTests : System.IDisposable
 		LobbyStart.RunUntil(() => Object.FindObjectOfType<CampaignContain>() != null);
 		EngineHost.RunFrames(10);
 		LobbyStart.Find<CampaignContain>().OnStageBattleClick();
-		LobbyStart.RunUntil(() => Object.FindObjectOfType<BattleReadyExtendWindow>() != null && Object.FindObjectOfType<BattleReadyExtendWindow>()._objectMainButtons.activeInHierarchy, 30f);
-		BattleReadyExtendWindow _ready = LobbyStart.Find<BattleReadyExtendWindow>();
-		// The ready screen takes no deck load in its first second (real time).
-		System.DateTime _opened = System.DateTime.Now;
-		LobbyStart.RunUntil(() => (System.DateTime.Now - _opened).TotalSeconds > _ready._customDeckChangeLimitSeconds);
-		_ready.OnAutoDeckBatch();
-		EngineHost.RunFrames(2);
-		LobbyStart.Find<AutoDeckBatchTip>().OnClickOk();
+		BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
 		Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
-		// The battle's frames in longer steps: the same turns in fewer frames.
-		EngineHost.frameStep = 0.2f;
 		return _ready;
 	}
 

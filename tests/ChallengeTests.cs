@@ -24,15 +24,8 @@ public class ChallengeTests : System.IDisposable
 	/// <summary>Scene 7's ready window: once its first second (real time) has passed, the auto deck through its tip's OK, then start; the battle in longer frame steps until the clear request went (its reply follows).</summary>
 	static void PlayBattle(Program.Session _session, string _clearEndpoint)
 	{
-		LobbyStart.RunUntil(() => Object.FindObjectOfType<BattleReadyExtendWindow>() != null && Object.FindObjectOfType<BattleReadyExtendWindow>()._objectMainButtons.activeInHierarchy, 30f);
-		BattleReadyExtendWindow _ready = LobbyStart.Find<BattleReadyExtendWindow>();
-		System.DateTime _opened = System.DateTime.Now;
-		LobbyStart.RunUntil(() => (System.DateTime.Now - _opened).TotalSeconds > _ready._customDeckChangeLimitSeconds);
-		_ready.OnAutoDeckBatch();
-		EngineHost.RunFrames(2);
-		LobbyStart.Find<AutoDeckBatchTip>().OnClickOk();
+		BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
 		Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
-		EngineHost.frameStep = 0.2f;
 		_ready.OnMainButtonsByStartClick();
 		LobbyStart.RunUntil(() => _session.Requests(_clearEndpoint).Count > 0, 60f);
 	}

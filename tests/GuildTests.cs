@@ -14,15 +14,8 @@ public class GuildTests : System.IDisposable
 	/// <summary>Scene 7's ready window: after its first second (real time), the auto deck through its tip's OK, then start; the battle in longer frame steps until the end request went (the guild war asks first: its message box's OK).</summary>
 	static void PlayBattle(Program.Session _session, string _endEndpoint)
 	{
-		LobbyStart.RunUntil(() => Object.FindObjectOfType<BattleReadyExtendWindow>() != null && Object.FindObjectOfType<BattleReadyExtendWindow>()._objectMainButtons.activeInHierarchy, 30f);
-		BattleReadyExtendWindow _ready = LobbyStart.Find<BattleReadyExtendWindow>();
-		System.DateTime _opened = System.DateTime.Now;
-		LobbyStart.RunUntil(() => (System.DateTime.Now - _opened).TotalSeconds > _ready._customDeckChangeLimitSeconds);
-		_ready.OnAutoDeckBatch();
-		EngineHost.RunFrames(2);
-		LobbyStart.Find<AutoDeckBatchTip>().OnClickOk();
+		BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
 		Assert.NotEqual(0, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
-		EngineHost.frameStep = 0.2f;
 		_ready.OnMainButtonsByStartClick();
 		if (BattlePlayManager.IsGuildWar())
 			_ready.SendMessage("OnMsgOk");

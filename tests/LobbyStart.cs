@@ -31,6 +31,24 @@ public static class LobbyStart
 		return _found;
 	}
 
+	/// <summary>
+	/// Scene 7's ready window once it shows: after its first second (real time: it takes no deck load before),
+	/// the auto deck through its tip's OK; then the battle's frames in longer steps (the same turns in fewer
+	/// frames; the test puts frameStep back).
+	/// </summary>
+	public static BattleReadyExtendWindow AutoDeckOnReadyScreen()
+	{
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<BattleReadyExtendWindow>() != null && UnityEngine.Object.FindObjectOfType<BattleReadyExtendWindow>()._objectMainButtons.activeInHierarchy, 30f);
+		BattleReadyExtendWindow _ready = Find<BattleReadyExtendWindow>();
+		DateTime _opened = DateTime.Now;
+		RunUntil(() => (DateTime.Now - _opened).TotalSeconds > _ready._customDeckChangeLimitSeconds);
+		_ready.OnAutoDeckBatch();
+		EngineHost.RunFrames(2);
+		Find<AutoDeckBatchTip>().OnClickOk();
+		EngineHost.frameStep = 0.2f;
+		return _ready;
+	}
+
 	/// <summary>Runs frames until _condition holds; fails the test after _seconds.</summary>
 	public static void RunUntil(Func<bool> _condition, float _seconds = 10f)
 	{
