@@ -43,11 +43,13 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/Effect/GrowEffectLevelup").AddComponent<GrowEffectLevelup>());
 			GameObject _skillUpTarget = Resource("Prefabs/CharUpgrade/CharSkillupTargetGridItem");
 			Kit.Fill(_skillUpTarget.AddComponent<CharSkillUpTargetGridItem>())._objectStuffIconArray = Icons(_skillUpTarget, 10);
-			Resource("Prefabs/CharUpgrade/CharSynthesisTargetGridItem");
+			GameObject _synthesisTarget = Resource("Prefabs/CharUpgrade/CharSynthesisTargetGridItem");
+			Kit.Fill(_synthesisTarget.AddComponent<CharShythesisTargetGridItem>())._objectStuffIconArray = Icons(_synthesisTarget, 2);
 			// Skill up's effect: the skill range icon and four buff icons, each under its parent.
 			GameObject _skillUpEffectPrefab = Resource("Prefabs/Effect/GrowEffectSkillup");
 			Kit.Fill(_skillUpEffectPrefab.AddComponent<GrowEffectSkillup>())._iconParent = System.Array.ConvertAll(Icons(_skillUpEffectPrefab, 5), _icon => _icon.transform);
-			Kit.Fill(Resource("Prefabs/Effect/GrowEffectUpgrade").AddComponent<GrowEffectUpgrade>());
+			Kit.Fill(Resource("Prefabs/Effect/GrowEffectEvolution").AddComponent<GrowEffectWakeup>());
+			Kit.Fill(Resource("Prefabs/Effect/GrowEffectWakeup").AddComponent<GrowEffectWakeup>());
 			GameObject _transmissionEffectPrefab = Resource("Prefabs/Effect/GrowEffectSkillTransmission");
 			Kit.Fill(_transmissionEffectPrefab.AddComponent<GrowEffectSkillTransmission>())._iconParent = System.Array.ConvertAll(Icons(_transmissionEffectPrefab, 5), _icon => _icon.transform);
 			Resource("Prefabs/Icon/CharSkillRangeIcon");

@@ -40,7 +40,8 @@ namespace Host
 
 			GrowEffectWindow _growEffect = AddChild<GrowEffectWindow>(s_modals, "CharGrowEffectWindow", false);
 			_growEffect._objectGrowWindow = _grow.gameObject;
-			_growEffect._effectPrefabsName = new[] { "GrowEffectLevelup", "GrowEffectSkillup", "GrowEffectUpgrade", "GrowEffectWakeup", string.Empty, "GrowEffectSkillup", "GrowEffectSkillTransmission" };
+			// Evolution and awakening (2, 3) send one character's code: both show its before and after.
+			_growEffect._effectPrefabsName = new[] { "GrowEffectLevelup", "GrowEffectSkillup", "GrowEffectEvolution", "GrowEffectWakeup", string.Empty, "GrowEffectSkillup", "GrowEffectSkillTransmission" };
 
 			CharGrowInventory _growInventory = Grid<CharGrowInventory>(_grow.gameObject, "CharGrowInventory", false);
 
@@ -84,14 +85,18 @@ namespace Host
 			_transmission._objectMainModalWindow = _grow.gameObject;
 			_transmission._objectGrowEffectWindow = _growEffect.gameObject;
 
-			CharEvolutionContain _evolution = AddChild<CharEvolutionContain>(_grow.gameObject, "EvolutionContain", false);
-			_evolution._containType = GrowthWindowType.GWT_EVOLUTION;
-			_grow._objectContainList[(int)GrowthWindowType.GWT_EVOLUTION] = _evolution.gameObject;
-			_evolution._objectInventory = _growInventory.gameObject;
-			_evolution._objectMainModalWindow = _grow.gameObject;
-			_evolution._objectGrowEffectWindow = _growEffect.gameObject;
-			_evolution._objectMsgBox = _messageBox;
-			_evolution._charCardWindow = _card.gameObject;
+			// Evolution and awakening: one contain script, told apart by its type.
+			foreach (GrowthWindowType _type in new[] { GrowthWindowType.GWT_EVOLUTION, GrowthWindowType.GWT_AWAKEN })
+			{
+				CharEvolutionContain _evolution = AddChild<CharEvolutionContain>(_grow.gameObject, _type == GrowthWindowType.GWT_EVOLUTION ? "EvolutionContain" : "AwakenContain", false);
+				_evolution._containType = _type;
+				_grow._objectContainList[(int)_type] = _evolution.gameObject;
+				_evolution._objectInventory = _growInventory.gameObject;
+				_evolution._objectMainModalWindow = _grow.gameObject;
+				_evolution._objectGrowEffectWindow = _growEffect.gameObject;
+				_evolution._objectMsgBox = _messageBox;
+				_evolution._charCardWindow = _card.gameObject;
+			}
 
 			// Soul items.
 			SoulItemWindow _soulItemWindow = AddChild<SoulItemWindow>(s_modals, "SoulItemWindow", false);

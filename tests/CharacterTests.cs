@@ -228,6 +228,8 @@ public class CharacterTests
 			Assert.Contains("\"inven_index\":\"5\"", _session.Requests("charGrowsUp").Single());
 			Assert.Equal(1, CharInvenManager.GetCharInvenByIndex(5).GetLevel());
 			Assert.Equal(_gold - 5000, UserDataManager.UserData.GetGold());
+			// The effect shows the character before and after.
+			Assert.True(LobbyStart.Find<GrowEffectWakeup>().gameObject.activeInHierarchy);
 		}
 	}
 
