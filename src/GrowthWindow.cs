@@ -189,6 +189,15 @@ public class GrowthWindow : MonoBehaviour
         _objectCharSimpleWindow.SendMessage("SetCharacterSimpleData", _charData);
     }
 
+    /// <summary>
+    /// The soul item grow window's materials show their item in the shared viewer, by inventory index.
+    /// </summary>
+    void ShowSoulItemViewer(uint _index)
+    {
+        if (FindObjectManager.instance != null)
+            FindObjectManager.instance.SetViewer(new ViewerCardInfo((int)ElementType.ET_SOUL_ITEM, 0, 0, 0, _index));
+    }
+
     void DisableContains()
     {
         for (int i = 0, counti = _objectContainList.Count; i < counti; i++)

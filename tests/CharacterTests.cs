@@ -54,6 +54,50 @@ public class CharacterTests
 	}
 
 	[Fact]
+	public void EquipmentSellReachesServerAndGivesTheGold()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Open(UIMoveTargetWindowsType.UTWT_RUNE_INVENTORY);
+			GameObject _window = Window("EquipmentWindow");
+			LobbyStart.RunUntil(() => _window.activeInHierarchy);
+			EquipmentWindow _equipment = _window.GetComponent<EquipmentWindow>();
+			_window.SendMessage("SelectWindow");
+			LobbyStart.RunUntil(() => _equipment._objectInvenGrid.activeSelf);
+			_equipment.OnClickSellModeOpen();
+			_window.SendMessage("SelectEquipInvenItem", 1u);
+			int _gold = UserDataManager.UserData.GetGold();
+			_equipment.OnClickSellOrDisassemble();
+			Yes();
+			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(1) == null);
+
+			Assert.Contains("\"inven_index\":\"1\"", _session.Requests("sellEquip").Single());
+			Assert.Equal(_gold + 50, UserDataManager.UserData.GetGold());
+		}
+	}
+
+	[Fact]
+	public void SoulItemSellReachesServerAndGivesTheGold()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Open(UIMoveTargetWindowsType.UTWT_SOUL_ITEM_INVENTORY);
+			GameObject _window = Window("SoulItemWindow");
+			SoulItemWindow _soulItems = _window.GetComponent<SoulItemWindow>();
+			LobbyStart.RunUntil(() => _window.activeInHierarchy && _soulItems._objectInvenGrid.activeSelf);
+			_soulItems.OnClickSellModeOpen();
+			_window.SendMessage("SelectSoulItemInvenItem", 2u);
+			int _gold = UserDataManager.UserData.GetGold();
+			_soulItems.OnClickSellOrDisassemble();
+			Yes();
+			LobbyStart.RunUntil(() => SoulItemInvenManager.GetSoulItemInvenByIndex(2) == null);
+
+			Assert.Contains("{\"soul_item_inven_index\":\"2\"}", _session.Requests("sellSoulItem").Single());
+			Assert.Equal(_gold + 110, UserDataManager.UserData.GetGold());
+		}
+	}
+
+	[Fact]
 	public void CharacterLevelUpTakesTheMaterialAndTheGold()
 	{
 		using (Program.Session _session = LobbyStart.Start())
