@@ -39,6 +39,8 @@ namespace Host
 			GameObject _levelupTarget = Resource("Prefabs/CharUpgrade/CharLevelupTargetGridItem");
 			Kit.Fill(_levelupTarget.AddComponent<CharLevelupTargetGridItem>())._objectStuffIconArray = Icons(_levelupTarget, 10);
 			Resource("Prefabs/Icon/SoulItemIcon");
+			// The dictionary's character reward row.
+			Kit.Fill(Resource("Prefabs/DictionaryGUI/DictionaryCharRewardGridItem").AddComponent<DictionaryCharRewardGridItem>());
 			Resource("Prefabs/Icon/EquipIcon");
 			Kit.Fill(Resource("Prefabs/Effect/GrowEffectLevelup").AddComponent<GrowEffectLevelup>());
 			GameObject _skillUpTarget = Resource("Prefabs/CharUpgrade/CharSkillupTargetGridItem");

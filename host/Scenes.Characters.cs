@@ -180,10 +180,92 @@ namespace Host
 			_smelting._equipmentInventory = _equipInventory.gameObject;
 			AddChild<EquipEnchantWindow>(s_modals, "EquipEnchantWindow", false);
 
-			// The dictionary: its tabs and the character reward window.
-			TabWindow _dictionary = AddChild<TabWindow>(s_modals, "DictionaryWindow", false);
-			Slot(UIMoveTargetWindowsType.UTWT_DICTIONARY, _dictionary.gameObject);
-			AddChild<DictionaryCharRewardWindow>(_dictionary.gameObject, "DictionaryCharRewardWindow", false);
+			// The dictionary (slot 8): a tab window that takes SelectTabIndex; tab 0 the character
+			// collection book, tab 1 the soul item book (DictionaryLobbyButtonType's order).
+			GameObject _dictionary = Child(s_modals, "DictionaryWindow", false);
+			Slot(UIMoveTargetWindowsType.UTWT_DICTIONARY, _dictionary);
+			Add<GrowTabWindowSelecter>(_dictionary)._objectTabWindow = _dictionary;
+
+			// The character book: a sort button (with its new and issue icons) for each filter type of
+			// CharDictionaryBasicList (0, 1), the pooled grid of card rows, and the reward window.
+			CharSetContain _charSet = Add<CharSetContain>(Child(_dictionary, "CharSetContain", false));
+			_charSet._objectGridPanel = Child(_charSet.gameObject, "GridPanel", false);
+			DictionaryCharGridList _charGrid = Grid<DictionaryCharGridList>(_charSet._objectGridPanel, "DictionaryCharGridList", true);
+			_charGrid._uiWrapContent = _charGrid.GetComponent<UIWrapContent>();
+			_charGrid._objectContain = _charSet.gameObject;
+			for (int i = 0; i < 2; ++i)
+			{
+				DictionaryCharGridItemListOut _row = Add<DictionaryCharGridItemListOut>(Child(_charGrid.gameObject, "Row" + i, false));
+				_row._objectGridItemIconList = new System.Collections.Generic.List<GameObject>();
+				for (int j = 0; j < _charGrid._lineMaxChar; ++j)
+				{
+					DictionaryCharGridItem _cardItem = Add<DictionaryCharGridItem>(Child(_row.gameObject, "Card" + j, false));
+					DictionaryCharCollectionButton _collection = Add<DictionaryCharCollectionButton>(Child(_cardItem.gameObject, "CollectionButton", true));
+					_collection._objectOwner = _cardItem.gameObject;
+					_cardItem._objectCollectionButton = Fill(_collection).gameObject;
+					DictionaryCharStoryButton _story = Add<DictionaryCharStoryButton>(Child(_cardItem.gameObject, "StoryButton", true));
+					_story._objectOwner = _cardItem.gameObject;
+					_cardItem._objectStoryButton = Fill(_story).gameObject;
+					// Name colours by star (1-7), read as star - 1.
+					_cardItem._colorNormalChar = new Color[7];
+					_cardItem._colorAwakeChar = new Color[7];
+					_cardItem._colorAwakenCompletChar = new Color[7];
+					_row._objectGridItemIconList.Add(Fill(_cardItem).gameObject);
+				}
+			}
+			_charSet._objectGridList = _charGrid.gameObject;
+			_charSet._objectCardWindow = _card.gameObject;
+			_charSet._objectSortButtonList = new GameObject[2];
+			_charSet._NewCharIconList = new GameObject[2];
+			_charSet._objectIssueIconList = new GameObject[2];
+			for (int i = 0; i < 2; ++i)
+			{
+				GridItemSortButton _sort = Add<GridItemSortButton>(Child(_charSet.gameObject, "SortButton" + i, false));
+				_sort._objectEventTrigger = _charSet.gameObject;
+				_sort._sortTypeIndex = i;
+				_charSet._objectSortButtonList[i] = Fill(_sort).gameObject;
+				_charSet._NewCharIconList[i] = Child(_charSet.gameObject, "NewCharIcon" + i, false);
+				_charSet._objectIssueIconList[i] = Child(_charSet.gameObject, "IssueIcon" + i, false);
+			}
+			DictionaryCharRewardWindow _reward = Add<DictionaryCharRewardWindow>(Child(_dictionary, "DictionaryCharRewardWindow", false));
+			DictionaryCharRewardItemList _rewardList = Grid<DictionaryCharRewardItemList>(_reward.gameObject, "DictionaryCharRewardItemList", false);
+			_rewardList._objectRewardWindow = _reward.gameObject;
+			_reward._objectItemList = _rewardList.gameObject;
+			_reward._objectCharSetContain = _charSet.gameObject;
+			_reward._objectDictionaryCharItemList = _charGrid.gameObject;
+			Fill(_reward);
+			_charSet._objectDictionaryRewardWindow = _reward.gameObject;
+			Fill(_charSet);
+
+			// The soul item book: a sort button and new icon for its one filter type (0), the pooled
+			// grid of rows of two cells (a character and its three soul item slots).
+			SoulItemSetContain _soulItemSet = Add<SoulItemSetContain>(Child(_dictionary, "SoulItemSetContain", false));
+			_soulItemSet._objectGridPanel = Child(_soulItemSet.gameObject, "GridPanel", false);
+			DictionarySoulItemGridList _soulItemGrid = Grid<DictionarySoulItemGridList>(_soulItemSet._objectGridPanel, "DictionarySoulItemGridList", true);
+			_soulItemGrid._uiWrapContent = _soulItemGrid.GetComponent<UIWrapContent>();
+			_soulItemGrid._objectContain = _soulItemSet.gameObject;
+			for (int i = 0; i < 2; ++i)
+			{
+				DictionarySoulItemGridItemListOut _row = Add<DictionarySoulItemGridItemListOut>(Child(_soulItemGrid.gameObject, "Row" + i, false));
+				_row._objectGridItemIconList = new System.Collections.Generic.List<GameObject>();
+				for (int j = 0; j < _soulItemGrid._lineMaxChar; ++j)
+				{
+					DictionarySoulItemGridItem _cell = Add<DictionarySoulItemGridItem>(Child(_row.gameObject, "Cell" + j, false));
+					_cell._soulItemIconPos = new Vector3[3];
+					_cell._colorNormalChar = new Color[7];
+					_cell._colorAwakeChar = new Color[7];
+					_cell._colorAwakenCompletChar = new Color[7];
+					_row._objectGridItemIconList.Add(Fill(_cell).gameObject);
+				}
+			}
+			_soulItemSet._objectGridList = _soulItemGrid.gameObject;
+			_soulItemSet._objectCardWindow = _card.gameObject;
+			GridItemSortButton _soulItemSort = Add<GridItemSortButton>(Child(_soulItemSet.gameObject, "SortButton0", false));
+			_soulItemSort._objectEventTrigger = _soulItemSet.gameObject;
+			_soulItemSet._objectSortButtonList = new[] { Fill(_soulItemSort).gameObject };
+			_soulItemSet._NewCharIconList = new[] { Child(_soulItemSet.gameObject, "NewCharIcon0", false) };
+			Fill(_soulItemSet);
+			AddTabWindow(_dictionary, _charSet.gameObject, _soulItemSet.gameObject);
 		}
 
 		/// <summary>

@@ -196,15 +196,18 @@ public class CharacterTests
 			Open(UIMoveTargetWindowsType.UTWT_DICTIONARY);
 			GameObject _dictionary = LobbyStart.Find<UIMoveController>()._targetWindowList[(int)UIMoveTargetWindowsType.UTWT_DICTIONARY];
 			LobbyStart.RunUntil(() => _dictionary.activeInHierarchy);
-			DictionaryCharRewardWindow _reward = _dictionary.transform.Find("DictionaryCharRewardWindow").GetComponent<DictionaryCharRewardWindow>();
-			_reward.gameObject.SetActive(true);
-			_reward.SendMessage("SetData", CharDictionaryData.GetCharDictionaryBasicByUniqueCode(101));
+			// Character 101's filter type (1): its sort button; its card is that filter's one card.
+			LobbyStart.Find<CharSetContain>()._objectSortButtonList[1].GetComponent<GridItemSortButton>().OnClickButton();
+			LobbyStart.Find<DictionaryCharCollectionButton>().OnClickDictionaryReward();
 			int _resources = ItemInvenManager.GetItemInvenByCode(1).GetCount();
-			_reward.SendMessage("OnGetReward");
+			LobbyStart.Find<DictionaryCharRewardGridItem>().OnClickGetReward();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCollectionCharRewardState(101) == 2);
 
 			Assert.Contains("\"char_unique_code\":\"101\"", _session.Requests("rewardCharCollection").Single());
 			Assert.Equal(_resources + 100, ItemInvenManager.GetItemInvenByCode(1).GetCount());
+			// The soul item book's tab (1) fills its grid with the character's cell.
+			_dictionary.GetComponent<TabWindow>()._objectButtonList[1].SendMessage("OnPress", true);
+			Assert.NotNull(UnityEngine.Object.FindObjectOfType<DictionarySoulItemGridItem>());
 		}
 	}
 
