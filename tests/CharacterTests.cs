@@ -201,7 +201,7 @@ public class CharacterTests
 			LobbyStart.Find<DictionaryCharCollectionButton>().OnClickDictionaryReward();
 			int _resources = ItemInvenManager.GetItemInvenByCode(1).GetCount();
 			LobbyStart.Find<DictionaryCharRewardGridItem>().OnClickGetReward();
-			LobbyStart.RunUntil(() => CharInvenManager.GetCollectionCharRewardState(101) == 2);
+			LobbyStart.RunUntil(() => CharInvenManager.GetCollectionCharRewardState(101) == 1);
 
 			Assert.Contains("\"char_unique_code\":\"101\"", _session.Requests("rewardCharCollection").Single());
 			Assert.Equal(_resources + 100, ItemInvenManager.GetItemInvenByCode(1).GetCount());
