@@ -11,7 +11,10 @@ namespace Host
 		{
 			GameObject _gridItem = Resource("Prefabs/Play/BattleGridItem");
 			Kit.Fill(_gridItem.AddComponent<BattleGridTouch>());
-			Kit.Fill(_gridItem.AddComponent<BattleGridSelecting>());
+			// The selectable cells' pulse (a placement's cell choice): its fades take time, as each starts the other.
+			BattleGridSelecting _selecting = Kit.Fill(_gridItem.AddComponent<BattleGridSelecting>());
+			_selecting._fadeInDuration = 0.5f;
+			_selecting._fadeOutDuration = 0.5f;
 			Kit.Fill(_gridItem.AddComponent<BattleGridTarget>());
 			Kit.Fill(_gridItem.AddComponent<BattleGridFormation>())._formationPath = new string[(int)CharType.CT_MAX - 1];
 			GameObject _additive = new GameObject("GridAdditive");

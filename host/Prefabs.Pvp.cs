@@ -29,6 +29,9 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/Effect/DuelMatchEffect").AddComponent<BattleReadyExtendDuelMatchEffect>());
 			Kit.Fill(Resource("Prefabs/BattleReadyGUI/ArenaMatchEffect").AddComponent<BattleReadyExtendArenaMatchEffect>());
 			Kit.Fill(Resource("Prefabs/BattleReadyGUI/ArenaDelayPopup").AddComponent<BattleReadyExtendArenaDelayPopup>());
+			// The arena battle's order slots and usable character slots.
+			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaBattleSequenceItem").AddComponent<ArenaBattleSequenceItem>());
+			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaBattleUsableCharIcon").AddComponent<ArenaBattleUsableCharIcon>());
 
 			GameObject _row = Resource("Prefabs/TopRankingUI/TopRankingGridItem");
 			TopRankingGridItem _item = _row.AddComponent<TopRankingGridItem>();

@@ -178,8 +178,35 @@ namespace Host
 			ArenaBattleGuideContain _guide = AddChild<ArenaBattleGuideContain>(_widgetArena.gameObject, "BattleGuideContain", true);
 			_guide._objectBattleReadyExtendWindow = _readyWindow;
 			_widgetArena._objectBattleGuideContain = Fill(_guide).gameObject;
+			_widgetArena._objectBattleCharContain = ArenaCharContain(_widgetArena.gameObject, _readyWindow);
+			_widgetArena._objectBattleSequenceContain = AddChild<ArenaBattleSequenceContain>(_widgetArena.gameObject, "BattleSequenceContain", true).gameObject;
 			_arena._objectGameWidgetArena = Fill(_widgetArena).gameObject;
+			_readyWindow.GetComponent<BattleReadyExtendWindow>()._objectGameWidgetArena = _widgetArena.gameObject;
+			_readyWindow.GetComponent<BattleReadyExtendModeToolTip>()._objectGameWidgetArena = _widgetArena.gameObject;
 			Fill(_arena);
+		}
+
+		/// <summary>
+		/// The arena's character panels: each team's usable characters (the player's, from arenaUsableCharSelect,
+		/// placed on its grid through the ready window; the enemy's, from the match), the one on turn in front.
+		/// </summary>
+		static GameObject ArenaCharContain(GameObject _widgetArena, GameObject _readyWindow)
+		{
+			ArenaBattleCharContain _charContain = AddChild<ArenaBattleCharContain>(_widgetArena, "BattleCharContain", true);
+			_charContain._transformActive = Child(_widgetArena, "ActiveCharContain", true).transform;
+			_charContain._objectBlueUsableCharContain = ArenaUsableCharContain(_charContain.gameObject, TeamType.TEAM_BLUE, _readyWindow);
+			_charContain._objectRedUsableCharContain = ArenaUsableCharContain(_charContain.gameObject, TeamType.TEAM_RED, _readyWindow);
+			return _charContain.gameObject;
+		}
+
+		static GameObject ArenaUsableCharContain(GameObject _parent, TeamType _team, GameObject _readyWindow)
+		{
+			ArenaBattleUsableCharContain _contain = AddChild<ArenaBattleUsableCharContain>(_parent, _team + "UsableCharContain", true);
+			_contain._teamType = _team;
+			_contain._objectBattleReadyExtendWindow = _readyWindow;
+			_contain._firstLineIconCount = 8;
+			_contain._objectAnimEffArray = new GameObject[0];
+			return Fill(_contain).gameObject;
 		}
 
 		/// <summary>An object of the scene being built that FindObjectManager will find by that name.</summary>

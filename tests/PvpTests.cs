@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -19,6 +20,19 @@ public class PvpTests
 	static bool BattleLoading()
 	{
 		return LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW;
+	}
+
+	/// <summary>
+	/// The player's arena placement: taps a usable character not yet placed on its panel, then a free cell of
+	/// its grid (the touch the cell sends to the battle's touch manager).
+	/// </summary>
+	static void PlaceArenaChar()
+	{
+		List<BattleCharData> _deck = BattlePlayManager.GetOwnerBattleCharList();
+		uint _index = ArenaManager.GetUsableCharList().First(_i => _deck.All(_c => _c.GetBattleInvenIndex() != _i));
+		Object.FindObjectsOfType<ArenaBattleUsableCharContain>().Single(_c => _c._teamType == BattlePlayManager.GetOwnerTeam()).SendMessage("OnSelectTrigger", _index);
+		int _grid = _deck.FindIndex(_c => _c.GetChar() == null);
+		GameObject.Find("_GameManager").SendMessage("OnTouchBegan", new GameGridTouchData(BattlePlayManager.GetOwnerTeam(), _grid, Vector3.zero, null));
 	}
 
 	[Fact]
@@ -43,18 +57,33 @@ public class PvpTests
 			Assert.Equal(4, ArenaManager.GetEnemyUsableCharList().Count);
 
 			// Scene 7: the room server's stand-in takes the draft through its steps (the idle red side passes
-			// its own); the player ends each of its turns, the battle starts and plays to its clear.
+			// its own); in each of its turns the player taps as many of its characters as the turn allows,
+			// each then a free cell of its grid, and ends the turn; the battle starts and plays to its clear.
 			LobbyStart.RunUntil(() =>
 			{
-				if (ArenaBattleManager.instance != null && ArenaBattleManager.instance.IsMyTurn())
+				ArenaBattleManager _manager = ArenaBattleManager.instance;
+				ArenaBattleGuideContain _guide = Object.FindObjectOfType<ArenaBattleGuideContain>();
+				if (_manager != null && _manager.IsMyTurn() && !_manager.IsDeckSaveRequest)
 				{
-					Object.FindObjectOfType<ArenaBattleGuideContain>().OnClickTurnEnd();
+					if (_guide._objectTurnEndButton.activeSelf)
+					{
+						_guide.OnClickTurnEnd();
+					}
+					else if (_manager.GetBattleCharNewBatchCountByOwner() < _manager.GetStateTurnMaxCharCount())
+					{
+						PlaceArenaChar();
+					}
 				}
 				return _session.Requests("arenaBattleStart").Count > 0;
 			}, 60f);
 			Assert.Equal(3, _session.Requests("arenaMatchDeckSetting").Count);
 			Assert.Contains("\"room_state\":\"7\"", _session.Requests("arenaMatchDeckSetting")[2]);
+			Assert.Contains("\"list_count\":\"2\"", _session.Requests("arenaMatchDeckSetting")[1]);
 			Assert.Equal(3, _session.Requests("arenaMatchEnemyDeckData").Count);
+			// The player's four characters stand on its grid.
+			List<BattleCharData> _placed = BattlePlayManager.GetOwnerBattleCharList().Where(_c => _c.GetChar() != null).ToList();
+			Assert.Equal(ArenaManager.GetUsableCharList().OrderBy(_i => _i), _placed.Select(_c => _c.GetBattleInvenIndex()).OrderBy(_i => _i));
+			Assert.All(_placed, _c => Assert.NotNull(_c.GetCharObject()));
 			LobbyStart.RunUntil(() => _session.Requests("arenaBattleClear").Count > 0, 120f);
 			LobbyStart.RunUntil(() => ArenaManager.GetArenaRating() == 1030);
 			Assert.Equal(30, ArenaManager.GetIncreaseRating());
