@@ -167,7 +167,13 @@ namespace Host
 			_growthupTargets._objectGrowInventory = _equipGrowInventory.gameObject;
 			_growthupTargets._objectGrowEffectWindow = _equipGrowEffect.gameObject;
 			_growthup._objectTargetItemList = _growthupTargets.gameObject;
-			_card._objectEquipUpgradeWindow = Found(AddChild<EquipUpgradeContain>(s_modals, "EquipmentUpgradeWindow", false).gameObject);
+			EquipUpgradeContain _upgrade = AddChild<EquipUpgradeContain>(s_modals, "EquipmentUpgradeWindow", false);
+			_card._objectEquipUpgradeWindow = Found(_upgrade.gameObject);
+			_upgrade._objectCharCardWindow = _card.gameObject;
+			_upgrade._equipmentInventory = _equipInventory.gameObject;
+			_upgrade._objectEquipmentContain = _equipmentWindow.gameObject;
+			// One row for each of the three random option slots (the sub code's digits).
+			_upgrade._objectRanOptionList = new[] { Child(_upgrade.gameObject, "RanOption0", false), Child(_upgrade.gameObject, "RanOption1", false), Child(_upgrade.gameObject, "RanOption2", false) };
 			EquipmentSmeltingWindow _smelting = AddChild<EquipmentSmeltingWindow>(s_modals, "EquipmentSmeltingWindow", false);
 			_card._objectEquipSmeltingWindow = Found(_smelting.gameObject);
 			_smelting._obejctTabWindow = AddChild<TabWindow>(_smelting.gameObject, "TabWindow", true).gameObject;
@@ -175,7 +181,10 @@ namespace Host
 			_smeltingContain._objectParent = _smelting.gameObject;
 			// One row for each of the three random option slots (the sub code's digits).
 			_smeltingContain._objectRanOptionList = new[] { Child(_smeltingContain.gameObject, "RanOption0", false), Child(_smeltingContain.gameObject, "RanOption1", false), Child(_smeltingContain.gameObject, "RanOption2", false) };
-			_smelting._objectContain = new[] { _smeltingContain.gameObject };
+			// Its second tab (EquipmentSmeltingWindowType 1): option smelting.
+			EquipmentOptionSmeltingContain _optionSmelting = AddChild<EquipmentOptionSmeltingContain>(_smelting.gameObject, "OptionSmeltingContain", false);
+			_optionSmelting._objectParent = _smelting.gameObject;
+			_smelting._objectContain = new[] { _smeltingContain.gameObject, _optionSmelting.gameObject };
 			_smelting._objectCharCardWindow = _card.gameObject;
 			_smelting._equipmentInventory = _equipInventory.gameObject;
 			AddChild<EquipEnchantWindow>(s_modals, "EquipEnchantWindow", false);

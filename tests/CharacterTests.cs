@@ -188,6 +188,54 @@ public class CharacterTests
 		}
 	}
 
+	/// <summary>The equipment window's small menu for the rune at _index (as a tap on it in the grid opens it).</summary>
+	static CharEquipmentSmallMenu EquipmentMenu(uint _index)
+	{
+		Open(UIMoveTargetWindowsType.UTWT_RUNE_INVENTORY);
+		GameObject _equipment = Window("EquipmentWindow");
+		LobbyStart.RunUntil(() => _equipment.activeInHierarchy);
+		_equipment.SendMessage("SelectWindow");
+		LobbyStart.RunUntil(() => _equipment.GetComponent<EquipmentWindow>()._objectInvenGrid.activeSelf);
+		_equipment.SendMessage("SelectEquipInvenItem", _index);
+		return LobbyStart.Find<CharEquipmentSmallMenu>();
+	}
+
+	[Fact]
+	public void EquipmentUpgradeRaisesThePowerGradeAndTakesTheGold()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			EquipmentMenu(40u).OnClickUpgrade();
+			EquipUpgradeContain _upgrade = Window("EquipmentUpgradeWindow").GetComponent<EquipUpgradeContain>();
+			Assert.True(_upgrade.gameObject.activeInHierarchy);
+			int _gold = UserDataManager.UserData.GetGold();
+			_upgrade.OnClickUpGrade();
+			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(40).GetCode() == 101001);
+
+			Assert.Contains("\"inven_index\":\"40\",\"promote_index\":\"0\",\"slot_type\":\"0\"", _session.Requests("equipGrowUp").Single());
+			Assert.Equal(_gold - 300, UserDataManager.UserData.GetGold());
+		}
+	}
+
+	[Fact]
+	public void EquipmentOptionSmeltingChangesTheOptionAndTakesItsCost()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			EquipmentMenu(41u).OnClickSmelting();
+			Window("EquipmentSmeltingWindow").SendMessage("CurrentSelectIndex", (object)1);
+			EquipmentOptionSmeltingContain _contain = LobbyStart.Find<EquipmentOptionSmeltingContain>();
+			int _gold = UserDataManager.UserData.GetGold();
+			int _material = ItemInvenManager.GetItemInvenByCode(1).GetCount();
+			_contain.OnClickActionSmelting();
+			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(41).GetCode() == 103345);
+
+			Assert.Contains("\"inven_index\":\"41\",\"slot_type\":\"0\"", _session.Requests("equipOptionSmelt").Single());
+			Assert.Equal(_gold - 200, UserDataManager.UserData.GetGold());
+			Assert.Equal(_material - 2, ItemInvenManager.GetItemInvenByCode(1).GetCount());
+		}
+	}
+
 	[Fact]
 	public void DictionaryRewardGivesTheRewardAndRecordsItsState()
 	{
