@@ -1,5 +1,6 @@
 /// <summary>
-/// NONE is 0; MAX is 10, one past the last option.
+/// NONE is 0; MAX is 10, one past the last option. ECT_MASTER_TOOL_CLOSE_SUB_OPTION is 10 too: the
+/// closed slot of power grades 2, 5 and 8, which the upgrade window marks as the new option.
 /// </summary>
 public enum EquipmentOptionType
 {
@@ -15,5 +16,5 @@ public enum EquipmentOptionType
     EOT_DODGE_RATE,
     MAX,
     EOT_NONE = NONE,
-    ECT_MASTER_TOOL_CLOSE_SUB_OPTION
+    ECT_MASTER_TOOL_CLOSE_SUB_OPTION = 10
 }
