@@ -182,6 +182,10 @@ namespace Host
 			Found(MessageBoxObject<ShopMoveMessageBox>(_uiRoot, "ShopMoveMessageBox"));
 			Found(MessageBoxObject<CurrencyUseMessageBox>(_uiRoot, "CurrencyUseMessageBox"));
 			Found(Child(_uiRoot, "LoadingCircle", false));
+			// The reward notice that the replies of several jobs show (FindObjectManager.SetRewardPopup); it plays its Animation.
+			GameObject _rewardNotice = Found(Child(_uiRoot, "GetRewardNoticePopup", false));
+			Add<Animation>(_rewardNotice);
+			Fill(Add<GetRewardNoticePopup>(_rewardNotice));
 
 			GameObject _infoRoot = Root("MainInfo");
 			MainInfo _info = Add<MainInfo>(_infoRoot);

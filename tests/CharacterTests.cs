@@ -297,6 +297,7 @@ public class CharacterTests
 
 			Assert.Contains("\"char_unique_code\":\"101\"", _session.Requests("rewardCharCollection").Single());
 			Assert.Equal(_resources + 100, ItemInvenManager.GetItemInvenByCode(1).GetCount());
+			Assert.True(Window("GetRewardNoticePopup").activeSelf);
 			// The soul item book's tab (1) fills its grid with the character's cell.
 			_dictionary.GetComponent<TabWindow>()._objectButtonList[1].SendMessage("OnPress", true);
 			Assert.NotNull(UnityEngine.Object.FindObjectOfType<DictionarySoulItemGridItem>());
