@@ -234,6 +234,34 @@ public class CharacterTests
 	}
 
 	[Fact]
+	public void CharacterAwakeningChangesTheCodeAndTakesTheCosts()
+	{
+		using (Program.Session _session = LobbyStart.Start("awaken"))
+		{
+			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
+			GameObject _inventory = Window("CharInventoryWindow - Modal");
+			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
+			_inventory.SendMessage("OnClickIconType", new ViewerCardInfo((int)ElementType.ET_CHAR, 0, 0, 30u));
+			Window("CharCardWindow").GetComponent<CharCardModalWindow>().OnAwakenClick();
+			CharEvolutionContain _awaken = LobbyStart.Find<CharEvolutionContain>();
+			Assert.Equal(GrowthWindowType.GWT_AWAKEN, _awaken._containType);
+			int _gold = UserDataManager.UserData.GetGold();
+			int _material = ItemInvenManager.GetItemInvenByCode(1).GetCount();
+			_awaken.OnGrowthUpClick();
+			Yes();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(30).GetCode() == 1092);
+
+			Assert.Contains("\"inven_index\":\"30\"", _session.Requests("charGrowsUp").Single());
+			Assert.True(CharInvenManager.GetCharInvenByIndex(30).IsNew());
+			Assert.Equal(_gold - 20000, UserDataManager.UserData.GetGold());
+			Assert.Equal(_material - 20, ItemInvenManager.GetItemInvenByCode(1).GetCount());
+			// The effect shows the character before and after, and the awakened skill's buff icon.
+			GrowEffectWakeup _effect = LobbyStart.Find<GrowEffectWakeup>();
+			Assert.True(_effect._awakenSkillIconParnet.GetChild(0).gameObject.activeInHierarchy);
+		}
+	}
+
+	[Fact]
 	public void SoulItemLevelUpTakesTheMaterialAndRaisesTheLevel()
 	{
 		using (Program.Session _session = LobbyStart.Start())
