@@ -14,6 +14,7 @@ namespace Host
 			BuildDevilCastle(_root);
 			BuildPartyRaid(_root);
 			BuildEscort(_root);
+			BuildPopularCharRewardAndInvite(_root);
 		}
 
 		/// <summary>An inactive window (or part) carrying T, filled.</summary>
@@ -230,6 +231,46 @@ namespace Host
 			EscortMenuButtonLink _link = AddChild<EscortMenuButtonLink>(s_challengeMenu, "EscortButton", true);
 			_link._objectCallengeMenu = s_challengeMenu;
 			_link._objectEscortWindow = _object;
+		}
+
+		/// <summary>
+		/// The world boss's popular-character window (a tab window: SelectTabIndex with the boss type's
+		/// PopularCharTabType) and the contains of its entry reward window; the party invite from a
+		/// friend's card (the devil castle's friend list opens the card, whose other-user part carries the
+		/// invite button).
+		/// </summary>
+		static void BuildPopularCharRewardAndInvite(GameObject _root)
+		{
+			WorldBossModeWindow _boss = _root.GetComponentInChildren<WorldBossModeWindow>(true);
+			GameObject _popular = _boss._objectPopularCharWindow;
+			Fill(Add<PopularCharWindow>(_popular));
+			TabWindow _tabs = Add<TabWindow>(_popular);
+			Add<GrowTabWindowSelecter>(_popular)._objectTabWindow = _popular;
+			int _count = (int)PopularCharTabType.PCTT_WORLDBOSS_DEFENCE + 1;
+			_tabs._objectButtonList = new GameObject[_count];
+			_tabs._objectContainList = new GameObject[_count];
+			for (int i = 0; i < _count; ++i)
+			{
+				TabButton _tab = AddChild<TabButton>(_popular, "Tab" + i, true);
+				_tab._uniqueIndex = i;
+				_tabs._objectButtonList[i] = _tab.gameObject;
+				PopularCharDuelContain _contain = AddChild<PopularCharDuelContain>(_popular, ((PopularCharTabType)i).ToString(), false);
+				_contain._tabType = (PopularCharTabType)i;
+				PopularCharItemList _list = WrapList<PopularCharItemList>(_contain.gameObject, "ItemList");
+				_list._objectParent = _list.gameObject;
+				_contain._objectItemList = _list.gameObject;
+				_tabs._objectContainList[i] = _contain.gameObject;
+			}
+
+			WorldBossGetReward _reward = _boss._objectGetReward.GetComponent<WorldBossGetReward>();
+			Part<WorldBossGetRewardTotalContain>(_reward._objectTotalContain).gameObject.SetActive(true);
+			Part<WorldBossGetRewardGroupContain>(_reward._objectGroupContain).gameObject.SetActive(true);
+			Part<WorldBossGetRewardMissionContain>(_reward._objectMissionContain).gameObject.SetActive(true);
+
+			GameObject _card = Lobby("PlayerInfoCardWindow");
+			Add<PlayerInfoOtherUserInviteParty>(_card.GetComponentInChildren<PlayerUserInfoContain>(true)._objectOtherUserInfo);
+			DevilCastleFriendList _friends = _root.GetComponentInChildren<DevilCastleFriendList>(true);
+			Add<ShowGamePlayerInfoCard>(_friends.gameObject)._objectPlayerInfoCardWindow = _card;
 		}
 
 		/// <summary>A lobby object already in the find list (the message boxes), by name.</summary>

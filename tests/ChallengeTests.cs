@@ -1,3 +1,6 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -129,5 +132,99 @@ public class ChallengeTests : System.IDisposable
 			LobbyStart.RunUntil(() => BattlePlayManager.GetPartyInvenBasic().ProgressRate == 40);
 			Assert.Equal(_playCount - 1, UserDataManager.DailyData.GetPartyRaidPlayCount());
 		}
+	}
+
+	[Fact]
+	public void WorldBoss_PopularCharacters_ShowTheBossTypesTab()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenMode<WorldBossModeButtonLink>().OnClickEnterWorldBoss();
+			LobbyStart.RunUntil(() => _session.Requests("worldbossGroupList").Count > 0);
+
+			LobbyStart.Find<WorldBossModeWindow>().OnClickPopularChar();
+			// The attack boss's tab asks for this week and last week, then ranks and lists them.
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PopularCharGridItem>() != null);
+			Assert.Equal(2, _session.Requests("selectWordbossCharRank").Count);
+			Assert.Contains("\"worldboss_type\":\"1\"", _session.Requests("selectWordbossCharRank")[1]);
+			Assert.Equal(PopularCharTabType.PCTT_WORLDBOSS_ATTACK, LobbyStart.Find<PopularCharDuelContain>()._tabType);
+			PopularCharBasic _first = PopularCharManager.GetPopularCharList(PopularCharTabType.PCTT_WORLDBOSS_ATTACK, CharType.CT_MAX)[0];
+			Assert.Equal(1, _first._currentAllRank);
+			Assert.Equal(1, _first._prevAllRank);
+		}
+	}
+
+	[Fact]
+	public void WorldBoss_EntryWithARewardPending_GrantsIt_ShowsItsCard_ThenTheLobby()
+	{
+		using (Program.Session _session = LobbyStart.Start("bossRewardAcquired"))
+		{
+			int _gold = UserDataManager.UserData.GetGold();
+			OpenMode<WorldBossModeButtonLink>().OnClickEnterWorldBoss();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<WorldBossGetReward>() != null);
+			Assert.Single(_session.Requests("worldbossReward"));
+			Assert.Equal(_gold + 100, UserDataManager.UserData.GetGold());
+			Assert.False(WorldBossManager.UserInfo.IsRewardAcquire);
+
+			LobbyStart.Find<WorldBossGetReward>().OnClickClose();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ViewerCardWindow>() != null);
+			Assert.Empty(_session.Requests("worldbossGroupList"));
+			LobbyStart.Find<ViewerCardWindow>().OnClose();
+			LobbyStart.RunUntil(() => _session.Requests("worldbossGroupList").Count > 0);
+		}
+	}
+
+	[Fact]
+	public void PartyRaid_InviteFromAFriendsCard_ReachesTheFriend_WhoseJoinRefreshesTheParty()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		using (UdpClient _friend = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+		{
+			// The friend of selectFriendList (user 2) in the chat channel, played by the test.
+			_friend.Client.ReceiveTimeout = 5000;
+			Send(_friend, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"Rival\",\"g\":\"0\"}");
+			OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
+			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1);
+			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickCreateParty();
+			LobbyStart.Find<PartyRaidCreateWindow>().OnClickCreate();
+			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 1);
+
+			// The friend's card, from the devil castle's friend list; its invite button, then the party in the invite list.
+			OpenMode<DevilCastleModeButtonLink>().OnClickEnterCastle();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<DevilCastleGridItem>() != null);
+			LobbyStart.Find<DevilCastleGridItem>().OnClickFriendList();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<DevilCastleFriendGridItem>() != null);
+			LobbyStart.Find<DevilCastleFriendGridItem>().OnClickInfo();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoOtherUserInviteParty>() != null);
+			LobbyStart.Find<PlayerInfoOtherUserInviteParty>().OnClickPartyInvite();
+			LobbyStart.RunUntil(() => LobbyStart.Find<PartyRaidInviteWindow>().GetComponentInChildren<PartyRaidPartyGridItem>() != null);
+			LobbyStart.Find<PartyRaidInviteWindow>().GetComponentInChildren<PartyRaidPartyGridItem>().OnClickPartyInfo();
+
+			JSONObject _relay = Receive(_friend);
+			while (_relay["t"].str != "5")
+			{
+				_relay = Receive(_friend);
+			}
+			Assert.Equal(((int)ChannelRelayType.CRT_PARTY_INVITE).ToString(), _relay["st"].str);
+			Assert.StartsWith("local@101*", _relay["s"].str);
+
+			// The friend joins and tells the party; the party's window asks for its members again.
+			string _owner = UserDataManager.UserData.GetUserIndex().ToString();
+			Send(_friend, "{\"t\":\"5\",\"u\":\"2\",\"tu\":\"" + _owner + "\",\"st\":\"" + (int)ChannelRelayType.CRT_PARTY_JOIN + "\",\"s\":\"\"}");
+			EngineHost.frameStep = 1f;
+			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 2, 30f);
+		}
+	}
+
+	static void Send(UdpClient _client, string _json)
+	{
+		byte[] _bytes = Encoding.UTF8.GetBytes(_json);
+		_client.Send(_bytes, _bytes.Length, new IPEndPoint(IPAddress.Loopback, Program.ChatPort));
+	}
+
+	static JSONObject Receive(UdpClient _client)
+	{
+		IPEndPoint _from = new IPEndPoint(IPAddress.Any, 0);
+		return new JSONObject(Encoding.UTF8.GetString(_client.Receive(ref _from)));
 	}
 }
