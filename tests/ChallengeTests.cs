@@ -184,7 +184,7 @@ public class ChallengeTests : System.IDisposable
 			_friend.Client.ReceiveTimeout = 5000;
 			Send(_friend, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"Rival\",\"g\":\"0\"}");
 			OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
-			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1);
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PartyRaidPublicTabContain>() != null);
 			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickCreateParty();
 			LobbyStart.Find<PartyRaidCreateWindow>().OnClickCreate();
 			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 1);
