@@ -36,6 +36,7 @@ namespace Host
 			RegisterCharacters();
 			RegisterShop();
 			RegisterCommunity();
+			RegisterSpecial();
 		}
 
 		static partial void RegisterLobby();
@@ -47,6 +48,7 @@ namespace Host
 		static partial void RegisterCharacters();
 		static partial void RegisterShop();
 		static partial void RegisterCommunity();
+		static partial void RegisterSpecial();
 
 		/// <summary>A placeholder that Resources.Load(_path) returns, named after the path's last part.</summary>
 		public static GameObject Resource(string _path)

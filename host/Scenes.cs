@@ -32,6 +32,7 @@ namespace Host
 		static partial void BuildLobbyCharacters();
 		static partial void BuildLobbyShop();
 		static partial void BuildLobbyCommunity();
+		static partial void BuildLobbySpecial();
 		static partial void RegisterBattle();
 		/// <summary>Called by the battle scene's builder with its "_GameManager" root, for each mode's own battle objects.</summary>
 		static partial void BuildBattlePvp(GameObject _gameManager);
@@ -222,6 +223,7 @@ namespace Host
 			BuildLobbyCharacters();
 			BuildLobbyShop();
 			BuildLobbyCommunity();
+			BuildLobbySpecial();
 
 			_findManager._objectFindList = s_findList.ToArray();
 			Activate(_findManager);

@@ -1,0 +1,71 @@
+// The lobby's special modes (rune, growth, event): the special-mode window (UIMoveController slot 10,
+// which SetSpecialModeLobby opens for the three modes, and the lobby's reopened window LWT_SPECIAL)
+// with its tabs, its stage list and NPC, the battle starter, and the lobby's special-mode menu whose
+// three links open the window.
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		static partial void BuildLobbySpecial()
+		{
+			GameObject _root = Child(s_modals, "Special", true);
+			SpecialModeBattleStarter _starter = AddChild<SpecialModeBattleStarter>(_root, "SpecialModeBattleStarter", true);
+			s_uiMoveController._objectSpecialModeBattleStarter = _starter.gameObject;
+
+			SpecialModeWindow _window = Window<SpecialModeWindow>(_root, "SpecialModeWindow");
+			GameObject _object = _window.gameObject;
+			_window._objectSpecialModeBattleStater = _starter.gameObject;
+			// A tab a week day (the growth mode's seven); each tab's panel selects its tab in the window.
+			GameObject[] _contains = new GameObject[7];
+			for (int i = 0; i < _contains.Length; i++)
+			{
+				SpecialModeContain _contain = Window<SpecialModeContain>(_object, "SpecialModeContain" + i);
+				_contain._objectGrowthModeWindow = _object;
+				_contain._tabIndex = i;
+				_contains[i] = _contain.gameObject;
+			}
+			TabWindow _tabs = AddTabWindow(Child(_object, "TabWindow", true), _contains);
+			foreach (GameObject _button in _tabs._objectButtonList)
+			{
+				Add<BoxCollider>(_button);
+			}
+			_window._objectTabWindow = _tabs.gameObject;
+			_window._tabButtonList = _tabs._objectButtonList;
+			SpecialModeItemList _list = WrapList<SpecialModeItemList>(_object, "ItemListGrid");
+			_list._ownerWindow = _object;
+			_window._objectItemListGrid = _list.gameObject;
+			_window._objectNpc = AddChild<SpecialModeNpc>(_object, "SpecialModeNpc", true).gameObject;
+			Slot(UIMoveTargetWindowsType.UTWT_SPECIAL_MODE_RUNE_LOBBY, _object);
+
+			// The window the lobby reopens on the way back from a special-mode battle (by window type - 1).
+			LobbyCreator _creator = s_uiMoveController.transform.parent.GetComponent<LobbyCreator>();
+			if (_creator._objectMainWindowList == null)
+			{
+				_creator._objectMainWindowList = new GameObject[(int)LobbyWindowType.LWT_CAMPAIGN_SEASON2];
+			}
+			_creator._objectMainWindowList[(int)LobbyWindowType.LWT_SPECIAL - 1] = _object;
+
+			// The lobby's special-mode menu: a link a mode, each opening the window and closing the menu.
+			GameObject _menu = Child(_root, "SpecialModeMenu", false);
+			LobbyTabLink(_root, "SpecialModeButton", _menu);
+			foreach (SpecialModeType _type in new[] { SpecialModeType.SMT_RUNE, SpecialModeType.SMT_GROWTH, SpecialModeType.SMT_EVENT })
+			{
+				SpecialModeMenuButtonLink _link = Add<SpecialModeMenuButtonLink>(Child(_menu, "SpecialModeLink" + _type, true));
+				_link._type = _type;
+				_link._objectSpecialModeWindow = _object;
+				_link._objectMenuParent = _menu;
+				_link._issueType = new IssueType[0];
+				Fill(_link);
+				Part<BackgroundBattleStateInfo>(_link._objectBackgroundBattleInfo);
+				if (_type != SpecialModeType.SMT_EVENT)
+				{
+					// Only the event link shows the event's reward character.
+					_link._objectCharSprite = null;
+				}
+			}
+		}
+	}
+}

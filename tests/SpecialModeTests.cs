@@ -1,0 +1,43 @@
+using System.Linq;
+using Host;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>A special mode from the lobby: the rune window's stage, the ready screen's start, the battle in scene 7, its clear and back to the window.</summary>
+public class SpecialModeTests : System.IDisposable
+{
+	public void Dispose()
+	{
+		EngineHost.frameStep = 1f / 30f;
+	}
+
+	[Fact]
+	public void RuneStagePlaysToItsClearAndTheLobbyReopensTheRuneWindow()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _gold = UserDataManager.UserData.GetGold();
+			LobbyStart.Find<UIMoveController>().SendMessage("SelectTarget", new UIMoveControllerBasic((int)UIMoveTargetWindowsType.UTWT_SPECIAL_MODE_RUNE_LOBBY, 0));
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<SpecialModeListItem>().Any(_item => _item._objectBattleButton.activeSelf));
+			Object.FindObjectsOfType<SpecialModeListItem>().First(_item => _item._objectBattleButton.activeSelf).OnClickBattle();
+			BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
+			Assert.Equal(BattleModeType.BATTLE_MODE_RUNE_DUNGEON, (BattleModeType)BattlePlayManager.GetBattleModeType());
+			_ready.OnMainButtonsByStartClick();
+			LobbyStart.RunUntil(() => _session.Requests("runeBattleClear").Count > 0, 60f);
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
+			EngineHost.RunFrames(30);
+			LobbyStart.Find<ResultWindow>().OnClickOk();
+			LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
+			EngineHost.RunFrames(10);
+
+			Assert.Contains("\"xml_index\":\"1\"", _session.Requests("runeBattleStart").Single());
+			Assert.Contains("\"battle_result\":\"1\"", _session.Requests("runeBattleClear")[0]);
+			Assert.Equal(_gold + 100, UserDataManager.UserData.GetGold());
+			Assert.NotNull(EquipInvenManager.GetEquipInvenByIndex(900));
+			// The stage's clear opens the next: the tab's highest playable stage moved from 1 to 2.
+			Assert.True(SpecialModeManager.IsRuneStagePossibillty(new SpecialModeBattleBasic { _tabIndex = 0, _stageIndex = 2 }));
+			Assert.True(LobbyStart.Find<SpecialModeWindow>().gameObject.activeInHierarchy);
+		}
+	}
+}
