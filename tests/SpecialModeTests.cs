@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>A special mode from the lobby: the rune window's stage, the ready screen's start, the battle in scene 7, its clear and back to the window.</summary>
+/// <summary>The special modes from the lobby: a stage of the mode window, the ready screen's start, the battle in scene 7, its clear and what it applied.</summary>
 public class SpecialModeTests : System.IDisposable
 {
 	public void Dispose()
@@ -38,6 +38,30 @@ public class SpecialModeTests : System.IDisposable
 			// The stage's clear opens the next: the tab's highest playable stage moved from 1 to 2.
 			Assert.True(SpecialModeManager.IsRuneStagePossibillty(new SpecialModeBattleBasic { _tabIndex = 0, _stageIndex = 2 }));
 			Assert.True(LobbyStart.Find<SpecialModeWindow>().gameObject.activeInHierarchy);
+		}
+	}
+
+	/// <summary>The growth mode from the lobby's mode menu: it opens on today's tab, whose stage alone is playable; a win takes one of the day's wins.</summary>
+	[Fact]
+	public void GrowthStageOfTodayPlaysToItsClearAndTakesADailyWin()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _wins = UserDataManager.DailyData.GetGrowthModeWinLimitCount();
+			Object.FindObjectsOfType<LobbyButtonTabLink>().Single(_button => _button.name == "SpecialModeButton").SendMessage("OnClick");
+			SpecialModeMenuButtonLink _link = Object.FindObjectsOfType<SpecialModeMenuButtonLink>().Single(_item => _item._type == SpecialModeType.SMT_GROWTH);
+			_link.OnClick();
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<SpecialModeListItem>().Any(_item => _item._objectBattleButton.activeSelf));
+			Assert.Equal(GlobalDateManager.GetTodayWeek(), SpecialModeManager.GetCurrentTabIndex());
+			Assert.False(_link.transform.parent.gameObject.activeSelf);
+			Object.FindObjectsOfType<SpecialModeListItem>().First(_item => _item._objectBattleButton.activeSelf).OnClickBattle();
+			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
+			LobbyStart.RunUntil(() => _session.Requests("growthBattleClear").Count > 0, 60f);
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
+
+			Assert.Single(_session.Requests("growthBattleStart"));
+			Assert.Contains("\"battle_result\":\"1\"", _session.Requests("growthBattleClear")[0]);
+			Assert.Equal(_wins - 1, UserDataManager.DailyData.GetGrowthModeWinLimitCount());
 		}
 	}
 }
