@@ -141,6 +141,7 @@ namespace Host
 			BuildBattlePvp(_gameManager);
 			BuildBattleChallenge(_gameManager);
 			BuildBattleGuild(_gameManager);
+			BuildBattleSpecial(_gameManager);
 
 			_findManager._objectFindList = s_findList.ToArray();
 			Activate(_findManager);

@@ -1,7 +1,7 @@
 // The lobby's special modes (rune, growth, event): the special-mode window (UIMoveController slot 10,
 // which SetSpecialModeLobby opens for the three modes, and the lobby's reopened window LWT_SPECIAL)
 // with its tabs, its stage list and NPC, the battle starter, and the lobby's special-mode menu whose
-// three links open the window.
+// three links open the window. In scene 7, the result window's stage starter for its retry.
 using UnityEngine;
 using static Host.Kit;
 
@@ -66,6 +66,16 @@ namespace Host
 					_link._objectCharSprite = null;
 				}
 			}
+		}
+
+		/// <summary>Scene 7's part for these modes: the stage starter the result window's retry sends the stage to.</summary>
+		static partial void BuildBattleSpecial(GameObject _gameManager)
+		{
+			ResultWindow _result = _gameManager.GetComponent<GameResultStepManager>()._objectResultWindow.GetComponent<ResultWindow>();
+			SpecialModeBattleStarter _starter = Add<SpecialModeBattleStarter>(Child(_result.transform.parent.gameObject, "SpecialModeBattleStarter", true));
+			_starter._objectMsgBox = _result._objectMsgBox;
+			_starter._objectLargeTalkWindow = _result._objectLargeTalkWindow;
+			_result._objectSpecialModeBattleStater = _starter.gameObject;
 		}
 	}
 }

@@ -38,6 +38,7 @@ namespace Host
 		static partial void BuildBattlePvp(GameObject _gameManager);
 		static partial void BuildBattleChallenge(GameObject _gameManager);
 		static partial void BuildBattleGuild(GameObject _gameManager);
+		static partial void BuildBattleSpecial(GameObject _gameManager);
 		static partial void RegisterProlog();
 
 		public static void Register()

@@ -41,9 +41,9 @@ public class SpecialModeTests : System.IDisposable
 		}
 	}
 
-	/// <summary>The growth mode from the lobby's mode menu: it opens on today's tab, whose stage alone is playable; a win takes one of the day's wins.</summary>
+	/// <summary>The growth mode from the lobby's mode menu: it opens on today's tab, whose stage alone is playable; a win takes one of the day's wins; the result's retry plays it again.</summary>
 	[Fact]
-	public void GrowthStageOfTodayPlaysToItsClearAndTakesADailyWin()
+	public void GrowthStageOfTodayPlaysToItsClearTakesADailyWinAndRetries()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
@@ -58,10 +58,16 @@ public class SpecialModeTests : System.IDisposable
 			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
 			LobbyStart.RunUntil(() => _session.Requests("growthBattleClear").Count > 0, 60f);
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
-
-			Assert.Single(_session.Requests("growthBattleStart"));
+			EngineHost.RunFrames(30);
 			Assert.Contains("\"battle_result\":\"1\"", _session.Requests("growthBattleClear")[0]);
 			Assert.Equal(_wins - 1, UserDataManager.DailyData.GetGrowthModeWinLimitCount());
+
+			// The result's retry starts the same stage again.
+			LobbyStart.Find<ResultWindow>().OnClickRetryStage();
+			EngineHost.frameStep = 1f / 30f;
+			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
+			LobbyStart.RunUntil(() => _session.Requests("growthBattleStart").Count == 2, 30f);
+			Assert.Equal(1, BattlePlayManager.GetSpecialModeBattleBasic()._index);
 		}
 	}
 }
