@@ -222,6 +222,7 @@ namespace Host
 			BuildLobbyCharacters();
 			BuildLobbyShop();
 			BuildLobbyCommunity();
+			BuildLobbyDeck();
 
 			_findManager._objectFindList = s_findList.ToArray();
 			Activate(_findManager);

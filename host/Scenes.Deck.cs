@@ -1,0 +1,88 @@
+// The lobby's deck set-up: one deck batch (DeckBatchManager with the owner's grid, its maps, camera and
+// tile transforms) shared by the duel, new-star duel and territory defence windows, and its extended
+// window (ExtendDeckBatchWindow) with the lobby's ready window (BattleReadyExtendWindow: saved decks,
+// the saved-deck save window CustomDeckSaveWindow, the duel deck save) that the deck batch forwards to.
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		/// <summary>Called after the other lobby hooks: it points their deck-placing windows at this batch.</summary>
+		static void BuildLobbyDeck()
+		{
+			GameObject _root = Child(s_modals, "DeckBatch", true);
+			GameObject _batchObject = Child(_root, "DeckBatchManager", false);
+			DeckBatchManager _batch = Add<DeckBatchManager>(_batchObject);
+			// The drag item the batch asks for (CreateDragItem) and the touches on its grid; the touches start off, as in scene 7.
+			GameGridTouchManager _touch = Add<GameGridTouchManager>(_batchObject);
+			_touch.enabled = false;
+			// The grid beside the batch, inactive: the batch activates it (and so wakes it) before it lays the deck out.
+			BattleGridBatch _grid = BattleGrid(_root, "GridBlue", TeamType.TEAM_BLUE, _batchObject);
+			_grid.gameObject.SetActive(false);
+			_batch._objectGridBlue = _grid.gameObject;
+			_batch._transformGridBlue = _grid.transform;
+			Fill(_batch);
+			Fill(Add<TiledMapChanger>(_batch._objectTiledMap))._objectTiled1List = new GameObject[0];
+
+			GameObject _extendObject = Child(_root, "ExtendDeckBatchWindow", false);
+			ExtendDeckBatchWindow _extend = Add<ExtendDeckBatchWindow>(_extendObject);
+			_extend._objectDeckBatchManager = _batchObject;
+			BattleReadyExtendWindow _ready = LobbyReadyWindow(_extendObject, _batchObject, _grid.gameObject);
+			_extend._objectBattleReadyExtendWindow = _ready.gameObject;
+			_batch._objectExtendDeckBatchWindow = _extendObject;
+			_touch._objectBattleReadyExtendWindow = _ready.gameObject;
+			Fill(_touch);
+
+			// The windows that place the deck on this batch, with the camera and tile moves they send it (a serialized
+			// class the scene holds: its defaults, the batch type of the window).
+			DuelModeWindow _duel = s_uiMoveController._targetWindowList[(int)UIMoveTargetWindowsType.UTWT_DUEL_MAIN].GetComponent<DuelModeWindow>();
+			_duel._objectDeckBatchManager = _batchObject;
+			_duel._camModeData = new DeckBatchCamMoveData();
+			GameObject _newStarWindow = s_uiMoveController._targetWindowList[(int)UIMoveTargetWindowsType.UTWT_NEW_STAR_DUEL_MAIN];
+			NewStarDuelWindow _newStar = _newStarWindow.GetComponent<NewStarDuelWindow>();
+			_newStar._objectDeckBatchManager = _batchObject;
+			_newStar._camModeData = new DeckBatchCamMoveData { _deckBatchType = DeckBatchType.DBT_NEWSTAR_DUEL };
+			_ready._objectNewStarDuelWindow = _newStarWindow;
+			TerritorialExpansion _territory = s_uiMoveController._targetWindowList[(int)UIMoveTargetWindowsType.UTWT_TERRITORY].GetComponent<TerritorialExpansion>();
+			TerritoryDefenceRelocationWindow _relocation = _territory._objectTerritoryDefenceRelocationWindow.GetComponent<TerritoryDefenceRelocationWindow>();
+			_relocation._objectDeckBatchManager = _batchObject;
+			_relocation._objectExtendDeckBatchWindow = _extendObject;
+			_batch._objectTerritoryDefenceRelocationWindow = _relocation.gameObject;
+		}
+
+		/// <summary>
+		/// The lobby's ready window, active under the extended window: its field control (the owner's grid, the
+		/// deck batch as its game manager), tooltips, black back, set effect list and the saved-deck save window.
+		/// </summary>
+		static BattleReadyExtendWindow LobbyReadyWindow(GameObject _parent, GameObject _batchObject, GameObject _gridBlue)
+		{
+			GameObject _object = Child(_parent, "BattleReadyExtendWindow", true);
+			BattleReadyExtendWindow _ready = Add<BattleReadyExtendWindow>(_object);
+			_ready._objectGameManager = _batchObject;
+			BattleReadyExtendFieldControll _field = Add<BattleReadyExtendFieldControll>(_object);
+			_field._objectGameManager = _batchObject;
+			_field._objectBlueTeamGrid = _gridBlue;
+			BattleReadyExtendModeToolTip _toolTip = Fill(Add<BattleReadyExtendModeToolTip>(_object));
+			Add<AutoDeckBatchTip>(_toolTip._objectAutoDeckBatchTip)._objectBattleReadyExtendWindow = _object;
+			Fill(_toolTip._objectAutoDeckBatchTip.GetComponent<AutoDeckBatchTip>());
+			Fill(Add<BattleReadyExtendBlackBack>(_object));
+			_ready._objectDeckEffectList = AddChild<BattleReadyExtendPlayerDeckEffectList>(_object, "DeckEffectList", true).gameObject;
+
+			CustomDeckSaveWindow _save = AddChild<CustomDeckSaveWindow>(_object, "CustomDeckSaveWindow", false);
+			_save._objectBattleReadyExtendWindow = _object;
+			CustomDeckSaveInventory _inventory = AddChild<CustomDeckSaveInventory>(_save.gameObject, "ItemList", true);
+			for (int i = 0; i < CharDeckInfoData._customDeckSaveWindowScreenCount; ++i)
+			{
+				CustomDeckSaveButton _slot = AddChild<CustomDeckSaveButton>(_inventory.gameObject, "Slot" + i, false);
+				_slot._uiInputBox.label = Add<UILabel>(_slot._uiInputBox.gameObject);
+				_inventory._objectSlotList.Add(_slot.gameObject);
+			}
+			_save._objectItemList = _inventory.gameObject;
+			_ready._objectCustomBatchSaveWindow = _save.gameObject;
+			Fill(_ready);
+			return _ready;
+		}
+	}
+}

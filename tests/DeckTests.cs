@@ -1,0 +1,48 @@
+using System;
+using System.Linq;
+using Host;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The player's deck set-up from the lobby: the duel window's deck setting on the lobby's deck batch, a saved
+/// deck taken, then saved as the duel deck and into another saved-deck slot.
+/// </summary>
+public class DeckTests
+{
+	[Fact]
+	public void TheDuelDeckSettingTakesASavedDeck_AndSavesItAsTheDuelDeckAndIntoAnotherSlot()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("PVPButton").SendMessage("OnClick");
+			LobbyStart.Find<DuelManuButtonLink>().OnClick();
+			DuelModeWindow _window = null;
+			LobbyStart.RunUntil(() => (_window = UnityEngine.Object.FindObjectOfType<DuelModeWindow>()) != null && _window._objectDeckSettingButton.activeSelf);
+			_window.OnClickDeckSetting();
+			BattleReadyExtendWindow _ready = null;
+			LobbyStart.RunUntil(() => (_ready = UnityEngine.Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy);
+			Assert.True(BattlePlayManager.IsDuelBattleSettingMode());
+			// A saved deck loads once the window's first second (real time) has passed.
+			DateTime _opened = DateTime.Now;
+			LobbyStart.RunUntil(() => (DateTime.Now - _opened).TotalSeconds > _ready._customDeckChangeLimitSeconds);
+			_ready.OnMainButtonsByCustomBatchClick();
+			_ready.OnCustomDeckBatch(0);
+			Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+
+			_ready.OnExtendDuelDeckSave();
+			LobbyStart.RunUntil(() => _session.Requests("updateDuelDeckList").Count == 1);
+			Assert.Contains("\"deck_list\":\"4*0*1*3*1*2*2*3*3*1*4*4*\"", _session.Requests("updateDuelDeckList")[0]);
+			LobbyStart.RunUntil(() => CharDeckManager.GetDuelDeck()[0].GetInvenIndex() == 4);
+			Assert.Equal(new uint[] { 4, 3, 0, 2, 1 }, CharDeckManager.GetDuelDeck().Take(5).Select(_c => _c.GetInvenIndex()));
+
+			_ready.OnMainButtonsBySaveDeckClick();
+			CustomDeckSaveWindow _save = LobbyStart.Find<CustomDeckSaveWindow>();
+			_save.GetComponentsInChildren<CustomDeckSaveButton>()[1].OnSelectClick();
+			_save.OnSaveClick();
+			LobbyStart.RunUntil(() => _session.Requests("saveUserDeckList").Count == 1);
+			Assert.Contains("\"no\":\"2\"", _session.Requests("saveUserDeckList")[0]);
+			Assert.Equal("4*0*1*3*1*2*2*3*3*1*4*4*", CharDeckManager.GetCustomDeckBasicByKey(1).GetDeckListByString());
+		}
+	}
+}
