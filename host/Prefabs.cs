@@ -36,6 +36,7 @@ namespace Host
 			RegisterCharacters();
 			RegisterShop();
 			RegisterCommunity();
+			RegisterDeck();
 		}
 
 		static partial void RegisterLobby();

@@ -24,6 +24,9 @@ namespace Host
 			_batch._objectGridBlue = _grid.gameObject;
 			_batch._transformGridBlue = _grid.transform;
 			Fill(_batch);
+			// The set effect shown when the placed characters form a set: the widget and its set item (GameEffectWidget).
+			GameWidgetSetEffect _setEffect = Fill(Add<GameWidgetSetEffect>(_batch._objectGameWidgetSetBlue));
+			Fill(Add<GameEffectWidget>(_setEffect._objectTeamSetItem)).gameObject.SetActive(true);
 			Fill(Add<TiledMapChanger>(_batch._objectTiledMap))._objectTiled1List = new GameObject[0];
 
 			GameObject _extendObject = Child(_root, "ExtendDeckBatchWindow", false);
