@@ -45,4 +45,19 @@ public class DeckTests
 			Assert.Equal("4*0*1*3*1*2*2*3*3*1*4*4*", CharDeckManager.GetCustomDeckBasicByKey(1).GetDeckListByString());
 		}
 	}
+
+	/// <summary>The new-star duel window lays its deck on the batch's new-star duel map (the type it sends as its map).</summary>
+	[Fact]
+	public void TheNewStarDuelWindowShowsItsOwnMapOnTheDeckBatch()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("PVPButton").SendMessage("OnClick");
+			LobbyStart.Find<NewStarDuelModeButtonLink>().OnClick();
+			DeckBatchManager _batch = null;
+			LobbyStart.RunUntil(() => (_batch = UnityEngine.Object.FindObjectOfType<DeckBatchManager>()) != null && _session.Requests("userNewStarDuelData").Count == 2);
+			Assert.True(_batch._objectNewStarDuelMap.activeSelf);
+			Assert.False(_batch._objectDuelMap.activeSelf);
+		}
+	}
 }
