@@ -1,5 +1,5 @@
 // The lobby deck batch's prefabs: the set icon and the set effect that the deck-set widget shows when the
-// placed characters form a set (GameEffectWidget).
+// placed characters form a set (GameEffectWidget), the set icon also in the ready window's set list.
 using UnityEngine;
 
 namespace Host
@@ -9,7 +9,9 @@ namespace Host
 		/// <summary>Called by Register.</summary>
 		static void RegisterDeck()
 		{
-			Kit.Fill(Resource("Prefabs/Icon/DeckSetIcon").AddComponent<DeckSetIcon>());
+			// Its back is a sprite (flipped for the red team).
+			DeckSetIcon _setIcon = Kit.Fill(Resource("Prefabs/Icon/DeckSetIcon").AddComponent<DeckSetIcon>());
+			_setIcon._objectBack.AddComponent<UISprite>();
 			Resource("Prefabs/Effect/Set_effect");
 		}
 	}

@@ -71,7 +71,13 @@ namespace Host
 			Add<AutoDeckBatchTip>(_toolTip._objectAutoDeckBatchTip)._objectBattleReadyExtendWindow = _object;
 			Fill(_toolTip._objectAutoDeckBatchTip.GetComponent<AutoDeckBatchTip>());
 			Fill(Add<BattleReadyExtendBlackBack>(_object));
-			_ready._objectDeckEffectList = AddChild<BattleReadyExtendPlayerDeckEffectList>(_object, "DeckEffectList", true).gameObject;
+			// The set effect list: the team widget that takes the team and hands the owner's sets to its list of set icons.
+			GameWidgetTeamSetEffect _setList = AddChild<GameWidgetTeamSetEffect>(_object, "DeckEffectList", true);
+			BattleReadyExtendPlayerDeckEffectList _blueList = AddChild<BattleReadyExtendPlayerDeckEffectList>(_setList.gameObject, "BlueDeckEffectList", true);
+			_blueList._teamType = TeamType.TEAM_BLUE;
+			_blueList._battleReadyExtendWindow = _object;
+			_setList._objectBlueDeckEffectList = _blueList.gameObject;
+			_ready._objectDeckEffectList = _setList.gameObject;
 
 			CustomDeckSaveWindow _save = AddChild<CustomDeckSaveWindow>(_object, "CustomDeckSaveWindow", false);
 			_save._objectBattleReadyExtendWindow = _object;
