@@ -37,6 +37,7 @@ namespace Host
 			RegisterShop();
 			RegisterCommunity();
 			RegisterSpecial();
+			RegisterDeck();
 		}
 
 		static partial void RegisterLobby();

@@ -225,6 +225,7 @@ namespace Host
 			BuildLobbyShop();
 			BuildLobbyCommunity();
 			BuildLobbySpecial();
+			BuildLobbyDeck();
 
 			_findManager._objectFindList = s_findList.ToArray();
 			Activate(_findManager);
