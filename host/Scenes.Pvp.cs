@@ -16,6 +16,7 @@ namespace Host
 			_arenaLink._objectPVPMenu = s_pvpMenu;
 			_arenaLink._objectArenaWindow = _arenaWindow;
 			_arenaLink._objectArenaTournamentWindow = Child(_root, "ArenaTournamentWindow", false);
+			BuildArenaMoreWindows(_arenaWindow.GetComponent<ArenaWindow>());
 
 			GameObject _duelWindow = Slot(UIMoveTargetWindowsType.UTWT_DUEL_MAIN, BuildDuelWindow(_root));
 			DuelManuButtonLink _duelLink = AddChild<DuelManuButtonLink>(s_pvpMenu, "DuelMenuButton", true);
@@ -48,6 +49,36 @@ namespace Host
 			GameObject _matching = Found(Child(_root, "ArenaMatchingWindow", false));
 			Fill(Add<ArenaMachingWindow>(_matching));
 			return _window;
+		}
+
+		// ---- The arena's further windows: the friendly-match list ----
+
+		/// <summary>
+		/// The arena window's friendly-match button and list window: a tab window (friends, guild members)
+		/// whose contains show one wrap list, rows of which start the friendly matching.
+		/// </summary>
+		static void BuildArenaMoreWindows(ArenaWindow _arena)
+		{
+			ArenaFriendlyMatchingButton _button = AddChild<ArenaFriendlyMatchingButton>(_arena.gameObject, "FriendlyMatchingButton", true);
+			_button._objectEventTrigger = _arena.gameObject;
+
+			GameObject _window = _arena._objectFriendlyMatchListWindow;
+			Fill(Add<BackButtonSetter>(_window));
+			Add<GrowTabWindowSelecter>(_window)._objectTabWindow = _window;
+			GameObject _list = Child(_window, "FriendlyMatchList", false);
+			Add<UIWrapContent>(_list);
+			Add<ShowGamePlayerInfoCard>(_list);
+			ArenaFriendlyMatchList _matchList = Add<ArenaFriendlyMatchList>(_list);
+			_matchList._objectMatchListWindow = _window;
+			_matchList._objectArenaFriendlyMatchingButton = _button.gameObject;
+			// The wrap list's children are its rows alone.
+			_matchList._objectPanel = Child(_window, "Panel", true);
+			_matchList._objectTournamentFriendlyMatchingButton = Child(_window, "TournamentFriendlyMatchingButton", false);
+			ArenaFriendlyMatchFriendContain _friends = Add<ArenaFriendlyMatchFriendContain>(Child(_window, "FriendContain", false));
+			_friends._objectGrid = _list;
+			ArenaFriendlyMatchGuildMemberContain _members = Add<ArenaFriendlyMatchGuildMemberContain>(Child(_window, "GuildMemberContain", false));
+			_members._objectGrid = _list;
+			AddTabWindow(_window, Fill(_friends).gameObject, Fill(_members).gameObject);
 		}
 
 		/// <summary>The duel-type mode windows' deck placement (DeckBatchManager), its map, grid and extended window.</summary>

@@ -35,6 +35,31 @@ public class PvpTests
 		GameObject.Find("_GameManager").SendMessage("OnTouchBegan", new GameGridTouchData(BattlePlayManager.GetOwnerTeam(), _grid, Vector3.zero, null));
 	}
 
+	/// <summary>
+	/// Scene 7's arena draft: in each of the player's turns, as many of its characters as the turn allows,
+	/// each on a free cell, then the turn's end; until the battle's start request is sent.
+	/// </summary>
+	static void PlayArenaDraft(Host.Program.Session _session, string _startEndpoint)
+	{
+		LobbyStart.RunUntil(() =>
+		{
+			ArenaBattleManager _manager = ArenaBattleManager.instance;
+			ArenaBattleGuideContain _guide = Object.FindObjectOfType<ArenaBattleGuideContain>();
+			if (_manager != null && _manager.IsMyTurn() && !_manager.IsDeckSaveRequest)
+			{
+				if (_guide._objectTurnEndButton.activeSelf)
+				{
+					_guide.OnClickTurnEnd();
+				}
+				else if (_manager.GetBattleCharNewBatchCountByOwner() < _manager.GetStateTurnMaxCharCount())
+				{
+					PlaceArenaChar();
+				}
+			}
+			return _session.Requests(_startEndpoint).Count > 0;
+		}, 60f);
+	}
+
 	[Fact]
 	public void TheArenaOpensMatchesAndLoadsItsBattle()
 	{
@@ -59,23 +84,7 @@ public class PvpTests
 			// Scene 7: the room server's stand-in takes the draft through its steps (the idle red side passes
 			// its own); in each of its turns the player taps as many of its characters as the turn allows,
 			// each then a free cell of its grid, and ends the turn; the battle starts and plays to its clear.
-			LobbyStart.RunUntil(() =>
-			{
-				ArenaBattleManager _manager = ArenaBattleManager.instance;
-				ArenaBattleGuideContain _guide = Object.FindObjectOfType<ArenaBattleGuideContain>();
-				if (_manager != null && _manager.IsMyTurn() && !_manager.IsDeckSaveRequest)
-				{
-					if (_guide._objectTurnEndButton.activeSelf)
-					{
-						_guide.OnClickTurnEnd();
-					}
-					else if (_manager.GetBattleCharNewBatchCountByOwner() < _manager.GetStateTurnMaxCharCount())
-					{
-						PlaceArenaChar();
-					}
-				}
-				return _session.Requests("arenaBattleStart").Count > 0;
-			}, 60f);
+			PlayArenaDraft(_session, "arenaBattleStart");
 			Assert.Equal(3, _session.Requests("arenaMatchDeckSetting").Count);
 			Assert.Contains("\"room_state\":\"7\"", _session.Requests("arenaMatchDeckSetting")[2]);
 			Assert.Contains("\"list_count\":\"2\"", _session.Requests("arenaMatchDeckSetting")[1]);
@@ -163,6 +172,35 @@ public class PvpTests
 
 			_window.OnClickPopularChar();
 			LobbyStart.RunUntil(() => _session.Requests("selectDuelCharRank").Count == 3);
+		}
+	}
+
+	/// <summary>
+	/// The arena's friendly match: the list window shows the player's friend, whose row invites him
+	/// (arenaFriendlyMatch); the accepted invite takes the arena's draft to arenaFriendlyBattleStart and
+	/// the battle to arenaFriendlyBattleClear, whose result the result manager takes.
+	/// </summary>
+	[Fact]
+	public void AFriendlyMatchInvitesAFriendAndPlaysTheArenaBattle()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		{
+			Open<ArenaMenuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => _session.Requests("arenaReward").Count == 1);
+			LobbyStart.Find<ArenaFriendlyMatchingButton>().OnClickFriendlyMatching();
+			// One row a friend (selectFriendList's one, index 2).
+			ArenaFriendlyMatchGridItem _row = Object.FindObjectsOfType<ArenaFriendlyMatchGridItem>().Single();
+
+			_row.OnClickMatching();
+			LobbyStart.RunUntil(BattleLoading);
+			Assert.Contains("\"target_owner_index\":\"2\"", _session.Requests("arenaFriendlyMatch")[0]);
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_ARENA_FRIENDLY, BattlePlayManager.GetBattleModeType());
+			Assert.True(ArenaManager.FriendlyMatchingCoolTime > 0);
+
+			PlayArenaDraft(_session, "arenaFriendlyBattleStart");
+			LobbyStart.RunUntil(() => _session.Requests("arenaFriendlyBattleClear").Count > 0, 120f);
+			Assert.Contains("\"room_index\":\"1\"", _session.Requests("arenaFriendlyBattleClear")[0]);
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
 		}
 	}
 }
