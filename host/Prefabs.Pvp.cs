@@ -24,6 +24,8 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/NewStarDuelGUI/NewStarDuelNewbieWindow").AddComponent<NewStarDuelNewbieWindow>())._npcPrefabsName = "npc1_6";
 			Kit.Fill(Resource("Prefabs/NewStarDuelGUI/NewStarDuelBanCharIcon").AddComponent<NewStarDuelBanCharIcon>());
 			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaFriendlyMatchGridItem").AddComponent<ArenaFriendlyMatchGridItem>());
+			Kit.Fill(Resource("Prefabs/BattleHistory/BattleHistoryTabItem").AddComponent<BattleHistoryTabItem>());
+			Kit.Fill(Resource("Prefabs/BattleHistory/ArenaBattleHistoryGridItem").AddComponent<ArenaBattleHistoryGridItem>());
 			Kit.Fill(Resource("Prefabs/TopRankingUI/TopRankingSeasonGridItem").AddComponent<TopRankingSeasonGridItem>());
 
 			// The battle scene's match effects and the arena's input delay pop-up.

@@ -51,7 +51,7 @@ namespace Host
 			return _window;
 		}
 
-		// ---- The arena's further windows: the friendly-match list ----
+		// ---- The arena's further windows: the friendly-match list, the battle history ----
 
 		/// <summary>
 		/// The arena window's friendly-match button and list window: a tab window (friends, guild members)
@@ -79,6 +79,40 @@ namespace Host
 			ArenaFriendlyMatchGuildMemberContain _members = Add<ArenaFriendlyMatchGuildMemberContain>(Child(_window, "GuildMemberContain", false));
 			_members._objectGrid = _list;
 			AddTabWindow(_window, Fill(_friends).gameObject, Fill(_members).gameObject);
+
+			BuildArenaBattleHistory(_arena.gameObject);
+		}
+
+		/// <summary>
+		/// The arena window's battle history button and window: a tab a BattleHistoryBasicList row, the
+		/// previous phase's arena matches (ArenaPrevPhaseBattleHistoryContain) in a wrap list whose rows
+		/// open the match's detail window (the replay's entry).
+		/// </summary>
+		static void BuildArenaBattleHistory(GameObject _arena)
+		{
+			GameObject _window = Child(_arena, "BattleHistoryWindow", false);
+			ShowBattleHistoryButton _button = Add<ShowBattleHistoryButton>(Child(_arena, "BattleHistoryButton", true));
+			_button._objectBattleHistoryWindow = _window;
+			_button._returnLobbyWindowType = LobbyWindowType.LWT_ARENA;
+			_button._defaultTabType = BattleModeType.BATTLE_MODE_ARENA;
+			Fill(_button);
+
+			ArenaPrevPhaseBattleHistoryContain _contain = Add<ArenaPrevPhaseBattleHistoryContain>(Child(_window, "ArenaPrevPhaseBattleHistoryContain", false));
+			GameObject _list = Child(_contain.gameObject, "ArenaBattleHistoryItemList", true);
+			_contain._objectItemList = _list;
+			Add<UIWrapContent>(_list);
+			Add<ShowGamePlayerInfoCard>(_list);
+			ArenaBattleHistoryItemList _items = Add<ArenaBattleHistoryItemList>(_list);
+			// The wrap list's children are its rows alone.
+			_items._objectPanel = Child(_window, "Panel", true);
+			_items._objectEmptyMessage = Child(_window, "EmptyMessage", false);
+			_items._labelComent = Add<UILabel>(Child(_window, "Coment", true));
+			ArenaBattleHistoryDetailWindow _detail = Add<ArenaBattleHistoryDetailWindow>(Child(_window, "ArenaBattleHistoryDetailWindow", false));
+			_items._objectHistoryDetailInfoWindow = Fill(_detail).gameObject;
+
+			BattleHistoryWindow _history = Add<BattleHistoryWindow>(_window);
+			_history._objectHistoryContainArray = new[] { Fill(_contain).gameObject };
+			Fill(_history);
 		}
 
 		/// <summary>The duel-type mode windows' deck placement (DeckBatchManager), its map, grid and extended window.</summary>

@@ -203,4 +203,32 @@ public class PvpTests
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
 		}
 	}
+
+	/// <summary>
+	/// The arena's battle history: the window lists the last phase's matches (arenaPrevPhaseBattleHistory)
+	/// with their view counts (arenaBattleHistoryViewCount); a row's detail window asks for the match's
+	/// replay data (arenaBattleHistoryData) and loads the replay's battle.
+	/// </summary>
+	[Fact]
+	public void TheBattleHistoryListsTheMatchesAndLoadsAReplay()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		{
+			Open<ArenaMenuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => _session.Requests("arenaReward").Count == 1);
+			LobbyStart.Find<ShowBattleHistoryButton>().OnClickBattleHistory();
+			ArenaBattleHistoryGridItem _row = null;
+			LobbyStart.RunUntil(() => (_row = Object.FindObjectOfType<ArenaBattleHistoryGridItem>()) != null);
+			Assert.Contains("\"rating_range_type\":\"3\"", _session.Requests("arenaPrevPhaseBattleHistory")[0]);
+			ArenaBattleHistoryBasic _match = BattleHistoryManager.GetArenaHistoryBasicList(1, 3).Single();
+			Assert.Equal(5, _match.ViewCount);
+
+			_row.OnClickHistoryInfo();
+			LobbyStart.Find<ArenaBattleHistoryDetailWindow>().OnClickShowHistory();
+			LobbyStart.RunUntil(BattleLoading);
+			Assert.Contains("\"battle_index\":\"101\"", _session.Requests("arenaBattleHistoryData")[0]);
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_ARENA_HISTORY, BattlePlayManager.GetBattleModeType());
+			Assert.Equal(7, _match.RandSeed);
+		}
+	}
 }
