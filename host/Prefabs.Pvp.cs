@@ -30,6 +30,8 @@ namespace Host
 
 			// The battle scene's match effects and the arena's input delay pop-up.
 			Kit.Fill(Resource("Prefabs/Effect/DuelMatchEffect").AddComponent<BattleReadyExtendDuelMatchEffect>());
+			Kit.Fill(Resource("Prefabs/Effect/ArenaHistoryMatchEffect").AddComponent<BattleReadyExtendArenaHistoryMatchEffect>());
+			Kit.Fill(Resource("Prefabs/DuelGUI/HistoryBattleEnd").AddComponent<HistoryBattleEnd>());
 			Kit.Fill(Resource("Prefabs/BattleReadyGUI/ArenaMatchEffect").AddComponent<BattleReadyExtendArenaMatchEffect>());
 			Kit.Fill(Resource("Prefabs/BattleReadyGUI/ArenaDelayPopup").AddComponent<BattleReadyExtendArenaDelayPopup>());
 			// The arena battle's order slots and usable character slots.

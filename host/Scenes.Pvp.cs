@@ -249,6 +249,17 @@ namespace Host
 			_readyWindow.GetComponent<BattleReadyExtendWindow>()._objectGameWidgetArena = _widgetArena.gameObject;
 			_readyWindow.GetComponent<BattleReadyExtendModeToolTip>()._objectGameWidgetArena = _widgetArena.gameObject;
 			Fill(_arena);
+			BuildBattleArenaHistory(_gameManager, _readyWindow, _widgetMain, _highPanel);
+		}
+
+		/// <summary>The arena replay's intro (ArenaHistoryBattleManager: match effect, then both recorded decks placed).</summary>
+		static void BuildBattleArenaHistory(GameObject _gameManager, GameObject _readyWindow, GameObject _widgetMain, Transform _highPanel)
+		{
+			ArenaHistoryBattleManager _history = Add<ArenaHistoryBattleManager>(_gameManager);
+			_history._objectGameManager = _gameManager;
+			_history._objectBattleReadyWindow = _readyWindow;
+			_history._objectWidgetMain = _widgetMain;
+			_history._transformBattleReadyHighPanel = _highPanel;
 		}
 
 		/// <summary>

@@ -229,6 +229,8 @@ public class PvpTests
 			Assert.Contains("\"battle_index\":\"101\"", _session.Requests("arenaBattleHistoryData")[0]);
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_ARENA_HISTORY, BattlePlayManager.GetBattleModeType());
 			Assert.Equal(7, _match.RandSeed);
+			// Scene 7 places both recorded decks and plays the replay to its end banner.
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<HistoryBattleEnd>() != null, 120f);
 		}
 	}
 }
