@@ -16,7 +16,6 @@ namespace Host
 			_arenaLink._objectPVPMenu = s_pvpMenu;
 			_arenaLink._objectArenaWindow = _arenaWindow;
 			_arenaLink._objectArenaTournamentWindow = Child(_root, "ArenaTournamentWindow", false);
-			BuildArenaMoreWindows(_arenaWindow.GetComponent<ArenaWindow>());
 
 			GameObject _duelWindow = Slot(UIMoveTargetWindowsType.UTWT_DUEL_MAIN, BuildDuelWindow(_root));
 			DuelManuButtonLink _duelLink = AddChild<DuelManuButtonLink>(s_pvpMenu, "DuelMenuButton", true);
@@ -30,6 +29,7 @@ namespace Host
 
 			Slot(UIMoveTargetWindowsType.UTWT_RANKING, BuildTopRankingWindow(_root));
 			BuildPlayerInfoCardWindow(_root);
+			BuildArenaMoreWindows(_root, _arenaWindow.GetComponent<ArenaWindow>());
 		}
 
 		static GameObject BuildArenaWindow(GameObject _root)
@@ -51,13 +51,13 @@ namespace Host
 			return _window;
 		}
 
-		// ---- The arena's further windows: the friendly-match list, the battle history ----
+		// ---- The arena's further windows: the friendly-match list, the battle history; the first-place window ----
 
 		/// <summary>
 		/// The arena window's friendly-match button and list window: a tab window (friends, guild members)
 		/// whose contains show one wrap list, rows of which start the friendly matching.
 		/// </summary>
-		static void BuildArenaMoreWindows(ArenaWindow _arena)
+		static void BuildArenaMoreWindows(GameObject _root, ArenaWindow _arena)
 		{
 			ArenaFriendlyMatchingButton _button = AddChild<ArenaFriendlyMatchingButton>(_arena.gameObject, "FriendlyMatchingButton", true);
 			_button._objectEventTrigger = _arena.gameObject;
@@ -81,6 +81,27 @@ namespace Host
 			AddTabWindow(_window, Fill(_friends).gameObject, Fill(_members).gameObject);
 
 			BuildArenaBattleHistory(_arena.gameObject);
+			BuildTop1stRankingWindow(_root);
+		}
+
+		/// <summary>
+		/// The ranking window's first-place button (Top1stButton) and "Top1stRankingWindow - Modal", whose grid
+		/// (a TopRankingGrid) lists the mode's first-place history.
+		/// </summary>
+		static void BuildTop1stRankingWindow(GameObject _root)
+		{
+			TopRankingWindow _ranking = _root.transform.Find("TopRankingWindow - Modal").GetComponent<TopRankingWindow>();
+			Fill(Add<Top1stButton>(_ranking._objectTop1stButton));
+
+			GameObject _window = Found(Child(_root, "Top1stRankingWindow - Modal", false));
+			Top1stRankingWindow _top1st = Add<Top1stRankingWindow>(_window);
+			_top1st._objectRankingGrid = Child(_window, "RankingGrid", false);
+			Add<UIWrapContent>(_top1st._objectRankingGrid);
+			TopRankingGrid _grid = Add<TopRankingGrid>(_top1st._objectRankingGrid);
+			_grid._objectWindow = _window;
+			// The wrap list's children are its rows alone.
+			_grid._objectPanel = Child(_window, "Panel", true);
+			Fill(_top1st);
 		}
 
 		/// <summary>

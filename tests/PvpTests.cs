@@ -233,4 +233,24 @@ public class PvpTests
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<HistoryBattleEnd>() != null, 120f);
 		}
 	}
+
+	/// <summary>The ranking window's first-place button: the duel's first-place list (duelRankingTopList) in its own window.</summary>
+	[Fact]
+	public void TheFirstPlaceWindowListsTheModesWinners()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		{
+			Open<DuelManuButtonLink>().OnClick();
+			DuelModeWindow _window = null;
+			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<DuelModeWindow>()) != null && _session.Requests("userDuelData").Count == 2);
+			_window.OnClickTopRank();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<TopRankingWindow>() != null);
+
+			LobbyStart.Find<Top1stButton>().OnClickTop1stButton();
+			LobbyStart.RunUntil(() => _session.Requests("duelRankingTopList").Count == 1);
+			Top1stRankingWindow _top1st = LobbyStart.Find<Top1stRankingWindow>();
+			LobbyStart.RunUntil(() => _top1st._objectRankingGrid.GetComponentsInChildren<TopRankingGridItem>().Length == 2);
+			Assert.Equal(new[] { 1, 2 }, ModeTopRankingManager.GetModeTop1stRankingDictionary((int)TopRankingModeType.TRMT_RANK_DUEL).Select(_r => _r._rank));
+		}
+	}
 }
