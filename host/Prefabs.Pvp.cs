@@ -26,6 +26,8 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaFriendlyMatchGridItem").AddComponent<ArenaFriendlyMatchGridItem>());
 			Kit.Fill(Resource("Prefabs/BattleHistory/BattleHistoryTabItem").AddComponent<BattleHistoryTabItem>());
 			Kit.Fill(Resource("Prefabs/BattleHistory/ArenaBattleHistoryGridItem").AddComponent<ArenaBattleHistoryGridItem>());
+			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaTournamentGroupGridItem").AddComponent<ArenaTournamentGroupGridItem>());
+			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaTournamentMatchInfoItem").AddComponent<ArenaTournamentMatchInfoItem>());
 			Kit.Fill(Resource("Prefabs/TopRankingUI/TopRankingSeasonGridItem").AddComponent<TopRankingSeasonGridItem>());
 
 			// The battle scene's match effects and the arena's input delay pop-up.

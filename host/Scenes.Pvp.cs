@@ -51,7 +51,7 @@ namespace Host
 			return _window;
 		}
 
-		// ---- The arena's further windows: the friendly-match list, the battle history; the first-place window ----
+		// ---- The arena's further windows: the friendly-match list, the battle history, the tournament; the first-place window ----
 
 		/// <summary>
 		/// The arena window's friendly-match button and list window: a tab window (friends, guild members)
@@ -81,7 +81,38 @@ namespace Host
 			AddTabWindow(_window, Fill(_friends).gameObject, Fill(_members).gameObject);
 
 			BuildArenaBattleHistory(_arena.gameObject);
+			BuildArenaTournamentWindow(_root.transform.Find("ArenaTournamentWindow").gameObject);
 			BuildTop1stRankingWindow(_root);
+		}
+
+		/// <summary>
+		/// The tournament window (the arena link opens it in the tournament's open week): the group list
+		/// (16 cells, two one-versus-one slots, the final), whose selected group the match info contain
+		/// shows as a bracket of match items from the group's entry list.
+		/// </summary>
+		static void BuildArenaTournamentWindow(GameObject _window)
+		{
+			ArenaTournamentWindow _tournament = Add<ArenaTournamentWindow>(_window);
+			GameObject _list = Child(_window, "GroupItemList", true);
+			Add<UIWrapContent>(_list);
+			ArenaTournamentGroupItemList _groups = Add<ArenaTournamentGroupItemList>(_list);
+			_groups._objectTournamentWindow = _window;
+			// The wrap list's children are its rows alone.
+			_groups._objectPanel = Child(_window, "GroupPanel", true);
+			Add<UIPanel>(_groups._objectPanel);
+			_tournament._objectGroupItemList = _list;
+
+			ArenaTournamentMatchInfoContain _matchInfo = Add<ArenaTournamentMatchInfoContain>(Child(_window, "MatchInfoContain", false));
+			_matchInfo._objectTournamentWindow = _window;
+			// The bracket's seven match positions (four first-round matches, two next, the last).
+			_matchInfo._transformItemPosArrayFor8 = new Transform[7];
+			for (int i = 0; i < _matchInfo._transformItemPosArrayFor8.Length; ++i)
+			{
+				_matchInfo._transformItemPosArrayFor8[i] = Child(_matchInfo.gameObject, "ItemPos" + i, true).transform;
+			}
+			_matchInfo._objectFinalMatchInfoItem = AddChild<ArenaTournamentMatchInfoItem>(_matchInfo.gameObject, "FinalMatchInfoItem", false).gameObject;
+			_tournament._objectMatchInfoContain = Fill(_matchInfo).gameObject;
+			Fill(_tournament);
 		}
 
 		/// <summary>

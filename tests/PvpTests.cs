@@ -253,4 +253,28 @@ public class PvpTests
 			Assert.Equal(new[] { 1, 2 }, ModeTopRankingManager.GetModeTop1stRankingDictionary((int)TopRankingModeType.TRMT_RANK_DUEL).Select(_r => _r._rank));
 		}
 	}
+
+	/// <summary>
+	/// The tournament's open week (reply overlay "tournament": the entry week over): the arena link opens the
+	/// tournament window, which takes the tournament and cheer info; its group list selects the first group,
+	/// whose entry list (arenaTournamentEntryInfoList) fills the bracket's first match.
+	/// </summary>
+	[Fact]
+	public void TheTournamentWindowShowsTheSelectedGroupsBracket()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start("tournament"))
+		{
+			Open<ArenaMenuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => _session.Requests("arenaTournamentCheerInfo").Count == 1 && _session.Requests("arenaTournamentEntryInfoList").Count == 1);
+			Assert.Single(_session.Requests("arenaTournamentInfo"));
+			Assert.Contains("\"group_index\":\"1\"", _session.Requests("arenaTournamentEntryInfoList")[0]);
+			LobbyStart.RunUntil(() => ArenaTournamentManager.CurrentCheerCompleteUserCount == 10);
+
+			ArenaTournamentGroupInfo _group = null;
+			LobbyStart.RunUntil(() => (_group = ArenaTournamentManager.GetGroupInfo(ArenaTournamentMatchRoundType.ATMRT_ROUND_GROUP, 1)) != null);
+			Assert.Equal(new[] { "rival", "champion" }, new[] { _group.GetPlayerInfo(1).Name, _group.GetPlayerInfo(2).Name });
+			// The bracket's first-round matches: one shows both names.
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<ArenaTournamentMatchInfoItem>().Count(_i => _i._objectPlayerName1.activeSelf && _i._objectPlayerName2.activeSelf) == 1);
+		}
+	}
 }
