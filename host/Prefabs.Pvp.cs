@@ -1,5 +1,6 @@
 // The arena's, duel's, new-star duel's and mode rankings' prefabs: blank placeholders with the scripts
-// the code takes from them (tier icons, newbie windows, ranking rows, ban icons).
+// the code takes from them (tier icons, newbie windows, ranking rows, ban icons; the friendly-match,
+// battle history and tournament rows, the replay's match effect and end banner).
 using UnityEngine;
 
 namespace Host

@@ -1,5 +1,6 @@
 // The PVP menu's arena, duel and new-star duel entries and their windows, the mode ranking window and
-// the player info card; in the battle scene, the arena's battle manager.
+// the player info card; the arena's friendly-match, battle history and tournament windows and the
+// first-place window; in the battle scene, the arena's battle manager and its replay's.
 using UnityEngine;
 using static Host.Kit;
 
@@ -51,13 +52,23 @@ namespace Host
 			return _window;
 		}
 
-		// ---- The arena's further windows: the friendly-match list, the battle history, the tournament; the first-place window ----
+		/// <summary>
+		/// The arena's further windows: the friendly-match list, the battle history, the tournament; and the
+		/// ranking window's first-place window.
+		/// </summary>
+		static void BuildArenaMoreWindows(GameObject _root, ArenaWindow _arena)
+		{
+			BuildArenaFriendlyMatch(_arena);
+			BuildArenaBattleHistory(_arena.gameObject);
+			BuildArenaTournamentWindow(_root.transform.Find("ArenaTournamentWindow").gameObject);
+			BuildTop1stRankingWindow(_root);
+		}
 
 		/// <summary>
 		/// The arena window's friendly-match button and list window: a tab window (friends, guild members)
 		/// whose contains show one wrap list, rows of which start the friendly matching.
 		/// </summary>
-		static void BuildArenaMoreWindows(GameObject _root, ArenaWindow _arena)
+		static void BuildArenaFriendlyMatch(ArenaWindow _arena)
 		{
 			ArenaFriendlyMatchingButton _button = AddChild<ArenaFriendlyMatchingButton>(_arena.gameObject, "FriendlyMatchingButton", true);
 			_button._objectEventTrigger = _arena.gameObject;
@@ -79,10 +90,6 @@ namespace Host
 			ArenaFriendlyMatchGuildMemberContain _members = Add<ArenaFriendlyMatchGuildMemberContain>(Child(_window, "GuildMemberContain", false));
 			_members._objectGrid = _list;
 			AddTabWindow(_window, Fill(_friends).gameObject, Fill(_members).gameObject);
-
-			BuildArenaBattleHistory(_arena.gameObject);
-			BuildArenaTournamentWindow(_root.transform.Find("ArenaTournamentWindow").gameObject);
-			BuildTop1stRankingWindow(_root);
 		}
 
 		/// <summary>

@@ -5,7 +5,8 @@ using Xunit;
 
 /// <summary>
 /// The PVP jobs from the lobby the host reaches: the arena, the duel and the new-star duel up to their
-/// battle, the mode ranking window and a player's card.
+/// battle, the mode ranking window (and its first-place window) and a player's card; the arena's friendly
+/// match, battle history (and replay) and tournament windows.
 /// </summary>
 public class PvpTests
 {
@@ -172,6 +173,13 @@ public class PvpTests
 
 			_window.OnClickPopularChar();
 			LobbyStart.RunUntil(() => _session.Requests("selectDuelCharRank").Count == 3);
+
+			// The ranking window's first-place button: the mode's first-place list (duelRankingTopList) in its own window.
+			LobbyStart.Find<Top1stButton>().OnClickTop1stButton();
+			Top1stRankingWindow _top1st = LobbyStart.Find<Top1stRankingWindow>();
+			LobbyStart.RunUntil(() => _top1st._objectRankingGrid.GetComponentsInChildren<TopRankingGridItem>().Length == 2);
+			Assert.Single(_session.Requests("duelRankingTopList"));
+			Assert.Equal(new[] { 1, 2 }, ModeTopRankingManager.GetModeTop1stRankingDictionary((int)TopRankingModeType.TRMT_RANK_DUEL).Select(_r => _r._rank));
 		}
 	}
 
@@ -231,26 +239,6 @@ public class PvpTests
 			Assert.Equal(7, _match.RandSeed);
 			// Scene 7 places both recorded decks and plays the replay to its end banner.
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<HistoryBattleEnd>() != null, 120f);
-		}
-	}
-
-	/// <summary>The ranking window's first-place button: the duel's first-place list (duelRankingTopList) in its own window.</summary>
-	[Fact]
-	public void TheFirstPlaceWindowListsTheModesWinners()
-	{
-		using (Host.Program.Session _session = LobbyStart.Start())
-		{
-			Open<DuelManuButtonLink>().OnClick();
-			DuelModeWindow _window = null;
-			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<DuelModeWindow>()) != null && _session.Requests("userDuelData").Count == 2);
-			_window.OnClickTopRank();
-			LobbyStart.RunUntil(() => Object.FindObjectOfType<TopRankingWindow>() != null);
-
-			LobbyStart.Find<Top1stButton>().OnClickTop1stButton();
-			LobbyStart.RunUntil(() => _session.Requests("duelRankingTopList").Count == 1);
-			Top1stRankingWindow _top1st = LobbyStart.Find<Top1stRankingWindow>();
-			LobbyStart.RunUntil(() => _top1st._objectRankingGrid.GetComponentsInChildren<TopRankingGridItem>().Length == 2);
-			Assert.Equal(new[] { 1, 2 }, ModeTopRankingManager.GetModeTop1stRankingDictionary((int)TopRankingModeType.TRMT_RANK_DUEL).Select(_r => _r._rank));
 		}
 	}
 
