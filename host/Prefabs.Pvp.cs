@@ -1,5 +1,6 @@
 // The arena's, duel's, new-star duel's and mode rankings' prefabs: blank placeholders with the scripts
-// the code takes from them (tier icons, newbie windows, ranking rows, ban icons).
+// the code takes from them (tier icons, newbie windows, ranking rows, ban icons; the friendly-match,
+// battle history and tournament rows, the replay's match effect and end banner).
 using UnityEngine;
 
 namespace Host
@@ -23,10 +24,17 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/DuelGUI/DuelNewbieWindow").AddComponent<DuelNewbieWindow>())._npcPrefabsName = "npc1_6";
 			Kit.Fill(Resource("Prefabs/NewStarDuelGUI/NewStarDuelNewbieWindow").AddComponent<NewStarDuelNewbieWindow>())._npcPrefabsName = "npc1_6";
 			Kit.Fill(Resource("Prefabs/NewStarDuelGUI/NewStarDuelBanCharIcon").AddComponent<NewStarDuelBanCharIcon>());
+			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaFriendlyMatchGridItem").AddComponent<ArenaFriendlyMatchGridItem>());
+			Kit.Fill(Resource("Prefabs/BattleHistory/BattleHistoryTabItem").AddComponent<BattleHistoryTabItem>());
+			Kit.Fill(Resource("Prefabs/BattleHistory/ArenaBattleHistoryGridItem").AddComponent<ArenaBattleHistoryGridItem>());
+			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaTournamentGroupGridItem").AddComponent<ArenaTournamentGroupGridItem>());
+			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaTournamentMatchInfoItem").AddComponent<ArenaTournamentMatchInfoItem>());
 			Kit.Fill(Resource("Prefabs/TopRankingUI/TopRankingSeasonGridItem").AddComponent<TopRankingSeasonGridItem>());
 
 			// The battle scene's match effects and the arena's input delay pop-up.
 			Kit.Fill(Resource("Prefabs/Effect/DuelMatchEffect").AddComponent<BattleReadyExtendDuelMatchEffect>());
+			Kit.Fill(Resource("Prefabs/Effect/ArenaHistoryMatchEffect").AddComponent<BattleReadyExtendArenaHistoryMatchEffect>());
+			Kit.Fill(Resource("Prefabs/DuelGUI/HistoryBattleEnd").AddComponent<HistoryBattleEnd>());
 			Kit.Fill(Resource("Prefabs/BattleReadyGUI/ArenaMatchEffect").AddComponent<BattleReadyExtendArenaMatchEffect>());
 			Kit.Fill(Resource("Prefabs/BattleReadyGUI/ArenaDelayPopup").AddComponent<BattleReadyExtendArenaDelayPopup>());
 			// The arena battle's order slots and usable character slots.

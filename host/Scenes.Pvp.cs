@@ -1,5 +1,6 @@
 // The PVP menu's arena, duel and new-star duel entries and their windows, the mode ranking window and
-// the player info card; in the battle scene, the arena's battle manager.
+// the player info card; the arena's friendly-match, battle history and tournament windows and the
+// first-place window; in the battle scene, the arena's battle manager and its replay's.
 using UnityEngine;
 using static Host.Kit;
 
@@ -29,6 +30,7 @@ namespace Host
 
 			Slot(UIMoveTargetWindowsType.UTWT_RANKING, BuildTopRankingWindow(_root));
 			BuildPlayerInfoCardWindow(_root);
+			BuildArenaMoreWindows(_root, _arenaWindow.GetComponent<ArenaWindow>());
 		}
 
 		static GameObject BuildArenaWindow(GameObject _root)
@@ -48,6 +50,128 @@ namespace Host
 			GameObject _matching = Found(Child(_root, "ArenaMatchingWindow", false));
 			Fill(Add<ArenaMachingWindow>(_matching));
 			return _window;
+		}
+
+		/// <summary>
+		/// The arena's further windows: the friendly-match list, the battle history, the tournament; and the
+		/// ranking window's first-place window.
+		/// </summary>
+		static void BuildArenaMoreWindows(GameObject _root, ArenaWindow _arena)
+		{
+			BuildArenaFriendlyMatch(_arena);
+			BuildArenaBattleHistory(_arena.gameObject);
+			BuildArenaTournamentWindow(_root.transform.Find("ArenaTournamentWindow").gameObject);
+			BuildTop1stRankingWindow(_root);
+		}
+
+		/// <summary>
+		/// The arena window's friendly-match button and list window: a tab window (friends, guild members)
+		/// whose contains show one wrap list, rows of which start the friendly matching.
+		/// </summary>
+		static void BuildArenaFriendlyMatch(ArenaWindow _arena)
+		{
+			ArenaFriendlyMatchingButton _button = AddChild<ArenaFriendlyMatchingButton>(_arena.gameObject, "FriendlyMatchingButton", true);
+			_button._objectEventTrigger = _arena.gameObject;
+
+			GameObject _window = _arena._objectFriendlyMatchListWindow;
+			Fill(Add<BackButtonSetter>(_window));
+			Add<GrowTabWindowSelecter>(_window)._objectTabWindow = _window;
+			GameObject _list = Child(_window, "FriendlyMatchList", false);
+			Add<UIWrapContent>(_list);
+			Add<ShowGamePlayerInfoCard>(_list);
+			ArenaFriendlyMatchList _matchList = Add<ArenaFriendlyMatchList>(_list);
+			_matchList._objectMatchListWindow = _window;
+			_matchList._objectArenaFriendlyMatchingButton = _button.gameObject;
+			// The wrap list's children are its rows alone.
+			_matchList._objectPanel = Child(_window, "Panel", true);
+			_matchList._objectTournamentFriendlyMatchingButton = Child(_window, "TournamentFriendlyMatchingButton", false);
+			ArenaFriendlyMatchFriendContain _friends = Add<ArenaFriendlyMatchFriendContain>(Child(_window, "FriendContain", false));
+			_friends._objectGrid = _list;
+			ArenaFriendlyMatchGuildMemberContain _members = Add<ArenaFriendlyMatchGuildMemberContain>(Child(_window, "GuildMemberContain", false));
+			_members._objectGrid = _list;
+			AddTabWindow(_window, Fill(_friends).gameObject, Fill(_members).gameObject);
+		}
+
+		/// <summary>
+		/// The tournament window (the arena link opens it in the tournament's open week): the group list
+		/// (16 cells, two one-versus-one slots, the final), whose selected group the match info contain
+		/// shows as a bracket of match items from the group's entry list.
+		/// </summary>
+		static void BuildArenaTournamentWindow(GameObject _window)
+		{
+			ArenaTournamentWindow _tournament = Add<ArenaTournamentWindow>(_window);
+			GameObject _list = Child(_window, "GroupItemList", true);
+			Add<UIWrapContent>(_list);
+			ArenaTournamentGroupItemList _groups = Add<ArenaTournamentGroupItemList>(_list);
+			_groups._objectTournamentWindow = _window;
+			// The wrap list's children are its rows alone.
+			_groups._objectPanel = Child(_window, "GroupPanel", true);
+			Add<UIPanel>(_groups._objectPanel);
+			_tournament._objectGroupItemList = _list;
+
+			ArenaTournamentMatchInfoContain _matchInfo = Add<ArenaTournamentMatchInfoContain>(Child(_window, "MatchInfoContain", false));
+			_matchInfo._objectTournamentWindow = _window;
+			// The bracket's seven match positions (four first-round matches, two next, the last).
+			_matchInfo._transformItemPosArrayFor8 = new Transform[7];
+			for (int i = 0; i < _matchInfo._transformItemPosArrayFor8.Length; ++i)
+			{
+				_matchInfo._transformItemPosArrayFor8[i] = Child(_matchInfo.gameObject, "ItemPos" + i, true).transform;
+			}
+			_matchInfo._objectFinalMatchInfoItem = AddChild<ArenaTournamentMatchInfoItem>(_matchInfo.gameObject, "FinalMatchInfoItem", false).gameObject;
+			_tournament._objectMatchInfoContain = Fill(_matchInfo).gameObject;
+			Fill(_tournament);
+		}
+
+		/// <summary>
+		/// The ranking window's first-place button (Top1stButton) and "Top1stRankingWindow - Modal", whose grid
+		/// (a TopRankingGrid) lists the mode's first-place history.
+		/// </summary>
+		static void BuildTop1stRankingWindow(GameObject _root)
+		{
+			TopRankingWindow _ranking = _root.transform.Find("TopRankingWindow - Modal").GetComponent<TopRankingWindow>();
+			Fill(Add<Top1stButton>(_ranking._objectTop1stButton));
+
+			GameObject _window = Found(Child(_root, "Top1stRankingWindow - Modal", false));
+			Top1stRankingWindow _top1st = Add<Top1stRankingWindow>(_window);
+			_top1st._objectRankingGrid = Child(_window, "RankingGrid", false);
+			Add<UIWrapContent>(_top1st._objectRankingGrid);
+			TopRankingGrid _grid = Add<TopRankingGrid>(_top1st._objectRankingGrid);
+			_grid._objectWindow = _window;
+			// The wrap list's children are its rows alone.
+			_grid._objectPanel = Child(_window, "Panel", true);
+			Fill(_top1st);
+		}
+
+		/// <summary>
+		/// The arena window's battle history button and window: a tab a BattleHistoryBasicList row, the
+		/// previous phase's arena matches (ArenaPrevPhaseBattleHistoryContain) in a wrap list whose rows
+		/// open the match's detail window (the replay's entry).
+		/// </summary>
+		static void BuildArenaBattleHistory(GameObject _arena)
+		{
+			GameObject _window = Child(_arena, "BattleHistoryWindow", false);
+			ShowBattleHistoryButton _button = Add<ShowBattleHistoryButton>(Child(_arena, "BattleHistoryButton", true));
+			_button._objectBattleHistoryWindow = _window;
+			_button._returnLobbyWindowType = LobbyWindowType.LWT_ARENA;
+			_button._defaultTabType = BattleModeType.BATTLE_MODE_ARENA;
+			Fill(_button);
+
+			ArenaPrevPhaseBattleHistoryContain _contain = Add<ArenaPrevPhaseBattleHistoryContain>(Child(_window, "ArenaPrevPhaseBattleHistoryContain", false));
+			GameObject _list = Child(_contain.gameObject, "ArenaBattleHistoryItemList", true);
+			_contain._objectItemList = _list;
+			Add<UIWrapContent>(_list);
+			Add<ShowGamePlayerInfoCard>(_list);
+			ArenaBattleHistoryItemList _items = Add<ArenaBattleHistoryItemList>(_list);
+			// The wrap list's children are its rows alone.
+			_items._objectPanel = Child(_window, "Panel", true);
+			_items._objectEmptyMessage = Child(_window, "EmptyMessage", false);
+			_items._labelComent = Add<UILabel>(Child(_window, "Coment", true));
+			ArenaBattleHistoryDetailWindow _detail = Add<ArenaBattleHistoryDetailWindow>(Child(_window, "ArenaBattleHistoryDetailWindow", false));
+			_items._objectHistoryDetailInfoWindow = Fill(_detail).gameObject;
+
+			BattleHistoryWindow _history = Add<BattleHistoryWindow>(_window);
+			_history._objectHistoryContainArray = new[] { Fill(_contain).gameObject };
+			Fill(_history);
 		}
 
 		/// <summary>The duel-type mode windows' deck placement (DeckBatchManager), its map, grid and extended window.</summary>
@@ -184,6 +308,17 @@ namespace Host
 			_readyWindow.GetComponent<BattleReadyExtendWindow>()._objectGameWidgetArena = _widgetArena.gameObject;
 			_readyWindow.GetComponent<BattleReadyExtendModeToolTip>()._objectGameWidgetArena = _widgetArena.gameObject;
 			Fill(_arena);
+			BuildBattleArenaHistory(_gameManager, _readyWindow, _widgetMain, _highPanel);
+		}
+
+		/// <summary>The arena replay's intro (ArenaHistoryBattleManager: match effect, then both recorded decks placed).</summary>
+		static void BuildBattleArenaHistory(GameObject _gameManager, GameObject _readyWindow, GameObject _widgetMain, Transform _highPanel)
+		{
+			ArenaHistoryBattleManager _history = Add<ArenaHistoryBattleManager>(_gameManager);
+			_history._objectGameManager = _gameManager;
+			_history._objectBattleReadyWindow = _readyWindow;
+			_history._objectWidgetMain = _widgetMain;
+			_history._transformBattleReadyHighPanel = _highPanel;
 		}
 
 		/// <summary>
