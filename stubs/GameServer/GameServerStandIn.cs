@@ -93,7 +93,9 @@ namespace GameServer
 				_context.Response.StatusCode = 404;
 			}
 			_context.Response.ContentLength64 = _reply.Length;
-			_context.Response.OutputStream.Write(_reply, 0, _reply.Length);
+			// A HEAD reply is its headers alone (the patch step asks a bundle's size so).
+			if (_context.Request.HttpMethod != "HEAD")
+				_context.Response.OutputStream.Write(_reply, 0, _reply.Length);
 			_context.Response.Close();
 		}
 	}
