@@ -143,6 +143,8 @@ namespace Host
 			BuildBattleGuild(_gameManager);
 			BuildBattleSpecial(_gameManager);
 
+			// The quest helper that the result step asks once a result is shown (MainQuestHelper.instance; it knows level 7).
+			Activate(Fill(Add<MainQuestHelper>(Root("MainQuestHelper"))));
 			_findManager._objectFindList = s_findList.ToArray();
 			Activate(_findManager);
 			_uiRoot.SetActive(true);
