@@ -106,6 +106,30 @@ public class ChannelWindow : MonoBehaviour
 		WebServerModule.instance.Request(new EnterChannelRequest(GameUtil.ParseInt(_inputChannel.value), UpdateChannelLabel));
 	}
 
+	/// <summary>A row's id (ChannelGridItem): that player's card.</summary>
+	private void OnIDButtonClick(ChannelChatItem _item)
+	{
+		GameObject objectCard = FindObjectManager.instance.GetObject("PlayerInfoCardWindow");
+		objectCard.SetActive(true);
+		objectCard.SendMessage("SetPlayerInfoCardWindow", new PlayerInfoCardData(_item.GetUserIndex(), 0));
+	}
+
+	/// <summary>A row's link (ChannelGridItem): the linked card, or the advertised / invited party to join.</summary>
+	private void OnLinkItemButtonClick(ChannelChatItem _item)
+	{
+		switch ((ElementType)(byte)_item.GetLinkItemType())
+		{
+		case ElementType.ET_CHAR:
+		case ElementType.ET_EQUIP:
+		case ElementType.ET_SOUL_ITEM:
+			FindObjectManager.instance.SetViewer(new ViewerCardInfo(_item.GetLinkItemType(), _item.GetLinkItemCode(), 1));
+			break;
+		case ElementType.ET_PARTY_ADVERTISE:
+			FindObjectManager.instance.SetPartyInfoWindow((uint)_item.GetLinkItemCode(), (int)(_item.GetChatType() == ChannelChatItemType.CCIT_INVITE ? PartyInfoWindowType.PIWT_INVITE : PartyInfoWindowType.PIWT_ADVERTISE));
+			break;
+		}
+	}
+
 	public void OnClose()
 	{
 		gameObject.SetActive(false);

@@ -3,6 +3,7 @@
 /// continue from 22, and inserting before ET_END shifts all of them.
 /// ET_DUEL_SWORD is the new-star duel sword (NewStarDuelWindow shows it with the new-star maximum);
 /// ET_DUEL_SWORD_POINT is the duel sword of DuelModeWindow.
+/// ET_PARTY_ADVERTISE is a chat line's party raid link, which ChannelChatItem reads as ET_MONSTER_HORN.
 /// </summary>
 public enum ElementType : byte
 {
@@ -41,11 +42,11 @@ public enum ElementType : byte
     ET_EX_ARENA_INVITE,
     ET_EX_EQUIP_PARSING_INFO,
     ET_EX_ACHIEVEMENT_SCORE,
-    ET_PARTY_ADVERTISE,
     ET_MAX = ET_END,
     ET_CURRENCY = ET_GOLD,
     ET_DUEL_SWORD = ET_NEWSTAR_DUELSWORD,
     ET_DUEL_SWORD_POINT = ET_DUELSWORD,
     ET_NEW_STAR_DUEL_SWORD = ET_NEWSTAR_DUELSWORD,
-    ET_ARENA_INVITE = ET_EX_ARENA_INVITE
+    ET_ARENA_INVITE = ET_EX_ARENA_INVITE,
+    ET_PARTY_ADVERTISE = ET_MONSTER_HORN
 }

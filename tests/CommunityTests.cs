@@ -283,12 +283,57 @@ public class CommunityTests
 		}
 	}
 
+	/// <summary>
+	/// A chat row's links: another player of the channel (the test, user 2 of party 101, which the player is
+	/// not in: overlay partyInvite) links a character and invites the player; in the chat window the
+	/// character's link shows its card, the sender's id that player's card, and the invite's link opens the
+	/// party as an invite, whose join goes to the server as one and makes it the player's party.
+	/// </summary>
+	[Fact]
+	public void AChatRowsInviteOpensThePartyToJoinAndItsCharacterLinkItsCard()
+	{
+		using (Program.Session _session = LobbyStart.Start("partyInvite"))
+		using (UdpClient _other = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+		{
+			_other.Client.ReceiveTimeout = 5000;
+			Send(_other, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"Rival\",\"g\":\"0\"}");
+			Receive(_other);
+			Send(_other, "{\"t\":\"3\",\"u\":\"2\",\"c\":\"look\",\"et\":\"1\",\"ec\":\"1011*1*1*0*0*0*0*0*0\"}");
+			Send(_other, "{\"t\":\"5\",\"u\":\"2\",\"tu\":\"1\",\"st\":\"" + (int)ChannelRelayType.CRT_PARTY_INVITE + "\",\"s\":\"Rival@101*2*0*2927*2*0*0*0*0\"}");
+			// Relays are taken after ChatInfoData's relay wait (a minute).
+			EngineHost.frameStep = 1f;
+			LobbyStart.RunUntil(() => ChannelManager.instance.GetChatList((int)ChannelTabType.CTT_NORMAL).Exists(_item => _item.GetChatType() == ChannelChatItemType.CCIT_INVITE), 30f);
+			EngineHost.frameStep = 1f / 30f;
+
+			GameObject.Find("ChannelButton").SendMessage("OnClick");
+			ChannelWindow _window = LobbyStart.Find<ChannelWindow>();
+			Link(_window, true).OnLinkItemButtonClick();
+			Assert.True(FindObjectManager.instance.GetObject("ViewerCardWindow").activeSelf);
+			Link(_window, true).OnIDButtonClick();
+			LobbyStart.RunUntil(() => _session.Requests("selectOtherUserData").Exists(_body => _body.Contains("\"2\"")));
+
+			Link(_window, false).OnLinkItemButtonClick();
+			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 1);
+			LobbyStart.Find<PartyRaidPartyInfoButtonContainer>().OnClickJoin();
+			LobbyStart.RunUntil(() => !FindObjectManager.instance.GetObject("PartyRaidPartyInfoWindow").activeSelf);
+			Assert.Contains("\"is_invite\":\"1\"", _session.Requests("joinPartyRaid")[0]);
+			Assert.Equal(101u, PartyRaidManager.CurrentPartyIndex);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
 	/// <summary>The build indexes of the scenes loaded from now on.</summary>
 	static System.Collections.Generic.List<int> Scenes()
 	{
 		System.Collections.Generic.List<int> _loaded = new System.Collections.Generic.List<int>();
 		UnityEngine.SceneManagement.SceneManager.sceneLoaded += (_scene, _mode) => _loaded.Add(_scene.buildIndex);
 		return _loaded;
+	}
+
+	/// <summary>The chat window's shown row whose link is (or is not) a character's.</summary>
+	static ChannelGridItem Link(ChannelWindow _window, bool _character)
+	{
+		return System.Array.Find(_window.GetComponentsInChildren<ChannelGridItem>(), _row => _row._labelLinkItem.gameObject.activeInHierarchy && _row._labelLinkItem.text.StartsWith("[★") == _character);
 	}
 
 	/// <summary>The first shown row of a friend tab's list.</summary>
