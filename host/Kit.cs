@@ -102,6 +102,12 @@ namespace Host
 				Type _concrete = _type == typeof(Collider) ? typeof(BoxCollider) : _type;
 				return Child(_owner, _name, true).AddComponent(_concrete);
 			}
+			// A serializable plain class of the game's: Unity's serializer gives the field an instance.
+			if (_type.Assembly == typeof(WindowManagerValue).Assembly && _type.IsClass && _type.IsSerializable && !_type.IsGenericType
+				&& !typeof(UnityEngine.Object).IsAssignableFrom(_type) && _type.GetConstructor(Type.EmptyTypes) != null)
+			{
+				return Activator.CreateInstance(_type);
+			}
 			return null;
 		}
 

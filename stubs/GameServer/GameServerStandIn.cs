@@ -60,7 +60,15 @@ namespace GameServer
 				{
 					return;
 				}
-				Answer(_context);
+				// A reply that cannot be written (its client gone) ends that request, not the server.
+				try
+				{
+					Answer(_context);
+				}
+				catch (Exception _exception)
+				{
+					_log("[server] " + _context.Request.Url.AbsolutePath + " not answered: " + _exception.Message);
+				}
 			}
 		}
 
