@@ -1,7 +1,7 @@
 // Small helpers the scene builders share: scene roots and children, components, and Fill, which does
 // what a scene file would: gives a script's unset object fields plain objects of the stand-in (a child
-// with the field's engine or UI component), and its unset arrays, lists and strings empty values, as
-// Unity's serializer does.
+// with the field's engine or UI component), its unset arrays, lists and strings empty values, and its
+// serializable plain classes an instance, as Unity's serializer does.
 using System;
 using System.Collections;
 using System.Collections.Generic;
