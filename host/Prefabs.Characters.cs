@@ -50,7 +50,6 @@ namespace Host
 			// Skill up's effect: the skill range icon and four buff icons, each under its parent.
 			GameObject _skillUpEffectPrefab = Resource("Prefabs/Effect/GrowEffectSkillup");
 			Kit.Fill(_skillUpEffectPrefab.AddComponent<GrowEffectSkillup>())._iconParent = System.Array.ConvertAll(Icons(_skillUpEffectPrefab, 5), _icon => _icon.transform);
-			Kit.Fill(Resource("Prefabs/Effect/GrowEffectEvolution").AddComponent<GrowEffectWakeup>());
 			Kit.Fill(Resource("Prefabs/Effect/GrowEffectWakeup").AddComponent<GrowEffectWakeup>());
 			GameObject _transmissionEffectPrefab = Resource("Prefabs/Effect/GrowEffectSkillTransmission");
 			Kit.Fill(_transmissionEffectPrefab.AddComponent<GrowEffectSkillTransmission>())._iconParent = System.Array.ConvertAll(Icons(_transmissionEffectPrefab, 5), _icon => _icon.transform);

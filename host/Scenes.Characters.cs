@@ -40,8 +40,8 @@ namespace Host
 
 			GrowEffectWindow _growEffect = AddChild<GrowEffectWindow>(s_modals, "CharGrowEffectWindow", false);
 			_growEffect._objectGrowWindow = _grow.gameObject;
-			// Evolution and awakening (2, 3) send one character's code: both show its before and after.
-			_growEffect._effectPrefabsName = new[] { "GrowEffectLevelup", "GrowEffectSkillup", "GrowEffectEvolution", "GrowEffectWakeup", string.Empty, "GrowEffectSkillup", "GrowEffectSkillTransmission" };
+			// Evolution and awakening (2, 3) send one character's code: both show its before and after, in the one effect.
+			_growEffect._effectPrefabsName = new[] { "GrowEffectLevelup", "GrowEffectSkillup", "GrowEffectWakeup", "GrowEffectWakeup", string.Empty, "GrowEffectSkillup", "GrowEffectSkillTransmission" };
 
 			CharGrowInventory _growInventory = Grid<CharGrowInventory>(_grow.gameObject, "CharGrowInventory", false);
 

@@ -39,14 +39,13 @@ namespace Host
 			Fill(_touch);
 
 			// The windows that place the deck on this batch, with the camera and tile moves they send it (a serialized
-			// class the scene holds: its defaults, the batch type of the window).
+			// class the scene holds, which Fill gave its defaults: the new-star duel's batch type is its own).
 			DuelModeWindow _duel = s_uiMoveController._targetWindowList[(int)UIMoveTargetWindowsType.UTWT_DUEL_MAIN].GetComponent<DuelModeWindow>();
 			_duel._objectDeckBatchManager = _batchObject;
-			_duel._camModeData = new DeckBatchCamMoveData();
 			GameObject _newStarWindow = s_uiMoveController._targetWindowList[(int)UIMoveTargetWindowsType.UTWT_NEW_STAR_DUEL_MAIN];
 			NewStarDuelWindow _newStar = _newStarWindow.GetComponent<NewStarDuelWindow>();
 			_newStar._objectDeckBatchManager = _batchObject;
-			_newStar._camModeData = new DeckBatchCamMoveData { _deckBatchType = DeckBatchType.DBT_NEWSTAR_DUEL };
+			_newStar._camModeData._deckBatchType = DeckBatchType.DBT_NEWSTAR_DUEL;
 			_ready._objectNewStarDuelWindow = _newStarWindow;
 			TerritorialExpansion _territory = s_uiMoveController._targetWindowList[(int)UIMoveTargetWindowsType.UTWT_TERRITORY].GetComponent<TerritorialExpansion>();
 			TerritoryDefenceRelocationWindow _relocation = _territory._objectTerritoryDefenceRelocationWindow.GetComponent<TerritoryDefenceRelocationWindow>();

@@ -174,13 +174,6 @@ namespace Host
 			Fill(_history);
 		}
 
-		/// <summary>The duel-type mode windows' deck placement (DeckBatchManager), its map, grid and extended window.</summary>
-		static GameObject DeckBatch(GameObject _window)
-		{
-			DeckBatchManager _batch = AddChild<DeckBatchManager>(_window, "DeckBatchManager", false);
-			return _batch.gameObject;
-		}
-
 		/// <summary>The popular-character window: a tab window (duel, new-star duel) that takes SelectTabIndex.</summary>
 		static GameObject PopularCharWindow(GameObject _parent)
 		{
@@ -207,7 +200,6 @@ namespace Host
 		{
 			GameObject _window = Child(_root, "DuelModeWindow", false);
 			DuelModeWindow _duel = Add<DuelModeWindow>(_window);
-			_duel._objectDeckBatchManager = DeckBatch(_window);
 			_duel._objectPopularCharWindow = PopularCharWindow(_window);
 			Fill(_duel);
 			_duel._objectTransfom = new GameObject[0];
@@ -218,7 +210,6 @@ namespace Host
 		{
 			GameObject _window = Child(_root, "NewStarDuelWindow", false);
 			NewStarDuelWindow _duel = Add<NewStarDuelWindow>(_window);
-			_duel._objectDeckBatchManager = DeckBatch(_window);
 			_duel._objectPopularCharWindow = PopularCharWindow(_window);
 			_duel._objectBanCharListWindow = Child(_window, "NewStarDuelBanCharWindow", false);
 			NewStarDuelBanCharWindow _ban = Add<NewStarDuelBanCharWindow>(_duel._objectBanCharListWindow);

@@ -20,6 +20,26 @@ public class CharacterTests
 		return FindObjectManager.instance.GetObject(_name);
 	}
 
+	/// <summary>The equipment inventory (the lobby's shortcut slot 33), open on its grid.</summary>
+	static EquipmentWindow OpenEquipmentInventory()
+	{
+		Open(UIMoveTargetWindowsType.UTWT_RUNE_INVENTORY);
+		EquipmentWindow _equipment = Window("EquipmentWindow").GetComponent<EquipmentWindow>();
+		LobbyStart.RunUntil(() => _equipment.gameObject.activeInHierarchy);
+		_equipment.SendMessage("SelectWindow");
+		LobbyStart.RunUntil(() => _equipment._objectInvenGrid.activeSelf);
+		return _equipment;
+	}
+
+	/// <summary>The soul item inventory (slot 42), open on its grid.</summary>
+	static SoulItemWindow OpenSoulItemInventory()
+	{
+		Open(UIMoveTargetWindowsType.UTWT_SOUL_ITEM_INVENTORY);
+		SoulItemWindow _soulItems = Window("SoulItemWindow").GetComponent<SoulItemWindow>();
+		LobbyStart.RunUntil(() => _soulItems.gameObject.activeInHierarchy && _soulItems._objectInvenGrid.activeSelf);
+		return _soulItems;
+	}
+
 	/// <summary>The yes of the lobby's yes/no box: the box answers its target with OnMsgOk.</summary>
 	static void Yes()
 	{
@@ -35,12 +55,8 @@ public class CharacterTests
 		{
 			int _runes = EquipInvenManager.GetCount();
 			int _resources = ItemInvenManager.GetItemInvenByCode(1).GetCount();
-			Open(UIMoveTargetWindowsType.UTWT_RUNE_INVENTORY);
-			GameObject _window = Window("EquipmentWindow");
-			LobbyStart.RunUntil(() => _window.activeInHierarchy);
-			EquipmentWindow _equipment = _window.GetComponent<EquipmentWindow>();
-			_window.SendMessage("SelectWindow");
-			LobbyStart.RunUntil(() => _equipment._objectInvenGrid.activeSelf);
+			EquipmentWindow _equipment = OpenEquipmentInventory();
+			GameObject _window = _equipment.gameObject;
 			_equipment.OnClickDisassembleModeOpen();
 			_window.SendMessage("SelectEquipInvenItem", 1u);
 			_equipment.OnClickSellOrDisassemble();
@@ -58,12 +74,8 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			Open(UIMoveTargetWindowsType.UTWT_RUNE_INVENTORY);
-			GameObject _window = Window("EquipmentWindow");
-			LobbyStart.RunUntil(() => _window.activeInHierarchy);
-			EquipmentWindow _equipment = _window.GetComponent<EquipmentWindow>();
-			_window.SendMessage("SelectWindow");
-			LobbyStart.RunUntil(() => _equipment._objectInvenGrid.activeSelf);
+			EquipmentWindow _equipment = OpenEquipmentInventory();
+			GameObject _window = _equipment.gameObject;
 			_equipment.OnClickSellModeOpen();
 			_window.SendMessage("SelectEquipInvenItem", 1u);
 			int _gold = UserDataManager.UserData.GetGold();
@@ -81,10 +93,8 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			Open(UIMoveTargetWindowsType.UTWT_SOUL_ITEM_INVENTORY);
-			GameObject _window = Window("SoulItemWindow");
-			SoulItemWindow _soulItems = _window.GetComponent<SoulItemWindow>();
-			LobbyStart.RunUntil(() => _window.activeInHierarchy && _soulItems._objectInvenGrid.activeSelf);
+			SoulItemWindow _soulItems = OpenSoulItemInventory();
+			GameObject _window = _soulItems.gameObject;
 			_soulItems.OnClickSellModeOpen();
 			_window.SendMessage("SelectSoulItemInvenItem", 2u);
 			int _gold = UserDataManager.UserData.GetGold();
@@ -129,9 +139,7 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			Open(UIMoveTargetWindowsType.UTWT_SOUL_ITEM_INVENTORY);
-			GameObject _window = Window("SoulItemWindow");
-			LobbyStart.RunUntil(() => _window.activeInHierarchy && _window.GetComponent<SoulItemWindow>()._objectInvenGrid.activeSelf);
+			GameObject _window = OpenSoulItemInventory().gameObject;
 			_window.SendMessage("SelectSoulItemInvenItem", 1u);
 			SoulItemViewerSmallMenu _menu = LobbyStart.Find<SoulItemViewerSmallMenu>();
 			_menu.OnClickEquipped();
@@ -175,12 +183,8 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			Open(UIMoveTargetWindowsType.UTWT_RUNE_INVENTORY);
-			GameObject _window = Window("EquipmentWindow");
-			LobbyStart.RunUntil(() => _window.activeInHierarchy);
-			EquipmentWindow _equipment = _window.GetComponent<EquipmentWindow>();
-			_window.SendMessage("SelectWindow");
-			LobbyStart.RunUntil(() => _equipment._objectInvenGrid.activeSelf);
+			EquipmentWindow _equipment = OpenEquipmentInventory();
+			GameObject _window = _equipment.gameObject;
 			_window.SendMessage("SelectEquipInvenItem", 1u);
 			_equipment.OnClickEquipGrowthup();
 			EquipGrowthupContain _growthup = LobbyStart.Find<EquipGrowthupContain>();
@@ -210,11 +214,7 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			Open(UIMoveTargetWindowsType.UTWT_RUNE_INVENTORY);
-			GameObject _equipment = Window("EquipmentWindow");
-			LobbyStart.RunUntil(() => _equipment.activeInHierarchy);
-			_equipment.SendMessage("SelectWindow");
-			LobbyStart.RunUntil(() => _equipment.GetComponent<EquipmentWindow>()._objectInvenGrid.activeSelf);
+			GameObject _equipment = OpenEquipmentInventory().gameObject;
 			_equipment.SendMessage("SelectEquipInvenItem", 14u);
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickSmelting();
 			GameObject _window = Window("EquipmentSmeltingWindow");
@@ -235,12 +235,7 @@ public class CharacterTests
 	/// <summary>The equipment window's small menu for the rune at _index (as a tap on it in the grid opens it).</summary>
 	static CharEquipmentSmallMenu EquipmentMenu(uint _index)
 	{
-		Open(UIMoveTargetWindowsType.UTWT_RUNE_INVENTORY);
-		GameObject _equipment = Window("EquipmentWindow");
-		LobbyStart.RunUntil(() => _equipment.activeInHierarchy);
-		_equipment.SendMessage("SelectWindow");
-		LobbyStart.RunUntil(() => _equipment.GetComponent<EquipmentWindow>()._objectInvenGrid.activeSelf);
-		_equipment.SendMessage("SelectEquipInvenItem", _index);
+		OpenEquipmentInventory().SendMessage("SelectEquipInvenItem", _index);
 		return LobbyStart.Find<CharEquipmentSmallMenu>();
 	}
 
@@ -362,9 +357,7 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			Open(UIMoveTargetWindowsType.UTWT_SOUL_ITEM_INVENTORY);
-			GameObject _window = Window("SoulItemWindow");
-			LobbyStart.RunUntil(() => _window.activeInHierarchy && _window.GetComponent<SoulItemWindow>()._objectInvenGrid.activeSelf);
+			GameObject _window = OpenSoulItemInventory().gameObject;
 			_window.SendMessage("SelectSoulItemInvenItem", 1u);
 			LobbyStart.Find<SoulItemViewerSmallMenu>().OnClickUpgrade();
 			SoulItemLevelupContain _levelUp = LobbyStart.Find<SoulItemLevelupContain>();
