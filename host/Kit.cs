@@ -52,6 +52,13 @@ namespace Host
 		/// </summary>
 		public static T Fill<T>(T _script) where T : Component
 		{
+			// A list script's rows are the children of its object (UIWrapContent takes every child), so its
+			// other objects stand beside it, as the panel and window of a saved scene do.
+			GameObject _holder = _script.gameObject;
+			if (IsList(_script.GetType()) && _holder.transform.parent != null)
+			{
+				_holder = _holder.transform.parent.gameObject;
+			}
 			for (Type _type = _script.GetType(); _type != null && _type != typeof(MonoBehaviour); _type = _type.BaseType)
 			{
 				foreach (FieldInfo _field in _type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -65,7 +72,7 @@ namespace Host
 					{
 						continue;
 					}
-					object _plain = PlainValue(_script.gameObject, _field.Name, _field.FieldType);
+					object _plain = PlainValue(_holder, _field.Name, _field.FieldType);
 					if (_plain != null)
 					{
 						_field.SetValue(_script, _plain);
@@ -73,6 +80,22 @@ namespace Host
 				}
 			}
 			return _script;
+		}
+
+		/// <summary>A script that keeps a UIWrapContent: its object's children are the list's rows.</summary>
+		static bool IsList(Type _type)
+		{
+			for (; _type != null && _type != typeof(MonoBehaviour); _type = _type.BaseType)
+			{
+				foreach (FieldInfo _field in _type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (_field.FieldType == typeof(UIWrapContent))
+					{
+						return true;
+					}
+				}
+			}
+			return false;
 		}
 
 		static object PlainValue(GameObject _owner, string _name, Type _type)

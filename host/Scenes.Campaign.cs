@@ -66,14 +66,8 @@ namespace Host
 			Fill(_select);
 			Slot(UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON1_LOBBY, _window);
 			Slot(UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON2_LOBBY, _window);
-			// The window the lobby reopens on the way back from a campaign battle (LobbyCreator, by window type - 1).
-			LobbyCreator _creator = s_uiMoveController.transform.parent.GetComponent<LobbyCreator>();
-			if (_creator._objectMainWindowList == null)
-			{
-				_creator._objectMainWindowList = new GameObject[(int)LobbyWindowType.LWT_CAMPAIGN_SEASON2];
-			}
-			_creator._objectMainWindowList[(int)LobbyWindowType.LWT_CAMPAIGN_SEASON1 - 1] = _window;
-			_creator._objectMainWindowList[(int)LobbyWindowType.LWT_CAMPAIGN_SEASON2 - 1] = _window;
+			MainWindow(LobbyWindowType.LWT_CAMPAIGN_SEASON1, _window);
+			MainWindow(LobbyWindowType.LWT_CAMPAIGN_SEASON2, _window);
 
 			// Repeat battles and background battles (found by name).
 			Found(AddChild<BattleRepeatWindow>(s_modals, "BattleRepeatWindow", false).gameObject);

@@ -40,13 +40,7 @@ namespace Host
 			_window._objectNpc = AddChild<SpecialModeNpc>(_object, "SpecialModeNpc", true).gameObject;
 			Slot(UIMoveTargetWindowsType.UTWT_SPECIAL_MODE_RUNE_LOBBY, _object);
 
-			// The window the lobby reopens on the way back from a special-mode battle (by window type - 1).
-			LobbyCreator _creator = s_uiMoveController.transform.parent.GetComponent<LobbyCreator>();
-			if (_creator._objectMainWindowList == null)
-			{
-				_creator._objectMainWindowList = new GameObject[(int)LobbyWindowType.LWT_CAMPAIGN_SEASON2];
-			}
-			_creator._objectMainWindowList[(int)LobbyWindowType.LWT_SPECIAL - 1] = _object;
+			MainWindow(LobbyWindowType.LWT_SPECIAL, _object);
 
 			// The lobby's special-mode menu: a link a mode, each opening the window and closing the menu.
 			GameObject _menu = Child(_root, "SpecialModeMenu", false);

@@ -209,6 +209,8 @@ namespace Host
 			_creator._objectUiMoveController = Child(_creator.gameObject, "UiMoveController", true);
 			s_uiMoveController = Fill(Add<UIMoveController>(_creator._objectUiMoveController));
 			s_uiMoveController._targetWindowList = new GameObject[(int)UIMoveTargetWindowsType.MAX];
+			// The window the lobby reopens on the way back from a mode's battle (by window type - 1); each feature fills its entries.
+			_creator._objectMainWindowList = new GameObject[(int)LobbyWindowType.LWT_CAMPAIGN_SEASON2];
 
 			// The PVP and challenge-mode menus, opened from their lobby buttons; each feature adds its links.
 			s_pvpMenu = Child(_uiRoot, "PVPMenu", false);
@@ -241,6 +243,12 @@ namespace Host
 		{
 			s_findList.Add(_object);
 			return _object;
+		}
+
+		/// <summary>Sets the window that LobbyCreator reopens after a battle of the mode that sets _type as LobbyDefaultWindow.</summary>
+		static void MainWindow(LobbyWindowType _type, GameObject _window)
+		{
+			s_uiMoveController.transform.parent.GetComponent<LobbyCreator>()._objectMainWindowList[(int)_type - 1] = _window;
 		}
 
 		/// <summary>Fills a lobby shortcut slot of UIMoveController (indexed by the target type) with its window.</summary>
