@@ -35,6 +35,7 @@ namespace Host
 			_package._objectBuyButton = Kit.Fill(_buy).gameObject;
 			_hotdealWindow._objectHotDealPackage = Kit.Fill(_package).gameObject;
 			Kit.Fill(_hotdealWindow);
+			Kit.Fill(_hotdeal.AddComponent<ModalWindow>());
 			Kit.Fill(Resource("Prefabs/HotdealPackageWindow/HotdealPackageGridItem").AddComponent<HotdealPackageGridItem>());
 			Kit.Fill(Resource("Prefabs/HotdealPackageWindow/HotdealPackageItem").AddComponent<HotdealPackageItem>());
 			// The festival list's rows, and the day-memory package window (a festival's window, from its

@@ -12,14 +12,18 @@ namespace Host
 		{
 			GameObject _shop = Found(Slot(UIMoveTargetWindowsType.UTWT_SHOP_NORMAL, Child(s_modals, "ShopWindow - Modal", false)));
 			ShopWindow _shopWindow = Add<ShopWindow>(_shop);
+			ShopModal(_shop);
 			_shopWindow._objectUiMoveController = s_uiMoveController.gameObject;
-			// The goods list: a wrap content of pooled ShopGridItems that send OnGoodsBuy to the window.
-			GameObject _goods = Child(_shop, "GoodsList", false);
-			Add<UIPanel>(_goods);
+			// The goods list: a wrap content of pooled ShopGridItems that send OnGoodsBuy to the window,
+			// in its horizontal scroll panel (goods 0, 1, 2 … to the right, as GoodsList's indices count).
+			GameObject _goodsPanel = Child(_shop, "GoodsPanel", true);
+			Add<UIPanel>(_goodsPanel);
+			Add<UIScrollView>(_goodsPanel).movement = UIScrollView.Movement.Horizontal;
+			GameObject _goods = Child(_goodsPanel, "GoodsList", false);
 			Add<UIWrapContent>(_goods);
 			GoodsList _goodsList = Add<GoodsList>(_goods);
 			_goodsList._objectOwner = _shop;
-			_goodsList._objectPanel = Child(_shop, "GoodsPanel", false);
+			_goodsList._objectPanel = _goodsPanel;
 			_shopWindow._objectGoodsList = _goods;
 			// Tabs: the window's SelectTabIndex picks a TabButton, whose ShopContain sends SelectGoodsTab (1-based).
 			TabWindow _tabs = Add<TabWindow>(_shop);
@@ -57,6 +61,12 @@ namespace Host
 			BuildLobbyAttendance();
 			BuildLobbyFestival();
 			BuildRecoveryRewardWindow();
+		}
+
+		/// <summary>The ModalWindow that answers a window's close (OnClose), in the modal root's stack.</summary>
+		static void ShopModal(GameObject _window)
+		{
+			Add<ModalWindow>(_window)._parent = s_modals.GetComponent<ManagerModals>() ?? Add<ManagerModals>(s_modals);
 		}
 
 		/// <summary>The recovery reward window, which the settings window's recovery button opens (its _objectRecoveryRewardWindow).</summary>
@@ -124,6 +134,7 @@ namespace Host
 		{
 			GameObject _scout = Child(s_modals, "ScoutShopWindow", false);
 			ScoutShopWindow _window = Add<ScoutShopWindow>(_scout);
+			ShopModal(_scout);
 			_window._objectTabButtonList = new GameObject[2];
 			for (int i = 0; i < _window._objectTabButtonList.Length; i++)
 			{
@@ -174,6 +185,7 @@ namespace Host
 		{
 			GameObject _attendance = Found(Slot(UIMoveTargetWindowsType.UTWT_ATTENDANCE, Child(s_modals, "AttendanceCheckWindow - Modal", false)));
 			AttendanceChekWindow _window = Add<AttendanceChekWindow>(_attendance);
+			ShopModal(_attendance);
 			_window._objectWeekTab = new[] { Child(_attendance, "WeekTab0", true) };
 			GameObject _list = Child(_attendance, "AttendanceItemList", false);
 			AttendanceSlotList _slots = Add<AttendanceSlotList>(_list);
@@ -185,9 +197,12 @@ namespace Host
 			}
 			_window._objectAttendanceItemList = _list;
 			Fill(_window);
+			// The lobby's attendance button opens it in its checked state.
+			AddChild<LobbyButtonAttendance>(s_modals.transform.parent.gameObject, "AttendanceButton", true)._objectTabWindow = _attendance;
 
 			GameObject _return = Found(Child(s_modals, "ReturnAttendanceCheckWindow - Modal", false));
 			Fill(Add<ReturnAttendanceCheckWindow>(_return));
+			ShopModal(_return);
 		}
 
 		/// <summary>
@@ -198,6 +213,7 @@ namespace Host
 		{
 			GameObject _mission = Slot(UIMoveTargetWindowsType.UTWT_MISSION, Child(s_modals, "MissionWindow", false));
 			MissionWindow _window = Add<MissionWindow>(_mission);
+			ShopModal(_mission);
 			_window._objectUiMoveController = s_uiMoveController.gameObject;
 			_window._objectDailyMissionWindow = Fill(Add<DailyMissionWindow>(Child(_mission, "DailyMissionWindow", true))).gameObject;
 			Fill(_window);
@@ -210,8 +226,9 @@ namespace Host
 			int[] _terms = { (int)MissionTerm.MISSION_TERM_DAILY, (int)MissionTerm.MISSION_TERM_WEEK };
 			for (int i = 0; i < 2; i++)
 			{
+				// A tab's index is its term (LobbyButtonMission picks the week tab as 4).
 				TabButton _tab = AddChild<TabButton>(_mission, "Tab" + i, true);
-				_tab._uniqueIndex = i;
+				_tab._uniqueIndex = _terms[i];
 				_tabs._objectButtonList[i] = _tab.gameObject;
 				MissionContain _contain = AddChild<MissionContain>(_mission, "Contain" + i, false);
 				_contain._inventoryObject = _inventories[i];
@@ -219,6 +236,10 @@ namespace Host
 				_tabs._objectContainList[i] = _contain.gameObject;
 			}
 			Add<GrowTabWindowSelecter>(_mission)._objectTabWindow = _mission;
+			// The lobby's mission button opens it on the tab of the first reward waiting (daily, else weekly).
+			LobbyButtonMission _button = AddChild<LobbyButtonMission>(s_modals.transform.parent.gameObject, "MissionButton", true);
+			_button._objectTabWindow = _mission;
+			_button._issueType = new[] { IssueType.IT_DAY_MISSION_REWARD, IssueType.IT_WEEK_MISSION_REWARD };
 		}
 
 		/// <summary>A mission list: a wrap content (under a panel) with the inventory script T.</summary>

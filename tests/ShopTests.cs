@@ -7,10 +7,27 @@ using Xunit;
 /// <summary>The shop, missions, attendance, festivals and recovery rewards, from the lobby the host reaches.</summary>
 public class ShopTests
 {
-	/// <summary>Opens a lobby shortcut as a lobby button does.</summary>
-	static void Shortcut(UIMoveTargetWindowsType _type, int _subIndex)
+	/// <summary>Taps the lobby's shop button: the shop menu (ShopListWindow) opens.</summary>
+	static ShopListWindow ShopMenu()
 	{
-		LobbyStart.Find<UIMoveController>().SendMessage("SelectTarget", new UIMoveControllerBasic((int)_type, _subIndex));
+		GameObject.Find("UI Root/ShopButton").GetComponent<LobbyButtonTabLink>().SendMessage("OnClick");
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<ShopListWindow>() != null);
+		return LobbyStart.Find<ShopListWindow>();
+	}
+
+	/// <summary>From the shop menu, the shop; its first goods tab is tapped.</summary>
+	static void OpenShop()
+	{
+		ShopMenu().OnClickShopWindow();
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<ShopWindow>() != null);
+		LobbyStart.Find<ShopWindow>()._objectTabButtonList[0].SendMessage("OnPress", true);
+	}
+
+	/// <summary>Taps the window's close (its ModalWindow's OnClose) and waits until it is gone.</summary>
+	static void Close(GameObject _window)
+	{
+		_window.GetComponent<ModalWindow>().OnClose();
+		LobbyStart.RunUntil(() => !_window.activeSelf);
 	}
 
 	/// <summary>Presses OK on the lobby's yes/no box once it asks its question.</summary>
@@ -37,13 +54,18 @@ public class ShopTests
 		{
 			int _gold = UserDataManager.UserData.GetGold();
 			int _count = ItemInvenManager.GetItemInvenCountByCode((int)ItemType.IT_RESOURCES_ETC, 2);
-			Shortcut(UIMoveTargetWindowsType.UTWT_SHOP_NORMAL, (int)ShopTabType.STT_AP);
+			OpenShop();
+			// The first tab's goods 1-5, one row each, from the first row on.
+			FieldInfo _goods = typeof(ShopGridItem).GetField("_goodsDataBasic", BindingFlags.Instance | BindingFlags.NonPublic);
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<ShopGridItem>().Length == 5);
+			Assert.Equal(new[] { 1, 2, 3, 4, 5 }, Object.FindObjectsOfType<ShopGridItem>().Select(_item => (_goods.GetValue(_item) as GoodsDataBasic)._index).OrderBy(_index => _index));
 			TapBuy(3);
 			PressOk();
 			LobbyStart.RunUntil(() => _session.Requests("shopBuy").Count == 1);
 			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold - 1000);
 			Assert.Contains("\"goods_index\":\"3\"", _session.Requests("shopBuy")[0]);
 			Assert.Equal(_count + 1, ItemInvenManager.GetItemInvenCountByCode((int)ItemType.IT_RESOURCES_ETC, 2));
+			Close(LobbyStart.Find<ShopWindow>().gameObject);
 		}
 	}
 
@@ -54,7 +76,7 @@ public class ShopTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			int _jewelry = UserDataManager.UserData.GetJewelry();
-			Shortcut(UIMoveTargetWindowsType.UTWT_SHOP_NORMAL, (int)ShopTabType.STT_AP);
+			OpenShop();
 			TapBuy(5);
 			LobbyStart.RunUntil(() => _session.Requests("checkPayable").Count == 1);
 			PressOk();
@@ -87,10 +109,11 @@ public class ShopTests
 		{
 			Assert.Single(_session.Requests("selectMissionInven"));
 			int _gold = UserDataManager.UserData.GetGold();
-			Shortcut(UIMoveTargetWindowsType.UTWT_MISSION, 0);
+			LobbyStart.Find<LobbyButtonMission>().SendMessage("OnClick");
 			TapMissionReward(1001);
 			LobbyStart.RunUntil(() => _session.Requests("missionReward").Count == 1 && _session.Requests("missionMileageReward").Count == 1);
-			Shortcut(UIMoveTargetWindowsType.UTWT_MISSION, 1);
+			MissionWindow _window = LobbyStart.Find<MissionWindow>();
+			_window.GetComponentsInChildren<TabButton>().First(_tab => _tab._uniqueIndex == (int)MissionTerm.MISSION_TERM_WEEK).SendMessage("OnPress", true);
 			TapMissionReward(4001);
 			LobbyStart.RunUntil(() => _session.Requests("missionReward").Count == 2);
 			Assert.Contains("\"inven_index\":\"1\"", _session.Requests("missionReward")[0]);
@@ -98,10 +121,14 @@ public class ShopTests
 			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold + 500 + 1000 + 500);
 			Assert.Equal(MissionInvenState.MIS_GOTREWARD, MissionManager.GetMissionBasicByIndex(2).GetMissionInvenState());
 			Assert.Equal(1, UserDataManager.UserData.DailyMissionRewardOrder);
+			Close(_window.gameObject);
 		}
 	}
 
-	/// <summary>The lobby's entry checks attendance: the day's reward is added and the attendance window shows it.</summary>
+	/// <summary>
+	/// The lobby's entry checks attendance: the day's reward is added and the attendance window shows it; after the
+	/// reward card, its close closes it, and the lobby's attendance button shows it again, checked.
+	/// </summary>
 	[Fact]
 	public void AttendanceShowsAndRewardsOnEntry()
 	{
@@ -115,10 +142,25 @@ public class ShopTests
 			Assert.Equal(2, UserDataManager.DailyData.GetPartyRaidPlayCount());
 			// loginUser's gold 1000000 and the day's 100.
 			Assert.Equal(1000100, UserDataManager.UserData.GetGold());
+			// The day's reward card closes, the day's mark fills; then the window's close.
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ViewerCardWindow>() != null);
+			LobbyStart.Find<ViewerCardWindow>().OnClose();
+			EngineHost.RunFrames(3);
+			AttendanceChekWindow _check = _window.GetComponent<AttendanceChekWindow>();
+			_check.OnClickCloseWindow();
+			LobbyStart.RunUntil(() => !_window.activeSelf);
+			LobbyStart.Find<LobbyButtonAttendance>().SendMessage("OnClick");
+			Assert.True(_window.activeSelf);
+			_check.OnClickCloseWindow();
+			LobbyStart.RunUntil(() => !_window.activeSelf);
+			Assert.Single(_session.Requests("checkAttendanceReward"));
 		}
 	}
 
-	/// <summary>From the lobby's shop menu, a scout: a tab's goods are drawn and bought; the jewels go and the character comes.</summary>
+	/// <summary>
+	/// From the lobby's shop menu, a scout: a tab's goods (two random boxes) are drawn and both bought; the jewels go
+	/// and a character comes for each; the scout shop closes.
+	/// </summary>
 	[Fact]
 	public void AScoutBuysACharacterWithJewels()
 	{
@@ -126,9 +168,7 @@ public class ShopTests
 		{
 			int _jewelry = UserDataManager.UserData.GetJewelry();
 			int _chars = CharInvenManager.GetCount();
-			GameObject.Find("UI Root/ShopButton").GetComponent<LobbyButtonTabLink>().SendMessage("OnClick");
-			LobbyStart.RunUntil(() => LobbyStart.Find<ShopListWindow>() != null);
-			LobbyStart.Find<ShopListWindow>().OnClickScoutShop();
+			ShopMenu().OnClickScoutShop();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<ScoutTabButton>() != null && GameObject.Find("ScoutShopWindow") != null);
 			EngineHost.RunFrames(20);
 			LobbyStart.Find<ScoutTabButton>().OnClickGoodsTab();
@@ -139,19 +179,28 @@ public class ShopTests
 			PressOk();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 1);
 			Assert.Contains("\"goods_index\":\"101\"", _session.Requests("scoutShopBuy")[0]);
-			Assert.True(LobbyStart.Find<ScoutShopWindow>()._objectCharScoutEffect.activeSelf);
+			ScoutShopWindow _window = LobbyStart.Find<ScoutShopWindow>();
+			Assert.True(_window._objectCharScoutEffect.activeSelf);
 			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
+			// The drawn character's reveal closes; the second box is bought.
+			LobbyStart.Find<CharScoutEffect>().OnClose();
+			Object.FindObjectsOfType<RandomBoxIcon>().First(_item => (_goods.GetValue(_item) as GoodsDataBasic)?._index == 102).OnClickBuy();
+			PressOk();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 2);
+			Assert.Contains("\"goods_index\":\"102\"", _session.Requests("scoutShopBuy")[1]);
+			LobbyStart.Find<CharScoutEffect>().OnClose();
+			Close(_window.gameObject);
 		}
 	}
 
-	/// <summary>The costume shop shortcut shows the first costume on sale; its buy button buys it with jewels.</summary>
+	/// <summary>The shop menu's costume shop shows the first costume on sale; its buy button buys it with jewels.</summary>
 	[Fact]
 	public void ACostumeBuyAddsTheCostume()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			int _jewelry = UserDataManager.UserData.GetJewelry();
-			Shortcut(UIMoveTargetWindowsType.UTWT_COSTUME_SHOP, 0);
+			ShopMenu().OnClickCostumeShop();
 			CostumeShopViewer _viewer = null;
 			LobbyStart.RunUntil(() => (_viewer = Object.FindObjectOfType<CostumeShopViewer>()) != null);
 			_viewer.OnClickCostumeBuyButton();
@@ -172,9 +221,7 @@ public class ShopTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			int _gold = UserDataManager.UserData.GetGold();
-			GameObject.Find("UI Root/ShopButton").GetComponent<LobbyButtonTabLink>().SendMessage("OnClick");
-			LobbyStart.RunUntil(() => LobbyStart.Find<ShopListWindow>() != null);
-			LobbyStart.Find<ShopListWindow>().OnClickPackageShop();
+			ShopMenu().OnClickPackageShop();
 			Day200PackageWindow _window = null;
 			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<Day200PackageWindow>()) != null);
 			_window.OnClickGetFreePackage();
@@ -208,7 +255,7 @@ public class ShopTests
 		}
 	}
 
-	/// <summary>The chat ping announces hot-deal packages: the lobby's package button opens their window, whose first package is bought.</summary>
+	/// <summary>The chat ping announces hot-deal packages: the lobby's package button opens their window, whose first package is bought; it closes.</summary>
 	[Fact]
 	public void AHotDealPackageBuyAddsItsItems()
 	{
@@ -227,6 +274,9 @@ public class ShopTests
 			Assert.Contains("\"goods_index\":\"1\"", _session.Requests("buyHotdealPackage")[0]);
 			Assert.Equal(_gold + 5000, UserDataManager.UserData.GetGold());
 			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
+			HotdealPackageWindow _window = LobbyStart.Find<HotdealPackageWindow>();
+			_window.OnClickClose();
+			LobbyStart.RunUntil(() => !_window.gameObject.activeSelf);
 		}
 	}
 
