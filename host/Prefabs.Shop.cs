@@ -48,6 +48,10 @@ namespace Host
 			_day200Window._packageTimeContainers = new[] { new FirstPackageTimeContainer { _objectTimeText = Kit.Child(_day200, "TimeText", false) }, new FirstPackageTimeContainer { _objectTimeText = Kit.Child(_day200, "WarningTimeText", false) } };
 			Kit.Fill(_day200Window);
 			Kit.Fill(_day200.AddComponent<ModalWindow>());
+			// The lobby package buttons' windows (festivals 2-4, from their bundles), no packages shown.
+			Kit.Fill(Bundle("FirstPackageWindow").AddComponent<FirstPackageWindow>()).gameObject.AddComponent<ModalWindow>();
+			Kit.Fill(Bundle("MonthlyPackageWindow").AddComponent<MonthlyPackageWindow>()).gameObject.AddComponent<ModalWindow>();
+			Kit.Fill(Bundle("EventPackageWindow").AddComponent<EventPackageWindow>()).gameObject.AddComponent<ModalWindow>();
 			// The recovery reward window's rows (recovery events; characters to resolve, each with its icon).
 			Kit.Fill(Resource("Prefabs/RecoverReward/RecoveryRewardGridItem").AddComponent<RecoveryRewardGridItem>());
 			Resource("Prefabs/RecoverReward/ResolveGirdItem").AddComponent<ResolveGridItem>();

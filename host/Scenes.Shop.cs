@@ -53,14 +53,59 @@ namespace Host
 			Fill(_list);
 			LobbyTabLink(s_modals.transform.parent.gameObject, "ShopButton", _shopList);
 			// The hot-deal shop's button: the shop window as the hot-deal shop (the hot deal the chat ping announced).
-			LobbyTabLink(s_modals.transform.parent.gameObject, "HotdealShopButton", _shop)._callFunction = "CreateHotDealShop";
+			LobbyButtonTabLink _hotdealShopButton = LobbyTabLink(s_modals.transform.parent.gameObject, "HotdealShopButton", _shop);
+			_hotdealShopButton._callFunction = "CreateHotDealShop";
+			Fill(Add<LobbyButtonBanState>(_hotdealShopButton.gameObject));
 			// The hot-deal package button, which creates its window under the modals once packages are loaded.
-			AddChild<LobbyButtonHotdealPackage>(s_modals.transform.parent.gameObject, "HotdealPackageButton", true)._windowParent = s_modals.transform;
+			LobbyButtonHotdealPackage _hotdealPackageButton = AddChild<LobbyButtonHotdealPackage>(s_modals.transform.parent.gameObject, "HotdealPackageButton", true);
+			_hotdealPackageButton._windowParent = s_modals.transform;
+			BuildLobbyRightButtons(_shop, _hotdealShopButton.gameObject, _hotdealPackageButton.gameObject);
 
 			BuildLobbyMission();
 			BuildLobbyAttendance();
 			BuildLobbyFestival();
 			BuildRecoveryRewardWindow();
+		}
+
+		/// <summary>
+		/// The lobby's right-hand buttons (LobbyRightButtonController, in its sort order): the hot-deal shop's, the buff's,
+		/// the first package's, the two event packages' (festivals 4 and 1, the day-memory package) and the hot-deal
+		/// packages'. It shows each package button while its festival is on (the first package's on entry, the second
+		/// event package's by the lobby's check, all after a day-memory buy); each opens its festival's package window,
+		/// and the timed ones show their time left in one of two texts (normal, warning). The monthly package's button
+		/// stands beside them.
+		/// </summary>
+		static void BuildLobbyRightButtons(GameObject _shop, GameObject _hotdealShopButton, GameObject _hotdealPackageButton)
+		{
+			GameObject _uiRoot = s_modals.transform.parent.gameObject;
+			GameObject _root = Found(Child(_uiRoot, "LobbyRightButtonController", true));
+			LobbyRightButtonController _controller = Add<LobbyRightButtonController>(_root);
+			LobbyButtonFirstPackage _first = AddChild<LobbyButtonFirstPackage>(_root, "FirstPackageButton", false);
+			_first._objectTimeTextArray = TimeTexts(_first.gameObject);
+			LobbyButtonEventPackage _event = AddChild<LobbyButtonEventPackage>(_root, "EventPackageButton", false);
+			_event._festivalIndex = 4;
+			_event._objectTimeTextArray = TimeTexts(_event.gameObject);
+			LobbyButtonDay200Package _day200 = AddChild<LobbyButtonDay200Package>(_root, "Day200PackageButton", false);
+			_day200._objectTimeTextArray = TimeTexts(_day200.gameObject);
+			_controller._objectSortButtonList = new List<GameObject> { _hotdealShopButton, Child(_root, "BuffButton", false), _first.gameObject, _event.gameObject, _day200.gameObject, _hotdealPackageButton };
+			_controller._objectShopWindow = _shop;
+			_controller._firstPackageIndex = 2;
+			_controller._eventPackageIndex1 = _event._festivalIndex;
+			_controller._eventPackageIndex2 = 1;
+			_controller._objectEventBanner = AddChild<LobbyEventBanner>(_root, "EventBanner", true).gameObject;
+			Fill(_controller);
+			AddChild<LobbyButtonMonthlyPackage>(_uiRoot, "MonthlyPackageButton", true);
+		}
+
+		/// <summary>A package button's time texts, by time type (normal, warning).</summary>
+		static GameObject[] TimeTexts(GameObject _button)
+		{
+			GameObject[] _texts = { Child(_button, "TimeText", false), Child(_button, "WarningTimeText", false) };
+			foreach (GameObject _text in _texts)
+			{
+				Add<nguiTextChanger>(_text)._uiLabel = Add<UILabel>(_text);
+			}
+			return _texts;
 		}
 
 		/// <summary>The ModalWindow that answers a window's close (OnClose), in the modal root's stack.</summary>

@@ -244,6 +244,8 @@ public class ShopTests
 			LobbyStart.RunUntil(() => HotDealManager.GetHotDealItemBasicList().Count == 1);
 			int _jewelry = UserDataManager.UserData.GetJewelry();
 			int _count = ItemInvenManager.GetItemInvenCountByCode((int)ItemType.IT_RESOURCES_ETC, 3);
+			// The lobby's right-hand buttons show the hot-deal shop's button while the deal is open.
+			LobbyStart.RunUntil(() => GameObject.Find("UI Root/HotdealShopButton") != null);
 			GameObject.Find("UI Root/HotdealShopButton").GetComponent<LobbyButtonTabLink>().SendMessage("OnClick");
 			TapBuy(201);
 			PressOk();
@@ -264,6 +266,7 @@ public class ShopTests
 			LobbyStart.RunUntil(() => HotDealManager.IsOpenAbleHotDealPackage());
 			int _gold = UserDataManager.UserData.GetGold();
 			int _jewelry = UserDataManager.UserData.GetJewelry();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<LobbyButtonHotdealPackage>() != null);
 			LobbyStart.Find<LobbyButtonHotdealPackage>().OnClickHotDealPackage();
 			HotdealPackageButton _button = null;
 			LobbyStart.RunUntil(() => (_button = Object.FindObjectOfType<HotdealPackageButton>()) != null);
@@ -277,6 +280,42 @@ public class ShopTests
 			HotdealPackageWindow _window = LobbyStart.Find<HotdealPackageWindow>();
 			_window.OnClickClose();
 			LobbyStart.RunUntil(() => !_window.gameObject.activeSelf);
+		}
+	}
+
+	/// <summary>Waits for the package window of type T that a lobby button opened, and taps its close.</summary>
+	static void OpensAndCloses<T>() where T : PackageWindowBase
+	{
+		T _window = null;
+		LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<T>()) != null);
+		_window.OnClickClose();
+		LobbyStart.RunUntil(() => !_window.gameObject.activeSelf);
+	}
+
+	/// <summary>
+	/// The lobby's package buttons each open their festival's package window, which closes by its close: the first
+	/// package's (timed by selectFirstPackage), the monthly package's and the day-memory package's, shown on entry;
+	/// the event package's, shown once the day-memory package's free item is claimed (the lobby's buttons are checked again).
+	/// </summary>
+	[Fact]
+	public void TheLobbyPackageButtonsOpenTheirWindows()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<LobbyButtonFirstPackage>() != null && Object.FindObjectOfType<LobbyButtonDay200Package>() != null);
+			Assert.Null(Object.FindObjectOfType<LobbyButtonEventPackage>());
+			LobbyStart.Find<LobbyButtonFirstPackage>().OnClickButton();
+			OpensAndCloses<FirstPackageWindow>();
+			LobbyStart.Find<LobbyButtonMonthlyPackage>().OnClickButton();
+			OpensAndCloses<MonthlyPackageWindow>();
+			LobbyStart.Find<LobbyButtonDay200Package>().OnClickButton();
+			Day200PackageWindow _day200 = null;
+			LobbyStart.RunUntil(() => (_day200 = Object.FindObjectOfType<Day200PackageWindow>()) != null);
+			_day200.OnClickGetFreePackage();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<LobbyButtonEventPackage>() != null);
+			OpensAndCloses<Day200PackageWindow>();
+			LobbyStart.Find<LobbyButtonEventPackage>().OnClickButton();
+			OpensAndCloses<EventPackageWindow>();
 		}
 	}
 
