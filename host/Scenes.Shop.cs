@@ -92,7 +92,11 @@ namespace Host
 			_controller._firstPackageIndex = 2;
 			_controller._eventPackageIndex1 = _event._festivalIndex;
 			_controller._eventPackageIndex2 = 1;
-			_controller._objectEventBanner = AddChild<LobbyEventBanner>(_root, "EventBanner", true).gameObject;
+			// The festivals' banner, which the controller sets on its enable; its index dots are sorted in a row.
+			LobbyEventBanner _banner = AddChild<LobbyEventBanner>(_root, "EventBanner", true);
+			Fill(Add<ChildWidgetSort>(_banner._objectBannerSort));
+			_banner._objectBannerSort.SetActive(true);
+			_controller._objectEventBanner = _banner.gameObject;
 			Fill(_controller);
 			AddChild<LobbyButtonMonthlyPackage>(_uiRoot, "MonthlyPackageButton", true);
 		}
@@ -172,6 +176,8 @@ namespace Host
 			s_festivalManager._objectModalParent = s_modals;
 			s_festivalManager._objectFestivalWindow = _festival;
 			s_festivalManager._objectDefaultWindow = new GameObject[0];
+			// Active with the scene, as FestivalManager.Instance finds it by name: the lobby's right-hand buttons ask it on their enable.
+			s_festivalManager.gameObject.SetActive(true);
 		}
 
 		/// <summary>The scout shop: goods tabs (ScoutTabButton) and the row of drawn goods (ScoutShopGoodsList).</summary>
