@@ -91,7 +91,7 @@ public class OwnerNewStarDuelClearRequest : WebRequestBasic
                     BattlePlayManager.ResultData.AddGoodsBasic(rewardGoods);
                 }
                 // 미션
-                MissionManager.CompleteMission((int)MissionManager.MissionType.RankMatch);
+                MissionManager.CompleteMission(MissionManager.MissionType.RankMatch);
                 break;
             // Result 1 passes the mismatch on to both plugin handlers and then still goes through
             // RequestComplete.

@@ -239,7 +239,7 @@ public class PrologStepManager : MonoBehaviour
 	/// <summary>
 	/// Turns every owned character into a card to show, sets the first one as leader if none is
 	/// set, marks its sub story complete and adds it to the collection, then sets the newbie state
-	/// to NS_CLEAR, the state the lobby reads as done.
+	/// to NS_NONE, the state the lobby reads as done.
 	/// </summary>
 	private void SetNewbieBonus()
 	{
@@ -275,7 +275,7 @@ public class PrologStepManager : MonoBehaviour
 		_objectRandomBoxUseWindow.SendMessage("SetCallWindow", gameObject);
 		_objectRandomBoxUseWindow.SendMessage("NewbieCardOpenAction", randomGoodsBasics_);
 
-		UserDataManager.UserData.SetNewbieState((int)NewbieState.NS_CLEAR);
+		UserDataManager.UserData.SetNewbieState((int)NewbieState.NS_NONE);
 	}
 
 	private void CloseRandomBoxUseWindow()

@@ -190,6 +190,11 @@ public enum LevelupPackageRewardButtonType { LPRBT_FREE, LPRBT_CASH }
 
 public enum LevelupRewardState { LRS_NONE, LRS_FREE, LRS_CASH, LRS_ALL }
 
+/// <summary>
+/// The aliases share a slot of IssueManager's NEW flags: LBT_EVENT_CAMPAIGN LBT_CHALLENGE's (the event dungeon is
+/// in the challenge menu) and LBT_EVENT_MENU LBT_FESTIVAL's (the event menu), flags no reader reads back but the
+/// saved list, which needs them below MAX; LBT_MINI_MAP LBT_CAMPAIGN's, read by CampaignModeSeasonChangeButtonLink's NEW check.
+/// </summary>
 public enum LobbyButtonType { LBT_CHARINVENTORY, LBT_SCOUT_SHOP, LBT_RUNE, LBT_MISSION, LBT_MAIL, LBT_FRIEND, LBT_NORMAL_SHOP, LBT_PVP, LBT_CHALLENGE, LBT_TERM_PACKAGE, LBT_ROULETTE, LBT_HOTDEAL, LBT_CAMPAIGN, LBT_SOULITEM, LBT_GUILD, LBT_BAG, LBT_FESTIVAL, MAX, LBT_EVENT_CAMPAIGN = LBT_CHALLENGE, LBT_EVENT_MENU = LBT_FESTIVAL, LBT_MINI_MAP = LBT_CAMPAIGN }
 
 enum LobbyEventAlarmMsgType { LEAMT_ARENA_INVITE }
@@ -318,9 +323,10 @@ enum NewStarDuelWeekRankingRewardResult { ALREADY_WEEK_REWARD = 1 };
 enum NewbieIDRequestResult { RESULT_ALREADY_ID = 1 };
 
 /// <summary>
-/// NS_NONE is 0 and NS_PROLOG 1, so NS_CLEAR is 5; the two prologue steps follow at 6 and 7.
+/// NS_PROLOG is 1, so NS_CLEAR is 5; the two prologue steps follow at 6 and 7. NS_NONE, which the
+/// prologue's last step sets, is NS_CLEAR: the state the lobby reads as done (ConstValue.TUTORIAL_STATE_END).
 /// </summary>
-public enum NewbieState { NS_NONE = 0, NS_PROLOG = 1, NS_NICKNAME, NS_MENT, NS_BONUS, NS_CLEAR, NS_MAIN_PROLOUGE, NS_DUNGEON_PROLOUGE };
+public enum NewbieState { NS_PROLOG = 1, NS_NICKNAME, NS_MENT, NS_BONUS, NS_CLEAR, NS_MAIN_PROLOUGE, NS_DUNGEON_PROLOUGE, NS_NONE = NS_CLEAR };
 
 public enum NguiButtonState { NBS_NORMAL, NBS_DISABLE, NBS_OFF }
 
