@@ -52,6 +52,8 @@ namespace Host
 			Kit.Fill(Bundle("FirstPackageWindow").AddComponent<FirstPackageWindow>()).gameObject.AddComponent<ModalWindow>();
 			Kit.Fill(Bundle("MonthlyPackageWindow").AddComponent<MonthlyPackageWindow>()).gameObject.AddComponent<ModalWindow>();
 			Kit.Fill(Bundle("EventPackageWindow").AddComponent<EventPackageWindow>()).gameObject.AddComponent<ModalWindow>();
+			// The week's mission popup that the festival popups' chain ends with (on a lobby entry after the first).
+			Kit.Fill(Bundle("WeekMissionPopup").AddComponent<WeekMissionPopup>());
 			// The recovery reward window's rows (recovery events; characters to resolve, each with its icon).
 			Kit.Fill(Resource("Prefabs/RecoverReward/RecoveryRewardGridItem").AddComponent<RecoveryRewardGridItem>());
 			Resource("Prefabs/RecoverReward/ResolveGirdItem").AddComponent<ResolveGridItem>();
