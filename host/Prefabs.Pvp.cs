@@ -30,6 +30,16 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaTournamentGroupGridItem").AddComponent<ArenaTournamentGroupGridItem>());
 			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaTournamentMatchInfoItem").AddComponent<ArenaTournamentMatchInfoItem>());
 			Kit.Fill(Resource("Prefabs/TopRankingUI/TopRankingSeasonGridItem").AddComponent<TopRankingSeasonGridItem>());
+			// The arena window's reward list rows (a tier each), phase rows and registered-character select rows (four a row).
+			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaRankingRewardItem").AddComponent<ArenaRankingRewardItem>());
+			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaPhaseGridItem").AddComponent<ArenaPhaseGridItem>());
+			GameObject _selectRow = Resource("Prefabs/ArenaGUI/ArenaUsableCharSelectGridItem_x4");
+			GridItemListOut _selectCells = _selectRow.AddComponent<GridItemListOut>();
+			_selectCells._itemList = new GameObject[4];
+			for (int i = 0; i < _selectCells._itemList.Length; ++i)
+			{
+				_selectCells._itemList[i] = Part<ArenaUsableCharSelectGridItem>(_selectRow, "Item" + i).gameObject;
+			}
 
 			// The battle scene's match effects and the arena's input delay pop-up.
 			Kit.Fill(Resource("Prefabs/Effect/DuelMatchEffect").AddComponent<BattleReadyExtendDuelMatchEffect>());

@@ -31,6 +31,30 @@ namespace Host
 			Slot(UIMoveTargetWindowsType.UTWT_RANKING, BuildTopRankingWindow(_root));
 			BuildPlayerInfoCardWindow(_root);
 			BuildArenaMoreWindows(_root, _arenaWindow.GetComponent<ArenaWindow>());
+
+			// The windows the lobby reopens after each mode's battle.
+			MainWindow(LobbyWindowType.LWT_ARENA, _arenaWindow);
+			MainWindow(LobbyWindowType.LWT_ARENA_TOURNAMENT, _arenaLink._objectArenaTournamentWindow);
+			MainWindow(LobbyWindowType.LWT_DUEL_MAIN, _duelWindow);
+			MainWindow(LobbyWindowType.LWT_NEW_STAR_DUEL_MAIN, _newStarWindow);
+		}
+
+		/// <summary>The close a modal window answers (OnClose, CloseObject), in the lobby's modal list.</summary>
+		static GameObject Modal(GameObject _window)
+		{
+			ManagerModals _manager = s_modals.GetComponent<ManagerModals>() ?? Add<ManagerModals>(s_modals);
+			Add<ModalWindow>(_window)._parent = _manager;
+			return _window;
+		}
+
+		/// <summary>A list's scroll panel (the lists send it Init and SetMovePanel) whose child the list is.</summary>
+		static GameObject ListPanel(GameObject _parent, string _name, UIScrollView.Movement _movement)
+		{
+			GameObject _panel = Child(_parent, _name, true);
+			Add<UIPanel>(_panel);
+			Add<UIScrollView>(_panel).movement = _movement;
+			Add<ScrollPanelInit>(_panel);
+			return _panel;
 		}
 
 		static GameObject BuildArenaWindow(GameObject _root)
@@ -43,13 +67,57 @@ namespace Host
 			ArenaWeekResultWindow _weekResult = AddChild<ArenaWeekResultWindow>(_window, "ArenaWeekResultWindow", false);
 			_weekResult._objectArenaWindow = _window;
 			_weekResult._objectWeekResultEffect = AddChild<ArenaWeekResultEffect>(_weekResult.gameObject, "WeekResultEffect", false).gameObject;
-			_arena._objectWeekResultWindow = _weekResult.gameObject;
+			_arena._objectWeekResultWindow = Modal(_weekResult.gameObject);
 			_arena._objectRankingButton = AddChild<ArenaPhaseRankingButton>(_window, "RankingButton", true).gameObject;
+			BuildArenaContains(_arena);
 			Fill(_arena);
 
 			GameObject _matching = Found(Child(_root, "ArenaMatchingWindow", false));
 			Fill(Add<ArenaMachingWindow>(_matching));
 			return _window;
+		}
+
+		/// <summary>
+		/// The arena window's contains: the NPC with its help text; the rank, rating and daily wins with the
+		/// reward list window (a tier a row); the registered characters (an icon each) with their select window
+		/// (rows of four characters, whose register saves the choice); the phase list; the cheer status button.
+		/// </summary>
+		static void BuildArenaContains(ArenaWindow _arena)
+		{
+			GameObject _window = _arena.gameObject;
+			_arena._objectNpcContain = AddChild<ArenaNpcContain>(_window, "NpcContain", true).gameObject;
+
+			GameObject _rewardWindow = Child(_window, "ArenaRewardListWindow", false);
+			GameObject _rewardPanel = ListPanel(_rewardWindow, "Panel", UIScrollView.Movement.Vertical);
+			GameObject _rewardGrid = Child(_rewardPanel, "RewardGridList", true);
+			Add<UIWrapContent>(_rewardGrid);
+			Add<ArenaRewardGridList>(_rewardGrid)._objectPanel = _rewardPanel;
+			Fill(Add<ArenaRewardListWindow>(_rewardWindow))._objectItemList = _rewardGrid;
+			ArenaRewardInfoContain _rewardInfo = Add<ArenaRewardInfoContain>(Child(_window, "RewardInfoContain", true));
+			_rewardInfo._objectRewardWindow = _rewardWindow;
+			_arena._objectRewardInfoContain = Fill(_rewardInfo).gameObject;
+
+			GameObject _selectWindow = Child(_window, "ArenaUsableCharSelectWindow", false);
+			GameObject _selectPanel = ListPanel(_selectWindow, "Panel", UIScrollView.Movement.Vertical);
+			GameObject _selectGrid = Child(_selectPanel, "UsableCharSelectItemList", true);
+			Add<UIWrapContent>(_selectGrid);
+			ArenaUsableCharSelectItemList _selectList = Add<ArenaUsableCharSelectItemList>(_selectGrid);
+			_selectList._objectPanel = _selectPanel;
+			_selectList._objectOwnerWindow = _selectWindow;
+			Fill(_selectList);
+			Fill(Add<ArenaUsableCharSelectWindow>(_selectWindow))._objectItemList = _selectGrid;
+			ArenaUsableCharContain _usable = Add<ArenaUsableCharContain>(Child(_window, "UsableCharContain", true));
+			_usable._objectArenaWindow = _window;
+			_usable._objectUsableCharSelectWindow = _selectWindow;
+			_arena._objectUsableCharContain = Fill(_usable).gameObject;
+
+			GameObject _phasePanel = ListPanel(_window, "PhasePanel", UIScrollView.Movement.Vertical);
+			GameObject _phaseList = Child(_phasePanel, "PhaseItemList", true);
+			Add<UIWrapContent>(_phaseList);
+			Add<ArenaPhaseItemList>(_phaseList)._objectPanel = _phasePanel;
+			_arena._objectPhaseItemList = _phaseList;
+
+			_arena._objectCheerResultButton = AddChild<ArenaTournamentCheerStatusButton>(_window, "CheerStatusButton", true).gameObject;
 		}
 
 		/// <summary>
@@ -100,13 +168,13 @@ namespace Host
 		static void BuildArenaTournamentWindow(GameObject _window)
 		{
 			ArenaTournamentWindow _tournament = Add<ArenaTournamentWindow>(_window);
-			GameObject _list = Child(_window, "GroupItemList", true);
+			// The group cells run sideways in their panel's horizontal scroll view.
+			GameObject _panel = ListPanel(_window, "GroupPanel", UIScrollView.Movement.Horizontal);
+			GameObject _list = Child(_panel, "GroupItemList", true);
 			Add<UIWrapContent>(_list);
 			ArenaTournamentGroupItemList _groups = Add<ArenaTournamentGroupItemList>(_list);
 			_groups._objectTournamentWindow = _window;
-			// The wrap list's children are its rows alone.
-			_groups._objectPanel = Child(_window, "GroupPanel", true);
-			Add<UIPanel>(_groups._objectPanel);
+			_groups._objectPanel = _panel;
 			_tournament._objectGroupItemList = _list;
 
 			ArenaTournamentMatchInfoContain _matchInfo = Add<ArenaTournamentMatchInfoContain>(Child(_window, "MatchInfoContain", false));
@@ -131,7 +199,7 @@ namespace Host
 			TopRankingWindow _ranking = _root.transform.Find("TopRankingWindow - Modal").GetComponent<TopRankingWindow>();
 			Fill(Add<Top1stButton>(_ranking._objectTop1stButton));
 
-			GameObject _window = Found(Child(_root, "Top1stRankingWindow - Modal", false));
+			GameObject _window = Modal(Found(Child(_root, "Top1stRankingWindow - Modal", false)));
 			Top1stRankingWindow _top1st = Add<Top1stRankingWindow>(_window);
 			_top1st._objectRankingGrid = Child(_window, "RankingGrid", false);
 			Add<UIWrapContent>(_top1st._objectRankingGrid);
@@ -201,6 +269,7 @@ namespace Host
 			GameObject _window = Child(_root, "DuelModeWindow", false);
 			DuelModeWindow _duel = Add<DuelModeWindow>(_window);
 			_duel._objectPopularCharWindow = PopularCharWindow(_window);
+			_duel._objectBattleStartButton = StartButton(_window);
 			Fill(_duel);
 			_duel._objectTransfom = new GameObject[0];
 			return _window;
@@ -211,20 +280,32 @@ namespace Host
 			GameObject _window = Child(_root, "NewStarDuelWindow", false);
 			NewStarDuelWindow _duel = Add<NewStarDuelWindow>(_window);
 			_duel._objectPopularCharWindow = PopularCharWindow(_window);
-			_duel._objectBanCharListWindow = Child(_window, "NewStarDuelBanCharWindow", false);
+			_duel._objectBanCharListWindow = Modal(Child(_window, "NewStarDuelBanCharWindow", false));
 			NewStarDuelBanCharWindow _ban = Add<NewStarDuelBanCharWindow>(_duel._objectBanCharListWindow);
 			_ban._transformCurrentCharIcons = new[] { Child(_ban.gameObject, "Current", true).transform };
 			_ban._transformNextCharIcons = new[] { Child(_ban.gameObject, "Next", true).transform };
 			Fill(_ban);
+			_duel._objectBattleStartButton = StartButton(_window);
 			Fill(_duel);
 			_duel._objectTransfom = new GameObject[0];
 			return _window;
 		}
 
+		/// <summary>
+		/// A duel window's start button: the window sends it its state (SetButton), an empty deck or a break
+		/// disabling its collider; it sends Sort to its label sort.
+		/// </summary>
+		static GameObject StartButton(GameObject _window)
+		{
+			DuelModeWindowStartButton _button = AddChild<DuelModeWindowStartButton>(_window, "BattleStartButton", true);
+			Fill(Add<ChildLabelSort>(_button.gameObject));
+			return _button.gameObject;
+		}
+
 		/// <summary>"TopRankingWindow - Modal": the window, its season and ranking grids, and the card opener.</summary>
 		static GameObject BuildTopRankingWindow(GameObject _root)
 		{
-			GameObject _window = Found(Child(_root, "TopRankingWindow - Modal", false));
+			GameObject _window = Modal(Found(Child(_root, "TopRankingWindow - Modal", false)));
 			TopRankingWindow _ranking = Add<TopRankingWindow>(_window);
 			Add<ShowGamePlayerInfoCard>(_window);
 			_ranking._objectRankingGrid = Child(_window, "RankingGrid", false);
@@ -240,7 +321,7 @@ namespace Host
 		/// <summary>"PlayerInfoCardWindow": the user info tab (GPIUT_INFO) and the duel tab (GPIUT_DUEL) with their panels.</summary>
 		static void BuildPlayerInfoCardWindow(GameObject _root)
 		{
-			GameObject _window = Found(Child(_root, "PlayerInfoCardWindow", false));
+			GameObject _window = Modal(Found(Child(_root, "PlayerInfoCardWindow", false)));
 			PlayerInfoCardWindow _card = Add<PlayerInfoCardWindow>(_window);
 			_card._objectButtonList = new GameObject[2];
 			_card._objectContainList = new[]

@@ -15,8 +15,17 @@ public static class ArenaManager
 	static int _matchAICode = 0;
 	static int _matchAISeed = 0;
 
+	/// <summary>
+	/// The current season's ranking rows, as ArenaRankingListRequest files them in ModeTopRankingManager.
+	/// </summary>
 	public static List<ArenaRankingDataBasic> GetArenaTopRankingList()
 	{
+		_arenaTopRankingList.Clear();
+		List<ModeTopRankingBasic> rankingList = ModeTopRankingManager.GetModeTopRankingDictionary((int)TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT, ModeTopRankingManager.SeasonListTopNumber(TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT));
+		if (rankingList == null)
+			return _arenaTopRankingList;
+		foreach (ModeTopRankingBasic basic in rankingList)
+			_arenaTopRankingList.Add(new ArenaRankingDataBasic(basic._index, basic._rank, basic._prevRank, basic._name, (short)basic._level, basic._code, basic._lineCode, basic._costumeCode, basic._recordScore));
 		return _arenaTopRankingList;
 	}
 

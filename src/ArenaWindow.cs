@@ -75,7 +75,7 @@ public class ArenaWindow : MonoBehaviour
 		}
 		
 		_objectFriendlyMatchListWindow.SetActive( true );
-		_objectFriendlyMatchListWindow.SendMessage( "SelectTabIndex", GameUtil.ParseInt( 0 ) );
+		_objectFriendlyMatchListWindow.SendMessage( "SelectTabIndex", GameUtil.ParseInt( (int)FriendlyMatchListWindow.TabIndex.REQUEST ) );
 	}
 	
 	void OnEnable()

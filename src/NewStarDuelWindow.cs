@@ -541,7 +541,7 @@ public class NewStarDuelWindow : MonoBehaviour
 	public void OnClickWeekReward()
 	{
 		_objectRewardWindow.SetActive(true);
-		_objectRewardWindow.SendMessage("SelectTabIndex", GameUtil.ParseInt(0));
+		_objectRewardWindow.SendMessage("SelectTabIndex", GameUtil.ParseInt((int)NewStarDuelRewardWindow.NewStarDuelRewardViewType.NDRWT_SESAON_REWARD));
 	}
 
 	public void OnClickRefresh()

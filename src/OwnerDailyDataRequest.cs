@@ -23,6 +23,7 @@ public class OwnerDailyDataRequest : WebRequestBasic
 			UserDataManager.DailyData.SetGrowthModeWinLimitCount(int.Parse(GetJsonToString(_json, "growth_play_count")));
 			UserDataManager.DailyData.SetGrowthModeWinLimitReserveCount(int.Parse(GetJsonToString(_json, "growth_play_init_count")));
 			UserDataManager.DailyData.SetFreeScoutCount(int.Parse(GetJsonToString(_json, "free_scout_count")));
+			UserDataManager.DailyData.SetArenaSword(int.Parse(GetJsonToString(_json, "arena_sword")));
 			break;
 		}
 		return RequestComplete(result);

@@ -973,6 +973,10 @@ public class UserDailyData
     {
         return _userArenaSword;
     }
+    public void SetArenaSword(int _set)
+    {
+        _userArenaSword = _set;
+    }
 
 
     #region ThanksGivePoint Int

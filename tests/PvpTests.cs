@@ -18,6 +18,24 @@ public class PvpTests
 		return LobbyStart.Find<T>();
 	}
 
+	/// <summary>A window's own close tap: the close (OnClose) its window component answers.</summary>
+	static void CloseByItsOwnTap(GameObject _window)
+	{
+		_window.GetComponent<ModalWindow>().OnClose();
+		EngineHost.RunFrames(2);
+		Assert.False(_window.activeSelf);
+	}
+
+	/// <summary>The result window's OK, then frames until the lobby is back.</summary>
+	static void BackToLobby()
+	{
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
+		EngineHost.RunFrames(30);
+		LobbyStart.Find<ResultWindow>().OnClickOk();
+		LobbyStart.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
+		EngineHost.RunFrames(10);
+	}
+
 	static bool BattleLoading()
 	{
 		return LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW;
@@ -71,10 +89,26 @@ public class PvpTests
 			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<ArenaWindow>()) != null && _window._objectWeekResultWindow.activeSelf);
 			Assert.Single(_session.Requests("arenaReward"));
 			Assert.Equal(4, ArenaManager.GetRealUsableCharCount());
+			// The week result's taps: its rewards, then its close, which frees the back key.
+			ArenaWeekResultWindow _weekResult = _window._objectWeekResultWindow.GetComponent<ArenaWeekResultWindow>();
+			LobbyStart.RunUntil(() =>
+			{
+				_weekResult.OnClick();
+				return !_weekResult.gameObject.activeSelf;
+			}, 30f);
+			Assert.False(BackButtonManager.IsBackButtonBlock());
 
 			_window._objectRankingButton.GetComponent<ArenaPhaseRankingButton>().OnClickRanking();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<TopRankingWindow>() != null);
-			Assert.Equal(2, ModeTopRankingManager.GetModeTopRankingDictionary((int)TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT, ModeTopRankingManager.SeasonListTopNumber(TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT)).Count);
+			// A row a ranker; the first opens that player's card; each window closes by its own close.
+			TopRankingGridItem[] _rows = Object.FindObjectsOfType<TopRankingGridItem>().Where(_r => _r.gameObject.activeInHierarchy).ToArray();
+			List<ArenaRankingDataBasic> _rankers = ArenaManager.GetArenaTopRankingList();
+			Assert.Equal(_rankers.Count, _rows.Length);
+			_rows[0].OnClickInfo();
+			LobbyStart.RunUntil(() => _session.Requests("selectOtherUserData").Count == 1);
+			Assert.Contains("\"user_index\":\"" + _rankers[0].GetOwnerIndex() + "\"", _session.Requests("selectOtherUserData")[0]);
+			CloseByItsOwnTap(LobbyStart.Find<PlayerInfoCardWindow>().gameObject);
+			CloseByItsOwnTap(LobbyStart.Find<TopRankingWindow>().gameObject);
 
 			GameObject.Find("MatchingButton").GetComponent<ArenaMatchingButton>().OnClickMatchingStart();
 			LobbyStart.RunUntil(BattleLoading);
@@ -97,6 +131,9 @@ public class PvpTests
 			LobbyStart.RunUntil(() => _session.Requests("arenaBattleClear").Count > 0, 120f);
 			LobbyStart.RunUntil(() => ArenaManager.GetArenaRating() == 1030);
 			Assert.Equal(30, ArenaManager.GetIncreaseRating());
+			// Back in the lobby, the arena window opens again.
+			BackToLobby();
+			Assert.True(LobbyStart.Find<ArenaWindow>().gameObject.activeInHierarchy);
 		}
 	}
 
@@ -116,11 +153,17 @@ public class PvpTests
 			Assert.Equal(2, DuelModeManager.GetEnemySimpleBattleData().Count);
 			Assert.Equal(_swords - DuelModeData.GetData()._duelSwordPoint, UserDataManager.UserData.GetDuelSword());
 
-			// Scene 7 plays the battle; the clear's rating change (won or lost) is applied.
+			// Scene 7 plays the battle; the clear reports the side left standing, and the rating moves up
+			// for the player's side, down for the other.
 			LobbyStart.RunUntil(() => _session.Requests("duelBattleClear").Count > 0, 120f);
+			TeamType _owner = BattlePlayManager.GetOwnerTeam();
+			TeamType _winner = BattlePlayManager.GetEnemyBattleCharList().All(_c => _c.IsDie()) ? _owner : (_owner == TeamType.TEAM_BLUE ? TeamType.TEAM_RED : TeamType.TEAM_BLUE);
+			Assert.Contains("\"battle_result\":\"" + (int)_winner + "\"", _session.Requests("duelBattleClear")[0]);
 			LobbyStart.RunUntil(() => DuelModeManager.GetDuelRating() != 1200);
-			Assert.Equal(15, System.Math.Abs(DuelModeManager.GetIncreaseRating()));
+			Assert.Equal(_winner == _owner ? 15 : -15, DuelModeManager.GetIncreaseRating());
 			Assert.Equal(1200 + DuelModeManager.GetIncreaseRating(), DuelModeManager.GetDuelRating());
+			BackToLobby();
+			Assert.True(LobbyStart.Find<DuelModeWindow>().gameObject.activeInHierarchy);
 		}
 	}
 
@@ -138,7 +181,19 @@ public class PvpTests
 			NewStarDuelWindow _window = LobbyStart.Find<NewStarDuelWindow>();
 			_window.OnClickBanCharList();
 			Assert.True(_window._objectBanCharListWindow.activeSelf);
+			CloseByItsOwnTap(_window._objectBanCharListWindow);
 
+			// The mode's ranking (its two pages), a row a ranker.
+			_window.OnClickTopRank();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<TopRankingWindow>() != null);
+			Assert.Equal(2, _session.Requests("newStarDuelRankingList").Count);
+			Assert.Equal(ModeTopRankingManager.GetModeTopRankingDictionary((int)TopRankingModeType.TRMT_RANK_NEW_STAR_DUEL, NewStarDuelManager.GetSeason()).Count,
+				Object.FindObjectsOfType<TopRankingGridItem>().Count(_r => _r.gameObject.activeInHierarchy));
+			CloseByItsOwnTap(LobbyStart.Find<TopRankingWindow>().gameObject);
+
+			// The saved deck's two characters: the start button takes the tap.
+			Assert.Equal(2, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+			Assert.True(_window._objectBattleStartButton.GetComponent<DuelModeWindowStartButton>()._collider.enabled);
 			_window.OnClickBattleStart();
 			LobbyStart.RunUntil(BattleLoading);
 			Assert.Single(_session.Requests("newStarDuelBattleStart"));
@@ -146,6 +201,23 @@ public class PvpTests
 			LobbyStart.RunUntil(() => _session.Requests("newStarDuelBattleClear").Count > 0, 120f);
 			LobbyStart.RunUntil(() => NewStarDuelManager.UserInfo.DuelRating != 1200);
 			Assert.Equal(1200 + NewStarDuelManager.GetIncreaseRating(), NewStarDuelManager.UserInfo.DuelRating);
+			BackToLobby();
+			Assert.True(LobbyStart.Find<NewStarDuelWindow>().gameObject.activeInHierarchy);
+		}
+	}
+
+	/// <summary>
+	/// The new-star duel with no deck (reply overlay "newStarNoDeck"): its newbie window shows and its start
+	/// button takes no tap.
+	/// </summary>
+	[Fact]
+	public void TheNewStarDuelWithAnEmptyDeckCannotStart()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start("newStarNoDeck"))
+		{
+			Open<NewStarDuelModeButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<NewStarDuelNewbieWindow>() != null);
+			Assert.False(LobbyStart.Find<NewStarDuelWindow>()._objectBattleStartButton.GetComponent<DuelModeWindowStartButton>()._collider.enabled);
 		}
 	}
 
@@ -161,8 +233,10 @@ public class PvpTests
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<TopRankingWindow>() != null);
 			Assert.Equal(2, _session.Requests("duelRankingList").Count);
 
+			// A row a datum (both pages' rows), a season row a season.
 			TopRankingGridItem[] _rows = Object.FindObjectsOfType<TopRankingGridItem>().Where(_r => _r.gameObject.activeInHierarchy).ToArray();
-			Assert.Equal(2, _rows.Length);
+			Assert.Equal(ModeTopRankingManager.GetModeTopRankingDictionary((int)TopRankingModeType.TRMT_RANK_DUEL, DuelModeManager.GetSeason()).Count, _rows.Length);
+			Assert.Equal(ModeTopRankingManager.GetModeSeasonList((int)TopRankingModeType.TRMT_RANK_DUEL).Count, Object.FindObjectsOfType<TopRankingSeasonGridItem>().Count(_r => _r._labelTitle.text.Length > 0));
 
 			_rows[0].OnClickInfo();
 			LobbyStart.RunUntil(() => _session.Requests("selectOtherUserData").Count == 1);
@@ -180,6 +254,7 @@ public class PvpTests
 			LobbyStart.RunUntil(() => _top1st._objectRankingGrid.GetComponentsInChildren<TopRankingGridItem>().Length == 2);
 			Assert.Single(_session.Requests("duelRankingTopList"));
 			Assert.Equal(new[] { 1, 2 }, ModeTopRankingManager.GetModeTop1stRankingDictionary((int)TopRankingModeType.TRMT_RANK_DUEL).Select(_r => _r._rank));
+			CloseByItsOwnTap(_top1st.gameObject);
 		}
 	}
 
@@ -263,6 +338,12 @@ public class PvpTests
 			Assert.Equal(new[] { "rival", "champion" }, new[] { _group.GetPlayerInfo(1).Name, _group.GetPlayerInfo(2).Name });
 			// The bracket's first-round matches: one shows both names.
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<ArenaTournamentMatchInfoItem>().Count(_i => _i._objectPlayerName1.activeSelf && _i._objectPlayerName2.activeSelf) == 1);
+
+			// The group cells run sideways, nine apart; the second picks group 2.
+			ArenaTournamentGroupGridItem[] _cells = Object.FindObjectsOfType<ArenaTournamentGroupGridItem>().Where(_c => _c.gameObject.activeInHierarchy).OrderBy(_c => _c.transform.localPosition.x).ToArray();
+			Assert.Equal(9, _cells.Select(_c => _c.transform.localPosition.x).Distinct().Count());
+			_cells[1].OnClickSelect();
+			LobbyStart.RunUntil(() => _session.Requests("arenaTournamentEntryInfoList").Any(_r => _r.Contains("\"group_index\":\"2\"")));
 		}
 	}
 }
