@@ -259,6 +259,37 @@ public class PvpTests
 	}
 
 	/// <summary>
+	/// The arena window's panels: the reward list window shows a row a tier and closes by its own close; the
+	/// registered characters' select window (rows of four) takes a tap on a registered character (out), and its
+	/// register saves the rest (arenaUsableCharSave), which the registered-character panel then shows.
+	/// </summary>
+	[Fact]
+	public void TheArenaWindowListsItsRewardsAndSavesItsRegisteredCharacters()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		{
+			Open<ArenaMenuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => _session.Requests("arenaReward").Count == 1);
+			LobbyStart.Find<ArenaRewardInfoContain>().OnClickRewardWindow();
+			ArenaRewardListWindow _rewards = LobbyStart.Find<ArenaRewardListWindow>();
+			Assert.Equal(ArenaBattleInfoData.GetTierBasicList().Count, Object.FindObjectsOfType<ArenaRankingRewardItem>().Count(_r => _r.gameObject.activeInHierarchy));
+			_rewards.OnClickClose();
+			Assert.False(_rewards.gameObject.activeSelf);
+
+			LobbyStart.Find<ArenaUsableCharContain>().OnClickRegisterChar();
+			ArenaUsableCharSelectGridItem[] _selected = Object.FindObjectsOfType<ArenaUsableCharSelectGridItem>().Where(_c => _c.gameObject.activeInHierarchy && _c._objectSelect.activeSelf).ToArray();
+			Assert.Equal(ArenaManager.GetUsableCharList().Count, _selected.Length);
+			_selected[0].OnClickCharIcon();
+			LobbyStart.Find<ArenaUsableCharSelectItemList>().OnClickRegister();
+			LobbyStart.RunUntil(() => !LobbyStart.Find<ArenaUsableCharContain>()._objectUsableCharSelectWindow.activeSelf);
+			List<uint> _saved = ArenaManager.GetUsableCharList();
+			Assert.Equal(3, _saved.Count);
+			Assert.Contains("\"char_inven_index_list\":\"" + string.Concat(_saved.Select(_i => _i + "*")) + "\"", _session.Requests("arenaUsableCharSave").Single());
+			Assert.Equal(3, Object.FindObjectsOfType<ArenaUsableCharIcon>().Count(_i => !_i._objectEmpty.activeSelf));
+		}
+	}
+
+	/// <summary>
 	/// The arena's friendly match: the list window shows the player's friend, whose row invites him
 	/// (arenaFriendlyMatch); the accepted invite takes the arena's draft to arenaFriendlyBattleStart and
 	/// the battle to arenaFriendlyBattleClear, whose result the result manager takes.
