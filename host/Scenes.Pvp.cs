@@ -238,6 +238,7 @@ namespace Host
 			_items._objectHistoryDetailInfoWindow = Fill(_detail).gameObject;
 
 			BattleHistoryWindow _history = Add<BattleHistoryWindow>(_window);
+			Fill(Add<BackButtonSetter>(_window));
 			_history._objectHistoryContainArray = new[] { Fill(_contain).gameObject };
 			Fill(_history);
 		}
@@ -247,6 +248,7 @@ namespace Host
 		{
 			GameObject _window = Child(_parent, "PopularCharWindow", false);
 			Fill(Add<PopularCharWindow>(_window));
+			Fill(Add<BackButtonSetter>(_window));
 			TabWindow _tabs = Add<TabWindow>(_window);
 			Add<GrowTabWindowSelecter>(_window)._objectTabWindow = _window;
 			PopularCharTabType[] _types = { PopularCharTabType.PCTT_DUEL, PopularCharTabType.PCTT_NEWSTAR_DUEL };
