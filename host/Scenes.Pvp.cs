@@ -11,6 +11,8 @@ namespace Host
 		static partial void BuildLobbyPvp()
 		{
 			GameObject _root = Child(s_modals, "PvpWindows", true);
+			// The PVP button's lock: a tap while locked tells the campaign stage that opens it.
+			Fill(Add<LobbyButtonBanState>(s_pvpMenu.transform.parent.Find("PVPButton").gameObject))._type = LobbyButtonType.LBT_PVP;
 
 			GameObject _arenaWindow = Slot(UIMoveTargetWindowsType.UTWT_ARENA, BuildArenaWindow(_root));
 			ArenaMenuButtonLink _arenaLink = AddChild<ArenaMenuButtonLink>(s_pvpMenu, "ArenaMenuButton", true);

@@ -172,6 +172,13 @@ public class PvpTests
 	{
 		using (Host.Program.Session _session = LobbyStart.Start())
 		{
+			// The PVP button's lock tap tells where the mode opens; its box closes by its X.
+			LobbyStart.Find<LobbyButtonBanState>().OnClickBanButton();
+			MessageBox _box = LobbyStart.Find<MessageBox>();
+			Assert.True(_box.gameObject.activeSelf);
+			_box.OnClose();
+			LobbyStart.RunUntil(() => !_box.gameObject.activeSelf);
+
 			Open<NewStarDuelModeButtonLink>().OnClick();
 			LobbyStart.RunUntil(() => _session.Requests("userNewStarDuelData").Count == 2);
 			Assert.Single(_session.Requests("selectNewStarDuelBanList"));
