@@ -20,7 +20,10 @@ namespace Host
 				_webView._objectBackgroundArray[i] = Kit.Child(_webView.gameObject, "Background" + i, false);
 			}
 			Kit.Fill(_webView);
-			Kit.Fill(Resource("Prefabs/GameSecessionWindow/UserGameSecessionWindow - Modal").AddComponent<GameSecessionWindow>());
+			GameObject _secession = Resource("Prefabs/GameSecessionWindow/UserGameSecessionWindow - Modal");
+			Kit.Fill(_secession.AddComponent<GameSecessionWindow>());
+			// Its close tap (OnClose) is the modal window's.
+			_secession.AddComponent<ModalWindow>();
 			// The viewers the mail and the item inventory show the selected item in, with their scripts (the prologue's and
 			// the shop's lists register them blank before; the character, equipment and soul item viewers are the characters').
 			Kit.Fill(Resource("Prefabs/ViewerGUI/CurrencyViewer").AddComponent<CurrencyViewer>());

@@ -26,6 +26,8 @@ namespace Host
 			Fill(_mailInventory);
 			_mailContain._objectInventory = _mailInventory.gameObject;
 			AllReciveResult _allResult = AddChild<AllReciveResult>(_mailWindow, "AllReciveResult - Modal", false);
+			// Its OK sends itself OnClose, which the modal window answers.
+			Add<ModalWindow>(_allResult.gameObject);
 			AllReciveResultGrid _allGrid = AddChild<AllReciveResultGrid>(_allResult.gameObject, "Grid", true);
 			Add<UIWrapContent>(_allGrid.gameObject);
 			_allGrid._objectPanel = ScrollPanel(_allResult.gameObject);
@@ -83,6 +85,13 @@ namespace Host
 			_chatList._objectPanel.SetActive(true);
 			ChannelWindow _channel = Fill(Add<ChannelWindow>(_channelWindow));
 			_channel._objectChatList = _chatList.gameObject;
+			// Its tab bar (ChannelTabType order): each tab tells the window its index (OnSelect).
+			for (int i = 0; i <= (int)ChannelTabType.CTT_INGAME_ALARM; i++)
+			{
+				TabButton _tab = AddChild<TabButton>(_channelWindow, "ChannelTab" + i, true);
+				_tab._uniqueIndex = i;
+				_tab._objectParent = _channelWindow;
+			}
 			AddChild<LobbyButtonChannel>(_uiRoot, "ChannelButton", true)._objectTabWindow = _channelWindow;
 			ChannelChatButton _chatButton = AddChild<ChannelChatButton>(Found(Child(_uiRoot, "ChannelChatButtonParent", true)), "ChannelChatButton", false);
 			_chatButton.gameObject.name = "ChannelChatButton";
@@ -93,6 +102,9 @@ namespace Host
 
 			// The lobby's web event page (WebViewManager shows it in its WebViewObject).
 			AddChild<LobbyButtonWebView>(_uiRoot, "WebViewButton", true);
+			// The coupon page (in the web view) and the community home (through the publisher plug-in).
+			AddChild<LobbyButtonCoupon>(_uiRoot, "CouponButton", true);
+			AddChild<LobbyButtonCafe>(_uiRoot, "CafeButton", true);
 			BuildLobbySettings(_uiRoot);
 		}
 
@@ -136,6 +148,14 @@ namespace Host
 			System.Reflection.FieldInfo _inven = typeof(T).GetField("_friendInven");
 			_inven.SetValue(_script, _grid.gameObject);
 			Fill(_script);
+			// A row's card button asks the grid's object for the player's card.
+			Add<ShowGamePlayerInfoCard>(_grid.gameObject)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
+			FindFriendContain _find = _script as FindFriendContain;
+			if (_find != null)
+			{
+				// The search reads the typed name from the input's label.
+				_find._input.label = _find._findID;
+			}
 			return _contain;
 		}
 	}

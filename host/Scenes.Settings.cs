@@ -10,14 +10,37 @@ namespace Host
 		static void BuildLobbySettings(GameObject _uiRoot)
 		{
 			GameObject _window = Child(s_modals, "OptionWindow - Modal", false);
+			// Its close tap (OnClose) is the modal window's.
+			Add<ModalWindow>(_window);
 			GameObject _setting = Child(_window, "GameSettingContain", false);
 			GameSettingContain _contain = Add<GameSettingContain>(_setting);
-			GameSettingButtonItem _vibration = AddChild<GameSettingButtonItem>(_setting, "VibrationButton", true);
-			_vibration._setButtonType = GameSettingType.GST_VIBRATION;
-			_contain._objectSettingButtons = new[] { Fill(_vibration).gameObject };
+			// The on/off buttons and the volume bars, each in its type's slot.
+			_contain._objectSettingButtons = new GameObject[(int)GameSettingType.GST_MAX_DEFAULT];
+			GameSettingType[] _switches = { GameSettingType.GST_VIBRATION, GameSettingType.GST_PUSH_MOVEMENT, GameSettingType.GST_PUSH_ARENA, GameSettingType.GST_PUSH_ROULETTE,
+				GameSettingType.GST_PUSH_ADVERTISE, GameSettingType.GST_PUSH_ADVERTISE_NIGHT, GameSettingType.GST_PUSH_TERRITORY };
+			foreach (GameSettingType _type in _switches)
+			{
+				GameSettingButtonItem _button = AddChild<GameSettingButtonItem>(_setting, _type + "Button", true);
+				_button._setButtonType = _type;
+				_contain._objectSettingButtons[(int)_type] = _button.gameObject;
+			}
+			GameSettingType[] _volumes = { GameSettingType.GST_SOUND_EFFECTS, GameSettingType.GST_SOUND_BGM, GameSettingType.GST_SOUND_VOICE };
+			for (int i = 0; i < _volumes.Length; i++)
+			{
+				GameSettingGageBar _bar = AddChild<GameSettingGageBar>(_setting, _volumes[i] + "Bar", true);
+				_bar._setButtonType = _volumes[i];
+				_bar._setSoundSliderType = (GameSettingSliderType)i;
+				// Dragging the bar reports through OnValueChange.
+				_bar._slider.onChange.Add(new EventDelegate(_bar, "OnValueChange"));
+				_contain._objectSettingButtons[(int)_volumes[i]] = _bar.gameObject;
+			}
 
 			UserAccountChangeWindow _account = AddChild<UserAccountChangeWindow>(_window, "UserAccountChangeWindow", false);
-			_account._objectCodeInteraction = Fill(AddChild<UserAccountChangeCodeInteraction>(_window, "CodeInteraction", false)).gameObject;
+			UserAccountChangeCodeInteraction _code = AddChild<UserAccountChangeCodeInteraction>(_window, "CodeInteraction", false);
+			// The code input shows on its label; typing reports through OnChangeCode.
+			_code._uiInputCode.label = Add<UILabel>(Child(_code._uiInputCode.gameObject, "Label", true));
+			_code._uiInputCode.onChange.Add(new EventDelegate(_code, "OnChangeCode"));
+			_account._objectCodeInteraction = _code.gameObject;
 			_contain._objectAccountChangeWindow = _account.gameObject;
 			// The recovery button opens the shop's recovery reward window (built by BuildLobbyShop, before this).
 			_contain._objectRecoveryRewardWindow = s_recoveryRewardWindow;

@@ -35,6 +35,12 @@ public class ChannelWindow : MonoBehaviour
 		_objectChatList.SendMessage("SetTabType", _index);
 	}
 
+	/// <summary>A tab of the window's tab bar (TabButton) is pressed.</summary>
+	private void OnSelect(int _index)
+	{
+		CurrentSelectIndex(_index);
+	}
+
 	private void UpdateChannelChat()
 	{
 		_objectChatList.SendMessage("UpdateChannelChat");

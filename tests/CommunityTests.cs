@@ -10,7 +10,8 @@ public class CommunityTests
 	/// <summary>
 	/// The chat job: the lobby's chat button opens the channel window, the player's line goes through the
 	/// chat stand-in to another player of the channel (the test), whose line comes back into the list;
-	/// a channel number typed in moves the player to that channel.
+	/// a channel number typed in moves the player to that channel, where on the guild tab a line goes to a
+	/// member of the player's guild as a guild line.
 	/// </summary>
 	[Fact]
 	public void AChatLineReachesTheChannelAndAnotherPlayersLineComesBack()
@@ -42,6 +43,26 @@ public class CommunityTests
 			_window._inputChannel.value = "2";
 			_window.OnClickChannelMove();
 			LobbyStart.RunUntil(() => _session.Requests("enterChannel").Exists(_body => _body.Contains("\"channel\":\"2\"")));
+			// The channel's next ping carries the player's guild (known since the lobby's ownerGuildInfo).
+			float _moved = Time.time;
+			LobbyStart.RunUntil(() => Time.time > _moved + ChatInfoData.Data._chatServerPingSeconds + 1f);
+			using (UdpClient _member = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+			{
+				_member.Client.ReceiveTimeout = 5000;
+				Send(_member, "{\"t\":\"2\",\"u\":\"78\",\"i\":\"member\",\"g\":\"" + GuildManager.GetGuildMyInfoPlayerPrefs().GetGuildIndex() + "\"}");
+				Receive(_member);
+				System.Array.Find(_window.GetComponentsInChildren<TabButton>(), _tab => _tab._uniqueIndex == (int)ChannelTabType.CTT_GUILD).SendMessage("OnPress", true);
+				_window._inputChat.value = "hello guild";
+				_window.OnClickSend();
+				JSONObject _guildLine = Receive(_member);
+				while (_guildLine["t"].str == "2")
+				{
+					_guildLine = Receive(_member);
+				}
+				Assert.Equal("6", _guildLine["t"].str);
+				Assert.Equal("hello guild", _guildLine["c"].str);
+				Assert.Contains(ChannelManager.instance.GetChatList((int)ChannelTabType.CTT_GUILD), _item => _item.GetChatText() == "hello guild");
+			}
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
@@ -60,6 +81,7 @@ public class CommunityTests
 			int _jewelry = UserDataManager.UserData.GetJewelry();
 			GameObject.Find("MailButton").SendMessage("OnClick");
 			Assert.Equal(5, MailManager.GetMailList().Count);
+			Assert.Equal(5, System.Array.FindAll(LobbyStart.Find<MailInventory>().GetComponentsInChildren<MailGridItem>(), _row => _row._objectButton.activeInHierarchy).Length);
 
 			LobbyStart.Find<MailInventory>().SendMessage("ReceiveButton");
 			LobbyStart.RunUntil(() => MailManager.GetMailList().Count == 4);
@@ -73,6 +95,9 @@ public class CommunityTests
 			Assert.Contains("\"103\"", _all);
 			Assert.Equal(new uint[] { 104, 105 }, MailManager.GetMailList().ConvertAll(_mail => _mail.GetIndex()));
 			Assert.Equal(_jewelry + 50, UserDataManager.UserData.GetJewelry());
+			AllReciveResult _result = LobbyStart.Find<AllReciveResult>();
+			_result.SendMessage("OnClickOk");
+			Assert.False(_result.gameObject.activeSelf);
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
@@ -134,8 +159,9 @@ public class CommunityTests
 	}
 
 	/// <summary>
-	/// The friends job: the friend window lists the friend of selectFriendList; a gift goes to him,
-	/// a found player is asked (friendAcceptRequest, relayed to him through the chat stand-in), a received request is accepted (friendRequestOK),
+	/// The friends job: the friend window lists the friend of selectFriendList, one row; a gift goes to him and
+	/// his card opens from his row; a player found by his typed name is asked (friendAcceptRequest, relayed to him
+	/// through the chat stand-in), a received request is accepted (friendRequestOK),
 	/// and the friend is removed after the yes/no (friendDelete, allowed by the daily data of the login).
 	/// </summary>
 	[Fact]
@@ -145,19 +171,28 @@ public class CommunityTests
 		using (UdpClient _found = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
 		{
 			_found.Client.ReceiveTimeout = 5000;
-			Send(_found, "{\"t\":\"2\",\"u\":\"9003\",\"i\":\"Stranger\",\"g\":\"0\"}");
+			Send(_found, "{\"t\":\"2\",\"u\":\"9004\",\"i\":\"Searched\",\"g\":\"0\"}");
 			Receive(_found);
 			GameObject.Find("FriendButton").SendMessage("OnClick");
 			LobbyStart.RunUntil(() => Row("MyFriendListContain") != null);
+			Assert.Single(System.Array.FindAll(GameObject.Find("MyFriendListContain").GetComponentsInChildren<FriendListItem>(), _item => _item.gameObject.activeInHierarchy));
 			Row("MyFriendListContain").Button2OnClick();
 			LobbyStart.RunUntil(() => FriendManager.GetMyFriendByIndex(1).GetGiftSeconds() < FriendInfoData.Data._friendGiftTime);
 			Assert.Contains("\"inven_index\":\"1\"", _session.Requests("friendshipPresent")[0]);
+			Row("MyFriendListContain").Button3OnClick();
+			Assert.True(FindObjectManager.instance.GetObject("PlayerInfoCardWindow").activeSelf);
+			LobbyStart.RunUntil(() => _session.Requests("selectOtherUserData").Exists(_body => _body.Contains("\"" + FriendManager.GetMyFriendByIndex(1).GetPlayerInfoData().GetUserIndex() + "\"")));
 
 			GameObject.Find("TabButton1").SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => Row("FindFriendContain") != null);
+			FindFriendContain _find = LobbyStart.Find<FindFriendContain>();
+			_find._input.value = "Searched";
+			_find.SearchOnClick();
+			LobbyStart.RunUntil(() => FriendManager.GetFindFriendsList().Exists(_friend => _friend.GetPlayerInfoData().GetUserIndex() == 9004));
+			Assert.Contains("\"search_id\":\"Searched\"", _session.Requests("refreshFriendFindIdList")[0]);
 			Row("FindFriendContain").Button2OnClick();
-			LobbyStart.RunUntil(() => FriendManager.IsAcceptFriend(9003));
-			Assert.Contains("9003", _session.Requests("friendAcceptRequest")[0]);
+			LobbyStart.RunUntil(() => FriendManager.IsAcceptFriend(9004));
+			Assert.Contains("9004", _session.Requests("friendAcceptRequest")[0]);
 			JSONObject _relay = Receive(_found);
 			while (_relay["t"].str != "5")
 			{
