@@ -216,23 +216,43 @@ public class CommunityTests
 		}
 	}
 
-	/// <summary>The settings job: the lobby's option button opens the settings, where the vibration button turns vibration over.</summary>
+	/// <summary>
+	/// The settings job: the lobby's option button opens the settings, where the vibration and arena push
+	/// buttons turn their settings over and the music bar sets the music's volume; closing the window keeps
+	/// them in the player's prefs.
+	/// </summary>
 	[Fact]
-	public void ASettingIsChangedFromTheSettingsWindow()
+	public void SettingsAreChangedAndKeptFromTheSettingsWindow()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			bool _vibration = GameSettingManager.GameSettingData.IsGameSettingStateByType(GameSettingType.GST_VIBRATION);
+			bool _arena = GameSettingManager.GameSettingData.IsGameSettingStateByType(GameSettingType.GST_PUSH_ARENA);
 			GameObject.Find("OptionButton").SendMessage("OnClick");
-			LobbyStart.Find<GameSettingButtonItem>().OnClickButtonEvent();
+			GameObject.Find("GST_VIBRATIONButton").GetComponent<GameSettingButtonItem>().OnClickButtonEvent();
+			GameObject.Find("GST_PUSH_ARENAButton").GetComponent<GameSettingButtonItem>().OnClickButtonEvent();
+			GameObject.Find("GST_SOUND_BGMBar").GetComponent<GameSettingGageBar>()._slider.value = 0.25f;
 			Assert.NotEqual(_vibration, GameSettingManager.GameSettingData.IsGameSettingStateByType(GameSettingType.GST_VIBRATION));
+			Assert.NotEqual(_arena, GameSettingManager.GameSettingData.IsGameSettingStateByType(GameSettingType.GST_PUSH_ARENA));
+			Assert.Equal(0.25f, GameSettingManager.GameSettingData.GetGameSoundSettingVolumeByType(GameSettingSliderType.GSST_SOUND_BGM));
+
+			GameObject _window = GameObject.Find("OptionWindow - Modal");
+			_window.GetComponent<ModalWindow>().OnClose();
+			Assert.False(_window.activeSelf);
+			// Kept as the game reads them back: the switches by GameSettingSwitchType, the volumes effects, music, voice.
+			string[] _switches = PlayerPrefs.GetString("_userGameSetting_" + GameSettingManager.GetSettingVer()).Split(',');
+			Assert.Equal(_arena ? "0" : "1", _switches[(int)GameSettingSwitchType.GGST_PUSH_ARENA]);
+			Assert.Equal("0.25", PlayerPrefs.GetString("_userGameSoundSetting_" + GameSettingManager.GetSettingVer()).Split(',')[1]);
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
 
-	/// <summary>The account job: the settings' account change issues a code (changeDeviceCertificate) that the code window shows.</summary>
+	/// <summary>
+	/// The account job: the settings' account change issues a code (changeDeviceCertificate) that the code
+	/// window shows; its cancel withdraws the code (changeDeviceCertificateCancel) and closes the window.
+	/// </summary>
 	[Fact]
-	public void AnAccountCodeIsIssued()
+	public void AnAccountCodeIsIssuedAndWithdrawn()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
@@ -242,8 +262,47 @@ public class CommunityTests
 			LobbyStart.RunUntil(() => UserDataManager.AccountChangeCode == "AB12CD34");
 			Assert.Single(_session.Requests("changeDeviceCertificate"));
 			Assert.Equal(3600, UserDataManager.AccountChangeRemainSeconds);
-			LobbyStart.Find<UserAccountChangeCodeInteraction>();
+
+			UserAccountChangeCodeInteraction _code = LobbyStart.Find<UserAccountChangeCodeInteraction>();
+			_code.OnClickCancel();
+			LobbyStart.RunUntil(() => !_code.gameObject.activeSelf);
+			Assert.Single(_session.Requests("changeDeviceCertificateCancel"));
+			Assert.Equal(0, UserDataManager.AccountChangeRemainSeconds);
 			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
+	/// The account change by a code: in the code window a too-short code shows its message and goes no
+	/// further; the whole code, after the yes/no, goes to the server (changeDevice), whose success message
+	/// reloads scene 1.
+	/// </summary>
+	[Fact]
+	public void AnAccountCodeIsEntered()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			System.Collections.Generic.List<int> _scenes = Scenes();
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			LobbyStart.Find<GameSettingContain>().OnClickAccountChange();
+			LobbyStart.Find<UserAccountChangeWindow>().OnClickEnterCode();
+			UserAccountChangeCodeInteraction _code = LobbyStart.Find<UserAccountChangeCodeInteraction>();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+
+			_code._uiInputCode.value = "ZX98";
+			_code.OnClickConfirm();
+			Assert.Equal(LocalTextData.GetLocalText(2576), _box._labelMent.text);
+			_box.OnOk();
+			_code._uiInputCode.value = "ZX98YW76Q";
+			_code.OnClickConfirm();
+			Assert.Equal(LocalTextData.GetLocalText(2572), _box._labelMent.text);
+			_box.OnOk();
+			LobbyStart.RunUntil(() => _session.Requests("changeDevice").Count == 1 && _box.gameObject.activeSelf && _box._labelMent.text == LocalTextData.GetLocalText(2574));
+			Assert.Contains("\"device_change_key\":\"ZX98YW76\"", _session.Requests("changeDevice")[0]);
+			Assert.Empty(EngineHost.exceptions);
+
+			_box.OnOk();
+			LobbyStart.RunUntil(() => _scenes.Contains((int)LevelType.LT_REGAME));
 		}
 	}
 
@@ -280,7 +339,10 @@ public class CommunityTests
 		}
 	}
 
-	/// <summary>The secession job: the settings' secession window takes the shown code, sends gameLeave, and its OK reloads scene 1.</summary>
+	/// <summary>
+	/// The secession job: the settings' secession window closes by its close and opens again; it takes the
+	/// shown code, sends gameLeave, and its OK reloads scene 1.
+	/// </summary>
 	[Fact]
 	public void LeavingTheGameReturnsToSceneOne()
 	{
@@ -290,6 +352,10 @@ public class CommunityTests
 			GameObject.Find("OptionButton").SendMessage("OnClick");
 			LobbyStart.Find<GameSettingContain>().OnClickGameSecession();
 			GameSecessionWindow _window = LobbyStart.Find<GameSecessionWindow>();
+			_window.GetComponent<ModalWindow>().OnClose();
+			Assert.False(_window.gameObject.activeSelf);
+			LobbyStart.Find<GameSettingContain>().OnClickGameSecession();
+			Assert.True(_window.gameObject.activeSelf);
 			_window._uiInputCode.text = _window._labelResetMatchText.text;
 			_window.OnClickConfirm();
 			LobbyStart.RunUntil(() => UserDataManager.UserData.GetPlatformLoginType() == -1 && FindObjectManager.instance.GetObject("MessageBox").activeSelf);
@@ -353,6 +419,59 @@ public class CommunityTests
 			LobbyStart.RunUntil(() => !FindObjectManager.instance.GetObject("PartyRaidPartyInfoWindow").activeSelf);
 			Assert.Contains("\"is_invite\":\"1\"", _session.Requests("joinPartyRaid")[0]);
 			Assert.Equal(101u, PartyRaidManager.CurrentPartyIndex);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
+	/// Thanks points: another player's thanks relay (through the chat stand-in) makes the game ask for the
+	/// player's thanks points (selectThanksPoint), take them and tell the player in the chat.
+	/// </summary>
+	[Fact]
+	public void AnotherPlayersThanksAreReceived()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		using (UdpClient _other = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+		{
+			_other.Client.ReceiveTimeout = 5000;
+			Send(_other, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"Rival\",\"g\":\"0\"}");
+			Receive(_other);
+			Send(_other, "{\"t\":\"5\",\"u\":\"2\",\"tu\":\"" + UserDataManager.UserData.GetUserIndex() + "\",\"st\":\"" + (int)ChannelRelayType.CRT_THANKS_POINT + "\",\"s\":\"\"}");
+			// Relays are taken after ChatInfoData's relay wait (a minute).
+			EngineHost.frameStep = 1f;
+			LobbyStart.RunUntil(() => ChannelManager.instance.GetChatList((int)ChannelTabType.CTT_NORMAL).Exists(_item => _item.GetChatType() == ChannelChatItemType.CCIT_NOTI && _item.GetChatText() == LocalTextData.GetLocalText(1541)), 30f);
+			EngineHost.frameStep = 1f / 30f;
+			Assert.Single(_session.Requests("selectThanksPoint"));
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
+	/// The coupon and community pages: the lobby's coupon button opens the coupon page of the settings in the
+	/// web view, and closing it asks for the mail again; the community button opens the community home.
+	/// </summary>
+	[Fact]
+	public void TheCouponAndCommunityPagesOpenAndClose()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("CouponButton").GetComponent<LobbyButtonCoupon>().OnOpenEvent();
+			Assert.Equal(GameDefaultData.Data.GetCouponURL(), LobbyStart.Find<UniWebView>().url);
+			LobbyStart.Find<WebViewObject>().OnClickClose();
+			LobbyStart.RunUntil(() => _session.Requests("selectMailInven").Count == 2);
+
+			System.IO.TextWriter _out = System.Console.Out;
+			System.IO.StringWriter _log = new System.IO.StringWriter();
+			System.Console.SetOut(_log);
+			try
+			{
+				GameObject.Find("CafeButton").GetComponent<LobbyButtonCafe>().OnOpenEvent();
+			}
+			finally
+			{
+				System.Console.SetOut(_out);
+			}
+			Assert.Contains("Application.OpenURL: " + AppURLData.GetBlogURL(), _log.ToString());
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
