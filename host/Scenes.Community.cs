@@ -12,6 +12,8 @@ namespace Host
 
 			// Mail window: tabs mail (0), item inventory (1), notices (2), as LobbyButtonArchive picks them.
 			GameObject _mailWindow = Child(s_modals, "MailWindow - Modal", false);
+			// Its close tap (OnClose) is the modal window's.
+			Add<ModalWindow>(_mailWindow);
 			GameObject _mail = Child(_mailWindow, "MailContain", false);
 			GameObject _archive = Child(_mailWindow, "ArchiveContain", false);
 			GameObject _notice = Child(_mailWindow, "NoticeContain", false);

@@ -70,7 +70,7 @@ public class CommunityTests
 	/// <summary>
 	/// The mail job: the lobby's mail button lists the five mails of selectMailInven; receiving the
 	/// selected one adds its gold, receiving all claims jewelry and a material at once and leaves the
-	/// character and the select box, which are received one by one.
+	/// character and the select box, which are received one by one; the result pop-up and the window close.
 	/// </summary>
 	[Fact]
 	public void MailIsListedAndReceivedOneAndAll()
@@ -98,6 +98,9 @@ public class CommunityTests
 			AllReciveResult _result = LobbyStart.Find<AllReciveResult>();
 			_result.SendMessage("OnClickOk");
 			Assert.False(_result.gameObject.activeSelf);
+			GameObject _mailWindow = _result.transform.parent.gameObject;
+			_mailWindow.GetComponent<ModalWindow>().OnClose();
+			Assert.False(_mailWindow.activeSelf);
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
