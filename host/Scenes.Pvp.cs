@@ -87,7 +87,9 @@ namespace Host
 		static void BuildArenaContains(ArenaWindow _arena)
 		{
 			GameObject _window = _arena.gameObject;
-			_arena._objectNpcContain = AddChild<ArenaNpcContain>(_window, "NpcContain", true).gameObject;
+			ArenaNpcContain _npc = AddChild<ArenaNpcContain>(_window, "NpcContain", true);
+			Add<QusetNpcController>(_npc._objectNpc);
+			_arena._objectNpcContain = _npc.gameObject;
 
 			GameObject _rewardWindow = Child(_window, "ArenaRewardListWindow", false);
 			GameObject _rewardPanel = ListPanel(_rewardWindow, "Panel", UIScrollView.Movement.Vertical);
