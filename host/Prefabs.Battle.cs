@@ -1,6 +1,7 @@
 // The battle scene's prefabs: the grid tile and the character on it (with the parts its turn sends
-// messages to), the drag item, the turn order icon, the campaign map's tiles and stage items, and the
-// bundle objects the turn and result steps load (focus markers, result stars, effects and illustrations).
+// messages to), the drag item, the turn order icon, the ready window's list rows, the result's character
+// exp icon, the campaign map's tiles and stage items, and the bundle objects the turn and result steps
+// load (focus markers, result stars, effects and illustrations).
 using UnityEngine;
 
 namespace Host
@@ -48,6 +49,12 @@ namespace Host
 			GameWidgetCharIcon _charIcon = _icon.AddComponent<GameWidgetCharIcon>();
 			_charIcon._objectCharIcon = Part<UISprite>(_icon, "_objectCharIcon").gameObject;
 			Kit.Fill(_charIcon);
+
+			// The ready window's list rows: an owned character to place (it makes its CharIcon) and a saved deck.
+			Kit.Fill(Resource("Prefabs/BattleReadyGUI/BattleReadyExtendCharIcon").AddComponent<BattleReadyExtendCharIcon>());
+			Kit.Fill(Resource("Prefabs/Icon/BatchIcon").AddComponent<BatchIcon>());
+			// A placed character's exp on the result's bottom row.
+			Kit.Fill(Resource("Prefabs/GameGUI/ResultCharIcon").AddComponent<ResultCharIcon>());
 
 			GameObject _tile = Resource("Prefabs/CampaignGUI/CampaignModeTile");
 			Kit.Fill(_tile.AddComponent<CampaignModeTile>())._objectStars = Parts(_tile, "Star", (int)StageLevelValue.SLV_LEVEL_MAX);

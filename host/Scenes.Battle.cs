@@ -24,6 +24,9 @@ namespace Host
 			GameObject _uiRoot = Root("UI Root");
 			s_modals = Found(Child(_uiRoot, "Modals", true));
 			GameObject _msgBox = Found(MessageBoxObject<MessageBox>(_uiRoot, "MessageBox"));
+			// The movement refill and the shop move boxes that the ready window's start checks open, as the lobby has them.
+			Found(MessageBoxObject<ShopMoveMessageBox>(_uiRoot, "ShopMoveMessageBox"));
+			Found(MessageBoxObject<CurrencyUseMessageBox>(_uiRoot, "CurrencyUseMessageBox"));
 			Found(Child(_uiRoot, "LoadingCircle", false));
 			Camera _mainCamera = Add<Camera>(Child(_uiRoot, "Main Camera", true));
 
@@ -77,6 +80,7 @@ namespace Host
 			Fill(_autoDeckTip);
 			Fill(Add<BattleReadyExtendBlackBack>(_readyWindowObject));
 			_readyWindow._objectDeckEffectList = AddChild<BattleReadyExtendPlayerDeckEffectList>(_readyWindowObject, "DeckEffectList", true).gameObject;
+			ReadyWindowLists(_readyWindow);
 			Fill(_readyWindow);
 
 			// The result window; its retry starts the stage again through a stage starter of this scene.
@@ -97,6 +101,11 @@ namespace Host
 			{
 				_reward._labelRewardIconList[i] = Add<UILabel>(Child(_reward.gameObject, "RewardLabel" + i, false));
 			}
+			// The player's exp icon among the reward icons, and the bottom row of the characters' exp.
+			_reward._objectUserExpertIcon = AddChild<ResultUserExpertIcon>(_reward.gameObject, "ResultUserExpertIcon", false).gameObject;
+			ResultBottomObejct _bottom = AddChild<ResultBottomObejct>(_reward.gameObject, "ResultBottomObejct", false);
+			_bottom._objectCharIconList.SetActive(true);
+			_reward._objectBottomResult = _bottom.gameObject;
 			Fill(_reward);
 			_resultScript._objectReward = _reward.gameObject;
 			_resultStep._objectResultResward = _reward.gameObject;
@@ -187,6 +196,40 @@ namespace Host
 			_readyRepeat._objectScreenLockObject = _screenLock.gameObject;
 			_readyWindow._objectBattleRepeatAlarm = _alarm;
 			_resultStep._objectBattleRepeatAlarm = _alarm;
+		}
+
+		/// <summary>
+		/// The ready window's lists, each in its panel that slides in and out: the character list (the owned characters
+		/// to place, BattleReadyExtendCharIcon rows) beside its change window, and the saved-deck list (BatchIcon rows)
+		/// beside its window.
+		/// </summary>
+		static void ReadyWindowLists(BattleReadyExtendWindow _ready)
+		{
+			GameObject _object = _ready.gameObject;
+			_ready._objectCharChangeWindow = Child(_object, "CharChangeWindow", false);
+			Add<ObjectMoveShowAndHide>(_ready._objectCharChangeWindow);
+			BattleReadyExtendCharInven _charInven = ReadyList<BattleReadyExtendCharInven>(_object, "CharChangeInvenPanel");
+			_charInven._ownerWindow = _object;
+			_ready._objectCharChangeInvenPanel = _charInven._objectPanel;
+			_ready._objectCharChangeInvenGrid = _charInven.gameObject;
+			_ready._objectCustomBatchWindow = Child(_object, "CustomBatchWindow", false);
+			Add<ObjectMoveShowAndHide>(_ready._objectCustomBatchWindow);
+			BattleReadyExtendCustomBatchList _batchList = ReadyList<BattleReadyExtendCustomBatchList>(_object, "CustomBatchListPanel");
+			_batchList._ownerWindow = _object;
+			_ready._objectCustomBatchListPanel = _batchList._objectPanel;
+		}
+
+		/// <summary>An inactive sliding panel (UIPanel) holding a list (T on its UIWrapContent), whose rows are its only children.</summary>
+		static T ReadyList<T>(GameObject _parent, string _panelName) where T : Component
+		{
+			GameObject _panel = Child(_parent, _panelName, false);
+			Add<UIPanel>(_panel);
+			Add<ObjectMoveShowAndHide>(_panel);
+			GameObject _grid = Child(_panel, "Grid", true);
+			Add<UIWrapContent>(_grid);
+			T _list = Add<T>(_grid);
+			typeof(T).GetField("_objectPanel").SetValue(_list, _panel);
+			return Fill(_list);
 		}
 
 		/// <summary>A team's grid: BattleGridBatch with its additive part.</summary>

@@ -1,7 +1,7 @@
 // The lobby's campaign: the stage starter (CampaignStageStarter), the campaign window
 // (CampaignChapterSelect, UIMoveController slots 1 and 44) with its chapter map (_objectCampaignMap)
 // and its stage window (CampaignContain, CampaignItemList), the repeat-battle and background-battle
-// windows, and the lobby's deck windows.
+// windows, and the lobby's deck windows; the lobby's campaign button and the window's season change.
 using UnityEngine;
 using static Host.Kit;
 
@@ -63,11 +63,21 @@ namespace Host
 				_tabs._objectButtonList[i] = _button.gameObject;
 			}
 			_select._chapterTabWindow = _tabs.gameObject;
+			// The window's season change: it offers the other season through UIMoveController (season 2 with its lock).
+			CampaignModeSeasonChangeButtonLink _change = AddChild<CampaignModeSeasonChangeButtonLink>(_window, "SeasonChangeButton", false);
+			_change._objectParent = _window;
+			_change._objectUIMoveController = s_uiMoveController.gameObject;
+			_select._objectSeasonChangeButton = _change.gameObject;
 			Fill(_select);
 			Slot(UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON1_LOBBY, _window);
 			Slot(UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON2_LOBBY, _window);
 			MainWindow(LobbyWindowType.LWT_CAMPAIGN_SEASON1, _window);
 			MainWindow(LobbyWindowType.LWT_CAMPAIGN_SEASON2, _window);
+			// The lobby's campaign button: season 1's entry, which opens the campaign window.
+			CampaignModeSeasonButtonLink _seasonButton = AddChild<CampaignModeSeasonButtonLink>(s_modals.transform.parent.gameObject, "CampaignButton", false);
+			_seasonButton._seasonType = CampaignModeSeasonType.CMST_SEASON_1;
+			_seasonButton._objectCampaignModeGUI = _window;
+			_seasonButton.gameObject.SetActive(true);
 
 			// Repeat battles and background battles (found by name).
 			Found(AddChild<BattleRepeatWindow>(s_modals, "BattleRepeatWindow", false).gameObject);

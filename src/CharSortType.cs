@@ -30,7 +30,8 @@ public enum CharSortType
     CIST_TUTORIAL_EVOLUTION,
     CIST_TUTORIAL_SOUL_ITEM,
     CIST_INVEN_FAVORITE,
-    CHAR_TYPE_ALL = NONE,
+    /// <summary>The "every character type" filter that every SortInfoData caller passes (5, IFT_FILTER_CHARTYPE_ALLSTYLE).</summary>
+    CHAR_TYPE_ALL = 5,
     CST_SKILLLEVEL = CIST_SKILLTRANSMISSION,
     CST_FIRSTGRADE = CIST_SYNTHESIS
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using Host;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -11,15 +13,42 @@ public class CampaignTests : System.IDisposable
 		EngineHost.frameStep = 1f / 30f;
 	}
 
+	/// <summary>The lobby's campaign button (its season open), the chapter's tile on the map, its stage's battle button.</summary>
+	static void OpenStage()
+	{
+		CampaignModeSeasonButtonLink _button = LobbyStart.Find<CampaignModeSeasonButtonLink>();
+		Assert.True(_button._colliderButton.enabled);
+		_button.OnClickModeButton();
+		PlayChapterStage();
+	}
+
+	/// <summary>The open campaign window's chapter tile, then the battle button of the stage it selects.</summary>
+	static void PlayChapterStage()
+	{
+		CampaignModeTile _tile = null;
+		LobbyStart.RunUntil(() => (_tile = Object.FindObjectOfType<CampaignModeTile>()) != null);
+		EngineHost.RunFrames(10);
+		_tile.OnClickChapter();
+		CampaignContain _contain = null;
+		LobbyStart.RunUntil(() => (_contain = Object.FindObjectOfType<CampaignContain>()) != null && _contain._objectBattleButton.activeSelf);
+		_contain.OnStageBattleClick();
+	}
+
+	/// <summary>Scene 7's ready window once its buttons show.</summary>
+	static BattleReadyExtendWindow ReadyScreen()
+	{
+		BattleReadyExtendWindow _ready = null;
+		LobbyStart.RunUntil(() => (_ready = Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy, 30f);
+		return _ready;
+	}
+
 	/// <summary>From the lobby to the ready screen of stage 1, its auto deck (through the tip's OK) placed.</summary>
 	static BattleReadyExtendWindow ReadyWithAutoDeck()
 	{
-		LobbyStart.Find<UIMoveController>().SendMessage("SelectTarget", new UIMoveControllerBasic((int)UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON1_LOBBY, 10));
-		LobbyStart.RunUntil(() => Object.FindObjectOfType<CampaignContain>() != null);
-		EngineHost.RunFrames(10);
-		LobbyStart.Find<CampaignContain>().OnStageBattleClick();
+		OpenStage();
 		BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
-		Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+		// Five cost-5 characters within the level's cost 25.
+		Assert.Equal(5, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
 		return _ready;
 	}
 
@@ -38,7 +67,55 @@ public class CampaignTests : System.IDisposable
 			Assert.Single(_session.Requests("userCampaignStageStart"));
 			Assert.Contains("\"battle_result\":\"1\"", _session.Requests("userCampaignStageClear")[0]);
 			Assert.Equal(1, UserCampaignManager.GetLastPlayStageNumber(0));
-			Assert.Equal(3, UserCampaignManager.GetStageClearStar(0, 0, 1));
+			Assert.Contains("\"campaign_stars\":\"3\"", _session.Requests("userCampaignStageClear")[0]);
+		}
+	}
+
+	/// <summary>
+	/// A new player's progress (stage 1): two chosen characters from the ready screen's list, each put on a cell of
+	/// the player's grid; the stage plays, the result shows the player's and the two characters' exp, the player's
+	/// exp rises and the progress moves to stage 2.
+	/// </summary>
+	[Fact]
+	public void ANewPlayerPlacesTwoChosenCharactersByHandAndPlaysTheStage()
+	{
+		using (Program.Session _session = LobbyStart.Start("campaignNew"))
+		{
+			uint _exp = UserDataManager.UserData.GetExp();
+			OpenStage();
+			BattleReadyExtendWindow _ready = ReadyScreen();
+			Assert.Equal(0, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+			_ready.OnMainButtonsByCharChangeClick();
+			BattleReadyExtendCharInven _list = null;
+			LobbyStart.RunUntil(() => (_list = Object.FindObjectOfType<BattleReadyExtendCharInven>()) != null && _list.GetComponentsInChildren<BattleReadyExtendCharIcon>().Length > 0);
+			List<BattleGridTouch> _cells = GameObject.Find("GridBlue").GetComponentsInChildren<BattleGridTouch>().Where(_c => _c.GetComponent<BattleGridSelecting>() != null).ToList();
+			// Characters 5 and 2 (two codes: a code goes in a deck once) on the grid's first two cells.
+			uint[] _chosen = { 5, 2 };
+			for (int i = 0; i < _chosen.Length; i++)
+			{
+				// The row's tap (its icon reports the character's index to the list), then the cell's touch.
+				_list.SendMessage("OnSelectTrigger", _chosen[i]);
+				EngineHost.RunFrames(2);
+				_cells[i].SendMessage("OnTouchBegan", Vector3.zero);
+				_cells[i].SendMessage("OnTouchEnded", Vector3.zero);
+				EngineHost.RunFrames(2);
+			}
+			Assert.Equal(2, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+			EngineHost.frameStep = 0.2f;
+			_ready.OnMainButtonsByStartClick();
+			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count > 0, 60f);
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<ResultCharIcon>().Length == 2, 30f);
+			EngineHost.RunFrames(30);
+
+			string _start = _session.Requests("userCampaignStageStart")[0];
+			Assert.Contains("\"list_count\":\"2\"", _start);
+			Assert.Contains("\"index\":\"5\",\"position\":\"0\"", _start);
+			Assert.Contains("\"index\":\"2\",\"position\":\"1\"", _start);
+			Assert.Contains("\"battle_result\":\"1\"", _session.Requests("userCampaignStageClear")[0]);
+			Assert.All(Object.FindObjectsOfType<ResultCharIcon>(), _icon => Assert.True(_icon._labelDefaultAddExp.gameObject.activeSelf));
+			Assert.True(LobbyStart.Find<ResultUserExpertIcon>()._spriteExpert.fillAmount > 0f);
+			Assert.True(UserDataManager.UserData.GetExp() > _exp);
+			Assert.Equal(2, UserCampaignManager.GetStageNumber(0, 0));
 		}
 	}
 
