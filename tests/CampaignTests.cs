@@ -16,10 +16,19 @@ public class CampaignTests : System.IDisposable
 	/// <summary>The lobby's campaign button (its season open), the chapter's tile on the map, its stage's battle button.</summary>
 	static void OpenStage()
 	{
+		OpenCampaign();
+		PlayChapterStage();
+	}
+
+	/// <summary>The lobby's campaign button (its season open); the window's season change button once it shows.</summary>
+	static CampaignModeSeasonChangeButtonLink OpenCampaign()
+	{
 		CampaignModeSeasonButtonLink _button = LobbyStart.Find<CampaignModeSeasonButtonLink>();
 		Assert.True(_button._colliderButton.enabled);
 		_button.OnClickModeButton();
-		PlayChapterStage();
+		CampaignModeSeasonChangeButtonLink _change = null;
+		LobbyStart.RunUntil(() => (_change = Object.FindObjectOfType<CampaignModeSeasonChangeButtonLink>()) != null);
+		return _change;
 	}
 
 	/// <summary>The open campaign window's chapter tile, then the battle button of the stage it selects.</summary>
@@ -52,22 +61,40 @@ public class CampaignTests : System.IDisposable
 		return _ready;
 	}
 
+	/// <summary>A stage from a saved deck (the ready screen's saved-deck list, its first row) to its result and back.</summary>
 	[Fact]
-	public void CampaignStagePlaysToItsResultAndBackToTheLobby()
+	public void CampaignStagePlaysFromASavedDeckToItsResultAndBackToTheLobby()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			ReadyWithAutoDeck().OnMainButtonsByStartClick();
+			OpenStage();
+			BattleReadyExtendWindow _ready = ReadyScreen();
+			// A saved deck loads once the window's first second (real time, from its start a few frames on) has passed.
+			System.DateTime _opened = System.DateTime.Now;
+			LobbyStart.RunUntil(() => (System.DateTime.Now - _opened).TotalSeconds > _ready._customDeckChangeLimitSeconds + 0.5f);
+			_ready.OnMainButtonsByCustomBatchClick();
+			BattleReadyExtendCustomBatchList _list = null;
+			LobbyStart.RunUntil(() => (_list = Object.FindObjectOfType<BattleReadyExtendCustomBatchList>()) != null && _list.GetComponentsInChildren<BatchIcon>().Length > 0);
+			// The row's tap (its icon reports its place in the list).
+			uint _firstRow = 0;
+			_list.SendMessage("OnSelectTrigger", _firstRow);
+			Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+			EngineHost.frameStep = 0.2f;
+			_ready.OnMainButtonsByStartClick();
 			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count > 0, 60f);
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
 			EngineHost.RunFrames(30);
+			int _stars = BattlePlayManager.GetResultStar();
 			LobbyStart.Find<ResultWindow>().OnClickOk();
 			LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
 
-			Assert.Single(_session.Requests("userCampaignStageStart"));
+			Assert.Contains("\"list_count\":\"4\"", _session.Requests("userCampaignStageStart")[0]);
 			Assert.Contains("\"battle_result\":\"1\"", _session.Requests("userCampaignStageClear")[0]);
-			Assert.Equal(1, UserCampaignManager.GetLastPlayStageNumber(0));
-			Assert.Contains("\"campaign_stars\":\"3\"", _session.Requests("userCampaignStageClear")[0]);
+			// The chapter's tap selects its last open stage (2).
+			Assert.Equal(2, UserCampaignManager.GetLastPlayStageNumber(0));
+			// The stars the battle earned, as sent.
+			Assert.InRange(_stars, 1, 3);
+			Assert.Contains("\"campaign_stars\":\"" + _stars + "\"", _session.Requests("userCampaignStageClear")[0]);
 		}
 	}
 
@@ -82,7 +109,9 @@ public class CampaignTests : System.IDisposable
 		using (Program.Session _session = LobbyStart.Start("campaignNew"))
 		{
 			uint _exp = UserDataManager.UserData.GetExp();
-			OpenStage();
+			// Season 2 stays locked until season 1's stage 2 is cleared.
+			Assert.False(OpenCampaign()._colliderButton.enabled);
+			PlayChapterStage();
 			BattleReadyExtendWindow _ready = ReadyScreen();
 			Assert.Equal(0, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
 			_ready.OnMainButtonsByCharChangeClick();
@@ -116,6 +145,40 @@ public class CampaignTests : System.IDisposable
 			Assert.True(LobbyStart.Find<ResultUserExpertIcon>()._spriteExpert.fillAmount > 0f);
 			Assert.True(UserDataManager.UserData.GetExp() > _exp);
 			Assert.Equal(2, UserCampaignManager.GetStageNumber(0, 0));
+		}
+	}
+
+	/// <summary>With less movement than the stage costs, the start offers the movement refill and sends nothing.</summary>
+	[Fact]
+	public void TooLittleMovementShowsTheRefillBox()
+	{
+		using (Program.Session _session = LobbyStart.Start("lowMovement"))
+		{
+			ReadyWithAutoDeck().OnMainButtonsByStartClick();
+			EngineHost.RunFrames(5);
+
+			Assert.True(GameObject.Find("CurrencyUseMessageBox").activeSelf);
+			Assert.Empty(_session.Requests("userCampaignStageStart"));
+		}
+	}
+
+	/// <summary>The campaign window's season change leads to season 2 (open after season 1's stage 2), whose stage 1 plays.</summary>
+	[Fact]
+	public void TheSeasonChangeLeadsToSeason2WhoseStagePlays()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			CampaignModeSeasonChangeButtonLink _change = OpenCampaign();
+			Assert.True(_change._colliderButton.enabled);
+			_change.OnClickModeButton();
+			LobbyStart.RunUntil(() => UserCampaignManager.GetLastSelectModeSeason() == 1);
+			PlayChapterStage();
+			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
+			LobbyStart.RunUntil(() => _session.Requests("userCampaignSeason2StageClear").Count > 0, 60f);
+
+			Assert.Contains("\"campaign_number\":\"1\"", _session.Requests("userCampaignSeason2StageStart")[0]);
+			Assert.Contains("\"battle_result\":\"1\"", _session.Requests("userCampaignSeason2StageClear")[0]);
+			Assert.Empty(_session.Requests("userCampaignStageStart"));
 		}
 	}
 
