@@ -24,6 +24,8 @@ namespace Host
 			// The campaign window: the chapter map, and the stage window the map's chapter opens.
 			GameObject _window = Child(_root, "CampaignWindow", false);
 			CampaignChapterSelect _select = Add<CampaignChapterSelect>(_window);
+			// Its close (the back key's OnClose), as a main window's.
+			Fill(Add<BackButtonSetter>(_window));
 			_select._objectStageStarter = _starter.gameObject;
 			_select._objectMsgBox = _msgBox;
 			_select._objectLargeTalkWindow = _largeTalk;
@@ -36,6 +38,8 @@ namespace Host
 			s_uiMoveController._objectCampaignMap = _map.gameObject;
 
 			GameObject _modal = Child(_window, "CampaignModal", false);
+			// The stage window closes by the OnClose its tab window's close sends.
+			Add<ModalWindow>(_modal);
 			CampaignContain _contain = Add<CampaignContain>(_modal);
 			_contain._objectStageStarter = _starter.gameObject;
 			_contain._objectMessageBox = _msgBox;

@@ -169,6 +169,12 @@ public class CampaignTests : System.IDisposable
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			CampaignModeSeasonChangeButtonLink _change = OpenCampaign();
+			// Season 1's stage window opens from its chapter and closes by its own close.
+			LobbyStart.Find<CampaignModeTile>().OnClickChapter();
+			CampaignTabWindow _tabs = null;
+			LobbyStart.RunUntil(() => (_tabs = Object.FindObjectOfType<CampaignTabWindow>()) != null);
+			_tabs.OnClose();
+			Assert.Null(Object.FindObjectOfType<CampaignContain>());
 			Assert.True(_change._colliderButton.enabled);
 			_change.OnClickModeButton();
 			LobbyStart.RunUntil(() => UserCampaignManager.GetLastSelectModeSeason() == 1);
