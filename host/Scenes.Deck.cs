@@ -56,7 +56,8 @@ namespace Host
 
 		/// <summary>
 		/// The lobby's ready window, active under the extended window: its field control (the owner's grid, the
-		/// deck batch as its game manager), tooltips, black back, set effect list and the saved-deck save window.
+		/// deck batch as its game manager), tooltips, black back, set effect list, the saved-deck save window, and its
+		/// character and saved-deck lists.
 		/// </summary>
 		static BattleReadyExtendWindow LobbyReadyWindow(GameObject _parent, GameObject _batchObject, GameObject _gridBlue)
 		{
@@ -89,6 +90,7 @@ namespace Host
 			}
 			_save._objectItemList = _inventory.gameObject;
 			_ready._objectCustomBatchSaveWindow = _save.gameObject;
+			ReadyWindowLists(_ready);
 			Fill(_ready);
 			return _ready;
 		}

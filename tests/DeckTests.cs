@@ -27,7 +27,11 @@ public class DeckTests
 			DateTime _opened = DateTime.Now;
 			LobbyStart.RunUntil(() => (DateTime.Now - _opened).TotalSeconds > _ready._customDeckChangeLimitSeconds);
 			_ready.OnMainButtonsByCustomBatchClick();
-			_ready.OnCustomDeckBatch(0);
+			BattleReadyExtendCustomBatchList _list = null;
+			LobbyStart.RunUntil(() => (_list = UnityEngine.Object.FindObjectOfType<BattleReadyExtendCustomBatchList>()) != null && _list.GetComponentsInChildren<BatchIcon>().Length > 0);
+			// The saved-deck list's first row's tap (its icon reports its place in the list).
+			uint _firstRow = 0;
+			_list.SendMessage("OnSelectTrigger", _firstRow);
 			Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
 
 			_ready.OnExtendDuelDeckSave();
