@@ -210,11 +210,20 @@ public class CampaignTests : System.IDisposable
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			int _gold = UserDataManager.UserData.GetGold();
-			// The rune stage's repeat button (SpecialModeItemList.BattleRepeatSetting) opens the window by its stage.
-			FindObjectManager.instance.OpenBackgroundBattleWindowByBasic(SpecialModeData.GetBattleBasicByTypeAndIndex(SpecialModeType.SMT_RUNE, 1), null);
-			BackgroundBattleWindow _window = LobbyStart.Find<BackgroundBattleWindow>();
+			// The special mode menu's rune link, then the first stage's repeat button opens the window by its stage.
+			GameObject.Find("SpecialModeButton").SendMessage("OnClick");
+			SpecialModeMenuButtonLink _link = null;
+			LobbyStart.RunUntil(() => (_link = Object.FindObjectsOfType<SpecialModeMenuButtonLink>().FirstOrDefault(_l => _l.name == "SpecialModeLink" + SpecialModeType.SMT_RUNE)) != null);
+			_link.OnClick();
+			SpecialModeListItem _item = null;
+			LobbyStart.RunUntil(() => (_item = Object.FindObjectsOfType<SpecialModeListItem>().FirstOrDefault(_i => _i._objectBattleButton.activeSelf)) != null);
+			_item.OnClickBattleRepeatSetting();
+			BackgroundBattleWindow _window = null;
+			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<BackgroundBattleWindow>()) != null);
 			_window.RequestBackgroundBattleStart();
-			_window.SendMessage("OnMsgOk");
+			// The start prompt's OK.
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<MessageBox>().Any(_box => _box.name == "MessageBox"));
+			Object.FindObjectsOfType<MessageBox>().First(_box => _box.name == "MessageBox").OnOk();
 			LobbyStart.RunUntil(() => _session.Requests("backgroundBattleCancel").Count > 0, 20f);
 			EngineHost.RunFrames(5);
 
