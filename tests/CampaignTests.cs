@@ -5,7 +5,11 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>A campaign stage from the lobby: the stage's tap, the ready screen's start, the battle in scene 7, the result and back; a repeat battle; a background battle.</summary>
+/// <summary>
+/// A campaign stage from the lobby's campaign button: the chapter's and the stage's taps, the ready screen's deck (a saved
+/// deck, the characters placed by hand, the auto deck) and start, the battle in scene 7, the result and back; the movement
+/// refill; season 2; a repeat battle; a background battle.
+/// </summary>
 public class CampaignTests : System.IDisposable
 {
 	public void Dispose()
@@ -51,7 +55,7 @@ public class CampaignTests : System.IDisposable
 		return _ready;
 	}
 
-	/// <summary>From the lobby to the ready screen of stage 1, its auto deck (through the tip's OK) placed.</summary>
+	/// <summary>From the lobby to the ready screen of the chapter's stage, its auto deck (through the tip's OK) placed.</summary>
 	static BattleReadyExtendWindow ReadyWithAutoDeck()
 	{
 		OpenStage();
