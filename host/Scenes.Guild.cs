@@ -51,6 +51,7 @@ namespace Host
 			Fill(Add<TerritoryLogInventory>(_log._objectInventory))._objectOwner = _log.gameObject;
 			Fill(Add<TerritoryDefenceRelocationWindow>(_expansion._objectTerritoryDefenceRelocationWindow))._objectTerritorialExpansion = _window;
 			Slot(UIMoveTargetWindowsType.UTWT_TERRITORY, _window);
+			MainWindow(LobbyWindowType.LWT_TERROTPRIAL_EXPANSION, _window);
 
 			TerritorialMenuButtonLink _link = AddChild<TerritorialMenuButtonLink>(s_pvpMenu, "TerritorialMenuButtonLink", true);
 			_link._objectPVPMenu = s_pvpMenu;
@@ -69,6 +70,7 @@ namespace Host
 			GuildBattleButtonLink _link = AddChild<GuildBattleButtonLink>(s_pvpMenu, "GuildBattleButtonLink", true);
 			_link._objectPVPMenu = s_pvpMenu;
 			_link._objectGuildWarObjectWindow = _manager.gameObject;
+			MainWindow(LobbyWindowType.LWT_GUILDWAR, _manager.gameObject);
 		}
 
 		/// <summary>"GuildWindow - Modal": the main window's tab window (my guild, find, invitation) and its panels.</summary>
@@ -76,7 +78,7 @@ namespace Host
 		{
 			GameObject _window = Found(Child(s_modals, "GuildWindow - Modal", false));
 			GuildWindow _guild = Fill(Add<GuildWindow>(_window));
-			Fill(Add<ShowGuildInfoModal>(_window));
+			Fill(Add<ShowGuildInfoModal>(_window))._objectGuildInfoModal = BuildGuildInfoModal(_window);
 
 			GameObject _main = _guild._objectMainWindow;
 			GrowTabWindowSelecter _selecter = Add<GrowTabWindowSelecter>(_main);
@@ -92,7 +94,12 @@ namespace Host
 
 			FindGuildContain _find = AddChild<FindGuildContain>(_main, "FindGuildContain", false);
 			_find._objectGuildWindow = _window;
-			Fill(Add<FindGuildGridList>(_find._objectGrid)).gameObject.AddComponent<UIWrapContent>();
+			GameObject _findPanel = ListPanel(_find._objectGrid);
+			Add<UIWrapContent>(_find._objectGrid);
+			FindGuildGridList _findList = Add<FindGuildGridList>(_find._objectGrid);
+			_findList._objectPanel = _findPanel;
+			_findList._objectcontain = _find.gameObject;
+			Fill(_findList);
 			GameObject _invitation = Child(_main, "InvitationContain", false);
 			GameObject _system = Child(_main, "GuildSystemContain", false);
 
@@ -119,14 +126,35 @@ namespace Host
 			return _window;
 		}
 
+		/// <summary>The other guild's info modal (its base info, member list and join button), opened by a found guild's row.</summary>
+		static GameObject BuildGuildInfoModal(GameObject _window)
+		{
+			GuildInfoModal _modal = AddChild<GuildInfoModal>(s_modals, "GuildInfoModal", false);
+			_modal._objectGuildWindow = _window;
+			Add<ModalWindow>(_modal.gameObject);
+			Fill(Add<GuildBaseInfoView>(_modal._objectGuildBaseInfoView));
+			_modal._objectGuildBaseInfoView.SetActive(true);
+			GameObject _panel = ListPanel(_modal._objectGrid);
+			Add<UIWrapContent>(_modal._objectGrid);
+			OtherGuildInfoGridList _members = Add<OtherGuildInfoGridList>(_modal._objectGrid);
+			_members._objectPanel = _panel;
+			_members._objectParent = _modal.gameObject;
+			Fill(_members);
+			return _modal.gameObject;
+		}
+
 		static GameObject BuildMyGuild(GameObject _contain, GameObject _window)
 		{
 			MyGuild _my = AddChild<MyGuild>(_contain, "MyGuild", false);
 			_my._objectGuildWindow = _window;
 			Fill(Add<GuildButtons>(_my._objectGuildButtons));
 			Fill(Add<GuildBaseInfoView>(_my._objectGuildBaseInfoView));
+			GameObject _memberPanel = ListPanel(_my._objectGuildMemberList);
 			Add<UIWrapContent>(_my._objectGuildMemberList);
-			Fill(Add<GuildMemberGridList>(_my._objectGuildMemberList))._objectContain = _my.gameObject;
+			GuildMemberGridList _members = Add<GuildMemberGridList>(_my._objectGuildMemberList);
+			_members._objectPanel = _memberPanel;
+			_members._objectContain = _my.gameObject;
+			Fill(_members);
 			GuildAttendanceInfo _attendance = Fill(Add<GuildAttendanceInfo>(_my._objectAttendanceInfo));
 			_attendance._objectMyGuildContaion = _my.gameObject;
 			Fill(Add<ChildWidgetSort>(_my._sortIntroductTitle));
@@ -142,8 +170,12 @@ namespace Host
 		{
 			NewGuild _new = Fill(Add<NewGuild>(Child(_contain, "NewGuild", false)));
 			_new._objectGuildWindow = _window;
+			GameObject _markPanel = ListPanel(_new._objectGuildMarkGrid);
 			Add<UIWrapContent>(_new._objectGuildMarkGrid);
-			Fill(Add<GuildMarkGridList>(_new._objectGuildMarkGrid))._ownerWindow = _new.gameObject;
+			GuildMarkGridList _marks = Add<GuildMarkGridList>(_new._objectGuildMarkGrid);
+			_marks._objectPanel = _markPanel;
+			_marks._ownerWindow = _new.gameObject;
+			Fill(_marks);
 			Fill(Add<CreateGuildButton>(_new._objectGuildCreateButton));
 			Add<ToggleButton>(_new._objectAdmissionTypeButton);
 			return _new.gameObject;
@@ -153,9 +185,23 @@ namespace Host
 		{
 			GuildBoardWindow _board = AddChild<GuildBoardWindow>(s_modals, "GuildBoardWindow", false);
 			Found(_board.gameObject);
-			Fill(Add<GuildBoardGridInventory>(_board._objectGird)).gameObject.AddComponent<UIWrapContent>();
+			GameObject _boardPanel = ListPanel(_board._objectGird);
+			Add<UIWrapContent>(_board._objectGird);
+			GuildBoardGridInventory _posts = Add<GuildBoardGridInventory>(_board._objectGird);
+			_posts._objectPanel = _boardPanel;
+			_posts._objectBoardWindoiw = _board.gameObject;
+			Fill(_posts);
 			Fill(Add<GuildIcon>(_board._objectIcon));
 			Fill(Add<ChildWidgetSort>(_board._objectTitleSort));
+		}
+
+		/// <summary>A vertical list's scroll panel (the list's _objectPanel), standing where the list stood, with the list under it.</summary>
+		static GameObject ListPanel(GameObject _list)
+		{
+			GameObject _panel = ScrollPanel(_list.transform.parent.gameObject);
+			_panel.GetComponent<UIScrollView>().movement = UIScrollView.Movement.Vertical;
+			_list.transform.SetParent(_panel.transform, false);
+			return _panel;
 		}
 
 		/// <summary>

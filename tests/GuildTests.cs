@@ -46,48 +46,96 @@ public class GuildTests : System.IDisposable
 			LobbyStart.RunUntil(() => (_my = Object.FindObjectOfType<MyGuild>()) != null);
 			Assert.True(_session.Requests("guildMemberList").Count > _memberLists);
 			Assert.Equal(GuildMemberPosition.GMP_MASTER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(1).GetMemberType());
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<MemberGridItem>().Length == 2);
 
+			int _gold = UserDataManager.UserData.GetGold();
 			_my.OnClickReward();
 			LobbyStart.RunUntil(() => _session.Requests("guildTodayReward").Count == 1 && GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(1).GetRewardDay() == "2026-01-01");
+			Assert.Equal(_gold + 100, UserDataManager.UserData.GetGold());
 
+			_my._inputScriptIntroduct.value = "Hello all";
+			_my.OnChangeIntroduct();
+			_my.OnClickSaveInfo();
+			LobbyStart.RunUntil(() => GuildManager.GetMyGuildHomeInfo().GetIntroduction() == "Hello all" && !GuildManager.IsChangeGuildInfo());
+			Assert.Contains("\"guild_info\":\"Hello all\"", _session.Requests("guildInfoChange").Single());
+
+			int _boardWrites = _session.Requests("writeBoard").Count;
 			_my.OnClickGuildLevelUp();
 			LobbyStart.RunUntil(() => GuildManager.GetMyGuildHomeInfo().GetLevel() == 2);
-			LobbyStart.RunUntil(() => _session.Requests("writeBoard").Count == 1);
+			LobbyStart.RunUntil(() => _session.Requests("writeBoard").Count == _boardWrites + 1);
 
 			Named("GuildWindow - Modal").GetComponent<GuildWindow>()._objectGuildPostButton.GetComponent<GuildPostButton>().OnClickButton();
 			LobbyStart.RunUntil(() => _session.Requests("selectBoardSwipe").Count == 1 && GuildPostsManager.GetOwnerGuildBoardLastIndex() == 1);
 		}
 	}
 
-	[Fact]
-	public void WithoutAGuildTheWindowFindsGuildsAndCreatesOne()
+	/// <summary>The lobby's guild button; a player without a guild sees the new guild panel.</summary>
+	static NewGuild OpenNewGuild()
 	{
-		using (Program.Session _session = LobbyStart.Start())
+		LobbyStart.Find<LobbyButtonGuild>().SendMessage("OnClick");
+		NewGuild _new = null;
+		LobbyStart.RunUntil(() => (_new = Object.FindObjectOfType<NewGuild>()) != null);
+		Assert.False(GuildManager.IsGuild());
+		return _new;
+	}
+
+	static void PressGuildTab(int _index)
+	{
+		Named("GuildWindow - Modal").GetComponentsInChildren<GuildTabbutton>().Single(_tab => _tab._uniqueIndex == _index).SendMessage("OnPress", true);
+	}
+
+	[Fact]
+	public void WithoutAGuildAFoundGuildsRowOpensItsInfoAndThePlayerJoins()
+	{
+		using (Program.Session _session = LobbyStart.Start("noGuild"))
 		{
-			LobbyStart.Find<LobbyButtonGuild>().SendMessage("OnClick");
-			MyGuild _my = null;
-			LobbyStart.RunUntil(() => (_my = Object.FindObjectOfType<MyGuild>()) != null);
-			_my.OnClickSecession();
+			OpenNewGuild();
+			PressGuildTab((int)GuildWindowMainMenuIndex.GWMMI_FIND_BUTTON);
+			GuildListGridItem[] _rows = null;
+			LobbyStart.RunUntil(() => (_rows = Object.FindObjectsOfType<GuildListGridItem>()).Length == 2);
+
+			GuildListGridItem _free = _rows.Single(_row => _row._objectAdmission.activeSelf);
+			_free.OnClickInfo();
+			GuildInfoModal _info = null;
+			LobbyStart.RunUntil(() => (_info = Object.FindObjectOfType<GuildInfoModal>()) != null && _info._objectRegistButton.activeSelf);
+			_info.OnClickRegister();
 			LobbyStart.Find<MessageBox>().OnOk();
-			NewGuild _new = null;
-			LobbyStart.RunUntil(() => (_new = Object.FindObjectOfType<NewGuild>()) != null);
-			Assert.False(GuildManager.IsGuild());
+			LobbyStart.RunUntil(() => GuildManager.IsGuild() && Object.FindObjectOfType<MyGuild>() != null);
+			uint _joined = GuildManager.GetMyGuildHomeInfo().GetGuildIndex();
+			Assert.Equal(GuildAdmissionType.Freedom, GuildManager.GetMyGuildHomeInfo().GetAdmissionType());
+			Assert.Contains("\"guild_index\":\"" + _joined + "\"", _session.Requests("guildRegister").Single());
+			Assert.Contains("\"register_type\":\"0\"", _session.Requests("guildRegister").Single());
+		}
+	}
 
-			GuildTabbutton _findTab = Named("GuildWindow - Modal").GetComponentsInChildren<GuildTabbutton>().Single(_tab => _tab._uniqueIndex == (int)GuildWindowMainMenuIndex.GWMMI_FIND_BUTTON);
-			_findTab.SendMessage("OnPress", true);
-			LobbyStart.RunUntil(() => GuildManager.GetFindGuildIndexList().Contains(2u));
+	/// <summary>The new guild panel's name and introduction typed, then its create button and the confirmation's OK.</summary>
+	static void CreateGuild(NewGuild _new)
+	{
+		_new._inputScriptName.value = "Guild";
+		_new.OnChangeName();
+		_new._inputScriptIntroduct.value = "Hello";
+		_new.OnChangeIntroduct();
+		_new.CreateGuild();
+	}
 
-			GuildTabbutton _mainTab = Named("GuildWindow - Modal").GetComponentsInChildren<GuildTabbutton>().Single(_tab => _tab._uniqueIndex == 0);
-			_mainTab.SendMessage("OnPress", true);
-			LobbyStart.RunUntil(() => _new.gameObject.activeInHierarchy);
-			_new._inputScriptName.value = "Guild";
-			_new.OnChangeName();
-			_new._inputScriptIntroduct.value = "Hello";
-			_new.OnChangeIntroduct();
-			_new.CreateGuild();
+	[Fact]
+	public void MakingAGuildTakesItsPriceAndIsRefusedWithoutTheGold()
+	{
+		using (Program.Session _session = LobbyStart.Start("noGuildNoGold"))
+		{
+			CreateGuild(OpenNewGuild());
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ShopMoveMessageBox>() != null);
+		}
+		using (Program.Session _session = LobbyStart.Start("noGuild"))
+		{
+			NewGuild _new = OpenNewGuild();
+			Assert.Equal(GuildInfoData.GetGuildMarkBasicList().Count, Object.FindObjectsOfType<GuildMarkGridItem>().Length);
+			int _gold = UserDataManager.UserData.GetGold();
+			CreateGuild(_new);
 			LobbyStart.Find<MessageBox>().OnOk();
 			LobbyStart.RunUntil(() => GuildManager.IsGuild() && GuildManager.GetMyGuildHomeInfo().GetGuildIndex() == 3);
 			Assert.Contains("\"guild_name\":\"Guild\"", _session.Requests("guildCreate").Single());
+			Assert.Equal(_gold - GuildInfoData.GetInfo()._guildCreateGold, UserDataManager.UserData.GetGold());
 		}
 	}
 
