@@ -184,11 +184,14 @@ public class GuildTests : System.IDisposable
 			Object.FindObjectsOfType<TerritorialTile>()[0].OnItemClick();
 			TerritorialObjectInfoComplete _complete = null;
 			LobbyStart.RunUntil(() => (_complete = Object.FindObjectOfType<TerritorialObjectInfoComplete>()) != null);
+			int _resources = ItemInvenManager.GetItemInvenCountByCode((int)ItemType.IT_RESOURCES_ETC, TerritorialData.GetBasicList()._rewardResourceCode);
 			_complete.OnClickReturn();
 			LobbyStart.RunUntil(() => TerritorialManager.GetTerritoryInvenBasicByObjectIndex(1).GetInvenState() == TerritoryInvenState.TIS_EMPTY);
+			Assert.Equal(_resources + 100, ItemInvenManager.GetItemInvenCountByCode((int)ItemType.IT_RESOURCES_ETC, TerritorialData.GetBasicList()._rewardResourceCode));
 
 			_expansion.OnClickTradingPostButton();
 			LobbyStart.RunUntil(() => TerritorialManager.ShopOpenSlot == 1 && TerritorialManager.IsBuyShopItem(1));
+			Assert.Equal(1, _expansion._objectShopWindow.GetComponent<ShopWindow>()._npcParent.childCount);
 
 			_expansion.OnClickLooting();
 			LobbyStart.RunUntil(() => TerritorialManager.CurrentOwnerIndex == 2 && TerritorialManager.GetTerritoryInvenBasicByObjectIndex(1, false) != null);
@@ -205,6 +208,33 @@ public class GuildTests : System.IDisposable
 			Assert.Equal(4, UserDataManager.DailyData.GetTerritoryClearCount());
 			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold + 100);
 			Assert.Equal(2, TerritorialManager.SearchCount);
+		}
+	}
+
+	[Fact]
+	public void TerritoryFirstPlacingOfTheTablesDefendersOnAnEmptyAreaIsSaved()
+	{
+		using (Program.Session _session = LobbyStart.Start("emptyTerritory"))
+		{
+			OpenPvpMenu();
+			LobbyStart.Find<TerritorialMenuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<TerritorialTile>() != null);
+			Object.FindObjectsOfType<TerritorialTile>()[0].OnItemClick();
+			TerritorialObjectInfoEmpty _empty = null;
+			LobbyStart.RunUntil(() => (_empty = Object.FindObjectOfType<TerritorialObjectInfoEmpty>()) != null);
+			_empty.OnClickDefence();
+			BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
+			EngineHost.frameStep = 1f / 30f;
+			int _limit = BattlePlayManager.GetTerritoryInvenBasic().GetObjectBasic()._defenceCharLimit;
+			Assert.Equal(_limit, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(false));
+
+			_ready.OnTerritorialDefenceDeckSave();
+			LobbyStart.Find<MessageBox>().OnOk();
+			LobbyStart.RunUntil(() => BattlePlayManager.IsTerritorialDefenceRelocate());
+			Assert.Contains("\"set_flag\":\"0\"", _session.Requests("territoryExtractionStart").Single());
+			Assert.Contains("\"list_count\":\"" + _limit + "\"", _session.Requests("territoryExtractionStart").Single());
+			Assert.Equal(_limit, BattlePlayManager.GetTerritoryInvenBasic().GetDeckList().Count);
+			Assert.Equal(TerritoryInvenState.TIS_EXTRACTION, BattlePlayManager.GetTerritoryInvenBasic().GetInvenState());
 		}
 	}
 
