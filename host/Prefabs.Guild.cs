@@ -12,8 +12,8 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/GuildGUI/GuildMemberItem").AddComponent<MemberGridItem>());
 			Kit.Fill(Resource("Prefabs/GuildGUI/GuildListGridItem").AddComponent<GuildListGridItem>());
 			Kit.Fill(Resource("Prefabs/ReviewWindowGui/GuildBoardGridItem").AddComponent<GuildBoardGridItem>());
-			Resource("Prefabs/GuildGUI/GuildWarsCastleFriendly");
-			Resource("Prefabs/GuildGUI/GuildWarsCastleEnemy");
+			Kit.Fill(Resource("Prefabs/GuildGUI/GuildWarsCastleFriendly").AddComponent<GuildwarObjectAnimationPlay>());
+			Kit.Fill(Resource("Prefabs/GuildGUI/GuildWarsCastleEnemy").AddComponent<GuildwarObjectAnimationPlay>());
 			TerritorialTile _tile = Kit.Fill(Resource("Prefabs/TerritorialGUI/TerritorialTile").AddComponent<TerritorialTile>());
 			for (int i = 0; i < _tile._gradationColors.Length; ++i)
 			{

@@ -65,7 +65,21 @@ namespace Host
 			GuildWarObjectManager _manager = AddChild<GuildWarObjectManager>(s_modals, "GuildWarObjectManager", false);
 			GuildWarsCastleInfo _castleInfo = AddChild<GuildWarsCastleInfo>(_manager._objectGuildwarMapWindow, "GuildWarsCastleInfo", false);
 			Fill(Add<GuildWarsCastleInfoMyTeam>(_castleInfo._objectMyTeam));
-			Fill(Add<GuildWarsCastleInfoEnemyTeam>(_castleInfo._objectEnemyTeam));
+			GuildWarsCastleInfoEnemyTeam _enemyTeam = Fill(Add<GuildWarsCastleInfoEnemyTeam>(_castleInfo._objectEnemyTeam));
+			// The base, two-star and three-star points.
+			_enemyTeam._labelGradePoint = new UILabel[3];
+			for (int i = 0; i < _enemyTeam._labelGradePoint.Length; ++i)
+			{
+				_enemyTeam._labelGradePoint[i] = Add<UILabel>(Child(_enemyTeam.gameObject, "GradePoint" + i, true));
+			}
+			GuildwarMapWindow _map = Add<GuildwarMapWindow>(_manager._objectGuildwarMapWindow);
+			_map._objectCastleInfo = _castleInfo.gameObject;
+			// The scene's castle marker, copied for each castle.
+			GuildWarsCastle _castle = AddChild<GuildWarsCastle>(Child(_map.gameObject, "Castles", true), "GuildWarsCastle", false);
+			Add<BoxCollider>(_castle.gameObject);
+			_map._objectCastleItem = _castle.gameObject;
+			_map._objectMatchEffect = AddChild<GuildwarMatchEffect>(_map.gameObject, "GuildwarMatchEffect", false).gameObject;
+			Fill(_map);
 
 			GuildBattleButtonLink _link = AddChild<GuildBattleButtonLink>(s_pvpMenu, "GuildBattleButtonLink", true);
 			_link._objectPVPMenu = s_pvpMenu;

@@ -21,6 +21,15 @@ public class GuildTests : System.IDisposable
 			_ready.SendMessage("OnMsgOk");
 		LobbyStart.RunUntil(() => _session.Requests(_endEndpoint).Count > 0, 60f);
 	}
+	/// <summary>The result window's OK, then the lobby scene once loaded.</summary>
+	static void ReturnToLobby()
+	{
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
+		EngineHost.RunFrames(30);
+		LobbyStart.Find<ResultWindow>().OnClickOk();
+		LobbyStart.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
+		EngineHost.RunFrames(10);
+	}
 	static GameObject Named(string _name)
 	{
 		GameObject _object = FindObjectManager.instance.GetObject(_name);
@@ -153,9 +162,11 @@ public class GuildTests : System.IDisposable
 			Assert.Equal("Rival", GuildManager.GetGuildHomeByIndex(2).GetName());
 			Assert.Equal(2, _session.Requests("requestMyGuildwarRanking").Count);
 
-			GuildWarsCastleInfo _castleInfo = _manager._objectGuildwarMapWindow.GetComponentInChildren<GuildWarsCastleInfo>(true);
-			_castleInfo.gameObject.SetActive(true);
-			_castleInfo.SendMessage("SetInfo", GuildwarMapManager.GetEnemyGuildwarObjectBasicList()[0]);
+			GuildWarsCastle[] _castles = null;
+			LobbyStart.RunUntil(() => (_castles = Object.FindObjectsOfType<GuildWarsCastle>()).Length == 2);
+			_castles.Single(_castle => _castle.GetComponentInChildren<GuildwarObjectAnimationPlay>().name.StartsWith("GuildWarsCastleEnemy")).OnClickShowInfo();
+			GuildWarsCastleInfo _castleInfo = null;
+			LobbyStart.RunUntil(() => (_castleInfo = Object.FindObjectOfType<GuildWarsCastleInfo>()) != null && Object.FindObjectOfType<GuildWarsCastleInfoEnemyTeam>() != null);
 			_castleInfo.OnClickBattleEnter();
 			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW);
 			Assert.Contains("\"enemy_index\":\"2\"", _session.Requests("requestGuildwarBattleJoin").Single());
@@ -165,6 +176,8 @@ public class GuildTests : System.IDisposable
 			Assert.Single(_session.Requests("requestGuildwarBattleStart"));
 			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold + 100);
 			Assert.Equal(100, BattlePlayManager.ResultData.GetGoodsBasicList().Single()._count);
+			ReturnToLobby();
+			Assert.NotNull(Object.FindObjectOfType<GuildWarObjectManager>());
 		}
 	}
 
@@ -208,6 +221,8 @@ public class GuildTests : System.IDisposable
 			Assert.Equal(4, UserDataManager.DailyData.GetTerritoryClearCount());
 			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold + 100);
 			Assert.Equal(2, TerritorialManager.SearchCount);
+			ReturnToLobby();
+			Assert.NotNull(Object.FindObjectOfType<TerritorialExpansion>());
 		}
 	}
 
