@@ -81,10 +81,38 @@ namespace Host
 			_map._objectMatchEffect = AddChild<GuildwarMatchEffect>(_map.gameObject, "GuildwarMatchEffect", false).gameObject;
 			Fill(_map);
 
+			// The back key's entry; the manager's own OnClose answers the close (back to the lobby panel while the defence deck is set).
+			Fill(Add<BackButtonSetter>(_manager.gameObject))._disableOnCloseFun = true;
+			BuildGuildWarLobby(_manager);
+
 			GuildBattleButtonLink _link = AddChild<GuildBattleButtonLink>(s_pvpMenu, "GuildBattleButtonLink", true);
 			_link._objectPVPMenu = s_pvpMenu;
 			_link._objectGuildWarObjectWindow = _manager.gameObject;
 			MainWindow(LobbyWindowType.LWT_GUILDWAR, _manager.gameObject);
+		}
+
+		/// <summary>
+		/// The guild war's lobby window (shown while the guild is not matched): its state changer (the lobby and defence
+		/// deck panels), the lobby panel's matching state (join and cancel buttons) and the member list on its panel.
+		/// </summary>
+		static void BuildGuildWarLobby(GuildWarObjectManager _manager)
+		{
+			GameObject _lobby = _manager._objectGuildwarLobbyWindow;
+			GuildBattleLobbyStateChanger _changer = Add<GuildBattleLobbyStateChanger>(_lobby);
+			_changer._objectBackButtonSetter = _manager.gameObject;
+			Fill(_changer);
+			Fill(Add<GuildBattleLobbyShowEndHide>(_changer._objLobby));
+			Fill(Add<GuildBattleLobbyShowEndHide>(_changer._objDeckSetting));
+			_changer._objLobby.SetActive(true);
+			_changer._objDeckSetting.SetActive(true);
+			Fill(Add<GuildwarLobbyMatchingState>(_changer._objLobby))._objectGuildBattleLobbyWindow = _lobby;
+			GameObject _members = Child(_changer._objLobby, "MemberGrid", true);
+			GameObject _panel = ListPanel(_members);
+			Add<UIWrapContent>(_members);
+			GuildBattleLobbyMemberGridList _list = Add<GuildBattleLobbyMemberGridList>(_members);
+			_list._objectPanel = _panel;
+			_list._objectLobbyWindow = _lobby;
+			Fill(_list);
 		}
 
 		/// <summary>"GuildWindow - Modal": the main window's tab window (my guild, find, invitation) and its panels.</summary>

@@ -254,6 +254,22 @@ public class GuildTests : System.IDisposable
 	}
 
 	[Fact]
+	public void GuildWarLobbyShowsWhileTheGuildIsNotMatched()
+	{
+		using (Program.Session _session = LobbyStart.Start("guildwarLobby"))
+		{
+			OpenPvpMenu();
+			LobbyStart.Find<GuildBattleButtonLink>().OnClick();
+			GuildWarObjectManager _manager = LobbyStart.Find<GuildWarObjectManager>();
+			LobbyStart.RunUntil(() => _manager._objectGuildwarLobbyWindow.activeSelf);
+			Assert.Equal(GuildWarMatchType.NONE, GuildWarManager.GetGuildWarMatchType());
+			Assert.Contains("\"guild_index\":\"" + GuildManager.GetGuildMyInfoPlayerPrefs().GetGuildIndex() + "\"", _session.Requests("requestGuildwarLobbyInfo").Single());
+			Assert.False(_manager._objectGuildwarMapWindow.activeSelf);
+			Assert.Equal(BattleModeType.BATTLE_MODE_GUILDWAR_LOBBY, (BattleModeType)BattlePlayManager.GetBattleModeType());
+		}
+	}
+
+	[Fact]
 	public void GuildWarApplyingSearchesAFoundEnemyMatchesAndCancellingLeavesTheWar()
 	{
 		TestEngine.Reset();
