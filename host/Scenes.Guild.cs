@@ -45,6 +45,7 @@ namespace Host
 
 			Fill(Add<ShopWindow>(_expansion._objectShopWindow))._objectUiMoveController = s_uiMoveController.gameObject;
 			TerritoryLogContain _log = Fill(Add<TerritoryLogContain>(_expansion._objectLogView));
+			Add<ModalWindow>(_log.gameObject);
 			_log._objectTerritorialList = _list.gameObject;
 			_log._objectTerritorialExpansion = _window;
 			Add<UIWrapContent>(_log._objectInventory);

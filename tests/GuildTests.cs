@@ -75,6 +75,9 @@ public class GuildTests : System.IDisposable
 
 			Named("GuildWindow - Modal").GetComponent<GuildWindow>()._objectGuildPostButton.GetComponent<GuildPostButton>().OnClickButton();
 			LobbyStart.RunUntil(() => _session.Requests("selectBoardSwipe").Count == 1 && GuildPostsManager.GetOwnerGuildBoardLastIndex() == 1);
+			LobbyStart.Find<GuildBoardWindow>().OnClose();
+			Named("GuildWindow - Modal").GetComponent<GuildWindow>().OnClose();
+			Assert.Null(Object.FindObjectOfType<GuildWindow>());
 		}
 	}
 
@@ -110,6 +113,8 @@ public class GuildTests : System.IDisposable
 			_info.OnClickRegister();
 			LobbyStart.Find<MessageBox>().OnOk();
 			LobbyStart.RunUntil(() => GuildManager.IsGuild() && Object.FindObjectOfType<MyGuild>() != null);
+			_info.GetComponent<ModalWindow>().OnClose();
+			Assert.Null(Object.FindObjectOfType<GuildInfoModal>());
 			uint _joined = GuildManager.GetMyGuildHomeInfo().GetGuildIndex();
 			Assert.Equal(GuildAdmissionType.Freedom, GuildManager.GetMyGuildHomeInfo().GetAdmissionType());
 			Assert.Contains("\"guild_index\":\"" + _joined + "\"", _session.Requests("guildRegister").Single());
@@ -193,6 +198,9 @@ public class GuildTests : System.IDisposable
 			LobbyStart.RunUntil(() => (_expansion = Object.FindObjectOfType<TerritorialExpansion>()) != null && Object.FindObjectOfType<TerritorialTile>() != null);
 			Assert.Single(_session.Requests("selectTerritoryBattleHistory"));
 			Assert.Equal(2, Object.FindObjectsOfType<TerritorialTile>().Length);
+			_expansion.OnClickBattleLogButton();
+			LobbyStart.Find<TerritoryLogContain>().OnClickClose();
+			Assert.Null(Object.FindObjectOfType<TerritoryLogContain>());
 
 			Object.FindObjectsOfType<TerritorialTile>()[0].OnItemClick();
 			TerritorialObjectInfoComplete _complete = null;
