@@ -110,6 +110,7 @@ public class GuildTests : System.IDisposable
 			_free.OnClickInfo();
 			GuildInfoModal _info = null;
 			LobbyStart.RunUntil(() => (_info = Object.FindObjectOfType<GuildInfoModal>()) != null && _info._objectRegistButton.activeSelf);
+			Assert.Equal(2, Object.FindObjectsOfType<MemberGridItem>().Length);
 			_info.OnClickRegister();
 			LobbyStart.Find<MessageBox>().OnOk();
 			LobbyStart.RunUntil(() => GuildManager.IsGuild() && Object.FindObjectOfType<MyGuild>() != null);
