@@ -1,5 +1,6 @@
 // The lobby's shop, mission, attendance, recovery and festival objects (issue 19): each window is an
-// inactive modal the lobby's shortcuts (UIMoveController slots) and the found-by-name lookups open.
+// inactive modal (its ModalWindow answers its close) that the lobby's buttons, its shortcuts (UIMoveController
+// slots) and the found-by-name lookups open.
 using System.Collections.Generic;
 using UnityEngine;
 using static Host.Kit;
