@@ -154,6 +154,8 @@ public class ShopTests
 			_check.OnClickCloseWindow();
 			LobbyStart.RunUntil(() => !_window.activeSelf);
 			Assert.Single(_session.Requests("checkAttendanceReward"));
+			// The closes asked whether the newbie attendance is complete (the ContinuousAttendance table).
+			Assert.Empty(EngineHost.exceptions);
 		}
 	}
 
