@@ -58,6 +58,7 @@ public class ShopTests
 			// The first tab's goods 1-5, one row each, from the first row on.
 			FieldInfo _goods = typeof(ShopGridItem).GetField("_goodsDataBasic", BindingFlags.Instance | BindingFlags.NonPublic);
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<ShopGridItem>().Length == 5);
+			EngineHost.RunFrames(2);
 			Assert.Equal(new[] { 1, 2, 3, 4, 5 }, Object.FindObjectsOfType<ShopGridItem>().Select(_item => (_goods.GetValue(_item) as GoodsDataBasic)._index).OrderBy(_index => _index));
 			TapBuy(3);
 			PressOk();
@@ -190,6 +191,8 @@ public class ShopTests
 			PressOk();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 2);
 			Assert.Contains("\"goods_index\":\"102\"", _session.Requests("scoutShopBuy")[1]);
+			// Each goods filled its random box icon (RandomBoxBasicList).
+			Assert.Empty(EngineHost.exceptions);
 			LobbyStart.Find<CharScoutEffect>().OnClose();
 			Close(_window.gameObject);
 		}
