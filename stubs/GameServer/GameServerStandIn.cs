@@ -89,6 +89,17 @@ namespace GameServer
 				: Path.Combine(_replyFolder, _endpoint + ".json");
 			if (_overlayFolder != null && !_path.StartsWith("AssetBundles/", StringComparison.Ordinal) && File.Exists(Path.Combine(_overlayFolder, _endpoint + ".json")))
 				_file = Path.Combine(_overlayFolder, _endpoint + ".json");
+			// A reply file named <endpoint>.<field>=<value>.json answers the requests whose body sends that
+			// field with that value (e.g. a ranking's second page), beside the endpoint's own file.
+			if (!_path.StartsWith("AssetBundles/", StringComparison.Ordinal) && Directory.Exists(Path.GetDirectoryName(_file)))
+			{
+				foreach (string _variant in Directory.GetFiles(Path.GetDirectoryName(_file), _endpoint + ".*=*.json"))
+				{
+					string[] _pair = Path.GetFileNameWithoutExtension(_variant).Substring(_endpoint.Length + 1).Split('=');
+					if (_body.Contains("\"" + _pair[0] + "\":\"" + _pair[1] + "\"", StringComparison.Ordinal))
+						_file = _variant;
+				}
+			}
 			byte[] _reply;
 			if (_path.Length > 0 && _path.IndexOf("..", StringComparison.Ordinal) < 0 && File.Exists(_file))
 			{
