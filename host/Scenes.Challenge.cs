@@ -102,6 +102,7 @@ namespace Host
 			_window._objectBossInfoWindow = Window<WorldBossInfoWindow>(_object, "BossInfoWindow").gameObject;
 			Fill(_window);
 			Slot(UIMoveTargetWindowsType.UTWT_WORLD_BOSS, _object);
+			MainWindow(LobbyWindowType.LWT_WORLD_BOSS, _object);
 
 			WorldBossModeButtonLink _link = AddChild<WorldBossModeButtonLink>(s_challengeMenu, "WorldBossModeButton", true);
 			_link._objectWorldBossWindow = _object;
@@ -146,6 +147,7 @@ namespace Host
 			_window._objectBriefBlock = _brief.gameObject;
 			Fill(_window);
 			Slot(UIMoveTargetWindowsType.UTWT_DEVIL_CASTLE, _object);
+			MainWindow(LobbyWindowType.LWT_DEVIL_CASTLE, _object);
 
 			DevilCastleModeButtonLink _link = AddChild<DevilCastleModeButtonLink>(s_challengeMenu, "DevilCastleModeButton", true);
 			_link._objectDevilCastleWindow = _object;
@@ -181,6 +183,7 @@ namespace Host
 			_hunt._objectTabButtonArray = new GameObject[0];
 			_window._objectHuntInfoWindow = _hunt.gameObject;
 			Slot(UIMoveTargetWindowsType.UTWT_PARTY_RAID, _object);
+			MainWindow(LobbyWindowType.LWT_PARTY_RAID, _object);
 
 			// The party's own window and the invite window, which FindObjectManager opens by name.
 			PartyRaidPartyInfoWindow _info = Fill(Add<PartyRaidPartyInfoWindow>(Found(Child(s_modals, "PartyRaidPartyInfoWindow", false))));
@@ -227,6 +230,7 @@ namespace Host
 			_window._objectMapManager = _map.gameObject;
 			Fill(_window);
 			Slot(UIMoveTargetWindowsType.UTWT_ESCORT, _object);
+			MainWindow(LobbyWindowType.LWT_ESCORT_BATTLE, _object);
 
 			EscortMenuButtonLink _link = AddChild<EscortMenuButtonLink>(s_challengeMenu, "EscortButton", true);
 			_link._objectCallengeMenu = s_challengeMenu;

@@ -3,6 +3,7 @@ using System.Net.Sockets;
 using System.Text;
 using Host;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
@@ -33,6 +34,17 @@ public class ChallengeTests : System.IDisposable
 		LobbyStart.RunUntil(() => _session.Requests(_clearEndpoint).Count > 0, 60f);
 	}
 
+	/// <summary>The battle's result window once it shows, its OK, then the lobby's frames until the level change is over.</summary>
+	static void ReturnToLobby()
+	{
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
+		EngineHost.RunFrames(30);
+		LobbyStart.Find<ResultWindow>().OnClickOk();
+		EngineHost.frameStep = 1f / 30f;
+		LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
+		EngineHost.RunFrames(10);
+	}
+
 	[Fact]
 	public void WorldBoss_EntersFromTheMenu_ShowsTheBoss_AndPlaysItsBattleToTheClear()
 	{
@@ -61,6 +73,10 @@ public class ChallengeTests : System.IDisposable
 			Assert.Single(_session.Requests("worldbossBattleStart"));
 			LobbyStart.RunUntil(() => WorldBossManager.BossInfo.CurrentHealth == 39200);
 			Assert.Equal(_points + 800, WorldBossManager.UserInfo.TotalPoint);
+
+			// After the battle the lobby reopens the world boss window.
+			ReturnToLobby();
+			Assert.True(LobbyStart.Find<WorldBossModeWindow>().gameObject.activeInHierarchy);
 		}
 	}
 
