@@ -125,7 +125,17 @@ namespace Host
 			}
 			_window._objectRewardInfo = _reward.gameObject;
 
-			DevilCastleItemList _list = WrapList<DevilCastleItemList>(_object, "ItemList");
+			// The floor list under its panel, a vertical scroll view that the list's moves drive (floors go up
+			// from floor 1; the rows wrap as the panel moves); the list's only children are its rows.
+			GameObject _panel = Child(_object, "ItemListPanel", true);
+			Add<UIPanel>(_panel);
+			Add<UIScrollView>(_panel).movement = UIScrollView.Movement.Vertical;
+			Add<ScrollPanelInit>(_panel);
+			GameObject _listObject = Child(_panel, "ItemList", true);
+			Add<UIWrapContent>(_listObject);
+			DevilCastleItemList _list = Add<DevilCastleItemList>(_listObject);
+			_list._objectPanel = _panel;
+			Fill(_list);
 			_list._objectParent = _list.gameObject;
 			_list._objectDevilCastleWindow = _object;
 			Add<UIWidget>(_list._objectMoveBackground);
@@ -137,6 +147,10 @@ namespace Host
 				_scoreReward._transformScoreRewardInfoItems[i] = Child(_scoreReward.gameObject, "ScoreRewardInfoItem" + i, true).transform;
 			}
 			_list._objectScoreRewardWindow = _scoreReward.gameObject;
+			_reward._objectScoreRewardPopup = _scoreReward.gameObject;
+			_scoreReward._objectRewardInfoWindow = _reward.gameObject;
+			_scoreReward._objectGridItemList = _list.gameObject;
+			Part<ButtonEnable>(_scoreReward._objectRewardButton).gameObject.SetActive(true);
 			DevilCastleFriendWindow _friend = Window<DevilCastleFriendWindow>(_object, "DevilCastleFriendWindow");
 			_friend._objectFriendList = WrapList<DevilCastleFriendList>(_friend.gameObject, "FriendList").gameObject;
 			_list._objectFriendWindow = _friend.gameObject;

@@ -80,7 +80,7 @@ public class DevilCastleItemList : MonoBehaviour
 		_objectPanel.SendMessage("Init");
 		// The offset is clamped at zero so a focus before floor 1 never scrolls above the first
 		// row.
-		_objectPanel.SendMessage("SetMovePanel", -Mathf.Max(0, _uiWrapContent.itemSize * _position));
+		_objectPanel.SendMessage("SetMovePanel", -Mathf.Max(0.0f, _uiWrapContent.itemSize * _position));
 
 		// Background position runs from 0 at floor 1 towards 1 at the last floor.
 		float pos = (float)_position / (float)DevilCastleData.GetLastStageNum();

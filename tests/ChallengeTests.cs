@@ -98,17 +98,33 @@ public class ChallengeTests : System.IDisposable
 		}
 	}
 
+	/// <summary>The castle's row that shows that floor (rows stand a row's size apart, floor 1 at the bottom).</summary>
+	static DevilCastleGridItem FloorRow(int _floor)
+	{
+		return System.Array.Find(Object.FindObjectsOfType<DevilCastleGridItem>(),
+			_row => Mathf.RoundToInt(_row.transform.localPosition.y / _row.transform.parent.GetComponent<UIWrapContent>().itemSize) == _floor - 1);
+	}
+
+	/// <summary>A floor row's tap (after the half second the list waits between two taps), then frames while the list moves to it and the floor's info shows it.</summary>
+	static void FocusFloor(int _floor)
+	{
+		System.DateTime _start = System.DateTime.Now;
+		LobbyStart.RunUntil(() => (System.DateTime.Now - _start).TotalSeconds > 0.7);
+		FloorRow(_floor).OnClickMoveShortCut();
+		EngineHost.RunFrames(60);
+	}
+
 	[Fact]
-	public void DevilCastle_EntersFromTheMenu_ShowsFloorsAndAFriend_AndClearsTheFloor()
+	public void DevilCastle_PlaysFloorsOneAndTwo_WithFloorThreeLocked_AndClaimsAFloorsScoreRewardOnce()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			OpenMode<DevilCastleModeButtonLink>().OnClickEnterCastle();
-			LobbyStart.RunUntil(() => _session.Requests("selectCastleTopData").Count > 0 && Object.FindObjectOfType<DevilCastleGridItem>() != null);
+			LobbyStart.RunUntil(() => _session.Requests("selectCastleTopData").Count > 0 && FloorRow(1) != null);
 			Assert.Single(_session.Requests("selectCastleList"));
 			Assert.Equal(0, UserDataManager.UserData.DevilCastleClearStage);
 
-			LobbyStart.Find<DevilCastleGridItem>().OnClickFriendList();
+			FloorRow(1).OnClickFriendList();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<DevilCastleFriendWindow>() != null);
 			Assert.Single(FriendManager.GetFriendListByDevilCastleStage(0));
 
@@ -118,6 +134,30 @@ public class ChallengeTests : System.IDisposable
 			Assert.Single(_session.Requests("castleStageStart"));
 			LobbyStart.RunUntil(() => UserDataManager.UserData.DevilCastleClearStage == 1);
 			Assert.Equal(1500, DevilCastleManager.GetCastleInvenBasic(1)._castleClearScore);
+
+			// Back in the castle: floor 2 is open, floor 3 locked.
+			ReturnToLobby();
+			LobbyStart.RunUntil(() => FloorRow(3) != null);
+			Assert.True(FloorRow(2)._objectActive.activeSelf);
+			Assert.False(FloorRow(3)._objectActive.activeSelf);
+
+			// Floor 1's score reward: its first tier is claimed, and a second tap asks no more.
+			DevilCastleRewardInfo _info = LobbyStart.Find<DevilCastleRewardInfo>();
+			FocusFloor(1);
+			_info.OnClickScoreRewardPopup();
+			DevilCastleScoreRewardInfo _scoreReward = LobbyStart.Find<DevilCastleScoreRewardInfo>();
+			_scoreReward.OnClickReward();
+			LobbyStart.RunUntil(() => DevilCastleManager.GetCastleInvenBasic(1)._getScoreRewardCount == 1);
+			_scoreReward.OnClickReward();
+			EngineHost.RunFrames(30);
+			Assert.Contains("\"stage_index\":\"1\"", Assert.Single(_session.Requests("castleReward")));
+			_scoreReward.OnClickClose();
+
+			FocusFloor(2);
+			_info.OnClickEnterCastle();
+			PlayBattle(_session, "castleStageClear");
+			LobbyStart.RunUntil(() => UserDataManager.UserData.DevilCastleClearStage == 2, 60f);
+			Assert.Contains("\"stage_index\":\"2\"", _session.Requests("castleStageStart")[1]);
 		}
 	}
 
