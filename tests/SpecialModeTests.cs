@@ -12,49 +12,89 @@ public class SpecialModeTests : System.IDisposable
 		EngineHost.frameStep = 1f / 30f;
 	}
 
+	/// <summary>The lobby's special-mode button, then the menu's link of that mode (returned).</summary>
+	static SpecialModeMenuButtonLink OpenMode(SpecialModeType _type)
+	{
+		Object.FindObjectsOfType<LobbyButtonTabLink>().Single(_button => _button.name == "SpecialModeButton").SendMessage("OnClick");
+		SpecialModeMenuButtonLink _link = Object.FindObjectsOfType<SpecialModeMenuButtonLink>().Single(_item => _item._type == _type);
+		_link.OnClick();
+		return _link;
+	}
+
+	/// <summary>The list's row that shows the tab's stage of that place (rows stand a row's size apart, the first on top), once shown.</summary>
+	static SpecialModeListItem StageRow(int _place)
+	{
+		SpecialModeListItem _row = null;
+		LobbyStart.RunUntil(() => (_row = Object.FindObjectsOfType<SpecialModeListItem>().FirstOrDefault(_item =>
+			Mathf.RoundToInt(-_item.transform.localPosition.y / _item.transform.parent.GetComponent<UIWrapContent>().itemSize) == _place - 1)) != null);
+		return _row;
+	}
+
+	/// <summary>A row's battle, the ready screen's auto deck and start, the battle to its clear request and the result window's OK, back to the lobby.</summary>
+	static void PlayStage(Program.Session _session, SpecialModeListItem _row, string _clearEndpoint)
+	{
+		int _clears = _session.Requests(_clearEndpoint).Count;
+		_row.OnClickBattle();
+		LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
+		LobbyStart.RunUntil(() => _session.Requests(_clearEndpoint).Count > _clears, 60f);
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
+		EngineHost.RunFrames(30);
+		LobbyStart.Find<ResultWindow>().OnClickOk();
+		EngineHost.frameStep = 1f / 30f;
+		LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
+		EngineHost.RunFrames(10);
+	}
+
+	/// <summary>The rune mode from the lobby's mode menu: stage 1 plays (stage 2 locked till then), the lobby reopens the rune window, where stage 2 plays and stage 3 shows locked.</summary>
 	[Fact]
-	public void RuneStagePlaysToItsClearAndTheLobbyReopensTheRuneWindow()
+	public void RuneStagesOneAndTwoPlayInTurnWithTheNextLocked()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			int _gold = UserDataManager.UserData.GetGold();
-			LobbyStart.Find<UIMoveController>().SendMessage("SelectTarget", new UIMoveControllerBasic((int)UIMoveTargetWindowsType.UTWT_SPECIAL_MODE_RUNE_LOBBY, 0));
-			LobbyStart.RunUntil(() => Object.FindObjectsOfType<SpecialModeListItem>().Any(_item => _item._objectBattleButton.activeSelf));
-			Object.FindObjectsOfType<SpecialModeListItem>().First(_item => _item._objectBattleButton.activeSelf).OnClickBattle();
-			BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
-			Assert.Equal(BattleModeType.BATTLE_MODE_RUNE_DUNGEON, (BattleModeType)BattlePlayManager.GetBattleModeType());
-			_ready.OnMainButtonsByStartClick();
-			LobbyStart.RunUntil(() => _session.Requests("runeBattleClear").Count > 0, 60f);
-			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
-			EngineHost.RunFrames(30);
-			LobbyStart.Find<ResultWindow>().OnClickOk();
-			LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
-			EngineHost.RunFrames(10);
+			OpenMode(SpecialModeType.SMT_RUNE);
+			Assert.True(StageRow(1)._objectBattleButton.activeSelf);
+			Assert.True(StageRow(2)._objectImpossibility.activeSelf);
+			PlayStage(_session, StageRow(1), "runeBattleClear");
 
 			Assert.Contains("\"xml_index\":\"1\"", _session.Requests("runeBattleStart").Single());
 			Assert.Contains("\"battle_result\":\"1\"", _session.Requests("runeBattleClear")[0]);
 			Assert.Equal(_gold + 100, UserDataManager.UserData.GetGold());
 			Assert.NotNull(EquipInvenManager.GetEquipInvenByIndex(900));
-			// The stage's clear opens the next: the tab's highest playable stage moved from 1 to 2.
-			Assert.True(SpecialModeManager.IsRuneStagePossibillty(new SpecialModeBattleBasic { _tabIndex = 0, _stageIndex = 2 }));
+			// The lobby reopens the rune window: the clear opened stage 2; stage 3 stays locked.
 			Assert.True(LobbyStart.Find<SpecialModeWindow>().gameObject.activeInHierarchy);
+			Assert.True(StageRow(2)._objectBattleButton.activeSelf);
+			Assert.False(StageRow(3)._objectBattleButton.activeSelf);
+			Assert.True(StageRow(3)._objectImpossibility.activeSelf);
+
+			PlayStage(_session, StageRow(2), "runeBattleClear");
+			Assert.Contains("\"xml_index\":\"2\"", _session.Requests("runeBattleStart")[1]);
+			Assert.True(StageRow(3)._objectBattleButton.activeSelf);
 		}
 	}
 
-	/// <summary>The growth mode from the lobby's mode menu: it opens on today's tab, whose stage alone is playable; a win takes one of the day's wins; the result's retry plays it again.</summary>
+	/// <summary>The growth mode from the lobby's mode menu: it opens on today's tab, whose stage alone is playable (another day's shows its caution); a win takes one of the day's wins; the result's retry plays it again.</summary>
 	[Fact]
 	public void GrowthStageOfTodayPlaysToItsClearTakesADailyWinAndRetries()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			int _wins = UserDataManager.DailyData.GetGrowthModeWinLimitCount();
-			Object.FindObjectsOfType<LobbyButtonTabLink>().Single(_button => _button.name == "SpecialModeButton").SendMessage("OnClick");
-			SpecialModeMenuButtonLink _link = Object.FindObjectsOfType<SpecialModeMenuButtonLink>().Single(_item => _item._type == SpecialModeType.SMT_GROWTH);
-			_link.OnClick();
+			SpecialModeMenuButtonLink _link = OpenMode(SpecialModeType.SMT_GROWTH);
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<SpecialModeListItem>().Any(_item => _item._objectBattleButton.activeSelf));
 			Assert.Equal(GlobalDateManager.GetTodayWeek(), SpecialModeManager.GetCurrentTabIndex());
 			Assert.False(_link.transform.parent.gameObject.activeSelf);
-			Object.FindObjectsOfType<SpecialModeListItem>().First(_item => _item._objectBattleButton.activeSelf).OnClickBattle();
+
+			// Another day's tab: its stage shows the caution's text instead of its battle.
+			TabWindow _tabs = LobbyStart.Find<SpecialModeWindow>()._objectTabWindow.GetComponent<TabWindow>();
+			int _today = GlobalDateManager.GetTodayWeek();
+			_tabs._objectButtonList[(_today + 1) % 7].SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => StageRow(1)._objectCaution.activeSelf);
+			Assert.False(StageRow(1)._objectBattleButton.activeSelf);
+			Assert.Equal(LocalTextData.GetLocalText(1361), StageRow(1)._objectCaution.GetComponent<nguiTextChanger>()._uiLabel.text);
+			_tabs._objectButtonList[_today].SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => StageRow(1)._objectBattleButton.activeSelf);
+			StageRow(1).OnClickBattle();
 			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
 			LobbyStart.RunUntil(() => _session.Requests("growthBattleClear").Count > 0, 60f);
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
