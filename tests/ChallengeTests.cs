@@ -81,7 +81,7 @@ public class ChallengeTests : System.IDisposable
 	}
 
 	[Fact]
-	public void Escort_EntersFromTheMenu_ShowsTheMap_AndLoadsTheStageBattle()
+	public void Escort_EntersFromTheMenu_ShowsTheMap_AndBattlesTwoPointsInTurn()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
@@ -95,6 +95,13 @@ public class ChallengeTests : System.IDisposable
 			PlayBattle(_session, "escortBattleClear");
 			LobbyStart.RunUntil(() => EscortBattleManager.GetProgressStage() == 3);
 			Assert.Equal(900, EscortBattleManager.GetTargetCurrentHealth());
+
+			// The lobby reopens the escort window, whose start battles the next point.
+			ReturnToLobby();
+			LobbyStart.Find<EscortInformationWindow>().OnClickEscortBattleStart();
+			PlayBattle(_session, "escortBattleClear");
+			LobbyStart.RunUntil(() => _session.Requests("escortBattleClear").Count == 2 && EscortBattleManager.GetProgressStage() == 4, 60f);
+			Assert.Equal(2, _session.Requests("escortBattleStart").Count);
 		}
 	}
 
