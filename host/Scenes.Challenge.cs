@@ -217,13 +217,24 @@ namespace Host
 			_link._objectMenuParent = s_challengeMenu;
 		}
 
-		/// <summary>A tab's party list (wrapped), whose history rows open the reward window.</summary>
+		/// <summary>
+		/// A tab's party list (wrapped), whose history rows open the reward window. It is awake before the
+		/// window first opens, as a saved scene's list is (made as an active object, then put in the window):
+		/// within the refresh cool time the window's OnEnable fills the public list at once.
+		/// </summary>
 		static GameObject PartyList(GameObject _parent, string _name, PartyRaidRewardWindow _reward, PartyRaidModeWindow _window)
 		{
-			PartyRaidPartyList _list = WrapList<PartyRaidPartyList>(_parent, _name);
+			GameObject _object = new GameObject(_name);
+			Add<UIWrapContent>(_object);
+			PartyRaidPartyList _list = Add<PartyRaidPartyList>(_object);
+			_object.transform.SetParent(_parent.transform, false);
+			GameObject _panel = Child(_parent, _name + "Panel", true);
+			Add<UIPanel>(_panel);
+			_list._objectPanel = _panel;
+			Fill(_list);
 			_list._objectRewardWindow = _reward.gameObject;
 			_list._objectNpcContainer = _window._objectNpcContainer;
-			return _list.gameObject;
+			return _object;
 		}
 
 		static void BuildEscort(GameObject _root)

@@ -194,6 +194,12 @@ public class ChallengeTests : System.IDisposable
 			Assert.InRange(int.Parse(new JSONObject(_session.Requests("partyRaidBattleClear")[0]).GetField("progress").str), 0, 100);
 			LobbyStart.RunUntil(() => BattlePlayManager.GetPartyInvenBasic().ProgressRate == 40);
 			Assert.Equal(_playCount - 1, UserDataManager.DailyData.GetPartyRaidPlayCount());
+
+			// The lobby reopens the raid window within the list's refresh cool time: the public list shows, from the list it
+			// kept, the listed party and the player's own (no longer current after its battle).
+			ReturnToLobby();
+			LobbyStart.RunUntil(() => System.Array.FindAll(LobbyStart.Find<PartyRaidModeWindow>().GetComponentsInChildren<PartyRaidPartyGridItem>(), _row => _row._objectEnable.activeSelf).Length == 2);
+			Assert.Single(_session.Requests("selectPartyRaidDataList"));
 		}
 	}
 
