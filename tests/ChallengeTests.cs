@@ -199,6 +199,7 @@ public class ChallengeTests : System.IDisposable
 			// kept, the listed party and the player's own (no longer current after its battle).
 			ReturnToLobby();
 			LobbyStart.RunUntil(() => System.Array.FindAll(LobbyStart.Find<PartyRaidModeWindow>().GetComponentsInChildren<PartyRaidPartyGridItem>(), _row => _row._objectEnable.activeSelf).Length == 2);
+			Assert.Empty(EngineHost.exceptions);
 			Assert.Single(_session.Requests("selectPartyRaidDataList"));
 		}
 	}
