@@ -36,9 +36,17 @@ namespace Host
 			Script<PartyRaidHuntInfoGridItem>("Prefabs/PartyRaid/PartyRaidHuntInfoGridItem");
 			Script<PartyRaidWaveInfoCharIcon>("Prefabs/PartyRaid/PartyRaidWaveInfoCharIcon");
 			Script<PartyRaidRewardItemIcon>("Prefabs/PartyRaid/PartyRaidRewardItemIcon");
-			Script<PartyRaidRewardMemberSlot>("Prefabs/PartyRaid/PartyRaidRewardMemberSlot");
-			// The reward window's disabled-icon effect (its _iconDisableEffect names it).
+			// A member's column of the reward window: an anchor for each of its reward icons, and its enabled-icon effect.
+			PartyRaidRewardMemberSlot _memberSlot = Script<PartyRaidRewardMemberSlot>("Prefabs/PartyRaid/PartyRaidRewardMemberSlot");
+			_memberSlot._transformIconArray = new Transform[_memberSlot._maxIconCount];
+			for (int i = 0; i < _memberSlot._transformIconArray.Length; ++i)
+			{
+				_memberSlot._transformIconArray[i] = Part<Transform>(_memberSlot.gameObject, "Icon" + i);
+			}
+			_memberSlot._iconEnableEffect = "PartyRaidRewardIconEnable";
+			// The reward window's disabled-icon and the member slot's enabled-icon effects (_iconDisableEffect, _iconEnableEffect name them).
 			Resource("Prefabs/Effect/PartyRaidRewardIconDisable");
+			Resource("Prefabs/Effect/PartyRaidRewardIconEnable");
 
 			// A map point: its point and road sprites are widgets it sizes.
 			EscortMapObjectItem _mapItem = Script<EscortMapObjectItem>("Prefabs/EscortBattleGUI/EscortMapObjectItem");

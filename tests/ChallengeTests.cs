@@ -204,6 +204,30 @@ public class ChallengeTests : System.IDisposable
 		}
 	}
 
+	/// <summary>A finished party in the raid's history (overlay raidHistory: the party and its members' damage): its reward, whose window shows a slot a member.</summary>
+	[Fact]
+	public void PartyRaid_HistoryReward_ShowsTheMembersSlots()
+	{
+		using (Program.Session _session = LobbyStart.Start("raidHistory"))
+		{
+			OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PartyRaidModeWindow>() != null && _session.Requests("selectPartyRaidUserDataList").Count > 0);
+			LobbyStart.Find<PartyRaidModeWindow>().GetComponent<TabWindow>()._objectButtonList[(int)PartyListTabType.PLTT_HISTORY].SendMessage("OnPress", true);
+			PartyRaidPartyGridItem _row = null;
+			LobbyStart.RunUntil(() => (_row = System.Array.Find(Object.FindObjectsOfType<PartyRaidPartyGridItem>(), _item => _item.transform.parent.name == "HistoryPartyList" && _item._objectEnable.activeSelf)) != null);
+
+			_row.OnClickGetReward();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PartyRaidRewardWindow>() != null);
+			Assert.Contains("\"party_index\":\"101\"", Assert.Single(_session.Requests("partyRaidReward")));
+			Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidRewardMemberSlot>(), _slot => _slot._objectActiveGroup.activeSelf).Length);
+			EngineHost.RunFrames(90);
+			LobbyStart.Find<PartyRaidRewardWindow>().OnClickClose();
+			EngineHost.RunFrames(10);
+			Assert.Null(Object.FindObjectOfType<PartyRaidRewardWindow>());
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
 	[Fact]
 	public void WorldBoss_PopularCharacters_ShowTheBossTypesTab()
 	{
