@@ -10,7 +10,8 @@ public class CommunityTests
 	/// <summary>
 	/// The chat job: the lobby's chat button opens the channel window, the player's line goes through the
 	/// chat stand-in to another player of the channel (the test), whose line comes back into the list;
-	/// a channel number typed in moves the player to that channel.
+	/// a channel number typed in moves the player to that channel, where on the guild tab a line goes to a
+	/// member of the player's guild as a guild line.
 	/// </summary>
 	[Fact]
 	public void AChatLineReachesTheChannelAndAnotherPlayersLineComesBack()
@@ -42,6 +43,26 @@ public class CommunityTests
 			_window._inputChannel.value = "2";
 			_window.OnClickChannelMove();
 			LobbyStart.RunUntil(() => _session.Requests("enterChannel").Exists(_body => _body.Contains("\"channel\":\"2\"")));
+			// The channel's next ping carries the player's guild (known since the lobby's ownerGuildInfo).
+			float _moved = Time.time;
+			LobbyStart.RunUntil(() => Time.time > _moved + ChatInfoData.Data._chatServerPingSeconds + 1f);
+			using (UdpClient _member = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+			{
+				_member.Client.ReceiveTimeout = 5000;
+				Send(_member, "{\"t\":\"2\",\"u\":\"78\",\"i\":\"member\",\"g\":\"" + GuildManager.GetGuildMyInfoPlayerPrefs().GetGuildIndex() + "\"}");
+				Receive(_member);
+				System.Array.Find(_window.GetComponentsInChildren<TabButton>(), _tab => _tab._uniqueIndex == (int)ChannelTabType.CTT_GUILD).SendMessage("OnPress", true);
+				_window._inputChat.value = "hello guild";
+				_window.OnClickSend();
+				JSONObject _guildLine = Receive(_member);
+				while (_guildLine["t"].str == "2")
+				{
+					_guildLine = Receive(_member);
+				}
+				Assert.Equal("6", _guildLine["t"].str);
+				Assert.Equal("hello guild", _guildLine["c"].str);
+				Assert.Contains(ChannelManager.instance.GetChatList((int)ChannelTabType.CTT_GUILD), _item => _item.GetChatText() == "hello guild");
+			}
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
@@ -49,7 +70,7 @@ public class CommunityTests
 	/// <summary>
 	/// The mail job: the lobby's mail button lists the five mails of selectMailInven; receiving the
 	/// selected one adds its gold, receiving all claims jewelry and a material at once and leaves the
-	/// character and the select box, which are received one by one.
+	/// character and the select box, which are received one by one; the result pop-up and the window close.
 	/// </summary>
 	[Fact]
 	public void MailIsListedAndReceivedOneAndAll()
@@ -60,6 +81,7 @@ public class CommunityTests
 			int _jewelry = UserDataManager.UserData.GetJewelry();
 			GameObject.Find("MailButton").SendMessage("OnClick");
 			Assert.Equal(5, MailManager.GetMailList().Count);
+			Assert.Equal(5, System.Array.FindAll(LobbyStart.Find<MailInventory>().GetComponentsInChildren<MailGridItem>(), _row => _row._objectButton.activeInHierarchy).Length);
 
 			LobbyStart.Find<MailInventory>().SendMessage("ReceiveButton");
 			LobbyStart.RunUntil(() => MailManager.GetMailList().Count == 4);
@@ -73,6 +95,12 @@ public class CommunityTests
 			Assert.Contains("\"103\"", _all);
 			Assert.Equal(new uint[] { 104, 105 }, MailManager.GetMailList().ConvertAll(_mail => _mail.GetIndex()));
 			Assert.Equal(_jewelry + 50, UserDataManager.UserData.GetJewelry());
+			AllReciveResult _result = LobbyStart.Find<AllReciveResult>();
+			_result.SendMessage("OnClickOk");
+			Assert.False(_result.gameObject.activeSelf);
+			GameObject _mailWindow = _result.transform.parent.gameObject;
+			_mailWindow.GetComponent<ModalWindow>().OnClose();
+			Assert.False(_mailWindow.activeSelf);
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
@@ -134,8 +162,9 @@ public class CommunityTests
 	}
 
 	/// <summary>
-	/// The friends job: the friend window lists the friend of selectFriendList; a gift goes to him,
-	/// a found player is asked (friendAcceptRequest, relayed to him through the chat stand-in), a received request is accepted (friendRequestOK),
+	/// The friends job: the friend window lists the friend of selectFriendList, one row; a gift goes to him and
+	/// his card opens from his row; a player found by his typed name is asked (friendAcceptRequest, relayed to him
+	/// through the chat stand-in), a received request is accepted (friendRequestOK),
 	/// and the friend is removed after the yes/no (friendDelete, allowed by the daily data of the login).
 	/// </summary>
 	[Fact]
@@ -145,19 +174,28 @@ public class CommunityTests
 		using (UdpClient _found = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
 		{
 			_found.Client.ReceiveTimeout = 5000;
-			Send(_found, "{\"t\":\"2\",\"u\":\"9003\",\"i\":\"Stranger\",\"g\":\"0\"}");
+			Send(_found, "{\"t\":\"2\",\"u\":\"9004\",\"i\":\"Searched\",\"g\":\"0\"}");
 			Receive(_found);
 			GameObject.Find("FriendButton").SendMessage("OnClick");
 			LobbyStart.RunUntil(() => Row("MyFriendListContain") != null);
+			Assert.Single(System.Array.FindAll(GameObject.Find("MyFriendListContain").GetComponentsInChildren<FriendListItem>(), _item => _item.gameObject.activeInHierarchy));
 			Row("MyFriendListContain").Button2OnClick();
 			LobbyStart.RunUntil(() => FriendManager.GetMyFriendByIndex(1).GetGiftSeconds() < FriendInfoData.Data._friendGiftTime);
 			Assert.Contains("\"inven_index\":\"1\"", _session.Requests("friendshipPresent")[0]);
+			Row("MyFriendListContain").Button3OnClick();
+			Assert.True(FindObjectManager.instance.GetObject("PlayerInfoCardWindow").activeSelf);
+			LobbyStart.RunUntil(() => _session.Requests("selectOtherUserData").Exists(_body => _body.Contains("\"" + FriendManager.GetMyFriendByIndex(1).GetPlayerInfoData().GetUserIndex() + "\"")));
 
 			GameObject.Find("TabButton1").SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => Row("FindFriendContain") != null);
+			FindFriendContain _find = LobbyStart.Find<FindFriendContain>();
+			_find._input.value = "Searched";
+			_find.SearchOnClick();
+			LobbyStart.RunUntil(() => FriendManager.GetFindFriendsList().Exists(_friend => _friend.GetPlayerInfoData().GetUserIndex() == 9004));
+			Assert.Contains("\"search_id\":\"Searched\"", _session.Requests("refreshFriendFindIdList")[0]);
 			Row("FindFriendContain").Button2OnClick();
-			LobbyStart.RunUntil(() => FriendManager.IsAcceptFriend(9003));
-			Assert.Contains("9003", _session.Requests("friendAcceptRequest")[0]);
+			LobbyStart.RunUntil(() => FriendManager.IsAcceptFriend(9004));
+			Assert.Contains("9004", _session.Requests("friendAcceptRequest")[0]);
 			JSONObject _relay = Receive(_found);
 			while (_relay["t"].str != "5")
 			{
@@ -181,23 +219,43 @@ public class CommunityTests
 		}
 	}
 
-	/// <summary>The settings job: the lobby's option button opens the settings, where the vibration button turns vibration over.</summary>
+	/// <summary>
+	/// The settings job: the lobby's option button opens the settings, where the vibration and arena push
+	/// buttons turn their settings over and the music bar sets the music's volume; closing the window keeps
+	/// them in the player's prefs.
+	/// </summary>
 	[Fact]
-	public void ASettingIsChangedFromTheSettingsWindow()
+	public void SettingsAreChangedAndKeptFromTheSettingsWindow()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			bool _vibration = GameSettingManager.GameSettingData.IsGameSettingStateByType(GameSettingType.GST_VIBRATION);
+			bool _arena = GameSettingManager.GameSettingData.IsGameSettingStateByType(GameSettingType.GST_PUSH_ARENA);
 			GameObject.Find("OptionButton").SendMessage("OnClick");
-			LobbyStart.Find<GameSettingButtonItem>().OnClickButtonEvent();
+			GameObject.Find("GST_VIBRATIONButton").GetComponent<GameSettingButtonItem>().OnClickButtonEvent();
+			GameObject.Find("GST_PUSH_ARENAButton").GetComponent<GameSettingButtonItem>().OnClickButtonEvent();
+			GameObject.Find("GST_SOUND_BGMBar").GetComponent<GameSettingGageBar>()._slider.value = 0.25f;
 			Assert.NotEqual(_vibration, GameSettingManager.GameSettingData.IsGameSettingStateByType(GameSettingType.GST_VIBRATION));
+			Assert.NotEqual(_arena, GameSettingManager.GameSettingData.IsGameSettingStateByType(GameSettingType.GST_PUSH_ARENA));
+			Assert.Equal(0.25f, GameSettingManager.GameSettingData.GetGameSoundSettingVolumeByType(GameSettingSliderType.GSST_SOUND_BGM));
+
+			GameObject _window = GameObject.Find("OptionWindow - Modal");
+			_window.GetComponent<ModalWindow>().OnClose();
+			Assert.False(_window.activeSelf);
+			// Kept as the game reads them back: the switches by GameSettingSwitchType, the volumes effects, music, voice.
+			string[] _switches = PlayerPrefs.GetString("_userGameSetting_" + GameSettingManager.GetSettingVer()).Split(',');
+			Assert.Equal(_arena ? "0" : "1", _switches[(int)GameSettingSwitchType.GGST_PUSH_ARENA]);
+			Assert.Equal("0.25", PlayerPrefs.GetString("_userGameSoundSetting_" + GameSettingManager.GetSettingVer()).Split(',')[1]);
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
 
-	/// <summary>The account job: the settings' account change issues a code (changeDeviceCertificate) that the code window shows.</summary>
+	/// <summary>
+	/// The account job: the settings' account change issues a code (changeDeviceCertificate) that the code
+	/// window shows; its cancel withdraws the code (changeDeviceCertificateCancel) and closes the window.
+	/// </summary>
 	[Fact]
-	public void AnAccountCodeIsIssued()
+	public void AnAccountCodeIsIssuedAndWithdrawn()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
@@ -207,8 +265,47 @@ public class CommunityTests
 			LobbyStart.RunUntil(() => UserDataManager.AccountChangeCode == "AB12CD34");
 			Assert.Single(_session.Requests("changeDeviceCertificate"));
 			Assert.Equal(3600, UserDataManager.AccountChangeRemainSeconds);
-			LobbyStart.Find<UserAccountChangeCodeInteraction>();
+
+			UserAccountChangeCodeInteraction _code = LobbyStart.Find<UserAccountChangeCodeInteraction>();
+			_code.OnClickCancel();
+			LobbyStart.RunUntil(() => !_code.gameObject.activeSelf);
+			Assert.Single(_session.Requests("changeDeviceCertificateCancel"));
+			Assert.Equal(0, UserDataManager.AccountChangeRemainSeconds);
 			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
+	/// The account change by a code: in the code window a too-short code shows its message and goes no
+	/// further; the whole code, after the yes/no, goes to the server (changeDevice), whose success message
+	/// reloads scene 1.
+	/// </summary>
+	[Fact]
+	public void AnAccountCodeIsEntered()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			System.Collections.Generic.List<int> _scenes = Scenes();
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			LobbyStart.Find<GameSettingContain>().OnClickAccountChange();
+			LobbyStart.Find<UserAccountChangeWindow>().OnClickEnterCode();
+			UserAccountChangeCodeInteraction _code = LobbyStart.Find<UserAccountChangeCodeInteraction>();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+
+			_code._uiInputCode.value = "ZX98";
+			_code.OnClickConfirm();
+			Assert.Equal(LocalTextData.GetLocalText(2576), _box._labelMent.text);
+			_box.OnOk();
+			_code._uiInputCode.value = "ZX98YW76Q";
+			_code.OnClickConfirm();
+			Assert.Equal(LocalTextData.GetLocalText(2572), _box._labelMent.text);
+			_box.OnOk();
+			LobbyStart.RunUntil(() => _session.Requests("changeDevice").Count == 1 && _box.gameObject.activeSelf && _box._labelMent.text == LocalTextData.GetLocalText(2574));
+			Assert.Contains("\"device_change_key\":\"ZX98YW76\"", _session.Requests("changeDevice")[0]);
+			Assert.Empty(EngineHost.exceptions);
+
+			_box.OnOk();
+			LobbyStart.RunUntil(() => _scenes.Contains((int)LevelType.LT_REGAME));
 		}
 	}
 
@@ -245,7 +342,10 @@ public class CommunityTests
 		}
 	}
 
-	/// <summary>The secession job: the settings' secession window takes the shown code, sends gameLeave, and its OK reloads scene 1.</summary>
+	/// <summary>
+	/// The secession job: the settings' secession window closes by its close and opens again; it takes the
+	/// shown code, sends gameLeave, and its OK reloads scene 1.
+	/// </summary>
 	[Fact]
 	public void LeavingTheGameReturnsToSceneOne()
 	{
@@ -255,6 +355,10 @@ public class CommunityTests
 			GameObject.Find("OptionButton").SendMessage("OnClick");
 			LobbyStart.Find<GameSettingContain>().OnClickGameSecession();
 			GameSecessionWindow _window = LobbyStart.Find<GameSecessionWindow>();
+			_window.GetComponent<ModalWindow>().OnClose();
+			Assert.False(_window.gameObject.activeSelf);
+			LobbyStart.Find<GameSettingContain>().OnClickGameSecession();
+			Assert.True(_window.gameObject.activeSelf);
 			_window._uiInputCode.text = _window._labelResetMatchText.text;
 			_window.OnClickConfirm();
 			LobbyStart.RunUntil(() => UserDataManager.UserData.GetPlatformLoginType() == -1 && FindObjectManager.instance.GetObject("MessageBox").activeSelf);
@@ -318,6 +422,59 @@ public class CommunityTests
 			LobbyStart.RunUntil(() => !FindObjectManager.instance.GetObject("PartyRaidPartyInfoWindow").activeSelf);
 			Assert.Contains("\"is_invite\":\"1\"", _session.Requests("joinPartyRaid")[0]);
 			Assert.Equal(101u, PartyRaidManager.CurrentPartyIndex);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
+	/// Thanks points: another player's thanks relay (through the chat stand-in) makes the game ask for the
+	/// player's thanks points (selectThanksPoint), take them and tell the player in the chat.
+	/// </summary>
+	[Fact]
+	public void AnotherPlayersThanksAreReceived()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		using (UdpClient _other = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+		{
+			_other.Client.ReceiveTimeout = 5000;
+			Send(_other, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"Rival\",\"g\":\"0\"}");
+			Receive(_other);
+			Send(_other, "{\"t\":\"5\",\"u\":\"2\",\"tu\":\"" + UserDataManager.UserData.GetUserIndex() + "\",\"st\":\"" + (int)ChannelRelayType.CRT_THANKS_POINT + "\",\"s\":\"\"}");
+			// Relays are taken after ChatInfoData's relay wait (a minute).
+			EngineHost.frameStep = 1f;
+			LobbyStart.RunUntil(() => ChannelManager.instance.GetChatList((int)ChannelTabType.CTT_NORMAL).Exists(_item => _item.GetChatType() == ChannelChatItemType.CCIT_NOTI && _item.GetChatText() == LocalTextData.GetLocalText(1541)), 30f);
+			EngineHost.frameStep = 1f / 30f;
+			Assert.Single(_session.Requests("selectThanksPoint"));
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
+	/// The coupon and community pages: the lobby's coupon button opens the coupon page of the settings in the
+	/// web view, and closing it asks for the mail again; the community button opens the community home.
+	/// </summary>
+	[Fact]
+	public void TheCouponAndCommunityPagesOpenAndClose()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("CouponButton").GetComponent<LobbyButtonCoupon>().OnOpenEvent();
+			Assert.Equal(GameDefaultData.Data.GetCouponURL(), LobbyStart.Find<UniWebView>().url);
+			LobbyStart.Find<WebViewObject>().OnClickClose();
+			LobbyStart.RunUntil(() => _session.Requests("selectMailInven").Count == 2);
+
+			System.IO.TextWriter _out = System.Console.Out;
+			System.IO.StringWriter _log = new System.IO.StringWriter();
+			System.Console.SetOut(_log);
+			try
+			{
+				GameObject.Find("CafeButton").GetComponent<LobbyButtonCafe>().OnOpenEvent();
+			}
+			finally
+			{
+				System.Console.SetOut(_out);
+			}
+			Assert.Contains("Application.OpenURL: " + AppURLData.GetBlogURL(), _log.ToString());
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
