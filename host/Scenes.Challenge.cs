@@ -23,6 +23,20 @@ namespace Host
 			return AddChild<T>(_parent, _name, false);
 		}
 
+		/// <summary>A pop-up window carrying T and the ModalWindow whose OnClose (its close tap, or the message it sends itself) closes it.</summary>
+		static T Modal<T>(GameObject _parent, string _name) where T : Component
+		{
+			T _window = Window<T>(_parent, _name);
+			Fill(Add<ModalWindow>(_window.gameObject));
+			return _window;
+		}
+
+		/// <summary>A mode's main window's BackButtonSetter: the back key's OnClose closes it.</summary>
+		static void BackButton(GameObject _window)
+		{
+			Fill(Add<BackButtonSetter>(_window));
+		}
+
 		/// <summary>A part carrying T on an existing placeholder child (a field Fill made), filled.</summary>
 		static T Part<T>(GameObject _object) where T : Component
 		{
@@ -80,15 +94,15 @@ namespace Host
 			_creator._objectTiledMapChanger.SetActive(true);
 			_window._objectWorldBossLobbyCreator = _creator.gameObject;
 
-			WorldBossTrainingWindow _training = Window<WorldBossTrainingWindow>(_object, "WorldBossTrainingWindow");
+			WorldBossTrainingWindow _training = Modal<WorldBossTrainingWindow>(_object, "WorldBossTrainingWindow");
 			_training._objectGrid = WrapList<WorldBossTrainingGridList>(_training.gameObject, "Grid").gameObject;
 			_window._objectBossTrainingWindow = _training.gameObject;
 
-			WorldBossPointRefreshWindow _refresh = Window<WorldBossPointRefreshWindow>(_object, "WorldBossPointRefreshWindow");
+			WorldBossPointRefreshWindow _refresh = Modal<WorldBossPointRefreshWindow>(_object, "WorldBossPointRefreshWindow");
 			_refresh._objectGrid = WrapList<WorldBossPointRefreshGridList>(_refresh.gameObject, "Grid").gameObject;
 			_window._objectBossPointRefreshWindow = _refresh.gameObject;
 
-			WorldBossTopRankingWindow _ranking = Window<WorldBossTopRankingWindow>(_object, "WorldBossTopRankingWindow");
+			WorldBossTopRankingWindow _ranking = Modal<WorldBossTopRankingWindow>(_object, "WorldBossTopRankingWindow");
 			_ranking._objectItemList = WrapList<WorldBossTopRankingList>(_ranking.gameObject, "ItemList").gameObject;
 			_window._objectTopRankingWindow = _ranking.gameObject;
 
@@ -99,8 +113,9 @@ namespace Host
 			_window._objectCompleteAlram = Window<WorldBossCompleteAlram>(_object, "CompleteAlram").gameObject;
 			_window._objectGetReward = Window<WorldBossGetReward>(_object, "GetReward").gameObject;
 			_window._objectRankRefresh = Window<WorldBossGroupRefresh>(_object, "RankRefresh").gameObject;
-			_window._objectBossInfoWindow = Window<WorldBossInfoWindow>(_object, "BossInfoWindow").gameObject;
+			_window._objectBossInfoWindow = Modal<WorldBossInfoWindow>(_object, "BossInfoWindow").gameObject;
 			Fill(_window);
+			BackButton(_object);
 			Slot(UIMoveTargetWindowsType.UTWT_WORLD_BOSS, _object);
 			MainWindow(LobbyWindowType.LWT_WORLD_BOSS, _object);
 
@@ -160,6 +175,7 @@ namespace Host
 			_brief._objectItemList = _list.gameObject;
 			_window._objectBriefBlock = _brief.gameObject;
 			Fill(_window);
+			BackButton(_object);
 			Slot(UIMoveTargetWindowsType.UTWT_DEVIL_CASTLE, _object);
 			MainWindow(LobbyWindowType.LWT_DEVIL_CASTLE, _object);
 
@@ -180,8 +196,8 @@ namespace Host
 			_reward._iconDisableEffect = "PartyRaidRewardIconDisable";
 			PartyRaidPublicTabContain _public = AddChild<PartyRaidPublicTabContain>(_object, "PublicTab", false);
 			_public._objectItemGrid = PartyList(_object, "PublicPartyList", _reward, _window);
-			_public._objectCreateWindow = Window<PartyRaidCreateWindow>(_object, "PartyRaidCreateWindow").gameObject;
-			PartyRaidSettingWindow _setting = Window<PartyRaidSettingWindow>(_object, "PartyRaidSettingWindow");
+			_public._objectCreateWindow = Modal<PartyRaidCreateWindow>(_object, "PartyRaidCreateWindow").gameObject;
+			PartyRaidSettingWindow _setting = Modal<PartyRaidSettingWindow>(_object, "PartyRaidSettingWindow");
 			_setting._objectPublicTabContain = _public.gameObject;
 			_public._objectSettingWindow = _setting.gameObject;
 			PartyRaidGuildTabContain _guild = AddChild<PartyRaidGuildTabContain>(_object, "GuildTab", false);
@@ -191,11 +207,12 @@ namespace Host
 			_reward._objectPartyList = _history._objectItemGrid;
 			AddTabWindow(_object, _public.gameObject, _guild.gameObject, _history.gameObject);
 
-			PartyRaidHuntInfoWindow _hunt = Window<PartyRaidHuntInfoWindow>(_object, "PartyRaidHuntInfoWindow");
+			PartyRaidHuntInfoWindow _hunt = Modal<PartyRaidHuntInfoWindow>(_object, "PartyRaidHuntInfoWindow");
 			_hunt._objectItemList = WrapList<PartyRaidHuntInfoItemList>(_hunt.gameObject, "ItemList").gameObject;
 			_hunt._objectHuntInfoContain = AddChild<PartyRaidHuntInfoContain>(_hunt.gameObject, "HuntInfoContain", true).gameObject;
 			_hunt._objectTabButtonArray = new GameObject[0];
 			_window._objectHuntInfoWindow = _hunt.gameObject;
+			BackButton(_object);
 			Slot(UIMoveTargetWindowsType.UTWT_PARTY_RAID, _object);
 			MainWindow(LobbyWindowType.LWT_PARTY_RAID, _object);
 
@@ -208,6 +225,7 @@ namespace Host
 			_buttons._objectPartyRaidInfoWindow = _info.gameObject;
 			_info._objectButtonContainer = _buttons.gameObject;
 			PartyRaidInviteWindow _invite = Fill(Add<PartyRaidInviteWindow>(Found(Child(s_modals, "PartyRaidInviteWindow", false))));
+			Fill(Add<ModalWindow>(_invite.gameObject));
 			PartyRaidInvitePartyList _inviteList = WrapList<PartyRaidInvitePartyList>(_invite.gameObject, "PartyList");
 			_inviteList._objectInviteWindow = _invite.gameObject;
 			_invite._objectPartyList = _inviteList.gameObject;
@@ -254,6 +272,7 @@ namespace Host
 			Add<BoxCollider>(_map._objectBackground);
 			_window._objectMapManager = _map.gameObject;
 			Fill(_window);
+			BackButton(_object);
 			Slot(UIMoveTargetWindowsType.UTWT_ESCORT, _object);
 			MainWindow(LobbyWindowType.LWT_ESCORT_BATTLE, _object);
 
@@ -273,6 +292,7 @@ namespace Host
 			WorldBossModeWindow _boss = _root.GetComponentInChildren<WorldBossModeWindow>(true);
 			GameObject _popular = _boss._objectPopularCharWindow;
 			Fill(Add<PopularCharWindow>(_popular));
+			Fill(Add<ModalWindow>(_popular));
 			TabWindow _tabs = Add<TabWindow>(_popular);
 			Add<GrowTabWindowSelecter>(_popular)._objectTabWindow = _popular;
 			int _count = (int)PopularCharTabType.PCTT_WORLDBOSS_DEFENCE + 1;

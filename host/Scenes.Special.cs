@@ -38,6 +38,7 @@ namespace Host
 			_list._ownerWindow = _object;
 			_window._objectItemListGrid = _list.gameObject;
 			_window._objectNpc = AddChild<SpecialModeNpc>(_object, "SpecialModeNpc", true).gameObject;
+			Fill(Add<BackButtonSetter>(_object));
 			Slot(UIMoveTargetWindowsType.UTWT_SPECIAL_MODE_RUNE_LOBBY, _object);
 
 			MainWindow(LobbyWindowType.LWT_SPECIAL, _object);

@@ -59,6 +59,8 @@ public class ChallengeTests : System.IDisposable
 			_window.OnClickBossTraining();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<WorldBossTrainingWindow>() != null);
 			Assert.Equal(2000, WorldBossManager.BossLabInfoList[0].WorldTopPoint);
+			LobbyStart.Find<WorldBossTrainingWindow>().GetComponent<ModalWindow>().OnClose();
+			Assert.Null(Object.FindObjectOfType<WorldBossTrainingWindow>());
 			_window.OnClickTopRanking();
 			LobbyStart.RunUntil(() => WorldBossManager.GetWorldBossTopRankingDataList().Count == 2);
 			_window.OnClickPointRefresh();
@@ -181,6 +183,7 @@ public class ChallengeTests : System.IDisposable
 			PartyRaidPartyInfoButtonContainer _buttons = null;
 			LobbyStart.RunUntil(() => (_buttons = Object.FindObjectOfType<PartyRaidPartyInfoButtonContainer>()) != null && _buttons._objectBattleEnterButton.activeSelf);
 			Assert.Equal(101u, PartyRaidManager.CurrentPartyIndex);
+			Assert.Null(Object.FindObjectOfType<PartyRaidCreateWindow>());
 			Assert.Single(_session.Requests("selectPartyRaidUserDataList"));
 			Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberInfo.activeSelf).Length);
 
