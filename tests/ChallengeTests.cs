@@ -63,6 +63,7 @@ public class ChallengeTests : System.IDisposable
 			Assert.Null(Object.FindObjectOfType<WorldBossTrainingWindow>());
 			_window.OnClickTopRanking();
 			LobbyStart.RunUntil(() => WorldBossManager.GetWorldBossTopRankingDataList().Count == 2);
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<WorldBossTopRankingGridItem>().Length == 2);
 			_window.OnClickPointRefresh();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<WorldBossPointRefreshGridItem>() != null);
 			System.Array.Find(Object.FindObjectsOfType<WorldBossPointRefreshGridItem>(), _row => _row._objectButton.activeSelf).OnClickRecive();
