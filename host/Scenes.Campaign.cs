@@ -1,7 +1,7 @@
 // The lobby's campaign: the stage starter (CampaignStageStarter), the campaign window
 // (CampaignChapterSelect, UIMoveController slots 1 and 44) with its chapter map (_objectCampaignMap)
 // and its stage window (CampaignContain, CampaignItemList), the repeat-battle and background-battle
-// windows, and the lobby's deck windows.
+// windows, and the lobby's deck windows; the lobby's campaign button and the window's season change.
 using UnityEngine;
 using static Host.Kit;
 
@@ -24,6 +24,8 @@ namespace Host
 			// The campaign window: the chapter map, and the stage window the map's chapter opens.
 			GameObject _window = Child(_root, "CampaignWindow", false);
 			CampaignChapterSelect _select = Add<CampaignChapterSelect>(_window);
+			// Its close (the back key's OnClose), as a main window's.
+			Fill(Add<BackButtonSetter>(_window));
 			_select._objectStageStarter = _starter.gameObject;
 			_select._objectMsgBox = _msgBox;
 			_select._objectLargeTalkWindow = _largeTalk;
@@ -36,6 +38,8 @@ namespace Host
 			s_uiMoveController._objectCampaignMap = _map.gameObject;
 
 			GameObject _modal = Child(_window, "CampaignModal", false);
+			// The stage window closes by the OnClose its tab window's close sends.
+			Add<ModalWindow>(_modal);
 			CampaignContain _contain = Add<CampaignContain>(_modal);
 			_contain._objectStageStarter = _starter.gameObject;
 			_contain._objectMessageBox = _msgBox;
@@ -63,11 +67,21 @@ namespace Host
 				_tabs._objectButtonList[i] = _button.gameObject;
 			}
 			_select._chapterTabWindow = _tabs.gameObject;
+			// The window's season change: it offers the other season through UIMoveController (season 2 with its lock).
+			CampaignModeSeasonChangeButtonLink _change = AddChild<CampaignModeSeasonChangeButtonLink>(_window, "SeasonChangeButton", false);
+			_change._objectParent = _window;
+			_change._objectUIMoveController = s_uiMoveController.gameObject;
+			_select._objectSeasonChangeButton = _change.gameObject;
 			Fill(_select);
 			Slot(UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON1_LOBBY, _window);
 			Slot(UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON2_LOBBY, _window);
 			MainWindow(LobbyWindowType.LWT_CAMPAIGN_SEASON1, _window);
 			MainWindow(LobbyWindowType.LWT_CAMPAIGN_SEASON2, _window);
+			// The lobby's campaign button: season 1's entry, which opens the campaign window.
+			CampaignModeSeasonButtonLink _seasonButton = AddChild<CampaignModeSeasonButtonLink>(s_modals.transform.parent.gameObject, "CampaignButton", false);
+			_seasonButton._seasonType = CampaignModeSeasonType.CMST_SEASON_1;
+			_seasonButton._objectCampaignModeGUI = _window;
+			_seasonButton.gameObject.SetActive(true);
 
 			// Repeat battles and background battles (found by name).
 			Found(AddChild<BattleRepeatWindow>(s_modals, "BattleRepeatWindow", false).gameObject);

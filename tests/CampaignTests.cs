@@ -1,9 +1,15 @@
+using System.Collections.Generic;
+using System.Linq;
 using Host;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>A campaign stage from the lobby: the stage's tap, the ready screen's start, the battle in scene 7, the result and back; a repeat battle; a background battle.</summary>
+/// <summary>
+/// A campaign stage from the lobby's campaign button: the chapter's and the stage's taps, the ready screen's deck (a saved
+/// deck, the characters placed by hand, the auto deck) and start, the battle in scene 7, the result and back; the movement
+/// refill; season 2; a repeat battle; a background battle.
+/// </summary>
 public class CampaignTests : System.IDisposable
 {
 	public void Dispose()
@@ -11,34 +17,178 @@ public class CampaignTests : System.IDisposable
 		EngineHost.frameStep = 1f / 30f;
 	}
 
-	/// <summary>From the lobby to the ready screen of stage 1, its auto deck (through the tip's OK) placed.</summary>
-	static BattleReadyExtendWindow ReadyWithAutoDeck()
+	/// <summary>The lobby's campaign button (its season open), the chapter's tile on the map, its stage's battle button.</summary>
+	static void OpenStage()
 	{
-		LobbyStart.Find<UIMoveController>().SendMessage("SelectTarget", new UIMoveControllerBasic((int)UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON1_LOBBY, 10));
-		LobbyStart.RunUntil(() => Object.FindObjectOfType<CampaignContain>() != null);
+		OpenCampaign();
+		PlayChapterStage();
+	}
+
+	/// <summary>The lobby's campaign button (its season open); the window's season change button once it shows.</summary>
+	static CampaignModeSeasonChangeButtonLink OpenCampaign()
+	{
+		CampaignModeSeasonButtonLink _button = LobbyStart.Find<CampaignModeSeasonButtonLink>();
+		Assert.True(_button._colliderButton.enabled);
+		_button.OnClickModeButton();
+		CampaignModeSeasonChangeButtonLink _change = null;
+		LobbyStart.RunUntil(() => (_change = Object.FindObjectOfType<CampaignModeSeasonChangeButtonLink>()) != null);
+		return _change;
+	}
+
+	/// <summary>The open campaign window's chapter tile, then the battle button of the stage it selects.</summary>
+	static void PlayChapterStage()
+	{
+		CampaignModeTile _tile = null;
+		LobbyStart.RunUntil(() => (_tile = Object.FindObjectOfType<CampaignModeTile>()) != null);
 		EngineHost.RunFrames(10);
-		LobbyStart.Find<CampaignContain>().OnStageBattleClick();
-		BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
-		Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+		_tile.OnClickChapter();
+		CampaignContain _contain = null;
+		LobbyStart.RunUntil(() => (_contain = Object.FindObjectOfType<CampaignContain>()) != null && _contain._objectBattleButton.activeSelf);
+		_contain.OnStageBattleClick();
+	}
+
+	/// <summary>Scene 7's ready window once its buttons show.</summary>
+	static BattleReadyExtendWindow ReadyScreen()
+	{
+		BattleReadyExtendWindow _ready = null;
+		LobbyStart.RunUntil(() => (_ready = Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy, 30f);
 		return _ready;
 	}
 
+	/// <summary>From the lobby to the ready screen of the chapter's stage, its auto deck (through the tip's OK) placed.</summary>
+	static BattleReadyExtendWindow ReadyWithAutoDeck()
+	{
+		OpenStage();
+		BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
+		// Five cost-5 characters within the level's cost 25.
+		Assert.Equal(5, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+		return _ready;
+	}
+
+	/// <summary>A stage from a saved deck (the ready screen's saved-deck list, its first row) to its result and back.</summary>
 	[Fact]
-	public void CampaignStagePlaysToItsResultAndBackToTheLobby()
+	public void CampaignStagePlaysFromASavedDeckToItsResultAndBackToTheLobby()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			ReadyWithAutoDeck().OnMainButtonsByStartClick();
+			OpenStage();
+			BattleReadyExtendWindow _ready = ReadyScreen();
+			// A saved deck loads once the window's first second (real time, from its start a few frames on) has passed.
+			System.DateTime _opened = System.DateTime.Now;
+			LobbyStart.RunUntil(() => (System.DateTime.Now - _opened).TotalSeconds > _ready._customDeckChangeLimitSeconds + 0.5f);
+			_ready.OnMainButtonsByCustomBatchClick();
+			BattleReadyExtendCustomBatchList _list = null;
+			LobbyStart.RunUntil(() => (_list = Object.FindObjectOfType<BattleReadyExtendCustomBatchList>()) != null && _list.GetComponentsInChildren<BatchIcon>().Length > 0);
+			// The row's tap (its icon reports its place in the list).
+			uint _firstRow = 0;
+			_list.SendMessage("OnSelectTrigger", _firstRow);
+			Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+			EngineHost.frameStep = 0.2f;
+			_ready.OnMainButtonsByStartClick();
 			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count > 0, 60f);
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
 			EngineHost.RunFrames(30);
+			int _stars = BattlePlayManager.GetResultStar();
 			LobbyStart.Find<ResultWindow>().OnClickOk();
 			LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
 
-			Assert.Single(_session.Requests("userCampaignStageStart"));
+			Assert.Contains("\"list_count\":\"4\"", _session.Requests("userCampaignStageStart")[0]);
 			Assert.Contains("\"battle_result\":\"1\"", _session.Requests("userCampaignStageClear")[0]);
-			Assert.Equal(1, UserCampaignManager.GetLastPlayStageNumber(0));
-			Assert.Equal(3, UserCampaignManager.GetStageClearStar(0, 0, 1));
+			// The chapter's tap selects its last open stage (2).
+			Assert.Equal(2, UserCampaignManager.GetLastPlayStageNumber(0));
+			// The stars the battle earned, as sent.
+			Assert.InRange(_stars, 1, 3);
+			Assert.Contains("\"campaign_stars\":\"" + _stars + "\"", _session.Requests("userCampaignStageClear")[0]);
+		}
+	}
+
+	/// <summary>
+	/// A new player's progress (stage 1): two chosen characters from the ready screen's list, each put on a cell of
+	/// the player's grid; the stage plays, the result shows the player's and the two characters' exp, the player's
+	/// exp rises and the progress moves to stage 2.
+	/// </summary>
+	[Fact]
+	public void ANewPlayerPlacesTwoChosenCharactersByHandAndPlaysTheStage()
+	{
+		using (Program.Session _session = LobbyStart.Start("campaignNew"))
+		{
+			uint _exp = UserDataManager.UserData.GetExp();
+			// Season 2 stays locked until season 1's stage 2 is cleared.
+			Assert.False(OpenCampaign()._colliderButton.enabled);
+			PlayChapterStage();
+			BattleReadyExtendWindow _ready = ReadyScreen();
+			Assert.Equal(0, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+			_ready.OnMainButtonsByCharChangeClick();
+			BattleReadyExtendCharInven _list = null;
+			LobbyStart.RunUntil(() => (_list = Object.FindObjectOfType<BattleReadyExtendCharInven>()) != null && _list.GetComponentsInChildren<BattleReadyExtendCharIcon>().Length > 0);
+			List<BattleGridTouch> _cells = GameObject.Find("GridBlue").GetComponentsInChildren<BattleGridTouch>().Where(_c => _c.GetComponent<BattleGridSelecting>() != null).ToList();
+			// Characters 5 and 2 (two codes: a code goes in a deck once) on the grid's first two cells.
+			uint[] _chosen = { 5, 2 };
+			for (int i = 0; i < _chosen.Length; i++)
+			{
+				// The row's tap (its icon reports the character's index to the list), then the cell's touch.
+				_list.SendMessage("OnSelectTrigger", _chosen[i]);
+				EngineHost.RunFrames(2);
+				_cells[i].SendMessage("OnTouchBegan", Vector3.zero);
+				_cells[i].SendMessage("OnTouchEnded", Vector3.zero);
+				EngineHost.RunFrames(2);
+			}
+			Assert.Equal(2, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+			EngineHost.frameStep = 0.2f;
+			_ready.OnMainButtonsByStartClick();
+			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count > 0, 60f);
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<ResultCharIcon>().Length == 2, 30f);
+			EngineHost.RunFrames(30);
+
+			string _start = _session.Requests("userCampaignStageStart")[0];
+			Assert.Contains("\"list_count\":\"2\"", _start);
+			Assert.Contains("\"index\":\"5\",\"position\":\"0\"", _start);
+			Assert.Contains("\"index\":\"2\",\"position\":\"1\"", _start);
+			Assert.Contains("\"battle_result\":\"1\"", _session.Requests("userCampaignStageClear")[0]);
+			Assert.All(Object.FindObjectsOfType<ResultCharIcon>(), _icon => Assert.True(_icon._labelDefaultAddExp.gameObject.activeSelf));
+			Assert.True(LobbyStart.Find<ResultUserExpertIcon>()._spriteExpert.fillAmount > 0f);
+			Assert.True(UserDataManager.UserData.GetExp() > _exp);
+			Assert.Equal(2, UserCampaignManager.GetStageNumber(0, 0));
+		}
+	}
+
+	/// <summary>With less movement than the stage costs, the start offers the movement refill and sends nothing.</summary>
+	[Fact]
+	public void TooLittleMovementShowsTheRefillBox()
+	{
+		using (Program.Session _session = LobbyStart.Start("lowMovement"))
+		{
+			ReadyWithAutoDeck().OnMainButtonsByStartClick();
+			EngineHost.RunFrames(5);
+
+			Assert.True(GameObject.Find("CurrencyUseMessageBox").activeSelf);
+			Assert.Empty(_session.Requests("userCampaignStageStart"));
+		}
+	}
+
+	/// <summary>The campaign window's season change leads to season 2 (open after season 1's stage 2), whose stage 1 plays.</summary>
+	[Fact]
+	public void TheSeasonChangeLeadsToSeason2WhoseStagePlays()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			CampaignModeSeasonChangeButtonLink _change = OpenCampaign();
+			// Season 1's stage window opens from its chapter and closes by its own close.
+			LobbyStart.Find<CampaignModeTile>().OnClickChapter();
+			CampaignTabWindow _tabs = null;
+			LobbyStart.RunUntil(() => (_tabs = Object.FindObjectOfType<CampaignTabWindow>()) != null);
+			_tabs.OnClose();
+			Assert.Null(Object.FindObjectOfType<CampaignContain>());
+			Assert.True(_change._colliderButton.enabled);
+			_change.OnClickModeButton();
+			LobbyStart.RunUntil(() => UserCampaignManager.GetLastSelectModeSeason() == 1);
+			PlayChapterStage();
+			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
+			LobbyStart.RunUntil(() => _session.Requests("userCampaignSeason2StageClear").Count > 0, 60f);
+
+			Assert.Contains("\"campaign_number\":\"1\"", _session.Requests("userCampaignSeason2StageStart")[0]);
+			Assert.Contains("\"battle_result\":\"1\"", _session.Requests("userCampaignSeason2StageClear")[0]);
+			Assert.Empty(_session.Requests("userCampaignStageStart"));
 		}
 	}
 
@@ -64,11 +214,20 @@ public class CampaignTests : System.IDisposable
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			int _gold = UserDataManager.UserData.GetGold();
-			// The rune stage's repeat button (SpecialModeItemList.BattleRepeatSetting) opens the window by its stage.
-			FindObjectManager.instance.OpenBackgroundBattleWindowByBasic(SpecialModeData.GetBattleBasicByTypeAndIndex(SpecialModeType.SMT_RUNE, 1), null);
-			BackgroundBattleWindow _window = LobbyStart.Find<BackgroundBattleWindow>();
+			// The special mode menu's rune link, then the first stage's repeat button opens the window by its stage.
+			GameObject.Find("SpecialModeButton").SendMessage("OnClick");
+			SpecialModeMenuButtonLink _link = null;
+			LobbyStart.RunUntil(() => (_link = Object.FindObjectsOfType<SpecialModeMenuButtonLink>().FirstOrDefault(_l => _l.name == "SpecialModeLink" + SpecialModeType.SMT_RUNE)) != null);
+			_link.OnClick();
+			SpecialModeListItem _item = null;
+			LobbyStart.RunUntil(() => (_item = Object.FindObjectsOfType<SpecialModeListItem>().FirstOrDefault(_i => _i._objectBattleButton.activeSelf)) != null);
+			_item.OnClickBattleRepeatSetting();
+			BackgroundBattleWindow _window = null;
+			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<BackgroundBattleWindow>()) != null);
 			_window.RequestBackgroundBattleStart();
-			_window.SendMessage("OnMsgOk");
+			// The start prompt's OK.
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<MessageBox>().Any(_box => _box.name == "MessageBox"));
+			Object.FindObjectsOfType<MessageBox>().First(_box => _box.name == "MessageBox").OnOk();
 			LobbyStart.RunUntil(() => _session.Requests("backgroundBattleCancel").Count > 0, 20f);
 			EngineHost.RunFrames(5);
 
