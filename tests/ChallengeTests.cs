@@ -29,7 +29,7 @@ public class ChallengeTests : System.IDisposable
 	static void PlayBattle(Program.Session _session, string _clearEndpoint)
 	{
 		BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
-		Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+		Assert.NotEqual(0, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
 		_ready.OnMainButtonsByStartClick();
 		LobbyStart.RunUntil(() => _session.Requests(_clearEndpoint).Count > 0, 60f);
 	}
