@@ -23,6 +23,20 @@ namespace Host
 			return AddChild<T>(_parent, _name, false);
 		}
 
+		/// <summary>A pop-up window carrying T and the ModalWindow whose OnClose (its close tap, or the message it sends itself) closes it.</summary>
+		static T Modal<T>(GameObject _parent, string _name) where T : Component
+		{
+			T _window = Window<T>(_parent, _name);
+			Fill(Add<ModalWindow>(_window.gameObject));
+			return _window;
+		}
+
+		/// <summary>A mode's main window's BackButtonSetter: the back key's OnClose closes it.</summary>
+		static void BackButton(GameObject _window)
+		{
+			Fill(Add<BackButtonSetter>(_window));
+		}
+
 		/// <summary>A part carrying T on an existing placeholder child (a field Fill made), filled.</summary>
 		static T Part<T>(GameObject _object) where T : Component
 		{
@@ -80,15 +94,15 @@ namespace Host
 			_creator._objectTiledMapChanger.SetActive(true);
 			_window._objectWorldBossLobbyCreator = _creator.gameObject;
 
-			WorldBossTrainingWindow _training = Window<WorldBossTrainingWindow>(_object, "WorldBossTrainingWindow");
+			WorldBossTrainingWindow _training = Modal<WorldBossTrainingWindow>(_object, "WorldBossTrainingWindow");
 			_training._objectGrid = WrapList<WorldBossTrainingGridList>(_training.gameObject, "Grid").gameObject;
 			_window._objectBossTrainingWindow = _training.gameObject;
 
-			WorldBossPointRefreshWindow _refresh = Window<WorldBossPointRefreshWindow>(_object, "WorldBossPointRefreshWindow");
+			WorldBossPointRefreshWindow _refresh = Modal<WorldBossPointRefreshWindow>(_object, "WorldBossPointRefreshWindow");
 			_refresh._objectGrid = WrapList<WorldBossPointRefreshGridList>(_refresh.gameObject, "Grid").gameObject;
 			_window._objectBossPointRefreshWindow = _refresh.gameObject;
 
-			WorldBossTopRankingWindow _ranking = Window<WorldBossTopRankingWindow>(_object, "WorldBossTopRankingWindow");
+			WorldBossTopRankingWindow _ranking = Modal<WorldBossTopRankingWindow>(_object, "WorldBossTopRankingWindow");
 			_ranking._objectItemList = WrapList<WorldBossTopRankingList>(_ranking.gameObject, "ItemList").gameObject;
 			_window._objectTopRankingWindow = _ranking.gameObject;
 
@@ -99,9 +113,11 @@ namespace Host
 			_window._objectCompleteAlram = Window<WorldBossCompleteAlram>(_object, "CompleteAlram").gameObject;
 			_window._objectGetReward = Window<WorldBossGetReward>(_object, "GetReward").gameObject;
 			_window._objectRankRefresh = Window<WorldBossGroupRefresh>(_object, "RankRefresh").gameObject;
-			_window._objectBossInfoWindow = Window<WorldBossInfoWindow>(_object, "BossInfoWindow").gameObject;
+			_window._objectBossInfoWindow = Modal<WorldBossInfoWindow>(_object, "BossInfoWindow").gameObject;
 			Fill(_window);
+			BackButton(_object);
 			Slot(UIMoveTargetWindowsType.UTWT_WORLD_BOSS, _object);
+			MainWindow(LobbyWindowType.LWT_WORLD_BOSS, _object);
 
 			WorldBossModeButtonLink _link = AddChild<WorldBossModeButtonLink>(s_challengeMenu, "WorldBossModeButton", true);
 			_link._objectWorldBossWindow = _object;
@@ -124,7 +140,17 @@ namespace Host
 			}
 			_window._objectRewardInfo = _reward.gameObject;
 
-			DevilCastleItemList _list = WrapList<DevilCastleItemList>(_object, "ItemList");
+			// The floor list under its panel, a vertical scroll view that the list's moves drive (floors go up
+			// from floor 1; the rows wrap as the panel moves); the list's only children are its rows.
+			GameObject _panel = Child(_object, "ItemListPanel", true);
+			Add<UIPanel>(_panel);
+			Add<UIScrollView>(_panel).movement = UIScrollView.Movement.Vertical;
+			Add<ScrollPanelInit>(_panel);
+			GameObject _listObject = Child(_panel, "ItemList", true);
+			Add<UIWrapContent>(_listObject);
+			DevilCastleItemList _list = Add<DevilCastleItemList>(_listObject);
+			_list._objectPanel = _panel;
+			Fill(_list);
 			_list._objectParent = _list.gameObject;
 			_list._objectDevilCastleWindow = _object;
 			Add<UIWidget>(_list._objectMoveBackground);
@@ -136,6 +162,10 @@ namespace Host
 				_scoreReward._transformScoreRewardInfoItems[i] = Child(_scoreReward.gameObject, "ScoreRewardInfoItem" + i, true).transform;
 			}
 			_list._objectScoreRewardWindow = _scoreReward.gameObject;
+			_reward._objectScoreRewardPopup = _scoreReward.gameObject;
+			_scoreReward._objectRewardInfoWindow = _reward.gameObject;
+			_scoreReward._objectGridItemList = _list.gameObject;
+			Part<ButtonEnable>(_scoreReward._objectRewardButton).gameObject.SetActive(true);
 			DevilCastleFriendWindow _friend = Window<DevilCastleFriendWindow>(_object, "DevilCastleFriendWindow");
 			_friend._objectFriendList = WrapList<DevilCastleFriendList>(_friend.gameObject, "FriendList").gameObject;
 			_list._objectFriendWindow = _friend.gameObject;
@@ -145,7 +175,9 @@ namespace Host
 			_brief._objectItemList = _list.gameObject;
 			_window._objectBriefBlock = _brief.gameObject;
 			Fill(_window);
+			BackButton(_object);
 			Slot(UIMoveTargetWindowsType.UTWT_DEVIL_CASTLE, _object);
+			MainWindow(LobbyWindowType.LWT_DEVIL_CASTLE, _object);
 
 			DevilCastleModeButtonLink _link = AddChild<DevilCastleModeButtonLink>(s_challengeMenu, "DevilCastleModeButton", true);
 			_link._objectDevilCastleWindow = _object;
@@ -164,8 +196,8 @@ namespace Host
 			_reward._iconDisableEffect = "PartyRaidRewardIconDisable";
 			PartyRaidPublicTabContain _public = AddChild<PartyRaidPublicTabContain>(_object, "PublicTab", false);
 			_public._objectItemGrid = PartyList(_object, "PublicPartyList", _reward, _window);
-			_public._objectCreateWindow = Window<PartyRaidCreateWindow>(_object, "PartyRaidCreateWindow").gameObject;
-			PartyRaidSettingWindow _setting = Window<PartyRaidSettingWindow>(_object, "PartyRaidSettingWindow");
+			_public._objectCreateWindow = Modal<PartyRaidCreateWindow>(_object, "PartyRaidCreateWindow").gameObject;
+			PartyRaidSettingWindow _setting = Modal<PartyRaidSettingWindow>(_object, "PartyRaidSettingWindow");
 			_setting._objectPublicTabContain = _public.gameObject;
 			_public._objectSettingWindow = _setting.gameObject;
 			PartyRaidGuildTabContain _guild = AddChild<PartyRaidGuildTabContain>(_object, "GuildTab", false);
@@ -175,12 +207,14 @@ namespace Host
 			_reward._objectPartyList = _history._objectItemGrid;
 			AddTabWindow(_object, _public.gameObject, _guild.gameObject, _history.gameObject);
 
-			PartyRaidHuntInfoWindow _hunt = Window<PartyRaidHuntInfoWindow>(_object, "PartyRaidHuntInfoWindow");
+			PartyRaidHuntInfoWindow _hunt = Modal<PartyRaidHuntInfoWindow>(_object, "PartyRaidHuntInfoWindow");
 			_hunt._objectItemList = WrapList<PartyRaidHuntInfoItemList>(_hunt.gameObject, "ItemList").gameObject;
 			_hunt._objectHuntInfoContain = AddChild<PartyRaidHuntInfoContain>(_hunt.gameObject, "HuntInfoContain", true).gameObject;
 			_hunt._objectTabButtonArray = new GameObject[0];
 			_window._objectHuntInfoWindow = _hunt.gameObject;
+			BackButton(_object);
 			Slot(UIMoveTargetWindowsType.UTWT_PARTY_RAID, _object);
+			MainWindow(LobbyWindowType.LWT_PARTY_RAID, _object);
 
 			// The party's own window and the invite window, which FindObjectManager opens by name.
 			PartyRaidPartyInfoWindow _info = Fill(Add<PartyRaidPartyInfoWindow>(Found(Child(s_modals, "PartyRaidPartyInfoWindow", false))));
@@ -191,6 +225,7 @@ namespace Host
 			_buttons._objectPartyRaidInfoWindow = _info.gameObject;
 			_info._objectButtonContainer = _buttons.gameObject;
 			PartyRaidInviteWindow _invite = Fill(Add<PartyRaidInviteWindow>(Found(Child(s_modals, "PartyRaidInviteWindow", false))));
+			Fill(Add<ModalWindow>(_invite.gameObject));
 			PartyRaidInvitePartyList _inviteList = WrapList<PartyRaidInvitePartyList>(_invite.gameObject, "PartyList");
 			_inviteList._objectInviteWindow = _invite.gameObject;
 			_invite._objectPartyList = _inviteList.gameObject;
@@ -200,13 +235,24 @@ namespace Host
 			_link._objectMenuParent = s_challengeMenu;
 		}
 
-		/// <summary>A tab's party list (wrapped), whose history rows open the reward window.</summary>
+		/// <summary>
+		/// A tab's party list (wrapped), whose history rows open the reward window. It is awake before the
+		/// window first opens, as a saved scene's list is (made as an active object, then put in the window):
+		/// within the refresh cool time the window's OnEnable fills the public list at once.
+		/// </summary>
 		static GameObject PartyList(GameObject _parent, string _name, PartyRaidRewardWindow _reward, PartyRaidModeWindow _window)
 		{
-			PartyRaidPartyList _list = WrapList<PartyRaidPartyList>(_parent, _name);
+			GameObject _object = new GameObject(_name);
+			Add<UIWrapContent>(_object);
+			PartyRaidPartyList _list = Add<PartyRaidPartyList>(_object);
+			_object.transform.SetParent(_parent.transform, false);
+			GameObject _panel = Child(_parent, _name + "Panel", true);
+			Add<UIPanel>(_panel);
+			_list._objectPanel = _panel;
+			Fill(_list);
 			_list._objectRewardWindow = _reward.gameObject;
 			_list._objectNpcContainer = _window._objectNpcContainer;
-			return _list.gameObject;
+			return _object;
 		}
 
 		static void BuildEscort(GameObject _root)
@@ -226,7 +272,9 @@ namespace Host
 			Add<BoxCollider>(_map._objectBackground);
 			_window._objectMapManager = _map.gameObject;
 			Fill(_window);
+			BackButton(_object);
 			Slot(UIMoveTargetWindowsType.UTWT_ESCORT, _object);
+			MainWindow(LobbyWindowType.LWT_ESCORT_BATTLE, _object);
 
 			EscortMenuButtonLink _link = AddChild<EscortMenuButtonLink>(s_challengeMenu, "EscortButton", true);
 			_link._objectCallengeMenu = s_challengeMenu;
@@ -244,6 +292,7 @@ namespace Host
 			WorldBossModeWindow _boss = _root.GetComponentInChildren<WorldBossModeWindow>(true);
 			GameObject _popular = _boss._objectPopularCharWindow;
 			Fill(Add<PopularCharWindow>(_popular));
+			Fill(Add<ModalWindow>(_popular));
 			TabWindow _tabs = Add<TabWindow>(_popular);
 			Add<GrowTabWindowSelecter>(_popular)._objectTabWindow = _popular;
 			int _count = (int)PopularCharTabType.PCTT_WORLDBOSS_DEFENCE + 1;
