@@ -6,7 +6,8 @@ using Xunit;
 
 /// <summary>
 /// A new player's start (the "newPlayer" replies: newbie state 6) plays the prologue in scene 5 to the
-/// lobby; the lobby's tutorial button opens its window.
+/// lobby (its nickname screen refuses an empty name with a box that says so); the lobby's tutorial button
+/// opens its window.
 /// </summary>
 public class PrologTests
 {
@@ -14,9 +15,20 @@ public class PrologTests
 	public void NewPlayerPlaysPrologueToLobbyAndServerIsTold()
 	{
 		string _persistent = Path.Combine(Path.GetTempPath(), "game-job-" + Guid.NewGuid().ToString("N"));
-		using (Program.Session s = Program.Start(_persistent, 120f, "newPlayer"))
+		using (Program.Session s = Program.Start(_persistent, 0f, "newPlayer"))
 		{
-			Assert.True(s._lobbyReached);
+			// The start's own taps up to the nickname screen; there OK with the name left empty.
+			CreateNickName _nickName = null;
+			LobbyStart.RunUntil(() => (_nickName = ShownNickName()) != null || Player.Step() && false, 120f);
+			_nickName.OnOK();
+			UILabel _ment = _nickName._objectMsgBox.GetComponent<MessageBox>()._labelMent;
+			LobbyStart.RunUntil(() => _nickName._objectMsgBox.activeInHierarchy && _ment.text.Length > 0);
+			Assert.DoesNotContain("LocalText None", _ment.text);
+			Assert.Contains("nickname", _ment.text);
+			Assert.Empty(s.Requests("joinUser"));
+
+			LobbyStart.RunUntil(() => Player.Step(), 120f);
+			EngineHost.RunUntil(() => EngineHost.isQuitRequested, 3f);
 			Assert.Contains("\"user_id\":\"Newbie\"", Assert.Single(s.Requests("joinUser")));
 			Assert.Equal("Newbie", UserDataManager.UserData.GetID());
 			Assert.Equal((int)NewbieState.NS_CLEAR, UserDataManager.UserData.GetNewbieState());
@@ -38,6 +50,13 @@ public class PrologTests
 			Assert.Equal((int)NewbieState.NS_PROLOG, StartStep(7)._type);
 			Assert.Equal((int)NewbieState.NS_NICKNAME, StartStep(0)._type);
 		}
+	}
+
+	/// <summary>The prologue's nickname screen once it shows (else null).</summary>
+	static CreateNickName ShownNickName()
+	{
+		PrologStepManager _prolog = UnityEngine.Object.FindObjectOfType<PrologStepManager>();
+		return _prolog != null && _prolog._objectCreateNickName.activeInHierarchy ? _prolog._objectCreateNickName.GetComponent<CreateNickName>() : null;
 	}
 
 	/// <summary>The step the prologue starts at for that newbie state (as the scene's load reads it).</summary>
