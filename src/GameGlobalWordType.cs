@@ -1,7 +1,7 @@
 /// <summary>
-/// GWT_LINEFEED is 0 and the members count up from it.
+/// Each member is the local text code of its word (read as (int); the line break joins a text and its condition, as 30000 does).
 /// </summary>
 public enum GameGlobalWordType
 {
-	GWT_LINEFEED
+	GWT_LINEFEED = 30000
 }

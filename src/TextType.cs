@@ -1,10 +1,10 @@
 /// <summary>
-/// TT_COMMON_SECOND is 0 and the members count up from it.
+/// Each member is the local text code of its unit (read as (int) by SecondGauge).
 /// </summary>
 public enum TextType
 {
-	TT_COMMON_SECOND,
-	TT_COMMON_MINUTES,
-	TT_COMMON_HOUR,
-	TT_COMMON_DAY
+	TT_COMMON_SECOND = 8,
+	TT_COMMON_MINUTES = 9,
+	TT_COMMON_HOUR = 10,
+	TT_COMMON_DAY = 11
 }
