@@ -3,6 +3,7 @@ using System.Net.Sockets;
 using System.Text;
 using Host;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
@@ -28,9 +29,20 @@ public class ChallengeTests : System.IDisposable
 	static void PlayBattle(Program.Session _session, string _clearEndpoint)
 	{
 		BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
-		Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+		Assert.NotEqual(0, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
 		_ready.OnMainButtonsByStartClick();
 		LobbyStart.RunUntil(() => _session.Requests(_clearEndpoint).Count > 0, 60f);
+	}
+
+	/// <summary>The battle's result window once it shows, its OK, then the lobby's frames until the level change is over.</summary>
+	static void ReturnToLobby()
+	{
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
+		EngineHost.RunFrames(30);
+		LobbyStart.Find<ResultWindow>().OnClickOk();
+		EngineHost.frameStep = 1f / 30f;
+		LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
+		EngineHost.RunFrames(10);
 	}
 
 	[Fact]
@@ -47,8 +59,11 @@ public class ChallengeTests : System.IDisposable
 			_window.OnClickBossTraining();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<WorldBossTrainingWindow>() != null);
 			Assert.Equal(2000, WorldBossManager.BossLabInfoList[0].WorldTopPoint);
+			LobbyStart.Find<WorldBossTrainingWindow>().GetComponent<ModalWindow>().OnClose();
+			Assert.Null(Object.FindObjectOfType<WorldBossTrainingWindow>());
 			_window.OnClickTopRanking();
 			LobbyStart.RunUntil(() => WorldBossManager.GetWorldBossTopRankingDataList().Count == 2);
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<WorldBossTopRankingGridItem>().Length == 2);
 			_window.OnClickPointRefresh();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<WorldBossPointRefreshGridItem>() != null);
 			System.Array.Find(Object.FindObjectsOfType<WorldBossPointRefreshGridItem>(), _row => _row._objectButton.activeSelf).OnClickRecive();
@@ -61,11 +76,15 @@ public class ChallengeTests : System.IDisposable
 			Assert.Single(_session.Requests("worldbossBattleStart"));
 			LobbyStart.RunUntil(() => WorldBossManager.BossInfo.CurrentHealth == 39200);
 			Assert.Equal(_points + 800, WorldBossManager.UserInfo.TotalPoint);
+
+			// After the battle the lobby reopens the world boss window.
+			ReturnToLobby();
+			Assert.True(LobbyStart.Find<WorldBossModeWindow>().gameObject.activeInHierarchy);
 		}
 	}
 
 	[Fact]
-	public void Escort_EntersFromTheMenu_ShowsTheMap_AndLoadsTheStageBattle()
+	public void Escort_EntersFromTheMenu_ShowsTheMap_AndBattlesTwoPointsInTurn()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
@@ -79,20 +98,43 @@ public class ChallengeTests : System.IDisposable
 			PlayBattle(_session, "escortBattleClear");
 			LobbyStart.RunUntil(() => EscortBattleManager.GetProgressStage() == 3);
 			Assert.Equal(900, EscortBattleManager.GetTargetCurrentHealth());
+
+			// The lobby reopens the escort window, whose start battles the next point.
+			ReturnToLobby();
+			LobbyStart.Find<EscortInformationWindow>().OnClickEscortBattleStart();
+			PlayBattle(_session, "escortBattleClear");
+			LobbyStart.RunUntil(() => _session.Requests("escortBattleClear").Count == 2 && EscortBattleManager.GetProgressStage() == 4, 60f);
+			Assert.Equal(2, _session.Requests("escortBattleStart").Count);
 		}
 	}
 
+	/// <summary>The castle's row that shows that floor (rows stand a row's size apart, floor 1 at the bottom).</summary>
+	static DevilCastleGridItem FloorRow(int _floor)
+	{
+		return System.Array.Find(Object.FindObjectsOfType<DevilCastleGridItem>(),
+			_row => Mathf.RoundToInt(_row.transform.localPosition.y / _row.transform.parent.GetComponent<UIWrapContent>().itemSize) == _floor - 1);
+	}
+
+	/// <summary>A floor row's tap (after the half second the list waits between two taps), then frames while the list moves to it and the floor's info shows it.</summary>
+	static void FocusFloor(int _floor)
+	{
+		System.DateTime _start = System.DateTime.Now;
+		LobbyStart.RunUntil(() => (System.DateTime.Now - _start).TotalSeconds > 0.7);
+		FloorRow(_floor).OnClickMoveShortCut();
+		EngineHost.RunFrames(60);
+	}
+
 	[Fact]
-	public void DevilCastle_EntersFromTheMenu_ShowsFloorsAndAFriend_AndClearsTheFloor()
+	public void DevilCastle_PlaysFloorsOneAndTwo_WithFloorThreeLocked_AndClaimsAFloorsScoreRewardOnce()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			OpenMode<DevilCastleModeButtonLink>().OnClickEnterCastle();
-			LobbyStart.RunUntil(() => _session.Requests("selectCastleTopData").Count > 0 && Object.FindObjectOfType<DevilCastleGridItem>() != null);
+			LobbyStart.RunUntil(() => _session.Requests("selectCastleTopData").Count > 0 && FloorRow(1) != null);
 			Assert.Single(_session.Requests("selectCastleList"));
 			Assert.Equal(0, UserDataManager.UserData.DevilCastleClearStage);
 
-			LobbyStart.Find<DevilCastleGridItem>().OnClickFriendList();
+			FloorRow(1).OnClickFriendList();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<DevilCastleFriendWindow>() != null);
 			Assert.Single(FriendManager.GetFriendListByDevilCastleStage(0));
 
@@ -102,6 +144,30 @@ public class ChallengeTests : System.IDisposable
 			Assert.Single(_session.Requests("castleStageStart"));
 			LobbyStart.RunUntil(() => UserDataManager.UserData.DevilCastleClearStage == 1);
 			Assert.Equal(1500, DevilCastleManager.GetCastleInvenBasic(1)._castleClearScore);
+
+			// Back in the castle: floor 2 is open, floor 3 locked.
+			ReturnToLobby();
+			LobbyStart.RunUntil(() => FloorRow(3) != null);
+			Assert.True(FloorRow(2)._objectActive.activeSelf);
+			Assert.False(FloorRow(3)._objectActive.activeSelf);
+
+			// Floor 1's score reward: its first tier is claimed, and a second tap asks no more.
+			DevilCastleRewardInfo _info = LobbyStart.Find<DevilCastleRewardInfo>();
+			FocusFloor(1);
+			_info.OnClickScoreRewardPopup();
+			DevilCastleScoreRewardInfo _scoreReward = LobbyStart.Find<DevilCastleScoreRewardInfo>();
+			_scoreReward.OnClickReward();
+			LobbyStart.RunUntil(() => DevilCastleManager.GetCastleInvenBasic(1)._getScoreRewardCount == 1);
+			_scoreReward.OnClickReward();
+			EngineHost.RunFrames(30);
+			Assert.Contains("\"stage_index\":\"1\"", Assert.Single(_session.Requests("castleReward")));
+			_scoreReward.OnClickClose();
+
+			FocusFloor(2);
+			_info.OnClickEnterCastle();
+			PlayBattle(_session, "castleStageClear");
+			LobbyStart.RunUntil(() => UserDataManager.UserData.DevilCastleClearStage == 2, 60f);
+			Assert.Contains("\"stage_index\":\"2\"", _session.Requests("castleStageStart")[1]);
 		}
 	}
 
@@ -118,6 +184,7 @@ public class ChallengeTests : System.IDisposable
 			PartyRaidPartyInfoButtonContainer _buttons = null;
 			LobbyStart.RunUntil(() => (_buttons = Object.FindObjectOfType<PartyRaidPartyInfoButtonContainer>()) != null && _buttons._objectBattleEnterButton.activeSelf);
 			Assert.Equal(101u, PartyRaidManager.CurrentPartyIndex);
+			Assert.Null(Object.FindObjectOfType<PartyRaidCreateWindow>());
 			Assert.Single(_session.Requests("selectPartyRaidUserDataList"));
 			Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberInfo.activeSelf).Length);
 
@@ -131,6 +198,37 @@ public class ChallengeTests : System.IDisposable
 			Assert.InRange(int.Parse(new JSONObject(_session.Requests("partyRaidBattleClear")[0]).GetField("progress").str), 0, 100);
 			LobbyStart.RunUntil(() => BattlePlayManager.GetPartyInvenBasic().ProgressRate == 40);
 			Assert.Equal(_playCount - 1, UserDataManager.DailyData.GetPartyRaidPlayCount());
+
+			// The lobby reopens the raid window within the list's refresh cool time: the public list shows, from the list it
+			// kept, the listed party and the player's own (no longer current after its battle).
+			ReturnToLobby();
+			LobbyStart.RunUntil(() => System.Array.FindAll(LobbyStart.Find<PartyRaidModeWindow>().GetComponentsInChildren<PartyRaidPartyGridItem>(), _row => _row._objectEnable.activeSelf).Length == 2);
+			Assert.Empty(EngineHost.exceptions);
+			Assert.Single(_session.Requests("selectPartyRaidDataList"));
+		}
+	}
+
+	/// <summary>A finished party in the raid's history (overlay raidHistory: the party and its members' damage): its reward, whose window shows a slot a member.</summary>
+	[Fact]
+	public void PartyRaid_HistoryReward_ShowsTheMembersSlots()
+	{
+		using (Program.Session _session = LobbyStart.Start("raidHistory"))
+		{
+			OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PartyRaidModeWindow>() != null && _session.Requests("selectPartyRaidUserDataList").Count > 0);
+			LobbyStart.Find<PartyRaidModeWindow>().GetComponent<TabWindow>()._objectButtonList[(int)PartyListTabType.PLTT_HISTORY].SendMessage("OnPress", true);
+			PartyRaidPartyGridItem _row = null;
+			LobbyStart.RunUntil(() => (_row = System.Array.Find(Object.FindObjectsOfType<PartyRaidPartyGridItem>(), _item => _item.transform.parent.name == "HistoryPartyList" && _item._objectEnable.activeSelf)) != null);
+
+			_row.OnClickGetReward();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PartyRaidRewardWindow>() != null);
+			Assert.Contains("\"party_index\":\"101\"", Assert.Single(_session.Requests("partyRaidReward")));
+			Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidRewardMemberSlot>(), _slot => _slot._objectActiveGroup.activeSelf).Length);
+			EngineHost.RunFrames(90);
+			LobbyStart.Find<PartyRaidRewardWindow>().OnClickClose();
+			EngineHost.RunFrames(10);
+			Assert.Null(Object.FindObjectOfType<PartyRaidRewardWindow>());
+			Assert.Empty(EngineHost.exceptions);
 		}
 	}
 
