@@ -70,9 +70,9 @@ namespace Host
 
 		/// <summary>
 		/// The lobby's right-hand buttons (LobbyRightButtonController, in its sort order): the hot-deal shop's, the buff's,
-		/// the first package's, the two event packages' (festivals 4 and 1, the day-memory package) and the hot-deal
-		/// packages'. It shows each package button while its festival is on (the first package's on entry, the second
-		/// event package's by the lobby's check, all after a day-memory buy); each opens its festival's package window,
+		/// the first package's, the two event packages' (festival 1, the day-memory package, whose window rechecks it,
+		/// and festival 4) and the hot-deal packages'. It shows each package button while its festival is on (the first
+		/// package's on entry, all by the lobby's check); each opens its festival's package window,
 		/// and the timed ones show their time left in one of two texts (normal, warning). The monthly package's button
 		/// stands beside them.
 		/// </summary>
@@ -88,11 +88,11 @@ namespace Host
 			_event._objectTimeTextArray = TimeTexts(_event.gameObject);
 			LobbyButtonDay200Package _day200 = AddChild<LobbyButtonDay200Package>(_root, "Day200PackageButton", false);
 			_day200._objectTimeTextArray = TimeTexts(_day200.gameObject);
-			_controller._objectSortButtonList = new List<GameObject> { _hotdealShopButton, Child(_root, "BuffButton", false), _first.gameObject, _event.gameObject, _day200.gameObject, _hotdealPackageButton };
+			_controller._objectSortButtonList = new List<GameObject> { _hotdealShopButton, Child(_root, "BuffButton", false), _first.gameObject, _day200.gameObject, _event.gameObject, _hotdealPackageButton };
 			_controller._objectShopWindow = _shop;
 			_controller._firstPackageIndex = 2;
-			_controller._eventPackageIndex1 = _event._festivalIndex;
-			_controller._eventPackageIndex2 = 1;
+			_controller._eventPackageIndex1 = 1;
+			_controller._eventPackageIndex2 = _event._festivalIndex;
 			// The festivals' banner, which the controller sets on its enable; its index dots are sorted in a row.
 			LobbyEventBanner _banner = AddChild<LobbyEventBanner>(_root, "EventBanner", true);
 			Fill(Add<ChildWidgetSort>(_banner._objectBannerSort));

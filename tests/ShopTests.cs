@@ -298,17 +298,16 @@ public class ShopTests
 	}
 
 	/// <summary>
-	/// The lobby's package buttons each open their festival's package window, which closes by its close: the first
-	/// package's (timed by selectFirstPackage), the monthly package's and the day-memory package's, shown on entry;
-	/// the event package's, shown once the day-memory package's free item is claimed (the lobby's buttons are checked again).
+	/// The lobby's package buttons, shown on entry while their festivals are on, each open their festival's package
+	/// window, which closes by its close: the first package's (timed by selectFirstPackage), the monthly package's,
+	/// the day-memory package's (its free item claimed) and the event package's.
 	/// </summary>
 	[Fact]
 	public void TheLobbyPackageButtonsOpenTheirWindows()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			LobbyStart.RunUntil(() => Object.FindObjectOfType<LobbyButtonFirstPackage>() != null && Object.FindObjectOfType<LobbyButtonDay200Package>() != null);
-			Assert.Null(Object.FindObjectOfType<LobbyButtonEventPackage>());
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<LobbyButtonFirstPackage>() != null && Object.FindObjectOfType<LobbyButtonDay200Package>() != null && Object.FindObjectOfType<LobbyButtonEventPackage>() != null);
 			LobbyStart.Find<LobbyButtonFirstPackage>().OnClickButton();
 			OpensAndCloses<FirstPackageWindow>();
 			LobbyStart.Find<LobbyButtonMonthlyPackage>().OnClickButton();
@@ -317,7 +316,6 @@ public class ShopTests
 			Day200PackageWindow _day200 = null;
 			LobbyStart.RunUntil(() => (_day200 = Object.FindObjectOfType<Day200PackageWindow>()) != null);
 			_day200.OnClickGetFreePackage();
-			LobbyStart.RunUntil(() => Object.FindObjectOfType<LobbyButtonEventPackage>() != null);
 			OpensAndCloses<Day200PackageWindow>();
 			LobbyStart.Find<LobbyButtonEventPackage>().OnClickButton();
 			OpensAndCloses<EventPackageWindow>();
