@@ -79,12 +79,60 @@ namespace Host
 			_soulItemEffect._transformSoulItemIconArray = System.Array.ConvertAll(Icons(_soulItemEffectPrefab, 3), _icon => _icon.transform);
 			Kit.Fill(Resource("Prefabs/SoulItemWindow/GrowEffectLevelupSoulItemItem").AddComponent<GrowEffectLevelupSoulItemItem>());
 
-			// Pooled grid rows: the inventories take each row's GridItemListOut (items are the player's taps' targets).
-			foreach (string _row in new[] { "Prefabs/CharEquipmentWindow/EquipGridItem_x4", "Prefabs/CharEquipmentWindow/EquipGridItem_x3",
-				"Prefabs/CharEquipmentWindow/EquipGrowthupGridItem_x4", "Prefabs/CharEquipmentWindow/EquipEnchantGridItem_x6",
-				"Prefabs/ManagerGUI/CharGridItem_x3", "Prefabs/ManagerGUI/SoulItemGridItem_x3", "Prefabs/SoulItemWindow/SoulItemLevelupGridItem_x4" })
+			// Pooled grid rows: the inventories take each row's GridItemListOut, its cells the player's taps.
+			// Each rune cell: one row for each of the three random option slots (the sub code's digits).
+			Row<EquipGridItem>("Prefabs/CharEquipmentWindow/EquipGridItem_x4", 4, _cell => _cell._objectRanOptionList = Icons(_cell.gameObject, 3));
+			Row<EquipmentGrowGridItem>("Prefabs/CharEquipmentWindow/EquipGridItem_x3", 3, null);
+			Row<EquipGrowthupGridItem>("Prefabs/CharEquipmentWindow/EquipGrowthupGridItem_x4", 4, _cell => _cell._objectRanOptionList = Icons(_cell.gameObject, 3));
+			Row<CharGridItem>("Prefabs/ManagerGUI/CharGridItem_x3", 3, null);
+			Row<SoulItemGridItem>("Prefabs/ManagerGUI/SoulItemGridItem_x3", 3, null);
+			// The character inventory's rows of six (its simple and detailed views); name colours by star (1-7), read as star - 1.
+			Row<CharInventoryGridItem>("Prefabs/ManagerGUI/CharInventoryGridItem_x6", 6, _cell =>
+			{
+				_cell._colorNormalChar = new Color[7];
+				_cell._colorAwakeChar = new Color[7];
+				_cell._colorAwakenCompletChar = new Color[7];
+			});
+			// Each detailed cell: its two rune slots and three soul item slots.
+			Row<CharInventoryDetailGridItem>("Prefabs/ManagerGUI/CharInventoryDetailGridItem_x6", 6, _cell =>
+			{
+				_cell._colorNormalChar = new Color[7];
+				_cell._colorAwakeChar = new Color[7];
+				_cell._colorAwakenCompletChar = new Color[7];
+				_cell._objectRuneSlotInfoArray = Icons(_cell.gameObject, 2);
+				_cell._objectSoulItemInfoArray = Icons(_cell.gameObject, 3);
+			});
+			foreach (string _row in new[] { "Prefabs/CharEquipmentWindow/EquipEnchantGridItem_x6", "Prefabs/SoulItemWindow/SoulItemLevelupGridItem_x4" })
 			{
 				Kit.Fill(Resource(_row).AddComponent<GridItemListOut>());
+			}
+			// The soul item's character select row: the character, its three soul item slots (level label, slot button, icon parent).
+			GameObject _charSelectItem = Resource("Prefabs/SoulItemWindow/SoulItemCharSelectGridItem");
+			SoulItemCharSelectGridItem _charSelect = _charSelectItem.AddComponent<SoulItemCharSelectGridItem>();
+			_charSelect._objectLevel = Icons(_charSelectItem, 3);
+			_charSelect._objectSlotButton = Icons(_charSelectItem, 3);
+			_charSelect._parent = System.Array.ConvertAll(Icons(_charSelectItem, 3), _icon => _icon.transform);
+			// Name colours by star (1-7), read as star - 1.
+			_charSelect._colorNormalChar = new Color[7];
+			_charSelect._colorAwakeChar = new Color[7];
+			_charSelect._colorAwakenCompletChar = new Color[7];
+			Kit.Fill(_charSelect);
+		}
+
+		/// <summary>A pooled grid row: its GridItemListOut lists _count cells, each a child carrying T (set up by _setup, then filled).</summary>
+		static void Row<T>(string _path, int _count, System.Action<T> _setup) where T : Component
+		{
+			GameObject _row = Resource(_path);
+			GridItemListOut _out = _row.AddComponent<GridItemListOut>();
+			_out._itemList = new GameObject[_count];
+			for (int i = 0; i < _count; ++i)
+			{
+				GameObject _item = new GameObject("Item" + i);
+				_item.transform.SetParent(_row.transform, false);
+				T _cell = _item.AddComponent<T>();
+				_setup?.Invoke(_cell);
+				Kit.Fill(_cell);
+				_out._itemList[i] = _item;
 			}
 		}
 

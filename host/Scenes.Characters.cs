@@ -20,20 +20,61 @@ namespace Host
 			_changeStat._spriteBackground = new[] { AddChild<UISprite>(_changeStatBox, "Background", true) };
 			_changeStat._windowHeight = new int[1];
 			GameObject _awakenBox = Found(MessageBoxObject<CharNotAwakenMessage>(s_modals, "AwakenMessageBox"));
+			// Its rows: a material's (or the gold's) name, needed and owned counts and icon, each row under one sorted parent.
+			CharNotAwakenMessage _awaken = _awakenBox.GetComponent<CharNotAwakenMessage>();
+			for (int i = 0; i < 4; ++i)
+			{
+				GameObject _row = Child(_awakenBox, "Row" + i, true);
+				_awaken.ItemName.Add(AddChild<UILabel>(_row, "ItemName", false).gameObject);
+				_awaken.ItemCount.Add(AddChild<UILabel>(_row, "ItemCount", false).gameObject);
+				_awaken.ItemOwnCount.Add(AddChild<UILabel>(_row, "ItemOwnCount", false).gameObject);
+				_awaken.Itemicon.Add(AddChild<UISprite>(_row, "Itemicon", false).gameObject);
+			}
+
+			// The windows closed by message (OnClose, CloseObject): the modal ones through their ModalWindow, the others their BackButtonSetter.
+			ManagerModals _modalManager = s_modals.GetComponent<ManagerModals>() ?? Add<ManagerModals>(s_modals);
+			GameObject _lobbyRoot = s_modals.transform.parent.gameObject;
 
 			// Characters: inventory, card, growth (contains indexed by GrowthWindowType) and its effect.
 			CharInventoryWindow _charInventory = AddChild<CharInventoryWindow>(s_modals, "CharInventoryWindow - Modal", false);
 			Found(Slot(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY, _charInventory.gameObject));
-			_charInventory._objectCharInvenController = AddChild<CharInventoryController>(_charInventory.gameObject, "CharInvenController", true).gameObject;
+			Add<ModalWindow>(_charInventory.gameObject)._parent = _modalManager;
+			// Its simple and detailed views: each a panel with the pooled list of rows of six cells (CharInventory's row width).
+			CharInventoryController _charController = Add<CharInventoryController>(Child(_charInventory.gameObject, "CharInvenController", true));
+			_charController._objectSimpleViewPanel = Child(_charController.gameObject, "SimpleViewPanel", false);
+			_charController._objectDetailViewPanel = Child(_charController.gameObject, "DetailViewPanel", false);
+			foreach (bool _simple in new[] { true, false })
+			{
+				CharInventory _list = Grid<CharInventory>(_simple ? _charController._objectSimpleViewPanel : _charController._objectDetailViewPanel, "CharInventoryList", true);
+				_list._ownerWindow = _charInventory.gameObject;
+				_list._gridItemPrefabName = _simple ? "CharInventoryGridItem_x6" : "CharInventoryDetailGridItem_x6";
+				if (_simple)
+				{
+					_charController._objectSimpleViewitemList = _list.gameObject;
+				}
+				else
+				{
+					_charController._objectDetailViewitemList = _list.gameObject;
+				}
+			}
+			_charInventory._objectCharInvenController = Fill(_charController).gameObject;
 			_charInventory._objectMessageBox = _messageBox;
+			// The lobby's leader portrait: its tap opens the character inventory.
+			LobbyButtonLeaderChar _leader = Add<LobbyButtonLeaderChar>(Child(_lobbyRoot, "LeaderCharButton", false));
+			_leader._objectSprite = AddChild<UISprite>(_leader.gameObject, "Sprite", true).gameObject;
+			Add<LobbyButtonTabLink>(_leader.gameObject)._objectTabWindow = _charInventory.gameObject;
+			Fill(_leader.GetComponent<LobbyButtonTabLink>());
+			_leader.gameObject.SetActive(true);
 
 			CharCardModalWindow _card = AddChild<CharCardModalWindow>(s_modals, "CharCardWindow", false);
 			Found(Slot(UIMoveTargetWindowsType.UTWT_CHAR_CARD_WINDOW, _card.gameObject));
+			Add<ModalWindow>(_card.gameObject)._parent = _modalManager;
 			_card._objectMsgBox = _messageBox;
 			_card.AwakenMessageBox = _awakenBox.GetComponent<CharNotAwakenMessage>();
 			_charInventory._objectCharCardWindow = _card.gameObject;
 
 			GrowthWindow _grow = AddChild<GrowthWindow>(s_modals, "CharGrowWindow - Modal", false);
+			Add<ModalWindow>(_grow.gameObject)._parent = _modalManager;
 			_grow._objectContainList = new System.Collections.Generic.List<GameObject>(new GameObject[(int)GrowthWindowType.NONE_MAX]);
 			_charInventory._objectGrowthWindow = _grow.gameObject;
 			_card._objectGrowWindow = _grow.gameObject;
@@ -101,13 +142,23 @@ namespace Host
 			// Soul items.
 			SoulItemWindow _soulItemWindow = AddChild<SoulItemWindow>(s_modals, "SoulItemWindow", false);
 			Found(Slot(UIMoveTargetWindowsType.UTWT_SOUL_ITEM_INVENTORY, _soulItemWindow.gameObject));
+			Fill(Add<BackButtonSetter>(_soulItemWindow.gameObject));
 			_card._objectSoulItemWindow = _soulItemWindow.gameObject;
+			AddChild<LobbyButtonSoulItem>(_lobbyRoot, "SoulItemButton", true)._objectTabWindow = _soulItemWindow.gameObject;
 			Found(AddChild<SoulItemSlotSelectWindow>(s_modals, "SoulItemSlotSelectWindow", false).gameObject);
-			Found(AddChild<SoulItemCharSelectWindow>(s_modals, "SoulItemCharSelectWindow", false).gameObject);
+			Fill(Add<BackButtonSetter>(s_findList[s_findList.Count - 1]));
+			// The character select window: the pooled list of a soul item's characters, its rows' taps answered by the window.
+			SoulItemCharSelectWindow _charSelect = Add<SoulItemCharSelectWindow>(Child(s_modals, "SoulItemCharSelectWindow", false));
+			SoulItemCharSelectGrid _charSelectGrid = Grid<SoulItemCharSelectGrid>(_charSelect.gameObject, "SoulItemCharSelectGrid", false);
+			_charSelectGrid._objectParent = _charSelect.gameObject;
+			_charSelect._objectGrid = _charSelectGrid.gameObject;
+			Found(Fill(_charSelect).gameObject);
+			Fill(Add<BackButtonSetter>(_charSelect.gameObject));
 			SoulItemInventory _soulItemInventory = Grid<SoulItemInventory>(_soulItemWindow.gameObject, "SoulItemInvenGrid", false);
 			_soulItemInventory._ownerWindow = _soulItemWindow.gameObject;
 			_soulItemWindow._objectInvenGrid = _soulItemInventory.gameObject;
 			GrowthWindow _soulItemGrow = AddChild<GrowthWindow>(s_modals, "SoulItemGrowWindow - Modal", false);
+			Add<ModalWindow>(_soulItemGrow.gameObject)._parent = _modalManager;
 			Found(_soulItemGrow.gameObject);
 			// The soul item grow window's one contain (opened as 0): level up.
 			SoulItemGrowEffectWindow _soulItemGrowEffect = AddChild<SoulItemGrowEffectWindow>(s_modals, "SoulItemGrowEffectWindow", false);
@@ -144,14 +195,22 @@ namespace Host
 			// Equipment.
 			EquipmentWindow _equipmentWindow = AddChild<EquipmentWindow>(s_modals, "EquipmentWindow", false);
 			Found(Slot(UIMoveTargetWindowsType.UTWT_RUNE_INVENTORY, _equipmentWindow.gameObject));
+			Fill(Add<BackButtonSetter>(_equipmentWindow.gameObject));
 			_equipmentWindow._objectMessageBox = _messageBox;
+			AddChild<LobbyButtonRune>(_lobbyRoot, "RuneButton", true)._objectTabWindow = _equipmentWindow.gameObject;
+			// The rune slot picker that the equipment menu finds by name; it answers the menu with the slot tapped.
+			Found(AddChild<EquipSlotSelectWindow>(s_modals, "EquipmentSlotSelectWindow", false).gameObject);
+			Fill(Add<BackButtonSetter>(s_findList[s_findList.Count - 1]));
 			EquipmentInventory _equipInventory = Grid<EquipmentInventory>(_equipmentWindow.gameObject, "EquipInvenGrid", false);
 			_equipInventory._ownerWindow = _equipmentWindow.gameObject;
 			_equipmentWindow._objectInvenGrid = _equipInventory.gameObject;
+			// Its one tab (the window itself): the tap that sends the window SelectWindow, which builds its grid.
+			AddTabWindow(_equipmentWindow.gameObject, _equipmentWindow.gameObject);
 			_card._objectEquipmentWindow = _equipmentWindow.gameObject;
 			_charInventory._objectEquipmentWindow = _equipmentWindow.gameObject;
 
 			GrowthWindow _equipGrow = AddChild<GrowthWindow>(s_modals, "EquipmentGrowWindow - Modal", false);
+			Add<ModalWindow>(_equipGrow.gameObject)._parent = _modalManager;
 			Found(_equipGrow.gameObject);
 			_equipGrow._objectContainList = new System.Collections.Generic.List<GameObject>(new GameObject[(int)EquipmentGrowWindowType.NONE_MAX]);
 			EquipmentGrowEffectWindow _equipGrowEffect = AddChild<EquipmentGrowEffectWindow>(s_modals, "EquipmentGrowEffectWindow", false);
@@ -187,13 +246,17 @@ namespace Host
 			_smelting._objectContain = new[] { _smeltingContain.gameObject, _optionSmelting.gameObject };
 			_smelting._objectCharCardWindow = _card.gameObject;
 			_smelting._equipmentInventory = _equipInventory.gameObject;
-			AddChild<EquipEnchantWindow>(s_modals, "EquipEnchantWindow", false);
+			Add<ModalWindow>(AddChild<EquipEnchantWindow>(s_modals, "EquipEnchantWindow", false).gameObject)._parent = _modalManager;
 
 			// The dictionary (slot 8): a tab window that takes SelectTabIndex; tab 0 the character
 			// collection book, tab 1 the soul item book (DictionaryLobbyButtonType's order).
 			GameObject _dictionary = Child(s_modals, "DictionaryWindow", false);
 			Slot(UIMoveTargetWindowsType.UTWT_DICTIONARY, _dictionary);
 			Add<GrowTabWindowSelecter>(_dictionary)._objectTabWindow = _dictionary;
+			Fill(Add<BackButtonSetter>(_dictionary));
+			// The lobby's dictionary button: opens it on its first tab.
+			LobbyButtonTabLink _dictionaryLink = LobbyTabLink(_lobbyRoot, "DictionaryButton", _dictionary);
+			_dictionaryLink._isTab = true;
 
 			// The character book: a sort button (with its new and issue icons) for each filter type of
 			// CharDictionaryBasicList (0, 1), the pooled grid of card rows, and the reward window.

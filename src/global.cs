@@ -134,7 +134,7 @@ public enum IllustrationTabType { ITT_MAIN_LOBBY, ITT_USER_INFO }
 /// <summary>
 /// Backed by byte, so any value stored or sent in this form has to stay within 0 to 255.
 /// </summary>
-public enum InvenItemType : byte { IIT_CHARACTER, IIT_EQUIPMENT, IIT_ITEM, IIT_SOUL_ITEM, IIT_MAX, IIT_NORMAL = IIT_SOUL_ITEM }
+public enum InvenItemType : byte { IIT_CHARACTER, IIT_EQUIPMENT, IIT_ITEM, IIT_SOUL_ITEM, IIT_MAX, IIT_NORMAL }
 
 public enum InvenManagementType { IMT_NONE, IMT_SELL, IMT_DISASSEMBLE, IMT_LOCK, IMT_FAVORITE, IMT_EQUIP_MOUNT, IMT_NORMAL = IMT_NONE }
 
