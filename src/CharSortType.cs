@@ -30,7 +30,8 @@ public enum CharSortType
     CIST_TUTORIAL_EVOLUTION,
     CIST_TUTORIAL_SOUL_ITEM,
     CIST_INVEN_FAVORITE,
-    CHAR_TYPE_ALL = NONE,
+    /// <summary>The character type filter's every-type value: the callers of CharInvenManager.CharItemListSortByType pass 5 for all (SortInfoData's IFT_FILTER_CHARTYPE_ALLSTYLE, BattleReadyExtendCharInven's sub 5), types 1-4 for one.</summary>
+    CHAR_TYPE_ALL = 5,
     CST_SKILLLEVEL = CIST_SKILLTRANSMISSION,
     CST_FIRSTGRADE = CIST_SYNTHESIS
 }

@@ -32,11 +32,11 @@ public class SortInfoData
     }
 
     /// <summary>
-    /// Filter values handed where the character type filter goes; 0 keeps every type.
+    /// Filter values handed where the character type filter goes; the level up and skill up material lists pass it, so it keeps every type (CharSortType.CHAR_TYPE_ALL).
     /// </summary>
     public static class SortSbuType
     {
-        public const int SST_COLORGRADE = 0;
+        public const int SST_COLORGRADE = (int)CharSortType.CHAR_TYPE_ALL;
     }
 
     public SortInfoData(int _st, bool _isdescending, bool _isGrowCharPass, int _iFilterCharType) { _sortType = _st; _descending = _isdescending; _growCharPass = _isGrowCharPass; _filterCharType = _iFilterCharType; }

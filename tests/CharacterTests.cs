@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -38,6 +39,46 @@ public class CharacterTests
 		SoulItemWindow _soulItems = Window("SoulItemWindow").GetComponent<SoulItemWindow>();
 		LobbyStart.RunUntil(() => _soulItems.gameObject.activeInHierarchy && _soulItems._objectInvenGrid.activeSelf);
 		return _soulItems;
+	}
+
+	/// <summary>The lobby's leader portrait opens the character inventory; the cell of the character at _index opens its card.</summary>
+	static CharCardModalWindow OpenCharacterCard(uint _index)
+	{
+		LobbyStart.Find<LobbyButtonLeaderChar>().SendMessage("OnClick");
+		LobbyStart.RunUntil(() => Shows<CharInventoryGridItem>(_index) != null);
+		Cell<CharInventoryGridItem>(_index).OnClickCharIcon();
+		CharCardModalWindow _card = Window("CharCardWindow").GetComponent<CharCardModalWindow>();
+		Assert.True(_card.gameObject.activeInHierarchy);
+		return _card;
+	}
+
+	/// <summary>The active cell of type T that shows the entry at inventory index _index (its data's GetIndex), or null.</summary>
+	static T Shows<T>(uint _index) where T : Component
+	{
+		return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(_cell => _cell.gameObject.activeInHierarchy && Shown(_cell) == _index);
+	}
+
+	/// <summary>That cell, as the player taps the one that shows it.</summary>
+	static T Cell<T>(uint _index) where T : Component
+	{
+		T _cell = Shows<T>(_index);
+		Assert.NotNull(_cell);
+		return _cell;
+	}
+
+	/// <summary>The inventory index of what a cell shows: the GetIndex of its data field that has one.</summary>
+	static uint Shown(Component _cell)
+	{
+		foreach (FieldInfo _field in _cell.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+		{
+			object _data = _field.GetValue(_cell);
+			MethodInfo _getIndex = _field.FieldType.GetMethod("GetIndex", System.Type.EmptyTypes);
+			if (_data != null && _getIndex != null && _getIndex.ReturnType == typeof(uint))
+			{
+				return (uint)_getIndex.Invoke(_data, null);
+			}
+		}
+		return 0;
 	}
 
 	/// <summary>The yes of the lobby's yes/no box: the box answers its target with OnMsgOk.</summary>
@@ -108,19 +149,16 @@ public class CharacterTests
 	}
 
 	[Fact]
-	public void CharacterLevelUpTakesTheMaterialAndTheGold()
+	public void CharacterLevelUpTakesTwoMaterialsPickedFromTheList()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
-			GameObject _inventory = Window("CharInventoryWindow - Modal");
-			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
-			_inventory.SendMessage("OnClickIconType", new ViewerCardInfo((int)ElementType.ET_CHAR, 0, 0, 2u));
-			CharCardModalWindow _card = Window("CharCardWindow").GetComponent<CharCardModalWindow>();
-			Assert.True(_card.gameObject.activeInHierarchy);
+			CharCardModalWindow _card = OpenCharacterCard(2);
 			_card.OnLevelUpClick();
 			LevelUpContain _levelUp = LobbyStart.Find<LevelUpContain>();
-			_levelUp.SendMessage("OnSelectStuff", 4u);
+			LobbyStart.RunUntil(() => Shows<CharGridItem>(6) != null);
+			Cell<CharGridItem>(6).OnClickCharIcon();
+			Cell<CharGridItem>(4).OnClickCharIcon();
 			int _gold = UserDataManager.UserData.GetGold();
 			_levelUp.OnClickLevelup();
 			Yes();
@@ -128,9 +166,16 @@ public class CharacterTests
 
 			string _request = _session.Requests("charLevelUp").Single();
 			Assert.Contains("\"inven_index\":\"2\"", _request);
+			Assert.Contains("{\"inven_index\":\"6\"}", _request);
 			Assert.Contains("{\"inven_index\":\"4\"}", _request);
+			Assert.Null(CharInvenManager.GetCharInvenByIndex(6));
 			Assert.True(CharInvenManager.GetCharInvenByIndex(2).GetExpert() > 0);
 			Assert.True(UserDataManager.UserData.GetGold() < _gold);
+			// The grow window and the card close by their own close taps.
+			_levelUp._objectMainModalWindow.GetComponent<ModalWindow>().OnClose();
+			_card.GetComponent<ModalWindow>().OnClose();
+			Assert.False(_levelUp._objectMainModalWindow.activeSelf);
+			Assert.False(_card.gameObject.activeSelf);
 		}
 	}
 
