@@ -42,7 +42,10 @@ namespace Host
 			// The dictionary's character reward row.
 			Kit.Fill(Resource("Prefabs/DictionaryGUI/DictionaryCharRewardGridItem").AddComponent<DictionaryCharRewardGridItem>());
 			Resource("Prefabs/Icon/EquipIcon");
-			Kit.Fill(Resource("Prefabs/Effect/GrowEffectLevelup").AddComponent<GrowEffectLevelup>());
+			// Level up's effect: a result icon (GrowEffectLevelupCharItem) under each of its parents, one for each of the target list's four rows.
+			GameObject _levelupEffectPrefab = Resource("Prefabs/Effect/GrowEffectLevelup");
+			Kit.Fill(_levelupEffectPrefab.AddComponent<GrowEffectLevelup>())._transformCharIconArray = System.Array.ConvertAll(Icons(_levelupEffectPrefab, 4), _icon => _icon.transform);
+			Kit.Fill(Resource("Prefabs/CharUpgrade/GrowEffectLevelupCharItem").AddComponent<GrowEffectLevelupCharItem>());
 			GameObject _skillUpTarget = Resource("Prefabs/CharUpgrade/CharSkillupTargetGridItem");
 			Kit.Fill(_skillUpTarget.AddComponent<CharSkillUpTargetGridItem>())._objectStuffIconArray = Icons(_skillUpTarget, 10);
 			GameObject _synthesisTarget = Resource("Prefabs/CharUpgrade/CharSynthesisTargetGridItem");

@@ -171,6 +171,12 @@ public class CharacterTests
 			Assert.Null(CharInvenManager.GetCharInvenByIndex(6));
 			Assert.True(CharInvenManager.GetCharInvenByIndex(2).GetExpert() > 0);
 			Assert.True(UserDataManager.UserData.GetGold() < _gold);
+			// The effect plays to its end, shows its close and closes by it.
+			GrowEffectLevelup _effect = LobbyStart.Find<GrowEffectLevelup>();
+			LobbyStart.RunUntil(() => _effect._objectButtonClose.activeSelf, 30f);
+			_effect.OnClose();
+			Assert.False(_effect.gameObject.activeSelf);
+			Assert.False(_levelUp._objectCharGrowEffectWindow.activeSelf);
 			// The grow window and the card close by their own close taps.
 			_levelUp._objectMainModalWindow.GetComponent<ModalWindow>().OnClose();
 			_card.GetComponent<ModalWindow>().OnClose();
