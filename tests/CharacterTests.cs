@@ -186,6 +186,42 @@ public class CharacterTests
 	}
 
 	[Fact]
+	public void CharacterLockedByItsCellIsKeptWhenTwoAreSold()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbyStart.Find<LobbyButtonLeaderChar>().SendMessage("OnClick");
+			CharInventoryWindow _inventory = LobbyStart.Find<CharInventoryWindow>();
+			LobbyStart.RunUntil(() => Shows<CharInventoryGridItem>(3) != null);
+			_inventory.OnClickLockMode();
+			Cell<CharInventoryGridItem>(3).OnClickCharIcon();
+			LobbyStart.RunUntil(() => _session.Requests("updateCharInvenState").Count == 1);
+			Assert.True(CharInvenManager.GetCharInvenByIndex(3).IsLock());
+			Assert.Contains("\"inven_index\":\"3\",\"inven_state\":\"" + (byte)SpecialState.LOCK + "\"", _session.Requests("updateCharInvenState")[0]);
+
+			_inventory.OnModeCancel();
+			_inventory.OnSellOpenClick();
+			foreach (uint _index in new uint[] { 3, 4, 6 })
+			{
+				Cell<CharInventoryGridItem>(_index).OnClickCharIcon();
+			}
+			int _gold = UserDataManager.UserData.GetGold();
+			_inventory.OnSellClick();
+			Yes();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(4) == null);
+
+			string _request = _session.Requests("sellChar").Single();
+			Assert.Contains("{\"inven_index\":\"4\"},\"1\":{\"inven_index\":\"6\"},\"list_count\":\"2\"", _request);
+			Assert.Null(CharInvenManager.GetCharInvenByIndex(6));
+			Assert.NotNull(CharInvenManager.GetCharInvenByIndex(3));
+			Assert.True(UserDataManager.UserData.GetGold() > _gold);
+			// The inventory closes by its own close tap.
+			_inventory.GetComponent<ModalWindow>().OnClose();
+			Assert.False(_inventory.gameObject.activeSelf);
+		}
+	}
+
+	[Fact]
 	public void SoulItemMountPutsItInTheCharactersSlot()
 	{
 		using (Program.Session _session = LobbyStart.Start())
