@@ -21,21 +21,21 @@ public class CharacterTests
 		return FindObjectManager.instance.GetObject(_name);
 	}
 
-	/// <summary>The equipment inventory (the lobby's shortcut slot 33), open on its grid.</summary>
+	/// <summary>The equipment inventory: the lobby's rune button, then the window's tab, which builds its grid.</summary>
 	static EquipmentWindow OpenEquipmentInventory()
 	{
-		Open(UIMoveTargetWindowsType.UTWT_RUNE_INVENTORY);
+		LobbyStart.Find<LobbyButtonRune>().SendMessage("OnClick");
 		EquipmentWindow _equipment = Window("EquipmentWindow").GetComponent<EquipmentWindow>();
 		LobbyStart.RunUntil(() => _equipment.gameObject.activeInHierarchy);
-		_equipment.SendMessage("SelectWindow");
+		_equipment.GetComponent<TabWindow>()._objectButtonList[0].SendMessage("OnPress", true);
 		LobbyStart.RunUntil(() => _equipment._objectInvenGrid.activeSelf);
 		return _equipment;
 	}
 
-	/// <summary>The soul item inventory (slot 42), open on its grid.</summary>
+	/// <summary>The soul item inventory: the lobby's soul item button, open on its grid.</summary>
 	static SoulItemWindow OpenSoulItemInventory()
 	{
-		Open(UIMoveTargetWindowsType.UTWT_SOUL_ITEM_INVENTORY);
+		LobbyStart.Find<LobbyButtonSoulItem>().SendMessage("OnClick");
 		SoulItemWindow _soulItems = Window("SoulItemWindow").GetComponent<SoulItemWindow>();
 		LobbyStart.RunUntil(() => _soulItems.gameObject.activeInHierarchy && _soulItems._objectInvenGrid.activeSelf);
 		return _soulItems;
@@ -99,7 +99,8 @@ public class CharacterTests
 			EquipmentWindow _equipment = OpenEquipmentInventory();
 			GameObject _window = _equipment.gameObject;
 			_equipment.OnClickDisassembleModeOpen();
-			_window.SendMessage("SelectEquipInvenItem", 1u);
+			LobbyStart.RunUntil(() => Shows<EquipGridItem>(1) != null);
+			Cell<EquipGridItem>(1).OnClickEquipIcon();
 			_equipment.OnClickSellOrDisassemble();
 			Yes();
 			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(1) == null);
@@ -118,7 +119,8 @@ public class CharacterTests
 			EquipmentWindow _equipment = OpenEquipmentInventory();
 			GameObject _window = _equipment.gameObject;
 			_equipment.OnClickSellModeOpen();
-			_window.SendMessage("SelectEquipInvenItem", 1u);
+			LobbyStart.RunUntil(() => Shows<EquipGridItem>(1) != null);
+			Cell<EquipGridItem>(1).OnClickEquipIcon();
 			int _gold = UserDataManager.UserData.GetGold();
 			_equipment.OnClickSellOrDisassemble();
 			Yes();
@@ -137,7 +139,8 @@ public class CharacterTests
 			SoulItemWindow _soulItems = OpenSoulItemInventory();
 			GameObject _window = _soulItems.gameObject;
 			_soulItems.OnClickSellModeOpen();
-			_window.SendMessage("SelectSoulItemInvenItem", 2u);
+			LobbyStart.RunUntil(() => Shows<SoulItemGridItem>(2) != null);
+			Cell<SoulItemGridItem>(2).OnClickSoulItemIcon();
 			int _gold = UserDataManager.UserData.GetGold();
 			_soulItems.OnClickSellOrDisassemble();
 			Yes();
@@ -227,7 +230,8 @@ public class CharacterTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			GameObject _window = OpenSoulItemInventory().gameObject;
-			_window.SendMessage("SelectSoulItemInvenItem", 1u);
+			LobbyStart.RunUntil(() => Shows<SoulItemGridItem>(1) != null);
+			Cell<SoulItemGridItem>(1).OnClickSoulItemIcon();
 			SoulItemViewerSmallMenu _menu = LobbyStart.Find<SoulItemViewerSmallMenu>();
 			_menu.OnClickEquipped();
 			GameObject _charSelect = Window("SoulItemCharSelectWindow");
@@ -272,14 +276,15 @@ public class CharacterTests
 		{
 			EquipmentWindow _equipment = OpenEquipmentInventory();
 			GameObject _window = _equipment.gameObject;
-			_window.SendMessage("SelectEquipInvenItem", 1u);
+			LobbyStart.RunUntil(() => Shows<EquipGridItem>(1) != null);
+			Cell<EquipGridItem>(1).OnClickEquipIcon();
 			_equipment.OnClickEquipGrowthup();
 			EquipGrowthupContain _growthup = LobbyStart.Find<EquipGrowthupContain>();
-			GameObject _inventory = _growthup._objectInventory;
 			uint[] _stuff = { 2, 4, 5, 6, 7, 8, 9, 10, 11, 12 };
+			LobbyStart.RunUntil(() => Shows<EquipmentGrowGridItem>(2) != null);
 			foreach (uint _index in _stuff)
 			{
-				_inventory.SendMessage("OnSelectTrigger", _index);
+				Cell<EquipmentGrowGridItem>(_index).OnClickItemIcon();
 			}
 			int _gold = UserDataManager.UserData.GetGold();
 			_growthup.OnClickGrowthup();
@@ -302,7 +307,8 @@ public class CharacterTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			GameObject _equipment = OpenEquipmentInventory().gameObject;
-			_equipment.SendMessage("SelectEquipInvenItem", 14u);
+			LobbyStart.RunUntil(() => Shows<EquipGridItem>(14) != null);
+			Cell<EquipGridItem>(14).OnClickEquipIcon();
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickSmelting();
 			GameObject _window = Window("EquipmentSmeltingWindow");
 			Assert.True(_window.activeInHierarchy);
@@ -322,7 +328,9 @@ public class CharacterTests
 	/// <summary>The equipment window's small menu for the rune at _index (as a tap on it in the grid opens it).</summary>
 	static CharEquipmentSmallMenu EquipmentMenu(uint _index)
 	{
-		OpenEquipmentInventory().SendMessage("SelectEquipInvenItem", _index);
+		OpenEquipmentInventory();
+		LobbyStart.RunUntil(() => Shows<EquipGridItem>(_index) != null);
+		Cell<EquipGridItem>(_index).OnClickEquipIcon();
 		return LobbyStart.Find<CharEquipmentSmallMenu>();
 	}
 
@@ -445,7 +453,8 @@ public class CharacterTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			GameObject _window = OpenSoulItemInventory().gameObject;
-			_window.SendMessage("SelectSoulItemInvenItem", 1u);
+			LobbyStart.RunUntil(() => Shows<SoulItemGridItem>(1) != null);
+			Cell<SoulItemGridItem>(1).OnClickSoulItemIcon();
 			LobbyStart.Find<SoulItemViewerSmallMenu>().OnClickUpgrade();
 			SoulItemLevelupContain _levelUp = LobbyStart.Find<SoulItemLevelupContain>();
 			Assert.True(_levelUp.gameObject.activeInHierarchy);
