@@ -236,14 +236,18 @@ public class CharacterTests
 			_menu.OnClickEquipped();
 			GameObject _charSelect = Window("SoulItemCharSelectWindow");
 			Assert.True(_charSelect.activeInHierarchy);
-			SoulItemCharSelectGridData _pick = new SoulItemCharSelectGridData(CharInvenManager.GetCharInvenByIndex(1), SoulItemInvenManager.GetSoulItemInvenByIndex(1));
-			_pick._selectSlost = 1;
-			_charSelect.SendMessage("TargetSelectData", _pick);
+			// The row of character 1 (the soul item's character), its first slot's button.
+			LobbyStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<SoulItemCharSelectGridItem>().Any(_row => _row.gameObject.activeInHierarchy));
+			UnityEngine.Object.FindObjectsOfType<SoulItemCharSelectGridItem>().Single(_row => _row.gameObject.activeInHierarchy
+				&& ((SoulItemCharSelectGridData)typeof(SoulItemCharSelectGridItem).GetField("_soulItemCharSelectGridData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_row))._charInvenBasic.GetIndex() == 1).OnClickSlot1();
 			Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>().OnOk();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(1).GetSoulItem1().GetFullCode() != 0);
 
 			Assert.Contains("\"slot_type\":\"1\"", _session.Requests("charSoulItemMount").Single());
 			Assert.Equal(1010101, CharInvenManager.GetCharInvenByIndex(1).GetSoulItem1().GetFullCode());
+			// The soul item window closes by its own close tap.
+			_window.SendMessage("OnClose");
+			Assert.False(_window.activeSelf);
 		}
 	}
 
