@@ -379,8 +379,9 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			Open(UIMoveTargetWindowsType.UTWT_DICTIONARY);
-			GameObject _dictionary = LobbyStart.Find<UIMoveController>()._targetWindowList[(int)UIMoveTargetWindowsType.UTWT_DICTIONARY];
+			LobbyButtonTabLink _link = UnityEngine.Object.FindObjectsOfType<LobbyButtonTabLink>().Single(_l => _l.name == "DictionaryButton");
+			_link.SendMessage("OnClick");
+			GameObject _dictionary = _link._objectTabWindow;
 			LobbyStart.RunUntil(() => _dictionary.activeInHierarchy);
 			// Character 101's filter type (1): its sort button; its card is that filter's one card.
 			LobbyStart.Find<CharSetContain>()._objectSortButtonList[1].GetComponent<GridItemSortButton>().OnClickButton();
@@ -403,11 +404,7 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
-			GameObject _inventory = Window("CharInventoryWindow - Modal");
-			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
-			_inventory.SendMessage("OnClickIconType", new ViewerCardInfo((int)ElementType.ET_CHAR, 0, 0, 5u));
-			Window("CharCardWindow").GetComponent<CharCardModalWindow>().OnEvolutionClick();
+			OpenCharacterCard(5u).OnEvolutionClick();
 			CharEvolutionContain _evolution = LobbyStart.Find<CharEvolutionContain>();
 			Assert.True(_evolution.gameObject.activeInHierarchy);
 			int _gold = UserDataManager.UserData.GetGold();
@@ -428,11 +425,7 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start("awaken"))
 		{
-			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
-			GameObject _inventory = Window("CharInventoryWindow - Modal");
-			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
-			_inventory.SendMessage("OnClickIconType", new ViewerCardInfo((int)ElementType.ET_CHAR, 0, 0, 30u));
-			Window("CharCardWindow").GetComponent<CharCardModalWindow>().OnAwakenClick();
+			OpenCharacterCard(30u).OnAwakenClick();
 			CharEvolutionContain _awaken = LobbyStart.Find<CharEvolutionContain>();
 			Assert.Equal(GrowthWindowType.GWT_AWAKEN, _awaken._containType);
 			int _gold = UserDataManager.UserData.GetGold();
@@ -481,21 +474,19 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
-			GameObject _inventory = Window("CharInventoryWindow - Modal");
-			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
-			_inventory.SendMessage("OnClickIconType", new ViewerCardInfo((int)ElementType.ET_CHAR, 0, 0, 1u));
-			Window("CharCardWindow").GetComponent<CharCardModalWindow>().OnSkillUpClick();
+			OpenCharacterCard(1u).OnSkillUpClick();
 			SkillLevelUpContain _skillUp = LobbyStart.Find<SkillLevelUpContain>();
-			_skillUp.SendMessage("OnSelectStuff", 4u);
+			// A material the game accepts: another copy of the same character (8), by its cell.
+			LobbyStart.RunUntil(() => Shows<CharGridItem>(8) != null);
+			Cell<CharGridItem>(8).OnClickCharIcon();
 			int _gold = UserDataManager.UserData.GetGold();
 			_skillUp.OnSkillLevelUpClick();
 			Yes();
-			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(4) == null);
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(8) == null);
 
 			string _request = _session.Requests("charSkillUp").Single();
 			Assert.Contains("\"inven_index\":\"1\"", _request);
-			Assert.Contains("{\"inven_index\":\"4\"}", _request);
+			Assert.Contains("{\"inven_index\":\"8\"}", _request);
 			Assert.Equal(2, CharInvenManager.GetCharInvenByIndex(1).GetSkillLevel());
 			Assert.Equal(_gold - 1000, UserDataManager.UserData.GetGold());
 		}
@@ -506,16 +497,15 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
-			GameObject _inventory = Window("CharInventoryWindow - Modal");
-			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
-			_inventory.GetComponent<CharInventoryWindow>().OnClickSynthesis();
+			LobbyStart.Find<LobbyButtonLeaderChar>().SendMessage("OnClick");
+			LobbyStart.Find<CharInventoryWindow>().OnClickSynthesis();
 			CharSynthesisContain _synthesis = LobbyStart.Find<CharSynthesisContain>();
 			Assert.True(_synthesis.gameObject.activeInHierarchy);
 			// The leader (1) is refused; the two full-skill characters of one group are taken.
+			LobbyStart.RunUntil(() => Shows<CharGridItem>(6) != null);
 			foreach (uint _index in new uint[] { 1, 5, 6 })
 			{
-				_synthesis._objectInventory.SendMessage("OnSelectTrigger", _index);
+				Cell<CharGridItem>(_index).OnClickCharIcon();
 			}
 			int _gold = UserDataManager.UserData.GetGold();
 			_synthesis.OnClickSynthesis();
@@ -536,14 +526,14 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
-			GameObject _inventory = Window("CharInventoryWindow - Modal");
-			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
-			_inventory.GetComponent<CharInventoryWindow>().OnClickCharSkillTransmission();
+			LobbyStart.Find<LobbyButtonLeaderChar>().SendMessage("OnClick");
+			LobbyStart.Find<CharInventoryWindow>().OnClickCharSkillTransmission();
 			CharSkillTransmissionContaion _transmission = LobbyStart.Find<CharSkillTransmissionContaion>();
 			Assert.True(_transmission.gameObject.activeInHierarchy);
-			_transmission._objectInventory.SendMessage("OnSelectTrigger", 5u);
-			_transmission._objectInventory.SendMessage("OnSelectTrigger", 1u);
+			LobbyStart.RunUntil(() => Shows<CharGridItem>(5) != null);
+			Cell<CharGridItem>(5).OnClickCharIcon();
+			LobbyStart.RunUntil(() => Shows<CharGridItem>(1) != null);
+			Cell<CharGridItem>(1).OnClickCharIcon();
 			int _jewelry = UserDataManager.UserData.GetJewelry();
 			_transmission.OnClickTransmission();
 			Yes();
