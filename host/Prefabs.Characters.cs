@@ -102,7 +102,17 @@ namespace Host
 				_cell._colorNormalChar = new Color[7];
 				_cell._colorAwakeChar = new Color[7];
 				_cell._colorAwakenCompletChar = new Color[7];
-				_cell._objectRuneSlotInfoArray = Icons(_cell.gameObject, 2);
+				_cell._objectRuneSlotInfoArray = new GameObject[2];
+				for (int i = 0; i < 2; ++i)
+				{
+					// Each rune slot: its tap opens the rune's card; a row for each of its three options (main, second main, sub) and sub grade icons.
+					GameObject _slot = new GameObject("RuneSlot" + i);
+					_slot.transform.SetParent(_cell.transform, false);
+					CharInventoryRuneSlotInfo _slotInfo = _slot.AddComponent<CharInventoryRuneSlotInfo>();
+					_slotInfo._objectRuneOptionInfoArray = Icons(_slot, 3);
+					_slotInfo._objectRuneSubGradeSimpleIconArray = Icons(_slot, 3);
+					_cell._objectRuneSlotInfoArray[i] = Kit.Fill(_slotInfo).gameObject;
+				}
 				_cell._objectSoulItemInfoArray = Icons(_cell.gameObject, 3);
 			});
 			foreach (string _row in new[] { "Prefabs/CharEquipmentWindow/EquipEnchantGridItem_x6", "Prefabs/SoulItemWindow/SoulItemLevelupGridItem_x4" })

@@ -11,11 +11,6 @@ using Xunit;
 /// </summary>
 public class CharacterTests
 {
-	static void Open(UIMoveTargetWindowsType _type)
-	{
-		LobbyStart.Find<UIMoveController>().SendMessage("SelectTarget", new UIMoveControllerBasic((int)_type));
-	}
-
 	static GameObject Window(string _name)
 	{
 		return FindObjectManager.instance.GetObject(_name);
@@ -221,6 +216,44 @@ public class CharacterTests
 			// The inventory closes by its own close tap.
 			_inventory.GetComponent<ModalWindow>().OnClose();
 			Assert.False(_inventory.gameObject.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void RuneEquippedFromTheEquipmentInventoryAndTakenOff()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _runes = EquipInvenManager.GetCount();
+			// The inventory's detailed view: character 2's empty rune slot opens the equipment inventory for it.
+			LobbyStart.Find<LobbyButtonLeaderChar>().SendMessage("OnClick");
+			LobbyStart.Find<CharInventoryController>().OnClickDetailView();
+			LobbyStart.RunUntil(() => Shows<CharInventoryDetailGridItem>(2) != null);
+			Cell<CharInventoryDetailGridItem>(2).OnClickRuneEmpty();
+			EquipmentWindow _equipment = Window("EquipmentWindow").GetComponent<EquipmentWindow>();
+			LobbyStart.RunUntil(() => _equipment.gameObject.activeInHierarchy);
+			_equipment.GetComponent<TabWindow>()._objectButtonList[0].SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Shows<EquipGridItem>(1) != null);
+			Cell<EquipGridItem>(1).OnClickEquipIcon();
+			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickEquipped();
+			LobbyStart.Find<EquipSlotSelectWindow>().OnClickSlot1();
+			Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>().OnOk();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(2).GetSlot1() != 0);
+
+			Assert.Contains("\"inven_index\":\"2\",\"equip_index\":\"1\",\"slot_type\":\"1\"", _session.Requests("charEquipment").Single());
+			Assert.Equal(101001, CharInvenManager.GetCharInvenByIndex(2).GetSlot1());
+			// The equipment window closes by its own close tap; the character's rune slot opens the rune's card, whose menu takes it off.
+			_equipment.SendMessage("OnClose");
+			Assert.False(_equipment.gameObject.activeSelf);
+			LobbyStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<CharInventoryRuneSlotInfo>().Any(_slot => Shown(_slot) == 2 && _slot._objectRuneInfo.activeSelf));
+			UnityEngine.Object.FindObjectsOfType<CharInventoryRuneSlotInfo>().First(_slot => Shown(_slot) == 2 && _slot._objectRuneInfo.activeSelf).OnClickRuneInfo();
+			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickDetachEquip();
+			Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>().OnOk();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(2).GetSlot1() == 0);
+
+			Assert.Contains("\"inven_index\":\"2\",\"slot_type\":\"1\"", _session.Requests("charDetachEquip").Single());
+			// The rune is back in the inventory.
+			Assert.Equal(_runes, EquipInvenManager.GetCount());
 		}
 	}
 
