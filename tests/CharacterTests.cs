@@ -474,6 +474,13 @@ public class CharacterTests
 			// The effect shows the character before and after, and the awakened skill's buff icon.
 			GrowEffectWakeup _effect = LobbyStart.Find<GrowEffectWakeup>();
 			Assert.True(_effect._awakenSkillIconParnet.GetChild(0).gameObject.activeInHierarchy);
+			// Awakening the awakened character again shows the awakening's message box with its costs (the gold row after the materials).
+			Window("CharCardWindow").GetComponent<CharCardModalWindow>().OnAwakenClick();
+			CharNotAwakenMessage _box = Window("AwakenMessageBox").GetComponent<CharNotAwakenMessage>();
+			Assert.True(_box.gameObject.activeSelf);
+			int _rows = _box._requireResourceList.Count;
+			Assert.True(_box.ItemName[_rows].activeSelf);
+			Assert.Single(_session.Requests("charGrowsUp"));
 		}
 	}
 
