@@ -143,6 +143,11 @@ namespace Host
 			SoulItemWindow _soulItemWindow = AddChild<SoulItemWindow>(s_modals, "SoulItemWindow", false);
 			Found(Slot(UIMoveTargetWindowsType.UTWT_SOUL_ITEM_INVENTORY, _soulItemWindow.gameObject));
 			Fill(Add<BackButtonSetter>(_soulItemWindow.gameObject));
+			// Its sell and dismantle footer: the type label with the count (a label its texts are set on).
+			ManagerInvenSellMode _sellMode = Add<ManagerInvenSellMode>(_soulItemWindow._objectSellUI);
+			_sellMode._objectSellCount = Child(_soulItemWindow._objectSellUI, "SellCount", true);
+			Add<nguiTextChanger>(_sellMode._objectSellCount)._uiLabel = Add<UILabel>(_sellMode._objectSellCount);
+			Fill(_sellMode);
 			_card._objectSoulItemWindow = _soulItemWindow.gameObject;
 			AddChild<LobbyButtonSoulItem>(_lobbyRoot, "SoulItemButton", true)._objectTabWindow = _soulItemWindow.gameObject;
 			Found(AddChild<SoulItemSlotSelectWindow>(s_modals, "SoulItemSlotSelectWindow", false).gameObject);

@@ -134,6 +134,8 @@ public class CharacterTests
 			SoulItemWindow _soulItems = OpenSoulItemInventory();
 			GameObject _window = _soulItems.gameObject;
 			_soulItems.OnClickSellModeOpen();
+			// The sell mode's label names soul items.
+			Assert.StartsWith(LocalTextData.GetLocalText(676) + " (0/", _soulItems._objectSellUI.GetComponent<ManagerInvenSellMode>()._objectSellCount.GetComponent<UILabel>().text);
 			LobbyStart.RunUntil(() => Shows<SoulItemGridItem>(2) != null);
 			Cell<SoulItemGridItem>(2).OnClickSoulItemIcon();
 			int _gold = UserDataManager.UserData.GetGold();
