@@ -420,7 +420,12 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => _dictionary.activeInHierarchy);
 			// Character 101's filter type (1): its sort button; its card is that filter's one card.
 			LobbyStart.Find<CharSetContain>()._objectSortButtonList[1].GetComponent<GridItemSortButton>().OnClickButton();
-			LobbyStart.Find<DictionaryCharCollectionButton>().OnClickDictionaryReward();
+			// Both characters of that filter show a card (101 and the second, 102).
+			FieldInfo _shown = typeof(DictionaryCharGridItem).GetField("_charBasic", BindingFlags.Instance | BindingFlags.NonPublic);
+			Assert.Equal(new[] { 101, 102 }, UnityEngine.Object.FindObjectsOfType<DictionaryCharGridItem>().Where(_card => _card.gameObject.activeInHierarchy && _shown.GetValue(_card) != null)
+				.Select(_card => ((CharBasic)_shown.GetValue(_card)).GetUniqueCode()).OrderBy(_code => _code));
+			UnityEngine.Object.FindObjectsOfType<DictionaryCharCollectionButton>().Single(_button => _button.gameObject.activeInHierarchy
+				&& ((CharBasic)_shown.GetValue(_button._objectOwner.GetComponent<DictionaryCharGridItem>())).GetUniqueCode() == 101).OnClickDictionaryReward();
 			int _resources = ItemInvenManager.GetItemInvenByCode(1).GetCount();
 			LobbyStart.Find<DictionaryCharRewardGridItem>().OnClickGetReward();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCollectionCharRewardState(101) == 1);
@@ -431,6 +436,9 @@ public class CharacterTests
 			// The soul item book's tab (1) fills its grid with the character's cell.
 			_dictionary.GetComponent<TabWindow>()._objectButtonList[1].SendMessage("OnPress", true);
 			Assert.NotNull(UnityEngine.Object.FindObjectOfType<DictionarySoulItemGridItem>());
+			// The dictionary closes by its own close tap.
+			_dictionary.SendMessage("OnClose");
+			Assert.False(_dictionary.activeSelf);
 		}
 	}
 
