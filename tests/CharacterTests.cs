@@ -337,6 +337,10 @@ public class CharacterTests
 			Assert.Null(EquipInvenManager.GetEquipInvenByIndex(1));
 			Assert.True(_stuff.All(_index => EquipInvenManager.GetEquipInvenByIndex(_index) == null));
 			Assert.Equal(_gold - 100, UserDataManager.UserData.GetGold());
+			// The grow window closes by its own close tap.
+			GameObject _growWindow = Window("EquipmentGrowWindow - Modal");
+			_growWindow.GetComponent<GrowthWindow>().OnClose();
+			Assert.False(_growWindow.activeSelf);
 		}
 	}
 
@@ -516,6 +520,10 @@ public class CharacterTests
 			Assert.Contains("{\"inven_index\":\"2\"}", _request);
 			Assert.Null(SoulItemInvenManager.GetTotalSoulItemInvenByIndex(2));
 			Assert.Equal(_gold - 100, UserDataManager.UserData.GetGold());
+			// The grow window closes by its own close tap.
+			GameObject _growWindow = Window("SoulItemGrowWindow - Modal");
+			_growWindow.GetComponent<GrowthWindow>().OnClose();
+			Assert.False(_growWindow.activeSelf);
 		}
 	}
 
