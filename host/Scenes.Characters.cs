@@ -71,6 +71,17 @@ namespace Host
 			Add<ModalWindow>(_card.gameObject)._parent = _modalManager;
 			_card._objectMsgBox = _messageBox;
 			_card.AwakenMessageBox = _awakenBox.GetComponent<CharNotAwakenMessage>();
+			// The card's ability panels (CharAbillty): the costume panel's button opens the costume list for the character,
+			// the costume shop window (slot 39), which the shop's builder makes after this one: it is given once the lobby is loaded.
+			CharAbillty _abillty = Fill(Add<CharAbillty>(_card._objectCharAbillty));
+			CharCostumeInfo _costumeInfo = Fill(Add<CharCostumeInfo>(_abillty._objectCharCostumeInfo));
+			System.Action<UnityEngine.SceneManagement.Scene, UnityEngine.SceneManagement.LoadSceneMode> _costumeLink = null;
+			_costumeLink = (_scene, _mode) =>
+			{
+				UnityEngine.SceneManagement.SceneManager.sceneLoaded -= _costumeLink;
+				_costumeInfo._costumeWindow = s_uiMoveController._targetWindowList[(int)UIMoveTargetWindowsType.UTWT_COSTUME_SHOP];
+			};
+			UnityEngine.SceneManagement.SceneManager.sceneLoaded += _costumeLink;
 			_charInventory._objectCharCardWindow = _card.gameObject;
 
 			GrowthWindow _grow = AddChild<GrowthWindow>(s_modals, "CharGrowWindow - Modal", false);

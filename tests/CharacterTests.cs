@@ -260,6 +260,26 @@ public class CharacterTests
 	}
 
 	[Fact]
+	public void CostumeBoughtFromTheCardIsPutOnTheCharacter()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenCharacterCard(1u);
+			LobbyStart.Find<CharCostumeInfo>().OnClickCostumeListButton();
+			CostumeShopViewer _viewer = null;
+			LobbyStart.RunUntil(() => (_viewer = UnityEngine.Object.FindObjectOfType<CostumeShopViewer>()) != null);
+			_viewer.OnClickCostumeBuyButton();
+			Yes();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(1).GetCostumeCode() != 0);
+
+			int _costume = CostumeData.GetCostumeBasicListByCharUniqueCode(101)[0]._costumeCode;
+			Assert.Contains("\"costume_code\":\"" + _costume + "\"", _session.Requests("requestCostumeBuy").Single());
+			Assert.Contains("\"char_inven_index\":\"1\",\"costume_code\":\"" + _costume + "\"", _session.Requests("requestCostumeUpdate").Single());
+			Assert.Equal(_costume, CharInvenManager.GetCharInvenByIndex(1).GetCostumeCode());
+		}
+	}
+
+	[Fact]
 	public void SoulItemMountPutsItInTheCharactersSlot()
 	{
 		using (Program.Session _session = LobbyStart.Start())
