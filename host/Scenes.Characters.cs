@@ -201,7 +201,16 @@ namespace Host
 			_card._objectViewerCardWindow = _viewerCard.gameObject;
 			SoulItemShopWindow _soulItemShop = AddChild<SoulItemShopWindow>(s_modals, "SoulItemShopWindow", false);
 			_soulItemShop._objectMainInfo = s_uiMoveController.transform.parent.GetComponent<LobbyCreator>()._objectMainInfo;
-			_soulItemShop._objectTabButtonList = AddChild<SoulItemShopTabButtonList>(_soulItemShop.gameObject, "TabButtonList", false).gameObject;
+			// Its goods tabs: a tab button for each tab the goods table names (three at most here), its tap answered by the shop.
+			SoulItemShopTabButtonList _soulItemTabs = AddChild<SoulItemShopTabButtonList>(_soulItemShop.gameObject, "TabButtonList", false);
+			_soulItemTabs._objectTabButtonList = new GameObject[3];
+			for (int i = 0; i < _soulItemTabs._objectTabButtonList.Length; ++i)
+			{
+				SoulItemShopTabButton _tab = Add<SoulItemShopTabButton>(Child(_soulItemTabs.gameObject, "TabButton" + i, true));
+				_tab._objectSoulItemShopWindow = _soulItemShop.gameObject;
+				_soulItemTabs._objectTabButtonList[i] = Fill(_tab).gameObject;
+			}
+			_soulItemShop._objectTabButtonList = _soulItemTabs.gameObject;
 			SoulItemShopGoodsList _goodsList = AddChild<SoulItemShopGoodsList>(_soulItemShop.gameObject, "GoodsList", false);
 			_goodsList._objectOwner = _soulItemShop.gameObject;
 			_soulItemShop._objectGoodsList = _goodsList.gameObject;

@@ -317,7 +317,12 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => _shop.activeInHierarchy);
 			int _gold = UserDataManager.UserData.GetGold();
 			int _count = ItemInvenManager.GetItemInvenByCode(2).GetCount();
-			_shop.SendMessage("OnGoodsBuy", ShopGoodsData.GetSoulItemShopGoodsByIndex(401));
+			// Its goods tab 1 (goods 401's), then the goods 401's buy button among the shop's goods icons.
+			LobbyStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<SoulItemShopTabButton>().Any(_tab => _tab.gameObject.activeInHierarchy && _tab._goodsTabIndex == 1));
+			UnityEngine.Object.FindObjectsOfType<SoulItemShopTabButton>().First(_tab => _tab.gameObject.activeInHierarchy && _tab._goodsTabIndex == 1).OnClickGoodsTab();
+			FieldInfo _goods = typeof(RandomBoxIcon).GetField("_goodsDataBasic", BindingFlags.Instance | BindingFlags.NonPublic);
+			LobbyStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<RandomBoxIcon>().Any(_icon => _icon.gameObject.activeInHierarchy && _goods.GetValue(_icon) == ShopGoodsData.GetSoulItemShopGoodsByIndex(401)));
+			UnityEngine.Object.FindObjectsOfType<RandomBoxIcon>().First(_icon => _icon.gameObject.activeInHierarchy && _goods.GetValue(_icon) == ShopGoodsData.GetSoulItemShopGoodsByIndex(401)).OnClickBuy();
 			GameObject _box = Window("MessageBox");
 			LobbyStart.RunUntil(() => _box.activeInHierarchy);
 			_box.GetComponent<MessageBox>().OnOk();
