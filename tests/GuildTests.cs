@@ -21,6 +21,15 @@ public class GuildTests : System.IDisposable
 			_ready.SendMessage("OnMsgOk");
 		LobbyStart.RunUntil(() => _session.Requests(_endEndpoint).Count > 0, 60f);
 	}
+	/// <summary>The result window's OK, then the lobby scene once loaded.</summary>
+	static void ReturnToLobby()
+	{
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
+		EngineHost.RunFrames(30);
+		LobbyStart.Find<ResultWindow>().OnClickOk();
+		LobbyStart.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
+		EngineHost.RunFrames(10);
+	}
 	static GameObject Named(string _name)
 	{
 		GameObject _object = FindObjectManager.instance.GetObject(_name);
@@ -46,48 +55,102 @@ public class GuildTests : System.IDisposable
 			LobbyStart.RunUntil(() => (_my = Object.FindObjectOfType<MyGuild>()) != null);
 			Assert.True(_session.Requests("guildMemberList").Count > _memberLists);
 			Assert.Equal(GuildMemberPosition.GMP_MASTER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(1).GetMemberType());
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<MemberGridItem>().Length == 2);
 
+			int _gold = UserDataManager.UserData.GetGold();
 			_my.OnClickReward();
 			LobbyStart.RunUntil(() => _session.Requests("guildTodayReward").Count == 1 && GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(1).GetRewardDay() == "2026-01-01");
+			Assert.Equal(_gold + 100, UserDataManager.UserData.GetGold());
 
+			_my._inputScriptIntroduct.value = "Hello all";
+			_my.OnChangeIntroduct();
+			_my.OnClickSaveInfo();
+			LobbyStart.RunUntil(() => GuildManager.GetMyGuildHomeInfo().GetIntroduction() == "Hello all" && !GuildManager.IsChangeGuildInfo());
+			Assert.Contains("\"guild_info\":\"Hello all\"", _session.Requests("guildInfoChange").Single());
+
+			int _boardWrites = _session.Requests("writeBoard").Count;
 			_my.OnClickGuildLevelUp();
 			LobbyStart.RunUntil(() => GuildManager.GetMyGuildHomeInfo().GetLevel() == 2);
-			LobbyStart.RunUntil(() => _session.Requests("writeBoard").Count == 1);
+			LobbyStart.RunUntil(() => _session.Requests("writeBoard").Count == _boardWrites + 1);
 
 			Named("GuildWindow - Modal").GetComponent<GuildWindow>()._objectGuildPostButton.GetComponent<GuildPostButton>().OnClickButton();
 			LobbyStart.RunUntil(() => _session.Requests("selectBoardSwipe").Count == 1 && GuildPostsManager.GetOwnerGuildBoardLastIndex() == 1);
+			LobbyStart.Find<GuildBoardWindow>().OnClose();
+			Named("GuildWindow - Modal").GetComponent<GuildWindow>().OnClose();
+			Assert.Null(Object.FindObjectOfType<GuildWindow>());
 		}
 	}
 
-	[Fact]
-	public void WithoutAGuildTheWindowFindsGuildsAndCreatesOne()
+	/// <summary>The lobby's guild button; a player without a guild sees the new guild panel.</summary>
+	static NewGuild OpenNewGuild()
 	{
-		using (Program.Session _session = LobbyStart.Start())
+		LobbyStart.Find<LobbyButtonGuild>().SendMessage("OnClick");
+		NewGuild _new = null;
+		LobbyStart.RunUntil(() => (_new = Object.FindObjectOfType<NewGuild>()) != null);
+		Assert.False(GuildManager.IsGuild());
+		return _new;
+	}
+
+	static void PressGuildTab(int _index)
+	{
+		Named("GuildWindow - Modal").GetComponentsInChildren<GuildTabbutton>().Single(_tab => _tab._uniqueIndex == _index).SendMessage("OnPress", true);
+	}
+
+	[Fact]
+	public void WithoutAGuildAFoundGuildsRowOpensItsInfoAndThePlayerJoins()
+	{
+		using (Program.Session _session = LobbyStart.Start("noGuild"))
 		{
-			LobbyStart.Find<LobbyButtonGuild>().SendMessage("OnClick");
-			MyGuild _my = null;
-			LobbyStart.RunUntil(() => (_my = Object.FindObjectOfType<MyGuild>()) != null);
-			_my.OnClickSecession();
+			OpenNewGuild();
+			PressGuildTab((int)GuildWindowMainMenuIndex.GWMMI_FIND_BUTTON);
+			GuildListGridItem[] _rows = null;
+			LobbyStart.RunUntil(() => (_rows = Object.FindObjectsOfType<GuildListGridItem>()).Length == 2);
+
+			GuildListGridItem _free = _rows.Single(_row => _row._objectAdmission.activeSelf);
+			_free.OnClickInfo();
+			GuildInfoModal _info = null;
+			LobbyStart.RunUntil(() => (_info = Object.FindObjectOfType<GuildInfoModal>()) != null && _info._objectRegistButton.activeSelf);
+			Assert.Equal(2, Object.FindObjectsOfType<MemberGridItem>().Length);
+			_info.OnClickRegister();
 			LobbyStart.Find<MessageBox>().OnOk();
-			NewGuild _new = null;
-			LobbyStart.RunUntil(() => (_new = Object.FindObjectOfType<NewGuild>()) != null);
-			Assert.False(GuildManager.IsGuild());
+			LobbyStart.RunUntil(() => GuildManager.IsGuild() && Object.FindObjectOfType<MyGuild>() != null);
+			_info.GetComponent<ModalWindow>().OnClose();
+			Assert.Null(Object.FindObjectOfType<GuildInfoModal>());
+			uint _joined = GuildManager.GetMyGuildHomeInfo().GetGuildIndex();
+			Assert.Equal(GuildAdmissionType.Freedom, GuildManager.GetMyGuildHomeInfo().GetAdmissionType());
+			Assert.Contains("\"guild_index\":\"" + _joined + "\"", _session.Requests("guildRegister").Single());
+			Assert.Contains("\"register_type\":\"0\"", _session.Requests("guildRegister").Single());
+		}
+	}
 
-			GuildTabbutton _findTab = Named("GuildWindow - Modal").GetComponentsInChildren<GuildTabbutton>().Single(_tab => _tab._uniqueIndex == (int)GuildWindowMainMenuIndex.GWMMI_FIND_BUTTON);
-			_findTab.SendMessage("OnPress", true);
-			LobbyStart.RunUntil(() => GuildManager.GetFindGuildIndexList().Contains(2u));
+	/// <summary>The new guild panel's name and introduction typed, then its create button and the confirmation's OK.</summary>
+	static void CreateGuild(NewGuild _new)
+	{
+		_new._inputScriptName.value = "Guild";
+		_new.OnChangeName();
+		_new._inputScriptIntroduct.value = "Hello";
+		_new.OnChangeIntroduct();
+		_new.CreateGuild();
+	}
 
-			GuildTabbutton _mainTab = Named("GuildWindow - Modal").GetComponentsInChildren<GuildTabbutton>().Single(_tab => _tab._uniqueIndex == 0);
-			_mainTab.SendMessage("OnPress", true);
-			LobbyStart.RunUntil(() => _new.gameObject.activeInHierarchy);
-			_new._inputScriptName.value = "Guild";
-			_new.OnChangeName();
-			_new._inputScriptIntroduct.value = "Hello";
-			_new.OnChangeIntroduct();
-			_new.CreateGuild();
+	[Fact]
+	public void MakingAGuildTakesItsPriceAndIsRefusedWithoutTheGold()
+	{
+		using (Program.Session _session = LobbyStart.Start("noGuildNoGold"))
+		{
+			CreateGuild(OpenNewGuild());
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ShopMoveMessageBox>() != null);
+		}
+		using (Program.Session _session = LobbyStart.Start("noGuild"))
+		{
+			NewGuild _new = OpenNewGuild();
+			Assert.Equal(GuildInfoData.GetGuildMarkBasicList().Count, Object.FindObjectsOfType<GuildMarkGridItem>().Length);
+			int _gold = UserDataManager.UserData.GetGold();
+			CreateGuild(_new);
 			LobbyStart.Find<MessageBox>().OnOk();
 			LobbyStart.RunUntil(() => GuildManager.IsGuild() && GuildManager.GetMyGuildHomeInfo().GetGuildIndex() == 3);
 			Assert.Contains("\"guild_name\":\"Guild\"", _session.Requests("guildCreate").Single());
+			Assert.Equal(_gold - GuildInfoData.GetInfo()._guildCreateGold, UserDataManager.UserData.GetGold());
 		}
 	}
 
@@ -105,9 +168,11 @@ public class GuildTests : System.IDisposable
 			Assert.Equal("Rival", GuildManager.GetGuildHomeByIndex(2).GetName());
 			Assert.Equal(2, _session.Requests("requestMyGuildwarRanking").Count);
 
-			GuildWarsCastleInfo _castleInfo = _manager._objectGuildwarMapWindow.GetComponentInChildren<GuildWarsCastleInfo>(true);
-			_castleInfo.gameObject.SetActive(true);
-			_castleInfo.SendMessage("SetInfo", GuildwarMapManager.GetEnemyGuildwarObjectBasicList()[0]);
+			GuildWarsCastle[] _castles = null;
+			LobbyStart.RunUntil(() => (_castles = Object.FindObjectsOfType<GuildWarsCastle>()).Length == 2);
+			_castles.Single(_castle => _castle.GetComponentInChildren<GuildwarObjectAnimationPlay>().name.StartsWith("GuildWarsCastleEnemy")).OnClickShowInfo();
+			GuildWarsCastleInfo _castleInfo = null;
+			LobbyStart.RunUntil(() => (_castleInfo = Object.FindObjectOfType<GuildWarsCastleInfo>()) != null && Object.FindObjectOfType<GuildWarsCastleInfoEnemyTeam>() != null);
 			_castleInfo.OnClickBattleEnter();
 			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW);
 			Assert.Contains("\"enemy_index\":\"2\"", _session.Requests("requestGuildwarBattleJoin").Single());
@@ -117,6 +182,8 @@ public class GuildTests : System.IDisposable
 			Assert.Single(_session.Requests("requestGuildwarBattleStart"));
 			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold + 100);
 			Assert.Equal(100, BattlePlayManager.ResultData.GetGoodsBasicList().Single()._count);
+			ReturnToLobby();
+			Assert.NotNull(Object.FindObjectOfType<GuildWarObjectManager>());
 		}
 	}
 
@@ -132,15 +199,21 @@ public class GuildTests : System.IDisposable
 			LobbyStart.RunUntil(() => (_expansion = Object.FindObjectOfType<TerritorialExpansion>()) != null && Object.FindObjectOfType<TerritorialTile>() != null);
 			Assert.Single(_session.Requests("selectTerritoryBattleHistory"));
 			Assert.Equal(2, Object.FindObjectsOfType<TerritorialTile>().Length);
+			_expansion.OnClickBattleLogButton();
+			LobbyStart.Find<TerritoryLogContain>().OnClickClose();
+			Assert.Null(Object.FindObjectOfType<TerritoryLogContain>());
 
 			Object.FindObjectsOfType<TerritorialTile>()[0].OnItemClick();
 			TerritorialObjectInfoComplete _complete = null;
 			LobbyStart.RunUntil(() => (_complete = Object.FindObjectOfType<TerritorialObjectInfoComplete>()) != null);
+			int _resources = ItemInvenManager.GetItemInvenCountByCode((int)ItemType.IT_RESOURCES_ETC, TerritorialData.GetBasicList()._rewardResourceCode);
 			_complete.OnClickReturn();
 			LobbyStart.RunUntil(() => TerritorialManager.GetTerritoryInvenBasicByObjectIndex(1).GetInvenState() == TerritoryInvenState.TIS_EMPTY);
+			Assert.Equal(_resources + 100, ItemInvenManager.GetItemInvenCountByCode((int)ItemType.IT_RESOURCES_ETC, TerritorialData.GetBasicList()._rewardResourceCode));
 
 			_expansion.OnClickTradingPostButton();
 			LobbyStart.RunUntil(() => TerritorialManager.ShopOpenSlot == 1 && TerritorialManager.IsBuyShopItem(1));
+			Assert.Equal(1, _expansion._objectShopWindow.GetComponent<ShopWindow>()._npcParent.childCount);
 
 			_expansion.OnClickLooting();
 			LobbyStart.RunUntil(() => TerritorialManager.CurrentOwnerIndex == 2 && TerritorialManager.GetTerritoryInvenBasicByObjectIndex(1, false) != null);
@@ -157,6 +230,51 @@ public class GuildTests : System.IDisposable
 			Assert.Equal(4, UserDataManager.DailyData.GetTerritoryClearCount());
 			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold + 100);
 			Assert.Equal(2, TerritorialManager.SearchCount);
+			ReturnToLobby();
+			Assert.NotNull(Object.FindObjectOfType<TerritorialExpansion>());
+		}
+	}
+
+	[Fact]
+	public void TerritoryFirstPlacingOfTheTablesDefendersOnAnEmptyAreaIsSaved()
+	{
+		using (Program.Session _session = LobbyStart.Start("emptyTerritory"))
+		{
+			OpenPvpMenu();
+			LobbyStart.Find<TerritorialMenuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<TerritorialTile>() != null);
+			Object.FindObjectsOfType<TerritorialTile>()[0].OnItemClick();
+			TerritorialObjectInfoEmpty _empty = null;
+			LobbyStart.RunUntil(() => (_empty = Object.FindObjectOfType<TerritorialObjectInfoEmpty>()) != null);
+			_empty.OnClickDefence();
+			BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
+			EngineHost.frameStep = 1f / 30f;
+			int _limit = BattlePlayManager.GetTerritoryInvenBasic().GetObjectBasic()._defenceCharLimit;
+			Assert.Equal(_limit, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(false));
+
+			_ready.OnTerritorialDefenceDeckSave();
+			LobbyStart.Find<MessageBox>().OnOk();
+			LobbyStart.RunUntil(() => BattlePlayManager.IsTerritorialDefenceRelocate());
+			Assert.Contains("\"set_flag\":\"0\"", _session.Requests("territoryExtractionStart").Single());
+			Assert.Contains("\"list_count\":\"" + _limit + "\"", _session.Requests("territoryExtractionStart").Single());
+			Assert.Equal(_limit, BattlePlayManager.GetTerritoryInvenBasic().GetDeckList().Count);
+			Assert.Equal(TerritoryInvenState.TIS_EXTRACTION, BattlePlayManager.GetTerritoryInvenBasic().GetInvenState());
+		}
+	}
+
+	[Fact]
+	public void GuildWarLobbyShowsWhileTheGuildIsNotMatched()
+	{
+		using (Program.Session _session = LobbyStart.Start("guildwarLobby"))
+		{
+			OpenPvpMenu();
+			LobbyStart.Find<GuildBattleButtonLink>().OnClick();
+			GuildWarObjectManager _manager = LobbyStart.Find<GuildWarObjectManager>();
+			LobbyStart.RunUntil(() => _manager._objectGuildwarLobbyWindow.activeSelf);
+			Assert.Equal(GuildWarMatchType.NONE, GuildWarManager.GetGuildWarMatchType());
+			Assert.Contains("\"guild_index\":\"" + GuildManager.GetGuildMyInfoPlayerPrefs().GetGuildIndex() + "\"", _session.Requests("requestGuildwarLobbyInfo").Single());
+			Assert.False(_manager._objectGuildwarMapWindow.activeSelf);
+			Assert.Equal(BattleModeType.BATTLE_MODE_GUILDWAR_LOBBY, (BattleModeType)BattlePlayManager.GetBattleModeType());
 		}
 	}
 
