@@ -42,7 +42,10 @@ namespace Host
 			// The dictionary's character reward row.
 			Kit.Fill(Resource("Prefabs/DictionaryGUI/DictionaryCharRewardGridItem").AddComponent<DictionaryCharRewardGridItem>());
 			Resource("Prefabs/Icon/EquipIcon");
-			Kit.Fill(Resource("Prefabs/Effect/GrowEffectLevelup").AddComponent<GrowEffectLevelup>());
+			// Level up's effect: a result icon (GrowEffectLevelupCharItem) under each of its parents, one for each of the target list's four rows.
+			GameObject _levelupEffectPrefab = Resource("Prefabs/Effect/GrowEffectLevelup");
+			Kit.Fill(_levelupEffectPrefab.AddComponent<GrowEffectLevelup>())._transformCharIconArray = System.Array.ConvertAll(Icons(_levelupEffectPrefab, 4), _icon => _icon.transform);
+			Kit.Fill(Resource("Prefabs/CharUpgrade/GrowEffectLevelupCharItem").AddComponent<GrowEffectLevelupCharItem>());
 			GameObject _skillUpTarget = Resource("Prefabs/CharUpgrade/CharSkillupTargetGridItem");
 			Kit.Fill(_skillUpTarget.AddComponent<CharSkillUpTargetGridItem>())._objectStuffIconArray = Icons(_skillUpTarget, 10);
 			GameObject _synthesisTarget = Resource("Prefabs/CharUpgrade/CharSynthesisTargetGridItem");
@@ -79,12 +82,70 @@ namespace Host
 			_soulItemEffect._transformSoulItemIconArray = System.Array.ConvertAll(Icons(_soulItemEffectPrefab, 3), _icon => _icon.transform);
 			Kit.Fill(Resource("Prefabs/SoulItemWindow/GrowEffectLevelupSoulItemItem").AddComponent<GrowEffectLevelupSoulItemItem>());
 
-			// Pooled grid rows: the inventories take each row's GridItemListOut (items are the player's taps' targets).
-			foreach (string _row in new[] { "Prefabs/CharEquipmentWindow/EquipGridItem_x4", "Prefabs/CharEquipmentWindow/EquipGridItem_x3",
-				"Prefabs/CharEquipmentWindow/EquipGrowthupGridItem_x4", "Prefabs/CharEquipmentWindow/EquipEnchantGridItem_x6",
-				"Prefabs/ManagerGUI/CharGridItem_x3", "Prefabs/ManagerGUI/SoulItemGridItem_x3", "Prefabs/SoulItemWindow/SoulItemLevelupGridItem_x4" })
+			// Pooled grid rows: the inventories take each row's GridItemListOut, its cells the player's taps.
+			// Each rune cell: one row for each of the three random option slots (the sub code's digits).
+			Row<EquipGridItem>("Prefabs/CharEquipmentWindow/EquipGridItem_x4", 4, _cell => _cell._objectRanOptionList = Icons(_cell.gameObject, 3));
+			Row<EquipmentGrowGridItem>("Prefabs/CharEquipmentWindow/EquipGridItem_x3", 3, null);
+			Row<EquipGrowthupGridItem>("Prefabs/CharEquipmentWindow/EquipGrowthupGridItem_x4", 4, _cell => _cell._objectRanOptionList = Icons(_cell.gameObject, 3));
+			Row<CharGridItem>("Prefabs/ManagerGUI/CharGridItem_x3", 3, null);
+			Row<SoulItemGridItem>("Prefabs/ManagerGUI/SoulItemGridItem_x3", 3, null);
+			// The character inventory's rows of six (its simple and detailed views); name colours by star (1-7), read as star - 1.
+			Row<CharInventoryGridItem>("Prefabs/ManagerGUI/CharInventoryGridItem_x6", 6, _cell =>
+			{
+				_cell._colorNormalChar = new Color[7];
+				_cell._colorAwakeChar = new Color[7];
+				_cell._colorAwakenCompletChar = new Color[7];
+			});
+			// Each detailed cell: its two rune slots and three soul item slots.
+			Row<CharInventoryDetailGridItem>("Prefabs/ManagerGUI/CharInventoryDetailGridItem_x6", 6, _cell =>
+			{
+				_cell._colorNormalChar = new Color[7];
+				_cell._colorAwakeChar = new Color[7];
+				_cell._colorAwakenCompletChar = new Color[7];
+				_cell._objectRuneSlotInfoArray = new GameObject[2];
+				for (int i = 0; i < 2; ++i)
+				{
+					// Each rune slot: its tap opens the rune's card; a row for each of its three options (main, second main, sub) and sub grade icons.
+					GameObject _slot = new GameObject("RuneSlot" + i);
+					_slot.transform.SetParent(_cell.transform, false);
+					CharInventoryRuneSlotInfo _slotInfo = _slot.AddComponent<CharInventoryRuneSlotInfo>();
+					_slotInfo._objectRuneOptionInfoArray = Icons(_slot, 3);
+					_slotInfo._objectRuneSubGradeSimpleIconArray = Icons(_slot, 3);
+					_cell._objectRuneSlotInfoArray[i] = Kit.Fill(_slotInfo).gameObject;
+				}
+				_cell._objectSoulItemInfoArray = Icons(_cell.gameObject, 3);
+			});
+			foreach (string _row in new[] { "Prefabs/CharEquipmentWindow/EquipEnchantGridItem_x6", "Prefabs/SoulItemWindow/SoulItemLevelupGridItem_x4" })
 			{
 				Kit.Fill(Resource(_row).AddComponent<GridItemListOut>());
+			}
+			// The soul item's character select row: the character, its three soul item slots (level label, slot button, icon parent).
+			GameObject _charSelectItem = Resource("Prefabs/SoulItemWindow/SoulItemCharSelectGridItem");
+			SoulItemCharSelectGridItem _charSelect = _charSelectItem.AddComponent<SoulItemCharSelectGridItem>();
+			_charSelect._objectLevel = Icons(_charSelectItem, 3);
+			_charSelect._objectSlotButton = Icons(_charSelectItem, 3);
+			_charSelect._parent = System.Array.ConvertAll(Icons(_charSelectItem, 3), _icon => _icon.transform);
+			// Name colours by star (1-7), read as star - 1.
+			_charSelect._colorNormalChar = new Color[7];
+			_charSelect._colorAwakeChar = new Color[7];
+			_charSelect._colorAwakenCompletChar = new Color[7];
+			Kit.Fill(_charSelect);
+		}
+
+		/// <summary>A pooled grid row: its GridItemListOut lists _count cells, each a child carrying T (set up by _setup, then filled).</summary>
+		static void Row<T>(string _path, int _count, System.Action<T> _setup) where T : Component
+		{
+			GameObject _row = Resource(_path);
+			GridItemListOut _out = _row.AddComponent<GridItemListOut>();
+			_out._itemList = new GameObject[_count];
+			for (int i = 0; i < _count; ++i)
+			{
+				GameObject _item = new GameObject("Item" + i);
+				_item.transform.SetParent(_row.transform, false);
+				T _cell = _item.AddComponent<T>();
+				_setup?.Invoke(_cell);
+				Kit.Fill(_cell);
+				_out._itemList[i] = _item;
 			}
 		}
 

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -10,34 +11,69 @@ using Xunit;
 /// </summary>
 public class CharacterTests
 {
-	static void Open(UIMoveTargetWindowsType _type)
-	{
-		LobbyStart.Find<UIMoveController>().SendMessage("SelectTarget", new UIMoveControllerBasic((int)_type));
-	}
-
 	static GameObject Window(string _name)
 	{
 		return FindObjectManager.instance.GetObject(_name);
 	}
 
-	/// <summary>The equipment inventory (the lobby's shortcut slot 33), open on its grid.</summary>
+	/// <summary>The equipment inventory: the lobby's rune button, then the window's tab, which builds its grid.</summary>
 	static EquipmentWindow OpenEquipmentInventory()
 	{
-		Open(UIMoveTargetWindowsType.UTWT_RUNE_INVENTORY);
+		LobbyStart.Find<LobbyButtonRune>().SendMessage("OnClick");
 		EquipmentWindow _equipment = Window("EquipmentWindow").GetComponent<EquipmentWindow>();
 		LobbyStart.RunUntil(() => _equipment.gameObject.activeInHierarchy);
-		_equipment.SendMessage("SelectWindow");
+		_equipment.GetComponent<TabWindow>()._objectButtonList[0].SendMessage("OnPress", true);
 		LobbyStart.RunUntil(() => _equipment._objectInvenGrid.activeSelf);
 		return _equipment;
 	}
 
-	/// <summary>The soul item inventory (slot 42), open on its grid.</summary>
+	/// <summary>The soul item inventory: the lobby's soul item button, open on its grid.</summary>
 	static SoulItemWindow OpenSoulItemInventory()
 	{
-		Open(UIMoveTargetWindowsType.UTWT_SOUL_ITEM_INVENTORY);
+		LobbyStart.Find<LobbyButtonSoulItem>().SendMessage("OnClick");
 		SoulItemWindow _soulItems = Window("SoulItemWindow").GetComponent<SoulItemWindow>();
 		LobbyStart.RunUntil(() => _soulItems.gameObject.activeInHierarchy && _soulItems._objectInvenGrid.activeSelf);
 		return _soulItems;
+	}
+
+	/// <summary>The lobby's leader portrait opens the character inventory; the cell of the character at _index opens its card.</summary>
+	static CharCardModalWindow OpenCharacterCard(uint _index)
+	{
+		LobbyStart.Find<LobbyButtonLeaderChar>().SendMessage("OnClick");
+		LobbyStart.RunUntil(() => Shows<CharInventoryGridItem>(_index) != null);
+		Cell<CharInventoryGridItem>(_index).OnClickCharIcon();
+		CharCardModalWindow _card = Window("CharCardWindow").GetComponent<CharCardModalWindow>();
+		Assert.True(_card.gameObject.activeInHierarchy);
+		return _card;
+	}
+
+	/// <summary>The active cell of type T that shows the entry at inventory index _index (its data's GetIndex), or null.</summary>
+	static T Shows<T>(uint _index) where T : Component
+	{
+		return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(_cell => _cell.gameObject.activeInHierarchy && Shown(_cell) == _index);
+	}
+
+	/// <summary>That cell, as the player taps the one that shows it.</summary>
+	static T Cell<T>(uint _index) where T : Component
+	{
+		T _cell = Shows<T>(_index);
+		Assert.NotNull(_cell);
+		return _cell;
+	}
+
+	/// <summary>The inventory index of what a cell shows: the GetIndex of its data field that has one.</summary>
+	static uint Shown(Component _cell)
+	{
+		foreach (FieldInfo _field in _cell.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+		{
+			object _data = _field.GetValue(_cell);
+			MethodInfo _getIndex = _field.FieldType.GetMethod("GetIndex", System.Type.EmptyTypes);
+			if (_data != null && _getIndex != null && _getIndex.ReturnType == typeof(uint))
+			{
+				return (uint)_getIndex.Invoke(_data, null);
+			}
+		}
+		return 0;
 	}
 
 	/// <summary>The yes of the lobby's yes/no box: the box answers its target with OnMsgOk.</summary>
@@ -58,7 +94,8 @@ public class CharacterTests
 			EquipmentWindow _equipment = OpenEquipmentInventory();
 			GameObject _window = _equipment.gameObject;
 			_equipment.OnClickDisassembleModeOpen();
-			_window.SendMessage("SelectEquipInvenItem", 1u);
+			LobbyStart.RunUntil(() => Shows<EquipGridItem>(1) != null);
+			Cell<EquipGridItem>(1).OnClickEquipIcon();
 			_equipment.OnClickSellOrDisassemble();
 			Yes();
 			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(1) == null);
@@ -77,7 +114,8 @@ public class CharacterTests
 			EquipmentWindow _equipment = OpenEquipmentInventory();
 			GameObject _window = _equipment.gameObject;
 			_equipment.OnClickSellModeOpen();
-			_window.SendMessage("SelectEquipInvenItem", 1u);
+			LobbyStart.RunUntil(() => Shows<EquipGridItem>(1) != null);
+			Cell<EquipGridItem>(1).OnClickEquipIcon();
 			int _gold = UserDataManager.UserData.GetGold();
 			_equipment.OnClickSellOrDisassemble();
 			Yes();
@@ -96,7 +134,10 @@ public class CharacterTests
 			SoulItemWindow _soulItems = OpenSoulItemInventory();
 			GameObject _window = _soulItems.gameObject;
 			_soulItems.OnClickSellModeOpen();
-			_window.SendMessage("SelectSoulItemInvenItem", 2u);
+			// The sell mode's label names soul items.
+			Assert.StartsWith(LocalTextData.GetLocalText(676) + " (0/", _soulItems._objectSellUI.GetComponent<ManagerInvenSellMode>()._objectSellCount.GetComponent<UILabel>().text);
+			LobbyStart.RunUntil(() => Shows<SoulItemGridItem>(2) != null);
+			Cell<SoulItemGridItem>(2).OnClickSoulItemIcon();
 			int _gold = UserDataManager.UserData.GetGold();
 			_soulItems.OnClickSellOrDisassemble();
 			Yes();
@@ -108,19 +149,16 @@ public class CharacterTests
 	}
 
 	[Fact]
-	public void CharacterLevelUpTakesTheMaterialAndTheGold()
+	public void CharacterLevelUpTakesTwoMaterialsPickedFromTheList()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
-			GameObject _inventory = Window("CharInventoryWindow - Modal");
-			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
-			_inventory.SendMessage("OnClickIconType", new ViewerCardInfo((int)ElementType.ET_CHAR, 0, 0, 2u));
-			CharCardModalWindow _card = Window("CharCardWindow").GetComponent<CharCardModalWindow>();
-			Assert.True(_card.gameObject.activeInHierarchy);
+			CharCardModalWindow _card = OpenCharacterCard(2);
 			_card.OnLevelUpClick();
 			LevelUpContain _levelUp = LobbyStart.Find<LevelUpContain>();
-			_levelUp.SendMessage("OnSelectStuff", 4u);
+			LobbyStart.RunUntil(() => Shows<CharGridItem>(6) != null);
+			Cell<CharGridItem>(6).OnClickCharIcon();
+			Cell<CharGridItem>(4).OnClickCharIcon();
 			int _gold = UserDataManager.UserData.GetGold();
 			_levelUp.OnClickLevelup();
 			Yes();
@@ -128,9 +166,116 @@ public class CharacterTests
 
 			string _request = _session.Requests("charLevelUp").Single();
 			Assert.Contains("\"inven_index\":\"2\"", _request);
+			Assert.Contains("{\"inven_index\":\"6\"}", _request);
 			Assert.Contains("{\"inven_index\":\"4\"}", _request);
+			Assert.Null(CharInvenManager.GetCharInvenByIndex(6));
 			Assert.True(CharInvenManager.GetCharInvenByIndex(2).GetExpert() > 0);
 			Assert.True(UserDataManager.UserData.GetGold() < _gold);
+			// The effect plays to its end, shows its close and closes by it.
+			GrowEffectLevelup _effect = LobbyStart.Find<GrowEffectLevelup>();
+			LobbyStart.RunUntil(() => _effect._objectButtonClose.activeSelf, 30f);
+			_effect.OnClose();
+			Assert.False(_effect.gameObject.activeSelf);
+			Assert.False(_levelUp._objectCharGrowEffectWindow.activeSelf);
+			// The grow window and the card close by their own close taps.
+			_levelUp._objectMainModalWindow.GetComponent<ModalWindow>().OnClose();
+			_card.GetComponent<ModalWindow>().OnClose();
+			Assert.False(_levelUp._objectMainModalWindow.activeSelf);
+			Assert.False(_card.gameObject.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void CharacterLockedByItsCellIsKeptWhenTwoAreSold()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbyStart.Find<LobbyButtonLeaderChar>().SendMessage("OnClick");
+			CharInventoryWindow _inventory = LobbyStart.Find<CharInventoryWindow>();
+			LobbyStart.RunUntil(() => Shows<CharInventoryGridItem>(3) != null);
+			_inventory.OnClickLockMode();
+			Cell<CharInventoryGridItem>(3).OnClickCharIcon();
+			LobbyStart.RunUntil(() => _session.Requests("updateCharInvenState").Count == 1);
+			Assert.True(CharInvenManager.GetCharInvenByIndex(3).IsLock());
+			Assert.Contains("\"inven_index\":\"3\",\"inven_state\":\"" + (byte)SpecialState.LOCK + "\"", _session.Requests("updateCharInvenState")[0]);
+
+			_inventory.OnModeCancel();
+			_inventory.OnSellOpenClick();
+			foreach (uint _index in new uint[] { 3, 4, 6 })
+			{
+				Cell<CharInventoryGridItem>(_index).OnClickCharIcon();
+			}
+			int _gold = UserDataManager.UserData.GetGold();
+			_inventory.OnSellClick();
+			Yes();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(4) == null);
+
+			string _request = _session.Requests("sellChar").Single();
+			Assert.Contains("{\"inven_index\":\"4\"},\"1\":{\"inven_index\":\"6\"},\"list_count\":\"2\"", _request);
+			Assert.Null(CharInvenManager.GetCharInvenByIndex(6));
+			Assert.NotNull(CharInvenManager.GetCharInvenByIndex(3));
+			Assert.True(UserDataManager.UserData.GetGold() > _gold);
+			// The inventory closes by its own close tap.
+			_inventory.GetComponent<ModalWindow>().OnClose();
+			Assert.False(_inventory.gameObject.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void RuneEquippedFromTheEquipmentInventoryAndTakenOff()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _runes = EquipInvenManager.GetCount();
+			// The inventory's detailed view: character 2's empty rune slot opens the equipment inventory for it.
+			LobbyStart.Find<LobbyButtonLeaderChar>().SendMessage("OnClick");
+			LobbyStart.Find<CharInventoryController>().OnClickDetailView();
+			LobbyStart.RunUntil(() => Shows<CharInventoryDetailGridItem>(2) != null);
+			Cell<CharInventoryDetailGridItem>(2).OnClickRuneEmpty();
+			EquipmentWindow _equipment = Window("EquipmentWindow").GetComponent<EquipmentWindow>();
+			LobbyStart.RunUntil(() => _equipment.gameObject.activeInHierarchy);
+			_equipment.GetComponent<TabWindow>()._objectButtonList[0].SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Shows<EquipGridItem>(1) != null);
+			Cell<EquipGridItem>(1).OnClickEquipIcon();
+			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickEquipped();
+			LobbyStart.Find<EquipSlotSelectWindow>().OnClickSlot1();
+			Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>().OnOk();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(2).GetSlot1() != 0);
+
+			Assert.Contains("\"inven_index\":\"2\",\"equip_index\":\"1\",\"slot_type\":\"1\"", _session.Requests("charEquipment").Single());
+			Assert.Equal(101001, CharInvenManager.GetCharInvenByIndex(2).GetSlot1());
+			// The equipment window closes by its own close tap; the character's rune slot opens the rune's card, whose menu takes it off.
+			_equipment.SendMessage("OnClose");
+			Assert.False(_equipment.gameObject.activeSelf);
+			LobbyStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<CharInventoryRuneSlotInfo>().Any(_slot => Shown(_slot) == 2 && _slot._objectRuneInfo.activeSelf));
+			UnityEngine.Object.FindObjectsOfType<CharInventoryRuneSlotInfo>().First(_slot => Shown(_slot) == 2 && _slot._objectRuneInfo.activeSelf).OnClickRuneInfo();
+			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickDetachEquip();
+			Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>().OnOk();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(2).GetSlot1() == 0);
+
+			Assert.Contains("\"inven_index\":\"2\",\"slot_type\":\"1\"", _session.Requests("charDetachEquip").Single());
+			// The rune is back in the inventory.
+			Assert.Equal(_runes, EquipInvenManager.GetCount());
+		}
+	}
+
+	[Fact]
+	public void CostumeBoughtFromTheCardIsPutOnTheCharacter()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenCharacterCard(1u);
+			LobbyStart.Find<CharCostumeInfo>().OnClickCostumeListButton();
+			CostumeShopViewer _viewer = null;
+			LobbyStart.RunUntil(() => (_viewer = UnityEngine.Object.FindObjectOfType<CostumeShopViewer>()) != null);
+			_viewer.OnClickCostumeBuyButton();
+			Yes();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(1).GetCostumeCode() != 0);
+
+			int _costume = CostumeData.GetCostumeBasicListByCharUniqueCode(101)[0]._costumeCode;
+			Assert.Contains("\"costume_code\":\"" + _costume + "\"", _session.Requests("requestCostumeBuy").Single());
+			Assert.Contains("\"char_inven_index\":\"1\",\"costume_code\":\"" + _costume + "\"", _session.Requests("requestCostumeUpdate").Single());
+			Assert.Equal(_costume, CharInvenManager.GetCharInvenByIndex(1).GetCostumeCode());
 		}
 	}
 
@@ -140,19 +285,24 @@ public class CharacterTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			GameObject _window = OpenSoulItemInventory().gameObject;
-			_window.SendMessage("SelectSoulItemInvenItem", 1u);
+			LobbyStart.RunUntil(() => Shows<SoulItemGridItem>(1) != null);
+			Cell<SoulItemGridItem>(1).OnClickSoulItemIcon();
 			SoulItemViewerSmallMenu _menu = LobbyStart.Find<SoulItemViewerSmallMenu>();
 			_menu.OnClickEquipped();
 			GameObject _charSelect = Window("SoulItemCharSelectWindow");
 			Assert.True(_charSelect.activeInHierarchy);
-			SoulItemCharSelectGridData _pick = new SoulItemCharSelectGridData(CharInvenManager.GetCharInvenByIndex(1), SoulItemInvenManager.GetSoulItemInvenByIndex(1));
-			_pick._selectSlost = 1;
-			_charSelect.SendMessage("TargetSelectData", _pick);
+			// The row of character 1 (the soul item's character), its first slot's button.
+			LobbyStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<SoulItemCharSelectGridItem>().Any(_row => _row.gameObject.activeInHierarchy));
+			UnityEngine.Object.FindObjectsOfType<SoulItemCharSelectGridItem>().Single(_row => _row.gameObject.activeInHierarchy
+				&& ((SoulItemCharSelectGridData)typeof(SoulItemCharSelectGridItem).GetField("_soulItemCharSelectGridData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_row))._charInvenBasic.GetIndex() == 1).OnClickSlot1();
 			Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>().OnOk();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(1).GetSoulItem1().GetFullCode() != 0);
 
 			Assert.Contains("\"slot_type\":\"1\"", _session.Requests("charSoulItemMount").Single());
 			Assert.Equal(1010101, CharInvenManager.GetCharInvenByIndex(1).GetSoulItem1().GetFullCode());
+			// The soul item window closes by its own close tap.
+			_window.SendMessage("OnClose");
+			Assert.False(_window.activeSelf);
 		}
 	}
 
@@ -167,7 +317,12 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => _shop.activeInHierarchy);
 			int _gold = UserDataManager.UserData.GetGold();
 			int _count = ItemInvenManager.GetItemInvenByCode(2).GetCount();
-			_shop.SendMessage("OnGoodsBuy", ShopGoodsData.GetSoulItemShopGoodsByIndex(401));
+			// Its goods tab 1 (goods 401's), then the goods 401's buy button among the shop's goods icons.
+			LobbyStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<SoulItemShopTabButton>().Any(_tab => _tab.gameObject.activeInHierarchy && _tab._goodsTabIndex == 1));
+			UnityEngine.Object.FindObjectsOfType<SoulItemShopTabButton>().First(_tab => _tab.gameObject.activeInHierarchy && _tab._goodsTabIndex == 1).OnClickGoodsTab();
+			FieldInfo _goods = typeof(RandomBoxIcon).GetField("_goodsDataBasic", BindingFlags.Instance | BindingFlags.NonPublic);
+			LobbyStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<RandomBoxIcon>().Any(_icon => _icon.gameObject.activeInHierarchy && _goods.GetValue(_icon) == ShopGoodsData.GetSoulItemShopGoodsByIndex(401)));
+			UnityEngine.Object.FindObjectsOfType<RandomBoxIcon>().First(_icon => _icon.gameObject.activeInHierarchy && _goods.GetValue(_icon) == ShopGoodsData.GetSoulItemShopGoodsByIndex(401)).OnClickBuy();
 			GameObject _box = Window("MessageBox");
 			LobbyStart.RunUntil(() => _box.activeInHierarchy);
 			_box.GetComponent<MessageBox>().OnOk();
@@ -185,14 +340,15 @@ public class CharacterTests
 		{
 			EquipmentWindow _equipment = OpenEquipmentInventory();
 			GameObject _window = _equipment.gameObject;
-			_window.SendMessage("SelectEquipInvenItem", 1u);
+			LobbyStart.RunUntil(() => Shows<EquipGridItem>(1) != null);
+			Cell<EquipGridItem>(1).OnClickEquipIcon();
 			_equipment.OnClickEquipGrowthup();
 			EquipGrowthupContain _growthup = LobbyStart.Find<EquipGrowthupContain>();
-			GameObject _inventory = _growthup._objectInventory;
 			uint[] _stuff = { 2, 4, 5, 6, 7, 8, 9, 10, 11, 12 };
+			LobbyStart.RunUntil(() => Shows<EquipmentGrowGridItem>(2) != null);
 			foreach (uint _index in _stuff)
 			{
-				_inventory.SendMessage("OnSelectTrigger", _index);
+				Cell<EquipmentGrowGridItem>(_index).OnClickItemIcon();
 			}
 			int _gold = UserDataManager.UserData.GetGold();
 			_growthup.OnClickGrowthup();
@@ -206,6 +362,10 @@ public class CharacterTests
 			Assert.Null(EquipInvenManager.GetEquipInvenByIndex(1));
 			Assert.True(_stuff.All(_index => EquipInvenManager.GetEquipInvenByIndex(_index) == null));
 			Assert.Equal(_gold - 100, UserDataManager.UserData.GetGold());
+			// The grow window closes by its own close tap.
+			GameObject _growWindow = Window("EquipmentGrowWindow - Modal");
+			_growWindow.GetComponent<GrowthWindow>().OnClose();
+			Assert.False(_growWindow.activeSelf);
 		}
 	}
 
@@ -215,7 +375,8 @@ public class CharacterTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			GameObject _equipment = OpenEquipmentInventory().gameObject;
-			_equipment.SendMessage("SelectEquipInvenItem", 14u);
+			LobbyStart.RunUntil(() => Shows<EquipGridItem>(14) != null);
+			Cell<EquipGridItem>(14).OnClickEquipIcon();
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickSmelting();
 			GameObject _window = Window("EquipmentSmeltingWindow");
 			Assert.True(_window.activeInHierarchy);
@@ -235,7 +396,9 @@ public class CharacterTests
 	/// <summary>The equipment window's small menu for the rune at _index (as a tap on it in the grid opens it).</summary>
 	static CharEquipmentSmallMenu EquipmentMenu(uint _index)
 	{
-		OpenEquipmentInventory().SendMessage("SelectEquipInvenItem", _index);
+		OpenEquipmentInventory();
+		LobbyStart.RunUntil(() => Shows<EquipGridItem>(_index) != null);
+		Cell<EquipGridItem>(_index).OnClickEquipIcon();
 		return LobbyStart.Find<CharEquipmentSmallMenu>();
 	}
 
@@ -280,12 +443,18 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			Open(UIMoveTargetWindowsType.UTWT_DICTIONARY);
-			GameObject _dictionary = LobbyStart.Find<UIMoveController>()._targetWindowList[(int)UIMoveTargetWindowsType.UTWT_DICTIONARY];
+			LobbyButtonTabLink _link = UnityEngine.Object.FindObjectsOfType<LobbyButtonTabLink>().Single(_l => _l.name == "DictionaryButton");
+			_link.SendMessage("OnClick");
+			GameObject _dictionary = _link._objectTabWindow;
 			LobbyStart.RunUntil(() => _dictionary.activeInHierarchy);
 			// Character 101's filter type (1): its sort button; its card is that filter's one card.
 			LobbyStart.Find<CharSetContain>()._objectSortButtonList[1].GetComponent<GridItemSortButton>().OnClickButton();
-			LobbyStart.Find<DictionaryCharCollectionButton>().OnClickDictionaryReward();
+			// Both characters of that filter show a card (101 and the second, 102).
+			FieldInfo _shown = typeof(DictionaryCharGridItem).GetField("_charBasic", BindingFlags.Instance | BindingFlags.NonPublic);
+			Assert.Equal(new[] { 101, 102 }, UnityEngine.Object.FindObjectsOfType<DictionaryCharGridItem>().Where(_card => _card.gameObject.activeInHierarchy && _shown.GetValue(_card) != null)
+				.Select(_card => ((CharBasic)_shown.GetValue(_card)).GetUniqueCode()).OrderBy(_code => _code));
+			UnityEngine.Object.FindObjectsOfType<DictionaryCharCollectionButton>().Single(_button => _button.gameObject.activeInHierarchy
+				&& ((CharBasic)_shown.GetValue(_button._objectOwner.GetComponent<DictionaryCharGridItem>())).GetUniqueCode() == 101).OnClickDictionaryReward();
 			int _resources = ItemInvenManager.GetItemInvenByCode(1).GetCount();
 			LobbyStart.Find<DictionaryCharRewardGridItem>().OnClickGetReward();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCollectionCharRewardState(101) == 1);
@@ -296,6 +465,9 @@ public class CharacterTests
 			// The soul item book's tab (1) fills its grid with the character's cell.
 			_dictionary.GetComponent<TabWindow>()._objectButtonList[1].SendMessage("OnPress", true);
 			Assert.NotNull(UnityEngine.Object.FindObjectOfType<DictionarySoulItemGridItem>());
+			// The dictionary closes by its own close tap.
+			_dictionary.SendMessage("OnClose");
+			Assert.False(_dictionary.activeSelf);
 		}
 	}
 
@@ -304,11 +476,7 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
-			GameObject _inventory = Window("CharInventoryWindow - Modal");
-			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
-			_inventory.SendMessage("OnClickIconType", new ViewerCardInfo((int)ElementType.ET_CHAR, 0, 0, 5u));
-			Window("CharCardWindow").GetComponent<CharCardModalWindow>().OnEvolutionClick();
+			OpenCharacterCard(5u).OnEvolutionClick();
 			CharEvolutionContain _evolution = LobbyStart.Find<CharEvolutionContain>();
 			Assert.True(_evolution.gameObject.activeInHierarchy);
 			int _gold = UserDataManager.UserData.GetGold();
@@ -329,11 +497,7 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start("awaken"))
 		{
-			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
-			GameObject _inventory = Window("CharInventoryWindow - Modal");
-			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
-			_inventory.SendMessage("OnClickIconType", new ViewerCardInfo((int)ElementType.ET_CHAR, 0, 0, 30u));
-			Window("CharCardWindow").GetComponent<CharCardModalWindow>().OnAwakenClick();
+			OpenCharacterCard(30u).OnAwakenClick();
 			CharEvolutionContain _awaken = LobbyStart.Find<CharEvolutionContain>();
 			Assert.Equal(GrowthWindowType.GWT_AWAKEN, _awaken._containType);
 			int _gold = UserDataManager.UserData.GetGold();
@@ -349,6 +513,13 @@ public class CharacterTests
 			// The effect shows the character before and after, and the awakened skill's buff icon.
 			GrowEffectWakeup _effect = LobbyStart.Find<GrowEffectWakeup>();
 			Assert.True(_effect._awakenSkillIconParnet.GetChild(0).gameObject.activeInHierarchy);
+			// Awakening the awakened character again shows the awakening's message box with its costs (the gold row after the materials).
+			Window("CharCardWindow").GetComponent<CharCardModalWindow>().OnAwakenClick();
+			CharNotAwakenMessage _box = Window("AwakenMessageBox").GetComponent<CharNotAwakenMessage>();
+			Assert.True(_box.gameObject.activeSelf);
+			int _rows = _box._requireResourceList.Count;
+			Assert.True(_box.ItemName[_rows].activeSelf);
+			Assert.Single(_session.Requests("charGrowsUp"));
 		}
 	}
 
@@ -358,7 +529,8 @@ public class CharacterTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			GameObject _window = OpenSoulItemInventory().gameObject;
-			_window.SendMessage("SelectSoulItemInvenItem", 1u);
+			LobbyStart.RunUntil(() => Shows<SoulItemGridItem>(1) != null);
+			Cell<SoulItemGridItem>(1).OnClickSoulItemIcon();
 			LobbyStart.Find<SoulItemViewerSmallMenu>().OnClickUpgrade();
 			SoulItemLevelupContain _levelUp = LobbyStart.Find<SoulItemLevelupContain>();
 			Assert.True(_levelUp.gameObject.activeInHierarchy);
@@ -373,6 +545,10 @@ public class CharacterTests
 			Assert.Contains("{\"inven_index\":\"2\"}", _request);
 			Assert.Null(SoulItemInvenManager.GetTotalSoulItemInvenByIndex(2));
 			Assert.Equal(_gold - 100, UserDataManager.UserData.GetGold());
+			// The grow window closes by its own close tap.
+			GameObject _growWindow = Window("SoulItemGrowWindow - Modal");
+			_growWindow.GetComponent<GrowthWindow>().OnClose();
+			Assert.False(_growWindow.activeSelf);
 		}
 	}
 
@@ -381,21 +557,19 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
-			GameObject _inventory = Window("CharInventoryWindow - Modal");
-			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
-			_inventory.SendMessage("OnClickIconType", new ViewerCardInfo((int)ElementType.ET_CHAR, 0, 0, 1u));
-			Window("CharCardWindow").GetComponent<CharCardModalWindow>().OnSkillUpClick();
+			OpenCharacterCard(1u).OnSkillUpClick();
 			SkillLevelUpContain _skillUp = LobbyStart.Find<SkillLevelUpContain>();
-			_skillUp.SendMessage("OnSelectStuff", 4u);
+			// A material the game accepts: another copy of the same character (8), by its cell.
+			LobbyStart.RunUntil(() => Shows<CharGridItem>(8) != null);
+			Cell<CharGridItem>(8).OnClickCharIcon();
 			int _gold = UserDataManager.UserData.GetGold();
 			_skillUp.OnSkillLevelUpClick();
 			Yes();
-			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(4) == null);
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(8) == null);
 
 			string _request = _session.Requests("charSkillUp").Single();
 			Assert.Contains("\"inven_index\":\"1\"", _request);
-			Assert.Contains("{\"inven_index\":\"4\"}", _request);
+			Assert.Contains("{\"inven_index\":\"8\"}", _request);
 			Assert.Equal(2, CharInvenManager.GetCharInvenByIndex(1).GetSkillLevel());
 			Assert.Equal(_gold - 1000, UserDataManager.UserData.GetGold());
 		}
@@ -406,16 +580,15 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
-			GameObject _inventory = Window("CharInventoryWindow - Modal");
-			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
-			_inventory.GetComponent<CharInventoryWindow>().OnClickSynthesis();
+			LobbyStart.Find<LobbyButtonLeaderChar>().SendMessage("OnClick");
+			LobbyStart.Find<CharInventoryWindow>().OnClickSynthesis();
 			CharSynthesisContain _synthesis = LobbyStart.Find<CharSynthesisContain>();
 			Assert.True(_synthesis.gameObject.activeInHierarchy);
 			// The leader (1) is refused; the two full-skill characters of one group are taken.
+			LobbyStart.RunUntil(() => Shows<CharGridItem>(6) != null);
 			foreach (uint _index in new uint[] { 1, 5, 6 })
 			{
-				_synthesis._objectInventory.SendMessage("OnSelectTrigger", _index);
+				Cell<CharGridItem>(_index).OnClickCharIcon();
 			}
 			int _gold = UserDataManager.UserData.GetGold();
 			_synthesis.OnClickSynthesis();
@@ -436,14 +609,14 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			Open(UIMoveTargetWindowsType.UTWT_CHAR_INVENTORY);
-			GameObject _inventory = Window("CharInventoryWindow - Modal");
-			LobbyStart.RunUntil(() => _inventory.activeInHierarchy);
-			_inventory.GetComponent<CharInventoryWindow>().OnClickCharSkillTransmission();
+			LobbyStart.Find<LobbyButtonLeaderChar>().SendMessage("OnClick");
+			LobbyStart.Find<CharInventoryWindow>().OnClickCharSkillTransmission();
 			CharSkillTransmissionContaion _transmission = LobbyStart.Find<CharSkillTransmissionContaion>();
 			Assert.True(_transmission.gameObject.activeInHierarchy);
-			_transmission._objectInventory.SendMessage("OnSelectTrigger", 5u);
-			_transmission._objectInventory.SendMessage("OnSelectTrigger", 1u);
+			LobbyStart.RunUntil(() => Shows<CharGridItem>(5) != null);
+			Cell<CharGridItem>(5).OnClickCharIcon();
+			LobbyStart.RunUntil(() => Shows<CharGridItem>(1) != null);
+			Cell<CharGridItem>(1).OnClickCharIcon();
 			int _jewelry = UserDataManager.UserData.GetJewelry();
 			_transmission.OnClickTransmission();
 			Yes();
