@@ -33,6 +33,8 @@ namespace Host
 			// The arena window's reward list rows (a tier each), phase rows and registered-character select rows (four a row).
 			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaRankingRewardItem").AddComponent<ArenaRankingRewardItem>());
 			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaPhaseGridItem").AddComponent<ArenaPhaseGridItem>());
+			// The arena AI list's rows (an AI each).
+			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaAIListItem").AddComponent<ArenaAIListItem>());
 			GameObject _selectRow = Resource("Prefabs/ArenaGUI/ArenaUsableCharSelectGridItem_x4");
 			GridItemListOut _selectCells = _selectRow.AddComponent<GridItemListOut>();
 			_selectCells._itemList = new GameObject[4];

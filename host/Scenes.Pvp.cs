@@ -72,6 +72,7 @@ namespace Host
 			_arena._objectWeekResultWindow = Modal(_weekResult.gameObject);
 			_arena._objectRankingButton = AddChild<ArenaPhaseRankingButton>(_window, "RankingButton", true).gameObject;
 			BuildArenaContains(_arena);
+			BuildArenaInfoContain(_window);
 			Fill(_arena);
 
 			GameObject _matching = Found(Child(_root, "ArenaMatchingWindow", false));
@@ -122,6 +123,25 @@ namespace Host
 			_arena._objectPhaseItemList = _phaseList;
 
 			_arena._objectCheerResultButton = AddChild<ArenaTournamentCheerStatusButton>(_window, "CheerStatusButton", true).gameObject;
+		}
+
+		/// <summary>
+		/// The arena window's info contain, whose training button opens the AI modal: a list (a row an AI of the
+		/// AI table) whose row's tap sends the chosen AI to the modal.
+		/// </summary>
+		static void BuildArenaInfoContain(GameObject _window)
+		{
+			ArenaInfoContain _info = Add<ArenaInfoContain>(Child(_window, "InfoContain", true));
+			GameObject _modal = Child(_window, "ArenaModeAiModal", false);
+			GameObject _panel = ListPanel(_modal, "Panel", UIScrollView.Movement.Vertical);
+			GameObject _grid = Child(_panel, "AiItemList", false);
+			Add<UIWrapContent>(_grid);
+			ArenaAiItemList _list = Add<ArenaAiItemList>(_grid);
+			_list._objectPanel = _panel;
+			_list._ownerWindow = _modal;
+			Add<ArenaModeAiModal>(_modal)._objectGrid = _grid;
+			_info._objectAiModeModal = _modal;
+			Fill(_info);
 		}
 
 		/// <summary>

@@ -297,6 +297,28 @@ public class PvpTests
 	}
 
 	/// <summary>
+	/// The arena's AI training: the training button opens the AI modal, a row an AI of the AI table; a row's
+	/// tap sets the AI's match and loads the AI arena's battle.
+	/// </summary>
+	[Fact]
+	public void TheArenaTrainingStartsABattleAgainstTheChosenAi()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		{
+			Open<ArenaMenuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => _session.Requests("arenaReward").Count == 1);
+			LobbyStart.Find<ArenaInfoContain>().OnClickTraining();
+			ArenaAIListItem[] _rows = null;
+			LobbyStart.RunUntil(() => (_rows = Object.FindObjectsOfType<ArenaAIListItem>().Where(_r => _r.gameObject.activeInHierarchy).ToArray()).Length > 0);
+			Assert.Equal(ArenaBattleInfoData.GetPvEArenaBattleAIBasicCount(), _rows.Length);
+
+			_rows[0].OnClickSelect();
+			LobbyStart.RunUntil(BattleLoading);
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_AI_ARENA, BattlePlayManager.GetBattleModeType());
+		}
+	}
+
+	/// <summary>
 	/// The arena's friendly match: the list window shows the player's friend, whose row invites him
 	/// (arenaFriendlyMatch); the accepted invite takes the arena's draft to arenaFriendlyBattleStart and
 	/// the battle to arenaFriendlyBattleClear, whose result the result manager takes.
