@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// One AI opponent of the arena's PvE mode. _deckInfo lists its characters as "code:level"
-/// pairs separated by '*'; the first is the leader.
+/// pairs separated by '*'; the first is the leader, and each stands on the cell of its place in the list.
 /// </summary>
 public class ArenaBattleAIBasic
 {
@@ -22,7 +22,7 @@ public class ArenaBattleAIBasic
 			int _charCode;
 			short _level;
 			if (_values.Length == 2 && int.TryParse(_values[0], out _charCode) && short.TryParse(_values[1], out _level))
-				_list.Add(GameUtil.ConvertSimpleByCharCode(_charCode, _level, i));
+				_list.Add(new SimpleBattleData(_charCode, _level, 0, 0, 0, i, (byte)i, 0, 0, 0, 0, false));
 		}
 		return _list;
 	}

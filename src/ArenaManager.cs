@@ -45,6 +45,9 @@ public static class ArenaManager
 		_matchAISeed = _seed;
 	}
 
+	public static List<SimpleBattleData> GetMatchAIDeckList()	{ return _matchAIDeckList; }
+	public static int GetMatchAISeed()							{ return _matchAISeed; }
+
 	
 	static int _arenaTopRating              = 0;
     static int _arenaRating                 = 0;

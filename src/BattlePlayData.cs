@@ -1709,6 +1709,13 @@ public class BattlePlayData
             _data.SetGridIndex(_battleCharDataList.Count - 1);
         }
 
+        // The AI arena's enemy is the chosen AI's deck.
+        if (BattlePlayManager.IsArenaAIMode() == true && this.GetTeam() != ArenaManager.GetMatchOwnerTeam())
+        {
+            foreach (SimpleBattleData _aiData in ArenaManager.GetMatchAIDeckList())
+                SetArenaAITurnDeck(_aiData);
+        }
+
         this.SetNextDeckAbility();
     }
 

@@ -202,6 +202,7 @@ public static class BattlePlayManager
 			break;
 			
 			case BattleModeType.BATTLE_MODE_ARENA:
+			case BattleModeType.BATTLE_MODE_AI_ARENA:
 			LobbyDefaultWindow.SetDefaultWindow(LobbyWindowType.LWT_ARENA);
 			break;
 
@@ -290,6 +291,7 @@ public static class BattlePlayManager
 	public static bool IsArenaHistoryMode() { return _battleModeType == BattleModeType.BATTLE_MODE_ARENA_HISTORY; }
 	public static bool IsArenaTournamentHistoryMode() { return _battleModeType == BattleModeType.BATTLE_MODE_ARENA_TOURNAMENT_HISTORY; }
 	public static bool IsArenaTournamentObserverMode() { return _battleModeType == BattleModeType.BATTLE_MODE_ARENA_TOURNAMENT_OBSERVER; }
+	public static bool IsArenaAIMode() { return _battleModeType == BattleModeType.BATTLE_MODE_AI_ARENA; }
 	
 	public static bool IsArena()
 	{

@@ -506,6 +506,12 @@ public class BattleReadyExtendWindow : MonoBehaviour
 			PlayRandomManager.CreateRandom((int)ArenaObserverManager.MatchRoomIndex);
 			OnBattleStartComplete();
 		}
+		else if (BattlePlayManager.IsArenaAIMode() == true)
+		{
+			// The AI battle has no server request; the battle random takes the AI match's seed.
+			PlayRandomManager.CreateRandom(ArenaManager.GetMatchAISeed());
+			OnBattleStartComplete();
+		}
 	}
 
 	/// <summary>

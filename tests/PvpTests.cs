@@ -298,10 +298,12 @@ public class PvpTests
 
 	/// <summary>
 	/// The arena's AI training: the training button opens the AI modal, a row an AI of the AI table; a row's
-	/// tap sets the AI's match and loads the AI arena's battle.
+	/// tap loads the AI arena's battle with the AI's deck on the enemy's side; the player's deck (the ready
+	/// window's auto deck) starts it with no server request, and it plays to its result, which names the
+	/// side left standing; the lobby then reopens the arena.
 	/// </summary>
 	[Fact]
-	public void TheArenaTrainingStartsABattleAgainstTheChosenAi()
+	public void TheArenaTrainingPlaysABattleAgainstTheChosenAi()
 	{
 		using (Host.Program.Session _session = LobbyStart.Start())
 		{
@@ -315,6 +317,16 @@ public class PvpTests
 			_rows[0].OnClickSelect();
 			LobbyStart.RunUntil(BattleLoading);
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_AI_ARENA, BattlePlayManager.GetBattleModeType());
+			ArenaBattleAIBasic _ai = ArenaBattleInfoData.GetPvEModeArenaBattleAIBasicList().Single(_a => _a._stageName == ArenaManager.GetMatchEnemyID());
+			Assert.Equal(_ai.GetDeckList().Select(_c => _c._code), BattlePlayManager.GetEnemyBattleCharList().Where(_c => _c.GetChar() != null).Select(_c => _c.GetChar()._code));
+
+			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 60f);
+			TeamType _owner = BattlePlayManager.GetOwnerTeam();
+			bool _ownerWon = BattlePlayManager.GetEnemyBattleCharList().All(_c => _c.GetChar() == null || _c.IsDie());
+			Assert.Equal(_ownerWon == (_owner == TeamType.TEAM_BLUE) ? ResultType.RESULT_BLUE_WIN : ResultType.RESULT_RED_WIN, BattlePlayManager.GetWinTeam());
+			BackToLobby();
+			Assert.True(LobbyStart.Find<ArenaWindow>().gameObject.activeInHierarchy);
 		}
 	}
 
