@@ -35,6 +35,7 @@ namespace Host
 			_package._objectBuyButton = Kit.Fill(_buy).gameObject;
 			_hotdealWindow._objectHotDealPackage = Kit.Fill(_package).gameObject;
 			Kit.Fill(_hotdealWindow);
+			Kit.Fill(_hotdeal.AddComponent<ModalWindow>());
 			Kit.Fill(Resource("Prefabs/HotdealPackageWindow/HotdealPackageGridItem").AddComponent<HotdealPackageGridItem>());
 			Kit.Fill(Resource("Prefabs/HotdealPackageWindow/HotdealPackageItem").AddComponent<HotdealPackageItem>());
 			// The festival list's rows, and the day-memory package window (a festival's window, from its
@@ -47,6 +48,12 @@ namespace Host
 			_day200Window._packageTimeContainers = new[] { new FirstPackageTimeContainer { _objectTimeText = Kit.Child(_day200, "TimeText", false) }, new FirstPackageTimeContainer { _objectTimeText = Kit.Child(_day200, "WarningTimeText", false) } };
 			Kit.Fill(_day200Window);
 			Kit.Fill(_day200.AddComponent<ModalWindow>());
+			// The lobby package buttons' windows (festivals 2-4, from their bundles), no packages shown.
+			Kit.Fill(Bundle("FirstPackageWindow").AddComponent<FirstPackageWindow>()).gameObject.AddComponent<ModalWindow>();
+			Kit.Fill(Bundle("MonthlyPackageWindow").AddComponent<MonthlyPackageWindow>()).gameObject.AddComponent<ModalWindow>();
+			Kit.Fill(Bundle("EventPackageWindow").AddComponent<EventPackageWindow>()).gameObject.AddComponent<ModalWindow>();
+			// The week's mission popup that the festival popups' chain ends with (on a lobby entry after the first).
+			Kit.Fill(Bundle("WeekMissionPopup").AddComponent<WeekMissionPopup>());
 			// The recovery reward window's rows (recovery events; characters to resolve, each with its icon).
 			Kit.Fill(Resource("Prefabs/RecoverReward/RecoveryRewardGridItem").AddComponent<RecoveryRewardGridItem>());
 			Resource("Prefabs/RecoverReward/ResolveGirdItem").AddComponent<ResolveGridItem>();

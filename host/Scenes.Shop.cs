@@ -1,5 +1,6 @@
 // The lobby's shop, mission, attendance, recovery and festival objects (issue 19): each window is an
-// inactive modal the lobby's shortcuts (UIMoveController slots) and the found-by-name lookups open.
+// inactive modal (its ModalWindow answers its close) that the lobby's buttons, its shortcuts (UIMoveController
+// slots) and the found-by-name lookups open.
 using System.Collections.Generic;
 using UnityEngine;
 using static Host.Kit;
@@ -12,14 +13,18 @@ namespace Host
 		{
 			GameObject _shop = Found(Slot(UIMoveTargetWindowsType.UTWT_SHOP_NORMAL, Child(s_modals, "ShopWindow - Modal", false)));
 			ShopWindow _shopWindow = Add<ShopWindow>(_shop);
+			ShopModal(_shop);
 			_shopWindow._objectUiMoveController = s_uiMoveController.gameObject;
-			// The goods list: a wrap content of pooled ShopGridItems that send OnGoodsBuy to the window.
-			GameObject _goods = Child(_shop, "GoodsList", false);
-			Add<UIPanel>(_goods);
+			// The goods list: a wrap content of pooled ShopGridItems that send OnGoodsBuy to the window,
+			// in its horizontal scroll panel (goods 0, 1, 2 … to the right, as GoodsList's indices count).
+			GameObject _goodsPanel = Child(_shop, "GoodsPanel", true);
+			Add<UIPanel>(_goodsPanel);
+			Add<UIScrollView>(_goodsPanel).movement = UIScrollView.Movement.Horizontal;
+			GameObject _goods = Child(_goodsPanel, "GoodsList", false);
 			Add<UIWrapContent>(_goods);
 			GoodsList _goodsList = Add<GoodsList>(_goods);
 			_goodsList._objectOwner = _shop;
-			_goodsList._objectPanel = Child(_shop, "GoodsPanel", false);
+			_goodsList._objectPanel = _goodsPanel;
 			_shopWindow._objectGoodsList = _goods;
 			// Tabs: the window's SelectTabIndex picks a TabButton, whose ShopContain sends SelectGoodsTab (1-based).
 			TabWindow _tabs = Add<TabWindow>(_shop);
@@ -49,14 +54,69 @@ namespace Host
 			Fill(_list);
 			LobbyTabLink(s_modals.transform.parent.gameObject, "ShopButton", _shopList);
 			// The hot-deal shop's button: the shop window as the hot-deal shop (the hot deal the chat ping announced).
-			LobbyTabLink(s_modals.transform.parent.gameObject, "HotdealShopButton", _shop)._callFunction = "CreateHotDealShop";
+			LobbyButtonTabLink _hotdealShopButton = LobbyTabLink(s_modals.transform.parent.gameObject, "HotdealShopButton", _shop);
+			_hotdealShopButton._callFunction = "CreateHotDealShop";
+			Fill(Add<LobbyButtonBanState>(_hotdealShopButton.gameObject));
 			// The hot-deal package button, which creates its window under the modals once packages are loaded.
-			AddChild<LobbyButtonHotdealPackage>(s_modals.transform.parent.gameObject, "HotdealPackageButton", true)._windowParent = s_modals.transform;
+			LobbyButtonHotdealPackage _hotdealPackageButton = AddChild<LobbyButtonHotdealPackage>(s_modals.transform.parent.gameObject, "HotdealPackageButton", true);
+			_hotdealPackageButton._windowParent = s_modals.transform;
+			BuildLobbyRightButtons(_shop, _hotdealShopButton.gameObject, _hotdealPackageButton.gameObject);
 
 			BuildLobbyMission();
 			BuildLobbyAttendance();
 			BuildLobbyFestival();
 			BuildRecoveryRewardWindow();
+		}
+
+		/// <summary>
+		/// The lobby's right-hand buttons (LobbyRightButtonController, in its sort order): the hot-deal shop's, the buff's,
+		/// the first package's, the two event packages' (festivals 4 and 1, the day-memory package) and the hot-deal
+		/// packages'. It shows each package button while its festival is on (the first package's on entry, the second
+		/// event package's by the lobby's check, all after a day-memory buy); each opens its festival's package window,
+		/// and the timed ones show their time left in one of two texts (normal, warning). The monthly package's button
+		/// stands beside them.
+		/// </summary>
+		static void BuildLobbyRightButtons(GameObject _shop, GameObject _hotdealShopButton, GameObject _hotdealPackageButton)
+		{
+			GameObject _uiRoot = s_modals.transform.parent.gameObject;
+			GameObject _root = Found(Child(_uiRoot, "LobbyRightButtonController", true));
+			LobbyRightButtonController _controller = Add<LobbyRightButtonController>(_root);
+			LobbyButtonFirstPackage _first = AddChild<LobbyButtonFirstPackage>(_root, "FirstPackageButton", false);
+			_first._objectTimeTextArray = TimeTexts(_first.gameObject);
+			LobbyButtonEventPackage _event = AddChild<LobbyButtonEventPackage>(_root, "EventPackageButton", false);
+			_event._festivalIndex = 4;
+			_event._objectTimeTextArray = TimeTexts(_event.gameObject);
+			LobbyButtonDay200Package _day200 = AddChild<LobbyButtonDay200Package>(_root, "Day200PackageButton", false);
+			_day200._objectTimeTextArray = TimeTexts(_day200.gameObject);
+			_controller._objectSortButtonList = new List<GameObject> { _hotdealShopButton, Child(_root, "BuffButton", false), _first.gameObject, _event.gameObject, _day200.gameObject, _hotdealPackageButton };
+			_controller._objectShopWindow = _shop;
+			_controller._firstPackageIndex = 2;
+			_controller._eventPackageIndex1 = _event._festivalIndex;
+			_controller._eventPackageIndex2 = 1;
+			// The festivals' banner, which the controller sets on its enable; its index dots are sorted in a row.
+			LobbyEventBanner _banner = AddChild<LobbyEventBanner>(_root, "EventBanner", true);
+			Fill(Add<ChildWidgetSort>(_banner._objectBannerSort));
+			_banner._objectBannerSort.SetActive(true);
+			_controller._objectEventBanner = _banner.gameObject;
+			Fill(_controller);
+			AddChild<LobbyButtonMonthlyPackage>(_uiRoot, "MonthlyPackageButton", true);
+		}
+
+		/// <summary>A package button's time texts, by time type (normal, warning).</summary>
+		static GameObject[] TimeTexts(GameObject _button)
+		{
+			GameObject[] _texts = { Child(_button, "TimeText", false), Child(_button, "WarningTimeText", false) };
+			foreach (GameObject _text in _texts)
+			{
+				Add<nguiTextChanger>(_text)._uiLabel = Add<UILabel>(_text);
+			}
+			return _texts;
+		}
+
+		/// <summary>The ModalWindow that answers a window's close (OnClose), in the modal root's stack.</summary>
+		static void ShopModal(GameObject _window)
+		{
+			Add<ModalWindow>(_window)._parent = s_modals.GetComponent<ManagerModals>() ?? Add<ManagerModals>(s_modals);
 		}
 
 		/// <summary>The recovery reward window, which the settings window's recovery button opens (its _objectRecoveryRewardWindow).</summary>
@@ -117,6 +177,8 @@ namespace Host
 			s_festivalManager._objectModalParent = s_modals;
 			s_festivalManager._objectFestivalWindow = _festival;
 			s_festivalManager._objectDefaultWindow = new GameObject[0];
+			// Active with the scene, as FestivalManager.Instance finds it by name: the lobby's right-hand buttons ask it on their enable.
+			s_festivalManager.gameObject.SetActive(true);
 		}
 
 		/// <summary>The scout shop: goods tabs (ScoutTabButton) and the row of drawn goods (ScoutShopGoodsList).</summary>
@@ -124,6 +186,7 @@ namespace Host
 		{
 			GameObject _scout = Child(s_modals, "ScoutShopWindow", false);
 			ScoutShopWindow _window = Add<ScoutShopWindow>(_scout);
+			ShopModal(_scout);
 			_window._objectTabButtonList = new GameObject[2];
 			for (int i = 0; i < _window._objectTabButtonList.Length; i++)
 			{
@@ -174,6 +237,7 @@ namespace Host
 		{
 			GameObject _attendance = Found(Slot(UIMoveTargetWindowsType.UTWT_ATTENDANCE, Child(s_modals, "AttendanceCheckWindow - Modal", false)));
 			AttendanceChekWindow _window = Add<AttendanceChekWindow>(_attendance);
+			ShopModal(_attendance);
 			_window._objectWeekTab = new[] { Child(_attendance, "WeekTab0", true) };
 			GameObject _list = Child(_attendance, "AttendanceItemList", false);
 			AttendanceSlotList _slots = Add<AttendanceSlotList>(_list);
@@ -185,9 +249,12 @@ namespace Host
 			}
 			_window._objectAttendanceItemList = _list;
 			Fill(_window);
+			// The lobby's attendance button opens it in its checked state.
+			AddChild<LobbyButtonAttendance>(s_modals.transform.parent.gameObject, "AttendanceButton", true)._objectTabWindow = _attendance;
 
 			GameObject _return = Found(Child(s_modals, "ReturnAttendanceCheckWindow - Modal", false));
 			Fill(Add<ReturnAttendanceCheckWindow>(_return));
+			ShopModal(_return);
 		}
 
 		/// <summary>
@@ -198,6 +265,7 @@ namespace Host
 		{
 			GameObject _mission = Slot(UIMoveTargetWindowsType.UTWT_MISSION, Child(s_modals, "MissionWindow", false));
 			MissionWindow _window = Add<MissionWindow>(_mission);
+			ShopModal(_mission);
 			_window._objectUiMoveController = s_uiMoveController.gameObject;
 			_window._objectDailyMissionWindow = Fill(Add<DailyMissionWindow>(Child(_mission, "DailyMissionWindow", true))).gameObject;
 			Fill(_window);
@@ -210,8 +278,9 @@ namespace Host
 			int[] _terms = { (int)MissionTerm.MISSION_TERM_DAILY, (int)MissionTerm.MISSION_TERM_WEEK };
 			for (int i = 0; i < 2; i++)
 			{
+				// A tab's index is its term (LobbyButtonMission picks the week tab as 4).
 				TabButton _tab = AddChild<TabButton>(_mission, "Tab" + i, true);
-				_tab._uniqueIndex = i;
+				_tab._uniqueIndex = _terms[i];
 				_tabs._objectButtonList[i] = _tab.gameObject;
 				MissionContain _contain = AddChild<MissionContain>(_mission, "Contain" + i, false);
 				_contain._inventoryObject = _inventories[i];
@@ -219,6 +288,10 @@ namespace Host
 				_tabs._objectContainList[i] = _contain.gameObject;
 			}
 			Add<GrowTabWindowSelecter>(_mission)._objectTabWindow = _mission;
+			// The lobby's mission button opens it on the tab of the first reward waiting (daily, else weekly).
+			LobbyButtonMission _button = AddChild<LobbyButtonMission>(s_modals.transform.parent.gameObject, "MissionButton", true);
+			_button._objectTabWindow = _mission;
+			_button._issueType = new[] { IssueType.IT_DAY_MISSION_REWARD, IssueType.IT_WEEK_MISSION_REWARD };
 		}
 
 		/// <summary>A mission list: a wrap content (under a panel) with the inventory script T.</summary>
