@@ -52,7 +52,9 @@ namespace Host
 
 			// The ready window's list rows: an owned character to place (it makes its CharIcon) and a saved deck.
 			Kit.Fill(Resource("Prefabs/BattleReadyGUI/BattleReadyExtendCharIcon").AddComponent<BattleReadyExtendCharIcon>());
-			Kit.Fill(Resource("Prefabs/Icon/BatchIcon").AddComponent<BatchIcon>());
+			GameObject _batchIcon = Resource("Prefabs/Icon/BatchIcon");
+			Kit.Fill(_batchIcon.AddComponent<BatchIcon>());
+			_batchIcon.AddComponent<IconSelectTrigger>();
 			// A placed character's exp on the result's bottom row.
 			Kit.Fill(Resource("Prefabs/GameGUI/ResultCharIcon").AddComponent<ResultCharIcon>());
 

@@ -25,8 +25,9 @@ namespace Host
 			// The icons many windows make (rewards, goods, mail, rankings, friends): registered once for all.
 			Kit.Fill(Resource("Prefabs/Icon/CurrencyIcon").AddComponent<CurrencyIcon>());
 			Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>());
-			Resource("Prefabs/Icon/CharSimpleIcon");
-			Resource("Prefabs/Icon/CharIcon");
+			// The character icons: their tap sends the row's OnSelectTrigger with the icon's unique index.
+			Resource("Prefabs/Icon/CharSimpleIcon").AddComponent<IconSelectTrigger>();
+			Resource("Prefabs/Icon/CharIcon").AddComponent<IconSelectTrigger>();
 			RegisterLobby();
 			RegisterBattle();
 			RegisterProlog();

@@ -79,9 +79,8 @@ public class CampaignTests : System.IDisposable
 			_ready.OnMainButtonsByCustomBatchClick();
 			BattleReadyExtendCustomBatchList _list = null;
 			LobbyStart.RunUntil(() => (_list = Object.FindObjectOfType<BattleReadyExtendCustomBatchList>()) != null && _list.GetComponentsInChildren<BatchIcon>().Length > 0);
-			// The row's tap (its icon reports its place in the list).
-			uint _firstRow = 0;
-			_list.SendMessage("OnSelectTrigger", _firstRow);
+			// The first row's tap (its icon reports its place in the list).
+			LobbyStart.TapIcon(_list, 0);
 			Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
 			EngineHost.frameStep = 0.2f;
 			_ready.OnMainButtonsByStartClick();
@@ -126,8 +125,8 @@ public class CampaignTests : System.IDisposable
 			uint[] _chosen = { 5, 2 };
 			for (int i = 0; i < _chosen.Length; i++)
 			{
-				// The row's tap (its icon reports the character's index to the list), then the cell's touch.
-				_list.SendMessage("OnSelectTrigger", _chosen[i]);
+				// The row's icon's tap (it reports the character's index to the list), then the cell's touch.
+				LobbyStart.TapIcon(_list, _chosen[i]);
 				EngineHost.RunFrames(2);
 				_cells[i].SendMessage("OnTouchBegan", Vector3.zero);
 				_cells[i].SendMessage("OnTouchEnded", Vector3.zero);

@@ -30,8 +30,7 @@ public class DeckTests
 			BattleReadyExtendCustomBatchList _list = null;
 			LobbyStart.RunUntil(() => (_list = UnityEngine.Object.FindObjectOfType<BattleReadyExtendCustomBatchList>()) != null && _list.GetComponentsInChildren<BatchIcon>().Length > 0);
 			// The saved-deck list's first row's tap (its icon reports its place in the list).
-			uint _firstRow = 0;
-			_list.SendMessage("OnSelectTrigger", _firstRow);
+			LobbyStart.TapIcon(_list, 0);
 			Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
 
 			_ready.OnExtendDuelDeckSave();

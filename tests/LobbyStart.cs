@@ -31,6 +31,15 @@ public static class LobbyStart
 		return _found;
 	}
 
+	/// <summary>The tap on the active icon under _row (a list or a row) that its row gave the unique index _index.</summary>
+	public static void TapIcon(Component _row, uint _index)
+	{
+		System.Reflection.FieldInfo _unique = typeof(IconSelectTrigger).GetField("_uniqueIndex", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+		IconSelectTrigger _icon = System.Linq.Enumerable.FirstOrDefault(_row.GetComponentsInChildren<IconSelectTrigger>(), _i => _i.gameObject.activeInHierarchy && (uint)_unique.GetValue(_i) == _index);
+		Assert.NotNull(_icon);
+		_icon.OnClick();
+	}
+
 	/// <summary>
 	/// Scene 7's ready window once it shows: after its first second (real time: it takes no deck load before),
 	/// the auto deck through its tip's OK; then the battle's frames in longer steps (the same turns in fewer

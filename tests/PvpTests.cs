@@ -49,7 +49,7 @@ public class PvpTests
 	{
 		List<BattleCharData> _deck = BattlePlayManager.GetOwnerBattleCharList();
 		uint _index = ArenaManager.GetUsableCharList().First(_i => _deck.All(_c => _c.GetBattleInvenIndex() != _i));
-		Object.FindObjectsOfType<ArenaBattleUsableCharContain>().Single(_c => _c._teamType == BattlePlayManager.GetOwnerTeam()).SendMessage("OnSelectTrigger", _index);
+		LobbyStart.TapIcon(Object.FindObjectsOfType<ArenaBattleUsableCharContain>().Single(_c => _c._teamType == BattlePlayManager.GetOwnerTeam()), _index);
 		int _grid = _deck.FindIndex(_c => _c.GetChar() == null);
 		GameObject.Find("_GameManager").SendMessage("OnTouchBegan", new GameGridTouchData(BattlePlayManager.GetOwnerTeam(), _grid, Vector3.zero, null));
 	}

@@ -343,7 +343,7 @@ public class ShopTests
 			ResolveGridItem _char = null;
 			LobbyStart.RunUntil(() => (_char = Object.FindObjectOfType<ResolveGridItem>()) != null);
 			// The character icon's tap sends its inventory index to its grid cell.
-			_char.SendMessage("OnSelectTrigger", 3u);
+			LobbyStart.TapIcon(_char.transform.parent, 3u);
 			LobbyStart.Find<ResolveDataViewer>().OnClickResolve();
 			PressOk();
 			LobbyStart.RunUntil(() => RecoveryRewardManager.IsRecoveryEventData(2));
