@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -34,8 +36,8 @@ public static class LobbyStart
 	/// <summary>The tap on the active icon under _row (a list or a row) that its row gave the unique index _index.</summary>
 	public static void TapIcon(Component _row, uint _index)
 	{
-		System.Reflection.FieldInfo _unique = typeof(IconSelectTrigger).GetField("_uniqueIndex", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-		IconSelectTrigger _icon = System.Linq.Enumerable.FirstOrDefault(_row.GetComponentsInChildren<IconSelectTrigger>(), _i => _i.gameObject.activeInHierarchy && (uint)_unique.GetValue(_i) == _index);
+		FieldInfo _unique = typeof(IconSelectTrigger).GetField("_uniqueIndex", BindingFlags.Instance | BindingFlags.NonPublic);
+		IconSelectTrigger _icon = _row.GetComponentsInChildren<IconSelectTrigger>().FirstOrDefault(_i => _i.gameObject.activeInHierarchy && (uint)_unique.GetValue(_i) == _index);
 		Assert.NotNull(_icon);
 		_icon.OnClick();
 	}
