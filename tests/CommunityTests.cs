@@ -1,5 +1,7 @@
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using Host;
 using UnityEngine;
@@ -7,6 +9,26 @@ using Xunit;
 
 public class CommunityTests
 {
+	/// <summary>Taps the shown mail row of that mail (its cell), then its receive button.</summary>
+	static void TapMailReceive(uint _mailIndex)
+	{
+		FieldInfo _basic = typeof(MailGridItem).GetField("_invenBasic", BindingFlags.Instance | BindingFlags.NonPublic);
+		MailGridItem _row = null;
+		LobbyStart.RunUntil(() => (_row = Object.FindObjectsOfType<MailGridItem>().FirstOrDefault(_item => _item.gameObject.activeInHierarchy && (_basic.GetValue(_item) as MailDataBasic)?.GetIndex() == _mailIndex)) != null);
+		_row.ColliderClick();
+		_row.ReceiveClick();
+	}
+
+	/// <summary>Taps the shown item row of that inventory index (its cell), then its use button.</summary>
+	static void TapItemUse(uint _invenIndex)
+	{
+		FieldInfo _basic = typeof(ArchiveGridItem).GetField("_itemInvenBasic", BindingFlags.Instance | BindingFlags.NonPublic);
+		ArchiveGridItem _row = null;
+		LobbyStart.RunUntil(() => (_row = Object.FindObjectsOfType<ArchiveGridItem>().FirstOrDefault(_item => _item.gameObject.activeInHierarchy && _basic.GetValue(_item) is ItemInvenBasic _itemBasic && (uint)_itemBasic.GetIndex() == _invenIndex)) != null);
+		_row.ColliderClick();
+		_row.ReceiveClick();
+	}
+
 	/// <summary>
 	/// The chat job: the lobby's chat button opens the channel window, the player's line goes through the
 	/// chat stand-in to another player of the channel (the test), whose line comes back into the list;
@@ -83,7 +105,7 @@ public class CommunityTests
 			Assert.Equal(5, MailManager.GetMailList().Count);
 			Assert.Equal(5, System.Array.FindAll(LobbyStart.Find<MailInventory>().GetComponentsInChildren<MailGridItem>(), _row => _row._objectButton.activeInHierarchy).Length);
 
-			LobbyStart.Find<MailInventory>().SendMessage("ReceiveButton");
+			TapMailReceive(101);
 			LobbyStart.RunUntil(() => MailManager.GetMailList().Count == 4);
 			Assert.Contains("\"inven_index\":\"101\"", _session.Requests("mailInvenRecv")[0]);
 			Assert.Equal(_gold + 500, UserDataManager.UserData.GetGold());
@@ -118,17 +140,14 @@ public class CommunityTests
 			int _gold = UserDataManager.UserData.GetGold();
 			GameObject.Find("MailButton").SendMessage("OnClick");
 			GameObject.Find("TabButton1").SendMessage("OnPress", true);
-			ArchiveInventory _inventory = LobbyStart.Find<ArchiveInventory>();
 
-			_inventory.SendMessage("OnSelectItem", 2u);
-			_inventory.SendMessage("ReceiveButton");
+			TapItemUse(2);
 			FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
 			LobbyStart.RunUntil(() => _session.Requests("useActiveItem").Count == 1 && ItemInvenManager.GetItemInvenByIndex(2).GetCount() == 19);
 			Assert.Contains("\"use_count\":\"1\"", _session.Requests("useActiveItem")[0]);
 			Assert.Equal(_movement + 50, UserDataManager.UserData.GetMovement());
 
-			_inventory.SendMessage("OnSelectItem", 4u);
-			_inventory.SendMessage("ReceiveButton");
+			TapItemUse(4);
 			LobbyStart.RunUntil(() => ItemInvenManager.GetItemInvenByIndex(4).GetCount() == 1);
 			Assert.Contains("\"inven_index\":\"4\"", _session.Requests("itemInvenRandomBoxUse")[0]);
 			Assert.Equal(_gold + 1000, UserDataManager.UserData.GetGold());
@@ -150,7 +169,7 @@ public class CommunityTests
 			int _gold = UserDataManager.UserData.GetGold();
 			int _cost = GameDefaultData.Data.GetSlotAddNeedGold(ElementType.ET_CHAR);
 			GameObject.Find("MailButton").SendMessage("OnClick");
-			LobbyStart.Find<MailInventory>().SendMessage("ReceiveButton");
+			TapMailReceive(MailManager.GetMailList()[0].GetIndex());
 			Assert.Empty(_session.Requests("mailInvenRecv"));
 
 			FindObjectManager.instance.GetObject("CurrencyUseMessageBox").GetComponent<CurrencyUseMessageBox>().OnOk();
