@@ -325,8 +325,7 @@ public class ShopTests
 	/// <summary>
 	/// The recovery event (a game event of the recovery data type) is listed; its character is chosen
 	/// and its skill books recovered: the server gets the event and the character, the event is marked
-	/// claimed and the character's skill level is 0. This lobby has no settings window, so the window
-	/// is opened as GameSettingContain.OnClickRecoveryRewardButton opens it.
+	/// claimed and the character's skill level is 0. The settings window's recovery button opens it.
 	/// </summary>
 	[Fact]
 	public void ARecoveryRewardIsClaimed()
@@ -334,9 +333,10 @@ public class ShopTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			Assert.Single(_session.Requests("selectRecoveryLimitList"));
-			GameObject _window = FindObjectManager.instance.GetObject("Modals").transform.Find("RecoveryRewardWindow").gameObject;
-			_window.SetActive(true);
-			_window.SendMessage("SetRecoveryRewardData");
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			GameSettingContain _setting = null;
+			LobbyStart.RunUntil(() => (_setting = Object.FindObjectOfType<GameSettingContain>()) != null);
+			_setting.OnClickRecoveryRewardButton();
 			RecoveryRewardGridItem _event = null;
 			LobbyStart.RunUntil(() => (_event = Object.FindObjectOfType<RecoveryRewardGridItem>()) != null);
 			_event.OnClickSkillBookResolveButton();
