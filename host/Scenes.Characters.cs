@@ -260,7 +260,18 @@ namespace Host
 			_upgrade._objectRanOptionList = new[] { Child(_upgrade.gameObject, "RanOption0", false), Child(_upgrade.gameObject, "RanOption1", false), Child(_upgrade.gameObject, "RanOption2", false) };
 			EquipmentSmeltingWindow _smelting = AddChild<EquipmentSmeltingWindow>(s_modals, "EquipmentSmeltingWindow", false);
 			_card._objectEquipSmeltingWindow = Found(_smelting.gameObject);
-			_smelting._obejctTabWindow = AddChild<TabWindow>(_smelting.gameObject, "TabWindow", true).gameObject;
+			// Its tab bar: a tab's press (or the window's OnFixedSelect on open) tells the window CurrentSelectIndex.
+			BattleLogTabWindow _smeltingTabs = AddChild<BattleLogTabWindow>(_smelting.gameObject, "TabWindow", true);
+			_smeltingTabs._objectWindowSelector = _smelting.gameObject;
+			_smeltingTabs._objectButtonList = new GameObject[2];
+			for (int i = 0; i < _smeltingTabs._objectButtonList.Length; ++i)
+			{
+				BattleLogTabButton _tab = AddChild<BattleLogTabButton>(_smeltingTabs.gameObject, "TabButton" + i, true);
+				Add<BoxCollider>(_tab.gameObject);
+				_tab._uniqueIndex = i;
+				_smeltingTabs._objectButtonList[i] = _tab.gameObject;
+			}
+			_smelting._obejctTabWindow = _smeltingTabs.gameObject;
 			EquipmentSmeltingContain _smeltingContain = AddChild<EquipmentSmeltingContain>(_smelting.gameObject, "SmeltingContain", false);
 			_smeltingContain._objectParent = _smelting.gameObject;
 			// One row for each of the three random option slots (the sub code's digits).

@@ -380,7 +380,6 @@ public class CharacterTests
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickSmelting();
 			GameObject _window = Window("EquipmentSmeltingWindow");
 			Assert.True(_window.activeInHierarchy);
-			_window.SendMessage("CurrentSelectIndex", (object)0);
 			EquipmentSmeltingContain _contain = LobbyStart.Find<EquipmentSmeltingContain>();
 			int _gold = UserDataManager.UserData.GetGold();
 			int _material = ItemInvenManager.GetItemInvenByCode(1).GetCount();
@@ -425,7 +424,7 @@ public class CharacterTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			EquipmentMenu(41u).OnClickSmelting();
-			Window("EquipmentSmeltingWindow").SendMessage("CurrentSelectIndex", (object)1);
+			Window("EquipmentSmeltingWindow").GetComponentInChildren<BattleLogTabWindow>()._objectButtonList[1].SendMessage("OnPress", true);
 			EquipmentOptionSmeltingContain _contain = LobbyStart.Find<EquipmentOptionSmeltingContain>();
 			int _gold = UserDataManager.UserData.GetGold();
 			int _material = ItemInvenManager.GetItemInvenByCode(1).GetCount();
