@@ -53,15 +53,10 @@ namespace Host
 			GameObject _object = Child(_parent, _name, true);
 			Add<UIWrapContent>(_object);
 			T _list = Fill(Add<T>(_object));
-			GameObject _parts = Child(_parent, _name + "Parts", true);
-			while (_object.transform.childCount > 0)
-			{
-				_object.transform.GetChild(0).SetParent(_parts.transform, false);
-			}
 			System.Reflection.FieldInfo _panel = typeof(T).GetField("_objectPanel");
 			if (_panel != null)
 			{
-				GameObject _panelObject = Child(_parts, "Panel", true);
+				GameObject _panelObject = Child(_parent, _name + "Panel", true);
 				Add<UIPanel>(_panelObject);
 				_panel.SetValue(_list, _panelObject);
 			}

@@ -384,12 +384,7 @@ namespace Host
 		{
 			GameObject _grid = Child(_parent, _name, _active);
 			Add<UIWrapContent>(_grid);
-			T _script = Fill(Add<T>(_grid));
-			while (_grid.transform.childCount > 0)
-			{
-				_grid.transform.GetChild(0).SetParent(_parent.transform, false);
-			}
-			return _script;
+			return Fill(Add<T>(_grid));
 		}
 
 		/// <summary>A script's serialized rows (plain classes of widgets): each widget an active child, each object an inactive one.</summary>

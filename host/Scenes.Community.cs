@@ -118,12 +118,12 @@ namespace Host
 			return _window.gameObject;
 		}
 
-		/// <summary>A list's scroll panel (the lists send it Init and SetMovePanel).</summary>
-		static GameObject ScrollPanel(GameObject _parent)
+		/// <summary>A list's scroll panel (the lists send it Init and SetMovePanel), scrolling along _movement.</summary>
+		static GameObject ScrollPanel(GameObject _parent, string _name = "Panel", UIScrollView.Movement _movement = UIScrollView.Movement.Horizontal)
 		{
-			GameObject _panel = Child(_parent, "Panel", true);
+			GameObject _panel = Child(_parent, _name, true);
 			Add<UIPanel>(_panel);
-			Add<UIScrollView>(_panel);
+			Add<UIScrollView>(_panel).movement = _movement;
 			Add<ScrollPanelInit>(_panel);
 			return _panel;
 		}

@@ -241,8 +241,7 @@ namespace Host
 		/// <summary>A vertical list's scroll panel (the list's _objectPanel), standing where the list stood, with the list under it.</summary>
 		static GameObject ListPanel(GameObject _list)
 		{
-			GameObject _panel = ScrollPanel(_list.transform.parent.gameObject);
-			_panel.GetComponent<UIScrollView>().movement = UIScrollView.Movement.Vertical;
+			GameObject _panel = ScrollPanel(_list.transform.parent.gameObject, "Panel", UIScrollView.Movement.Vertical);
 			_list.transform.SetParent(_panel.transform, false);
 			return _panel;
 		}

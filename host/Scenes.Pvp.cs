@@ -49,16 +49,6 @@ namespace Host
 			return _window;
 		}
 
-		/// <summary>A list's scroll panel (the lists send it Init and SetMovePanel) whose child the list is.</summary>
-		static GameObject ListPanel(GameObject _parent, string _name, UIScrollView.Movement _movement)
-		{
-			GameObject _panel = Child(_parent, _name, true);
-			Add<UIPanel>(_panel);
-			Add<UIScrollView>(_panel).movement = _movement;
-			Add<ScrollPanelInit>(_panel);
-			return _panel;
-		}
-
 		static GameObject BuildArenaWindow(GameObject _root)
 		{
 			GameObject _window = Child(_root, "ArenaWindow", false);
@@ -93,7 +83,7 @@ namespace Host
 			_arena._objectNpcContain = _npc.gameObject;
 
 			GameObject _rewardWindow = Child(_window, "ArenaRewardListWindow", false);
-			GameObject _rewardPanel = ListPanel(_rewardWindow, "Panel", UIScrollView.Movement.Vertical);
+			GameObject _rewardPanel = ScrollPanel(_rewardWindow, "Panel", UIScrollView.Movement.Vertical);
 			GameObject _rewardGrid = Child(_rewardPanel, "RewardGridList", true);
 			Add<UIWrapContent>(_rewardGrid);
 			Add<ArenaRewardGridList>(_rewardGrid)._objectPanel = _rewardPanel;
@@ -103,7 +93,7 @@ namespace Host
 			_arena._objectRewardInfoContain = Fill(_rewardInfo).gameObject;
 
 			GameObject _selectWindow = Child(_window, "ArenaUsableCharSelectWindow", false);
-			GameObject _selectPanel = ListPanel(_selectWindow, "Panel", UIScrollView.Movement.Vertical);
+			GameObject _selectPanel = ScrollPanel(_selectWindow, "Panel", UIScrollView.Movement.Vertical);
 			GameObject _selectGrid = Child(_selectPanel, "UsableCharSelectItemList", true);
 			Add<UIWrapContent>(_selectGrid);
 			ArenaUsableCharSelectItemList _selectList = Add<ArenaUsableCharSelectItemList>(_selectGrid);
@@ -116,7 +106,7 @@ namespace Host
 			_usable._objectUsableCharSelectWindow = _selectWindow;
 			_arena._objectUsableCharContain = Fill(_usable).gameObject;
 
-			GameObject _phasePanel = ListPanel(_window, "PhasePanel", UIScrollView.Movement.Vertical);
+			GameObject _phasePanel = ScrollPanel(_window, "PhasePanel", UIScrollView.Movement.Vertical);
 			GameObject _phaseList = Child(_phasePanel, "PhaseItemList", true);
 			Add<UIWrapContent>(_phaseList);
 			Add<ArenaPhaseItemList>(_phaseList)._objectPanel = _phasePanel;
@@ -133,7 +123,7 @@ namespace Host
 		{
 			ArenaInfoContain _info = Add<ArenaInfoContain>(Child(_window, "InfoContain", true));
 			GameObject _modal = Child(_window, "ArenaModeAiModal", false);
-			GameObject _panel = ListPanel(_modal, "Panel", UIScrollView.Movement.Vertical);
+			GameObject _panel = ScrollPanel(_modal, "Panel", UIScrollView.Movement.Vertical);
 			GameObject _grid = Child(_panel, "AiItemList", false);
 			Add<UIWrapContent>(_grid);
 			ArenaAiItemList _list = Add<ArenaAiItemList>(_grid);
@@ -193,7 +183,7 @@ namespace Host
 		{
 			ArenaTournamentWindow _tournament = Add<ArenaTournamentWindow>(_window);
 			// The group cells run sideways in their panel's horizontal scroll view.
-			GameObject _panel = ListPanel(_window, "GroupPanel", UIScrollView.Movement.Horizontal);
+			GameObject _panel = ScrollPanel(_window, "GroupPanel", UIScrollView.Movement.Horizontal);
 			GameObject _list = Child(_panel, "GroupItemList", true);
 			Add<UIWrapContent>(_list);
 			ArenaTournamentGroupItemList _groups = Add<ArenaTournamentGroupItemList>(_list);
