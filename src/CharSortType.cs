@@ -1,6 +1,8 @@
 /// <summary>
 /// Values follow declaration order from NONE at 0; appending keeps existing values stable, while
-/// inserting renumbers every later sort type.
+/// inserting renumbers every later sort type. The last three are aliases with fixed values, not sort
+/// types of their own: CHAR_TYPE_ALL is 5 because the character-type filter that SortInfoData's callers
+/// pass is 5 (IFT_FILTER_CHARTYPE_ALLSTYLE), so it shares CIST_SUPPORT's value.
 /// </summary>
 public enum CharSortType
 {

@@ -7,5 +7,5 @@ public enum FestivalType
 {
 	FT_PACKAGE_CHAR_SEX,
 	FT_PACKAGE_DOMINUS_OCTO,
-	FT_CHANGE_OBTAIN = 5
+	FT_CHANGE_OBTAIN = (int)RightButtonType.MAX
 }

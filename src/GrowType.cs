@@ -18,12 +18,12 @@ public enum GrowType
     GRT_STUFFUPGRADE,
     GT_SIZE,
     GT_REGEN,
-    /// <summary>CharInvenManager's collection reward state (:118) reads the grow types at or below it (the stuff types) as no growth.</summary>
+    /// <summary>CharInvenManager.InsertCollectionChar's reward state reads the grow types at or below it (the stuff types) as no growth.</summary>
     GT_NO_GROW = GT_STUFF,
-    /// <summary>CharacterViewer's window line (:138) shows it gold beside the complete one: awakening open.</summary>
+    /// <summary>CharacterViewer.SetBattleCharData's window line shows it gold beside the complete one: awakening open.</summary>
     GT_GROW_AVAILABLE = GT_AWAKEN,
-    /// <summary>CharAilltyAwakenInfo (:54) looks up the awakened character by it.</summary>
+    /// <summary>CharAilltyAwakenInfo.SetCharIcon looks up the awakened character by it.</summary>
     GT_GROW_COMPLETE = GT_AWAKEN_COMPLETE,
-    /// <summary>SkillUseCharListItem (:89) reads it apart from the grown ones; the readers that skip growth (CharCardModalWindow, SortUtil: _growType &lt; 0) take negative types: the next below GT_EVOLUTION_STUFF.</summary>
+    /// <summary>SkillUseCharListItem.SetSkillIcon reads it apart from the grown ones; the readers that skip growth (CharCardModalWindow, SortUtil: _growType &lt; 0) take negative types: the next below GT_EVOLUTION_STUFF.</summary>
     GT_NPC = -6
 }

@@ -10,13 +10,8 @@ using Xunit;
 /// deck, the characters placed by hand, the auto deck) and start, the battle in scene 7, the result and back; the movement
 /// refill; season 2; a repeat battle; a background battle.
 /// </summary>
-public class CampaignTests : System.IDisposable
+public class CampaignTests
 {
-	public void Dispose()
-	{
-		EngineHost.frameStep = 1f / 30f;
-	}
-
 	/// <summary>The lobby's campaign button (its season open), the chapter's tile on the map, its stage's battle button.</summary>
 	static void OpenStage()
 	{

@@ -10,13 +10,8 @@ using Xunit;
 /// The challenge modes from the lobby: the challenge menu's mode links, each mode's window and
 /// requests, its battle load and the clear reply applied.
 /// </summary>
-public class ChallengeTests : System.IDisposable
+public class ChallengeTests
 {
-	public void Dispose()
-	{
-		EngineHost.frameStep = 1f / 30f;
-	}
-
 	/// <summary>The lobby's challenge button, then the mode link of that type in the menu it opens.</summary>
 	static T OpenMode<T>() where T : Component
 	{

@@ -462,7 +462,6 @@ public class CommunityTests
 			// Relays are taken after ChatInfoData's relay wait (a minute).
 			EngineHost.frameStep = 1f;
 			LobbyStart.RunUntil(() => ChannelManager.instance.GetChatList((int)ChannelTabType.CTT_NORMAL).Exists(_item => _item.GetChatType() == ChannelChatItemType.CCIT_NOTI && _item.GetChatText() == LocalTextData.GetLocalText(1541)), 30f);
-			EngineHost.frameStep = 1f / 30f;
 			Assert.Single(_session.Requests("selectThanksPoint"));
 			Assert.Empty(EngineHost.exceptions);
 		}

@@ -4,13 +4,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The guild, guild war and territory jobs, each from the lobby the host reaches.</summary>
-public class GuildTests : System.IDisposable
+public class GuildTests
 {
-	public void Dispose()
-	{
-		EngineHost.frameStep = 1f / 30f;
-	}
-
 	/// <summary>Scene 7's ready window: after its first second (real time), the auto deck through its tip's OK, then start; the battle in longer frame steps until the end request went (the guild war asks first: its message box's OK).</summary>
 	static void PlayBattle(Program.Session _session, string _endEndpoint)
 	{
@@ -140,6 +135,7 @@ public class GuildTests : System.IDisposable
 		{
 			CreateGuild(OpenNewGuild());
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<ShopMoveMessageBox>() != null);
+			Assert.Empty(_session.Requests("guildCreate"));
 		}
 		using (Program.Session _session = LobbyStart.Start("noGuild"))
 		{

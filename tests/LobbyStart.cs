@@ -45,7 +45,7 @@ public static class LobbyStart
 	/// <summary>
 	/// Scene 7's ready window once it shows: after its first second (real time: it takes no deck load before),
 	/// the auto deck through its tip's OK; then the battle's frames in longer steps (the same turns in fewer
-	/// frames; the test puts frameStep back).
+	/// frames; EngineHost.Setup puts frameStep back at the next start).
 	/// </summary>
 	public static BattleReadyExtendWindow AutoDeckOnReadyScreen()
 	{

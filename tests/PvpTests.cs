@@ -194,8 +194,7 @@ public class PvpTests
 			_window.OnClickTopRank();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<TopRankingWindow>() != null);
 			Assert.Equal(2, _session.Requests("newStarDuelRankingList").Count);
-			Assert.Equal(ModeTopRankingManager.GetModeTopRankingDictionary((int)TopRankingModeType.TRMT_RANK_NEW_STAR_DUEL, NewStarDuelManager.GetSeason()).Count,
-				Object.FindObjectsOfType<TopRankingGridItem>().Count(_r => _r.gameObject.activeInHierarchy));
+			Assert.Equal(2, Object.FindObjectsOfType<TopRankingGridItem>().Count(_r => _r.gameObject.activeInHierarchy));
 			CloseByItsOwnTap(LobbyStart.Find<TopRankingWindow>().gameObject);
 
 			// The saved deck's two characters: the start button takes the tap.
@@ -240,10 +239,10 @@ public class PvpTests
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<TopRankingWindow>() != null);
 			Assert.Equal(2, _session.Requests("duelRankingList").Count);
 
-			// A row a datum (both pages' rows), a season row a season.
+			// The reply's two rankers (the second page has none), and one season row: the current season, the reply lists no past one.
 			TopRankingGridItem[] _rows = Object.FindObjectsOfType<TopRankingGridItem>().Where(_r => _r.gameObject.activeInHierarchy).ToArray();
-			Assert.Equal(ModeTopRankingManager.GetModeTopRankingDictionary((int)TopRankingModeType.TRMT_RANK_DUEL, DuelModeManager.GetSeason()).Count, _rows.Length);
-			Assert.Equal(ModeTopRankingManager.GetModeSeasonList((int)TopRankingModeType.TRMT_RANK_DUEL).Count, Object.FindObjectsOfType<TopRankingSeasonGridItem>().Count(_r => _r._labelTitle.text.Length > 0));
+			Assert.Equal(2, _rows.Length);
+			Assert.Equal(1, Object.FindObjectsOfType<TopRankingSeasonGridItem>().Count(_r => _r._labelTitle.text.Length > 0));
 
 			_rows[0].OnClickInfo();
 			LobbyStart.RunUntil(() => _session.Requests("selectOtherUserData").Count == 1);

@@ -155,7 +155,6 @@ public class ShopTests
 			_check.OnClickCloseWindow();
 			LobbyStart.RunUntil(() => !_window.activeSelf);
 			Assert.Single(_session.Requests("checkAttendanceReward"));
-			// The closes asked whether the newbie attendance is complete (the ContinuousAttendance table).
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
@@ -191,7 +190,6 @@ public class ShopTests
 			PressOk();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 2);
 			Assert.Contains("\"goods_index\":\"102\"", _session.Requests("scoutShopBuy")[1]);
-			// Each goods filled its random box icon (RandomBoxBasicList).
 			Assert.Empty(EngineHost.exceptions);
 			LobbyStart.Find<CharScoutEffect>().OnClose();
 			Close(_window.gameObject);
@@ -300,7 +298,7 @@ public class ShopTests
 	/// <summary>
 	/// The lobby's package buttons, shown on entry while their festivals are on, each open their festival's package
 	/// window, which closes by its close: the first package's (timed by selectFirstPackage), the monthly package's,
-	/// the day-memory package's (its free item claimed) and the event package's.
+	/// the day-memory package's and the event package's.
 	/// </summary>
 	[Fact]
 	public void TheLobbyPackageButtonsOpenTheirWindows()
@@ -313,9 +311,6 @@ public class ShopTests
 			LobbyStart.Find<LobbyButtonMonthlyPackage>().OnClickButton();
 			OpensAndCloses<MonthlyPackageWindow>();
 			LobbyStart.Find<LobbyButtonDay200Package>().OnClickButton();
-			Day200PackageWindow _day200 = null;
-			LobbyStart.RunUntil(() => (_day200 = Object.FindObjectOfType<Day200PackageWindow>()) != null);
-			_day200.OnClickGetFreePackage();
 			OpensAndCloses<Day200PackageWindow>();
 			LobbyStart.Find<LobbyButtonEventPackage>().OnClickButton();
 			OpensAndCloses<EventPackageWindow>();

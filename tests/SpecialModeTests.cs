@@ -5,13 +5,8 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>The special modes from the lobby: a stage of the mode window, the ready screen's start, the battle in scene 7, its clear and what it applied.</summary>
-public class SpecialModeTests : System.IDisposable
+public class SpecialModeTests
 {
-	public void Dispose()
-	{
-		EngineHost.frameStep = 1f / 30f;
-	}
-
 	/// <summary>The lobby's special-mode button, then the menu's link of that mode (returned).</summary>
 	static SpecialModeMenuButtonLink OpenMode(SpecialModeType _type)
 	{

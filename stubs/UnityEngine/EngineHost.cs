@@ -51,7 +51,7 @@ namespace UnityEngine
 		/// <summary>True once Application.Quit was called.</summary>
 		public static bool isQuitRequested { get; internal set; }
 
-		/// <summary>Empties the scene and every registration, resets the clock, and points Resources and PlayerPrefs at the folders.</summary>
+		/// <summary>Empties the scene and every registration, resets the clock and its step, and points Resources and PlayerPrefs at the folders.</summary>
 		public static void Setup(string _resourcesFolder, string _persistentDataPath)
 		{
 			foreach (GameObject _root in s_roots.ToArray())
@@ -80,6 +80,7 @@ namespace UnityEngine
 			isQuitRequested = false;
 			SceneManager.ClearHandlers();
 			Time.Reset();
+			frameStep = 1f / 30f;
 			Application.Setup(_resourcesFolder, _persistentDataPath);
 			Resources.Setup(_resourcesFolder);
 			PlayerPrefs.Load();
