@@ -9,9 +9,25 @@ namespace Host
 		static partial void RegisterGuild()
 		{
 			Kit.Fill(Resource("Prefabs/Icon/GuildIcon").AddComponent<GuildIcon>());
-			Kit.Fill(Resource("Prefabs/GuildGUI/GuildMemberItem").AddComponent<MemberGridItem>());
+			GameObject _member = Resource("Prefabs/GuildGUI/GuildMemberItem");
+			_member.AddComponent<MemberGridItem>()._objectUserInfo = UserInfo(_member);
+			Kit.Fill(_member.GetComponent<MemberGridItem>());
 			Kit.Fill(Resource("Prefabs/GuildGUI/GuildListGridItem").AddComponent<GuildListGridItem>());
-			Kit.Fill(Resource("Prefabs/ReviewWindowGui/GuildBoardGridItem").AddComponent<GuildBoardGridItem>());
+			// A board row's three posts: [0] the notice, [1] the player's own, [2] another member's.
+			GameObject _post = Resource("Prefabs/ReviewWindowGui/GuildBoardGridItem");
+			GuildBoardMyItem _myPost = Part<GuildBoardMyItem>(_post, "GuildBoardMyItem");
+			GuildBoardOtherItem _otherPost = Part<GuildBoardOtherItem>(_post, "GuildBoardOtherItem");
+			_post.AddComponent<GuildBoardGridItem>()._objectChatItem = new[] { Part<GuildBoardSystemItem>(_post, "GuildBoardSystemItem").gameObject, _myPost.gameObject, _otherPost.gameObject };
+			foreach (GameObject _sort in new[] { _myPost._objectSort, _otherPost._objectSort, _otherPost._objectTitle })
+			{
+				Kit.Fill(_sort.AddComponent<ChildWidgetSort>()).gameObject.SetActive(true);
+			}
+			// The guild war lobby's member row: its user info, and its select button's check.
+			GameObject _battleMember = Resource("Prefabs/GuildGUI/GuildBattleMemeberGridItem");
+			GuildBattleLobbyMemberGridItem _battleItem = _battleMember.AddComponent<GuildBattleLobbyMemberGridItem>();
+			_battleItem._objectUserInfo = UserInfo(_battleMember);
+			_battleItem._objectSelectButton = Part<GuildBattleAbleCheckButton>(_battleMember, "SelectButton").gameObject;
+			Kit.Fill(_battleItem);
 			Kit.Fill(Resource("Prefabs/GuildGUI/GuildWarsCastleFriendly").AddComponent<GuildwarObjectAnimationPlay>());
 			Kit.Fill(Resource("Prefabs/GuildGUI/GuildWarsCastleEnemy").AddComponent<GuildwarObjectAnimationPlay>());
 			TerritorialTile _tile = Kit.Fill(Resource("Prefabs/TerritorialGUI/TerritorialTile").AddComponent<TerritorialTile>());
@@ -29,6 +45,14 @@ namespace Host
 			{
 				_markList._itemList[i] = Part<GuildMarkGridItem>(_marks, "GuildMarkGridItem" + i).gameObject;
 			}
+		}
+
+		/// <summary>A member row's user info: its name, level and position labels, laid out by its sort.</summary>
+		static GameObject UserInfo(GameObject _row)
+		{
+			GuildItemUserInfo _info = Part<GuildItemUserInfo>(_row, "UserInfo");
+			Kit.Fill(_info.gameObject.AddComponent<ChildWidgetSort>());
+			return _info.gameObject;
 		}
 	}
 }

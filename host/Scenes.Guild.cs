@@ -81,6 +81,8 @@ namespace Host
 			_map._objectCastleItem = _castle.gameObject;
 			_map._objectMatchEffect = AddChild<GuildwarMatchEffect>(_map.gameObject, "GuildwarMatchEffect", false).gameObject;
 			Fill(_map);
+			// The castle owner's formation: the player card's guild war tab.
+			Add<ShowGamePlayerInfoCard>(_map.gameObject)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
 
 			// The back key's entry; the manager's own OnClose answers the close (back to the lobby panel while the defence deck is set).
 			Fill(Add<BackButtonSetter>(_manager.gameObject))._disableOnCloseFun = true;
@@ -93,8 +95,9 @@ namespace Host
 		}
 
 		/// <summary>
-		/// The guild war's lobby window (shown while the guild is not matched): its state changer (the lobby and defence
-		/// deck panels), the lobby panel's matching state (join and cancel buttons) and the member list on its panel.
+		/// The guild war's lobby window (shown while the guild is not matched): its script and state changer (the lobby and
+		/// defence deck panels), the lobby panel's matching state (join and cancel buttons), the member list on its panel,
+		/// the searching effect, and the player card that a member row's info opens.
 		/// </summary>
 		static void BuildGuildWarLobby(GuildWarObjectManager _manager)
 		{
@@ -106,7 +109,9 @@ namespace Host
 			Fill(Add<GuildBattleLobbyShowEndHide>(_changer._objDeckSetting));
 			_changer._objLobby.SetActive(true);
 			_changer._objDeckSetting.SetActive(true);
-			Fill(Add<GuildwarLobbyMatchingState>(_changer._objLobby))._objectGuildBattleLobbyWindow = _lobby;
+			GuildwarLobbyMatchingState _state = Fill(Add<GuildwarLobbyMatchingState>(_changer._objLobby));
+			_state._objectGuildBattleLobbyWindow = _lobby;
+			Fill(Add<ButtonEnable>(_state._objectJoinButton));
 			GameObject _members = Child(_changer._objLobby, "MemberGrid", true);
 			GameObject _panel = ListPanel(_members);
 			Add<UIWrapContent>(_members);
@@ -114,6 +119,14 @@ namespace Host
 			_list._objectPanel = _panel;
 			_list._objectLobbyWindow = _lobby;
 			Fill(_list);
+			GuildwarLobbyWindow _window = Add<GuildwarLobbyWindow>(_lobby);
+			_window._objectGuildWarObjectManager = _manager.gameObject;
+			_window._objectMatchingState = _state.gameObject;
+			_window._objectMemberGridList = _members;
+			GuildBattleSerchingEffect _serching = AddChild<GuildBattleSerchingEffect>(_lobby, "GuildBattleSerchingEffect", false);
+			_serching._objectParent = _lobby;
+			_window._objectSerchingEffect = _serching.gameObject;
+			Add<ShowGamePlayerInfoCard>(_lobby)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
 		}
 
 		/// <summary>"GuildWindow - Modal": the main window's tab window (my guild, find, invitation) and its panels.</summary>
@@ -122,6 +135,8 @@ namespace Host
 			GameObject _window = Found(Child(s_modals, "GuildWindow - Modal", false));
 			GuildWindow _guild = Fill(Add<GuildWindow>(_window));
 			Fill(Add<ShowGuildInfoModal>(_window))._objectGuildInfoModal = BuildGuildInfoModal(_window);
+			// GuildContain hands a member row's card tap on to the window.
+			Add<ShowGamePlayerInfoCard>(_window)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
 
 			GameObject _main = _guild._objectMainWindow;
 			GrowTabWindowSelecter _selecter = Add<GrowTabWindowSelecter>(_main);
@@ -196,7 +211,8 @@ namespace Host
 			Add<UIWrapContent>(_my._objectGuildMemberList);
 			GuildMemberGridList _members = Add<GuildMemberGridList>(_my._objectGuildMemberList);
 			_members._objectPanel = _memberPanel;
-			_members._objectContain = _my.gameObject;
+			// The rows' taps (a member's card, the attendance, the dismission) go to GuildContain, which hands them on.
+			_members._objectContain = _contain;
 			Fill(_members);
 			GuildAttendanceInfo _attendance = Fill(Add<GuildAttendanceInfo>(_my._objectAttendanceInfo));
 			_attendance._objectMyGuildContaion = _my.gameObject;

@@ -334,16 +334,17 @@ namespace Host
 			return _window;
 		}
 
-		/// <summary>"PlayerInfoCardWindow": the user info tab (GPIUT_INFO) and the duel tab (GPIUT_DUEL) with their panels.</summary>
+		/// <summary>"PlayerInfoCardWindow": the user info tab (GPIUT_INFO), the duel tab (GPIUT_DUEL) and the guild war tab (GPIUT_GUILDWAR) with their panels.</summary>
 		static void BuildPlayerInfoCardWindow(GameObject _root)
 		{
 			GameObject _window = Modal(Found(Child(_root, "PlayerInfoCardWindow", false)));
 			PlayerInfoCardWindow _card = Add<PlayerInfoCardWindow>(_window);
-			_card._objectButtonList = new GameObject[2];
+			_card._objectButtonList = new GameObject[3];
 			_card._objectContainList = new[]
 			{
 				AddChild<PlayerUserInfoContain>(_window, "PlayerUserInfoContain", false).gameObject,
 				AddChild<PlayerUserInfoDuelContain>(_window, "PlayerUserInfoDuelContain", false).gameObject,
+				AddChild<PlayerUserInfoGuildWarContain>(_window, "PlayerUserInfoGuildWarContain", false).gameObject,
 			};
 			for (int i = 0; i < _card._objectButtonList.Length; ++i)
 			{
@@ -351,8 +352,8 @@ namespace Host
 				_tab._uniqueIndex = i;
 				_card._objectButtonList[i] = _tab.gameObject;
 			}
-			GameObject _deck = _card._objectContainList[1].GetComponent<PlayerUserInfoDuelContain>()._objectPlayerDeck;
-			Fill(Add<GamePlayerInfoDeck>(_deck));
+			Fill(Add<GamePlayerInfoDeck>(_card._objectContainList[1].GetComponent<PlayerUserInfoDuelContain>()._objectPlayerDeck));
+			Fill(Add<GamePlayerInfoDeck>(_card._objectContainList[2].GetComponent<PlayerUserInfoGuildWarContain>()._objectPlayerDeck));
 		}
 
 		/// <summary>

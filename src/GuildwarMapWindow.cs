@@ -4,7 +4,8 @@ using UnityEngine;
 /// <summary>
 /// The guild war's map (GuildWarObjectManager's map window): a castle marker (GuildWarsCastle) for each castle
 /// of GuildwarMapManager's own and enemy lists, this window their event trigger; a castle's tap opens the
-/// castle info, and the day's first entry shows the match effect.
+/// castle info (whose formation button opens the castle owner's guild war deck on the player card), and the day's
+/// first entry shows the match effect.
 /// </summary>
 public class GuildwarMapWindow : MonoBehaviour
 {
@@ -65,6 +66,12 @@ public class GuildwarMapWindow : MonoBehaviour
         _objectCastleInfo.SetActive(true);
         _objectCastleInfo.SendMessage("SetOwnerWindow", gameObject);
         _objectCastleInfo.SendMessage("SetInfo", _basic);
+    }
+
+    /// <summary>The castle info's formation button: the castle owner's card on its guild war tab.</summary>
+    void OnClickShowPlayerFormation(uint _ownerIndex)
+    {
+        gameObject.SendMessage("ShowPlayerInfoCardByGuildWar", _ownerIndex);
     }
 
     void OnCloseCastleInfo()

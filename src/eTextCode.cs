@@ -1,13 +1,14 @@
 /// <summary>
-/// eText_None is 0 (no text: callers hide the label for it) and the members count up from it.
+/// eText_None is 0 (no text: callers hide the label for it); each other member is the local text code of the
+/// text it names.
 /// </summary>
 public enum eTextCode
 {
-	eText_None,
-	eText_MsgBox_ChangeExceptionGuildInfo,
-	eText_Level,
-	eText_Guild_Label_Master,
-	eText_Guild_Label_SubMaster,
-	eText_Guild_Button_CancelJoin,
-	eText_Guild_RejectInvit
+	eText_None = 0,
+	eText_MsgBox_ChangeExceptionGuildInfo = 1101,
+	eText_Level = 1103,
+	eText_Guild_Label_Master = 1104,
+	eText_Guild_Label_SubMaster = 1106,
+	eText_Guild_Button_CancelJoin = 1107,
+	eText_Guild_RejectInvit = 1112
 }

@@ -40,7 +40,7 @@ public class GuildTests
 	}
 
 	[Fact]
-	public void GuildHomeOpensWithItsMembersTakesTheAttendanceRewardLevelsUpAndOpensTheBoard()
+	public void GuildHomeOpensWithItsMembersTakesTheAttendanceRewardSavesOnCloseLevelsUpAndShowsTheBoardsPost()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
@@ -51,6 +51,14 @@ public class GuildTests
 			Assert.True(_session.Requests("guildMemberList").Count > _memberLists);
 			Assert.Equal(GuildMemberPosition.GMP_MASTER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(1).GetMemberType());
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<MemberGridItem>().Length == 2);
+			GuildItemUserInfo[] _rows = Object.FindObjectsOfType<GuildItemUserInfo>();
+			Assert.Equal(new[] { "Member", "local" }, _rows.Select(_row => _row._labelname.text).OrderBy(_name => _name, System.StringComparer.Ordinal));
+			Assert.Equal("Master", _rows.Single(_row => _row._labelname.text == "local")._labelMemberType.text);
+			int _cards = _session.Requests("selectOtherUserData").Count;
+			_rows.Single(_row => _row._labelname.text == "Member").GetComponentInParent<MemberGridItem>().OnClickMemberButton();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() != null && _session.Requests("selectOtherUserData").Count > _cards);
+			Assert.Contains("\"user_index\":\"2\"", _session.Requests("selectOtherUserData").Last());
+			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
 
 			int _gold = UserDataManager.UserData.GetGold();
 			_my.OnClickReward();
@@ -59,7 +67,11 @@ public class GuildTests
 
 			_my._inputScriptIntroduct.value = "Hello all";
 			_my.OnChangeIntroduct();
-			_my.OnClickSaveInfo();
+			// The master's close with unsaved info asks first; its OK saves.
+			Named("GuildWindow - Modal").GetComponent<GuildWindow>().OnClose();
+			MessageBox _ask = LobbyStart.Find<MessageBox>();
+			Assert.Equal("The guild information has changed. Save it?", _ask._labelMent.text);
+			_ask.OnOk();
 			LobbyStart.RunUntil(() => GuildManager.GetMyGuildHomeInfo().GetIntroduction() == "Hello all" && !GuildManager.IsChangeGuildInfo());
 			Assert.Contains("\"guild_info\":\"Hello all\"", _session.Requests("guildInfoChange").Single());
 
@@ -70,6 +82,7 @@ public class GuildTests
 
 			Named("GuildWindow - Modal").GetComponent<GuildWindow>()._objectGuildPostButton.GetComponent<GuildPostButton>().OnClickButton();
 			LobbyStart.RunUntil(() => _session.Requests("selectBoardSwipe").Count == 1 && GuildPostsManager.GetOwnerGuildBoardLastIndex() == 1);
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<GuildBoardMyItem>().Any(_post => _post._label.text == "Hello"));
 			LobbyStart.Find<GuildBoardWindow>().OnClose();
 			Named("GuildWindow - Modal").GetComponent<GuildWindow>().OnClose();
 			Assert.Null(Object.FindObjectOfType<GuildWindow>());
@@ -83,6 +96,7 @@ public class GuildTests
 		NewGuild _new = null;
 		LobbyStart.RunUntil(() => (_new = Object.FindObjectOfType<NewGuild>()) != null);
 		Assert.False(GuildManager.IsGuild());
+		Assert.Equal("Join a guild", Named("GuildWindow - Modal").GetComponent<GuildWindow>()._labelMainTapTitle.text);
 		return _new;
 	}
 
@@ -113,6 +127,8 @@ public class GuildTests
 			Assert.Null(Object.FindObjectOfType<GuildInfoModal>());
 			uint _joined = GuildManager.GetMyGuildHomeInfo().GetGuildIndex();
 			Assert.Equal(GuildAdmissionType.Freedom, GuildManager.GetMyGuildHomeInfo().GetAdmissionType());
+			Assert.Equal("Another", GuildManager.GetMyGuildHomeInfo().GetName());
+			Assert.Equal(GuildMemberPosition.GMP_MEMBER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(1).GetMemberType());
 			Assert.Contains("\"guild_index\":\"" + _joined + "\"", _session.Requests("guildRegister").Single());
 			Assert.Contains("\"register_type\":\"0\"", _session.Requests("guildRegister").Single());
 		}
@@ -169,6 +185,11 @@ public class GuildTests
 			_castles.Single(_castle => _castle.GetComponentInChildren<GuildwarObjectAnimationPlay>().name.StartsWith("GuildWarsCastleEnemy")).OnClickShowInfo();
 			GuildWarsCastleInfo _castleInfo = null;
 			LobbyStart.RunUntil(() => (_castleInfo = Object.FindObjectOfType<GuildWarsCastleInfo>()) != null && Object.FindObjectOfType<GuildWarsCastleInfoEnemyTeam>() != null);
+			// The formation: the castle owner's guild war deck on the player card.
+			_castleInfo.OnClickFormation();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerUserInfoGuildWarContain>() != null && GamePlayerInfoManager.GetPlayerInfoCardByIndex(2).GetSimpleBattleDataList(GamePlayerInfoUITab.GPIUT_GUILDWAR).Count == 2);
+			Assert.Contains("\"user_index\":\"2\"", _session.Requests("guildwarDeckList").Single());
+			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
 			_castleInfo.OnClickBattleEnter();
 			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW);
 			Assert.Contains("\"enemy_index\":\"2\"", _session.Requests("requestGuildwarBattleJoin").Single());
@@ -259,7 +280,7 @@ public class GuildTests
 	}
 
 	[Fact]
-	public void GuildWarLobbyShowsWhileTheGuildIsNotMatched()
+	public void GuildWarLobbyShowsWhileTheGuildIsNotMatchedAndTheMasterAppliesWithChosenMembersThenCancels()
 	{
 		using (Program.Session _session = LobbyStart.Start("guildwarLobby"))
 		{
@@ -271,20 +292,37 @@ public class GuildTests
 			Assert.Contains("\"guild_index\":\"" + GuildManager.GetGuildMyInfoPlayerPrefs().GetGuildIndex() + "\"", _session.Requests("requestGuildwarLobbyInfo").Single());
 			Assert.False(_manager._objectGuildwarMapWindow.activeSelf);
 			Assert.Equal(BattleModeType.BATTLE_MODE_GUILDWAR_LOBBY, (BattleModeType)BattlePlayManager.GetBattleModeType());
-		}
-	}
 
-	[Fact]
-	public void GuildWarApplyingSearchesAFoundEnemyMatchesAndCancellingLeavesTheWar()
-	{
-		TestEngine.Reset();
-		GuildWarManager.ReGameInit();
-		new GuildwarJoinApplyRequest(1, 1, new System.Collections.Generic.List<uint> { 1 }, null, null).OnRequestParse(new JSONObject("{\"result\":0}"));
-		Assert.Equal(GuildWarMatchType.GWMT_SERCHING, GuildWarManager.GetGuildWarMatchType());
-		new GuildwarMatchingCheckRequest(1, null).OnRequestParse(new JSONObject("{\"result\":0,\"enemy_guild_index\":5}"));
-		Assert.Equal(GuildWarMatchType.GWMT_MATCH, GuildWarManager.GetGuildWarMatchType());
-		new GuildwarJoinCancelRequest(1, null, null).OnRequestParse(new JSONObject("{\"result\":0}"));
-		Assert.Equal(GuildWarMatchType.NONE, GuildWarManager.GetGuildWarMatchType());
+			GuildwarLobbyWindow _lobby = LobbyStart.Find<GuildwarLobbyWindow>();
+			GuildwarLobbyMatchingState _state = LobbyStart.Find<GuildwarLobbyMatchingState>();
+			GuildBattleLobbyMemberGridItem _member = null;
+			LobbyStart.RunUntil(() => (_member = Object.FindObjectsOfType<GuildBattleLobbyMemberGridItem>().SingleOrDefault(_row => _row.GetComponentInChildren<GuildItemUserInfo>()._labelname.text == "Member")) != null);
+			Assert.True(_state._objectJoinButton.activeSelf);
+
+			// Both members chosen: the war's one mode takes one, so the server refuses with its limit.
+			_member.OnClickMemberSelect();
+			_lobby.OnClickJoin();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<MessageBox>() != null && _session.Requests("requestGuildwarJoinApply").Count == 1);
+			Assert.Equal("Up to 1 members can take part.", LobbyStart.Find<MessageBox>()._labelMent.text);
+			LobbyStart.Find<MessageBox>().OnOk();
+			Assert.Equal(GuildWarMatchType.NONE, GuildWarManager.GetGuildWarMatchType());
+
+			_member.OnClickMemberSelect();
+			_lobby.OnClickJoin();
+			LobbyStart.RunUntil(() => _state._objectCancelButton.activeSelf);
+			string _apply = _session.Requests("requestGuildwarJoinApply").Last();
+			Assert.Contains("\"user_list\":{\"0\":{\"index\":\"1\"},\"list_count\":\"1\"}", _apply);
+			Assert.Contains("\"mode_type\":\"1\"", _apply);
+			Assert.Equal(GuildWarMatchType.GWMT_SERCHING, GuildWarManager.GetGuildWarMatchType());
+			Assert.False(_state._objectJoinButton.activeSelf);
+			Assert.True(_lobby._objectSerchingEffect.activeSelf);
+
+			_lobby.OnClickCancel();
+			LobbyStart.RunUntil(() => _state._objectJoinButton.activeSelf);
+			Assert.Single(_session.Requests("requestGuildwarJoinCancel"));
+			Assert.Equal(GuildWarMatchType.NONE, GuildWarManager.GetGuildWarMatchType());
+			Assert.False(_lobby._objectSerchingEffect.activeSelf);
+		}
 	}
 
 	[Fact]
