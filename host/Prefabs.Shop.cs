@@ -48,10 +48,15 @@ namespace Host
 			_day200Window._packageTimeContainers = new[] { new FirstPackageTimeContainer { _objectTimeText = Kit.Child(_day200, "TimeText", false) }, new FirstPackageTimeContainer { _objectTimeText = Kit.Child(_day200, "WarningTimeText", false) } };
 			Kit.Fill(_day200Window);
 			Kit.Fill(_day200.AddComponent<ModalWindow>());
-			// The lobby package buttons' windows (festivals 2-4, from their bundles), no packages shown.
-			Kit.Fill(Bundle("FirstPackageWindow").AddComponent<FirstPackageWindow>()).gameObject.AddComponent<ModalWindow>();
+			// The lobby package buttons' windows (festivals 2-4, from their bundles), no packages shown; the first
+			// package's and the event package's count down in one of two time texts (normal, warning), as the day-memory's.
+			GameObject _first = Bundle("FirstPackageWindow");
+			_first.AddComponent<FirstPackageWindow>()._packageTimeContainers = new[] { new FirstPackageTimeContainer { _objectTimeText = Kit.Child(_first, "TimeText", false) }, new FirstPackageTimeContainer { _objectTimeText = Kit.Child(_first, "WarningTimeText", false) } };
+			Kit.Fill(_first.GetComponent<FirstPackageWindow>()).gameObject.AddComponent<ModalWindow>();
 			Kit.Fill(Bundle("MonthlyPackageWindow").AddComponent<MonthlyPackageWindow>()).gameObject.AddComponent<ModalWindow>();
-			Kit.Fill(Bundle("EventPackageWindow").AddComponent<EventPackageWindow>()).gameObject.AddComponent<ModalWindow>();
+			GameObject _event = Bundle("EventPackageWindow");
+			_event.AddComponent<EventPackageWindow>()._packageTimeContainers = new[] { new PackageTimeContainer { _objectTimeText = Kit.Child(_event, "TimeText", false) }, new PackageTimeContainer { _objectTimeText = Kit.Child(_event, "WarningTimeText", false) } };
+			Kit.Fill(_event.GetComponent<EventPackageWindow>()).gameObject.AddComponent<ModalWindow>();
 			// The week's mission popup that the festival popups' chain ends with (on a lobby entry after the first).
 			Kit.Fill(Bundle("WeekMissionPopup").AddComponent<WeekMissionPopup>());
 			// The recovery reward window's rows (recovery events; characters to resolve, each with its icon).
@@ -62,8 +67,13 @@ namespace Host
 			// The scout shop's drawn goods and the costume shop's grid rows.
 			Kit.Fill(Resource("Prefabs/ScoutShopWindow/RandomBoxIcon").AddComponent<RandomBoxIcon>());
 			Kit.Fill(Resource("Prefabs/CostumeInven/CostumeShopGridItem_x4").AddComponent<GridItemListOut>());
-			// The attendance slot list's focus mark.
-			Resource("Prefabs/Effect/AttendanceFocus");
+			// The attendance slot list's focus mark: it fades in (SetColor) and its sprite flickers.
+			GameObject _focus = Resource("Prefabs/Effect/AttendanceFocus");
+			_focus.AddComponent<ActiveFadeProcess>();
+			_focus.AddComponent<FadeEffectRecursive>();
+			nguiSpriteFlicker _flicker = Part<nguiSpriteFlicker>(_focus, "FocusSprite");
+			_flicker._fadeInSec = 0.5f;
+			_focus.AddComponent<AttendanceFocusEffect>()._objectFocusSprite = _flicker.gameObject;
 			Kit.Fill(Resource("Prefabs/ShopGUI/ShopGridItem").AddComponent<ShopGridItem>());
 			// The goods viewers a shop grid item shows its goods in (by element type).
 			foreach (string _viewer in new[] { "RandomBoxViewer", "ResourcesViewer", "CurrencyViewer", "CostumeViewer" })

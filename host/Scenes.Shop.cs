@@ -56,7 +56,7 @@ namespace Host
 			// The hot-deal shop's button: the shop window as the hot-deal shop (the hot deal the chat ping announced).
 			LobbyButtonTabLink _hotdealShopButton = LobbyTabLink(s_modals.transform.parent.gameObject, "HotdealShopButton", _shop);
 			_hotdealShopButton._callFunction = "CreateHotDealShop";
-			Fill(Add<LobbyButtonBanState>(_hotdealShopButton.gameObject));
+			Fill(Add<LobbyButtonBanState>(_hotdealShopButton.gameObject))._type = LobbyButtonType.LBT_HOTDEAL;
 			// The hot-deal package button, which creates its window under the modals once packages are loaded.
 			LobbyButtonHotdealPackage _hotdealPackageButton = AddChild<LobbyButtonHotdealPackage>(s_modals.transform.parent.gameObject, "HotdealPackageButton", true);
 			_hotdealPackageButton._windowParent = s_modals.transform;
@@ -130,6 +130,7 @@ namespace Host
 		{
 			s_recoveryRewardWindow = Child(s_modals, "RecoveryRewardWindow", false);
 			RecoveryRewardWindow _window = Add<RecoveryRewardWindow>(s_recoveryRewardWindow);
+			ShopModal(s_recoveryRewardWindow);
 			_window._objectRecoveryPanel = Child(s_recoveryRewardWindow, "RecoveryPanel", false);
 			RecoveryRewardGridList _recoveryList = Add<RecoveryRewardGridList>(GridUnderPanel(_window._objectRecoveryPanel, "RecoveryGridList"));
 			_recoveryList._objectPanel = _recoveryList.transform.parent.gameObject;
@@ -238,14 +239,23 @@ namespace Host
 			GameObject _attendance = Found(Slot(UIMoveTargetWindowsType.UTWT_ATTENDANCE, Child(s_modals, "AttendanceCheckWindow - Modal", false)));
 			AttendanceChekWindow _window = Add<AttendanceChekWindow>(_attendance);
 			ShopModal(_attendance);
-			_window._objectWeekTab = new[] { Child(_attendance, "WeekTab0", true) };
+			// The week tab (the table's one week): its tap sends the window OnClickWeekItem; the window sets its
+			// reward's icon and name (ChangeSpriteByPath, SetText) and marks it current and selected.
+			AttendanceWeekTab _tab = Add<AttendanceWeekTab>(Child(_attendance, "WeekTab0", true));
+			_tab._attendanceCheckWindow = _attendance;
+			Fill(Add<nguiSpriteChanger>(_tab.gameObject));
+			Fill(Add<nguiTextChanger>(_tab.gameObject));
+			_window._objectWeekTab = new[] { Fill(_tab).gameObject };
 			GameObject _list = Child(_attendance, "AttendanceItemList", false);
 			AttendanceSlotList _slots = Add<AttendanceSlotList>(_list);
 			_slots._objectAttendanceWindow = _attendance;
 			_slots._objectSlotList = new List<GameObject>();
 			for (int i = 0; i < 7; i++)
 			{
-				_slots._objectSlotList.Add(Child(_list, "Slot" + i, true));
+				// A day slot: its reward's icon under its button, its day, count and check mark.
+				AttendanceItem _item = AddChild<AttendanceItem>(_list, "Slot" + i, true);
+				Fill(Add<nguiTextChanger>(_item._objectItemCount));
+				_slots._objectSlotList.Add(_item.gameObject);
 			}
 			_window._objectAttendanceItemList = _list;
 			Fill(_window);

@@ -128,7 +128,8 @@ public class ShopTests
 
 	/// <summary>
 	/// The lobby's entry checks attendance: the day's reward is added and the attendance window shows it; after the
-	/// reward card, its close closes it, and the lobby's attendance button shows it again, checked.
+	/// reward card, the week's seven days show (the first checked) and its week tab is pressed; its close closes it,
+	/// and the lobby's attendance button shows it again, checked.
 	/// </summary>
 	[Fact]
 	public void AttendanceShowsAndRewardsOnEntry()
@@ -147,6 +148,14 @@ public class ShopTests
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<ViewerCardWindow>() != null);
 			LobbyStart.Find<ViewerCardWindow>().OnClose();
 			EngineHost.RunFrames(3);
+			AttendanceItem[] _days = _window.GetComponentsInChildren<AttendanceItem>();
+			LobbyStart.RunUntil(() => _days[0]._objectCheckIcon.activeSelf);
+			AttendanceWeekTab _tab = _window.GetComponentInChildren<AttendanceWeekTab>();
+			Assert.True(_tab._objectCurrent.activeSelf);
+			_tab.OnClickTab();
+			Assert.True(_tab._objectSelectLine.activeSelf);
+			Assert.Equal(Enumerable.Range(1, 7).Select(_day => "Day " + _day), _days.Select(_day => _day._labelDayCount.text));
+			Assert.Equal(new[] { true, false, false, false, false, false, false }, _days.Select(_day => _day._objectCheckIcon.activeSelf));
 			AttendanceChekWindow _check = _window.GetComponent<AttendanceChekWindow>();
 			_check.OnClickCloseWindow();
 			LobbyStart.RunUntil(() => !_window.activeSelf);
@@ -160,8 +169,8 @@ public class ShopTests
 	}
 
 	/// <summary>
-	/// From the lobby's shop menu, a scout: a tab's goods (two random boxes) are drawn and both bought; the jewels go
-	/// and a character comes for each; the scout shop closes.
+	/// From the lobby's shop menu, a scout: a tab's goods (two random boxes) are drawn and both bought; each one's
+	/// jewels go (100, then 300) and a character comes for each; the scout shop closes.
 	/// </summary>
 	[Fact]
 	public void AScoutBuysACharacterWithJewels()
@@ -190,13 +199,14 @@ public class ShopTests
 			PressOk();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 2);
 			Assert.Contains("\"goods_index\":\"102\"", _session.Requests("scoutShopBuy")[1]);
+			Assert.Equal(_jewelry - 100 - 300, UserDataManager.UserData.GetJewelry());
 			Assert.Empty(EngineHost.exceptions);
 			LobbyStart.Find<CharScoutEffect>().OnClose();
 			Close(_window.gameObject);
 		}
 	}
 
-	/// <summary>The shop menu's costume shop shows the first costume on sale; its buy button buys it with jewels.</summary>
+	/// <summary>The shop menu's costume shop shows the first costume on sale; its buy button asks for it by name and buys it with jewels.</summary>
 	[Fact]
 	public void ACostumeBuyAddsTheCostume()
 	{
@@ -207,6 +217,9 @@ public class ShopTests
 			CostumeShopViewer _viewer = null;
 			LobbyStart.RunUntil(() => (_viewer = Object.FindObjectOfType<CostumeShopViewer>()) != null);
 			_viewer.OnClickCostumeBuyButton();
+			GameObject _box = FindObjectManager.instance.GetObject("MessageBox");
+			LobbyStart.RunUntil(() => _box.activeInHierarchy);
+			Assert.Contains("Parade Armor Knight", _box.GetComponent<MessageBox>()._labelMent.text);
 			PressOk();
 			LobbyStart.RunUntil(() => CostumeInvenManager.IsInvenCostume(10101));
 			Assert.Contains("\"costume_code\":\"10101\"", _session.Requests("requestCostumeBuy")[0]);
@@ -286,19 +299,21 @@ public class ShopTests
 		}
 	}
 
-	/// <summary>Waits for the package window of type T that a lobby button opened, and taps its close.</summary>
-	static void OpensAndCloses<T>() where T : PackageWindowBase
+	/// <summary>Waits for the package window of type T that a lobby button opened, taps on it, and taps its close.</summary>
+	static void OpensAndCloses<T>(System.Action<T> _taps = null) where T : PackageWindowBase
 	{
 		T _window = null;
 		LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<T>()) != null);
+		_taps?.Invoke(_window);
 		_window.OnClickClose();
 		LobbyStart.RunUntil(() => !_window.gameObject.activeSelf);
 	}
 
 	/// <summary>
 	/// The lobby's package buttons, shown on entry while their festivals are on, each open their festival's package
-	/// window, which closes by its close: the first package's (timed by selectFirstPackage), the monthly package's,
-	/// the day-memory package's and the event package's.
+	/// window, which closes by its close: the first package's (timed by selectFirstPackage; its cash package goes
+	/// through the store check and stays unpaid), the monthly package's, the day-memory package's and the event
+	/// package's (its package bought with gold).
 	/// </summary>
 	[Fact]
 	public void TheLobbyPackageButtonsOpenTheirWindows()
@@ -306,21 +321,39 @@ public class ShopTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<LobbyButtonFirstPackage>() != null && Object.FindObjectOfType<LobbyButtonDay200Package>() != null && Object.FindObjectOfType<LobbyButtonEventPackage>() != null);
+			int _gold = UserDataManager.UserData.GetGold();
+			int _jewelry = UserDataManager.UserData.GetJewelry();
 			LobbyStart.Find<LobbyButtonFirstPackage>().OnClickButton();
-			OpensAndCloses<FirstPackageWindow>();
+			OpensAndCloses<FirstPackageWindow>(_window =>
+			{
+				_window.OnClickBuyLeftPackage();
+				LobbyStart.RunUntil(() => _session.Requests("checkPayable").Count == 1);
+				PressOk();
+				GameObject _box = FindObjectManager.instance.GetObject("MessageBox");
+				LobbyStart.RunUntil(() => _box.activeInHierarchy && _box.GetComponent<MessageBox>()._labelMent.text == LocalTextData.GetLocalText(5032));
+			});
 			LobbyStart.Find<LobbyButtonMonthlyPackage>().OnClickButton();
 			OpensAndCloses<MonthlyPackageWindow>();
 			LobbyStart.Find<LobbyButtonDay200Package>().OnClickButton();
 			OpensAndCloses<Day200PackageWindow>();
 			LobbyStart.Find<LobbyButtonEventPackage>().OnClickButton();
-			OpensAndCloses<EventPackageWindow>();
+			OpensAndCloses<EventPackageWindow>(_window =>
+			{
+				_window.OnClickBuyPackage1();
+				PressOk();
+				LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold - 1000);
+			});
+			Assert.Contains("\"goods_index\":\"3\"", Assert.Single(_session.Requests("shopBuy")));
+			Assert.Empty(_session.Requests("checkBilling"));
+			Assert.Equal(_jewelry, UserDataManager.UserData.GetJewelry());
+			Assert.Empty(EngineHost.exceptions);
 		}
 	}
 
 	/// <summary>
 	/// The recovery event (a game event of the recovery data type) is listed; its character is chosen
 	/// and its skill books recovered: the server gets the event and the character, the event is marked
-	/// claimed and the character's skill level is 0. The settings window's recovery button opens it.
+	/// claimed and the character's skill level is 0. The settings window's recovery button opens it; its close closes it.
 	/// </summary>
 	[Fact]
 	public void ARecoveryRewardIsClaimed()
@@ -345,6 +378,7 @@ public class ShopTests
 			Assert.Contains("\"create_index\":\"2\"", _session.Requests("recoveryReward")[0]);
 			Assert.Contains("\"inven_index\":\"3\"", _session.Requests("recoveryReward")[0]);
 			Assert.Equal(0, CharInvenManager.GetCharInvenByIndex(3).GetSkillLevel());
+			Close(LobbyStart.Find<RecoveryRewardWindow>().gameObject);
 		}
 	}
 }
