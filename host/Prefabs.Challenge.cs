@@ -44,6 +44,9 @@ namespace Host
 				_memberSlot._transformIconArray[i] = Part<Transform>(_memberSlot.gameObject, "Icon" + i);
 			}
 			_memberSlot._iconEnableEffect = "PartyRaidRewardIconEnable";
+			// Its member's name and damage take their text by SetText.
+			Kit.Fill(_memberSlot._objectMemberName.AddComponent<nguiTextChanger>()).gameObject.SetActive(true);
+			Kit.Fill(_memberSlot._objectDamageText.AddComponent<nguiTextChanger>()).gameObject.SetActive(true);
 			// The reward window's disabled-icon and the member slot's enabled-icon effects (_iconDisableEffect, _iconEnableEffect name them).
 			Resource("Prefabs/Effect/PartyRaidRewardIconDisable");
 			Resource("Prefabs/Effect/PartyRaidRewardIconEnable");

@@ -134,6 +134,9 @@ namespace Host
 				_reward._transformRewardInfoItems[i] = Child(_reward.gameObject, "RewardInfoItem" + i, true).transform;
 			}
 			_window._objectRewardInfo = _reward.gameObject;
+			// The floor's title and best score take their text by SetText (a locked floor shows them beside its caution).
+			Part<nguiTextChanger>(_reward._objectTitle).gameObject.SetActive(true);
+			Part<nguiTextChanger>(_reward._objectScore).gameObject.SetActive(true);
 
 			// The floor list under its panel, a vertical scroll view that the list's moves drive (floors go up
 			// from floor 1; the rows wrap as the panel moves); the list's only children are its rows.
@@ -161,6 +164,7 @@ namespace Host
 			_scoreReward._objectRewardInfoWindow = _reward.gameObject;
 			_scoreReward._objectGridItemList = _list.gameObject;
 			Part<ButtonEnable>(_scoreReward._objectRewardButton).gameObject.SetActive(true);
+			Part<nguiTextChanger>(_scoreReward._objectTitle).gameObject.SetActive(true);
 			DevilCastleFriendWindow _friend = Window<DevilCastleFriendWindow>(_object, "DevilCastleFriendWindow");
 			_friend._objectFriendList = WrapList<DevilCastleFriendList>(_friend.gameObject, "FriendList").gameObject;
 			_list._objectFriendWindow = _friend.gameObject;

@@ -87,12 +87,14 @@ namespace Host
 			_chatList._objectPanel.SetActive(true);
 			ChannelWindow _channel = Fill(Add<ChannelWindow>(_channelWindow));
 			_channel._objectChatList = _chatList.gameObject;
-			// Its tab bar (ChannelTabType order): each tab tells the window its index (OnSelect).
-			for (int i = 0; i <= (int)ChannelTabType.CTT_INGAME_ALARM; i++)
+			// Its tab bar (ChannelTabType order): each tab tells the window its index (OnSelect), which unselects the others.
+			_channel._objectTabButtonList = new GameObject[(int)ChannelTabType.CTT_INGAME_ALARM + 1];
+			for (int i = 0; i < _channel._objectTabButtonList.Length; i++)
 			{
 				TabButton _tab = AddChild<TabButton>(_channelWindow, "ChannelTab" + i, true);
 				_tab._uniqueIndex = i;
 				_tab._objectParent = _channelWindow;
+				_channel._objectTabButtonList[i] = _tab.gameObject;
 			}
 			AddChild<LobbyButtonChannel>(_uiRoot, "ChannelButton", true)._objectTabWindow = _channelWindow;
 			ChannelChatButton _chatButton = AddChild<ChannelChatButton>(Found(Child(_uiRoot, "ChannelChatButtonParent", true)), "ChannelChatButton", false);

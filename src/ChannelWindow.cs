@@ -14,6 +14,7 @@ public class ChannelWindow : MonoBehaviour
 	public UILabel _labelChannel;
 	public UILabel _labelAnnounce;
 	public UILabel _labelLinkItem;
+	public GameObject[] _objectTabButtonList;
 
 	private int _currentTabIndex;
 	private int _linkElementType;
@@ -35,9 +36,17 @@ public class ChannelWindow : MonoBehaviour
 		_objectChatList.SendMessage("SetTabType", _index);
 	}
 
-	/// <summary>A tab of the window's tab bar (TabButton) is pressed.</summary>
+	/// <summary>A tab of the window's tab bar (TabButton) is pressed: the others are unselected, so each can be pressed again.</summary>
 	private void OnSelect(int _index)
 	{
+		for (int i = 0; i < _objectTabButtonList.Length; i++)
+		{
+			TabButton _tab = GameUtil.GetSafeComponent<TabButton>(_objectTabButtonList[i]);
+			if (_tab != null && _tab._uniqueIndex != _index)
+			{
+				_objectTabButtonList[i].SendMessage("UnSelectTab");
+			}
+		}
 		CurrentSelectIndex(_index);
 	}
 

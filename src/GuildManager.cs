@@ -132,7 +132,7 @@ public static class GuildManager
 	/// </summary>
 	public static void InitGuild()
 	{
-		_guildMyInfo.SetGuildIndex(0);
+		SetMyGuildIndex(0);
 		_isNewNotiIssue = false;
 		_isWaitMemberIssue = false;
 		_isAttendanceIssue = true;
@@ -196,7 +196,18 @@ public static class GuildManager
 		}
 
 		if (_isMyGuild)
-			_guildMyInfo.SetGuildIndex(_home.GetGuildIndex());
+			SetMyGuildIndex(_home.GetGuildIndex());
+	}
+
+	/// <summary>
+	/// The player's own guild. The chat ping tells the channel server the player's guild (whose members
+	/// get the guild lines), so it is rebuilt with it.
+	/// </summary>
+	private static void SetMyGuildIndex(uint _guildIndex)
+	{
+		_guildMyInfo.SetGuildIndex(_guildIndex);
+		if (ChannelManager.instance != null)
+			ChannelManager.instance.SetPingData();
 	}
 
 	public static void RemoveGuildHomeByIndex(uint _guildIndex)

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -100,6 +101,9 @@ public class ChallengeTests
 			PlayBattle(_session, "escortBattleClear");
 			LobbyStart.RunUntil(() => _session.Requests("escortBattleClear").Count == 2 && EscortBattleManager.GetProgressStage() == 4, 60f);
 			Assert.Equal(2, _session.Requests("escortBattleStart").Count);
+			// Back at the map, the start button names the next point, the safe zone.
+			ReturnToLobby();
+			Assert.Equal("Safe zone", LobbyStart.Find<EscortInformationWindow>()._labelBattleStartButton.text);
 		}
 	}
 
@@ -145,12 +149,19 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => FloorRow(3) != null);
 			Assert.True(FloorRow(2)._objectActive.activeSelf);
 			Assert.False(FloorRow(3)._objectActive.activeSelf);
-
-			// Floor 1's score reward: its first tier is claimed, and a second tap asks no more.
+			// Floor 3's info: its title and score, and the caution in place of the enter button.
 			DevilCastleRewardInfo _info = LobbyStart.Find<DevilCastleRewardInfo>();
+			FocusFloor(3);
+			Assert.True(_info._objectCaution.activeSelf);
+			Assert.False(_info._objectEnterButton.activeSelf);
+			Assert.Equal("Devil castle Floor 3", _info._objectTitle.GetComponent<nguiTextChanger>()._uiLabel.text);
+			Assert.StartsWith("0", _info._objectScore.GetComponent<nguiTextChanger>()._uiLabel.text);
+
+			// Floor 1's score reward (the window titled with the floor): its first tier is claimed, and a second tap asks no more.
 			FocusFloor(1);
 			_info.OnClickScoreRewardPopup();
 			DevilCastleScoreRewardInfo _scoreReward = LobbyStart.Find<DevilCastleScoreRewardInfo>();
+			Assert.Equal("Devil castle Floor 1 Score Reward", _scoreReward._objectTitle.GetComponent<nguiTextChanger>()._uiLabel.text);
 			_scoreReward.OnClickReward();
 			LobbyStart.RunUntil(() => DevilCastleManager.GetCastleInvenBasic(1)._getScoreRewardCount == 1);
 			_scoreReward.OnClickReward();
@@ -203,7 +214,7 @@ public class ChallengeTests
 		}
 	}
 
-	/// <summary>A finished party in the raid's history (overlay raidHistory: the party and its members' damage): its reward, whose window shows a slot a member.</summary>
+	/// <summary>A finished party in the raid's history (overlay raidHistory: the party and its members' damage): its reward, whose window shows a slot a member, with the member's name and damage.</summary>
 	[Fact]
 	public void PartyRaid_HistoryReward_ShowsTheMembersSlots()
 	{
@@ -218,7 +229,8 @@ public class ChallengeTests
 			_row.OnClickGetReward();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<PartyRaidRewardWindow>() != null);
 			Assert.Contains("\"party_index\":\"101\"", Assert.Single(_session.Requests("partyRaidReward")));
-			Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidRewardMemberSlot>(), _slot => _slot._objectActiveGroup.activeSelf).Length);
+			PartyRaidRewardMemberSlot[] _slots = System.Array.FindAll(Object.FindObjectsOfType<PartyRaidRewardMemberSlot>(), _slot => _slot._objectActiveGroup.activeSelf);
+			Assert.Equal(new[] { "Player 2000", "Rival 50" }, System.Array.ConvertAll(_slots, _slot => _slot._objectMemberName.GetComponent<nguiTextChanger>()._uiLabel.text + " " + _slot._objectDamageText.GetComponent<nguiTextChanger>()._uiLabel.text).OrderBy(_text => _text));
 			EngineHost.RunFrames(90);
 			LobbyStart.Find<PartyRaidRewardWindow>().OnClickClose();
 			EngineHost.RunFrames(10);

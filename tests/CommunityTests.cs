@@ -30,63 +30,71 @@ public class CommunityTests
 	}
 
 	/// <summary>
-	/// The chat job: the lobby's chat button opens the channel window, the player's line goes through the
-	/// chat stand-in to another player of the channel (the test), whose line comes back into the list;
-	/// a channel number typed in moves the player to that channel, where on the guild tab a line goes to a
-	/// member of the player's guild as a guild line.
+	/// The chat job: the lobby's chat button opens the channel window. Right after the start, on the guild tab, the
+	/// player's line goes as a guild line to a member of the player's guild (the guild the player's ping told the chat
+	/// stand-in) and not to a guildless player; on the normal tab a line goes to both; the guild tab again sends a guild
+	/// line; the guildless player's line comes back into the list; a channel number typed in moves the player there.
 	/// </summary>
 	[Fact]
 	public void AChatLineReachesTheChannelAndAnotherPlayersLineComesBack()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		using (UdpClient _other = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+		using (UdpClient _member = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
 		{
 			_other.Client.ReceiveTimeout = 5000;
+			_member.Client.ReceiveTimeout = 5000;
 			Send(_other, "{\"t\":\"2\",\"u\":\"77\",\"i\":\"other\",\"g\":\"0\"}");
 			Receive(_other);
+			Send(_member, "{\"t\":\"2\",\"u\":\"78\",\"i\":\"member\",\"g\":\"" + GuildManager.GetGuildMyInfoPlayerPrefs().GetGuildIndex() + "\"}");
+			Receive(_member);
 
 			GameObject.Find("ChannelButton").SendMessage("OnClick");
 			ChannelWindow _window = LobbyStart.Find<ChannelWindow>();
-			_window._inputChat.value = "hello channel";
-			_window.OnClickSend();
-			// The chat stand-in's enter messages (pings) come to the other player first.
-			JSONObject _line = Receive(_other);
-			while (_line["t"].str == "2")
-			{
-				_line = Receive(_other);
-			}
+			Say(_window, ChannelTabType.CTT_GUILD, "hello guild");
+			JSONObject _guildLine = NextLine(_member);
+			Assert.Equal("6", _guildLine["t"].str);
+			Assert.Equal("hello guild", _guildLine["c"].str);
+			Assert.Contains(ChannelManager.instance.GetChatList((int)ChannelTabType.CTT_GUILD), _item => _item.GetChatText() == "hello guild");
+
+			// The guildless player's first line is the channel line: the guild line did not reach him.
+			Say(_window, ChannelTabType.CTT_NORMAL, "hello channel");
+			JSONObject _line = NextLine(_other);
 			Assert.Equal("3", _line["t"].str);
 			Assert.Equal("hello channel", _line["c"].str);
 			Assert.Equal("local", _line["i"].str);
-
+			Assert.Equal("hello channel", NextLine(_member)["c"].str);
+			Say(_window, ChannelTabType.CTT_GUILD, "guild again");
+			_guildLine = NextLine(_member);
+			Assert.Equal("6", _guildLine["t"].str);
+			Assert.Equal("guild again", _guildLine["c"].str);
 			Send(_other, "{\"t\":\"3\",\"u\":\"77\",\"c\":\"hi back\",\"et\":\"0\",\"ec\":\"\"}");
 			LobbyStart.RunUntil(() => ChannelManager.instance.GetChatList((int)ChannelTabType.CTT_NORMAL).Exists(_item => _item.GetChatText() == "hi back" && _item.GetUserIndex() == 77));
 
 			_window._inputChannel.value = "2";
 			_window.OnClickChannelMove();
 			LobbyStart.RunUntil(() => _session.Requests("enterChannel").Exists(_body => _body.Contains("\"channel\":\"2\"")));
-			// The channel's next ping carries the player's guild (known since the lobby's ownerGuildInfo).
-			float _moved = Time.time;
-			LobbyStart.RunUntil(() => Time.time > _moved + ChatInfoData.Data._chatServerPingSeconds + 1f);
-			using (UdpClient _member = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
-			{
-				_member.Client.ReceiveTimeout = 5000;
-				Send(_member, "{\"t\":\"2\",\"u\":\"78\",\"i\":\"member\",\"g\":\"" + GuildManager.GetGuildMyInfoPlayerPrefs().GetGuildIndex() + "\"}");
-				Receive(_member);
-				System.Array.Find(_window.GetComponentsInChildren<TabButton>(), _tab => _tab._uniqueIndex == (int)ChannelTabType.CTT_GUILD).SendMessage("OnPress", true);
-				_window._inputChat.value = "hello guild";
-				_window.OnClickSend();
-				JSONObject _guildLine = Receive(_member);
-				while (_guildLine["t"].str == "2")
-				{
-					_guildLine = Receive(_member);
-				}
-				Assert.Equal("6", _guildLine["t"].str);
-				Assert.Equal("hello guild", _guildLine["c"].str);
-				Assert.Contains(ChannelManager.instance.GetChatList((int)ChannelTabType.CTT_GUILD), _item => _item.GetChatText() == "hello guild");
-			}
 			Assert.Empty(EngineHost.exceptions);
 		}
+	}
+
+	/// <summary>Presses the chat window's tab of that type, types the line and taps send.</summary>
+	static void Say(ChannelWindow _window, ChannelTabType _tab, string _text)
+	{
+		System.Array.Find(_window.GetComponentsInChildren<TabButton>(), _button => _button._uniqueIndex == (int)_tab).SendMessage("OnPress", true);
+		_window._inputChat.value = _text;
+		_window.OnClickSend();
+	}
+
+	/// <summary>The next message the chat stand-in sends that client, past its pings (and the enter messages, which are pings).</summary>
+	static JSONObject NextLine(UdpClient _client)
+	{
+		JSONObject _line = Receive(_client);
+		while (_line["t"].str == "2")
+		{
+			_line = Receive(_client);
+		}
+		return _line;
 	}
 
 	/// <summary>
