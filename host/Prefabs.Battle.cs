@@ -1,7 +1,7 @@
 // The battle scene's prefabs: the grid tile and the character on it (with the parts its turn sends
 // messages to), the drag item, the turn order icon, the ready window's list rows, the result's character
-// exp icon, the campaign map's tiles and stage items, and the bundle objects the turn and result steps
-// load (focus markers, result stars, effects and illustrations).
+// exp icon, the campaign map's tiles and stage items, the level-up effect, and the bundle objects the turn
+// and result steps load (focus markers, result stars, effects and illustrations).
 using UnityEngine;
 
 namespace Host
@@ -64,6 +64,8 @@ namespace Host
 			_stageItem._colorStageLevel = new Color[(int)StageLevelValue.SLV_LEVEL_MAX];
 			_stageItem._spriteStageLevelBackgroundName = new string[(int)StageLevelValue.SLV_LEVEL_MAX];
 			Resource("Prefabs/CampaignGUI/CampaignChar");
+			// The level-up window's effect (its NPC, npc1_6, is the prologue's).
+			Resource("Prefabs/Effect/levelup_eff");
 
 			foreach (string _name in new[] { "Focus", "FocusUnion", "FocusResult", "AttackMark1", "AttackMark2", "AttackMarkLine",
 				"result_effect_battle_end", "result_effect_star_1", "result_effect_star_2", "result_effect_star_3", "result_effect_win", "result_effect_lose",

@@ -22,7 +22,11 @@ namespace Host
 				Bundle("npc1_1");
 			}
 			Kit.Fill(Resource("Prefabs/DuelGUI/DuelNewbieWindow").AddComponent<DuelNewbieWindow>())._npcPrefabsName = "npc1_6";
-			Kit.Fill(Resource("Prefabs/NewStarDuelGUI/NewStarDuelNewbieWindow").AddComponent<NewStarDuelNewbieWindow>())._npcPrefabsName = "npc1_6";
+			NewStarDuelNewbieWindow _newStarNewbie = Kit.Fill(Resource("Prefabs/NewStarDuelGUI/NewStarDuelNewbieWindow").AddComponent<NewStarDuelNewbieWindow>());
+			_newStarNewbie._npcPrefabsName = "npc1_6";
+			// The guide's name and line (local text codes of this project's texts).
+			_newStarNewbie._npcNameCode = 2863;
+			_newStarNewbie._npcMentCode = 2864;
 			Kit.Fill(Resource("Prefabs/NewStarDuelGUI/NewStarDuelBanCharIcon").AddComponent<NewStarDuelBanCharIcon>());
 			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaFriendlyMatchGridItem").AddComponent<ArenaFriendlyMatchGridItem>());
 			Kit.Fill(Resource("Prefabs/BattleHistory/BattleHistoryTabItem").AddComponent<BattleHistoryTabItem>());
@@ -31,8 +35,10 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaTournamentMatchInfoItem").AddComponent<ArenaTournamentMatchInfoItem>());
 			Kit.Fill(Resource("Prefabs/TopRankingUI/TopRankingSeasonGridItem").AddComponent<TopRankingSeasonGridItem>());
 			// The arena window's reward list rows (a tier each), phase rows and registered-character select rows (four a row).
-			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaRankingRewardItem").AddComponent<ArenaRankingRewardItem>());
-			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaPhaseGridItem").AddComponent<ArenaPhaseGridItem>());
+			// Their labels take their texts (SetText).
+			Scenes.Labels(Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaRankingRewardItem").AddComponent<ArenaRankingRewardItem>())._objectTierName);
+			ArenaPhaseGridItem _phase = Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaPhaseGridItem").AddComponent<ArenaPhaseGridItem>());
+			Scenes.Labels(_phase._objectPhaseIndex, _phase._objectPhaseTime, _phase._objectPhaseState);
 			// The arena AI list's rows (an AI each).
 			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaAIListItem").AddComponent<ArenaAIListItem>());
 			GameObject _selectRow = Resource("Prefabs/ArenaGUI/ArenaUsableCharSelectGridItem_x4");
@@ -40,7 +46,13 @@ namespace Host
 			_selectCells._itemList = new GameObject[4];
 			for (int i = 0; i < _selectCells._itemList.Length; ++i)
 			{
-				_selectCells._itemList[i] = Part<ArenaUsableCharSelectGridItem>(_selectRow, "Item" + i).gameObject;
+				// Its name's colours by star (1-7), read as star - 1; the name takes its text.
+				ArenaUsableCharSelectGridItem _cell = Part<ArenaUsableCharSelectGridItem>(_selectRow, "Item" + i);
+				_cell._colorNormalChar = new Color[7];
+				_cell._colorAwakeChar = new Color[7];
+				_cell._colorAwakenCompletChar = new Color[7];
+				Scenes.Labels(_cell._objectCharName);
+				_selectCells._itemList[i] = _cell.gameObject;
 			}
 
 			// The battle scene's match effects and the arena's input delay pop-up.
@@ -60,6 +72,8 @@ namespace Host
 			_item._objectRankItem = _rank.gameObject;
 			_item._objectIconParent = Part<TopRankingGridItemIcon>(_row, "IconParent").gameObject;
 			Kit.Fill(_item);
+			// The ranking row's labels take their texts.
+			Scenes.Labels(_item._objectName, _item._objectLevel, _item._objectSubText, _item._objectScore, _rank._objectRank, _rank._objectCahnge, _rank._objectSeason, _rank._objectWinningStreak);
 		}
 	}
 }

@@ -1,7 +1,7 @@
 // The battle scene (LevelType.LT_BATTLE_VIEW, build index 7): the "_GameManager" root with the battle's
 // managers (ready, turns, result, camera, touch), the two team grids, the widgets, the ready window with
-// its parts, the result window, the damage text and the fade. Each mode adds its own battle objects
-// through the BuildBattle* hooks.
+// its parts, the result window, the player's level-up window, the damage text and the fade. Each mode adds
+// its own battle objects through the BuildBattle* hooks.
 using UnityEngine;
 using static Host.Kit;
 
@@ -114,6 +114,7 @@ namespace Host
 			_resultScript._objectMsgBox = _msgBox;
 			Fill(_resultScript);
 			BuildBattleRepeat(_uiRoot, _readyWindow, _resultStep, _resultWindow);
+			BuildLevelUpWindow(_uiRoot);
 
 			_game._objectGridBlue = _gridBlue.gameObject;
 			_game._objectGridRed = _gridRed.gameObject;
@@ -158,6 +159,26 @@ namespace Host
 			Activate(_findManager);
 			_uiRoot.SetActive(true);
 			_gameManager.SetActive(true);
+		}
+
+		/// <summary>
+		/// The player's level-up window, active (LevelUpWindow.Instance finds it by name): its main panel, shown when the
+		/// result raises the level, with the moving list of its rows (max cost, movement, bonus movement), and its background.
+		/// </summary>
+		static void BuildLevelUpWindow(GameObject _uiRoot)
+		{
+			LevelUpWindow _window = Add<LevelUpWindow>(Child(_uiRoot, "LevelUpWindow", true));
+			_window._objectLevelMain = Child(_window.gameObject, "LevelMain", false);
+			_window._objectMove = Child(_window._objectLevelMain, "Move", true);
+			_window._objectList = new GameObject[3];
+			for (int i = 0; i < _window._objectList.Length; i++)
+			{
+				// Each row sorts its own labels (Sort, sent once its texts are set).
+				LevleUpObjectItem _row = Add<LevleUpObjectItem>(Child(_window._objectMove, "Item" + i, false));
+				_row._objectSort = Fill(Add<ChildLabelSort>(_row.gameObject)).gameObject;
+				_window._objectList[i] = Fill(_row).gameObject;
+			}
+			Fill(_window);
 		}
 
 		/// <summary>

@@ -71,6 +71,8 @@ namespace Host
 			CampaignModeSeasonChangeButtonLink _change = AddChild<CampaignModeSeasonChangeButtonLink>(_window, "SeasonChangeButton", false);
 			_change._objectParent = _window;
 			_change._objectUIMoveController = s_uiMoveController.gameObject;
+			// Its lock's caution and the season's title take their texts (SetText).
+			Labels(_change._objectCoution, _change._objectSeasonTitleText);
 			_select._objectSeasonChangeButton = _change.gameObject;
 			Fill(_select);
 			Slot(UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON1_LOBBY, _window);

@@ -57,7 +57,7 @@ namespace Host
 		/// <summary>
 		/// The lobby's ready window, active under the extended window: its field control (the owner's grid, the
 		/// deck batch as its game manager), tooltips, black back, set effect list, the saved-deck save window, and its
-		/// character and saved-deck lists.
+		/// character and saved-deck lists; the lobby's message box.
 		/// </summary>
 		static BattleReadyExtendWindow LobbyReadyWindow(GameObject _parent, GameObject _batchObject, GameObject _gridBlue)
 		{
@@ -91,6 +91,8 @@ namespace Host
 			_save._objectItemList = _inventory.gameObject;
 			_ready._objectCustomBatchSaveWindow = _save.gameObject;
 			ReadyWindowLists(_ready);
+			// The deck checks' messages (the same character twice, the deck's count and cost) show in the lobby's message box.
+			_ready._objectMsgBox = Lobby("MessageBox");
 			Fill(_ready);
 			return _ready;
 		}

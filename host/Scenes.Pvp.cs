@@ -74,6 +74,7 @@ namespace Host
 		/// The arena window's contains: the NPC with its help text; the rank, rating and daily wins with the
 		/// reward list window (a tier a row); the registered characters (an icon each) with their select window
 		/// (rows of four characters, whose register saves the choice); the phase list; the cheer status button.
+		/// Their labels take their texts (SetText), as the shop's do.
 		/// </summary>
 		static void BuildArenaContains(ArenaWindow _arena)
 		{
@@ -87,10 +88,13 @@ namespace Host
 			GameObject _rewardGrid = Child(_rewardPanel, "RewardGridList", true);
 			Add<UIWrapContent>(_rewardGrid);
 			Add<ArenaRewardGridList>(_rewardGrid)._objectPanel = _rewardPanel;
-			Fill(Add<ArenaRewardListWindow>(_rewardWindow))._objectItemList = _rewardGrid;
+			ArenaRewardListWindow _rewardList = Fill(Add<ArenaRewardListWindow>(_rewardWindow));
+			_rewardList._objectItemList = _rewardGrid;
+			Labels(_rewardList._objectInfoText);
 			ArenaRewardInfoContain _rewardInfo = Add<ArenaRewardInfoContain>(Child(_window, "RewardInfoContain", true));
 			_rewardInfo._objectRewardWindow = _rewardWindow;
 			_arena._objectRewardInfoContain = Fill(_rewardInfo).gameObject;
+			Labels(_rewardInfo._objectRank, _rewardInfo._objectRating, _rewardInfo._objectDailyWinRewardInfo);
 
 			GameObject _selectWindow = Child(_window, "ArenaUsableCharSelectWindow", false);
 			GameObject _selectPanel = ScrollPanel(_selectWindow, "Panel", UIScrollView.Movement.Vertical);
@@ -99,7 +103,7 @@ namespace Host
 			ArenaUsableCharSelectItemList _selectList = Add<ArenaUsableCharSelectItemList>(_selectGrid);
 			_selectList._objectPanel = _selectPanel;
 			_selectList._objectOwnerWindow = _selectWindow;
-			Fill(_selectList);
+			Labels(Fill(_selectList)._objectSelectInfoText);
 			Fill(Add<ArenaUsableCharSelectWindow>(_selectWindow))._objectItemList = _selectGrid;
 			ArenaUsableCharContain _usable = Add<ArenaUsableCharContain>(Child(_window, "UsableCharContain", true));
 			_usable._objectArenaWindow = _window;
@@ -117,12 +121,12 @@ namespace Host
 
 		/// <summary>
 		/// The arena window's info contain, whose training button opens the AI modal: a list (a row an AI of the
-		/// AI table) whose row's tap sends the chosen AI to the modal.
+		/// AI table) whose row's tap sends the chosen AI to the modal, which closes by its own close.
 		/// </summary>
 		static void BuildArenaInfoContain(GameObject _window)
 		{
 			ArenaInfoContain _info = Add<ArenaInfoContain>(Child(_window, "InfoContain", true));
-			GameObject _modal = Child(_window, "ArenaModeAiModal", false);
+			GameObject _modal = Modal(Child(_window, "ArenaModeAiModal", false));
 			GameObject _panel = ScrollPanel(_modal, "Panel", UIScrollView.Movement.Vertical);
 			GameObject _grid = Child(_panel, "AiItemList", false);
 			Add<UIWrapContent>(_grid);
@@ -331,7 +335,19 @@ namespace Host
 			Add<UIWrapContent>(_ranking._objectSeasonGrid);
 			Fill(Add<TopRankingSeasonGrid>(_ranking._objectSeasonGrid))._ownerWindow = _window;
 			Fill(_ranking);
+			// The notice of an empty ranking.
+			Labels(_ranking._objectEmptyRanking);
 			return _window;
+		}
+
+		/// <summary>Labels that take their texts (SetText) as the shop's do: each active, with its UILabel and nguiTextChanger.</summary>
+		internal static void Labels(params GameObject[] _labels)
+		{
+			foreach (GameObject _label in _labels)
+			{
+				Add<nguiTextChanger>(_label)._uiLabel = Add<UILabel>(_label);
+				_label.SetActive(true);
+			}
 		}
 
 		/// <summary>"PlayerInfoCardWindow": the user info tab (GPIUT_INFO) and the duel tab (GPIUT_DUEL) with their panels.</summary>

@@ -8,7 +8,7 @@ using Xunit;
 /// <summary>
 /// A campaign stage from the lobby's campaign button: the chapter's and the stage's taps, the ready screen's deck (a saved
 /// deck, the characters placed by hand, the auto deck) and start, the battle in scene 7, the result and back; the movement
-/// refill; season 2; a repeat battle; a background battle.
+/// refill; season 2, opened by clearing stage 2 (which levels the player up); a repeat battle; a background battle.
 /// </summary>
 public class CampaignTests
 {
@@ -58,6 +58,26 @@ public class CampaignTests
 		// Five cost-5 characters within the level's cost 25.
 		Assert.Equal(5, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
 		return _ready;
+	}
+
+	/// <summary>
+	/// The ready screen's character list, and each chosen character's row (its icon's tap reports the character's index
+	/// to the list), then the touch of the player's grid cell of its place.
+	/// </summary>
+	static void PlaceByHand(BattleReadyExtendWindow _ready, params uint[] _chosen)
+	{
+		_ready.OnMainButtonsByCharChangeClick();
+		BattleReadyExtendCharInven _list = null;
+		LobbyStart.RunUntil(() => (_list = Object.FindObjectOfType<BattleReadyExtendCharInven>()) != null && _list.GetComponentsInChildren<BattleReadyExtendCharIcon>().Length > 0);
+		List<BattleGridTouch> _cells = GameObject.Find("GridBlue").GetComponentsInChildren<BattleGridTouch>().Where(_c => _c.GetComponent<BattleGridSelecting>() != null).ToList();
+		for (int i = 0; i < _chosen.Length; i++)
+		{
+			LobbyStart.TapIcon(_list, _chosen[i]);
+			EngineHost.RunFrames(2);
+			_cells[i].SendMessage("OnTouchBegan", Vector3.zero);
+			_cells[i].SendMessage("OnTouchEnded", Vector3.zero);
+			EngineHost.RunFrames(2);
+		}
 	}
 
 	/// <summary>A stage from a saved deck (the ready screen's saved-deck list, its first row) to its result and back.</summary>
@@ -112,21 +132,8 @@ public class CampaignTests
 			PlayChapterStage();
 			BattleReadyExtendWindow _ready = ReadyScreen();
 			Assert.Equal(0, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
-			_ready.OnMainButtonsByCharChangeClick();
-			BattleReadyExtendCharInven _list = null;
-			LobbyStart.RunUntil(() => (_list = Object.FindObjectOfType<BattleReadyExtendCharInven>()) != null && _list.GetComponentsInChildren<BattleReadyExtendCharIcon>().Length > 0);
-			List<BattleGridTouch> _cells = GameObject.Find("GridBlue").GetComponentsInChildren<BattleGridTouch>().Where(_c => _c.GetComponent<BattleGridSelecting>() != null).ToList();
 			// Characters 5 and 2 (two codes: a code goes in a deck once) on the grid's first two cells.
-			uint[] _chosen = { 5, 2 };
-			for (int i = 0; i < _chosen.Length; i++)
-			{
-				// The row's icon's tap (it reports the character's index to the list), then the cell's touch.
-				LobbyStart.TapIcon(_list, _chosen[i]);
-				EngineHost.RunFrames(2);
-				_cells[i].SendMessage("OnTouchBegan", Vector3.zero);
-				_cells[i].SendMessage("OnTouchEnded", Vector3.zero);
-				EngineHost.RunFrames(2);
-			}
+			PlaceByHand(_ready, 5, 2);
 			Assert.Equal(2, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
 			EngineHost.frameStep = 0.2f;
 			_ready.OnMainButtonsByStartClick();
@@ -146,17 +153,67 @@ public class CampaignTests
 		}
 	}
 
-	/// <summary>With less movement than the stage costs, the start offers the movement refill and sends nothing.</summary>
+	/// <summary>
+	/// With less movement than the stage costs, the start offers the movement refill and sends nothing; the refill's OK
+	/// buys the movement goods, which the start then takes.
+	/// </summary>
 	[Fact]
-	public void TooLittleMovementShowsTheRefillBox()
+	public void TooLittleMovementIsRefilledAndTheStageStarts()
 	{
 		using (Program.Session _session = LobbyStart.Start("lowMovement"))
 		{
-			ReadyWithAutoDeck().OnMainButtonsByStartClick();
+			int _movement = UserDataManager.UserData.GetMovement();
+			BattleReadyExtendWindow _ready = ReadyWithAutoDeck();
+			_ready.OnMainButtonsByStartClick();
 			EngineHost.RunFrames(5);
-
-			Assert.True(GameObject.Find("CurrencyUseMessageBox").activeSelf);
+			GameObject _box = GameObject.Find("CurrencyUseMessageBox");
+			Assert.True(_box.activeSelf);
 			Assert.Empty(_session.Requests("userCampaignStageStart"));
+
+			_box.GetComponent<CurrencyUseMessageBox>().OnOk();
+			LobbyStart.RunUntil(() => _session.Requests("shopBuy").Count == 1);
+			GoodsDataBasic _goods = ShopGoodsData.GetMovementGoodsDataBasic();
+			Assert.Contains("\"goods_index\":\"" + _goods._index + "\"", _session.Requests("shopBuy")[0]);
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetMovement() == _movement + _goods._itemCount);
+			_ready.OnMainButtonsByStartClick();
+			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageStart").Count == 1);
+		}
+	}
+
+	/// <summary>
+	/// A player at season 1's stage 2, season 2 locked with its caution naming that stage: the stage's clear raises the
+	/// player's level, which the result shows in the level-up window; back in the lobby, the season change opens season 2.
+	/// </summary>
+	[Fact]
+	public void ClearingStage2LevelsThePlayerUpAndOpensSeason2()
+	{
+		using (Program.Session _session = LobbyStart.Start("campaignStage2"))
+		{
+			CampaignModeSeasonChangeButtonLink _change = OpenCampaign();
+			Assert.False(_change._colliderButton.enabled);
+			Assert.Contains("1-2", _change._objectCoution.GetComponent<UILabel>().text);
+			PlayChapterStage();
+			// A new player's deck is placed by hand (the auto deck opens later).
+			BattleReadyExtendWindow _ready = ReadyScreen();
+			PlaceByHand(_ready, 5, 2);
+			EngineHost.frameStep = 0.2f;
+			_ready.OnMainButtonsByStartClick();
+			LevelUpWindow _levelUp = null;
+			LobbyStart.RunUntil(() => (_levelUp = Object.FindObjectOfType<LevelUpWindow>()) != null && _levelUp._objectLevelMain.activeSelf, 60f);
+			Assert.Equal(2, UserDataManager.UserData.GetLevel());
+			Assert.Equal("2", _levelUp._labelCurrntLevel.text);
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
+			EngineHost.RunFrames(30);
+			// The reward's title reads (the season's name among its words).
+			Assert.DoesNotContain("None Code", LobbyStart.Find<ResultReward>()._lableRewardTitle.text);
+			LobbyStart.Find<ResultWindow>().OnClickOk();
+			LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
+
+			Assert.Contains("\"campaign_number\":\"2\"", _session.Requests("userCampaignStageStart")[0]);
+			_change = OpenCampaign();
+			Assert.True(_change._colliderButton.enabled);
+			_change.OnClickModeButton();
+			LobbyStart.RunUntil(() => UserCampaignManager.GetLastSelectModeSeason() == 1);
 		}
 	}
 

@@ -104,6 +104,8 @@ public class PvpTests
 			TopRankingGridItem[] _rows = Object.FindObjectsOfType<TopRankingGridItem>().Where(_r => _r.gameObject.activeInHierarchy).ToArray();
 			List<ArenaRankingDataBasic> _rankers = ArenaManager.GetArenaTopRankingList();
 			Assert.Equal(_rankers.Count, _rows.Length);
+			// Each row's labels read: its ranker's name.
+			Assert.Equal(_rankers.Select(_r => _r.GetUserID()), _rows.Select(_r => _r._objectName.GetComponent<UILabel>().text));
 			_rows[0].OnClickInfo();
 			LobbyStart.RunUntil(() => _session.Requests("selectOtherUserData").Count == 1);
 			Assert.Contains("\"user_index\":\"" + _rankers[0].GetOwnerIndex() + "\"", _session.Requests("selectOtherUserData")[0]);
@@ -213,8 +215,8 @@ public class PvpTests
 	}
 
 	/// <summary>
-	/// The new-star duel with no deck (reply overlay "newStarNoDeck"): its newbie window shows and its start
-	/// button takes no tap.
+	/// The new-star duel with no deck (reply overlay "newStarNoDeck"): its newbie window shows (its guide's name and
+	/// line read) and its start button takes no tap.
 	/// </summary>
 	[Fact]
 	public void TheNewStarDuelWithAnEmptyDeckCannotStart()
@@ -222,7 +224,10 @@ public class PvpTests
 		using (Host.Program.Session _session = LobbyStart.Start("newStarNoDeck"))
 		{
 			Open<NewStarDuelModeButtonLink>().OnClick();
-			LobbyStart.RunUntil(() => Object.FindObjectOfType<NewStarDuelNewbieWindow>() != null);
+			NewStarDuelNewbieWindow _newbie = null;
+			LobbyStart.RunUntil(() => (_newbie = Object.FindObjectOfType<NewStarDuelNewbieWindow>()) != null);
+			// Its guide's name and line read.
+			Assert.All(new[] { _newbie._labelNpcName.text, _newbie._labelNpcMent.text }, _text => Assert.DoesNotContain("None Code", _text));
 			Assert.False(LobbyStart.Find<NewStarDuelWindow>()._objectBattleStartButton.GetComponent<DuelModeWindowStartButton>()._collider.enabled);
 		}
 	}
@@ -265,9 +270,10 @@ public class PvpTests
 	}
 
 	/// <summary>
-	/// The arena window's panels: the reward list window shows a row a tier and closes by its own close; the
-	/// registered characters' select window (rows of four) takes a tap on a registered character (out), and its
-	/// register saves the rest (arenaUsableCharSave), which the registered-character panel then shows.
+	/// The arena window's panels: the rank, rating and daily wins read; the reward list window shows a row a tier
+	/// (named) and closes by its own close; the registered characters' select window (rows of four, named) takes a
+	/// tap on a registered character (out, counted), and its register saves the rest (arenaUsableCharSave), which the
+	/// registered-character panel then shows; the AI modal closes by its own close.
 	/// </summary>
 	[Fact]
 	public void TheArenaWindowListsItsRewardsAndSavesItsRegisteredCharacters()
@@ -276,22 +282,36 @@ public class PvpTests
 		{
 			Open<ArenaMenuButtonLink>().OnClick();
 			LobbyStart.RunUntil(() => _session.Requests("arenaReward").Count == 1);
-			LobbyStart.Find<ArenaRewardInfoContain>().OnClickRewardWindow();
+			// The rank, rating and daily wins panel's labels read (the rating the player's).
+			ArenaRewardInfoContain _info = LobbyStart.Find<ArenaRewardInfoContain>();
+			Assert.Contains(ArenaManager.GetArenaRating().ToString(), _info._objectRating.GetComponent<UILabel>().text);
+			Assert.DoesNotContain("None Code", _info._objectDailyWinRewardInfo.GetComponent<UILabel>().text);
+			_info.OnClickRewardWindow();
 			ArenaRewardListWindow _rewards = LobbyStart.Find<ArenaRewardListWindow>();
-			Assert.Equal(ArenaBattleInfoData.GetTierBasicList().Count, Object.FindObjectsOfType<ArenaRankingRewardItem>().Count(_r => _r.gameObject.activeInHierarchy));
+			// A row a tier, each named by its tier's rating.
+			Assert.Equal(ArenaBattleInfoData.GetTierBasicList().Select(_t => LocalTextData.GetLocalText(1843).Replace("@", _t._tierRating.ToString())).OrderBy(_n => _n),
+				Object.FindObjectsOfType<ArenaRankingRewardItem>().Where(_r => _r.gameObject.activeInHierarchy).Select(_r => _r._objectTierName.GetComponent<UILabel>().text).OrderBy(_n => _n));
 			_rewards.OnClickClose();
 			Assert.False(_rewards.gameObject.activeSelf);
 
 			LobbyStart.Find<ArenaUsableCharContain>().OnClickRegisterChar();
 			ArenaUsableCharSelectGridItem[] _selected = Object.FindObjectsOfType<ArenaUsableCharSelectGridItem>().Where(_c => _c.gameObject.activeInHierarchy && _c._objectSelect.activeSelf).ToArray();
 			Assert.Equal(ArenaManager.GetUsableCharList().Count, _selected.Length);
+			// The cells show their characters' names.
+			Assert.All(_selected, _c => Assert.NotEmpty(_c._objectCharName.GetComponent<UILabel>().text));
 			_selected[0].OnClickCharIcon();
+			// The select count follows the tap.
+			Assert.Contains("(" + (_selected.Length - 1) + "/", LobbyStart.Find<ArenaUsableCharSelectItemList>()._objectSelectInfoText.GetComponent<UILabel>().text);
 			LobbyStart.Find<ArenaUsableCharSelectItemList>().OnClickRegister();
 			LobbyStart.RunUntil(() => !LobbyStart.Find<ArenaUsableCharContain>()._objectUsableCharSelectWindow.activeSelf);
 			List<uint> _saved = ArenaManager.GetUsableCharList();
 			Assert.Equal(3, _saved.Count);
 			Assert.Contains("\"char_inven_index_list\":\"" + string.Concat(_saved.Select(_i => _i + "*")) + "\"", _session.Requests("arenaUsableCharSave").Single());
 			Assert.Equal(3, Object.FindObjectsOfType<ArenaUsableCharIcon>().Count(_i => !_i._objectEmpty.activeSelf));
+
+			// The AI modal (the training button's) closes by its own close.
+			LobbyStart.Find<ArenaInfoContain>().OnClickTraining();
+			CloseByItsOwnTap(LobbyStart.Find<ArenaModeAiModal>().gameObject);
 		}
 	}
 
