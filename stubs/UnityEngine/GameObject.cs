@@ -86,7 +86,11 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>Sends the activation messages to an object whose activeInHierarchy changed, and to its active children.</summary>
+		/// <summary>
+		/// Sends the activation messages to an object whose activeInHierarchy changed, and to its active children; on
+		/// deactivation to every child, so that a child which the object's OnDisable switched off gets its OnDisable too
+		/// (a script that was never enabled gets none).
+		/// </summary>
 		internal static void PropagateActivation(GameObject _gameObject, bool _active)
 		{
 			if (_gameObject.isAsset)
@@ -111,7 +115,7 @@ namespace UnityEngine
 			}
 			foreach (Transform _child in _gameObject._transform._children.ToArray())
 			{
-				if (_child._gameObject._activeSelf)
+				if (_child._gameObject._activeSelf || !_active)
 				{
 					PropagateActivation(_child._gameObject, _active);
 				}
