@@ -88,7 +88,9 @@ namespace Host
 			Row<EquipmentGrowGridItem>("Prefabs/CharEquipmentWindow/EquipGridItem_x3", 3, null);
 			Row<EquipGrowthupGridItem>("Prefabs/CharEquipmentWindow/EquipGrowthupGridItem_x4", 4, _cell => _cell._objectRanOptionList = Icons(_cell.gameObject, 3));
 			Row<CharGridItem>("Prefabs/ManagerGUI/CharGridItem_x3", 3, null);
-			Row<SoulItemGridItem>("Prefabs/ManagerGUI/SoulItemGridItem_x3", 3, null);
+			// The soul item window's rows (SoulItemInventory) and the soul item grow window's material rows (SoulItemGrowInventory).
+			Row<SoulItemGridItem>("Prefabs/ManagerGUI/SoulItemInvenGridItem_x3", 3, null);
+			Row<SoulItemGrowGridItem>("Prefabs/ManagerGUI/SoulItemGridItem_x3", 3, null);
 			// The character inventory's rows of six (its simple and detailed views); name colours by star (1-7), read as star - 1.
 			Row<CharInventoryGridItem>("Prefabs/ManagerGUI/CharInventoryGridItem_x6", 6, _cell =>
 			{

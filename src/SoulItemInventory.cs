@@ -29,7 +29,7 @@ public class SoulItemInventory : MonoBehaviour
 
 		for (int i = 0; i < _maxGridItem; ++i)
 		{
-			GameObject _object = Instantiate(Resources.Load("Prefabs/ManagerGUI/SoulItemGridItem_x3", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
+			GameObject _object = Instantiate(Resources.Load("Prefabs/ManagerGUI/SoulItemInvenGridItem_x3", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
 			Transform _gridTransform = _object.transform;
 			_gridTransform.parent = _trans;
 			_gridTransform.localScale = Vector3.one;

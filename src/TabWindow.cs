@@ -22,6 +22,22 @@ public class TabWindow : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The window goes: its tabs are unselected (as AllUnSelectProcess does on the friends window's close), so that a
+	/// tab's press selects it again on the next opening. Its buttons take no message once the window is inactive.
+	/// </summary>
+	private void OnDisable()
+	{
+		for (int i = 0; i < _objectButtonList.Length; i++)
+		{
+			TabButton safeComponent = GameUtil.GetSafeComponent<TabButton>(_objectButtonList[i]);
+			if (safeComponent != null)
+			{
+				safeComponent._selectTab = false;
+			}
+		}
+	}
+
 	private void CurrentSelectIndex(int _index)
 	{
 		OnFixedSelect(_index);

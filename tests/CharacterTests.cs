@@ -227,6 +227,8 @@ public class CharacterTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			int _runes = EquipInvenManager.GetCount();
+			// A first opening from the lobby's rune button, closed by its close tap; the second opening's tab shows the grid again.
+			OpenEquipmentInventory().SendMessage("OnClose");
 			// The inventory's detailed view: character 2's empty rune slot opens the equipment inventory for it.
 			LobbyStart.Find<LobbyButtonLeaderChar>().SendMessage("OnClick");
 			LobbyStart.Find<CharInventoryController>().OnClickDetailView();
@@ -533,7 +535,8 @@ public class CharacterTests
 			LobbyStart.Find<SoulItemViewerSmallMenu>().OnClickUpgrade();
 			SoulItemLevelupContain _levelUp = LobbyStart.Find<SoulItemLevelupContain>();
 			Assert.True(_levelUp.gameObject.activeInHierarchy);
-			_levelUp._objectInventory.SendMessage("OnSelectTrigger", 2u);
+			LobbyStart.RunUntil(() => Shows<SoulItemGrowGridItem>(2) != null);
+			Cell<SoulItemGrowGridItem>(2).OnClickSoulItemIcon();
 			int _gold = UserDataManager.UserData.GetGold();
 			_levelUp.OnClickLevelup();
 			Yes();
