@@ -212,6 +212,8 @@ namespace Host
 		{
 			GameObject _costume = Child(s_modals, "CostumeShopWindow", false);
 			CostumeShopWindow _window = Add<CostumeShopWindow>(_costume);
+			// It has no close of its own: its modal's close closes it.
+			ShopModal(_costume);
 			CostumeShopViewer _viewer = AddChild<CostumeShopViewer>(_costume, "CostumeShopViewer", false);
 			GameObject _grid = Child(_costume, "CostumeGrid", false);
 			Add<UIPanel>(_grid);

@@ -278,6 +278,10 @@ public class CharacterTests
 			Assert.Contains("\"costume_code\":\"" + _costume + "\"", _session.Requests("requestCostumeBuy").Single());
 			Assert.Contains("\"char_inven_index\":\"1\",\"costume_code\":\"" + _costume + "\"", _session.Requests("requestCostumeUpdate").Single());
 			Assert.Equal(_costume, CharInvenManager.GetCharInvenByIndex(1).GetCostumeCode());
+			// The costume shop closes by its own close tap.
+			GameObject _shop = LobbyStart.Find<CostumeShopWindow>().gameObject;
+			_shop.GetComponent<ModalWindow>().OnClose();
+			Assert.False(_shop.activeSelf);
 		}
 	}
 
@@ -408,9 +412,14 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			EquipmentMenu(40u).OnClickUpgrade();
+			CharEquipmentSmallMenu _menu = EquipmentMenu(40u);
+			_menu.OnClickUpgrade();
 			EquipUpgradeContain _upgrade = Window("EquipmentUpgradeWindow").GetComponent<EquipUpgradeContain>();
 			Assert.True(_upgrade.gameObject.activeInHierarchy);
+			// The window closes by its own close tap; the rune's menu opens it again.
+			_upgrade.OnClickUpgradeClose();
+			Assert.False(_upgrade.gameObject.activeSelf);
+			_menu.OnClickUpgrade();
 			int _gold = UserDataManager.UserData.GetGold();
 			_upgrade.OnClickUpGrade();
 			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(40).GetCode() == 101001);
