@@ -158,18 +158,20 @@ public class CharacterTests
 			LevelUpContain _levelUp = LobbyStart.Find<LevelUpContain>();
 			LobbyStart.RunUntil(() => Shows<CharGridItem>(6) != null);
 			Cell<CharGridItem>(6).OnClickCharIcon();
-			Cell<CharGridItem>(4).OnClickCharIcon();
+			Cell<CharGridItem>(5).OnClickCharIcon();
 			int _gold = UserDataManager.UserData.GetGold();
 			_levelUp.OnClickLevelup();
 			Yes();
-			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(4) == null);
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(5) == null);
 
 			string _request = _session.Requests("charLevelUp").Single();
 			Assert.Contains("\"inven_index\":\"2\"", _request);
 			Assert.Contains("{\"inven_index\":\"6\"}", _request);
-			Assert.Contains("{\"inven_index\":\"4\"}", _request);
+			Assert.Contains("{\"inven_index\":\"5\"}", _request);
 			Assert.Null(CharInvenManager.GetCharInvenByIndex(6));
-			Assert.True(CharInvenManager.GetCharInvenByIndex(2).GetExpert() > 0);
+			// The level-1 and level-30 materials give 100 and 3000 exp: level 5 climbs by the table's rows (500, 600, 700, 800) to 9, 500 exp left.
+			Assert.Equal(9, CharInvenManager.GetCharInvenByIndex(2).GetLevel());
+			Assert.Equal(500, CharInvenManager.GetCharInvenByIndex(2).GetExpert());
 			Assert.True(UserDataManager.UserData.GetGold() < _gold);
 			// The effect plays to its end, shows its close and closes by it.
 			GrowEffectLevelup _effect = LobbyStart.Find<GrowEffectLevelup>();
