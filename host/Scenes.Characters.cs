@@ -58,6 +58,16 @@ namespace Host
 				}
 			}
 			_charInventory._objectCharInvenController = Fill(_charController).gameObject;
+			// Its title's count (a label its text is set on, sorted by its row) and its sell footer, as the soul item window's.
+			Add<nguiTextChanger>(_charInventory._objectTitleInvenCount)._uiLabel = Add<UILabel>(_charInventory._objectTitleInvenCount);
+			ChildLabelSort _countSort = Add<ChildLabelSort>(_charInventory._objectTitleInvenCount);
+			_countSort._sortObject = new[] { _charInventory._objectTitleInvenCount.GetComponent<UILabel>() };
+			_countSort._sortOffset = new float[1];
+			_charInventory._objectTitleInvenCount.SetActive(true);
+			ManagerInvenSellMode _charSellMode = Add<ManagerInvenSellMode>(_charInventory._objectSellUI);
+			_charSellMode._objectSellCount = Child(_charInventory._objectSellUI, "SellCount", true);
+			Add<nguiTextChanger>(_charSellMode._objectSellCount)._uiLabel = Add<UILabel>(_charSellMode._objectSellCount);
+			Fill(_charSellMode);
 			_charInventory._objectMessageBox = _messageBox;
 			// The lobby's leader portrait: its tap opens the character inventory.
 			LobbyButtonLeaderChar _leader = Add<LobbyButtonLeaderChar>(Child(_lobbyRoot, "LeaderCharButton", false));

@@ -76,12 +76,14 @@ public class CharacterTests
 		return 0;
 	}
 
-	/// <summary>The yes of the lobby's yes/no box: the box answers its target with OnMsgOk.</summary>
-	static void Yes()
+	/// <summary>The yes of the lobby's yes/no box: the box answers its target with OnMsgOk. Returns the question it showed.</summary>
+	static string Yes()
 	{
 		GameObject _box = Window("MessageBox");
 		LobbyStart.RunUntil(() => _box.activeInHierarchy);
+		string _question = _box.GetComponent<MessageBox>()._labelMent.text;
 		_box.GetComponent<MessageBox>().OnOk();
+		return _question;
 	}
 
 	[Fact]
@@ -118,7 +120,8 @@ public class CharacterTests
 			Cell<EquipGridItem>(1).OnClickEquipIcon();
 			int _gold = UserDataManager.UserData.GetGold();
 			_equipment.OnClickSellOrDisassemble();
-			Yes();
+			// The question names the rune by its row's name.
+			Assert.DoesNotContain("None Code", Yes());
 			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(1) == null);
 
 			Assert.Contains("\"inven_index\":\"1\"", _session.Requests("sellEquip").Single());
@@ -207,11 +210,16 @@ public class CharacterTests
 			{
 				Cell<CharInventoryGridItem>(_index).OnClickCharIcon();
 			}
+			// The sell footer counts the two taken; the title's count drops by them after the sale.
+			Assert.EndsWith("(2/10)", _inventory._objectSellUI.GetComponent<ManagerInvenSellMode>()._objectSellCount.GetComponent<UILabel>().text);
+			UILabel _count = _inventory._objectTitleInvenCount.GetComponent<UILabel>();
+			string[] _before = _count.text.Split('/');
 			int _gold = UserDataManager.UserData.GetGold();
 			_inventory.OnSellClick();
 			Yes();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(4) == null);
 
+			Assert.Equal((int.Parse(_before[0]) - 2) + "/" + _before[1], _count.text);
 			string _request = _session.Requests("sellChar").Single();
 			Assert.Contains("{\"inven_index\":\"4\"},\"1\":{\"inven_index\":\"6\"},\"list_count\":\"2\"", _request);
 			Assert.Null(CharInvenManager.GetCharInvenByIndex(6));
@@ -360,7 +368,10 @@ public class CharacterTests
 			}
 			int _gold = UserDataManager.UserData.GetGold();
 			_growthup.OnClickGrowthup();
-			Yes();
+			// The question warns first of the upgraded runes among the materials, and reads its texts.
+			string _question = Yes();
+			Assert.StartsWith(LocalTextData.GetLocalText(6791), _question);
+			Assert.DoesNotContain("None Code", _question);
 			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(13) != null);
 
 			string _request = _session.Requests("equipGradeUp").Single();
@@ -531,6 +542,8 @@ public class CharacterTests
 			Assert.True(_box.gameObject.activeSelf);
 			int _rows = _box._requireResourceList.Count;
 			Assert.True(_box.ItemName[_rows].activeSelf);
+			// The gold row's name, needed and owned counts read their texts.
+			Assert.All(new[] { _box.ItemName[_rows], _box.ItemCount[_rows], _box.ItemOwnCount[_rows] }, _label => Assert.DoesNotContain("None Code", _label.GetComponent<UILabel>().text));
 			Assert.Single(_session.Requests("charGrowsUp"));
 		}
 	}
