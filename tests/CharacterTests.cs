@@ -76,12 +76,14 @@ public class CharacterTests
 		return 0;
 	}
 
-	/// <summary>The yes of the lobby's yes/no box: the box answers its target with OnMsgOk.</summary>
-	static void Yes()
+	/// <summary>The yes of the lobby's yes/no box: the box answers its target with OnMsgOk. Returns the question it showed.</summary>
+	static string Yes()
 	{
 		GameObject _box = Window("MessageBox");
 		LobbyStart.RunUntil(() => _box.activeInHierarchy);
+		string _question = _box.GetComponent<MessageBox>()._labelMent.text;
 		_box.GetComponent<MessageBox>().OnOk();
+		return _question;
 	}
 
 	[Fact]
@@ -118,7 +120,8 @@ public class CharacterTests
 			Cell<EquipGridItem>(1).OnClickEquipIcon();
 			int _gold = UserDataManager.UserData.GetGold();
 			_equipment.OnClickSellOrDisassemble();
-			Yes();
+			// The question names the rune by its row's name.
+			Assert.DoesNotContain("None Code", Yes());
 			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(1) == null);
 
 			Assert.Contains("\"inven_index\":\"1\"", _session.Requests("sellEquip").Single());
@@ -158,18 +161,20 @@ public class CharacterTests
 			LevelUpContain _levelUp = LobbyStart.Find<LevelUpContain>();
 			LobbyStart.RunUntil(() => Shows<CharGridItem>(6) != null);
 			Cell<CharGridItem>(6).OnClickCharIcon();
-			Cell<CharGridItem>(4).OnClickCharIcon();
+			Cell<CharGridItem>(5).OnClickCharIcon();
 			int _gold = UserDataManager.UserData.GetGold();
 			_levelUp.OnClickLevelup();
 			Yes();
-			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(4) == null);
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(5) == null);
 
 			string _request = _session.Requests("charLevelUp").Single();
 			Assert.Contains("\"inven_index\":\"2\"", _request);
 			Assert.Contains("{\"inven_index\":\"6\"}", _request);
-			Assert.Contains("{\"inven_index\":\"4\"}", _request);
+			Assert.Contains("{\"inven_index\":\"5\"}", _request);
 			Assert.Null(CharInvenManager.GetCharInvenByIndex(6));
-			Assert.True(CharInvenManager.GetCharInvenByIndex(2).GetExpert() > 0);
+			// The level-1 and level-30 materials give 100 and 3000 exp: level 5 climbs by the table's rows (500, 600, 700, 800) to 9, 500 exp left.
+			Assert.Equal(9, CharInvenManager.GetCharInvenByIndex(2).GetLevel());
+			Assert.Equal(500, CharInvenManager.GetCharInvenByIndex(2).GetExpert());
 			Assert.True(UserDataManager.UserData.GetGold() < _gold);
 			// The effect plays to its end, shows its close and closes by it.
 			GrowEffectLevelup _effect = LobbyStart.Find<GrowEffectLevelup>();
@@ -205,11 +210,16 @@ public class CharacterTests
 			{
 				Cell<CharInventoryGridItem>(_index).OnClickCharIcon();
 			}
+			// The sell footer counts the two taken; the title's count drops by them after the sale.
+			Assert.EndsWith("(2/10)", _inventory._objectSellUI.GetComponent<ManagerInvenSellMode>()._objectSellCount.GetComponent<UILabel>().text);
+			UILabel _count = _inventory._objectTitleInvenCount.GetComponent<UILabel>();
+			string[] _before = _count.text.Split('/');
 			int _gold = UserDataManager.UserData.GetGold();
 			_inventory.OnSellClick();
 			Yes();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(4) == null);
 
+			Assert.Equal((int.Parse(_before[0]) - 2) + "/" + _before[1], _count.text);
 			string _request = _session.Requests("sellChar").Single();
 			Assert.Contains("{\"inven_index\":\"4\"},\"1\":{\"inven_index\":\"6\"},\"list_count\":\"2\"", _request);
 			Assert.Null(CharInvenManager.GetCharInvenByIndex(6));
@@ -227,6 +237,8 @@ public class CharacterTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			int _runes = EquipInvenManager.GetCount();
+			// A first opening from the lobby's rune button, closed by its close tap; the second opening's tab shows the grid again.
+			OpenEquipmentInventory().SendMessage("OnClose");
 			// The inventory's detailed view: character 2's empty rune slot opens the equipment inventory for it.
 			LobbyStart.Find<LobbyButtonLeaderChar>().SendMessage("OnClick");
 			LobbyStart.Find<CharInventoryController>().OnClickDetailView();
@@ -276,6 +288,10 @@ public class CharacterTests
 			Assert.Contains("\"costume_code\":\"" + _costume + "\"", _session.Requests("requestCostumeBuy").Single());
 			Assert.Contains("\"char_inven_index\":\"1\",\"costume_code\":\"" + _costume + "\"", _session.Requests("requestCostumeUpdate").Single());
 			Assert.Equal(_costume, CharInvenManager.GetCharInvenByIndex(1).GetCostumeCode());
+			// The costume shop closes by its own close tap.
+			GameObject _shop = LobbyStart.Find<CostumeShopWindow>().gameObject;
+			_shop.GetComponent<ModalWindow>().OnClose();
+			Assert.False(_shop.activeSelf);
 		}
 	}
 
@@ -352,7 +368,10 @@ public class CharacterTests
 			}
 			int _gold = UserDataManager.UserData.GetGold();
 			_growthup.OnClickGrowthup();
-			Yes();
+			// The question warns first of the upgraded runes among the materials, and reads its texts.
+			string _question = Yes();
+			Assert.StartsWith(LocalTextData.GetLocalText(6791), _question);
+			Assert.DoesNotContain("None Code", _question);
 			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(13) != null);
 
 			string _request = _session.Requests("equipGradeUp").Single();
@@ -406,9 +425,14 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			EquipmentMenu(40u).OnClickUpgrade();
+			CharEquipmentSmallMenu _menu = EquipmentMenu(40u);
+			_menu.OnClickUpgrade();
 			EquipUpgradeContain _upgrade = Window("EquipmentUpgradeWindow").GetComponent<EquipUpgradeContain>();
 			Assert.True(_upgrade.gameObject.activeInHierarchy);
+			// The window closes by its own close tap; the rune's menu opens it again.
+			_upgrade.OnClickUpgradeClose();
+			Assert.False(_upgrade.gameObject.activeSelf);
+			_menu.OnClickUpgrade();
 			int _gold = UserDataManager.UserData.GetGold();
 			_upgrade.OnClickUpGrade();
 			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(40).GetCode() == 101001);
@@ -518,6 +542,8 @@ public class CharacterTests
 			Assert.True(_box.gameObject.activeSelf);
 			int _rows = _box._requireResourceList.Count;
 			Assert.True(_box.ItemName[_rows].activeSelf);
+			// The gold row's name, needed and owned counts read their texts.
+			Assert.All(new[] { _box.ItemName[_rows], _box.ItemCount[_rows], _box.ItemOwnCount[_rows] }, _label => Assert.DoesNotContain("None Code", _label.GetComponent<UILabel>().text));
 			Assert.Single(_session.Requests("charGrowsUp"));
 		}
 	}
@@ -533,7 +559,8 @@ public class CharacterTests
 			LobbyStart.Find<SoulItemViewerSmallMenu>().OnClickUpgrade();
 			SoulItemLevelupContain _levelUp = LobbyStart.Find<SoulItemLevelupContain>();
 			Assert.True(_levelUp.gameObject.activeInHierarchy);
-			_levelUp._objectInventory.SendMessage("OnSelectTrigger", 2u);
+			LobbyStart.RunUntil(() => Shows<SoulItemGrowGridItem>(2) != null);
+			Cell<SoulItemGrowGridItem>(2).OnClickSoulItemIcon();
 			int _gold = UserDataManager.UserData.GetGold();
 			_levelUp.OnClickLevelup();
 			Yes();
