@@ -309,9 +309,11 @@ public class PvpTests
 			Assert.Contains("\"char_inven_index_list\":\"" + string.Concat(_saved.Select(_i => _i + "*")) + "\"", _session.Requests("arenaUsableCharSave").Single());
 			Assert.Equal(3, Object.FindObjectsOfType<ArenaUsableCharIcon>().Count(_i => !_i._objectEmpty.activeSelf));
 
-			// The AI modal (the training button's) closes by its own close.
+			// The AI modal (the training button's) closes by its own close, and lists its AIs again when reopened.
 			LobbyStart.Find<ArenaInfoContain>().OnClickTraining();
 			CloseByItsOwnTap(LobbyStart.Find<ArenaModeAiModal>().gameObject);
+			LobbyStart.Find<ArenaInfoContain>().OnClickTraining();
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<ArenaAIListItem>().Count(_r => _r.gameObject.activeInHierarchy) == ArenaBattleInfoData.GetPvEArenaBattleAIBasicCount());
 		}
 	}
 
