@@ -66,6 +66,38 @@ namespace Host
 			_growthupItem._objectStuffIconArray = Icons(_growthupTarget, 10);
 			// Rune backgrounds by grade (1-7, read as grade - 1).
 			Kit.Fill(Resource("Prefabs/Effect/EquipmentGrowEffectGrowthup").AddComponent<EquipmentGrowEffectGrowthup>())._spritePathGrade = new string[7];
+			// Rune upgrade's effect (a success's or a failure's, by its animation): the icon, option, value and gain slots of
+			// the two main options, a row and an animation for each of the three random option slots; its background by grade (1-7, read as grade - 1).
+			GameObject _upgradeEffectPrefab = Resource("Prefabs/Effect/EquipmenUpgrade_eff");
+			EquipmentUpgradeEffect _upgradeEffect = _upgradeEffectPrefab.AddComponent<EquipmentUpgradeEffect>();
+			_upgradeEffect._spriteRuneIcon = Slots<UISprite>(_upgradeEffectPrefab, 2);
+			_upgradeEffect._objectMainOption = Icons(_upgradeEffectPrefab, 2);
+			_upgradeEffect._objectMainOptionValue = Icons(_upgradeEffectPrefab, 2);
+			_upgradeEffect._objectAddMainOptionValue = Icons(_upgradeEffectPrefab, 2);
+			_upgradeEffect._spriteMainOptionIcon = Slots<UISprite>(_upgradeEffectPrefab, 2);
+			_upgradeEffect._labelMainOption = Slots<UILabel>(_upgradeEffectPrefab, 2);
+			_upgradeEffect._labelMainOptionValue = Slots<UILabel>(_upgradeEffectPrefab, 2);
+			_upgradeEffect._labelAddMainOptionValue = Slots<UILabel>(_upgradeEffectPrefab, 2);
+			_upgradeEffect._objectRanOptionList = Icons(_upgradeEffectPrefab, 3);
+			_upgradeEffect._objectAnimationList = Icons(_upgradeEffectPrefab, 3);
+			Kit.Fill(_upgradeEffect);
+			Kit.Fill(_upgradeEffectPrefab.AddComponent<EquipBackground>())._spritePathGrade = new string[7];
+			// Smelting's effect: two rows, an animation and a grade icon for each of the three random option slots; the grade
+			// icons' atlas and sprite by option grade (3-6, and 10 a closed slot); its background by grade.
+			GameObject _smeltingEffectPrefab = Resource("Prefabs/Effect/EquipmentSmelting_eff");
+			EquipmentSmeltingEffect _smeltingEffect = _smeltingEffectPrefab.AddComponent<EquipmentSmeltingEffect>();
+			_smeltingEffect._objectRanOptionList = Icons(_smeltingEffectPrefab, 3);
+			_smeltingEffect._objectRanOptionList2 = Icons(_smeltingEffectPrefab, 3);
+			_smeltingEffect._objectAnimationList = Icons(_smeltingEffectPrefab, 3);
+			_smeltingEffect._effectOptionGradeList = Slots<UISprite>(_smeltingEffectPrefab, 3);
+			_smeltingEffect._spritePathGradeAtlas = System.Array.ConvertAll(new string[11], _path => string.Empty);
+			_smeltingEffect._spritePathGradeName = System.Array.ConvertAll(new string[11], _path => string.Empty);
+			Kit.Fill(_smeltingEffect);
+			Kit.Fill(_smeltingEffectPrefab.AddComponent<EquipBackground>())._spritePathGrade = new string[7];
+			// Option smelting's effect; its background by grade.
+			GameObject _optionSmeltingEffectPrefab = Resource("Prefabs/Effect/EquipmentOptionSmelting_eff");
+			Kit.Fill(_optionSmeltingEffectPrefab.AddComponent<EquipmentOptionSmeltingEffect>());
+			Kit.Fill(_optionSmeltingEffectPrefab.AddComponent<EquipBackground>())._spritePathGrade = new string[7];
 			// Soul item level up's target row: ten material slots; its effect.
 			GameObject _soulItemTarget = Resource("Prefabs/SoulItemWindow/SoulItemLevelupTargetGridItem");
 			Kit.Fill(_soulItemTarget.AddComponent<SoulItemLevelupTargetGridItem>())._objectStuffIconArray = Icons(_soulItemTarget, 10);
@@ -149,6 +181,12 @@ namespace Host
 				Kit.Fill(_cell);
 				_out._itemList[i] = _item;
 			}
+		}
+
+		/// <summary>A row of _count blank slots under _prefab, each carrying T.</summary>
+		static T[] Slots<T>(GameObject _prefab, int _count) where T : Component
+		{
+			return System.Array.ConvertAll(Icons(_prefab, _count), _icon => _icon.AddComponent<T>());
 		}
 
 		/// <summary>A row of _count blank icon slots under _prefab.</summary>

@@ -270,6 +270,8 @@ namespace Host
 			_upgrade._objectEquipmentContain = _equipmentWindow.gameObject;
 			// One row for each of the three random option slots (the sub code's digits).
 			_upgrade._objectRanOptionList = new[] { Child(_upgrade.gameObject, "RanOption0", false), Child(_upgrade.gameObject, "RanOption1", false), Child(_upgrade.gameObject, "RanOption2", false) };
+			// Its result effect: it plays the upgrade's effect, shows its OK (and retry) when the effect is done, and its OK closes it.
+			Fill(Add<EquipUpgradeResultEffect>(_upgrade._objectResultEff));
 			EquipmentSmeltingWindow _smelting = AddChild<EquipmentSmeltingWindow>(s_modals, "EquipmentSmeltingWindow", false);
 			_card._objectEquipSmeltingWindow = Found(_smelting.gameObject);
 			// Its tab bar: a tab's press (or the window's OnFixedSelect on open) tells the window CurrentSelectIndex.
@@ -292,6 +294,9 @@ namespace Host
 			EquipmentOptionSmeltingContain _optionSmelting = AddChild<EquipmentOptionSmeltingContain>(_smelting.gameObject, "OptionSmeltingContain", false);
 			_optionSmelting._objectParent = _smelting.gameObject;
 			_smelting._objectContain = new[] { _smeltingContain.gameObject, _optionSmelting.gameObject };
+			// Their result effects, as the upgrade window's: each plays its smelting's effect, then shows its OK, which closes it.
+			Fill(Add<EquipmentSmeltingResultEffect>(_smeltingContain._objectResultEff));
+			Fill(Add<EquipmentOptionSmeltingResultEffect>(_optionSmelting._objectResultEff));
 			_smelting._objectCharCardWindow = _card.gameObject;
 			_smelting._equipmentInventory = _equipInventory.gameObject;
 			Add<ModalWindow>(AddChild<EquipEnchantWindow>(s_modals, "EquipEnchantWindow", false).gameObject)._parent = _modalManager;

@@ -143,7 +143,8 @@ public class CharacterTests
 			Cell<SoulItemGridItem>(2).OnClickSoulItemIcon();
 			int _gold = UserDataManager.UserData.GetGold();
 			_soulItems.OnClickSellOrDisassemble();
-			Yes();
+			// The question names the soul item by its row's full name.
+			Assert.DoesNotContain("None Code", Yes());
 			LobbyStart.RunUntil(() => SoulItemInvenManager.GetSoulItemInvenByIndex(2) == null);
 
 			Assert.Contains("{\"soul_item_inven_index\":\"2\"}", _session.Requests("sellSoulItem").Single());
@@ -408,6 +409,12 @@ public class CharacterTests
 			Assert.Contains("\"inven_index\":\"14\"", _session.Requests("smeltingEquip").Single());
 			Assert.Equal(_gold - 100, UserDataManager.UserData.GetGold());
 			Assert.Equal(_material - 1, ItemInvenManager.GetItemInvenByCode(1).GetCount());
+			// Its result effect plays, then its OK closes it and brings the window's panel back.
+			EquipmentSmeltingResultEffect _result = _contain._objectResultEff.GetComponent<EquipmentSmeltingResultEffect>();
+			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
+			_result.OnClose();
+			Assert.False(_result.gameObject.activeSelf);
+			Assert.Equal(Vector3.zero, _contain._transEquipSmelting.localPosition);
 		}
 	}
 
@@ -439,6 +446,13 @@ public class CharacterTests
 
 			Assert.Contains("\"inven_index\":\"40\",\"promote_index\":\"0\",\"slot_type\":\"0\"", _session.Requests("equipGrowUp").Single());
 			Assert.Equal(_gold - 300, UserDataManager.UserData.GetGold());
+			// Its result effect plays on the frame clock and then shows its OK, whose tap closes it; the rune now has no next
+			// grade, so the window then closes by its own close.
+			EquipUpgradeResultEffect _result = _upgrade._objectResultEff.GetComponent<EquipUpgradeResultEffect>();
+			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
+			_result.OnClose();
+			Assert.False(_result.gameObject.activeSelf);
+			Assert.False(_upgrade.gameObject.activeSelf);
 		}
 	}
 
@@ -458,6 +472,12 @@ public class CharacterTests
 			Assert.Contains("\"inven_index\":\"41\",\"slot_type\":\"0\"", _session.Requests("equipOptionSmelt").Single());
 			Assert.Equal(_gold - 200, UserDataManager.UserData.GetGold());
 			Assert.Equal(_material - 2, ItemInvenManager.GetItemInvenByCode(1).GetCount());
+			// Its result effect plays, then its OK closes it and brings the window's panel back.
+			EquipmentOptionSmeltingResultEffect _result = _contain._objectResultEff.GetComponent<EquipmentOptionSmeltingResultEffect>();
+			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
+			_result.OnClose();
+			Assert.False(_result.gameObject.activeSelf);
+			Assert.Equal(Vector3.zero, _contain._transEquipSmelting.localPosition);
 		}
 	}
 
