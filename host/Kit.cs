@@ -39,6 +39,16 @@ namespace Host
 			return Fill(Add<T>(Child(_parent, _name, _active)));
 		}
 
+		/// <summary>Labels that take their texts (SetText) as the shop's do: each active, with its UILabel and nguiTextChanger.</summary>
+		public static void Labels(params GameObject[] _labels)
+		{
+			foreach (GameObject _label in _labels)
+			{
+				Add<nguiTextChanger>(_label)._uiLabel = Add<UILabel>(_label);
+				_label.SetActive(true);
+			}
+		}
+
 		public static void Activate(Component _component)
 		{
 			_component.gameObject.SetActive(true);

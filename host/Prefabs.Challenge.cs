@@ -45,8 +45,7 @@ namespace Host
 			}
 			_memberSlot._iconEnableEffect = "PartyRaidRewardIconEnable";
 			// Its member's name and damage take their text by SetText.
-			Kit.Fill(_memberSlot._objectMemberName.AddComponent<nguiTextChanger>()).gameObject.SetActive(true);
-			Kit.Fill(_memberSlot._objectDamageText.AddComponent<nguiTextChanger>()).gameObject.SetActive(true);
+			Kit.Labels(_memberSlot._objectMemberName, _memberSlot._objectDamageText);
 			// The reward window's disabled-icon and the member slot's enabled-icon effects (_iconDisableEffect, _iconEnableEffect name them).
 			Resource("Prefabs/Effect/PartyRaidRewardIconDisable");
 			Resource("Prefabs/Effect/PartyRaidRewardIconEnable");

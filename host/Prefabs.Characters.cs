@@ -67,7 +67,7 @@ namespace Host
 			// Rune backgrounds by grade (1-7, read as grade - 1).
 			Kit.Fill(Resource("Prefabs/Effect/EquipmentGrowEffectGrowthup").AddComponent<EquipmentGrowEffectGrowthup>())._spritePathGrade = new string[7];
 			// Rune upgrade's effect (a success's or a failure's, by its animation): the icon, option, value and gain slots of
-			// the two main options, a row and an animation for each of the three random option slots; its background by grade (1-7, read as grade - 1).
+			// the two main options, a row and an animation for each of the three random option slots.
 			GameObject _upgradeEffectPrefab = Resource("Prefabs/Effect/EquipmenUpgrade_eff");
 			EquipmentUpgradeEffect _upgradeEffect = _upgradeEffectPrefab.AddComponent<EquipmentUpgradeEffect>();
 			_upgradeEffect._spriteRuneIcon = Slots<UISprite>(_upgradeEffectPrefab, 2);
@@ -81,9 +81,8 @@ namespace Host
 			_upgradeEffect._objectRanOptionList = Icons(_upgradeEffectPrefab, 3);
 			_upgradeEffect._objectAnimationList = Icons(_upgradeEffectPrefab, 3);
 			Kit.Fill(_upgradeEffect);
-			Kit.Fill(_upgradeEffectPrefab.AddComponent<EquipBackground>())._spritePathGrade = new string[7];
 			// Smelting's effect: two rows, an animation and a grade icon for each of the three random option slots; the grade
-			// icons' atlas and sprite by option grade (3-6, and 10 a closed slot); its background by grade.
+			// icons' atlas and sprite by option grade (3-6, and 10 a closed slot).
 			GameObject _smeltingEffectPrefab = Resource("Prefabs/Effect/EquipmentSmelting_eff");
 			EquipmentSmeltingEffect _smeltingEffect = _smeltingEffectPrefab.AddComponent<EquipmentSmeltingEffect>();
 			_smeltingEffect._objectRanOptionList = Icons(_smeltingEffectPrefab, 3);
@@ -93,11 +92,14 @@ namespace Host
 			_smeltingEffect._spritePathGradeAtlas = System.Array.ConvertAll(new string[11], _path => string.Empty);
 			_smeltingEffect._spritePathGradeName = System.Array.ConvertAll(new string[11], _path => string.Empty);
 			Kit.Fill(_smeltingEffect);
-			Kit.Fill(_smeltingEffectPrefab.AddComponent<EquipBackground>())._spritePathGrade = new string[7];
-			// Option smelting's effect; its background by grade.
+			// Option smelting's effect.
 			GameObject _optionSmeltingEffectPrefab = Resource("Prefabs/Effect/EquipmentOptionSmelting_eff");
 			Kit.Fill(_optionSmeltingEffectPrefab.AddComponent<EquipmentOptionSmeltingEffect>());
-			Kit.Fill(_optionSmeltingEffectPrefab.AddComponent<EquipBackground>())._spritePathGrade = new string[7];
+			// The three effects' backgrounds by grade (1-7, read as grade - 1).
+			foreach (GameObject _effectPrefab in new[] { _upgradeEffectPrefab, _smeltingEffectPrefab, _optionSmeltingEffectPrefab })
+			{
+				Kit.Fill(_effectPrefab.AddComponent<EquipBackground>())._spritePathGrade = new string[7];
+			}
 			// Soul item level up's target row: ten material slots; its effect.
 			GameObject _soulItemTarget = Resource("Prefabs/SoulItemWindow/SoulItemLevelupTargetGridItem");
 			Kit.Fill(_soulItemTarget.AddComponent<SoulItemLevelupTargetGridItem>())._objectStuffIconArray = Icons(_soulItemTarget, 10);

@@ -36,9 +36,9 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/TopRankingUI/TopRankingSeasonGridItem").AddComponent<TopRankingSeasonGridItem>());
 			// The arena window's reward list rows (a tier each), phase rows and registered-character select rows (four a row).
 			// Their labels take their texts (SetText).
-			Scenes.Labels(Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaRankingRewardItem").AddComponent<ArenaRankingRewardItem>())._objectTierName);
+			Kit.Labels(Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaRankingRewardItem").AddComponent<ArenaRankingRewardItem>())._objectTierName);
 			ArenaPhaseGridItem _phase = Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaPhaseGridItem").AddComponent<ArenaPhaseGridItem>());
-			Scenes.Labels(_phase._objectPhaseIndex, _phase._objectPhaseTime, _phase._objectPhaseState);
+			Kit.Labels(_phase._objectPhaseIndex, _phase._objectPhaseTime, _phase._objectPhaseState);
 			// The arena AI list's rows (an AI each).
 			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaAIListItem").AddComponent<ArenaAIListItem>());
 			GameObject _selectRow = Resource("Prefabs/ArenaGUI/ArenaUsableCharSelectGridItem_x4");
@@ -51,7 +51,7 @@ namespace Host
 				_cell._colorNormalChar = new Color[7];
 				_cell._colorAwakeChar = new Color[7];
 				_cell._colorAwakenCompletChar = new Color[7];
-				Scenes.Labels(_cell._objectCharName);
+				Kit.Labels(_cell._objectCharName);
 				_selectCells._itemList[i] = _cell.gameObject;
 			}
 
@@ -73,7 +73,7 @@ namespace Host
 			_item._objectIconParent = Part<TopRankingGridItemIcon>(_row, "IconParent").gameObject;
 			Kit.Fill(_item);
 			// The ranking row's labels take their texts.
-			Scenes.Labels(_item._objectName, _item._objectLevel, _item._objectSubText, _item._objectScore, _rank._objectRank, _rank._objectCahnge, _rank._objectSeason, _rank._objectWinningStreak);
+			Kit.Labels(_item._objectName, _item._objectLevel, _item._objectSubText, _item._objectScore, _rank._objectRank, _rank._objectCahnge, _rank._objectSeason, _rank._objectWinningStreak);
 		}
 	}
 }

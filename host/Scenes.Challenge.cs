@@ -135,8 +135,7 @@ namespace Host
 			}
 			_window._objectRewardInfo = _reward.gameObject;
 			// The floor's title and best score take their text by SetText (a locked floor shows them beside its caution).
-			Part<nguiTextChanger>(_reward._objectTitle).gameObject.SetActive(true);
-			Part<nguiTextChanger>(_reward._objectScore).gameObject.SetActive(true);
+			Labels(_reward._objectTitle, _reward._objectScore);
 
 			// The floor list under its panel, a vertical scroll view that the list's moves drive (floors go up
 			// from floor 1; the rows wrap as the panel moves); the list's only children are its rows.
@@ -164,7 +163,7 @@ namespace Host
 			_scoreReward._objectRewardInfoWindow = _reward.gameObject;
 			_scoreReward._objectGridItemList = _list.gameObject;
 			Part<ButtonEnable>(_scoreReward._objectRewardButton).gameObject.SetActive(true);
-			Part<nguiTextChanger>(_scoreReward._objectTitle).gameObject.SetActive(true);
+			Labels(_scoreReward._objectTitle);
 			DevilCastleFriendWindow _friend = Window<DevilCastleFriendWindow>(_object, "DevilCastleFriendWindow");
 			_friend._objectFriendList = WrapList<DevilCastleFriendList>(_friend.gameObject, "FriendList").gameObject;
 			_list._objectFriendWindow = _friend.gameObject;

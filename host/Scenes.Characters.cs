@@ -59,15 +59,11 @@ namespace Host
 			}
 			_charInventory._objectCharInvenController = Fill(_charController).gameObject;
 			// Its title's count (a label its text is set on, sorted by its row) and its sell footer, as the soul item window's.
-			Add<nguiTextChanger>(_charInventory._objectTitleInvenCount)._uiLabel = Add<UILabel>(_charInventory._objectTitleInvenCount);
+			Labels(_charInventory._objectTitleInvenCount);
 			ChildLabelSort _countSort = Add<ChildLabelSort>(_charInventory._objectTitleInvenCount);
 			_countSort._sortObject = new[] { _charInventory._objectTitleInvenCount.GetComponent<UILabel>() };
 			_countSort._sortOffset = new float[1];
-			_charInventory._objectTitleInvenCount.SetActive(true);
-			ManagerInvenSellMode _charSellMode = Add<ManagerInvenSellMode>(_charInventory._objectSellUI);
-			_charSellMode._objectSellCount = Child(_charInventory._objectSellUI, "SellCount", true);
-			Add<nguiTextChanger>(_charSellMode._objectSellCount)._uiLabel = Add<UILabel>(_charSellMode._objectSellCount);
-			Fill(_charSellMode);
+			SellFooter(_charInventory._objectSellUI);
 			_charInventory._objectMessageBox = _messageBox;
 			// The lobby's leader portrait: its tap opens the character inventory.
 			LobbyButtonLeaderChar _leader = Add<LobbyButtonLeaderChar>(Child(_lobbyRoot, "LeaderCharButton", false));
@@ -165,10 +161,7 @@ namespace Host
 			Found(Slot(UIMoveTargetWindowsType.UTWT_SOUL_ITEM_INVENTORY, _soulItemWindow.gameObject));
 			Fill(Add<BackButtonSetter>(_soulItemWindow.gameObject));
 			// Its sell and dismantle footer: the type label with the count (a label its texts are set on).
-			ManagerInvenSellMode _sellMode = Add<ManagerInvenSellMode>(_soulItemWindow._objectSellUI);
-			_sellMode._objectSellCount = Child(_soulItemWindow._objectSellUI, "SellCount", true);
-			Add<nguiTextChanger>(_sellMode._objectSellCount)._uiLabel = Add<UILabel>(_sellMode._objectSellCount);
-			Fill(_sellMode);
+			SellFooter(_soulItemWindow._objectSellUI);
 			_card._objectSoulItemWindow = _soulItemWindow.gameObject;
 			AddChild<LobbyButtonSoulItem>(_lobbyRoot, "SoulItemButton", true)._objectTabWindow = _soulItemWindow.gameObject;
 			Found(AddChild<SoulItemSlotSelectWindow>(s_modals, "SoulItemSlotSelectWindow", false).gameObject);
@@ -424,6 +417,15 @@ namespace Host
 				}
 			}
 			return _rows;
+		}
+
+		/// <summary>An inventory's sell footer: ManagerInvenSellMode with its count, a label its texts are set on.</summary>
+		static void SellFooter(GameObject _sellUI)
+		{
+			ManagerInvenSellMode _sellMode = Add<ManagerInvenSellMode>(_sellUI);
+			_sellMode._objectSellCount = Child(_sellUI, "SellCount", true);
+			Labels(_sellMode._objectSellCount);
+			Fill(_sellMode);
 		}
 	}
 }

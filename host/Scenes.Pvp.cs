@@ -340,16 +340,6 @@ namespace Host
 			return _window;
 		}
 
-		/// <summary>Labels that take their texts (SetText) as the shop's do: each active, with its UILabel and nguiTextChanger.</summary>
-		internal static void Labels(params GameObject[] _labels)
-		{
-			foreach (GameObject _label in _labels)
-			{
-				Add<nguiTextChanger>(_label)._uiLabel = Add<UILabel>(_label);
-				_label.SetActive(true);
-			}
-		}
-
 		/// <summary>"PlayerInfoCardWindow": the user info tab (GPIUT_INFO), the duel tab (GPIUT_DUEL) and the guild war tab (GPIUT_GUILDWAR) with their panels.</summary>
 		static void BuildPlayerInfoCardWindow(GameObject _root)
 		{
