@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using Host;
 using UnityEngine;
@@ -60,23 +59,13 @@ public class CampaignTests
 		return _ready;
 	}
 
-	/// <summary>
-	/// The ready screen's character list, and each chosen character's row (its icon's tap reports the character's index
-	/// to the list), then the touch of the player's grid cell of its place.
-	/// </summary>
+	/// <summary>The ready screen's character list, and each chosen character on the player's grid cell of its place.</summary>
 	static void PlaceByHand(BattleReadyExtendWindow _ready, params uint[] _chosen)
 	{
-		_ready.OnMainButtonsByCharChangeClick();
-		BattleReadyExtendCharInven _list = null;
-		LobbyStart.RunUntil(() => (_list = Object.FindObjectOfType<BattleReadyExtendCharInven>()) != null && _list.GetComponentsInChildren<BattleReadyExtendCharIcon>().Length > 0);
-		List<BattleGridTouch> _cells = GameObject.Find("GridBlue").GetComponentsInChildren<BattleGridTouch>().Where(_c => _c.GetComponent<BattleGridSelecting>() != null).ToList();
+		BattleReadyExtendCharInven _list = LobbyStart.CharList(_ready);
 		for (int i = 0; i < _chosen.Length; i++)
 		{
-			LobbyStart.TapIcon(_list, _chosen[i]);
-			EngineHost.RunFrames(2);
-			_cells[i].SendMessage("OnTouchBegan", Vector3.zero);
-			_cells[i].SendMessage("OnTouchEnded", Vector3.zero);
-			EngineHost.RunFrames(2);
+			LobbyStart.PlaceOnCell(_list, _chosen[i], i);
 		}
 	}
 

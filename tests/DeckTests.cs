@@ -8,7 +8,7 @@ using Xunit;
 /// <summary>
 /// The player's deck set-up from the lobby: the duel window's deck setting on the lobby's deck batch, a saved
 /// deck taken (a character of it refused a second cell), then saved as the duel deck and into another saved-deck
-/// slot; the territory defenders' deck refused a character past its cost.
+/// slot.
 /// </summary>
 public class DeckTests
 {
@@ -38,7 +38,7 @@ public class DeckTests
 			List<BattleCharData> _deck = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList();
 			CharInvenBasic _copy = CharInvenManager.GetAllInvenList().First(_c => _deck.Any(_d => _d.GetChar() != null && _d.GetBattleInvenIndex() != _c.GetIndex() && _d.GetChar().GetUniqueCode() == _c.GetUniqueCode())
 				&& _deck.All(_d => _d.GetBattleInvenIndex() != _c.GetIndex()));
-			MessageBox _box = PlaceOnFreeCell(_ready, _copy.GetIndex());
+			MessageBox _box = LobbyStart.PlaceOnFreeCell(_ready, _copy.GetIndex());
 			Assert.Equal(LocalTextData.GetLocalText(362), _box._labelMent.text);
 			Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
 			_box.OnOk();
@@ -57,51 +57,6 @@ public class DeckTests
 			Assert.Contains("\"no\":\"2\"", _session.Requests("saveUserDeckList")[0]);
 			Assert.Equal("4*0*1*3*1*2*2*3*3*1*4*4*", CharDeckManager.GetCustomDeckBasicByKey(1).GetDeckListByString());
 		}
-	}
-
-	/// <summary>The territory defenders' full deck (the level's whole cost) refuses one more character, with the cost's sentence in the lobby's message box.</summary>
-	[Fact]
-	public void TheTerritoryDeckAtItsCostRefusesAnotherCharacter()
-	{
-		using (Program.Session _session = LobbyStart.Start("emptyTerritory"))
-		{
-			GameObject.Find("PVPButton").SendMessage("OnClick");
-			LobbyStart.Find<TerritorialMenuButtonLink>().OnClick();
-			LobbyStart.RunUntil(() => UnityEngine.Object.FindObjectOfType<TerritorialTile>() != null);
-			UnityEngine.Object.FindObjectsOfType<TerritorialTile>()[0].OnItemClick();
-			TerritorialObjectInfoEmpty _empty = null;
-			LobbyStart.RunUntil(() => (_empty = UnityEngine.Object.FindObjectOfType<TerritorialObjectInfoEmpty>()) != null);
-			_empty.OnClickDefence();
-			BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
-			EngineHost.frameStep = 1f / 30f;
-			int _count = BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(false);
-			Assert.Equal(UserDataManager.UserData.GetMaxDeckCost(), BattlePlayManager.GetOwnerPlayData().GetDeckCost());
-			List<BattleCharData> _deck = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList();
-			uint _other = CharInvenManager.GetAllInvenList().First(_c => _deck.All(_d => _d.GetBattleInvenIndex() != _c.GetIndex())).GetIndex();
-
-			Assert.Equal(LocalTextData.GetLocalText(111), PlaceOnFreeCell(_ready, _other)._labelMent.text);
-			Assert.Equal(_count, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(false));
-		}
-	}
-
-	/// <summary>
-	/// The ready window's character list, the row of the character _index (its icon's tap), then the touch of the
-	/// owner's first free cell; returns the lobby's message box once it shows.
-	/// </summary>
-	static MessageBox PlaceOnFreeCell(BattleReadyExtendWindow _ready, uint _index)
-	{
-		_ready.OnMainButtonsByCharChangeClick();
-		BattleReadyExtendCharInven _list = null;
-		LobbyStart.RunUntil(() => (_list = UnityEngine.Object.FindObjectOfType<BattleReadyExtendCharInven>()) != null && _list.GetComponentsInChildren<BattleReadyExtendCharIcon>().Length > 0);
-		LobbyStart.TapIcon(_list, _index);
-		EngineHost.RunFrames(2);
-		int _free = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().FindIndex(_c => _c.GetChar() == null);
-		BattleGridTouch _cell = GameObject.Find("GridBlue").GetComponentsInChildren<BattleGridTouch>().Where(_c => _c.GetComponent<BattleGridSelecting>() != null).ElementAt(_free);
-		_cell.SendMessage("OnTouchBegan", Vector3.zero);
-		_cell.SendMessage("OnTouchEnded", Vector3.zero);
-		GameObject _box = FindObjectManager.instance.GetObject("MessageBox");
-		LobbyStart.RunUntil(() => _box.activeInHierarchy);
-		return _box.GetComponent<MessageBox>();
 	}
 
 	/// <summary>The new-star duel window lays its deck on the batch's new-star duel map (the type it sends as its map).</summary>

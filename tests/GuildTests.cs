@@ -268,6 +268,13 @@ public class GuildTests
 			EngineHost.frameStep = 1f / 30f;
 			int _limit = BattlePlayManager.GetTerritoryInvenBasic().GetObjectBasic()._defenceCharLimit;
 			Assert.Equal(_limit, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(false));
+			// The deck holds the level's whole cost: one more character is refused, with the cost's sentence in the lobby's message box.
+			Assert.Equal(UserDataManager.UserData.GetMaxDeckCost(), BattlePlayManager.GetOwnerPlayData().GetDeckCost());
+			uint _other = CharInvenManager.GetAllInvenList().First(_c => BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().All(_d => _d.GetBattleInvenIndex() != _c.GetIndex())).GetIndex();
+			MessageBox _refusal = LobbyStart.PlaceOnFreeCell(_ready, _other);
+			Assert.Equal(LocalTextData.GetLocalText(111), _refusal._labelMent.text);
+			Assert.Equal(_limit, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(false));
+			_refusal.OnOk();
 
 			_ready.OnTerritorialDefenceDeckSave();
 			LobbyStart.Find<MessageBox>().OnOk();

@@ -42,6 +42,39 @@ public static class LobbyStart
 		_icon.OnClick();
 	}
 
+	/// <summary>The ready window's character list (its change button's tap) once its rows show.</summary>
+	public static BattleReadyExtendCharInven CharList(BattleReadyExtendWindow _ready)
+	{
+		_ready.OnMainButtonsByCharChangeClick();
+		BattleReadyExtendCharInven _list = null;
+		RunUntil(() => (_list = UnityEngine.Object.FindObjectOfType<BattleReadyExtendCharInven>()) != null && _list.GetComponentsInChildren<BattleReadyExtendCharIcon>().Length > 0);
+		return _list;
+	}
+
+	/// <summary>
+	/// The row of the character _index (its icon's tap reports the character's index to the list), then the touch of the
+	/// player's grid cell _cell (counted among the cells of places).
+	/// </summary>
+	public static void PlaceOnCell(BattleReadyExtendCharInven _list, uint _index, int _cell)
+	{
+		TapIcon(_list, _index);
+		EngineHost.RunFrames(2);
+		BattleGridTouch _touch = GameObject.Find("GridBlue").GetComponentsInChildren<BattleGridTouch>().Where(_c => _c.GetComponent<BattleGridSelecting>() != null).ElementAt(_cell);
+		_touch.SendMessage("OnTouchBegan", Vector3.zero);
+		_touch.SendMessage("OnTouchEnded", Vector3.zero);
+		EngineHost.RunFrames(2);
+	}
+
+	/// <summary>The character _index placed on the owner's first free cell; returns the lobby's message box once it shows.</summary>
+	public static MessageBox PlaceOnFreeCell(BattleReadyExtendWindow _ready, uint _index)
+	{
+		int _free = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().FindIndex(_c => _c.GetChar() == null);
+		PlaceOnCell(CharList(_ready), _index, _free);
+		GameObject _box = FindObjectManager.instance.GetObject("MessageBox");
+		RunUntil(() => _box.activeInHierarchy);
+		return _box.GetComponent<MessageBox>();
+	}
+
 	/// <summary>
 	/// Scene 7's ready window once it shows: after its first second (real time: it takes no deck load before),
 	/// the auto deck through its tip's OK; then the battle's frames in longer steps (the same turns in fewer
