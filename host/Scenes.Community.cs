@@ -76,6 +76,8 @@ namespace Host
 
 			// Chat: the channel window (tabs normal, guild, alarm, in-game alarm), its list, the lobby's chat bar and announcement.
 			GameObject _channelWindow = Found(Child(s_modals, "ChannelWindow - Modal", false));
+			// Its close tap (OnClose) is the modal window's.
+			Add<ModalWindow>(_channelWindow);
 			ChannelChatList _chatList = Add<ChannelChatList>(Child(_channelWindow, "ChannelChatList", true));
 			Add<UIWrapContent>(_chatList.gameObject);
 			_chatList._ownerWindow = _channelWindow;

@@ -26,18 +26,11 @@ public class ChannelWindow : MonoBehaviour
 		UpdateAnnounce();
 	}
 
+	/// <summary>
+	/// The window's tab (pressed, or set by the lobby's chat button or a link): the other tabs of the tab bar are
+	/// unselected, so each can be pressed again.
+	/// </summary>
 	private void CurrentSelectIndex(int _index)
-	{
-		_currentTabIndex = _index;
-		if (_index == (int)ChannelTabType.CTT_INGAME_ALARM)
-		{
-			ChannelManager.instance.ClearInGameAlarmNew();
-		}
-		_objectChatList.SendMessage("SetTabType", _index);
-	}
-
-	/// <summary>A tab of the window's tab bar (TabButton) is pressed: the others are unselected, so each can be pressed again.</summary>
-	private void OnSelect(int _index)
 	{
 		for (int i = 0; i < _objectTabButtonList.Length; i++)
 		{
@@ -47,6 +40,17 @@ public class ChannelWindow : MonoBehaviour
 				_objectTabButtonList[i].SendMessage("UnSelectTab");
 			}
 		}
+		_currentTabIndex = _index;
+		if (_index == (int)ChannelTabType.CTT_INGAME_ALARM)
+		{
+			ChannelManager.instance.ClearInGameAlarmNew();
+		}
+		_objectChatList.SendMessage("SetTabType", _index);
+	}
+
+	/// <summary>A tab of the window's tab bar (TabButton) is pressed.</summary>
+	private void OnSelect(int _index)
+	{
 		CurrentSelectIndex(_index);
 	}
 

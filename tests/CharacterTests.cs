@@ -37,7 +37,7 @@ public class CharacterTests
 	}
 
 	/// <summary>The lobby's leader portrait opens the character inventory; the cell of the character at _index opens its card.</summary>
-	static CharCardModalWindow OpenCharacterCard(uint _index)
+	internal static CharCardModalWindow OpenCharacterCard(uint _index)
 	{
 		LobbyStart.Find<LobbyButtonLeaderChar>().SendMessage("OnClick");
 		LobbyStart.RunUntil(() => Shows<CharInventoryGridItem>(_index) != null);

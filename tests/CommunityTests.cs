@@ -33,7 +33,9 @@ public class CommunityTests
 	/// The chat job: the lobby's chat button opens the channel window. Right after the start, on the guild tab, the
 	/// player's line goes as a guild line to a member of the player's guild (the guild the player's ping told the chat
 	/// stand-in) and not to a guildless player; on the normal tab a line goes to both; the guild tab again sends a guild
-	/// line; the guildless player's line comes back into the list; a channel number typed in moves the player there.
+	/// line, and so it does after the window is closed on it and reopened by the lobby's button, and after the player's
+	/// character is linked from its card (both set the normal tab); the guildless player's line comes back into the
+	/// list; a channel number typed in moves the player there.
 	/// </summary>
 	[Fact]
 	public void AChatLineReachesTheChannelAndAnotherPlayersLineComesBack()
@@ -68,6 +70,18 @@ public class CommunityTests
 			_guildLine = NextLine(_member);
 			Assert.Equal("6", _guildLine["t"].str);
 			Assert.Equal("guild again", _guildLine["c"].str);
+			_window.GetComponent<ModalWindow>().OnClose();
+			GameObject.Find("ChannelButton").SendMessage("OnClick");
+			Say(_window, ChannelTabType.CTT_GUILD, "guild after reopening");
+			_guildLine = NextLine(_member);
+			Assert.Equal("6", _guildLine["t"].str);
+			Assert.Equal("guild after reopening", _guildLine["c"].str);
+			CharacterTests.OpenCharacterCard(2).OnClickChatSend();
+			Say(_window, ChannelTabType.CTT_GUILD, "my character");
+			_guildLine = NextLine(_member);
+			Assert.Equal("6", _guildLine["t"].str);
+			Assert.Equal("my character", _guildLine["c"].str);
+			Assert.Equal(((int)ElementType.ET_CHAR).ToString(), _guildLine["et"].str);
 			Send(_other, "{\"t\":\"3\",\"u\":\"77\",\"c\":\"hi back\",\"et\":\"0\",\"ec\":\"\"}");
 			LobbyStart.RunUntil(() => ChannelManager.instance.GetChatList((int)ChannelTabType.CTT_NORMAL).Exists(_item => _item.GetChatText() == "hi back" && _item.GetUserIndex() == 77));
 
@@ -79,7 +93,7 @@ public class CommunityTests
 	}
 
 	/// <summary>Presses the chat window's tab of that type, types the line and taps send.</summary>
-	static void Say(ChannelWindow _window, ChannelTabType _tab, string _text)
+	internal static void Say(ChannelWindow _window, ChannelTabType _tab, string _text)
 	{
 		System.Array.Find(_window.GetComponentsInChildren<TabButton>(), _button => _button._uniqueIndex == (int)_tab).SendMessage("OnPress", true);
 		_window._inputChat.value = _text;
@@ -87,7 +101,7 @@ public class CommunityTests
 	}
 
 	/// <summary>The next message the chat stand-in sends that client, past its pings (and the enter messages, which are pings).</summary>
-	static JSONObject NextLine(UdpClient _client)
+	internal static JSONObject NextLine(UdpClient _client)
 	{
 		JSONObject _line = Receive(_client);
 		while (_line["t"].str == "2")
@@ -526,13 +540,13 @@ public class CommunityTests
 		return _tab == null ? null : System.Array.Find(_tab.GetComponentsInChildren<FriendListItem>(), _item => _item.gameObject.activeInHierarchy);
 	}
 
-	static void Send(UdpClient _client, string _json)
+	internal static void Send(UdpClient _client, string _json)
 	{
 		byte[] _bytes = Encoding.UTF8.GetBytes(_json);
 		_client.Send(_bytes, _bytes.Length, new IPEndPoint(IPAddress.Loopback, Program.ChatPort));
 	}
 
-	static JSONObject Receive(UdpClient _client)
+	internal static JSONObject Receive(UdpClient _client)
 	{
 		IPEndPoint _from = new IPEndPoint(IPAddress.Any, 0);
 		return new JSONObject(Encoding.UTF8.GetString(_client.Receive(ref _from)));
