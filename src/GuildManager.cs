@@ -203,7 +203,7 @@ public static class GuildManager
 	/// The player's own guild. The chat ping tells the channel server the player's guild (whose members
 	/// get the guild lines), so it is rebuilt with it.
 	/// </summary>
-	private static void SetMyGuildIndex(uint _guildIndex)
+	public static void SetMyGuildIndex(uint _guildIndex)
 	{
 		_guildMyInfo.SetGuildIndex(_guildIndex);
 		if (ChannelManager.instance != null)

@@ -25,7 +25,7 @@ public class GuildRegisterRequest : WebRequestBasic
 		switch (result)
 		{
 		case 0:
-			GuildManager.GetGuildMyInfoPlayerPrefs().SetGuildIndex(_guildIndex);
+			GuildManager.SetMyGuildIndex(_guildIndex);
 			GuildManager.ClearPendingGuild();
 			GuildManager.RemoveInvitationGuild(_guildIndex);
 			if (_objectWindow != null)

@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -105,11 +107,22 @@ public class GuildTests
 		Named("GuildWindow - Modal").GetComponentsInChildren<GuildTabbutton>().Single(_tab => _tab._uniqueIndex == _index).SendMessage("OnPress", true);
 	}
 
+	/// <summary>
+	/// Without a guild, a found guild's row opens its info and the player joins it; the player's next chat ping tells the
+	/// chat the joined guild, so a guild line reaches that guild's member and not a guildless player, whose first line is
+	/// the channel line.
+	/// </summary>
 	[Fact]
 	public void WithoutAGuildAFoundGuildsRowOpensItsInfoAndThePlayerJoins()
 	{
 		using (Program.Session _session = LobbyStart.Start("noGuild"))
+		using (UdpClient _guildless = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+		using (UdpClient _member = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
 		{
+			_guildless.Client.ReceiveTimeout = 5000;
+			_member.Client.ReceiveTimeout = 5000;
+			CommunityTests.Send(_guildless, "{\"t\":\"2\",\"u\":\"77\",\"i\":\"other\",\"g\":\"0\"}");
+			CommunityTests.Receive(_guildless);
 			OpenNewGuild();
 			PressGuildTab((int)GuildWindowMainMenuIndex.GWMMI_FIND_BUTTON);
 			GuildListGridItem[] _rows = null;
@@ -131,6 +144,20 @@ public class GuildTests
 			Assert.Equal(GuildMemberPosition.GMP_MEMBER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(1).GetMemberType());
 			Assert.Contains("\"guild_index\":\"" + _joined + "\"", _session.Requests("guildRegister").Single());
 			Assert.Contains("\"register_type\":\"0\"", _session.Requests("guildRegister").Single());
+
+			CommunityTests.Send(_member, "{\"t\":\"2\",\"u\":\"78\",\"i\":\"member\",\"g\":\"" + _joined + "\"}");
+			CommunityTests.Receive(_member);
+			bool _pinged = false;
+			_session._chatServer._log = _line => _pinged |= _line.Contains("{\"t\":\"2\",\"u\":\"" + UserDataManager.UserData.GetUserIndex() + "\"") && _line.Contains("\"g\":\"" + _joined + "\"}");
+			LobbyStart.RunUntil(() => _pinged, 15f);
+			GameObject.Find("ChannelButton").SendMessage("OnClick");
+			ChannelWindow _window = LobbyStart.Find<ChannelWindow>();
+			CommunityTests.Say(_window, ChannelTabType.CTT_GUILD, "hello new guild");
+			JSONObject _guildLine = CommunityTests.NextLine(_member);
+			Assert.Equal("6", _guildLine["t"].str);
+			Assert.Equal("hello new guild", _guildLine["c"].str);
+			CommunityTests.Say(_window, ChannelTabType.CTT_NORMAL, "hello channel");
+			Assert.Equal("hello channel", CommunityTests.NextLine(_guildless)["c"].str);
 		}
 	}
 
