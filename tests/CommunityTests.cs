@@ -457,6 +457,7 @@ public class CommunityTests
 			Link(_window, true).OnIDButtonClick();
 			LobbyStart.RunUntil(() => _session.Requests("selectOtherUserData").Exists(_body => _body.Contains("\"2\"")));
 
+			Assert.Equal("[Party raid Brave party]", Link(_window, false)._labelLinkItem.text);
 			Link(_window, false).OnLinkItemButtonClick();
 			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 1);
 			LobbyStart.Find<PartyRaidPartyInfoButtonContainer>().OnClickJoin();

@@ -85,6 +85,7 @@ public class GuildTests
 			Named("GuildWindow - Modal").GetComponent<GuildWindow>()._objectGuildPostButton.GetComponent<GuildPostButton>().OnClickButton();
 			LobbyStart.RunUntil(() => _session.Requests("selectBoardSwipe").Count == 1 && GuildPostsManager.GetOwnerGuildBoardLastIndex() == 1);
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<GuildBoardMyItem>().Any(_post => _post._label.text == "Hello"));
+			Assert.Equal("Just now", Object.FindObjectsOfType<GuildBoardMyItem>().First(_post => _post._label.text == "Hello")._labelWriteSec.text);
 			LobbyStart.Find<GuildBoardWindow>().OnClose();
 			Named("GuildWindow - Modal").GetComponent<GuildWindow>().OnClose();
 			Assert.Null(Object.FindObjectOfType<GuildWindow>());
