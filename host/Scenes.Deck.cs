@@ -1,5 +1,5 @@
 // The lobby's deck set-up: one deck batch (DeckBatchManager with the owner's grid, its maps, camera and
-// tile transforms) shared by the duel, new-star duel and territory defence windows, and its extended
+// tile transforms) shared by the duel, new-star duel, territory defence and guild war lobby windows, and its extended
 // window (ExtendDeckBatchWindow) with the lobby's ready window (BattleReadyExtendWindow: saved decks,
 // the saved-deck save window CustomDeckSaveWindow, the duel deck save) that the deck batch forwards to.
 using UnityEngine;
@@ -52,6 +52,8 @@ namespace Host
 			_relocation._objectDeckBatchManager = _batchObject;
 			_relocation._objectExtendDeckBatchWindow = _extendObject;
 			_batch._objectTerritoryDefenceRelocationWindow = _relocation.gameObject;
+			// The guild war lobby's state changer, whose lobby shows (and asks for its members' deck marks) once the batch hides.
+			s_modals.GetComponentInChildren<GuildBattleLobbyStateChanger>(true)._objectDeckBatchManager = _batchObject;
 		}
 
 		/// <summary>

@@ -19,7 +19,6 @@ public class GuildwarLobbyWindow : MonoBehaviour
     void OnEnable()
     {
         _selectMemberList = new List<uint>(GuildWarManager.GetSelectBattleMemberList());
-        RequestMemberList();
         UpdateLobbyState();
     }
 
@@ -29,7 +28,7 @@ public class GuildwarLobbyWindow : MonoBehaviour
         WebServerModule.instance.Request(new GuildMemberListRequest(GuildManager.GetGuildMyInfoPlayerPrefs().GetGuildIndex(), CheckMemberIsDeckInfo));
     }
 
-    /// <summary>Marks the members who have saved a guild war deck (again after the defence deck is set), then fills the list.</summary>
+    /// <summary>Marks the members who have saved a guild war deck (the state changer asks as its lobby shows), then fills the list.</summary>
     void CheckMemberIsDeckInfo()
     {
         WebServerModule.instance.Request(new GuildwarDeckMemberListRequest(SetMemberList));
@@ -105,14 +104,9 @@ public class GuildwarLobbyWindow : MonoBehaviour
         GuildWarStateCheckManager.Instance.CheckStartGuildWarDateInfo(gameObject);
     }
 
-    /// <summary>The war's state read again (a countdown's end, a reload): a found enemy opens the map through the war's entry.</summary>
+    /// <summary>The war's state read again (a countdown's end, a reload).</summary>
     void OnCompleteGlobalStateCheckProcess()
     {
-        if (GuildWarManager.GetGuildWarMatchType() == GuildWarMatchType.GWMT_MATCH && GuildWarManager.GetEnemyGuildIndex() != 0)
-        {
-            _objectGuildWarObjectManager.SendMessage("GuildwarMatchingCheck");
-            return;
-        }
         UpdateLobbyState();
     }
 

@@ -15,7 +15,7 @@ public class GuildTests
 		Assert.NotEqual(0, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
 		_ready.OnMainButtonsByStartClick();
 		if (BattlePlayManager.IsGuildWar())
-			_ready.SendMessage("OnMsgOk");
+			_ready._objectMsgBox.GetComponent<MessageBox>().OnOk();
 		LobbyStart.RunUntil(() => _session.Requests(_endEndpoint).Count > 0, 60f);
 	}
 	/// <summary>The result window's OK, then the lobby scene once loaded.</summary>
@@ -333,9 +333,12 @@ public class GuildTests
 			GuildBattleLobbyMemberGridItem _member = null;
 			LobbyStart.RunUntil(() => (_member = Object.FindObjectsOfType<GuildBattleLobbyMemberGridItem>().SingleOrDefault(_row => _row.GetComponentInChildren<GuildItemUserInfo>()._labelname.text == "Member")) != null);
 			Assert.True(_state._objectJoinButton.activeSelf);
+			Assert.StartsWith("Applications close in ", _state._labelRemainSecJoinButton.text);
+			Assert.Single(_session.Requests("requestGuildwarDeckMemberList"));
 
 			// Both members chosen: the war's one mode takes one, so the server refuses with its limit.
 			_member.OnClickMemberSelect();
+			Assert.True(_state._objectJoinButton.GetComponent<ButtonEnable>()._collider.enabled);
 			_lobby.OnClickJoin();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<MessageBox>() != null && _session.Requests("requestGuildwarJoinApply").Count == 1);
 			Assert.Equal("Up to 1 members can take part.", LobbyStart.Find<MessageBox>()._labelMent.text);
@@ -343,6 +346,7 @@ public class GuildTests
 			Assert.Equal(GuildWarMatchType.NONE, GuildWarManager.GetGuildWarMatchType());
 
 			_member.OnClickMemberSelect();
+			Assert.True(_state._objectJoinButton.GetComponent<ButtonEnable>()._collider.enabled);
 			_lobby.OnClickJoin();
 			LobbyStart.RunUntil(() => _state._objectCancelButton.activeSelf);
 			string _apply = _session.Requests("requestGuildwarJoinApply").Last();
