@@ -53,13 +53,13 @@ public static class LobbyStart
 
 	/// <summary>
 	/// The row of the character _index (its icon's tap reports the character's index to the list), then the touch of the
-	/// player's grid cell _cell (counted among the cells of places).
+	/// player's grid cell _cell (counted among the cells of places) on the side _team.
 	/// </summary>
-	public static void PlaceOnCell(BattleReadyExtendCharInven _list, uint _index, int _cell)
+	public static void PlaceOnCell(Component _list, uint _index, int _cell, TeamType _team = TeamType.TEAM_BLUE)
 	{
 		TapIcon(_list, _index);
 		EngineHost.RunFrames(2);
-		BattleGridTouch _touch = GameObject.Find("GridBlue").GetComponentsInChildren<BattleGridTouch>().Where(_c => _c.GetComponent<BattleGridSelecting>() != null).ElementAt(_cell);
+		BattleGridTouch _touch = GameObject.Find(_team == TeamType.TEAM_BLUE ? "GridBlue" : "GridRed").GetComponentsInChildren<BattleGridTouch>().Where(_c => _c.GetComponent<BattleGridSelecting>() != null).ElementAt(_cell);
 		_touch.SendMessage("OnTouchBegan", Vector3.zero);
 		_touch.SendMessage("OnTouchEnded", Vector3.zero);
 		EngineHost.RunFrames(2);

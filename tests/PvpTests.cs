@@ -41,17 +41,13 @@ public class PvpTests
 		return LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW;
 	}
 
-	/// <summary>
-	/// The player's arena placement: taps a usable character not yet placed on its panel, then a free cell of
-	/// its grid (the touch the cell sends to the battle's touch manager).
-	/// </summary>
+	/// <summary>The player's arena placement: taps a usable character not yet placed on its panel, then a free cell of its grid.</summary>
 	static void PlaceArenaChar()
 	{
 		List<BattleCharData> _deck = BattlePlayManager.GetOwnerBattleCharList();
 		uint _index = ArenaManager.GetUsableCharList().First(_i => _deck.All(_c => _c.GetBattleInvenIndex() != _i));
-		LobbyStart.TapIcon(Object.FindObjectsOfType<ArenaBattleUsableCharContain>().Single(_c => _c._teamType == BattlePlayManager.GetOwnerTeam()), _index);
-		int _grid = _deck.FindIndex(_c => _c.GetChar() == null);
-		GameObject.Find("_GameManager").SendMessage("OnTouchBegan", new GameGridTouchData(BattlePlayManager.GetOwnerTeam(), _grid, Vector3.zero, null));
+		TeamType _owner = BattlePlayManager.GetOwnerTeam();
+		LobbyStart.PlaceOnCell(Object.FindObjectsOfType<ArenaBattleUsableCharContain>().Single(_c => _c._teamType == _owner), _index, _deck.FindIndex(_c => _c.GetChar() == null), _owner);
 	}
 
 	/// <summary>
@@ -253,7 +249,7 @@ public class PvpTests
 			LobbyStart.RunUntil(() => _session.Requests("selectOtherUserData").Count == 1);
 			LobbyStart.RunUntil(() => LobbyStart.Find<PlayerUserInfoContain>()._labelUserName.text == "rival");
 
-			LobbyStart.Find<PlayerInfoCardWindow>()._objectButtonList[(int)GamePlayerInfoUITab.GPIUT_DUEL].SendMessage("SelectTab");
+			LobbyStart.Find<PlayerInfoCardWindow>()._objectButtonList[(int)GamePlayerInfoUITab.GPIUT_DUEL].SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => GamePlayerInfoManager.GetPlayerInfoCardByIndex(2).GetSimpleBattleDataList(GamePlayerInfoUITab.GPIUT_DUEL).Count == 2);
 
 			_window.OnClickPopularChar();
