@@ -9,7 +9,9 @@ namespace Host
 	{
 		static partial void RegisterPvp()
 		{
-			Kit.Fill(Resource("Prefabs/Icon/DuelTierIcon").AddComponent<DuelTierIcon>());
+			// The tier icon's rank and rating change take their texts.
+			DuelTierIcon _tier = Kit.Fill(Resource("Prefabs/Icon/DuelTierIcon").AddComponent<DuelTierIcon>());
+			Kit.Labels(_tier._objectRank, _tier._objectIncreaseRate);
 			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaUsableCharIcon").AddComponent<ArenaUsableCharIcon>());
 			// The newbie windows (shown while the mode's deck is empty) place their guide NPC from the bundles.
 			if (!s_bundleNames.Contains("npc1_6"))
@@ -21,26 +23,35 @@ namespace Host
 			{
 				Bundle("npc1_1");
 			}
-			Kit.Fill(Resource("Prefabs/DuelGUI/DuelNewbieWindow").AddComponent<DuelNewbieWindow>())._npcPrefabsName = "npc1_6";
+			DuelNewbieWindow _duelNewbie = Kit.Fill(Resource("Prefabs/DuelGUI/DuelNewbieWindow").AddComponent<DuelNewbieWindow>());
+			_duelNewbie._npcPrefabsName = "npc1_6";
+			// The guide's name and line (local text codes of this project's texts), as the new-star window's.
+			_duelNewbie._npcNameCode = 2863;
+			_duelNewbie._npcMentCode = 2866;
 			NewStarDuelNewbieWindow _newStarNewbie = Kit.Fill(Resource("Prefabs/NewStarDuelGUI/NewStarDuelNewbieWindow").AddComponent<NewStarDuelNewbieWindow>());
 			_newStarNewbie._npcPrefabsName = "npc1_6";
 			// The guide's name and line (local text codes of this project's texts).
 			_newStarNewbie._npcNameCode = 2863;
 			_newStarNewbie._npcMentCode = 2864;
 			Kit.Fill(Resource("Prefabs/NewStarDuelGUI/NewStarDuelBanCharIcon").AddComponent<NewStarDuelBanCharIcon>());
-			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaFriendlyMatchGridItem").AddComponent<ArenaFriendlyMatchGridItem>());
+			// The friend, history and tournament rows' labels take their texts.
+			ArenaFriendlyMatchGridItem _friend = Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaFriendlyMatchGridItem").AddComponent<ArenaFriendlyMatchGridItem>());
+			Kit.Labels(_friend._objectUserName, _friend._objectAccessTime);
 			Kit.Fill(Resource("Prefabs/BattleHistory/BattleHistoryTabItem").AddComponent<BattleHistoryTabItem>());
-			Kit.Fill(Resource("Prefabs/BattleHistory/ArenaBattleHistoryGridItem").AddComponent<ArenaBattleHistoryGridItem>());
-			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaTournamentGroupGridItem").AddComponent<ArenaTournamentGroupGridItem>());
-			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaTournamentMatchInfoItem").AddComponent<ArenaTournamentMatchInfoItem>());
+			ArenaBattleHistoryGridItem _history = Kit.Fill(Resource("Prefabs/BattleHistory/ArenaBattleHistoryGridItem").AddComponent<ArenaBattleHistoryGridItem>());
+			Kit.Labels(_history._objectTitle, _history._objectViewCount, _history._objectBlueID, _history._objectRedID, _history._objectBlueRank, _history._objectRedRank, _history._objectBlueRating, _history._objectRedRating);
+			ArenaTournamentGroupGridItem _group = Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaTournamentGroupGridItem").AddComponent<ArenaTournamentGroupGridItem>());
+			Kit.Labels(_group._objectGroupTitle, _group._objectUpperRoundGroupTitle, _group._objectCheerUserName);
+			MatchInfoLabels(Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaTournamentMatchInfoItem").AddComponent<ArenaTournamentMatchInfoItem>()));
 			Kit.Fill(Resource("Prefabs/TopRankingUI/TopRankingSeasonGridItem").AddComponent<TopRankingSeasonGridItem>());
 			// The arena window's reward list rows (a tier each), phase rows and registered-character select rows (four a row).
 			// Their labels take their texts (SetText).
 			Kit.Labels(Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaRankingRewardItem").AddComponent<ArenaRankingRewardItem>())._objectTierName);
 			ArenaPhaseGridItem _phase = Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaPhaseGridItem").AddComponent<ArenaPhaseGridItem>());
 			Kit.Labels(_phase._objectPhaseIndex, _phase._objectPhaseTime, _phase._objectPhaseState);
-			// The arena AI list's rows (an AI each).
-			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaAIListItem").AddComponent<ArenaAIListItem>());
+			// The arena AI list's rows (an AI each), their stage name and rating labels.
+			ArenaAIListItem _ai = Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaAIListItem").AddComponent<ArenaAIListItem>());
+			Kit.Labels(_ai._objectStageName, _ai._objectRating);
 			GameObject _selectRow = Resource("Prefabs/ArenaGUI/ArenaUsableCharSelectGridItem_x4");
 			GridItemListOut _selectCells = _selectRow.AddComponent<GridItemListOut>();
 			_selectCells._itemList = new GameObject[4];
@@ -48,9 +59,7 @@ namespace Host
 			{
 				// Its name's colours by star (1-7), read as star - 1; the name takes its text.
 				ArenaUsableCharSelectGridItem _cell = Part<ArenaUsableCharSelectGridItem>(_selectRow, "Item" + i);
-				_cell._colorNormalChar = new Color[7];
-				_cell._colorAwakeChar = new Color[7];
-				_cell._colorAwakenCompletChar = new Color[7];
+				_cell._colorNormalChar = _cell._colorAwakeChar = _cell._colorAwakenCompletChar = new[] { Color.white, Color.white, Color.white, Color.white, Color.white, Color.white, Color.white };
 				Kit.Labels(_cell._objectCharName);
 				_selectCells._itemList[i] = _cell.gameObject;
 			}
@@ -60,9 +69,9 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/Effect/ArenaHistoryMatchEffect").AddComponent<BattleReadyExtendArenaHistoryMatchEffect>());
 			Kit.Fill(Resource("Prefabs/DuelGUI/HistoryBattleEnd").AddComponent<HistoryBattleEnd>());
 			Kit.Fill(Resource("Prefabs/BattleReadyGUI/ArenaMatchEffect").AddComponent<BattleReadyExtendArenaMatchEffect>());
-			Kit.Fill(Resource("Prefabs/BattleReadyGUI/ArenaDelayPopup").AddComponent<BattleReadyExtendArenaDelayPopup>());
-			// The arena battle's order slots and usable character slots.
-			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaBattleSequenceItem").AddComponent<ArenaBattleSequenceItem>());
+			Kit.Labels(Kit.Fill(Resource("Prefabs/BattleReadyGUI/ArenaDelayPopup").AddComponent<BattleReadyExtendArenaDelayPopup>())._objectDelayText);
+			// The arena battle's order slots (their numbers take their texts) and usable character slots.
+			Kit.Labels(Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaBattleSequenceItem").AddComponent<ArenaBattleSequenceItem>())._objectSequenceText);
 			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaBattleUsableCharIcon").AddComponent<ArenaBattleUsableCharIcon>());
 
 			GameObject _row = Resource("Prefabs/TopRankingUI/TopRankingGridItem");
@@ -74,6 +83,13 @@ namespace Host
 			Kit.Fill(_item);
 			// The ranking row's labels take their texts.
 			Kit.Labels(_item._objectName, _item._objectLevel, _item._objectSubText, _item._objectScore, _rank._objectRank, _rank._objectCahnge, _rank._objectSeason, _rank._objectWinningStreak);
+		}
+
+		/// <summary>A tournament match item's labels (its players' names, ranks and empty states) take their texts.</summary>
+		public static ArenaTournamentMatchInfoItem MatchInfoLabels(ArenaTournamentMatchInfoItem _item)
+		{
+			Kit.Labels(_item._objectPlayerName1, _item._objectPlayerRank1, _item._objectEmptyState1, _item._objectPlayerName2, _item._objectPlayerRank2, _item._objectEmptyState2);
+			return _item;
 		}
 	}
 }

@@ -19,6 +19,7 @@ namespace Host
 			_arenaLink._objectPVPMenu = s_pvpMenu;
 			_arenaLink._objectArenaWindow = _arenaWindow;
 			_arenaLink._objectArenaTournamentWindow = Child(_root, "ArenaTournamentWindow", false);
+			Labels(_arenaLink._objectTitle, _arenaLink._objectTitleUnder, _arenaLink._objectSubTitle);
 
 			GameObject _duelWindow = Slot(UIMoveTargetWindowsType.UTWT_DUEL_MAIN, BuildDuelWindow(_root));
 			DuelManuButtonLink _duelLink = AddChild<DuelManuButtonLink>(s_pvpMenu, "DuelMenuButton", true);
@@ -29,6 +30,7 @@ namespace Host
 			NewStarDuelModeButtonLink _newStarLink = AddChild<NewStarDuelModeButtonLink>(s_pvpMenu, "NewStarDuelModeButton", true);
 			_newStarLink._objectPvpModeMenu = s_pvpMenu;
 			_newStarLink._objectNewStarDuelMainWindow = _newStarWindow;
+			Labels(_newStarLink._objectTitle, _newStarLink._objectInfo);
 
 			Slot(UIMoveTargetWindowsType.UTWT_RANKING, BuildTopRankingWindow(_root));
 			BuildPlayerInfoCardWindow(_root);
@@ -66,7 +68,7 @@ namespace Host
 			Fill(_arena);
 
 			GameObject _matching = Found(Child(_root, "ArenaMatchingWindow", false));
-			Fill(Add<ArenaMachingWindow>(_matching));
+			Labels(Fill(Add<ArenaMachingWindow>(_matching))._objectState);
 			return _window;
 		}
 
@@ -81,6 +83,7 @@ namespace Host
 			GameObject _window = _arena.gameObject;
 			ArenaNpcContain _npc = AddChild<ArenaNpcContain>(_window, "NpcContain", true);
 			Add<QusetNpcController>(_npc._objectNpc);
+			Labels(_npc._objectNpcName);
 			_arena._objectNpcContain = _npc.gameObject;
 
 			GameObject _rewardWindow = Child(_window, "ArenaRewardListWindow", false);
@@ -158,6 +161,7 @@ namespace Host
 		{
 			ArenaFriendlyMatchingButton _button = AddChild<ArenaFriendlyMatchingButton>(_arena.gameObject, "FriendlyMatchingButton", true);
 			_button._objectEventTrigger = _arena.gameObject;
+			Labels(_button._objectButtonText);
 
 			GameObject _window = _arena._objectFriendlyMatchListWindow;
 			Fill(Add<BackButtonSetter>(_window));
@@ -203,8 +207,9 @@ namespace Host
 			{
 				_matchInfo._transformItemPosArrayFor8[i] = Child(_matchInfo.gameObject, "ItemPos" + i, true).transform;
 			}
-			_matchInfo._objectFinalMatchInfoItem = AddChild<ArenaTournamentMatchInfoItem>(_matchInfo.gameObject, "FinalMatchInfoItem", false).gameObject;
+			_matchInfo._objectFinalMatchInfoItem = Prefabs.MatchInfoLabels(AddChild<ArenaTournamentMatchInfoItem>(_matchInfo.gameObject, "FinalMatchInfoItem", false)).gameObject;
 			_tournament._objectMatchInfoContain = Fill(_matchInfo).gameObject;
+			Labels(_matchInfo._objectGroupTitle);
 			Fill(_tournament);
 		}
 
@@ -225,7 +230,7 @@ namespace Host
 			_grid._objectWindow = _window;
 			// The wrap list's children are its rows alone.
 			_grid._objectPanel = Child(_window, "Panel", true);
-			Fill(_top1st);
+			Labels(Fill(_top1st)._objectTitle, _top1st._objectHelpText);
 		}
 
 		/// <summary>
@@ -254,6 +259,7 @@ namespace Host
 			_items._labelComent = Add<UILabel>(Child(_window, "Coment", true));
 			ArenaBattleHistoryDetailWindow _detail = Add<ArenaBattleHistoryDetailWindow>(Child(_window, "ArenaBattleHistoryDetailWindow", false));
 			_items._objectHistoryDetailInfoWindow = Fill(_detail).gameObject;
+			Labels(_detail._objectTitle, _detail._objectBlueID, _detail._objectRedID, _detail._objectBlueRank, _detail._objectRedRank, _detail._objectBlueRating, _detail._objectRedRating);
 
 			BattleHistoryWindow _history = Add<BattleHistoryWindow>(_window);
 			Fill(Add<BackButtonSetter>(_window));
@@ -319,6 +325,8 @@ namespace Host
 		{
 			DuelModeWindowStartButton _button = AddChild<DuelModeWindowStartButton>(_window, "BattleStartButton", true);
 			Fill(Add<ChildLabelSort>(_button.gameObject));
+			// Its sword count takes its text.
+			Labels(_button._objectCount);
 			return _button.gameObject;
 		}
 
@@ -335,8 +343,8 @@ namespace Host
 			Add<UIWrapContent>(_ranking._objectSeasonGrid);
 			Fill(Add<TopRankingSeasonGrid>(_ranking._objectSeasonGrid))._ownerWindow = _window;
 			Fill(_ranking);
-			// The notice of an empty ranking.
-			Labels(_ranking._objectEmptyRanking);
+			// The notice of an empty ranking and the mode's help.
+			Labels(_ranking._objectEmptyRanking, _ranking._objectHelpText);
 			return _window;
 		}
 
@@ -358,6 +366,9 @@ namespace Host
 				_tab._uniqueIndex = i;
 				_card._objectButtonList[i] = _tab.gameObject;
 			}
+			// The user info's frame, thanks, guild and achievement labels take their texts.
+			PlayerUserInfoContain _info = _card._objectContainList[0].GetComponent<PlayerUserInfoContain>();
+			Labels(_info._otherUserLeaderFrameShowButton, _info._objectThankyouPoint, _info._objectGuild, _info._objectAchievement);
 			Fill(Add<GamePlayerInfoDeck>(_card._objectContainList[1].GetComponent<PlayerUserInfoDuelContain>()._objectPlayerDeck));
 			Fill(Add<GamePlayerInfoDeck>(_card._objectContainList[2].GetComponent<PlayerUserInfoGuildWarContain>()._objectPlayerDeck));
 		}
@@ -397,6 +408,8 @@ namespace Host
 			ArenaBattleGuideContain _guide = AddChild<ArenaBattleGuideContain>(_widgetArena.gameObject, "BattleGuideContain", true);
 			_guide._objectBattleReadyExtendWindow = _readyWindow;
 			_widgetArena._objectBattleGuideContain = Fill(_guide).gameObject;
+			// The draft's guide and turns left take their texts.
+			Labels(_guide._objectEnemyTurnProgress, _guide._objectProgressGuideText);
 			_widgetArena._objectBattleCharContain = ArenaCharContain(_widgetArena.gameObject, _readyWindow);
 			_widgetArena._objectBattleSequenceContain = AddChild<ArenaBattleSequenceContain>(_widgetArena.gameObject, "BattleSequenceContain", true).gameObject;
 			_arena._objectGameWidgetArena = Fill(_widgetArena).gameObject;
@@ -436,7 +449,9 @@ namespace Host
 			_contain._objectBattleReadyExtendWindow = _readyWindow;
 			_contain._firstLineIconCount = 8;
 			_contain._objectAnimEffArray = new GameObject[0];
-			return Fill(_contain).gameObject;
+			// Its turn timer takes its text.
+			Labels(Fill(_contain)._objectTurnRemainTime);
+			return _contain.gameObject;
 		}
 
 		/// <summary>An object of the scene being built that FindObjectManager will find by that name.</summary>

@@ -18,6 +18,22 @@ public class PvpTests
 		return LobbyStart.Find<T>();
 	}
 
+	/// <summary>A label's text.</summary>
+	static string Text(GameObject _label)
+	{
+		return _label.GetComponent<UILabel>().text;
+	}
+
+	/// <summary>Each label reads a text: not empty, and not a missing text's fallback.</summary>
+	static void Reads(params GameObject[] _labels)
+	{
+		foreach (GameObject _label in _labels)
+		{
+			string _text = Text(_label);
+			Assert.False(string.IsNullOrEmpty(_text) || _text.Contains("None Code"), _label.name + " reads \"" + _text + "\"");
+		}
+	}
+
 	/// <summary>A window's own close tap: the close (OnClose) its window component answers.</summary>
 	static void CloseByItsOwnTap(GameObject _window)
 	{
@@ -52,14 +68,15 @@ public class PvpTests
 
 	/// <summary>
 	/// Scene 7's arena draft: in each of the player's turns, as many of its characters as the turn allows,
-	/// each on a free cell, then the turn's end; until the battle's start request is sent.
+	/// each on a free cell, then the turn's end; until the battle's start request is sent. Returns the draft's guide.
 	/// </summary>
-	static void PlayArenaDraft(Host.Program.Session _session, string _startEndpoint)
+	static ArenaBattleGuideContain PlayArenaDraft(Host.Program.Session _session, string _startEndpoint)
 	{
+		ArenaBattleGuideContain _guide = null;
 		LobbyStart.RunUntil(() =>
 		{
 			ArenaBattleManager _manager = ArenaBattleManager.instance;
-			ArenaBattleGuideContain _guide = Object.FindObjectOfType<ArenaBattleGuideContain>();
+			_guide = Object.FindObjectOfType<ArenaBattleGuideContain>() ?? _guide;
 			if (_manager != null && _manager.IsMyTurn() && !_manager.IsDeckSaveRequest)
 			{
 				if (_guide._objectTurnEndButton.activeSelf)
@@ -73,6 +90,7 @@ public class PvpTests
 			}
 			return _session.Requests(_startEndpoint).Count > 0;
 		}, 60f);
+		return _guide;
 	}
 
 	[Fact]
@@ -80,7 +98,10 @@ public class PvpTests
 	{
 		using (Host.Program.Session _session = LobbyStart.Start())
 		{
-			Open<ArenaMenuButtonLink>().OnClick();
+			// The PVP menu's arena entry reads its titles.
+			ArenaMenuButtonLink _link = Open<ArenaMenuButtonLink>();
+			Reads(_link._objectTitle, _link._objectTitleUnder, _link._objectSubTitle);
+			_link.OnClick();
 			ArenaWindow _window = null;
 			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<ArenaWindow>()) != null && _window._objectWeekResultWindow.activeSelf);
 			Assert.Single(_session.Requests("arenaReward"));
@@ -109,6 +130,7 @@ public class PvpTests
 			CloseByItsOwnTap(LobbyStart.Find<TopRankingWindow>().gameObject);
 
 			GameObject.Find("MatchingButton").GetComponent<ArenaMatchingButton>().OnClickMatchingStart();
+			Reads(LobbyStart.Find<ArenaMachingWindow>()._objectState);
 			LobbyStart.RunUntil(BattleLoading);
 			Assert.Contains("\"arena_match_count\":\"1\"", _session.Requests("arenaMatch")[0]);
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_ARENA, BattlePlayManager.GetBattleModeType());
@@ -117,8 +139,16 @@ public class PvpTests
 			// Scene 7: the room server's stand-in takes the draft through its steps (the idle red side passes
 			// its own); in each of its turns the player taps as many of its characters as the turn allows,
 			// each then a free cell of its grid, and ends the turn; the battle starts and plays to its clear.
-			PlayArenaDraft(_session, "arenaBattleStart");
+			ArenaBattleGuideContain _guide = PlayArenaDraft(_session, "arenaBattleStart");
 			Assert.Equal(3, _session.Requests("arenaMatchDeckSetting").Count);
+			// The draft's labels read: the opponent's turn and the turns left, the player's turn timer (its seconds),
+			// the order numbers shown and the input delay pop-up.
+			Transform _widget = _guide.transform.parent;
+			Reads(_guide._objectEnemyTurnProgress, _guide._objectProgressGuideText, ArenaBattleManager.instance._transformBattleReadyHighPanel.GetComponentInChildren<BattleReadyExtendArenaDelayPopup>(true)._objectDelayText);
+			Assert.True(int.Parse(Text(_widget.GetComponentsInChildren<ArenaBattleUsableCharContain>(true).Single(_c => _c._teamType == BattlePlayManager.GetOwnerTeam())._objectTurnRemainTime)) >= 0);
+			GameObject[] _orders = _widget.GetComponentsInChildren<ArenaBattleSequenceItem>(true).Select(_i => _i._objectSequenceText).Where(_t => _t.activeSelf).ToArray();
+			Assert.NotEmpty(_orders);
+			Assert.All(_orders, _t => Assert.True(int.Parse(Text(_t)) > 0));
 			Assert.Contains("\"room_state\":\"7\"", _session.Requests("arenaMatchDeckSetting")[2]);
 			Assert.Contains("\"list_count\":\"2\"", _session.Requests("arenaMatchDeckSetting")[1]);
 			Assert.Equal(3, _session.Requests("arenaMatchEnemyDeckData").Count);
@@ -141,10 +171,16 @@ public class PvpTests
 		using (Host.Program.Session _session = LobbyStart.Start())
 		{
 			Open<DuelManuButtonLink>().OnClick();
-			LobbyStart.RunUntil(() => _session.Requests("duelReward").Count == 1 && _session.Requests("selectDuelBattleHistory").Count == 1);
+			LobbyStart.RunUntil(() => _session.Requests("duelReward").Count == 1 && _session.Requests("selectDuelBattleHistory").Count == 1 && _session.Requests("userDuelData").Count == 2);
 			int _swords = UserDataManager.UserData.GetDuelSword();
+			// Once the window's fade is over, the tier icon shows the player's rank and the start button the battle's swords.
+			DuelModeWindow _window = LobbyStart.Find<DuelModeWindow>();
+			DuelTierIcon _tier = null;
+			LobbyStart.RunUntil(() => (_tier = _window.GetComponentInChildren<DuelTierIcon>()) != null && Text(_tier._objectRank).Length > 0);
+			Assert.Equal(DuelModeManager.GetDuelRank().ToString(), Text(_tier._objectRank));
+			Assert.Equal(DuelModeData.GetData()._duelSwordPoint.ToString(), Text(_window._objectBattleStartButton.GetComponent<DuelModeWindowStartButton>()._objectCount));
 
-			LobbyStart.Find<DuelModeWindow>().OnClickBattleStart();
+			_window.OnClickBattleStart();
 			LobbyStart.RunUntil(BattleLoading);
 			Assert.Single(_session.Requests("duelBattleStart"));
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_DUEL_PLAY, BattlePlayManager.GetBattleModeType());
@@ -177,7 +213,10 @@ public class PvpTests
 			_box.OnClose();
 			LobbyStart.RunUntil(() => !_box.gameObject.activeSelf);
 
-			Open<NewStarDuelModeButtonLink>().OnClick();
+			// The PVP menu's new-star entry reads its title and line.
+			NewStarDuelModeButtonLink _link = Open<NewStarDuelModeButtonLink>();
+			Reads(_link._objectTitle, _link._objectInfo);
+			_link.OnClick();
 			LobbyStart.RunUntil(() => _session.Requests("userNewStarDuelData").Count == 2);
 			Assert.Single(_session.Requests("selectNewStarDuelBanList"));
 			Assert.True(NewStarDuelManager.CheckBanChar(1031));
@@ -211,13 +250,13 @@ public class PvpTests
 	}
 
 	/// <summary>
-	/// The new-star duel with no deck (reply overlay "newStarNoDeck"): its newbie window shows (its guide's name and
-	/// line read) and its start button takes no tap.
+	/// The new-star duel with no deck (reply overlay "emptyDuelDecks"): its newbie window shows (its guide's name and
+	/// line read) and its start button takes no tap; the duel, whose deck is empty too, shows its own newbie window.
 	/// </summary>
 	[Fact]
 	public void TheNewStarDuelWithAnEmptyDeckCannotStart()
 	{
-		using (Host.Program.Session _session = LobbyStart.Start("newStarNoDeck"))
+		using (Host.Program.Session _session = LobbyStart.Start("emptyDuelDecks"))
 		{
 			Open<NewStarDuelModeButtonLink>().OnClick();
 			NewStarDuelNewbieWindow _newbie = null;
@@ -225,6 +264,11 @@ public class PvpTests
 			// Its guide's name and line read.
 			Assert.All(new[] { _newbie._labelNpcName.text, _newbie._labelNpcMent.text }, _text => Assert.DoesNotContain("None Code", _text));
 			Assert.False(LobbyStart.Find<NewStarDuelWindow>()._objectBattleStartButton.GetComponent<DuelModeWindowStartButton>()._collider.enabled);
+
+			Open<DuelManuButtonLink>().OnClick();
+			DuelNewbieWindow _duelNewbie = null;
+			LobbyStart.RunUntil(() => (_duelNewbie = Object.FindObjectOfType<DuelNewbieWindow>()) != null);
+			Assert.All(new[] { _duelNewbie._labelNpcName.text, _duelNewbie._labelNpcMent.text }, _text => Assert.DoesNotContain("None Code", _text));
 		}
 	}
 
@@ -239,15 +283,20 @@ public class PvpTests
 			_window.OnClickTopRank();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<TopRankingWindow>() != null);
 			Assert.Equal(2, _session.Requests("duelRankingList").Count);
+			Reads(LobbyStart.Find<TopRankingWindow>()._objectHelpText);
 
 			// The reply's two rankers (the second page has none), and one season row: the current season, the reply lists no past one.
 			TopRankingGridItem[] _rows = Object.FindObjectsOfType<TopRankingGridItem>().Where(_r => _r.gameObject.activeInHierarchy).ToArray();
 			Assert.Equal(2, _rows.Length);
+			Reads(_rows.Select(_r => _r._objectScore).ToArray());
 			Assert.Equal(1, Object.FindObjectsOfType<TopRankingSeasonGridItem>().Count(_r => _r._labelTitle.text.Length > 0));
 
 			_rows[0].OnClickInfo();
 			LobbyStart.RunUntil(() => _session.Requests("selectOtherUserData").Count == 1);
 			LobbyStart.RunUntil(() => LobbyStart.Find<PlayerUserInfoContain>()._labelUserName.text == "rival");
+			// The card's frame, thanks, guild and achievement labels read.
+			PlayerUserInfoContain _info = LobbyStart.Find<PlayerUserInfoContain>();
+			Reads(_info._otherUserLeaderFrameShowButton, _info._objectThankyouPoint, _info._objectGuild, _info._objectAchievement);
 
 			LobbyStart.Find<PlayerInfoCardWindow>()._objectButtonList[(int)GamePlayerInfoUITab.GPIUT_DUEL].SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => GamePlayerInfoManager.GetPlayerInfoCardByIndex(2).GetSimpleBattleDataList(GamePlayerInfoUITab.GPIUT_DUEL).Count == 2);
@@ -260,6 +309,9 @@ public class PvpTests
 			Top1stRankingWindow _top1st = LobbyStart.Find<Top1stRankingWindow>();
 			LobbyStart.RunUntil(() => _top1st._objectRankingGrid.GetComponentsInChildren<TopRankingGridItem>().Length == 2);
 			Assert.Single(_session.Requests("duelRankingTopList"));
+			// Its title, help and the rows' win streaks read.
+			Reads(_top1st._objectTitle, _top1st._objectHelpText);
+			Reads(_top1st._objectRankingGrid.GetComponentsInChildren<TopRankingGridItem>().Select(_r => _r._objectScore).ToArray());
 			Assert.Equal(new[] { 1, 2 }, ModeTopRankingManager.GetModeTop1stRankingDictionary((int)TopRankingModeType.TRMT_RANK_DUEL).Select(_r => _r._rank));
 			CloseByItsOwnTap(_top1st.gameObject);
 		}
@@ -278,6 +330,7 @@ public class PvpTests
 		{
 			Open<ArenaMenuButtonLink>().OnClick();
 			LobbyStart.RunUntil(() => _session.Requests("arenaReward").Count == 1);
+			Reads(LobbyStart.Find<ArenaNpcContain>()._objectNpcName);
 			// The rank, rating and daily wins panel's labels read (the rating the player's).
 			ArenaRewardInfoContain _info = LobbyStart.Find<ArenaRewardInfoContain>();
 			Assert.Contains(ArenaManager.GetArenaRating().ToString(), _info._objectRating.GetComponent<UILabel>().text);
@@ -293,8 +346,9 @@ public class PvpTests
 			LobbyStart.Find<ArenaUsableCharContain>().OnClickRegisterChar();
 			ArenaUsableCharSelectGridItem[] _selected = Object.FindObjectsOfType<ArenaUsableCharSelectGridItem>().Where(_c => _c.gameObject.activeInHierarchy && _c._objectSelect.activeSelf).ToArray();
 			Assert.Equal(ArenaManager.GetUsableCharList().Count, _selected.Length);
-			// The cells show their characters' names.
-			Assert.All(_selected, _c => Assert.NotEmpty(_c._objectCharName.GetComponent<UILabel>().text));
+			// The cells show their characters' names, in visible colours.
+			Assert.All(_selected, _c => Assert.NotEmpty(Text(_c._objectCharName)));
+			Assert.All(_selected, _c => Assert.True(_c._objectCharName.GetComponent<UILabel>().color.a > 0f));
 			_selected[0].OnClickCharIcon();
 			// The select count follows the tap.
 			Assert.Contains("(" + (_selected.Length - 1) + "/", LobbyStart.Find<ArenaUsableCharSelectItemList>()._objectSelectInfoText.GetComponent<UILabel>().text);
@@ -310,6 +364,10 @@ public class PvpTests
 			CloseByItsOwnTap(LobbyStart.Find<ArenaModeAiModal>().gameObject);
 			LobbyStart.Find<ArenaInfoContain>().OnClickTraining();
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<ArenaAIListItem>().Count(_r => _r.gameObject.activeInHierarchy) == ArenaBattleInfoData.GetPvEArenaBattleAIBasicCount());
+			// Each row shows its AI's stage name and rating.
+			ArenaAIListItem[] _rows = Object.FindObjectsOfType<ArenaAIListItem>().Where(_r => _r.gameObject.activeInHierarchy).ToArray();
+			Assert.Equal(ArenaBattleInfoData.GetPvEModeArenaBattleAIBasicList().Select(_a => _a._stageName).OrderBy(_n => _n), _rows.Select(_r => Text(_r._objectStageName)).OrderBy(_n => _n));
+			Reads(_rows.Select(_r => _r._objectRating).ToArray());
 		}
 	}
 
@@ -359,9 +417,12 @@ public class PvpTests
 		{
 			Open<ArenaMenuButtonLink>().OnClick();
 			LobbyStart.RunUntil(() => _session.Requests("arenaReward").Count == 1);
-			LobbyStart.Find<ArenaFriendlyMatchingButton>().OnClickFriendlyMatching();
-			// One row a friend (selectFriendList's one, index 2).
+			ArenaFriendlyMatchingButton _button = LobbyStart.Find<ArenaFriendlyMatchingButton>();
+			Reads(_button._objectButtonText);
+			_button.OnClickFriendlyMatching();
+			// One row a friend (selectFriendList's one, index 2), its name and last access read.
 			ArenaFriendlyMatchGridItem _row = Object.FindObjectsOfType<ArenaFriendlyMatchGridItem>().Single();
+			Reads(_row._objectUserName, _row._objectAccessTime);
 
 			_row.OnClickMatching();
 			LobbyStart.RunUntil(BattleLoading);
@@ -394,9 +455,13 @@ public class PvpTests
 			Assert.Contains("\"rating_range_type\":\"3\"", _session.Requests("arenaPrevPhaseBattleHistory")[0]);
 			ArenaBattleHistoryBasic _match = BattleHistoryManager.GetArenaHistoryBasicList(1, 3).Single();
 			Assert.Equal(5, _match.ViewCount);
+			// The row's and its detail's labels read.
+			Reads(_row._objectTitle, _row._objectViewCount, _row._objectBlueID, _row._objectRedID, _row._objectBlueRating, _row._objectRedRating);
 
 			_row.OnClickHistoryInfo();
-			LobbyStart.Find<ArenaBattleHistoryDetailWindow>().OnClickShowHistory();
+			ArenaBattleHistoryDetailWindow _detail = LobbyStart.Find<ArenaBattleHistoryDetailWindow>();
+			Reads(_detail._objectTitle, _detail._objectBlueID, _detail._objectRedID, _detail._objectBlueRating, _detail._objectRedRating);
+			_detail.OnClickShowHistory();
 			LobbyStart.RunUntil(BattleLoading);
 			Assert.Contains("\"battle_index\":\"101\"", _session.Requests("arenaBattleHistoryData")[0]);
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_ARENA_HISTORY, BattlePlayManager.GetBattleModeType());
@@ -425,12 +490,17 @@ public class PvpTests
 			ArenaTournamentGroupInfo _group = null;
 			LobbyStart.RunUntil(() => (_group = ArenaTournamentManager.GetGroupInfo(ArenaTournamentMatchRoundType.ATMRT_ROUND_GROUP, 1)) != null);
 			Assert.Equal(new[] { "rival", "champion" }, new[] { _group.GetPlayerInfo(1).Name, _group.GetPlayerInfo(2).Name });
-			// The bracket's first-round matches: one shows both names.
-			LobbyStart.RunUntil(() => Object.FindObjectsOfType<ArenaTournamentMatchInfoItem>().Count(_i => _i._objectPlayerName1.activeSelf && _i._objectPlayerName2.activeSelf) == 1);
+			// The bracket (titled) and its first-round matches: one shows both players' names and ranks.
+			ArenaTournamentMatchInfoItem[] _matches = null;
+			LobbyStart.RunUntil(() => (_matches = Object.FindObjectsOfType<ArenaTournamentMatchInfoItem>().Where(_i => _i._objectPlayerName1.activeSelf && _i._objectPlayerName2.activeSelf).ToArray()).Length == 1);
+			Assert.Equal(new[] { _group.GetPlayerInfo(1).Name, _group.GetPlayerInfo(2).Name }, new[] { Text(_matches[0]._objectPlayerName1), Text(_matches[0]._objectPlayerName2) });
+			Reads(LobbyStart.Find<ArenaTournamentMatchInfoContain>()._objectGroupTitle, _matches[0]._objectPlayerRank1, _matches[0]._objectPlayerRank2);
 
-			// The group cells run sideways, nine apart; the second picks group 2.
+			// The group cells run sideways, nine apart, each titled (a group's with its cheered player); the second picks group 2.
 			ArenaTournamentGroupGridItem[] _cells = Object.FindObjectsOfType<ArenaTournamentGroupGridItem>().Where(_c => _c.gameObject.activeInHierarchy).OrderBy(_c => _c.transform.localPosition.x).ToArray();
 			Assert.Equal(9, _cells.Select(_c => _c.transform.localPosition.x).Distinct().Count());
+			Assert.All(_cells, _c => Reads(_c._objectGroupTitle.activeSelf ? _c._objectGroupTitle : _c._objectUpperRoundGroupTitle));
+			Reads(_cells.Where(_c => _c._objectCheerUserName.activeSelf).Select(_c => _c._objectCheerUserName).ToArray());
 			_cells[1].OnClickSelect();
 			LobbyStart.RunUntil(() => _session.Requests("arenaTournamentEntryInfoList").Any(_r => _r.Contains("\"group_index\":\"2\"")));
 		}
