@@ -1,7 +1,8 @@
 // The battle scene's prefabs: the grid tile and the character on it (with the parts its turn sends
 // messages to), the drag item, the turn order icon, the ready window's list rows, the result's character
-// exp icon, the campaign map's tiles and stage items, the level-up effect, and the bundle objects the turn
-// and result steps load (focus markers, result stars, effects and illustrations).
+// exp icon, the pause window's deck slot and its icon, the campaign map's tiles and stage items, the level-up
+// effect, and the bundle objects the turn and result steps load (focus markers, result stars, effects and
+// illustrations).
 using UnityEngine;
 
 namespace Host
@@ -64,6 +65,9 @@ namespace Host
 			_stageItem._colorStageLevel = new Color[(int)StageLevelValue.SLV_LEVEL_MAX];
 			_stageItem._spriteStageLevelBackgroundName = new string[(int)StageLevelValue.SLV_LEVEL_MAX];
 			Resource("Prefabs/CampaignGUI/CampaignChar");
+			// A slot of the pause window's decks, which makes its character icon.
+			Kit.Labels(Kit.Fill(Resource("Prefabs/BattlePauseGUI/BattlePauseSlot").AddComponent<BattlePauseDeckSlot>())._objectSequenceLabel);
+			Resource("Prefabs/Icon/ExtendCharIcon");
 			// The level-up window's effect (its NPC, npc1_6, is the prologue's).
 			Resource("Prefabs/Effect/levelup_eff");
 

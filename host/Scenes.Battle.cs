@@ -1,7 +1,7 @@
 // The battle scene (LevelType.LT_BATTLE_VIEW, build index 7): the "_GameManager" root with the battle's
 // managers (ready, turns, result, camera, touch), the two team grids, the widgets, the ready window with
-// its parts, the result window, the player's level-up window, the damage text and the fade. Each mode adds
-// its own battle objects through the BuildBattle* hooks.
+// its parts, the result window, the pause window, the player's level-up window, the damage text and the fade.
+// Each mode adds its own battle objects through the BuildBattle* hooks.
 using UnityEngine;
 using static Host.Kit;
 
@@ -52,7 +52,9 @@ namespace Host
 
 			// The widgets.
 			GameObject _widgets = Child(_uiRoot, "Widgets", true);
-			GameObject _widgetMain = AddChild<GameWidgetMain>(_widgets, "GameWidgetMain", true).gameObject;
+			GameWidgetMain _main = Add<GameWidgetMain>(Child(_widgets, "GameWidgetMain", true));
+			_main._objectPauseWindow = BuildPauseWindow(_uiRoot, _msgBox);
+			GameObject _widgetMain = Fill(_main).gameObject;
 			// The turn order strip: inactive until the turns start it (the world boss battle has none).
 			GameObject _widgetCharGrid = AddChild<GameWidgetCharGrid>(_widgets, "GameWidgetCharGrid", false).gameObject;
 			GameObject _widgetRound = AddChild<GameWidgetRound>(_widgets, "GameWidgetRound", true).gameObject;
@@ -159,6 +161,37 @@ namespace Host
 			Activate(_findManager);
 			_uiRoot.SetActive(true);
 			_gameManager.SetActive(true);
+		}
+
+		/// <summary>
+		/// The pause window that the pause button and the back key open (BackButtonChecker finds it as "GameWidgetPause"),
+		/// inactive: GamePause (its yes/no box the scene's message box) with the ModalWindow whose OnClose (the unpause
+		/// button, the back key, its auto close) closes it, and GamePauseBattlePlayInfo with each team's GamePauseDeckInfo.
+		/// </summary>
+		static GameObject BuildPauseWindow(GameObject _uiRoot, GameObject _msgBox)
+		{
+			GameObject _window = Found(Child(_uiRoot, "GameWidgetPause", false));
+			GamePause _pause = Add<GamePause>(_window);
+			_pause._objectMsgBox = _msgBox;
+			Fill(_pause);
+			_pause._objectHomeButton.SetActive(true);
+			_pause._objectReturnButton.SetActive(true);
+			Add<ModalWindow>(_window);
+			GamePauseBattlePlayInfo _info = Add<GamePauseBattlePlayInfo>(_window);
+			_info._objectblueTeamDeckInfo = PauseDeckInfo(_window, "BlueTeamDeckInfo", TeamType.TEAM_BLUE);
+			_info._objectRedTeamDeckInfo = PauseDeckInfo(_window, "RedTeamDeckInfo", TeamType.TEAM_RED);
+			return _window;
+		}
+
+		/// <summary>A team's deck on the pause window, its name label taking its text by SetText.</summary>
+		static GameObject PauseDeckInfo(GameObject _window, string _name, TeamType _team)
+		{
+			GamePauseDeckInfo _deck = Add<GamePauseDeckInfo>(Child(_window, _name, true));
+			_deck._battleTeamType = _team;
+			_deck._objectWidgetPause = _window;
+			Fill(_deck);
+			Labels(_deck._objectNameLabel);
+			return _deck.gameObject;
 		}
 
 		/// <summary>

@@ -1,7 +1,9 @@
 /// <summary>
 /// BATTLE_MODE_NONE is 0 and the members count up from it. The growth dungeon is 9 and the rune
 /// dungeon 10: BackgroundBattleTermResultRequest completes their missions (39 and 37, the
-/// MissionSuccessCondition numbers of their wins) by these mode numbers.
+/// MissionSuccessCondition numbers of their wins) by these mode numbers. BMT_CAMPAIGN is the campaign's (season 1)
+/// mode, as GamePause compares the battle's mode with it; BATTLE_MODE_DUEL and the members after it keep the
+/// numbers of their places.
 /// </summary>
 public enum BattleModeType
 {
@@ -51,8 +53,8 @@ public enum BattleModeType
 	BATTLE_MODE_DEFENCE_TRAINING,
 	BATTLE_MODE_DEFENCE,
 	BATTLE_MODE_DEFENCE_ESCORT,
-	BMT_CAMPAIGN,
-	BATTLE_MODE_DUEL,
+	BMT_CAMPAIGN = BATTLE_MODE_CAMPAIGN_SEASON1,
+	BATTLE_MODE_DUEL = BATTLE_MODE_DEFENCE_ESCORT + 2,
 	BATTLE_MODE_DUELSERVER_16,
 	BATTLE_MODE_DUELSERVER_32,
 	BATTLE_MODE_DUELSERVER_1V1,

@@ -1,10 +1,11 @@
 /// <summary>
-/// Battle play states in the order a battle goes through them; the ready state has four names.
+/// Battle play states in the order a battle goes through them; the ready state has five names (its readers take
+/// BPST_NONE for the ready screen, as the back key's and the repeat setting's checks do).
 /// </summary>
 public enum BattlePlayStateType
 {
 	BPST_NONE = 0,
-	BPST_READY = 1,
+	BPST_READY = BPST_NONE,
 	BPST_BATTLE_READY = BPST_READY,
 	BPST_BATTLEREADY = BPST_READY,
 	BPS_READY = BPST_READY,

@@ -68,11 +68,15 @@ public class SpecialModeTests
 		}
 	}
 
-	/// <summary>The growth mode from the lobby's mode menu: it opens on today's tab, whose stage alone is playable (another day's shows its caution); a win takes one of the day's wins; the result's retry plays it again.</summary>
+	/// <summary>
+	/// The growth mode from the lobby's mode menu, with one win left today: it opens on today's tab, whose stage alone is
+	/// playable (another day's shows its caution); a win takes the day's last win; the result's retry opens the stage's ready
+	/// screen again, whose start is refused with no plays left, and the back key's pause window leads home to the lobby.
+	/// </summary>
 	[Fact]
-	public void GrowthStageOfTodayPlaysToItsClearTakesADailyWinAndRetries()
+	public void GrowthStageOfTodayPlaysToItsClearTakesTheLastWin_AndItsRetryIsRefusedAndLeftFromThePause()
 	{
-		using (Program.Session _session = LobbyStart.Start())
+		using (Program.Session _session = LobbyStart.Start("growthLastWin"))
 		{
 			int _wins = UserDataManager.DailyData.GetGrowthModeWinLimitCount();
 			SpecialModeMenuButtonLink _link = OpenMode(SpecialModeType.SMT_GROWTH);
@@ -97,12 +101,25 @@ public class SpecialModeTests
 			Assert.Contains("\"battle_result\":\"1\"", _session.Requests("growthBattleClear")[0]);
 			Assert.Equal(_wins - 1, UserDataManager.DailyData.GetGrowthModeWinLimitCount());
 
-			// The result's retry starts the same stage again.
+			// The result's retry opens the same stage's ready screen; its start is refused (no plays left, none to buy).
 			LobbyStart.Find<ResultWindow>().OnClickRetryStage();
 			EngineHost.frameStep = 1f / 30f;
 			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
-			LobbyStart.RunUntil(() => _session.Requests("growthBattleStart").Count == 2, 30f);
 			Assert.Equal(1, BattlePlayManager.GetSpecialModeBattleBasic()._index);
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
+			Assert.Equal(LocalTextData.GetLocalText(2430), _box._labelMent.text);
+			// The back key closes the box, and pressed again opens the pause window.
+			EngineHost.RunFrames(10);
+			BackButtonChecker.instance.OnBackClick();
+			LobbyStart.RunUntil(() => !_box.gameObject.activeInHierarchy);
+			BackButtonChecker.instance.OnBackClick();
+			GamePause _pause = LobbyStart.Find<GamePause>();
+			Assert.Equal(0f, Time.timeScale);
+			_pause.OnHomeButtonClick();
+			LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
+			Assert.Single(_session.Requests("growthBattleStart"));
+			Assert.Equal(1f, Time.timeScale);
 		}
 	}
 }
