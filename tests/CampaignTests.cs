@@ -106,48 +106,12 @@ public class CampaignTests
 	}
 
 	/// <summary>
-	/// A new player's progress (stage 1): two chosen characters from the ready screen's list, each put on a cell of
-	/// the player's grid; the stage plays, the result shows the player's and the two characters' exp, the player's
-	/// exp rises and the progress moves to stage 2.
-	/// </summary>
-	[Fact]
-	public void ANewPlayerPlacesTwoChosenCharactersByHandAndPlaysTheStage()
-	{
-		using (Program.Session _session = LobbyStart.Start("campaignNew"))
-		{
-			uint _exp = UserDataManager.UserData.GetExp();
-			// Season 2 stays locked until season 1's stage 2 is cleared.
-			Assert.False(OpenCampaign()._colliderButton.enabled);
-			PlayChapterStage();
-			BattleReadyExtendWindow _ready = ReadyScreen();
-			Assert.Equal(0, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
-			// Characters 5 and 2 (two codes: a code goes in a deck once) on the grid's first two cells.
-			PlaceByHand(_ready, 5, 2);
-			Assert.Equal(2, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
-			EngineHost.frameStep = 0.2f;
-			_ready.OnMainButtonsByStartClick();
-			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count > 0, 60f);
-			LobbyStart.RunUntil(() => Object.FindObjectsOfType<ResultCharIcon>().Length == 2, 30f);
-			EngineHost.RunFrames(30);
-
-			string _start = _session.Requests("userCampaignStageStart")[0];
-			Assert.Contains("\"list_count\":\"2\"", _start);
-			Assert.Contains("\"index\":\"5\",\"position\":\"0\"", _start);
-			Assert.Contains("\"index\":\"2\",\"position\":\"1\"", _start);
-			Assert.Contains("\"battle_result\":\"1\"", _session.Requests("userCampaignStageClear")[0]);
-			Assert.All(Object.FindObjectsOfType<ResultCharIcon>(), _icon => Assert.True(_icon._labelDefaultAddExp.gameObject.activeSelf));
-			Assert.True(LobbyStart.Find<ResultUserExpertIcon>()._spriteExpert.fillAmount > 0f);
-			Assert.True(UserDataManager.UserData.GetExp() > _exp);
-			Assert.Equal(2, UserCampaignManager.GetStageNumber(0, 0));
-		}
-	}
-
-	/// <summary>
 	/// With less movement than the stage costs, the start offers the movement refill and sends nothing; the refill's OK
-	/// buys the movement goods, which the start then takes.
+	/// buys the movement goods, which the start then takes. In the battle, the pause button's window stops the battle's
+	/// clock and its unpause lets it go on; its home button asks to leave and its yes goes to the lobby, with no clear.
 	/// </summary>
 	[Fact]
-	public void TooLittleMovementIsRefilledAndTheStageStarts()
+	public void TooLittleMovementIsRefilledAndTheStageStarts_WhoseBattleIsPausedAndLeftForTheLobby()
 	{
 		using (Program.Session _session = LobbyStart.Start("lowMovement"))
 		{
@@ -166,15 +130,46 @@ public class CampaignTests
 			LobbyStart.RunUntil(() => UserDataManager.UserData.GetMovement() == _movement + _goods._itemCount);
 			_ready.OnMainButtonsByStartClick();
 			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageStart").Count == 1);
+
+			// The pause once the battle plays: its clock stands (no character's health moves) until the unpause.
+			LobbyStart.RunUntil(() => BattlePlayManager.GetBattlePlayStateType() == BattlePlayStateType.BPST_BATTLE_PLAY, 30f);
+			GameWidgetMain _widget = LobbyStart.Find<GameWidgetMain>();
+			float _speed = Time.timeScale;
+			_widget.OnPauseButtonClick();
+			GamePause _pause = LobbyStart.Find<GamePause>();
+			float _health = TeamsHealth();
+			EngineHost.RunFrames(100);
+			Assert.Equal(0f, Time.timeScale);
+			Assert.Equal(_health, TeamsHealth());
+			_pause.GetComponent<ModalWindow>().OnClose();
+			Assert.Equal(_speed, Time.timeScale);
+			LobbyStart.RunUntil(() => TeamsHealth() != _health, 30f);
+
+			_widget.OnPauseButtonClick();
+			_pause.OnHomeButtonClick();
+			MessageBox _question = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			Assert.Equal(LocalTextData.GetLocalText(6828), _question._labelMent.text);
+			_question.OnOk();
+			LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
+			Assert.Empty(_session.Requests("userCampaignStageClear"));
+			Assert.Equal(1f, Time.timeScale);
 		}
 	}
 
+	/// <summary>The health of both teams' characters.</summary>
+	static float TeamsHealth()
+	{
+		return BattlePlayManager.GetTeamBattleCharList(TeamType.TEAM_BLUE).Concat(BattlePlayManager.GetTeamBattleCharList(TeamType.TEAM_RED)).Sum(_char => _char.GetCurrentHealth());
+	}
+
 	/// <summary>
-	/// A player at season 1's stage 2, season 2 locked with its caution naming that stage: the stage's clear raises the
-	/// player's level, which the result shows in the level-up window; back in the lobby, the season change opens season 2.
+	/// A player at season 1's stage 2, season 2 locked with its caution naming that stage: two chosen characters from the
+	/// ready screen's list, each put on a cell of the player's grid; the stage plays, and its clear raises the player's
+	/// level, which the result shows in the level-up window (its rows named); the result shows the two characters' exp
+	/// and the reward's title the season; back in the lobby, the season change opens season 2.
 	/// </summary>
 	[Fact]
-	public void ClearingStage2LevelsThePlayerUpAndOpensSeason2()
+	public void TwoCharactersPlacedByHandClearStage2_WhichLevelsThePlayerUpAndOpensSeason2()
 	{
 		using (Program.Session _session = LobbyStart.Start("campaignStage2"))
 		{
@@ -182,23 +177,34 @@ public class CampaignTests
 			Assert.False(_change._colliderButton.enabled);
 			Assert.Contains("1-2", _change._objectCoution.GetComponent<UILabel>().text);
 			PlayChapterStage();
-			// A new player's deck is placed by hand (the auto deck opens later).
 			BattleReadyExtendWindow _ready = ReadyScreen();
+			Assert.Equal(0, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+			// Characters 5 and 2 (two codes: a code goes in a deck once) on the grid's first two cells.
 			PlaceByHand(_ready, 5, 2);
+			Assert.Equal(2, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
 			EngineHost.frameStep = 0.2f;
 			_ready.OnMainButtonsByStartClick();
 			LevelUpWindow _levelUp = null;
 			LobbyStart.RunUntil(() => (_levelUp = Object.FindObjectOfType<LevelUpWindow>()) != null && _levelUp._objectLevelMain.activeSelf, 60f);
 			Assert.Equal(2, UserDataManager.UserData.GetLevel());
 			Assert.Equal("2", _levelUp._labelCurrntLevel.text);
-			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
+			LobbyStart.RunUntil(() => _levelUp._objectList[2].activeSelf);
+			Assert.Equal(new[] { "Max cost", "Max movement", "Bonus movement" }, _levelUp._objectList.Select(_row => _row.GetComponent<LevleUpObjectItem>()._labelName.text));
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<ResultCharIcon>().Length == 2, 30f);
 			EngineHost.RunFrames(30);
-			// The reward's title reads (the season's name among its words).
-			Assert.DoesNotContain("None Code", LobbyStart.Find<ResultReward>()._lableRewardTitle.text);
+
+			string _start = _session.Requests("userCampaignStageStart")[0];
+			Assert.Contains("\"campaign_number\":\"2\"", _start);
+			Assert.Contains("\"list_count\":\"2\"", _start);
+			Assert.Contains("\"index\":\"5\",\"position\":\"0\"", _start);
+			Assert.Contains("\"index\":\"2\",\"position\":\"1\"", _start);
+			Assert.Contains("\"battle_result\":\"1\"", _session.Requests("userCampaignStageClear")[0]);
+			Assert.All(Object.FindObjectsOfType<ResultCharIcon>(), _icon => Assert.True(_icon._labelDefaultAddExp.gameObject.activeSelf));
+			// The reward's title names the season, its difficulty and its stage.
+			Assert.Equal("Season 1 Campaign Normal 1-2 Reward", LobbyStart.Find<ResultReward>()._lableRewardTitle.text);
 			LobbyStart.Find<ResultWindow>().OnClickOk();
 			LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
 
-			Assert.Contains("\"campaign_number\":\"2\"", _session.Requests("userCampaignStageStart")[0]);
 			_change = OpenCampaign();
 			Assert.True(_change._colliderButton.enabled);
 			_change.OnClickModeButton();
