@@ -25,11 +25,13 @@ namespace Host
 			// The world boss battle's point pop-up.
 			Resource("Prefabs/Play/BattlePointObject");
 
-			Script<DevilCastleGridItem>("Prefabs/DevilCastle/DevilCastleGridItem");
+			// The floor row's number, the floor card's reward items and the score tiers take their text by SetText.
+			Kit.Labels(Script<DevilCastleGridItem>("Prefabs/DevilCastle/DevilCastleGridItem")._objectFloor);
 			Script<DevilCastleFriendGridItem>("Prefabs/DevilCastle/DevilCastleFriendGridItem");
 			Script<DevilCastleScoreIcon>("Prefabs/DevilCastle/DevilCastleScoreIcon");
-			Script<DevilCastleRewardInfoItem>("Prefabs/DevilCastle/DevilCastleRewardInfoItem");
-			Script<DevilCastleScoreRewardInfoItem>("Prefabs/DevilCastle/DevilCastleScoreRewardInfoItem");
+			DevilCastleRewardInfoItem _rewardItem = Script<DevilCastleRewardInfoItem>("Prefabs/DevilCastle/DevilCastleRewardInfoItem");
+			Kit.Labels(_rewardItem._objectTitle, _rewardItem._objectCondition);
+			Kit.Labels(Script<DevilCastleScoreRewardInfoItem>("Prefabs/DevilCastle/DevilCastleScoreRewardInfoItem")._objectTitle);
 
 			Script<PartyRaidMemberInfoItem>("Prefabs/PartyRaid/PartyRaidMemberInfoItem");
 			Script<PartyRaidPartyGridItem>("Prefabs/PartyRaid/PartyRaidPartyGridItem");

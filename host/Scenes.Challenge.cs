@@ -126,6 +126,8 @@ namespace Host
 
 			DevilCastleTopUserInfo _topUser = AddChild<DevilCastleTopUserInfo>(_object, "TopUserInfo", true);
 			_topUser._objectDeckCharIconList = new GameObject[0];
+			// The top player's score and name take their text by SetText.
+			Labels(_topUser._objectScore, _topUser._objectUserName);
 			_window._objectTopUserInfo = _topUser.gameObject;
 			DevilCastleRewardInfo _reward = AddChild<DevilCastleRewardInfo>(_object, "RewardInfo", true);
 			_reward._transformRewardInfoItems = new Transform[4];

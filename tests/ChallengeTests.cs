@@ -123,6 +123,12 @@ public class ChallengeTests
 		EngineHost.RunFrames(60);
 	}
 
+	/// <summary>The text of a label that takes its text by SetText.</summary>
+	static string Text(GameObject _label)
+	{
+		return _label.GetComponent<UILabel>().text;
+	}
+
 	[Fact]
 	public void DevilCastle_PlaysFloorsOneAndTwo_WithFloorThreeLocked_AndClaimsAFloorsScoreRewardOnce()
 	{
@@ -144,9 +150,10 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => UserDataManager.UserData.DevilCastleClearStage == 1);
 			Assert.Equal(1500, DevilCastleManager.GetCastleInvenBasic(1)._castleClearScore);
 
-			// Back in the castle: floor 2 is open, floor 3 locked.
+			// Back in the castle: the rows show their floors; floor 2 is open, floor 3 locked.
 			ReturnToLobby();
 			LobbyStart.RunUntil(() => FloorRow(3) != null);
+			Assert.Equal(new[] { "1", "2", "3" }, new[] { 1, 2, 3 }.Select(_floor => Text(FloorRow(_floor)._objectFloor)));
 			Assert.True(FloorRow(2)._objectActive.activeSelf);
 			Assert.False(FloorRow(3)._objectActive.activeSelf);
 			// Floor 3's info: its title and score, and the caution in place of the enter button.
@@ -157,11 +164,22 @@ public class ChallengeTests
 			Assert.Equal("Devil castle Floor 3", _info._objectTitle.GetComponent<nguiTextChanger>()._uiLabel.text);
 			Assert.StartsWith("0", _info._objectScore.GetComponent<nguiTextChanger>()._uiLabel.text);
 
-			// Floor 1's score reward (the window titled with the floor): its first tier is claimed, and a second tap asks no more.
+			// Floor 1's card: its reward items, each with its condition (the special term's hero type), and its top player.
 			FocusFloor(1);
+			DevilCastleRewardInfoItem[] _items = _info._transformRewardInfoItems.Select(_item => _item.GetComponentInChildren<DevilCastleRewardInfoItem>()).ToArray();
+			Assert.Equal(new[] { "Clear reward", "Special reward 1", "Special reward 2", "Special reward 3" }, _items.Select(_item => Text(_item._objectTitle)));
+			Assert.Equal("Clear the floor.", Text(_items[0]._objectCondition));
+			Assert.Equal("Win with Magic heroes only.", Text(_items[1]._objectCondition));
+			DevilCastleTopUserInfo _top = LobbyStart.Find<DevilCastleTopUserInfo>();
+			DevilCastleTopUserBasic _topBasic = DevilCastleManager.GetCastleTopUserBasic(1);
+			Assert.Equal(_topBasic._clearScore.ToString(), Text(_top._objectScore));
+			Assert.Equal(GamePlayerInfoManager.GetPlayerInfoCardByIndex(_topBasic._ownerIndex).GetPlayerName(), Text(_top._objectUserName));
+			// Floor 1's score reward (the window titled with the floor): its first tier is claimed, and a second tap asks no more.
 			_info.OnClickScoreRewardPopup();
 			DevilCastleScoreRewardInfo _scoreReward = LobbyStart.Find<DevilCastleScoreRewardInfo>();
 			Assert.Equal("Devil castle Floor 1 Score Reward", _scoreReward._objectTitle.GetComponent<nguiTextChanger>()._uiLabel.text);
+			// Its score tiers, each its goal.
+			Assert.Equal(new[] { "100 points", "2000 points", "3000 points" }, _scoreReward._transformScoreRewardInfoItems.Select(_item => Text(_item.GetComponentInChildren<DevilCastleScoreRewardInfoItem>()._objectTitle)));
 			_scoreReward.OnClickReward();
 			LobbyStart.RunUntil(() => DevilCastleManager.GetCastleInvenBasic(1)._getScoreRewardCount == 1);
 			_scoreReward.OnClickReward();
