@@ -187,6 +187,14 @@ public class PvpTests
 			Assert.Equal(2, DuelModeManager.GetEnemySimpleBattleData().Count);
 			Assert.Equal(_swords - DuelModeData.GetData()._duelSwordPoint, UserDataManager.UserData.GetDuelSword());
 
+			// The duel's pause can't leave the battle: its home and return are hidden, and its unpause lets it go on.
+			LobbyStart.RunUntil(() => BattlePlayManager.GetBattlePlayStateType() == BattlePlayStateType.BPST_BATTLE_PLAY, 30f);
+			LobbyStart.Find<GameWidgetMain>().OnPauseButtonClick();
+			GamePause _pause = LobbyStart.Find<GamePause>();
+			Assert.False(_pause._objectHomeButton.activeSelf);
+			Assert.False(_pause._objectReturnButton.activeSelf);
+			_pause.GetComponent<ModalWindow>().OnClose();
+
 			// Scene 7 plays the battle; the clear reports the side left standing, and the rating moves up
 			// for the player's side, down for the other.
 			LobbyStart.RunUntil(() => _session.Requests("duelBattleClear").Count > 0, 120f);
