@@ -1,18 +1,16 @@
 // Stands in for the sign-in and billing calls of the publisher's SDK (PmangPlus): a plain stand-in
 // that answers at once on this machine. Sign-in gives a local account; a purchase is always
-// answered as cancelled (unpaid), unless a test has called SetPurchaseGrantedForTests.
+// answered as cancelled (unpaid).
 using System;
 
 namespace PmangPlus.Unity
 {
 	/// <summary>
-	/// Answers with the JSON messages that PlatformLoginCompleteData, PlatformPurchaseSuccessData
-	/// and PlatformPurchaseFailData read.
+	/// Answers with the JSON messages that PlatformLoginCompleteData and PlatformPurchaseFailData
+	/// read.
 	/// </summary>
 	public static class PmangPlusSdk
 	{
-		static bool s_purchaseGranted = false;
-
 		/// <summary>
 		/// Signs in at once with a local account: the member id is the same on every run for this
 		/// user on this machine, the access token is made anew each time. _regPath is the sign-in
@@ -35,39 +33,14 @@ namespace PmangPlus.Unity
 
 		/// <summary>
 		/// Answers at once: cancelled by the user (result_code 20000, response_code 500), so nothing
-		/// is paid; only after SetPurchaseGrantedForTests(true) does it answer with a purchase.
+		/// is paid.
 		/// </summary>
 		public static void Purchase(string _productId, Action<string> _onSuccess, Action<string> _onFail)
 		{
 			JSONObject _value = new JSONObject();
-			if (s_purchaseGranted == false)
-			{
-				_value.AddField("result_code", "20000");
-				_value.AddField("result_msg", "User Cancel");
-				_onFail(Message(_value, 500));
-				return;
-			}
-
-			string _id = "local-" + Guid.NewGuid().ToString("N");
-			_value.AddField("store_product_id", _productId);
-			_value.AddField("is_already_purchased", false);
-			_value.AddField("purchased_time", DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
-			_value.AddField("developer_payload", string.Empty);
-			_value.AddField("user_payload", string.Empty);
-			_value.AddField("pay_id", _id);
-			_value.AddField("purchase_token", _id);
-			_value.AddField("transaction_id", _id);
-			_value.AddField("store_product_type", "inapp");
-			_onSuccess(Message(_value, null));
-		}
-
-		/// <summary>
-		/// For tests only: no game code calls this. Makes Purchase answer as paid (true) or
-		/// cancelled (false, the default).
-		/// </summary>
-		public static void SetPurchaseGrantedForTests(bool _granted)
-		{
-			s_purchaseGranted = _granted;
+			_value.AddField("result_code", "20000");
+			_value.AddField("result_msg", "User Cancel");
+			_onFail(Message(_value, 500));
 		}
 
 		static string Message(JSONObject _value, int? _responseCode)
