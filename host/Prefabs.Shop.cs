@@ -57,6 +57,11 @@ namespace Host
 			GameObject _event = Bundle("EventPackageWindow");
 			_event.AddComponent<EventPackageWindow>()._packageTimeContainers = new[] { new PackageTimeContainer { _objectTimeText = Kit.Child(_event, "TimeText", false) }, new PackageTimeContainer { _objectTimeText = Kit.Child(_event, "WarningTimeText", false) } };
 			Kit.Fill(_event.GetComponent<EventPackageWindow>()).gameObject.AddComponent<ModalWindow>();
+			// The three windows' time texts take the countdown's text (SetText) each second.
+			foreach (GameObject _window in new[] { _day200, _first, _event })
+			{
+				Kit.Labels(_window.transform.Find("TimeText").gameObject, _window.transform.Find("WarningTimeText").gameObject);
+			}
 			// The week's mission popup that the festival popups' chain ends with (on a lobby entry after the first).
 			Kit.Fill(Bundle("WeekMissionPopup").AddComponent<WeekMissionPopup>());
 			// The recovery reward window's rows (recovery events; characters to resolve, each with its icon).

@@ -216,6 +216,7 @@ namespace Host
 			// It has no close of its own: its modal's close closes it.
 			ShopModal(_costume);
 			CostumeShopViewer _viewer = AddChild<CostumeShopViewer>(_costume, "CostumeShopViewer", false);
+			Labels(_viewer._labelCostumeName, _viewer._labelKeep, _viewer._objectEtcTitleLabel, _viewer._objectSmallBuyCountLabel, _viewer._objectBigBuyCountLabel, _viewer._objectTimeLabel);
 			GameObject _grid = Child(_costume, "CostumeGrid", false);
 			Add<UIPanel>(_grid);
 			Add<UIWrapContent>(_grid);
@@ -246,7 +247,7 @@ namespace Host
 			AttendanceWeekTab _tab = Add<AttendanceWeekTab>(Child(_attendance, "WeekTab0", true));
 			_tab._attendanceCheckWindow = _attendance;
 			Fill(Add<nguiSpriteChanger>(_tab.gameObject));
-			Fill(Add<nguiTextChanger>(_tab.gameObject));
+			Labels(_tab.gameObject);
 			_window._objectWeekTab = new[] { Fill(_tab).gameObject };
 			GameObject _list = Child(_attendance, "AttendanceItemList", false);
 			AttendanceSlotList _slots = Add<AttendanceSlotList>(_list);
@@ -256,7 +257,7 @@ namespace Host
 			{
 				// A day slot: its reward's icon under its button, its day, count and check mark.
 				AttendanceItem _item = AddChild<AttendanceItem>(_list, "Slot" + i, true);
-				Fill(Add<nguiTextChanger>(_item._objectItemCount));
+				Labels(_item._objectItemCount);
 				_slots._objectSlotList.Add(_item.gameObject);
 			}
 			_window._objectAttendanceItemList = _list;

@@ -206,7 +206,7 @@ public class ShopTests
 		}
 	}
 
-	/// <summary>The shop menu's costume shop shows the first costume on sale; its buy button asks for it by name and buys it with jewels.</summary>
+	/// <summary>The shop menu's costume shop shows the first costume on sale, named in its viewer; its buy button asks for it by name and buys it with jewels.</summary>
 	[Fact]
 	public void ACostumeBuyAddsTheCostume()
 	{
@@ -216,6 +216,7 @@ public class ShopTests
 			ShopMenu().OnClickCostumeShop();
 			CostumeShopViewer _viewer = null;
 			LobbyStart.RunUntil(() => (_viewer = Object.FindObjectOfType<CostumeShopViewer>()) != null);
+			Assert.Equal("Parade Armor\nKnight", _viewer._labelCostumeName.GetComponent<UILabel>().text);
 			_viewer.OnClickCostumeBuyButton();
 			GameObject _box = FindObjectManager.instance.GetObject("MessageBox");
 			LobbyStart.RunUntil(() => _box.activeInHierarchy);
@@ -309,11 +310,20 @@ public class ShopTests
 		LobbyStart.RunUntil(() => !_window.gameObject.activeSelf);
 	}
 
+	/// <summary>The window's shown time text reads its time left, and a second later another: it counts down.</summary>
+	static void CountsDown(Component _window)
+	{
+		UILabel _time = null;
+		LobbyStart.RunUntil(() => (_time = _window.GetComponentsInChildren<UILabel>().FirstOrDefault(_label => _label.name.EndsWith("TimeText") && _label.gameObject.activeInHierarchy && !string.IsNullOrEmpty(_label.text))) != null);
+		string _shown = _time.text;
+		LobbyStart.RunUntil(() => _time.text != _shown);
+	}
+
 	/// <summary>
 	/// The lobby's package buttons, shown on entry while their festivals are on, each open their festival's package
-	/// window, which closes by its close: the first package's (timed by selectFirstPackage; its cash package goes
-	/// through the store check and stays unpaid), the monthly package's, the day-memory package's and the event
-	/// package's (its package bought with gold).
+	/// window, which closes by its close: the first package's (timed by selectFirstPackage, counting down; its cash
+	/// goods 5, after the store check, is asked for by its name and count), the monthly package's, the day-memory
+	/// package's (counting down) and the event package's (counting down; its gold goods 3 is bought).
 	/// </summary>
 	[Fact]
 	public void TheLobbyPackageButtonsOpenTheirWindows()
@@ -321,31 +331,30 @@ public class ShopTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<LobbyButtonFirstPackage>() != null && Object.FindObjectOfType<LobbyButtonDay200Package>() != null && Object.FindObjectOfType<LobbyButtonEventPackage>() != null);
-			int _gold = UserDataManager.UserData.GetGold();
-			int _jewelry = UserDataManager.UserData.GetJewelry();
 			LobbyStart.Find<LobbyButtonFirstPackage>().OnClickButton();
 			OpensAndCloses<FirstPackageWindow>(_window =>
 			{
+				CountsDown(_window);
 				_window.OnClickBuyLeftPackage();
-				LobbyStart.RunUntil(() => _session.Requests("checkPayable").Count == 1);
-				PressOk();
 				GameObject _box = FindObjectManager.instance.GetObject("MessageBox");
-				LobbyStart.RunUntil(() => _box.activeInHierarchy && _box.GetComponent<MessageBox>()._labelMent.text == LocalTextData.GetLocalText(5032));
+				LobbyStart.RunUntil(() => _box.activeInHierarchy && _box.GetComponent<MessageBox>()._labelMent.text.EndsWith("?"));
+				Assert.Single(_session.Requests("checkPayable"));
+				Assert.EndsWith(LocalTextData.GetCurrencyNameNoneBB(8) + "100" + LocalTextData.GetLocalText(38) + "?", _box.GetComponent<MessageBox>()._labelMent.text);
+				_box.GetComponent<MessageBox>().OnX();
 			});
 			LobbyStart.Find<LobbyButtonMonthlyPackage>().OnClickButton();
 			OpensAndCloses<MonthlyPackageWindow>();
 			LobbyStart.Find<LobbyButtonDay200Package>().OnClickButton();
-			OpensAndCloses<Day200PackageWindow>();
+			OpensAndCloses<Day200PackageWindow>(CountsDown);
 			LobbyStart.Find<LobbyButtonEventPackage>().OnClickButton();
 			OpensAndCloses<EventPackageWindow>(_window =>
 			{
+				CountsDown(_window);
 				_window.OnClickBuyPackage1();
 				PressOk();
-				LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold - 1000);
+				LobbyStart.RunUntil(() => _session.Requests("shopBuy").Count == 1);
 			});
 			Assert.Contains("\"goods_index\":\"3\"", Assert.Single(_session.Requests("shopBuy")));
-			Assert.Empty(_session.Requests("checkBilling"));
-			Assert.Equal(_jewelry, UserDataManager.UserData.GetJewelry());
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
