@@ -22,12 +22,31 @@ namespace Host
 			s_bundleNames.Clear();
 			// The top bar's currency button (MainInfo, and the mode windows' currency bars).
 			Kit.Fill(Resource("Prefabs/GlobalGUI/Button - Currency").AddComponent<MyInfoCurrency>());
-			// The icons many windows make (rewards, goods, mail, rankings, friends): registered once for all.
-			Kit.Fill(Resource("Prefabs/Icon/CurrencyIcon").AddComponent<CurrencyIcon>());
+			// The icons many windows make (rewards, goods, mail, rankings, friends): registered once for all. The currency
+			// icon's tap sends its row's OnSelectTrigger, as the character icons' does; its image and count take their messages.
+			GameObject _currency = Resource("Prefabs/Icon/CurrencyIcon");
+			_currency.AddComponent<IconSelectTrigger>();
+			CurrencyIcon _currencyIcon = Kit.Fill(_currency.AddComponent<CurrencyIcon>());
+			Sprites(_currencyIcon._objectIcon);
+			Kit.Labels(_currencyIcon._objectCount);
 			Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>());
-			// The character icons: their tap sends the row's OnSelectTrigger with the icon's unique index.
-			Resource("Prefabs/Icon/CharSimpleIcon").AddComponent<IconSelectTrigger>();
-			Resource("Prefabs/Icon/CharIcon").AddComponent<IconSelectTrigger>();
+			// The character icons: their tap sends the row's OnSelectTrigger with the icon's unique index; their parts take
+			// what the rows send them (stars, skill level, inventory state and lock, disabled and usable marks, the star
+			// effect, the deck sequence, the boss line).
+			foreach (string _path in new[] { "Prefabs/Icon/CharSimpleIcon", "Prefabs/Icon/CharIcon" })
+			{
+				GameObject _char = Resource(_path);
+				_char.AddComponent<IconSelectTrigger>();
+				Kit.Fill(_char.AddComponent<IconStar>());
+				Kit.Labels(Kit.Fill(_char.AddComponent<IconSkillLevel>())._objectSkillLevel);
+				Kit.Fill(_char.AddComponent<IconState>());
+				Kit.Fill(_char.AddComponent<IconSetResource>());
+				Kit.Fill(_char.AddComponent<IconStarPointEff>());
+				Kit.Fill(_char.AddComponent<IconStageBoss>());
+				GameObject _sequence = Kit.Fill(_char.AddComponent<IconSequence>())._objectSequenceLabel;
+				Sprites(_sequence);
+				Kit.Labels(_sequence);
+			}
 			RegisterLobby();
 			RegisterBattle();
 			RegisterProlog();
@@ -66,6 +85,16 @@ namespace Host
 				s_bundleNames.Add(_name);
 			}
 			return EngineHost.CreateBundlePrefab(_name);
+		}
+
+		/// <summary>Sprites that take their images (ChangeSpriteByPath, ChangeSpriteByName): each active, with its UISprite and nguiSpriteChanger.</summary>
+		static void Sprites(params GameObject[] _sprites)
+		{
+			foreach (GameObject _sprite in _sprites)
+			{
+				Kit.Add<nguiSpriteChanger>(_sprite)._uiSprite = Kit.Add<UISprite>(_sprite);
+				_sprite.SetActive(true);
+			}
 		}
 
 		/// <summary>A child of a placeholder carrying T, filled as Kit.Fill does.</summary>

@@ -205,7 +205,11 @@ public class CharacterTests
 			Assert.True(CharInvenManager.GetCharInvenByIndex(3).IsLock());
 			Assert.Contains("\"inven_index\":\"3\",\"inven_state\":\"" + (byte)SpecialState.LOCK + "\"", _session.Requests("updateCharInvenState")[0]);
 
+			// Back in the plain view, the locked character's icon shows its lock, and its stars.
 			_inventory.OnModeCancel();
+			GameObject _icon = Cell<CharInventoryGridItem>(3).GetComponentInChildren<IconState>().gameObject;
+			Assert.True(_icon.GetComponent<IconState>()._objectLock.activeSelf);
+			Assert.Equal("icon_star_silver" + CharInvenManager.GetCharInvenByIndex(3).GetCharBasic()._star, _icon.GetComponent<IconStar>()._spriteStar.spriteName);
 			_inventory.OnSellOpenClick();
 			foreach (uint _index in new uint[] { 3, 4, 6 })
 			{

@@ -128,8 +128,8 @@ public class ShopTests
 
 	/// <summary>
 	/// The lobby's entry checks attendance: the day's reward is added and the attendance window shows it; after the
-	/// reward card, the week's seven days show (the first checked) and its week tab is pressed; its close closes it,
-	/// and the lobby's attendance button shows it again, checked.
+	/// reward card, the week's seven days show (the first checked), its week tab is pressed and a day's icon shows its
+	/// reward card; its close closes it, and the lobby's attendance button shows it again, checked.
 	/// </summary>
 	[Fact]
 	public void AttendanceShowsAndRewardsOnEntry()
@@ -156,6 +156,11 @@ public class ShopTests
 			Assert.True(_tab._objectSelectLine.activeSelf);
 			Assert.Equal(Enumerable.Range(1, 7).Select(_day => "Day " + _day), _days.Select(_day => _day._labelDayCount.text));
 			Assert.Equal(new[] { true, false, false, false, false, false, false }, _days.Select(_day => _day._objectCheckIcon.activeSelf));
+			// A day's icon tapped opens that day's reward card: day 3's 300 gold.
+			_days[2].GetComponentInChildren<IconSelectTrigger>().OnClick();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ViewerCardWindow>() != null);
+			Assert.Equal("300", LobbyStart.Find<CurrencyViewer>()._labelCount.text);
+			LobbyStart.Find<ViewerCardWindow>().OnClose();
 			AttendanceChekWindow _check = _window.GetComponent<AttendanceChekWindow>();
 			_check.OnClickCloseWindow();
 			LobbyStart.RunUntil(() => !_window.activeSelf);
