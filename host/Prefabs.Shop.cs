@@ -45,23 +45,19 @@ namespace Host
 			Day200PackageWindow _day200Window = _day200.AddComponent<Day200PackageWindow>();
 			_day200Window._freePackageContainer = new PackageContainer { _objectButton = Kit.Child(_day200, "FreeButton", true), _objectBuyButtonImage = Kit.Child(_day200, "FreeButtonImage", true),
 				_objectCompleteText = Kit.Child(_day200, "FreeCompleteText", false), _objectPriceText = Kit.Child(_day200, "FreePriceText", true) };
-			_day200Window._packageTimeContainers = new[] { new FirstPackageTimeContainer { _objectTimeText = Kit.Child(_day200, "TimeText", false) }, new FirstPackageTimeContainer { _objectTimeText = Kit.Child(_day200, "WarningTimeText", false) } };
+			// Its countdown's two time texts take their texts (SetText) each second, as the package buttons' do.
+			_day200Window._packageTimeContainers = System.Array.ConvertAll(Scenes.TimeTexts(_day200), _text => new FirstPackageTimeContainer { _objectTimeText = _text });
 			Kit.Fill(_day200Window);
 			Kit.Fill(_day200.AddComponent<ModalWindow>());
 			// The lobby package buttons' windows (festivals 2-4, from their bundles), no packages shown; the first
 			// package's and the event package's count down in one of two time texts (normal, warning), as the day-memory's.
 			GameObject _first = Bundle("FirstPackageWindow");
-			_first.AddComponent<FirstPackageWindow>()._packageTimeContainers = new[] { new FirstPackageTimeContainer { _objectTimeText = Kit.Child(_first, "TimeText", false) }, new FirstPackageTimeContainer { _objectTimeText = Kit.Child(_first, "WarningTimeText", false) } };
+			_first.AddComponent<FirstPackageWindow>()._packageTimeContainers = System.Array.ConvertAll(Scenes.TimeTexts(_first), _text => new FirstPackageTimeContainer { _objectTimeText = _text });
 			Kit.Fill(_first.GetComponent<FirstPackageWindow>()).gameObject.AddComponent<ModalWindow>();
 			Kit.Fill(Bundle("MonthlyPackageWindow").AddComponent<MonthlyPackageWindow>()).gameObject.AddComponent<ModalWindow>();
 			GameObject _event = Bundle("EventPackageWindow");
-			_event.AddComponent<EventPackageWindow>()._packageTimeContainers = new[] { new PackageTimeContainer { _objectTimeText = Kit.Child(_event, "TimeText", false) }, new PackageTimeContainer { _objectTimeText = Kit.Child(_event, "WarningTimeText", false) } };
+			_event.AddComponent<EventPackageWindow>()._packageTimeContainers = System.Array.ConvertAll(Scenes.TimeTexts(_event), _text => new PackageTimeContainer { _objectTimeText = _text });
 			Kit.Fill(_event.GetComponent<EventPackageWindow>()).gameObject.AddComponent<ModalWindow>();
-			// The three windows' time texts take the countdown's text (SetText) each second.
-			foreach (GameObject _window in new[] { _day200, _first, _event })
-			{
-				Kit.Labels(_window.transform.Find("TimeText").gameObject, _window.transform.Find("WarningTimeText").gameObject);
-			}
 			// The week's mission popup that the festival popups' chain ends with (on a lobby entry after the first).
 			Kit.Fill(Bundle("WeekMissionPopup").AddComponent<WeekMissionPopup>());
 			// The recovery reward window's rows (recovery events; characters to resolve, each with its icon).

@@ -102,10 +102,10 @@ namespace Host
 			AddChild<LobbyButtonMonthlyPackage>(_uiRoot, "MonthlyPackageButton", true);
 		}
 
-		/// <summary>A package button's time texts, by time type (normal, warning).</summary>
-		static GameObject[] TimeTexts(GameObject _button)
+		/// <summary>A package button's or window's time texts, by time type (normal, warning), taking their texts (SetText).</summary>
+		internal static GameObject[] TimeTexts(GameObject _parent)
 		{
-			GameObject[] _texts = { Child(_button, "TimeText", false), Child(_button, "WarningTimeText", false) };
+			GameObject[] _texts = { Child(_parent, "TimeText", false), Child(_parent, "WarningTimeText", false) };
 			foreach (GameObject _text in _texts)
 			{
 				Add<nguiTextChanger>(_text)._uiLabel = Add<UILabel>(_text);
