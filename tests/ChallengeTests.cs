@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using Host;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -123,12 +122,6 @@ public class ChallengeTests
 		EngineHost.RunFrames(60);
 	}
 
-	/// <summary>The text of a label that takes its text by SetText.</summary>
-	static string Text(GameObject _label)
-	{
-		return _label.GetComponent<UILabel>().text;
-	}
-
 	[Fact]
 	public void DevilCastle_PlaysFloorsOneAndTwo_WithFloorThreeLocked_AndClaimsAFloorsScoreRewardOnce()
 	{
@@ -153,7 +146,7 @@ public class ChallengeTests
 			// Back in the castle: the rows show their floors; floor 2 is open, floor 3 locked.
 			ReturnToLobby();
 			LobbyStart.RunUntil(() => FloorRow(3) != null);
-			Assert.Equal(new[] { "1", "2", "3" }, new[] { 1, 2, 3 }.Select(_floor => Text(FloorRow(_floor)._objectFloor)));
+			Assert.Equal(new[] { "1", "2", "3" }, new[] { 1, 2, 3 }.Select(_floor => LobbyStart.Text(FloorRow(_floor)._objectFloor)));
 			Assert.True(FloorRow(2)._objectActive.activeSelf);
 			Assert.False(FloorRow(3)._objectActive.activeSelf);
 			// Floor 3's info: its title and score, and the caution in place of the enter button.
@@ -167,19 +160,19 @@ public class ChallengeTests
 			// Floor 1's card: its reward items, each with its condition (the special term's hero type), and its top player.
 			FocusFloor(1);
 			DevilCastleRewardInfoItem[] _items = _info._transformRewardInfoItems.Select(_item => _item.GetComponentInChildren<DevilCastleRewardInfoItem>()).ToArray();
-			Assert.Equal(new[] { "Clear reward", "Special reward 1", "Special reward 2", "Special reward 3" }, _items.Select(_item => Text(_item._objectTitle)));
-			Assert.Equal("Clear the floor.", Text(_items[0]._objectCondition));
-			Assert.Equal("Win with Magic heroes only.", Text(_items[1]._objectCondition));
+			Assert.Equal(new[] { "Clear reward", "Special reward 1", "Special reward 2", "Special reward 3" }, _items.Select(_item => LobbyStart.Text(_item._objectTitle)));
+			Assert.Equal("Clear the floor.", LobbyStart.Text(_items[0]._objectCondition));
+			Assert.Equal("Win with Magic heroes only.", LobbyStart.Text(_items[1]._objectCondition));
 			DevilCastleTopUserInfo _top = LobbyStart.Find<DevilCastleTopUserInfo>();
 			DevilCastleTopUserBasic _topBasic = DevilCastleManager.GetCastleTopUserBasic(1);
-			Assert.Equal(_topBasic._clearScore.ToString(), Text(_top._objectScore));
-			Assert.Equal(GamePlayerInfoManager.GetPlayerInfoCardByIndex(_topBasic._ownerIndex).GetPlayerName(), Text(_top._objectUserName));
+			Assert.Equal(_topBasic._clearScore.ToString(), LobbyStart.Text(_top._objectScore));
+			Assert.Equal(GamePlayerInfoManager.GetPlayerInfoCardByIndex(_topBasic._ownerIndex).GetPlayerName(), LobbyStart.Text(_top._objectUserName));
 			// Floor 1's score reward (the window titled with the floor): its first tier is claimed, and a second tap asks no more.
 			_info.OnClickScoreRewardPopup();
 			DevilCastleScoreRewardInfo _scoreReward = LobbyStart.Find<DevilCastleScoreRewardInfo>();
 			Assert.Equal("Devil castle Floor 1 Score Reward", _scoreReward._objectTitle.GetComponent<nguiTextChanger>()._uiLabel.text);
 			// Its score tiers, each its goal.
-			Assert.Equal(new[] { "100 points", "2000 points", "3000 points" }, _scoreReward._transformScoreRewardInfoItems.Select(_item => Text(_item.GetComponentInChildren<DevilCastleScoreRewardInfoItem>()._objectTitle)));
+			Assert.Equal(new[] { "100 points", "2000 points", "3000 points" }, _scoreReward._transformScoreRewardInfoItems.Select(_item => LobbyStart.Text(_item.GetComponentInChildren<DevilCastleScoreRewardInfoItem>()._objectTitle)));
 			_scoreReward.OnClickReward();
 			LobbyStart.RunUntil(() => DevilCastleManager.GetCastleInvenBasic(1)._getScoreRewardCount == 1);
 			_scoreReward.OnClickReward();
@@ -305,7 +298,7 @@ public class ChallengeTests
 		{
 			// The friend of selectFriendList (user 2) in the chat channel, played by the test.
 			_friend.Client.ReceiveTimeout = 5000;
-			Send(_friend, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"Rival\",\"g\":\"0\"}");
+			CommunityTests.Send(_friend, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"Rival\",\"g\":\"0\"}");
 			OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<PartyRaidPublicTabContain>() != null);
 			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickCreateParty();
@@ -323,31 +316,19 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => LobbyStart.Find<PartyRaidInviteWindow>().GetComponentInChildren<PartyRaidPartyGridItem>() != null);
 			LobbyStart.Find<PartyRaidInviteWindow>().GetComponentInChildren<PartyRaidPartyGridItem>().OnClickPartyInfo();
 
-			JSONObject _relay = Receive(_friend);
+			JSONObject _relay = CommunityTests.Receive(_friend);
 			while (_relay["t"].str != "5")
 			{
-				_relay = Receive(_friend);
+				_relay = CommunityTests.Receive(_friend);
 			}
 			Assert.Equal(((int)ChannelRelayType.CRT_PARTY_INVITE).ToString(), _relay["st"].str);
 			Assert.StartsWith("local@101*", _relay["s"].str);
 
 			// The friend joins and tells the party; the party's window asks for its members again.
 			string _owner = UserDataManager.UserData.GetUserIndex().ToString();
-			Send(_friend, "{\"t\":\"5\",\"u\":\"2\",\"tu\":\"" + _owner + "\",\"st\":\"" + (int)ChannelRelayType.CRT_PARTY_JOIN + "\",\"s\":\"\"}");
+			CommunityTests.Send(_friend, "{\"t\":\"5\",\"u\":\"2\",\"tu\":\"" + _owner + "\",\"st\":\"" + (int)ChannelRelayType.CRT_PARTY_JOIN + "\",\"s\":\"\"}");
 			EngineHost.frameStep = 1f;
 			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 2, 30f);
 		}
-	}
-
-	static void Send(UdpClient _client, string _json)
-	{
-		byte[] _bytes = Encoding.UTF8.GetBytes(_json);
-		_client.Send(_bytes, _bytes.Length, new IPEndPoint(IPAddress.Loopback, Program.ChatPort));
-	}
-
-	static JSONObject Receive(UdpClient _client)
-	{
-		IPEndPoint _from = new IPEndPoint(IPAddress.Any, 0);
-		return new JSONObject(Encoding.UTF8.GetString(_client.Receive(ref _from)));
 	}
 }

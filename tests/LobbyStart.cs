@@ -33,6 +33,12 @@ public static class LobbyStart
 		return _found;
 	}
 
+	/// <summary>The text of a label that takes its text by SetText.</summary>
+	public static string Text(GameObject _label)
+	{
+		return _label.GetComponent<UILabel>().text;
+	}
+
 	/// <summary>The tap on the active icon under _row (a list or a row) that its row gave the unique index _index.</summary>
 	public static void TapIcon(Component _row, uint _index)
 	{

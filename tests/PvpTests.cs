@@ -18,18 +18,12 @@ public class PvpTests
 		return LobbyStart.Find<T>();
 	}
 
-	/// <summary>A label's text.</summary>
-	static string Text(GameObject _label)
-	{
-		return _label.GetComponent<UILabel>().text;
-	}
-
 	/// <summary>Each label reads a text: not empty, and not a missing text's fallback.</summary>
 	static void Reads(params GameObject[] _labels)
 	{
 		foreach (GameObject _label in _labels)
 		{
-			string _text = Text(_label);
+			string _text = LobbyStart.Text(_label);
 			Assert.False(string.IsNullOrEmpty(_text) || _text.Contains("None Code"), _label.name + " reads \"" + _text + "\"");
 		}
 	}
@@ -145,10 +139,10 @@ public class PvpTests
 			// the order numbers shown and the input delay pop-up.
 			Transform _widget = _guide.transform.parent;
 			Reads(_guide._objectEnemyTurnProgress, _guide._objectProgressGuideText, ArenaBattleManager.instance._transformBattleReadyHighPanel.GetComponentInChildren<BattleReadyExtendArenaDelayPopup>(true)._objectDelayText);
-			Assert.True(int.Parse(Text(_widget.GetComponentsInChildren<ArenaBattleUsableCharContain>(true).Single(_c => _c._teamType == BattlePlayManager.GetOwnerTeam())._objectTurnRemainTime)) >= 0);
+			Assert.True(int.Parse(LobbyStart.Text(_widget.GetComponentsInChildren<ArenaBattleUsableCharContain>(true).Single(_c => _c._teamType == BattlePlayManager.GetOwnerTeam())._objectTurnRemainTime)) >= 0);
 			GameObject[] _orders = _widget.GetComponentsInChildren<ArenaBattleSequenceItem>(true).Select(_i => _i._objectSequenceText).Where(_t => _t.activeSelf).ToArray();
 			Assert.NotEmpty(_orders);
-			Assert.All(_orders, _t => Assert.True(int.Parse(Text(_t)) > 0));
+			Assert.All(_orders, _t => Assert.True(int.Parse(LobbyStart.Text(_t)) > 0));
 			Assert.Contains("\"room_state\":\"7\"", _session.Requests("arenaMatchDeckSetting")[2]);
 			Assert.Contains("\"list_count\":\"2\"", _session.Requests("arenaMatchDeckSetting")[1]);
 			Assert.Equal(3, _session.Requests("arenaMatchEnemyDeckData").Count);
@@ -176,9 +170,9 @@ public class PvpTests
 			// Once the window's fade is over, the tier icon shows the player's rank and the start button the battle's swords.
 			DuelModeWindow _window = LobbyStart.Find<DuelModeWindow>();
 			DuelTierIcon _tier = null;
-			LobbyStart.RunUntil(() => (_tier = _window.GetComponentInChildren<DuelTierIcon>()) != null && Text(_tier._objectRank).Length > 0);
-			Assert.Equal(DuelModeManager.GetDuelRank().ToString(), Text(_tier._objectRank));
-			Assert.Equal(DuelModeData.GetData()._duelSwordPoint.ToString(), Text(_window._objectBattleStartButton.GetComponent<DuelModeWindowStartButton>()._objectCount));
+			LobbyStart.RunUntil(() => (_tier = _window.GetComponentInChildren<DuelTierIcon>()) != null && LobbyStart.Text(_tier._objectRank).Length > 0);
+			Assert.Equal(DuelModeManager.GetDuelRank().ToString(), LobbyStart.Text(_tier._objectRank));
+			Assert.Equal(DuelModeData.GetData()._duelSwordPoint.ToString(), LobbyStart.Text(_window._objectBattleStartButton.GetComponent<DuelModeWindowStartButton>()._objectCount));
 
 			_window.OnClickBattleStart();
 			LobbyStart.RunUntil(BattleLoading);
@@ -355,7 +349,7 @@ public class PvpTests
 			ArenaUsableCharSelectGridItem[] _selected = Object.FindObjectsOfType<ArenaUsableCharSelectGridItem>().Where(_c => _c.gameObject.activeInHierarchy && _c._objectSelect.activeSelf).ToArray();
 			Assert.Equal(ArenaManager.GetUsableCharList().Count, _selected.Length);
 			// The cells show their characters' names, in visible colours.
-			Assert.All(_selected, _c => Assert.NotEmpty(Text(_c._objectCharName)));
+			Assert.All(_selected, _c => Assert.NotEmpty(LobbyStart.Text(_c._objectCharName)));
 			Assert.All(_selected, _c => Assert.True(_c._objectCharName.GetComponent<UILabel>().color.a > 0f));
 			_selected[0].OnClickCharIcon();
 			// The select count follows the tap.
@@ -374,7 +368,7 @@ public class PvpTests
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<ArenaAIListItem>().Count(_r => _r.gameObject.activeInHierarchy) == ArenaBattleInfoData.GetPvEArenaBattleAIBasicCount());
 			// Each row shows its AI's stage name and rating.
 			ArenaAIListItem[] _rows = Object.FindObjectsOfType<ArenaAIListItem>().Where(_r => _r.gameObject.activeInHierarchy).ToArray();
-			Assert.Equal(ArenaBattleInfoData.GetPvEModeArenaBattleAIBasicList().Select(_a => _a._stageName).OrderBy(_n => _n), _rows.Select(_r => Text(_r._objectStageName)).OrderBy(_n => _n));
+			Assert.Equal(ArenaBattleInfoData.GetPvEModeArenaBattleAIBasicList().Select(_a => _a._stageName).OrderBy(_n => _n), _rows.Select(_r => LobbyStart.Text(_r._objectStageName)).OrderBy(_n => _n));
 			Reads(_rows.Select(_r => _r._objectRating).ToArray());
 		}
 	}
@@ -501,7 +495,7 @@ public class PvpTests
 			// The bracket (titled) and its first-round matches: one shows both players' names and ranks.
 			ArenaTournamentMatchInfoItem[] _matches = null;
 			LobbyStart.RunUntil(() => (_matches = Object.FindObjectsOfType<ArenaTournamentMatchInfoItem>().Where(_i => _i._objectPlayerName1.activeSelf && _i._objectPlayerName2.activeSelf).ToArray()).Length == 1);
-			Assert.Equal(new[] { _group.GetPlayerInfo(1).Name, _group.GetPlayerInfo(2).Name }, new[] { Text(_matches[0]._objectPlayerName1), Text(_matches[0]._objectPlayerName2) });
+			Assert.Equal(new[] { _group.GetPlayerInfo(1).Name, _group.GetPlayerInfo(2).Name }, new[] { LobbyStart.Text(_matches[0]._objectPlayerName1), LobbyStart.Text(_matches[0]._objectPlayerName2) });
 			Reads(LobbyStart.Find<ArenaTournamentMatchInfoContain>()._objectGroupTitle, _matches[0]._objectPlayerRank1, _matches[0]._objectPlayerRank2);
 
 			// The group cells run sideways, nine apart, each titled (a group's with its cheered player); the second picks group 2.
