@@ -49,6 +49,16 @@ namespace Host
 			}
 		}
 
+		/// <summary>Sprites that take their images (ChangeSpriteByPath, ChangeSpriteByName): each active, with its UISprite and nguiSpriteChanger.</summary>
+		public static void Sprites(params GameObject[] _sprites)
+		{
+			foreach (GameObject _sprite in _sprites)
+			{
+				Add<nguiSpriteChanger>(_sprite)._uiSprite = Add<UISprite>(_sprite);
+				_sprite.SetActive(true);
+			}
+		}
+
 		public static void Activate(Component _component)
 		{
 			_component.gameObject.SetActive(true);

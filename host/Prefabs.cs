@@ -27,7 +27,7 @@ namespace Host
 			GameObject _currency = Resource("Prefabs/Icon/CurrencyIcon");
 			_currency.AddComponent<IconSelectTrigger>();
 			CurrencyIcon _currencyIcon = Kit.Fill(_currency.AddComponent<CurrencyIcon>());
-			Sprites(_currencyIcon._objectIcon);
+			Kit.Sprites(_currencyIcon._objectIcon);
 			Kit.Labels(_currencyIcon._objectCount);
 			Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>());
 			// The character icons: their tap sends the row's OnSelectTrigger with the icon's unique index; their parts take
@@ -44,7 +44,7 @@ namespace Host
 				Kit.Fill(_char.AddComponent<IconStarPointEff>());
 				Kit.Fill(_char.AddComponent<IconStageBoss>());
 				GameObject _sequence = Kit.Fill(_char.AddComponent<IconSequence>())._objectSequenceLabel;
-				Sprites(_sequence);
+				Kit.Sprites(_sequence);
 				Kit.Labels(_sequence);
 			}
 			RegisterLobby();
@@ -85,16 +85,6 @@ namespace Host
 				s_bundleNames.Add(_name);
 			}
 			return EngineHost.CreateBundlePrefab(_name);
-		}
-
-		/// <summary>Sprites that take their images (ChangeSpriteByPath, ChangeSpriteByName): each active, with its UISprite and nguiSpriteChanger.</summary>
-		static void Sprites(params GameObject[] _sprites)
-		{
-			foreach (GameObject _sprite in _sprites)
-			{
-				Kit.Add<nguiSpriteChanger>(_sprite)._uiSprite = Kit.Add<UISprite>(_sprite);
-				_sprite.SetActive(true);
-			}
 		}
 
 		/// <summary>A child of a placeholder carrying T, filled as Kit.Fill does.</summary>

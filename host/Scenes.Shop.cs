@@ -246,7 +246,7 @@ namespace Host
 			// reward's icon and name (ChangeSpriteByPath, SetText) and marks it current and selected.
 			AttendanceWeekTab _tab = Add<AttendanceWeekTab>(Child(_attendance, "WeekTab0", true));
 			_tab._attendanceCheckWindow = _attendance;
-			Fill(Add<nguiSpriteChanger>(_tab.gameObject));
+			Sprites(_tab.gameObject);
 			Labels(_tab.gameObject);
 			_window._objectWeekTab = new[] { Fill(_tab).gameObject };
 			GameObject _list = Child(_attendance, "AttendanceItemList", false);
