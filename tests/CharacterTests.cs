@@ -203,7 +203,8 @@ public class CharacterTests
 			Cell<CharInventoryGridItem>(3).OnClickCharIcon();
 			LobbyStart.RunUntil(() => _session.Requests("updateCharInvenState").Count == 1);
 			Assert.True(CharInvenManager.GetCharInvenByIndex(3).IsLock());
-			Assert.Contains("\"inven_index\":\"3\",\"inven_state\":\"" + (byte)SpecialState.LOCK + "\"", _session.Requests("updateCharInvenState")[0]);
+			Assert.False(CharInvenManager.GetCharInvenByIndex(3).IsFavorite());
+			Assert.Contains("\"inven_index\":\"3\",\"inven_state\":\"" + INVENTORY_CHARSTATE.ICS_LOCK + "\"", _session.Requests("updateCharInvenState")[0]);
 
 			// Back in the plain view, the locked character's icon shows its lock, and its stars.
 			_inventory.OnModeCancel();
@@ -230,6 +231,12 @@ public class CharacterTests
 			Assert.Null(CharInvenManager.GetCharInvenByIndex(6));
 			Assert.NotNull(CharInvenManager.GetCharInvenByIndex(3));
 			Assert.True(UserDataManager.UserData.GetGold() > _gold);
+			// The same lock-mode tap unlocks it.
+			_inventory.OnClickLockMode();
+			Cell<CharInventoryGridItem>(3).OnClickCharIcon();
+			LobbyStart.RunUntil(() => _session.Requests("updateCharInvenState").Count == 2);
+			Assert.False(CharInvenManager.GetCharInvenByIndex(3).IsLock());
+			Assert.False(CharInvenManager.GetCharInvenByIndex(3).IsFavorite());
 			// The inventory closes by its own close tap.
 			_inventory.GetComponent<ModalWindow>().OnClose();
 			Assert.False(_inventory.gameObject.activeSelf);
