@@ -1,10 +1,10 @@
 /// <summary>
-/// A character's grow type, as GrowType: awakening possible, awakened, and the violet grade after
-/// it.
+/// A character's grow type (CharBasic._growType), as eCharGrowType and its reader IconStar.SetStar
+/// and CharInventoryGridItem.SetCharName take it: 1 and 2 the gold grades, 3 the violet (awakened) one.
 /// </summary>
 public enum E_CHAR_GROWTH_TYPE
 {
-	CGT_ABLE = (int)GrowType.GT_AWAKEN,
-	CGT_COMPLETE = (int)GrowType.GT_AWAKEN_COMPLETE,
-	CGT_VIOLET = (int)GrowType.GT_AWAKEN_COMPLETE + 1
+	CGT_ABLE = 1,
+	CGT_COMPLETE = 2,
+	CGT_VIOLET = 3
 }
