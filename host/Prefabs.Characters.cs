@@ -42,9 +42,13 @@ namespace Host
 			// The dictionary's character reward row.
 			Kit.Fill(Resource("Prefabs/DictionaryGUI/DictionaryCharRewardGridItem").AddComponent<DictionaryCharRewardGridItem>());
 			Resource("Prefabs/Icon/EquipIcon");
-			// Level up's effect: a result icon (GrowEffectLevelupCharItem) under each of its parents, one for each of the target list's four rows.
+			// Level up's effect: a result icon (GrowEffectLevelupCharItem) under each of its parents, one for each of the target list's four rows;
+			// its level, stat title, stat values, percents and gains take their texts.
 			GameObject _levelupEffectPrefab = Resource("Prefabs/Effect/GrowEffectLevelup");
-			Kit.Fill(_levelupEffectPrefab.AddComponent<GrowEffectLevelup>())._transformCharIconArray = System.Array.ConvertAll(Icons(_levelupEffectPrefab, 4), _icon => _icon.transform);
+			GrowEffectLevelup _levelupEffect = Kit.Fill(_levelupEffectPrefab.AddComponent<GrowEffectLevelup>());
+			_levelupEffect._transformCharIconArray = System.Array.ConvertAll(Icons(_levelupEffectPrefab, 4), _icon => _icon.transform);
+			Kit.Labels(_levelupEffect._objectLevel, _levelupEffect._objectTitleMainState, _levelupEffect._objectMainStateValue, _levelupEffect._objectMainSupportPer,
+				_levelupEffect._objectHealthValue, _levelupEffect._objectAddMainStat, _levelupEffect._objectAddMainSupportPer, _levelupEffect._objectAddHealthStat);
 			Kit.Fill(Resource("Prefabs/CharUpgrade/GrowEffectLevelupCharItem").AddComponent<GrowEffectLevelupCharItem>());
 			GameObject _skillUpTarget = Resource("Prefabs/CharUpgrade/CharSkillupTargetGridItem");
 			Kit.Fill(_skillUpTarget.AddComponent<CharSkillUpTargetGridItem>())._objectStuffIconArray = Icons(_skillUpTarget, 10);

@@ -29,7 +29,7 @@ namespace Host
 			CurrencyIcon _currencyIcon = Kit.Fill(_currency.AddComponent<CurrencyIcon>());
 			Kit.Sprites(_currencyIcon._objectIcon);
 			Kit.Labels(_currencyIcon._objectCount);
-			Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>());
+			Kit.Labels(Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>())._objectCount);
 			// The character icons: their tap sends the row's OnSelectTrigger with the icon's unique index; their parts take
 			// what the rows send them (stars, skill level, inventory state and lock, disabled and usable marks, the star
 			// effect, the deck sequence, the boss line).

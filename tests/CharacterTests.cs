@@ -180,6 +180,7 @@ public class CharacterTests
 			// The effect plays to its end, shows its close and closes by it.
 			GrowEffectLevelup _effect = LobbyStart.Find<GrowEffectLevelup>();
 			LobbyStart.RunUntil(() => _effect._objectButtonClose.activeSelf, 30f);
+			Assert.Equal("9", LobbyStart.Text(_effect._objectLevel));
 			_effect.OnClose();
 			Assert.False(_effect.gameObject.activeSelf);
 			Assert.False(_levelUp._objectCharGrowEffectWindow.activeSelf);

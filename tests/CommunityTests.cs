@@ -166,6 +166,7 @@ public class CommunityTests
 			TapItemUse(2);
 			FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
 			LobbyStart.RunUntil(() => _session.Requests("useActiveItem").Count == 1 && ItemInvenManager.GetItemInvenByIndex(2).GetCount() == 19);
+			Assert.Contains(Object.FindObjectsOfType<ItemIcon>(), _icon => _icon._objectCount.activeInHierarchy && LobbyStart.Text(_icon._objectCount) == "19");
 			Assert.Contains("\"use_count\":\"1\"", _session.Requests("useActiveItem")[0]);
 			Assert.Equal(_movement + 50, UserDataManager.UserData.GetMovement());
 
