@@ -275,6 +275,8 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<CharInventoryRuneSlotInfo>().Any(_slot => Shown(_slot) == 2 && _slot._objectRuneInfo.activeSelf));
 			UnityEngine.Object.FindObjectsOfType<CharInventoryRuneSlotInfo>().First(_slot => Shown(_slot) == 2 && _slot._objectRuneInfo.activeSelf).OnClickRuneInfo();
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickDetachEquip();
+			// The take-off box names its cost and the rune.
+			Assert.Equal("Unequipping costs 10 gold. Unequip " + EquipmentInfoData.GetEquipmentByCode(101001)._mainBasic._name + "?", Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>()._labelList[0]._labelTitle.text);
 			Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>().OnOk();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(2).GetSlot1() == 0);
 
