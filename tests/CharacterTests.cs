@@ -180,6 +180,7 @@ public class CharacterTests
 			// The effect plays to its end, shows its close and closes by it.
 			GrowEffectLevelup _effect = LobbyStart.Find<GrowEffectLevelup>();
 			LobbyStart.RunUntil(() => _effect._objectButtonClose.activeSelf, 30f);
+			Assert.Equal("9", LobbyStart.Text(_effect._objectLevel));
 			_effect.OnClose();
 			Assert.False(_effect.gameObject.activeSelf);
 			Assert.False(_levelUp._objectCharGrowEffectWindow.activeSelf);
@@ -203,7 +204,8 @@ public class CharacterTests
 			Cell<CharInventoryGridItem>(3).OnClickCharIcon();
 			LobbyStart.RunUntil(() => _session.Requests("updateCharInvenState").Count == 1);
 			Assert.True(CharInvenManager.GetCharInvenByIndex(3).IsLock());
-			Assert.Contains("\"inven_index\":\"3\",\"inven_state\":\"" + (byte)SpecialState.LOCK + "\"", _session.Requests("updateCharInvenState")[0]);
+			Assert.False(CharInvenManager.GetCharInvenByIndex(3).IsFavorite());
+			Assert.Contains("\"inven_index\":\"3\",\"inven_state\":\"" + INVENTORY_CHARSTATE.ICS_LOCK + "\"", _session.Requests("updateCharInvenState")[0]);
 
 			// Back in the plain view, the locked character's icon shows its lock, and its stars.
 			_inventory.OnModeCancel();
@@ -230,6 +232,12 @@ public class CharacterTests
 			Assert.Null(CharInvenManager.GetCharInvenByIndex(6));
 			Assert.NotNull(CharInvenManager.GetCharInvenByIndex(3));
 			Assert.True(UserDataManager.UserData.GetGold() > _gold);
+			// The same lock-mode tap unlocks it.
+			_inventory.OnClickLockMode();
+			Cell<CharInventoryGridItem>(3).OnClickCharIcon();
+			LobbyStart.RunUntil(() => _session.Requests("updateCharInvenState").Count == 2);
+			Assert.False(CharInvenManager.GetCharInvenByIndex(3).IsLock());
+			Assert.False(CharInvenManager.GetCharInvenByIndex(3).IsFavorite());
 			// The inventory closes by its own close tap.
 			_inventory.GetComponent<ModalWindow>().OnClose();
 			Assert.False(_inventory.gameObject.activeSelf);
@@ -267,6 +275,8 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<CharInventoryRuneSlotInfo>().Any(_slot => Shown(_slot) == 2 && _slot._objectRuneInfo.activeSelf));
 			UnityEngine.Object.FindObjectsOfType<CharInventoryRuneSlotInfo>().First(_slot => Shown(_slot) == 2 && _slot._objectRuneInfo.activeSelf).OnClickRuneInfo();
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickDetachEquip();
+			// The take-off box names its cost and the rune.
+			Assert.Equal("Unequipping costs 10 gold. Unequip " + EquipmentInfoData.GetEquipmentByCode(101001)._mainBasic._name + "?", Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>()._labelList[0]._labelTitle.text);
 			Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>().OnOk();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(2).GetSlot1() == 0);
 
