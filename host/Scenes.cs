@@ -284,11 +284,22 @@ namespace Host
 			return _link;
 		}
 
-		/// <summary>An inactive pop-up with its script and the fade receivers (ActiveProcess, SetColor) it sends to itself.</summary>
+		/// <summary>
+		/// An inactive pop-up with its script and the fade receivers (ActiveProcess, SetColor) it sends to itself; its OK
+		/// and X buttons take their texts (SetText).
+		/// </summary>
 		static GameObject MessageBoxObject<T>(GameObject _parent, string _name) where T : Component
 		{
 			GameObject _box = Child(_parent, _name, false);
-			Fill(Add<T>(_box));
+			T _script = Fill(Add<T>(_box));
+			if (_script is MessageBox _message)
+			{
+				Labels(_message._buttonOK, _message._buttonX);
+			}
+			else if (_script is CurrencyUseMessageBox _currency)
+			{
+				Labels(_currency._buttonOK, _currency._buttonX);
+			}
 			Add<ActiveFadeProcess>(_box);
 			Add<FadeEffectRecursive>(_box);
 			return _box;

@@ -6,9 +6,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The player's deck set-up from the lobby: the duel window's deck setting on the lobby's deck batch, a saved
-/// deck taken (a character of it refused a second cell), then saved as the duel deck and into another saved-deck
-/// slot.
+/// The player's deck set-up from the lobby: the duel window's deck setting on the lobby's deck batch (saved short, it
+/// asks first), a saved deck taken (a character of it refused a second cell), then saved as the duel deck and into
+/// another saved-deck slot.
 /// </summary>
 public class DeckTests
 {
@@ -25,6 +25,13 @@ public class DeckTests
 			BattleReadyExtendWindow _ready = null;
 			LobbyStart.RunUntil(() => (_ready = UnityEngine.Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy);
 			Assert.True(BattlePlayManager.IsDuelBattleSettingMode());
+			// The duel deck of three saved short asks first: its box's OK reads "Save"; its X keeps the deck unsaved.
+			_ready.OnExtendDuelDeckSave();
+			MessageBox _short = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			LobbyStart.RunUntil(() => _short.gameObject.activeInHierarchy);
+			Assert.Equal("Save", LobbyStart.Text(_short._buttonOK));
+			_short.OnX();
+			LobbyStart.RunUntil(() => !_short.gameObject.activeInHierarchy);
 			// A saved deck loads once the window's first second (real time) has passed.
 			DateTime _opened = DateTime.Now;
 			LobbyStart.RunUntil(() => (DateTime.Now - _opened).TotalSeconds > _ready._customDeckChangeLimitSeconds);
