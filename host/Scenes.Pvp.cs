@@ -14,6 +14,7 @@ namespace Host
 			// The PVP button's lock: a tap while locked tells the campaign stage that opens it.
 			Fill(Add<LobbyButtonBanState>(s_pvpMenu.transform.parent.Find("PVPButton").gameObject))._type = LobbyButtonType.LBT_PVP;
 
+			BuildCheerStatusWindow(_root);
 			GameObject _arenaWindow = Slot(UIMoveTargetWindowsType.UTWT_ARENA, BuildArenaWindow(_root));
 			ArenaMenuButtonLink _arenaLink = AddChild<ArenaMenuButtonLink>(s_pvpMenu, "ArenaMenuButton", true);
 			_arenaLink._objectPVPMenu = s_pvpMenu;
@@ -119,7 +120,40 @@ namespace Host
 			Add<ArenaPhaseItemList>(_phaseList)._objectPanel = _phasePanel;
 			_arena._objectPhaseItemList = _phaseList;
 
-			_arena._objectCheerResultButton = AddChild<ArenaTournamentCheerStatusButton>(_window, "CheerStatusButton", true).gameObject;
+			_arena._objectCheerResultButton = CheerStatusButton(_window);
+		}
+
+		/// <summary>
+		/// The cheer status window that the arena window's and the tournament's cheer buttons open: a cell a group the
+		/// player may cheer (made by the window), the champion cheer's name, the last tournament's cheer reward and the
+		/// reward button; their labels take their texts.
+		/// </summary>
+		static void BuildCheerStatusWindow(GameObject _root)
+		{
+			GameObject _window = Child(_root, "ArenaTournamentCheerStatusWindow", false);
+			ArenaTournamentCheerStatusWindow _status = Add<ArenaTournamentCheerStatusWindow>(_window);
+			ArenaTournamentCheerCompleteRewardButton _reward = Add<ArenaTournamentCheerCompleteRewardButton>(Child(_window, "CheerCompleteRewardButton", true));
+			// Its two buttons are the cheer buttons (BuildArenaMoreWindows), which it sets again after the reward.
+			_reward._objectIssue = Child(_reward.gameObject, "Issue", false);
+			Fill(Add<ButtonEnable>(_reward.gameObject));
+			_status._objectCheerCompleteRewardButton = _reward.gameObject;
+			ArenaTournamentPrevCheerRewardInfo _prev = AddChild<ArenaTournamentPrevCheerRewardInfo>(_window, "PrevCheerRewardInfo", true);
+			Fill(Add<ChildLabelSort>(_prev._objectInfo));
+			Labels(_prev._objectGoldCount, _prev._objectJewelryCount, _prev._objectRightInfo);
+			_status._objectPrevCheerRewardInfo = _prev.gameObject;
+			Labels(Fill(_status)._objectChampionCheerName);
+			// The champion cheer's name is coloured (SetWidgetColor) as a button's label.
+			Add<ButtonEnable>(_status._objectChampionCheerName)._labelButton = _status._objectChampionCheerName.GetComponent<UILabel>();
+		}
+
+		/// <summary>A cheer status button of the arena window or the tournament: it opens the cheer status window; its count takes its text.</summary>
+		static GameObject CheerStatusButton(GameObject _window)
+		{
+			ArenaTournamentCheerStatusButton _button = Add<ArenaTournamentCheerStatusButton>(Child(_window, "CheerStatusButton", true));
+			_button._objectCheerStatusWindow = _window.transform.parent.Find("ArenaTournamentCheerStatusWindow").gameObject;
+			Fill(Add<ChildLabelSort>(_button.gameObject));
+			Labels(Fill(_button)._objectCheerStatus);
+			return _button.gameObject;
 		}
 
 		/// <summary>
@@ -142,14 +176,17 @@ namespace Host
 		}
 
 		/// <summary>
-		/// The arena's further windows: the friendly-match list, the battle history, the tournament; and the
-		/// ranking window's first-place window.
+		/// The arena's further windows: the friendly-match list, the battle history, the tournament (the cheer status
+		/// window's reward button sets its and the arena window's cheer buttons); and the ranking window's first-place window.
 		/// </summary>
 		static void BuildArenaMoreWindows(GameObject _root, ArenaWindow _arena)
 		{
 			BuildArenaFriendlyMatch(_arena);
 			BuildArenaBattleHistory(_arena.gameObject);
-			BuildArenaTournamentWindow(_root.transform.Find("ArenaTournamentWindow").gameObject);
+			ArenaTournamentWindow _tournament = BuildArenaTournamentWindow(_root.transform.Find("ArenaTournamentWindow").gameObject);
+			ArenaTournamentCheerCompleteRewardButton _reward = _root.GetComponentInChildren<ArenaTournamentCheerCompleteRewardButton>(true);
+			_reward._objectCheerStatusButton = _tournament._objectCheerStatusButton;
+			_reward._objectArenaCheerResultButton = _arena._objectCheerResultButton;
 			BuildTop1stRankingWindow(_root);
 		}
 
@@ -185,11 +222,12 @@ namespace Host
 		/// <summary>
 		/// The tournament window (the arena link opens it in the tournament's open week): the group list
 		/// (16 cells, two one-versus-one slots, the final), whose selected group the match info contain
-		/// shows as a bracket of match items from the group's entry list.
+		/// shows as a bracket of match items from the group's entry list; the cheer status button.
 		/// </summary>
-		static void BuildArenaTournamentWindow(GameObject _window)
+		static ArenaTournamentWindow BuildArenaTournamentWindow(GameObject _window)
 		{
 			ArenaTournamentWindow _tournament = Add<ArenaTournamentWindow>(_window);
+			_tournament._objectCheerStatusButton = CheerStatusButton(_window);
 			// The group cells run sideways in their panel's horizontal scroll view.
 			GameObject _panel = ScrollPanel(_window, "GroupPanel", UIScrollView.Movement.Horizontal);
 			GameObject _list = Child(_panel, "GroupItemList", true);
@@ -210,7 +248,7 @@ namespace Host
 			_matchInfo._objectFinalMatchInfoItem = Prefabs.MatchInfoLabels(AddChild<ArenaTournamentMatchInfoItem>(_matchInfo.gameObject, "FinalMatchInfoItem", false)).gameObject;
 			_tournament._objectMatchInfoContain = Fill(_matchInfo).gameObject;
 			Labels(_matchInfo._objectGroupTitle);
-			Fill(_tournament);
+			return Fill(_tournament);
 		}
 
 		/// <summary>

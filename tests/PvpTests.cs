@@ -476,7 +476,8 @@ public class PvpTests
 	/// <summary>
 	/// The tournament's open week (reply overlay "tournament": the entry week over): the arena link opens the
 	/// tournament window, which takes the tournament and cheer info; its group list selects the first group,
-	/// whose entry list (arenaTournamentEntryInfoList) fills the bracket's first match.
+	/// whose entry list (arenaTournamentEntryInfoList) fills the bracket's first match; its cheer button opens the cheer
+	/// status window.
 	/// </summary>
 	[Fact]
 	public void TheTournamentWindowShowsTheSelectedGroupsBracket()
@@ -505,6 +506,19 @@ public class PvpTests
 			Reads(_cells.Where(_c => _c._objectCheerUserName.activeSelf).Select(_c => _c._objectCheerUserName).ToArray());
 			_cells[1].OnClickSelect();
 			LobbyStart.RunUntil(() => _session.Requests("arenaTournamentEntryInfoList").Any(_r => _r.Contains("\"group_index\":\"2\"")));
+
+			// The cheer button counts the one cheer of the 16 groups and the champion; its window shows a cell a group:
+			// the cheered group's names its player, the others read empty, and the champion is not cheered.
+			ArenaTournamentCheerStatusButton _cheer = LobbyStart.Find<ArenaTournamentWindow>()._objectCheerStatusButton.GetComponent<ArenaTournamentCheerStatusButton>();
+			Assert.Equal("1/17", LobbyStart.Text(_cheer._objectCheerStatus));
+			_cheer.OnClickCheerStatus();
+			ArenaTournamentCheerStatusWindow _status = LobbyStart.Find<ArenaTournamentCheerStatusWindow>();
+			ArenaTournamentGroupGridItem[] _statusCells = _status.GetComponentsInChildren<ArenaTournamentGroupGridItem>();
+			Assert.Equal(16, _statusCells.Length);
+			Assert.Equal("rival", LobbyStart.Text(_statusCells[0]._objectCheerUserName));
+			Assert.All(_statusCells.Skip(1), _c => Assert.Equal(LocalTextData.GetLocalText(1636), LobbyStart.Text(_c._objectGroupTitle)));
+			Assert.Equal(LocalTextData.GetLocalText(1904), LobbyStart.Text(_status._objectChampionCheerName));
+			Reads(_statusCells.Select(_c => _c._objectGroupTitle).Append(_status._objectChampionCheerName).ToArray());
 		}
 	}
 }
