@@ -1,5 +1,5 @@
 // The arena's, duel's, new-star duel's and mode rankings' prefabs: blank placeholders with the scripts
-// the code takes from them (tier icons, newbie windows, ranking rows, ban icons; the friendly-match,
+// the code takes from them (tier icons, newbie windows, ranking rows, tier reward rows, ban icons; the friendly-match,
 // battle history and tournament rows, the replay's match effect and end banner).
 using UnityEngine;
 
@@ -44,6 +44,10 @@ namespace Host
 			Kit.Labels(_group._objectGroupTitle, _group._objectUpperRoundGroupTitle, _group._objectCheerUserName);
 			MatchInfoLabels(Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaTournamentMatchInfoItem").AddComponent<ArenaTournamentMatchInfoItem>()));
 			Kit.Fill(Resource("Prefabs/TopRankingUI/TopRankingSeasonGridItem").AddComponent<TopRankingSeasonGridItem>());
+			// The duel reward list's rows (a tier each): the tier's icon, its labels' sort.
+			GameObject _tierRow = Resource("Prefabs/DuelGUI/DuelRankingRewardItem");
+			Kit.Fill(_tierRow.AddComponent<ChildLabelSort>());
+			Kit.Sprites(Kit.Fill(_tierRow.AddComponent<DuelRankingRewardItem>())._objectTierIcon);
 			// The arena window's reward list rows (a tier each), phase rows and registered-character select rows (four a row).
 			// Their labels take their texts (SetText).
 			Kit.Labels(Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaRankingRewardItem").AddComponent<ArenaRankingRewardItem>())._objectTierName);
@@ -64,8 +68,9 @@ namespace Host
 				_selectCells._itemList[i] = _cell.gameObject;
 			}
 
-			// The battle scene's match effects and the arena's input delay pop-up.
-			Kit.Fill(Resource("Prefabs/Effect/DuelMatchEffect").AddComponent<BattleReadyExtendDuelMatchEffect>());
+			// The battle scene's match effects (the duel's ranks take their texts) and the arena's input delay pop-up.
+			BattleReadyExtendDuelMatchEffect _match = Kit.Fill(Resource("Prefabs/Effect/DuelMatchEffect").AddComponent<BattleReadyExtendDuelMatchEffect>());
+			Kit.Labels(_match._objectBlueRank, _match._objectRedRank);
 			Kit.Fill(Resource("Prefabs/Effect/ArenaHistoryMatchEffect").AddComponent<BattleReadyExtendArenaHistoryMatchEffect>());
 			Kit.Fill(Resource("Prefabs/DuelGUI/HistoryBattleEnd").AddComponent<HistoryBattleEnd>());
 			Kit.Fill(Resource("Prefabs/BattleReadyGUI/ArenaMatchEffect").AddComponent<BattleReadyExtendArenaMatchEffect>());

@@ -328,11 +328,34 @@ namespace Host
 			return _window;
 		}
 
+		/// <summary>
+		/// The duel's reward window: a tab window (the week's rewards, the battle rewards) whose contains show one wrap
+		/// list (DuelRewardGridList) of the tier table, a DuelRankingRewardItem row a tier; the week's help takes its text.
+		/// </summary>
+		static GameObject DuelRewardWindow(GameObject _parent)
+		{
+			GameObject _window = Child(_parent, "DuelRewardWindow", false);
+			Fill(Add<BackButtonSetter>(_window));
+			Add<GrowTabWindowSelecter>(_window)._objectTabWindow = _window;
+			GameObject _panel = ScrollPanel(_window, "Panel", UIScrollView.Movement.Vertical);
+			GameObject _grid = Child(_panel, "DuelRewardGridList", false);
+			Add<UIWrapContent>(_grid);
+			Add<DuelRewardGridList>(_grid)._objectPanel = _panel;
+			DuelWeekRewardContain _week = Add<DuelWeekRewardContain>(Child(_window, "DuelWeekRewardContain", false));
+			_week._objectGrid = _grid;
+			Labels(Fill(_week)._objectHelpText);
+			DuelBattleRewardContain _battle = Add<DuelBattleRewardContain>(Child(_window, "DuelBattleRewardContain", false));
+			_battle._objectGrid = _grid;
+			AddTabWindow(_window, _week.gameObject, _battle.gameObject);
+			return _window;
+		}
+
 		static GameObject BuildDuelWindow(GameObject _root)
 		{
 			GameObject _window = Child(_root, "DuelModeWindow", false);
 			DuelModeWindow _duel = Add<DuelModeWindow>(_window);
 			_duel._objectPopularCharWindow = PopularCharWindow(_window);
+			_duel._objectRewardWindow = DuelRewardWindow(_window);
 			_duel._objectBattleStartButton = StartButton(_window);
 			Fill(_duel);
 			_duel._objectTransfom = new GameObject[0];
@@ -407,6 +430,10 @@ namespace Host
 			// The user info's frame, thanks, guild and achievement labels take their texts.
 			PlayerUserInfoContain _info = _card._objectContainList[0].GetComponent<PlayerUserInfoContain>();
 			Labels(_info._otherUserLeaderFrameShowButton, _info._objectThankyouPoint, _info._objectGuild, _info._objectAchievement);
+			// The guild's name, level and mark (GamePlayerInfoCardGuild), its labels' sort.
+			GamePlayerInfoCardGuild _guild = Fill(Add<GamePlayerInfoCardGuild>(_info._objectGuild));
+			Sprites(_guild._objectMarkIcon, _guild._objectMarkLine);
+			Fill(Add<ChildLabelSort>(_info._objectGuild));
 			Fill(Add<GamePlayerInfoDeck>(_card._objectContainList[1].GetComponent<PlayerUserInfoDuelContain>()._objectPlayerDeck));
 			Fill(Add<GamePlayerInfoDeck>(_card._objectContainList[2].GetComponent<PlayerUserInfoGuildWarContain>()._objectPlayerDeck));
 		}

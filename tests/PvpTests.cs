@@ -173,6 +173,13 @@ public class PvpTests
 			LobbyStart.RunUntil(() => (_tier = _window.GetComponentInChildren<DuelTierIcon>()) != null && LobbyStart.Text(_tier._objectRank).Length > 0);
 			Assert.Equal(DuelModeManager.GetDuelRank().ToString(), LobbyStart.Text(_tier._objectRank));
 			Assert.Equal(DuelModeData.GetData()._duelSwordPoint.ToString(), LobbyStart.Text(_window._objectBattleStartButton.GetComponent<DuelModeWindowStartButton>()._objectCount));
+			// It names the tier and the rating the next one needs.
+			Assert.All(new[] { _tier._labelTierName.text, _tier._labelNextRemainPointValue.text }, _text => Assert.DoesNotContain("None Code", _text));
+			// The week's rewards list the tiers, a row each, the ranked ones by their ranks.
+			_window.OnClickWeekReward();
+			DuelRankingRewardItem[] _rewards = null;
+			LobbyStart.RunUntil(() => (_rewards = _window.GetComponentsInChildren<DuelRankingRewardItem>()).Length == DuelModeData.GetTierBasicList().Count);
+			Assert.Contains("11~50", _rewards.Select(_r => _r._lableLimitRank.text));
 
 			_window.OnClickBattleStart();
 			LobbyStart.RunUntil(BattleLoading);
