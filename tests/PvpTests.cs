@@ -120,6 +120,8 @@ public class PvpTests
 			_rows[0].OnClickInfo();
 			LobbyStart.RunUntil(() => _session.Requests("selectOtherUserData").Count == 1);
 			Assert.Contains("\"user_index\":\"" + _rankers[0].GetOwnerIndex() + "\"", _session.Requests("selectOtherUserData")[0]);
+			// The card names the player's guild.
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<GamePlayerInfoCardGuild>()?._labelGuildName.text == "Another");
 			CloseByItsOwnTap(LobbyStart.Find<PlayerInfoCardWindow>().gameObject);
 			CloseByItsOwnTap(LobbyStart.Find<TopRankingWindow>().gameObject);
 
