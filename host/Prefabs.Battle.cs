@@ -65,9 +65,12 @@ namespace Host
 			_stageItem._colorStageLevel = new Color[(int)StageLevelValue.SLV_LEVEL_MAX];
 			_stageItem._spriteStageLevelBackgroundName = new string[(int)StageLevelValue.SLV_LEVEL_MAX];
 			Resource("Prefabs/CampaignGUI/CampaignChar");
-			// A slot of the pause window's decks, which makes its character icon.
-			Kit.Labels(Kit.Fill(Resource("Prefabs/BattlePauseGUI/BattlePauseSlot").AddComponent<BattlePauseDeckSlot>())._objectSequenceLabel);
-			Resource("Prefabs/Icon/ExtendCharIcon");
+			// A slot of the pause window's decks, which makes its character icon (whose boss line the slot sets); its sequence
+			// label and background take their sprites.
+			BattlePauseDeckSlot _pauseSlot = Kit.Fill(Resource("Prefabs/BattlePauseGUI/BattlePauseSlot").AddComponent<BattlePauseDeckSlot>());
+			Kit.Labels(_pauseSlot._objectSequenceLabel);
+			Kit.Sprites(_pauseSlot._objectSequenceLabel, _pauseSlot._objectBackGroundSprite);
+			Kit.Fill(Resource("Prefabs/Icon/ExtendCharIcon").AddComponent<IconStageBoss>());
 			// The level-up window's effect (its NPC, npc1_6, is the prologue's).
 			Resource("Prefabs/Effect/levelup_eff");
 

@@ -32,7 +32,7 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>());
 			// The character icons: their tap sends the row's OnSelectTrigger with the icon's unique index; their parts take
 			// what the rows send them (stars, skill level, inventory state and lock, disabled and usable marks, the star
-			// effect, the deck sequence, the boss line).
+			// effect, the deck sequence).
 			foreach (string _path in new[] { "Prefabs/Icon/CharSimpleIcon", "Prefabs/Icon/CharIcon" })
 			{
 				GameObject _char = Resource(_path);
@@ -42,7 +42,6 @@ namespace Host
 				Kit.Fill(_char.AddComponent<IconState>());
 				Kit.Fill(_char.AddComponent<IconSetResource>());
 				Kit.Fill(_char.AddComponent<IconStarPointEff>());
-				Kit.Fill(_char.AddComponent<IconStageBoss>());
 				GameObject _sequence = Kit.Fill(_char.AddComponent<IconSequence>())._objectSequenceLabel;
 				Kit.Sprites(_sequence);
 				Kit.Labels(_sequence);

@@ -35,7 +35,7 @@ public class ActiveFadeProcess : MonoBehaviour
 		while (_currentTime < _fadeTime)
 		{
 			gameObject.SendMessage("SetColor", _currentTime / _fadeTime);
-			_currentTime += Time.deltaTime;
+			_currentTime += Time.unscaledDeltaTime;
 			yield return null;
 		}
 		gameObject.SendMessage("SetColor", 1.0f);
@@ -47,7 +47,7 @@ public class ActiveFadeProcess : MonoBehaviour
 		while (_currentTime < _fadeTime)
 		{
 			gameObject.SendMessage("SetColor", 1 - (_currentTime / _fadeTime));
-			_currentTime += Time.deltaTime;
+			_currentTime += Time.unscaledDeltaTime;
 			yield return null;
 		}
 		gameObject.SendMessage("SetColor", 0.0f);

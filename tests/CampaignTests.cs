@@ -108,7 +108,8 @@ public class CampaignTests
 	/// <summary>
 	/// With less movement than the stage costs, the start offers the movement refill and sends nothing; the refill's OK
 	/// buys the movement goods, which the start then takes. In the battle, the pause button's window stops the battle's
-	/// clock and its unpause lets it go on; its home button asks to leave and its yes goes to the lobby, with no clear.
+	/// clock and its unpause lets it go on; it names the enemy deck; its home button asks to leave, whose no closes the box
+	/// while paused and whose yes goes to the lobby, with no clear.
 	/// </summary>
 	[Fact]
 	public void TooLittleMovementIsRefilledAndTheStageStarts_WhoseBattleIsPausedAndLeftForTheLobby()
@@ -138,7 +139,18 @@ public class CampaignTests
 			_widget.OnPauseButtonClick();
 			GamePause _pause = LobbyStart.Find<GamePause>();
 			float _health = TeamsHealth();
+			// It names the enemy deck by its season, level, chapter and stage; its first to act shows the first turn's mark.
+			GamePauseDeckInfo _enemy = System.Array.Find(Object.FindObjectsOfType<GamePauseDeckInfo>(), _deck => _deck._battleTeamType == TeamType.TEAM_RED);
+			Assert.Equal("Season 1 Campaign-Normal-The Frontier 1-2", LobbyStart.Text(_enemy._objectNameLabel));
+			GameObject _first = System.Array.Find(_enemy.GetComponentsInChildren<BattlePauseDeckSlot>(), _slot => _slot._objectSequenceLabel.activeSelf && LobbyStart.Text(_slot._objectSequenceLabel) == "1")._objectSequenceLabel;
+			Assert.Equal("icon_turn1", _first.GetComponent<UISprite>().spriteName);
+			// Home's question: its no closes the box, the battle still paused.
+			_pause.OnHomeButtonClick();
+			MessageBox _question = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			Assert.Equal(LocalTextData.GetLocalText(6828), _question._labelMent.text);
+			_question.OnX();
 			EngineHost.RunFrames(100);
+			Assert.False(_question.gameObject.activeSelf);
 			Assert.Equal(0f, Time.timeScale);
 			Assert.Equal(_health, TeamsHealth());
 			_pause.GetComponent<ModalWindow>().OnClose();
@@ -147,8 +159,7 @@ public class CampaignTests
 
 			_widget.OnPauseButtonClick();
 			_pause.OnHomeButtonClick();
-			MessageBox _question = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
-			Assert.Equal(LocalTextData.GetLocalText(6828), _question._labelMent.text);
+			Assert.True(_question.gameObject.activeSelf);
 			_question.OnOk();
 			LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
 			Assert.Empty(_session.Requests("userCampaignStageClear"));

@@ -69,6 +69,8 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => _session.Requests("worldbossBattleEnter").Count == 1 && BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_WORLD_BOSS);
 			PlayBattle(_session, "worldbossBattleClear");
 			Assert.Single(_session.Requests("worldbossBattleStart"));
+			// The battle's title names the boss.
+			Assert.Equal("Storm Giant", LobbyStart.Find<GameWidgetMain>()._labelModeName.text);
 			LobbyStart.RunUntil(() => WorldBossManager.BossInfo.CurrentHealth == 39200);
 			Assert.Equal(_points + 800, WorldBossManager.UserInfo.TotalPoint);
 
