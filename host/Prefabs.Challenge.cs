@@ -33,8 +33,12 @@ namespace Host
 			Kit.Labels(_rewardItem._objectTitle, _rewardItem._objectCondition);
 			Kit.Labels(Script<DevilCastleScoreRewardInfoItem>("Prefabs/DevilCastle/DevilCastleScoreRewardInfoItem")._objectTitle);
 
-			Script<PartyRaidMemberInfoItem>("Prefabs/PartyRaid/PartyRaidMemberInfoItem");
-			Script<PartyRaidPartyGridItem>("Prefabs/PartyRaid/PartyRaidPartyGridItem");
+			// A member's row and a party's row: their names and other texts take their text by SetText.
+			PartyRaidMemberInfoItem _member = Script<PartyRaidMemberInfoItem>("Prefabs/PartyRaid/PartyRaidMemberInfoItem");
+			Kit.Labels(_member._objectMemberName, _member._objectDamageText);
+			PartyRaidPartyGridItem _party = Script<PartyRaidPartyGridItem>("Prefabs/PartyRaid/PartyRaidPartyGridItem");
+			Kit.Labels(_party._objectLevelName, _party._objectPartyName, _party._objectProgressRate, _party._objectCompleteSuccess, _party._objectCompleteFail,
+				_party._objectButtonText, _party._objectMemberCount, _party._objectRemainTime);
 			Script<PartyRaidHuntInfoGridItem>("Prefabs/PartyRaid/PartyRaidHuntInfoGridItem");
 			Script<PartyRaidWaveInfoCharIcon>("Prefabs/PartyRaid/PartyRaidWaveInfoCharIcon");
 			Script<PartyRaidRewardItemIcon>("Prefabs/PartyRaid/PartyRaidRewardItemIcon");

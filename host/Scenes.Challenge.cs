@@ -196,7 +196,9 @@ namespace Host
 			_reward._iconDisableEffect = "PartyRaidRewardIconDisable";
 			PartyRaidPublicTabContain _public = AddChild<PartyRaidPublicTabContain>(_object, "PublicTab", false);
 			_public._objectItemGrid = PartyList(_object, "PublicPartyList", _reward, _window);
-			_public._objectCreateWindow = Modal<PartyRaidCreateWindow>(_object, "PartyRaidCreateWindow").gameObject;
+			PartyRaidCreateWindow _create = Modal<PartyRaidCreateWindow>(_object, "PartyRaidCreateWindow");
+			Labels(_create._objectPartyName, _create._objectDungeonName, _create._objectDungeonLevelText, _create._objectMemberCountText);
+			_public._objectCreateWindow = _create.gameObject;
 			PartyRaidSettingWindow _setting = Modal<PartyRaidSettingWindow>(_object, "PartyRaidSettingWindow");
 			_setting._objectPublicTabContain = _public.gameObject;
 			_public._objectSettingWindow = _setting.gameObject;
@@ -219,8 +221,13 @@ namespace Host
 			// The party's own window and the invite window, which FindObjectManager opens by name.
 			PartyRaidPartyInfoWindow _info = Fill(Add<PartyRaidPartyInfoWindow>(Found(Child(s_modals, "PartyRaidPartyInfoWindow", false))));
 			Add<WindowDepth>(_info.gameObject);
-			_info._objectWaveInfo = AddChild<PartyRaidWaveInfo>(_info.gameObject, "WaveInfo", true).gameObject;
+			// Its labels, its wave count's and its buttons' take their text.
+			Labels(_info._objectTitle, _info._objectDungeonLevel, _info._objectPartyName, _info._objectProgressRate, _info._objectRemainTime);
+			PartyRaidWaveInfo _wave = AddChild<PartyRaidWaveInfo>(_info.gameObject, "WaveInfo", true);
+			Labels(_wave._objectWaveCount);
+			_info._objectWaveInfo = _wave.gameObject;
 			PartyRaidPartyInfoButtonContainer _buttons = AddChild<PartyRaidPartyInfoButtonContainer>(_info.gameObject, "ButtonContainer", true);
+			Labels(_buttons._objectJoinText, _buttons._objectAdvertiseText, _buttons._objectBattleEnterText);
 			_buttons._objectPartyRaidModeWindow = _object;
 			_buttons._objectPartyRaidInfoWindow = _info.gameObject;
 			_info._objectButtonContainer = _buttons.gameObject;

@@ -198,10 +198,15 @@ public class ChallengeTests
 			OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
 			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1);
 
+			// The new party's window names the party and its dungeon, and so does its own window once made.
 			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickCreateParty();
-			LobbyStart.Find<PartyRaidCreateWindow>().OnClickCreate();
+			PartyRaidCreateWindow _create = LobbyStart.Find<PartyRaidCreateWindow>();
+			Assert.Equal(new[] { "Brave party", "Sunken Ruins" }, new[] { LobbyStart.Text(_create._objectPartyName), LobbyStart.Text(_create._objectDungeonName) });
+			_create.OnClickCreate();
 			PartyRaidPartyInfoButtonContainer _buttons = null;
 			LobbyStart.RunUntil(() => (_buttons = Object.FindObjectOfType<PartyRaidPartyInfoButtonContainer>()) != null && _buttons._objectBattleEnterButton.activeSelf);
+			PartyRaidPartyInfoWindow _info = LobbyStart.Find<PartyRaidPartyInfoWindow>();
+			Assert.Equal(new[] { "Brave party", "Sunken Ruins", "Normal", "0%" }, new[] { _info._objectPartyName, _info._objectTitle, _info._objectDungeonLevel, _info._objectProgressRate }.Select(LobbyStart.Text));
 			Assert.Equal(101u, PartyRaidManager.CurrentPartyIndex);
 			Assert.Null(Object.FindObjectOfType<PartyRaidCreateWindow>());
 			Assert.Single(_session.Requests("selectPartyRaidUserDataList"));
@@ -222,6 +227,7 @@ public class ChallengeTests
 			// kept, the listed party and the player's own (no longer current after its battle).
 			ReturnToLobby();
 			LobbyStart.RunUntil(() => System.Array.FindAll(LobbyStart.Find<PartyRaidModeWindow>().GetComponentsInChildren<PartyRaidPartyGridItem>(), _row => _row._objectEnable.activeSelf).Length == 2);
+			Assert.All(System.Array.FindAll(LobbyStart.Find<PartyRaidModeWindow>().GetComponentsInChildren<PartyRaidPartyGridItem>(), _row => _row._objectEnable.activeSelf), _row => Assert.Equal("Brave party", LobbyStart.Text(_row._objectPartyName)));
 			Assert.Empty(EngineHost.exceptions);
 			Assert.Single(_session.Requests("selectPartyRaidDataList"));
 		}
