@@ -142,6 +142,9 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_DEVIL_CASTLE);
 			PlayBattle(_session, "castleStageClear");
 			Assert.Single(_session.Requests("castleStageStart"));
+			// The battle met the floor's special terms 2 and 3 (heroes of 5 stars or less, 5 heroes or fewer), as sent; not term 1
+			// (no Magic heroes), as the auto deck holds one.
+			Assert.Contains("\"special_condition1\":\"0\",\"special_condition2\":\"1\",\"special_condition3\":\"1\"", _session.Requests("castleStageClear")[0]);
 			LobbyStart.RunUntil(() => UserDataManager.UserData.DevilCastleClearStage == 1);
 			Assert.Equal(1500, DevilCastleManager.GetCastleInvenBasic(1)._castleClearScore);
 
@@ -159,12 +162,14 @@ public class ChallengeTests
 			Assert.Equal("Devil castle Floor 3", _info._objectTitle.GetComponent<nguiTextChanger>()._uiLabel.text);
 			Assert.StartsWith("0", _info._objectScore.GetComponent<nguiTextChanger>()._uiLabel.text);
 
-			// Floor 1's card: its reward items, each with its condition (the special term's hero type), and its top player.
+			// Floor 1's card: its reward items, each with its condition (the special terms' hero type, stars and count), and its top player.
 			FocusFloor(1);
 			DevilCastleRewardInfoItem[] _items = _info._transformRewardInfoItems.Select(_item => _item.GetComponentInChildren<DevilCastleRewardInfoItem>()).ToArray();
 			Assert.Equal(new[] { "Clear reward", "Special reward 1", "Special reward 2", "Special reward 3" }, _items.Select(_item => LobbyStart.Text(_item._objectTitle)));
 			Assert.Equal("Clear the floor.", LobbyStart.Text(_items[0]._objectCondition));
-			Assert.Equal("Win with Magic heroes only.", LobbyStart.Text(_items[1]._objectCondition));
+			Assert.Equal("Win with no Magic heroes.", LobbyStart.Text(_items[1]._objectCondition));
+			Assert.Equal("Win with heroes of 5★ or less.", LobbyStart.Text(_items[2]._objectCondition));
+			Assert.Equal("Win with 5 heroes or fewer.", LobbyStart.Text(_items[3]._objectCondition));
 			DevilCastleTopUserInfo _top = LobbyStart.Find<DevilCastleTopUserInfo>();
 			DevilCastleTopUserBasic _topBasic = DevilCastleManager.GetCastleTopUserBasic(1);
 			Assert.Equal(_topBasic._clearScore.ToString(), LobbyStart.Text(_top._objectScore));
