@@ -69,14 +69,14 @@ public class SpecialModeTests
 	}
 
 	/// <summary>
-	/// The growth mode from the lobby's mode menu, with one win left today: it opens on today's tab, whose stage alone is
-	/// playable (another day's shows its caution); a win takes the day's last win; the result's retry opens the stage's ready
-	/// screen again, whose start is refused with no plays left, and the back key's pause window leads home to the lobby.
+	/// The growth mode from the lobby's mode menu, with two wins left today: it opens on today's tab, whose stage alone is
+	/// playable (another day's shows its caution); a win takes a win; the result's retry plays the stage again and takes the
+	/// day's last; retried again, its start is refused with no plays left, and the back key's pause window leads home.
 	/// </summary>
 	[Fact]
-	public void GrowthStageOfTodayPlaysToItsClearTakesTheLastWin_AndItsRetryIsRefusedAndLeftFromThePause()
+	public void GrowthStageOfTodayPlaysToItsClear_ItsRetryTakesTheLastWin_AndIsThenRefusedAndLeftFromThePause()
 	{
-		using (Program.Session _session = LobbyStart.Start("growthLastWin"))
+		using (Program.Session _session = LobbyStart.Start("growthTwoWins"))
 		{
 			int _wins = UserDataManager.DailyData.GetGrowthModeWinLimitCount();
 			SpecialModeMenuButtonLink _link = OpenMode(SpecialModeType.SMT_GROWTH);
@@ -101,7 +101,18 @@ public class SpecialModeTests
 			Assert.Contains("\"battle_result\":\"1\"", _session.Requests("growthBattleClear")[0]);
 			Assert.Equal(_wins - 1, UserDataManager.DailyData.GetGrowthModeWinLimitCount());
 
-			// The result's retry opens the same stage's ready screen; its start is refused (no plays left, none to buy).
+			// The result's retry opens the same stage's ready screen and plays it again, which takes the day's last win.
+			LobbyStart.Find<ResultWindow>().OnClickRetryStage();
+			EngineHost.frameStep = 1f / 30f;
+			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
+			LobbyStart.RunUntil(() => _session.Requests("growthBattleClear").Count == 2, 60f);
+			Assert.Equal(2, _session.Requests("growthBattleStart").Count);
+			Assert.Contains("\"battle_result\":\"1\"", _session.Requests("growthBattleClear")[1]);
+			LobbyStart.RunUntil(() => UserDataManager.DailyData.GetGrowthModeWinLimitCount() == _wins - 2, 30f);
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
+			EngineHost.RunFrames(30);
+
+			// Its retry again: the start is refused (no plays left, none to buy).
 			LobbyStart.Find<ResultWindow>().OnClickRetryStage();
 			EngineHost.frameStep = 1f / 30f;
 			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
@@ -116,9 +127,12 @@ public class SpecialModeTests
 			BackButtonChecker.instance.OnBackClick();
 			GamePause _pause = LobbyStart.Find<GamePause>();
 			Assert.Equal(0f, Time.timeScale);
+			// It names the enemy deck by the mode, the tab and the stage.
+			GamePauseDeckInfo _enemy = System.Array.Find(Object.FindObjectsOfType<GamePauseDeckInfo>(), _deck => _deck._battleTeamType == TeamType.TEAM_RED);
+			Assert.Matches("^Growth Dungeon-Growth Dungeon-Growth Stage [1-7]$", LobbyStart.Text(_enemy._objectNameLabel));
 			_pause.OnHomeButtonClick();
 			LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
-			Assert.Single(_session.Requests("growthBattleStart"));
+			Assert.Equal(2, _session.Requests("growthBattleStart").Count);
 			Assert.Equal(1f, Time.timeScale);
 		}
 	}
