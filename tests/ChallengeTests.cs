@@ -69,6 +69,8 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => _session.Requests("worldbossBattleEnter").Count == 1 && BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_WORLD_BOSS);
 			PlayBattle(_session, "worldbossBattleClear");
 			Assert.Single(_session.Requests("worldbossBattleStart"));
+			// The battle's title names the boss.
+			Assert.Equal("Storm Giant", LobbyStart.Find<GameWidgetMain>()._labelModeName.text);
 			LobbyStart.RunUntil(() => WorldBossManager.BossInfo.CurrentHealth == 39200);
 			Assert.Equal(_points + 800, WorldBossManager.UserInfo.TotalPoint);
 
@@ -140,6 +142,9 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_DEVIL_CASTLE);
 			PlayBattle(_session, "castleStageClear");
 			Assert.Single(_session.Requests("castleStageStart"));
+			// The battle met the floor's special terms 2 and 3 (heroes of 5 stars or less, 5 heroes or fewer), as sent; not term 1
+			// (no Magic heroes), as the auto deck holds one.
+			Assert.Contains("\"special_condition1\":\"0\",\"special_condition2\":\"1\",\"special_condition3\":\"1\"", _session.Requests("castleStageClear")[0]);
 			LobbyStart.RunUntil(() => UserDataManager.UserData.DevilCastleClearStage == 1);
 			Assert.Equal(1500, DevilCastleManager.GetCastleInvenBasic(1)._castleClearScore);
 
@@ -157,12 +162,14 @@ public class ChallengeTests
 			Assert.Equal("Devil castle Floor 3", _info._objectTitle.GetComponent<nguiTextChanger>()._uiLabel.text);
 			Assert.StartsWith("0", _info._objectScore.GetComponent<nguiTextChanger>()._uiLabel.text);
 
-			// Floor 1's card: its reward items, each with its condition (the special term's hero type), and its top player.
+			// Floor 1's card: its reward items, each with its condition (the special terms' hero type, stars and count), and its top player.
 			FocusFloor(1);
 			DevilCastleRewardInfoItem[] _items = _info._transformRewardInfoItems.Select(_item => _item.GetComponentInChildren<DevilCastleRewardInfoItem>()).ToArray();
 			Assert.Equal(new[] { "Clear reward", "Special reward 1", "Special reward 2", "Special reward 3" }, _items.Select(_item => LobbyStart.Text(_item._objectTitle)));
 			Assert.Equal("Clear the floor.", LobbyStart.Text(_items[0]._objectCondition));
-			Assert.Equal("Win with Magic heroes only.", LobbyStart.Text(_items[1]._objectCondition));
+			Assert.Equal("Win with no Magic heroes.", LobbyStart.Text(_items[1]._objectCondition));
+			Assert.Equal("Win with heroes of 5★ or less.", LobbyStart.Text(_items[2]._objectCondition));
+			Assert.Equal("Win with 5 heroes or fewer.", LobbyStart.Text(_items[3]._objectCondition));
 			DevilCastleTopUserInfo _top = LobbyStart.Find<DevilCastleTopUserInfo>();
 			DevilCastleTopUserBasic _topBasic = DevilCastleManager.GetCastleTopUserBasic(1);
 			Assert.Equal(_topBasic._clearScore.ToString(), LobbyStart.Text(_top._objectScore));
@@ -196,10 +203,15 @@ public class ChallengeTests
 			OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
 			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1);
 
+			// The new party's window names the party and its dungeon, and so does its own window once made.
 			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickCreateParty();
-			LobbyStart.Find<PartyRaidCreateWindow>().OnClickCreate();
+			PartyRaidCreateWindow _create = LobbyStart.Find<PartyRaidCreateWindow>();
+			Assert.Equal(new[] { "Brave party", "Sunken Ruins" }, new[] { LobbyStart.Text(_create._objectPartyName), LobbyStart.Text(_create._objectDungeonName) });
+			_create.OnClickCreate();
 			PartyRaidPartyInfoButtonContainer _buttons = null;
 			LobbyStart.RunUntil(() => (_buttons = Object.FindObjectOfType<PartyRaidPartyInfoButtonContainer>()) != null && _buttons._objectBattleEnterButton.activeSelf);
+			PartyRaidPartyInfoWindow _info = LobbyStart.Find<PartyRaidPartyInfoWindow>();
+			Assert.Equal(new[] { "Brave party", "Sunken Ruins", "Normal", "0%" }, new[] { _info._objectPartyName, _info._objectTitle, _info._objectDungeonLevel, _info._objectProgressRate }.Select(LobbyStart.Text));
 			Assert.Equal(101u, PartyRaidManager.CurrentPartyIndex);
 			Assert.Null(Object.FindObjectOfType<PartyRaidCreateWindow>());
 			Assert.Single(_session.Requests("selectPartyRaidUserDataList"));
@@ -220,6 +232,7 @@ public class ChallengeTests
 			// kept, the listed party and the player's own (no longer current after its battle).
 			ReturnToLobby();
 			LobbyStart.RunUntil(() => System.Array.FindAll(LobbyStart.Find<PartyRaidModeWindow>().GetComponentsInChildren<PartyRaidPartyGridItem>(), _row => _row._objectEnable.activeSelf).Length == 2);
+			Assert.All(System.Array.FindAll(LobbyStart.Find<PartyRaidModeWindow>().GetComponentsInChildren<PartyRaidPartyGridItem>(), _row => _row._objectEnable.activeSelf), _row => Assert.Equal("Brave party", LobbyStart.Text(_row._objectPartyName)));
 			Assert.Empty(EngineHost.exceptions);
 			Assert.Single(_session.Requests("selectPartyRaidDataList"));
 		}
