@@ -29,6 +29,8 @@ namespace Host
 			CurrencyIcon _currencyIcon = Kit.Fill(_currency.AddComponent<CurrencyIcon>());
 			Kit.Sprites(_currencyIcon._objectIcon);
 			Kit.Labels(_currencyIcon._objectCount);
+			// The atlas of the currency images ("GUI1*icon_gold"), a blank one (no art).
+			Resource("Atlas/GUI1/GUI1").AddComponent<UIAtlas>();
 			Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>());
 			// The character icons: their tap sends the row's OnSelectTrigger with the icon's unique index; their parts take
 			// what the rows send them (stars, skill level, inventory state and lock, disabled and usable marks, the star
