@@ -12,7 +12,8 @@ namespace Host
 			MissionGridItem _mission = _missionItem.AddComponent<MissionGridItem>();
 			for (int i = 0; i < _mission._objectRewardIconList.Length; i++)
 			{
-				_mission._objectRewardIconList[i] = Kit.Child(_missionItem, "RewardIcon" + i, false);
+				// Each reward slot makes its reward's item or currency icon (MissionRewardIcon: SetEventTrigger, SetRewardIcon).
+				_mission._objectRewardIconList[i] = Kit.Child(_missionItem, "RewardIcon" + i, false).AddComponent<MissionRewardIcon>().gameObject;
 			}
 			Kit.Fill(_mission);
 			// The hot-deal package window the lobby's hot-deal button creates, and its list's rows.

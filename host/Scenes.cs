@@ -184,10 +184,13 @@ namespace Host
 			Found(MessageBoxObject<ShopMoveMessageBox>(_uiRoot, "ShopMoveMessageBox"));
 			Found(MessageBoxObject<CurrencyUseMessageBox>(_uiRoot, "CurrencyUseMessageBox"));
 			Found(Child(_uiRoot, "LoadingCircle", false));
-			// The reward notice that the replies of several jobs show (FindObjectManager.SetRewardPopup); it plays its Animation.
+			// The reward notice that the replies of several jobs show (FindObjectManager.SetRewardPopup); it plays its Animation,
+			// and its text and icon take the reward's (SetText, ChangeSpriteByPath).
 			GameObject _rewardNotice = Found(Child(_uiRoot, "GetRewardNoticePopup", false));
 			Add<Animation>(_rewardNotice);
-			Fill(Add<GetRewardNoticePopup>(_rewardNotice));
+			GetRewardNoticePopup _notice = Fill(Add<GetRewardNoticePopup>(_rewardNotice));
+			Labels(_notice._objectRewardText);
+			Sprites(_notice._objectRewardIcon);
 
 			GameObject _infoRoot = Root("MainInfo");
 			MainInfo _info = Add<MainInfo>(_infoRoot);

@@ -141,9 +141,10 @@ public enum InvenManagementType { IMT_NONE, IMT_SELL, IMT_DISASSEMBLE, IMT_LOCK,
 enum InventoryOpenResult { IOR_NOT_ENOUGH = 1, IOR_INVENTORY_MAX };
 
 /// <summary>
-/// NONE is -1, so IAOT_DOT is 0 and the remaining members count up from there.
+/// NONE (-1) is an issue with nothing to show; IAOT_DOT 0, IAOT_NEW 1, IAOT_TIME_OPEN 2 and IAOT_BACKGROUND 3 are the
+/// lobby marks' codes (TotalIssueButton). IAOT_UNACTIVE is IAOT_DOT: the issue mark that the mission and mail buttons look for.
 /// </summary>
-public enum IssueActiveObjectType { NONE = -1, IAOT_DOT, IAOT_NEW, IAOT_TIME_OPEN, IAOT_BACKGROUND, IAOT_UNACTIVE = NONE };
+public enum IssueActiveObjectType { NONE = -1, IAOT_DOT, IAOT_NEW, IAOT_TIME_OPEN, IAOT_BACKGROUND, IAOT_UNACTIVE = IAOT_DOT };
 
 public enum IssueCampaignStageNew { ICSN_NONE, ICSN_OLD, ICSN_NEW }
 

@@ -89,19 +89,30 @@ public class ShopTests
 		}
 	}
 
-	/// <summary>Taps the reward button of the shown mission row with that code.</summary>
-	static void TapMissionReward(int _code)
+	/// <summary>The shown mission row with that code.</summary>
+	static MissionGridItem MissionRow(int _code)
 	{
 		FieldInfo _inven = typeof(MissionGridItem).GetField("_missionInven", BindingFlags.Instance | BindingFlags.NonPublic);
 		MissionGridItem _item = null;
 		LobbyStart.RunUntil(() => (_item = Object.FindObjectsOfType<MissionGridItem>().FirstOrDefault(_grid => (_inven.GetValue(_grid) as MissionInvenBasic)?.GetMissionInvenCode() == _code)) != null);
-		_item.OnBtnReward();
+		return _item;
+	}
+
+	/// <summary>The lobby's mission button is tapped: the mission window opens, on the tab of the term given selected.</summary>
+	static MissionWindow OpenMissionsOn(MissionTerm _term)
+	{
+		LobbyStart.Find<LobbyButtonMission>().SendMessage("OnClick");
+		MissionWindow _window = LobbyStart.Find<MissionWindow>();
+		Assert.Equal((int)_term, _window.GetComponentsInChildren<TabButton>().Single(_tab => _tab._selectTab)._uniqueIndex);
+		return _window;
 	}
 
 	/// <summary>
-	/// The missions the start asked for are listed; a daily and a weekly reward are claimed, and the
-	/// daily mileage reward is claimed as the daily tab finds the mileage full. The day's attendance is
-	/// already checked (a new day's check clears the daily missions).
+	/// The missions the start asked for are listed; the lobby's mission button opens the daily tab (its reward
+	/// waiting), whose row shows its reward (the gold's icon and count) and whose reward is claimed (its notice reads
+	/// it), and the daily mileage reward as the daily tab finds the mileage full; reopened, the button opens the weekly
+	/// tab (its reward now the one waiting), whose reward is claimed. The day's attendance is already checked (a new
+	/// day's check clears the daily missions).
 	/// </summary>
 	[Fact]
 	public void TheMissionWindowListsTheMissionsAndClaimsDailyWeeklyAndMileageRewards()
@@ -110,12 +121,18 @@ public class ShopTests
 		{
 			Assert.Single(_session.Requests("selectMissionInven"));
 			int _gold = UserDataManager.UserData.GetGold();
-			LobbyStart.Find<LobbyButtonMission>().SendMessage("OnClick");
-			TapMissionReward(1001);
+			MissionWindow _window = OpenMissionsOn(MissionTerm.MISSION_TERM_DAILY);
+			// The row shows its reward: the gold's icon, its image and its count.
+			CurrencyIcon _reward = MissionRow(1001)._objectRewardIconList[0].GetComponentInChildren<CurrencyIcon>();
+			Assert.Equal("icon_gold", _reward._objectIcon.GetComponent<UISprite>().spriteName);
+			Assert.Equal("500", LobbyStart.Text(_reward._objectCount));
+			MissionRow(1001).OnBtnReward();
 			LobbyStart.RunUntil(() => _session.Requests("missionReward").Count == 1 && _session.Requests("missionMileageReward").Count == 1);
-			MissionWindow _window = LobbyStart.Find<MissionWindow>();
-			_window.GetComponentsInChildren<TabButton>().First(_tab => _tab._uniqueIndex == (int)MissionTerm.MISSION_TERM_WEEK).SendMessage("OnPress", true);
-			TapMissionReward(4001);
+			GameObject _notice = FindObjectManager.instance.GetObject("GetRewardNoticePopup");
+			LobbyStart.RunUntil(() => LobbyStart.Text(_notice.GetComponent<GetRewardNoticePopup>()._objectRewardText) == "You got Gold x500.");
+			Close(_window.gameObject);
+			OpenMissionsOn(MissionTerm.MISSION_TERM_WEEK);
+			MissionRow(4001).OnBtnReward();
 			LobbyStart.RunUntil(() => _session.Requests("missionReward").Count == 2);
 			Assert.Contains("\"inven_index\":\"1\"", _session.Requests("missionReward")[0]);
 			Assert.Contains("\"inven_index\":\"2\"", _session.Requests("missionReward")[1]);
