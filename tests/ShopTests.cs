@@ -252,7 +252,8 @@ public class ShopTests
 
 	/// <summary>
 	/// The shop menu's package shop opens the festival window, whose list opens the day-memory package
-	/// window from its bundle; its free package is claimed: the gold comes and the once-a-account limit is used.
+	/// window from its bundle; its free package is claimed: the gold comes and the once-a-account limit is used, so
+	/// its button takes no more taps, also when the lobby's day-memory button opens the window again: no second claim is sent.
 	/// </summary>
 	[Fact]
 	public void AFestivalFreeItemIsClaimedFromThePackageShop()
@@ -268,6 +269,12 @@ public class ShopTests
 			Assert.Contains("\"festival_index\":\"1\"", _session.Requests("festivalFreeItem")[0]);
 			Assert.Equal(1, ShopBuyLimitManager.GetLimitCount(10001));
 			Assert.True(PackageManager.IsPurchasePackage);
+			Assert.False(_window._freePackageContainer._objectButton.GetComponent<ButtonEnable>()._collider.enabled);
+			Close(_window.gameObject);
+			LobbyStart.Find<LobbyButtonDay200Package>().OnClickButton();
+			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<Day200PackageWindow>()) != null);
+			Assert.False(_window._freePackageContainer._objectButton.GetComponent<ButtonEnable>()._collider.enabled);
+			Assert.Single(_session.Requests("festivalFreeItem"));
 		}
 	}
 
