@@ -228,7 +228,7 @@ public class ShopTests
 		}
 	}
 
-	/// <summary>The shop menu's costume shop shows the first costume on sale, named in its viewer; its buy button asks for it by name and buys it with jewels.</summary>
+	/// <summary>The shop menu's costume shop shows the first costume on sale, named in its viewer; its buy button asks for it by name and buys it with jewels; the viewer then reads it owned.</summary>
 	[Fact]
 	public void ACostumeBuyAddsTheCostume()
 	{
@@ -238,13 +238,13 @@ public class ShopTests
 			ShopMenu().OnClickCostumeShop();
 			CostumeShopViewer _viewer = null;
 			LobbyStart.RunUntil(() => (_viewer = Object.FindObjectOfType<CostumeShopViewer>()) != null);
-			Assert.Equal("Parade Armor\nKnight", _viewer._labelCostumeName.GetComponent<UILabel>().text);
+			Assert.Equal("Parade Armor\nKnight", LobbyStart.Text(_viewer._labelCostumeName));
 			_viewer.OnClickCostumeBuyButton();
 			GameObject _box = FindObjectManager.instance.GetObject("MessageBox");
 			LobbyStart.RunUntil(() => _box.activeInHierarchy);
 			Assert.Contains("Parade Armor Knight", _box.GetComponent<MessageBox>()._labelMent.text);
 			PressOk();
-			LobbyStart.RunUntil(() => CostumeInvenManager.IsInvenCostume(10101));
+			LobbyStart.RunUntil(() => CostumeInvenManager.IsInvenCostume(10101) && LobbyStart.Text(_viewer._objectEtcTitleLabel) == "Already owned");
 			Assert.Contains("\"costume_code\":\"10101\"", _session.Requests("requestCostumeBuy")[0]);
 			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
 		}
