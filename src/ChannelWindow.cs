@@ -28,7 +28,7 @@ public class ChannelWindow : MonoBehaviour
 
 	/// <summary>
 	/// The window's tab (pressed, or set by the lobby's chat button or a link): the other tabs of the tab bar are
-	/// unselected, so each can be pressed again.
+	/// unselected, so each can be pressed again, and the set tab is selected if it is not yet.
 	/// </summary>
 	private void CurrentSelectIndex(int _index)
 	{
@@ -38,6 +38,10 @@ public class ChannelWindow : MonoBehaviour
 			if (_tab != null && _tab._uniqueIndex != _index)
 			{
 				_objectTabButtonList[i].SendMessage("UnSelectTab");
+			}
+			else if (_tab != null && !_tab._selectTab)
+			{
+				_objectTabButtonList[i].SendMessage("SelectTab");
 			}
 		}
 		_currentTabIndex = _index;

@@ -72,6 +72,7 @@ public class CommunityTests
 			Assert.Equal("guild again", _guildLine["c"].str);
 			_window.GetComponent<ModalWindow>().OnClose();
 			GameObject.Find("ChannelButton").SendMessage("OnClick");
+			Assert.Equal((int)ChannelTabType.CTT_NORMAL, Assert.Single(_window.GetComponentsInChildren<TabButton>(), _button => _button._selectTab)._uniqueIndex);
 			Say(_window, ChannelTabType.CTT_GUILD, "guild after reopening");
 			_guildLine = NextLine(_member);
 			Assert.Equal("6", _guildLine["t"].str);
