@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// An icon's tap (the character icons, the saved-deck icon): keeps the unique index and the event trigger that its
-/// row gives it, and on a click sends OnSelectTrigger with that index to the trigger. An icon whose collider its row
-/// switches off takes no tap.
+/// An icon's tap (the character icons, the currency icon, the saved-deck icon): keeps the unique index and the event
+/// trigger that its row gives it, and on a click sends OnSelectTrigger with that index to the trigger. An icon whose
+/// collider its row switches off takes no tap.
 /// </summary>
 public class IconSelectTrigger : MonoBehaviour
 {

@@ -154,8 +154,8 @@ public class ChallengeTests
 			FocusFloor(3);
 			Assert.True(_info._objectCaution.activeSelf);
 			Assert.False(_info._objectEnterButton.activeSelf);
-			Assert.Equal("Devil castle Floor 3", _info._objectTitle.GetComponent<nguiTextChanger>()._uiLabel.text);
-			Assert.StartsWith("0", _info._objectScore.GetComponent<nguiTextChanger>()._uiLabel.text);
+			Assert.Equal("Devil castle Floor 3", LobbyStart.Text(_info._objectTitle));
+			Assert.StartsWith("0", LobbyStart.Text(_info._objectScore));
 
 			// Floor 1's card: its reward items, each with its condition (the special term's hero type), and its top player.
 			FocusFloor(1);
@@ -170,7 +170,7 @@ public class ChallengeTests
 			// Floor 1's score reward (the window titled with the floor): its first tier is claimed, and a second tap asks no more.
 			_info.OnClickScoreRewardPopup();
 			DevilCastleScoreRewardInfo _scoreReward = LobbyStart.Find<DevilCastleScoreRewardInfo>();
-			Assert.Equal("Devil castle Floor 1 Score Reward", _scoreReward._objectTitle.GetComponent<nguiTextChanger>()._uiLabel.text);
+			Assert.Equal("Devil castle Floor 1 Score Reward", LobbyStart.Text(_scoreReward._objectTitle));
 			// Its score tiers, each its goal.
 			Assert.Equal(new[] { "100 points", "2000 points", "3000 points" }, _scoreReward._transformScoreRewardInfoItems.Select(_item => LobbyStart.Text(_item.GetComponentInChildren<DevilCastleScoreRewardInfoItem>()._objectTitle)));
 			_scoreReward.OnClickReward();
