@@ -89,19 +89,30 @@ public class ShopTests
 		}
 	}
 
-	/// <summary>Taps the reward button of the shown mission row with that code.</summary>
-	static void TapMissionReward(int _code)
+	/// <summary>The shown mission row with that code.</summary>
+	static MissionGridItem MissionRow(int _code)
 	{
 		FieldInfo _inven = typeof(MissionGridItem).GetField("_missionInven", BindingFlags.Instance | BindingFlags.NonPublic);
 		MissionGridItem _item = null;
 		LobbyStart.RunUntil(() => (_item = Object.FindObjectsOfType<MissionGridItem>().FirstOrDefault(_grid => (_inven.GetValue(_grid) as MissionInvenBasic)?.GetMissionInvenCode() == _code)) != null);
-		_item.OnBtnReward();
+		return _item;
+	}
+
+	/// <summary>The lobby's mission button is tapped: the mission window opens, on the tab of the term given selected.</summary>
+	static MissionWindow OpenMissionsOn(MissionTerm _term)
+	{
+		LobbyStart.Find<LobbyButtonMission>().SendMessage("OnClick");
+		MissionWindow _window = LobbyStart.Find<MissionWindow>();
+		Assert.Equal((int)_term, _window.GetComponentsInChildren<TabButton>().Single(_tab => _tab._selectTab)._uniqueIndex);
+		return _window;
 	}
 
 	/// <summary>
-	/// The missions the start asked for are listed; a daily and a weekly reward are claimed, and the
-	/// daily mileage reward is claimed as the daily tab finds the mileage full. The day's attendance is
-	/// already checked (a new day's check clears the daily missions).
+	/// The missions the start asked for are listed; the lobby's mission button opens the daily tab (its reward
+	/// waiting), whose row shows its reward (the gold's icon and count) and whose reward is claimed (its notice reads
+	/// it), and the daily mileage reward as the daily tab finds the mileage full; reopened, the button opens the weekly
+	/// tab (its reward now the one waiting), whose reward is claimed. The day's attendance is already checked (a new
+	/// day's check clears the daily missions).
 	/// </summary>
 	[Fact]
 	public void TheMissionWindowListsTheMissionsAndClaimsDailyWeeklyAndMileageRewards()
@@ -110,12 +121,18 @@ public class ShopTests
 		{
 			Assert.Single(_session.Requests("selectMissionInven"));
 			int _gold = UserDataManager.UserData.GetGold();
-			LobbyStart.Find<LobbyButtonMission>().SendMessage("OnClick");
-			TapMissionReward(1001);
+			MissionWindow _window = OpenMissionsOn(MissionTerm.MISSION_TERM_DAILY);
+			// The row shows its reward: the gold's icon, its image and its count.
+			CurrencyIcon _reward = MissionRow(1001)._objectRewardIconList[0].GetComponentInChildren<CurrencyIcon>();
+			Assert.Equal("icon_gold", _reward._objectIcon.GetComponent<UISprite>().spriteName);
+			Assert.Equal("500", LobbyStart.Text(_reward._objectCount));
+			MissionRow(1001).OnBtnReward();
 			LobbyStart.RunUntil(() => _session.Requests("missionReward").Count == 1 && _session.Requests("missionMileageReward").Count == 1);
-			MissionWindow _window = LobbyStart.Find<MissionWindow>();
-			_window.GetComponentsInChildren<TabButton>().First(_tab => _tab._uniqueIndex == (int)MissionTerm.MISSION_TERM_WEEK).SendMessage("OnPress", true);
-			TapMissionReward(4001);
+			GameObject _notice = FindObjectManager.instance.GetObject("GetRewardNoticePopup");
+			LobbyStart.RunUntil(() => LobbyStart.Text(_notice.GetComponent<GetRewardNoticePopup>()._objectRewardText) == "You got Gold x500.");
+			Close(_window.gameObject);
+			OpenMissionsOn(MissionTerm.MISSION_TERM_WEEK);
+			MissionRow(4001).OnBtnReward();
 			LobbyStart.RunUntil(() => _session.Requests("missionReward").Count == 2);
 			Assert.Contains("\"inven_index\":\"1\"", _session.Requests("missionReward")[0]);
 			Assert.Contains("\"inven_index\":\"2\"", _session.Requests("missionReward")[1]);
@@ -211,7 +228,7 @@ public class ShopTests
 		}
 	}
 
-	/// <summary>The shop menu's costume shop shows the first costume on sale, named in its viewer; its buy button asks for it by name and buys it with jewels.</summary>
+	/// <summary>The shop menu's costume shop shows the first costume on sale, named in its viewer; its buy button asks for it by name and buys it with jewels; the viewer then reads it owned.</summary>
 	[Fact]
 	public void ACostumeBuyAddsTheCostume()
 	{
@@ -221,13 +238,13 @@ public class ShopTests
 			ShopMenu().OnClickCostumeShop();
 			CostumeShopViewer _viewer = null;
 			LobbyStart.RunUntil(() => (_viewer = Object.FindObjectOfType<CostumeShopViewer>()) != null);
-			Assert.Equal("Parade Armor\nKnight", _viewer._labelCostumeName.GetComponent<UILabel>().text);
+			Assert.Equal("Parade Armor\nKnight", LobbyStart.Text(_viewer._labelCostumeName));
 			_viewer.OnClickCostumeBuyButton();
 			GameObject _box = FindObjectManager.instance.GetObject("MessageBox");
 			LobbyStart.RunUntil(() => _box.activeInHierarchy);
 			Assert.Contains("Parade Armor Knight", _box.GetComponent<MessageBox>()._labelMent.text);
 			PressOk();
-			LobbyStart.RunUntil(() => CostumeInvenManager.IsInvenCostume(10101));
+			LobbyStart.RunUntil(() => CostumeInvenManager.IsInvenCostume(10101) && LobbyStart.Text(_viewer._objectEtcTitleLabel) == "Already owned");
 			Assert.Contains("\"costume_code\":\"10101\"", _session.Requests("requestCostumeBuy")[0]);
 			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
 		}
@@ -235,7 +252,8 @@ public class ShopTests
 
 	/// <summary>
 	/// The shop menu's package shop opens the festival window, whose list opens the day-memory package
-	/// window from its bundle; its free package is claimed: the gold comes and the once-a-account limit is used.
+	/// window from its bundle; its free package is claimed: the gold comes and the once-a-account limit is used, so
+	/// its button takes no more taps, also when the lobby's day-memory button opens the window again: no second claim is sent.
 	/// </summary>
 	[Fact]
 	public void AFestivalFreeItemIsClaimedFromThePackageShop()
@@ -251,6 +269,12 @@ public class ShopTests
 			Assert.Contains("\"festival_index\":\"1\"", _session.Requests("festivalFreeItem")[0]);
 			Assert.Equal(1, ShopBuyLimitManager.GetLimitCount(10001));
 			Assert.True(PackageManager.IsPurchasePackage);
+			Assert.False(_window._freePackageContainer._objectButton.GetComponent<ButtonEnable>()._collider.enabled);
+			Close(_window.gameObject);
+			LobbyStart.Find<LobbyButtonDay200Package>().OnClickButton();
+			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<Day200PackageWindow>()) != null);
+			Assert.False(_window._freePackageContainer._objectButton.GetComponent<ButtonEnable>()._collider.enabled);
+			Assert.Single(_session.Requests("festivalFreeItem"));
 		}
 	}
 
