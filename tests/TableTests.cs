@@ -57,8 +57,8 @@ public class TableTests
 			Assert.Equal(100, TerritorialData.GetRewardExpSampling(_inven.GetObjectBasic(), 0));
 
 			TerritorialObjectBasic _area = new TerritorialObjectBasic { _rewardRate = 150 };
-			Assert.Equal(150, TerritorialData.GetRewardResourceSampling(_area, 1));
-			Assert.Equal(0, TerritorialData.GetRewardResourceSampling(_area, 2));
+			Assert.Equal(150, TerritorialData.GetRewardResourceSampling(_area, 3));
+			Assert.Equal(0, TerritorialData.GetRewardResourceSampling(_area, 4));
 		}
 		finally
 		{
