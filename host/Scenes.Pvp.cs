@@ -14,7 +14,7 @@ namespace Host
 			// The PVP button's lock: a tap while locked tells the campaign stage that opens it.
 			Fill(Add<LobbyButtonBanState>(s_pvpMenu.transform.parent.Find("PVPButton").gameObject))._type = LobbyButtonType.LBT_PVP;
 
-			BuildCheerStatusWindow(_root);
+			ArenaTournamentCheerStatusWindow _cheerStatus = BuildCheerStatusWindow(_root);
 			GameObject _arenaWindow = Slot(UIMoveTargetWindowsType.UTWT_ARENA, BuildArenaWindow(_root));
 			ArenaMenuButtonLink _arenaLink = AddChild<ArenaMenuButtonLink>(s_pvpMenu, "ArenaMenuButton", true);
 			_arenaLink._objectPVPMenu = s_pvpMenu;
@@ -35,7 +35,7 @@ namespace Host
 
 			Slot(UIMoveTargetWindowsType.UTWT_RANKING, BuildTopRankingWindow(_root));
 			BuildPlayerInfoCardWindow(_root);
-			BuildArenaMoreWindows(_root, _arenaWindow.GetComponent<ArenaWindow>());
+			BuildArenaMoreWindows(_root, _arenaWindow.GetComponent<ArenaWindow>(), _cheerStatus);
 
 			// The windows the lobby reopens after each mode's battle.
 			MainWindow(LobbyWindowType.LWT_ARENA, _arenaWindow);
@@ -128,7 +128,7 @@ namespace Host
 		/// player may cheer (made by the window), the champion cheer's name, the last tournament's cheer reward and the
 		/// reward button; their labels take their texts.
 		/// </summary>
-		static void BuildCheerStatusWindow(GameObject _root)
+		static ArenaTournamentCheerStatusWindow BuildCheerStatusWindow(GameObject _root)
 		{
 			GameObject _window = Child(_root, "ArenaTournamentCheerStatusWindow", false);
 			ArenaTournamentCheerStatusWindow _status = Add<ArenaTournamentCheerStatusWindow>(_window);
@@ -144,6 +144,7 @@ namespace Host
 			Labels(Fill(_status)._objectChampionCheerName);
 			// The champion cheer's name is coloured (SetWidgetColor) as a button's label.
 			Add<ButtonEnable>(_status._objectChampionCheerName)._labelButton = _status._objectChampionCheerName.GetComponent<UILabel>();
+			return _status;
 		}
 
 		/// <summary>A cheer status button of the arena window or the tournament: it opens the cheer status window; its count takes its text.</summary>
@@ -179,12 +180,12 @@ namespace Host
 		/// The arena's further windows: the friendly-match list, the battle history, the tournament (the cheer status
 		/// window's reward button sets its and the arena window's cheer buttons); and the ranking window's first-place window.
 		/// </summary>
-		static void BuildArenaMoreWindows(GameObject _root, ArenaWindow _arena)
+		static void BuildArenaMoreWindows(GameObject _root, ArenaWindow _arena, ArenaTournamentCheerStatusWindow _cheerStatus)
 		{
 			BuildArenaFriendlyMatch(_arena);
 			BuildArenaBattleHistory(_arena.gameObject);
 			ArenaTournamentWindow _tournament = BuildArenaTournamentWindow(_root.transform.Find("ArenaTournamentWindow").gameObject);
-			ArenaTournamentCheerCompleteRewardButton _reward = _root.GetComponentInChildren<ArenaTournamentCheerCompleteRewardButton>(true);
+			ArenaTournamentCheerCompleteRewardButton _reward = _cheerStatus._objectCheerCompleteRewardButton.GetComponent<ArenaTournamentCheerCompleteRewardButton>();
 			_reward._objectCheerStatusButton = _tournament._objectCheerStatusButton;
 			_reward._objectArenaCheerResultButton = _arena._objectCheerResultButton;
 			BuildTop1stRankingWindow(_root);

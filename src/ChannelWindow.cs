@@ -28,7 +28,8 @@ public class ChannelWindow : MonoBehaviour
 
 	/// <summary>
 	/// The window's tab (pressed, or set by the lobby's chat button or a link): the other tabs of the tab bar are
-	/// unselected, so each can be pressed again, and the set tab is selected if it is not yet.
+	/// unselected, so each can be pressed again. A set tab not yet selected is selected, and its selection (OnSelect) sets
+	/// the window's tab in its place.
 	/// </summary>
 	private void CurrentSelectIndex(int _index)
 	{
@@ -42,6 +43,7 @@ public class ChannelWindow : MonoBehaviour
 			else if (_tab != null && !_tab._selectTab)
 			{
 				_objectTabButtonList[i].SendMessage("SelectTab");
+				return;
 			}
 		}
 		_currentTabIndex = _index;
