@@ -77,10 +77,11 @@ public class GuildTests
 			LobbyStart.RunUntil(() => GuildManager.GetMyGuildHomeInfo().GetIntroduction() == "Hello all" && !GuildManager.IsChangeGuildInfo());
 			Assert.Contains("\"guild_info\":\"Hello all\"", _session.Requests("guildInfoChange").Single());
 
-			int _boardWrites = _session.Requests("writeBoard").Count;
+			// The level-up posts its notice (the saved introduction's own notice may still be on its way).
+			string _levelUpPost = "\"content\":\"" + (int)BoardWriteSystemMentType.LEVELUP + "\"";
 			_my.OnClickGuildLevelUp();
 			LobbyStart.RunUntil(() => GuildManager.GetMyGuildHomeInfo().GetLevel() == 2);
-			LobbyStart.RunUntil(() => _session.Requests("writeBoard").Count == _boardWrites + 1);
+			LobbyStart.RunUntil(() => _session.Requests("writeBoard").Count(_body => _body.Contains(_levelUpPost)) == 1);
 
 			Named("GuildWindow - Modal").GetComponent<GuildWindow>()._objectGuildPostButton.GetComponent<GuildPostButton>().OnClickButton();
 			LobbyStart.RunUntil(() => _session.Requests("selectBoardSwipe").Count == 1 && GuildPostsManager.GetOwnerGuildBoardLastIndex() == 1);
