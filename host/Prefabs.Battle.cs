@@ -17,7 +17,10 @@ namespace Host
 			BattleGridSelecting _selecting = Kit.Fill(_gridItem.AddComponent<BattleGridSelecting>());
 			_selecting._fadeInDuration = 0.5f;
 			_selecting._fadeOutDuration = 0.5f;
-			Kit.Fill(_gridItem.AddComponent<BattleGridTarget>());
+			// A placed hero's highlight (a press on it): its fades take time too.
+			BattleGridTarget _target = Kit.Fill(_gridItem.AddComponent<BattleGridTarget>());
+			_target._fadeInDuration = 0.5f;
+			_target._fadeOutDuration = 0.5f;
 			Kit.Fill(_gridItem.AddComponent<BattleGridFormation>())._formationPath = new string[(int)CharType.CT_MAX - 1];
 			GameObject _additive = new GameObject("GridAdditive");
 			_additive.transform.SetParent(_gridItem.transform, false);

@@ -266,6 +266,13 @@ namespace Host
 			_charInven._ownerWindow = _object;
 			_ready._objectCharChangeInvenPanel = _charInven._objectPanel;
 			_ready._objectCharChangeInvenGrid = _charInven.gameObject;
+			// The change window's deck-out button: its press sets the state that takes a pressed hero out, a second press cancels it.
+			BattleReadyExtendDeckOutButton _deckOut = Add<BattleReadyExtendDeckOutButton>(Child(_ready._objectCharChangeWindow, "CharChangeDeckOutButton", true));
+			_deckOut._objectBattleReadyExtendWindow = _object;
+			_deckOut._selectFunction = "OnCharChangeByDeckOut";
+			_deckOut._unSelectFunction = "OnCharChangeByDeckOutCancel";
+			_deckOut._objectSelected = Child(_deckOut.gameObject, "Selected", false);
+			_ready._objectCharChangeDeckOutButton = _deckOut.gameObject;
 			_ready._objectCustomBatchWindow = Child(_object, "CustomBatchWindow", false);
 			Add<ObjectMoveShowAndHide>(_ready._objectCustomBatchWindow);
 			BattleReadyExtendCustomBatchList _batchList = ReadyList<BattleReadyExtendCustomBatchList>(_object, "CustomBatchListPanel");
