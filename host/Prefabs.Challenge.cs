@@ -24,6 +24,9 @@ namespace Host
 			EngineHost.RegisterPrefab("Prefabs/Play/BattleGridItemWorldBoss", Resources.Load("Prefabs/Play/BattleGridItem"));
 			// The world boss battle's point pop-up.
 			Resource("Prefabs/Play/BattlePointObject");
+			// A devil castle battle's condition icon: its title and the count left take their text by SetText.
+			GameWidgetDevilCastleIcon _castleIcon = Script<GameWidgetDevilCastleIcon>("Prefabs/Play/GameWidgetDevilCastleIcon");
+			Kit.Labels(_castleIcon._objectTitle, _castleIcon._objectCount);
 
 			// The floor row's number, the floor card's reward items and the score tiers take their text by SetText.
 			Kit.Labels(Script<DevilCastleGridItem>("Prefabs/DevilCastle/DevilCastleGridItem")._objectFloor);

@@ -64,8 +64,8 @@ namespace Host
 		}
 
 		/// <summary>
-		/// Scene 7's part for these modes: the world boss's point manager and widget, and the party
-		/// raid's widget, under the main widget (each hides itself outside its mode).
+		/// Scene 7's part for these modes: the world boss's point manager and widget, the party raid's
+		/// widget, under the main widget, and the devil castle's (each hides itself outside its mode).
 		/// </summary>
 		static partial void BuildBattleChallenge(GameObject _gameManager)
 		{
@@ -74,6 +74,15 @@ namespace Host
 			GameWidgetMain _widgetMain = _gameManager.GetComponent<GameManager>()._objectWidgetMain.GetComponent<GameWidgetMain>();
 			Part<GameWidgetMainWorldBoss>(_widgetMain._objectWorldBossWidget).gameObject.SetActive(true);
 			Part<GameWidgetPartyRaid>(_widgetMain._objectPartyRaidWidget).gameObject.SetActive(true);
+			// The devil castle's widget on the main widget itself, which the condition updates (SetDevilCastleIcon) go to:
+			// its root, hidden outside the mode, holds a place for each condition icon (the clear's, then terms 1-3).
+			GameWidgetMainDevilCastle _devilCastle = Add<GameWidgetMainDevilCastle>(_widgetMain.gameObject);
+			_devilCastle._objectWidget = Child(_widgetMain.gameObject, "DevilCastleWidget", true);
+			_devilCastle._transformDevilIcons = new Transform[4];
+			for (int i = 0; i < _devilCastle._transformDevilIcons.Length; ++i)
+			{
+				_devilCastle._transformDevilIcons[i] = Child(_devilCastle._objectWidget, "DevilCastleIcon" + i, true).transform;
+			}
 		}
 
 		static void BuildWorldBoss(GameObject _root)

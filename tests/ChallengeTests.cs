@@ -140,11 +140,43 @@ public class ChallengeTests
 
 			LobbyStart.Find<DevilCastleRewardInfo>().OnClickEnterCastle();
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_DEVIL_CASTLE);
-			PlayBattle(_session, "castleStageClear");
+			// The ready screen, once its first second has passed: five heroes placed by hand (the Magic one, 3, on cell 2, the
+			// 5-star one, 30, on cell 4); a press on a placed hero (its highlight pulses); the deck-out button, whose press then
+			// takes the Magic hero out.
+			BattleReadyExtendWindow _ready = null;
+			LobbyStart.RunUntil(() => (_ready = Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy, 30f);
+			System.DateTime _opened = System.DateTime.Now;
+			LobbyStart.RunUntil(() => (System.DateTime.Now - _opened).TotalSeconds > _ready._customDeckChangeLimitSeconds);
+			BattleReadyExtendCharInven _list = LobbyStart.CharList(_ready);
+			uint[] _heroes = { 5, 2, 3, 4, 30 };
+			for (int i = 0; i < _heroes.Length; i++)
+			{
+				LobbyStart.PlaceOnCell(_list, _heroes[i], i);
+			}
+			Assert.Equal(5, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+			// The condition icons (the clear's, then terms 1-3: no Magic heroes, heroes of 4 stars or less, 4 heroes or fewer), all unmet.
+			GameWidgetDevilCastleIcon[] _icons = LobbyStart.Find<GameWidgetMainDevilCastle>()._transformDevilIcons.Select(_place => _place.GetComponentInChildren<GameWidgetDevilCastleIcon>()).ToArray();
+			Assert.Equal(new[] { "Floor clear", "No Magic heroes", "Heroes of 4★ or less", "4 heroes or fewer" }, _icons.Select(_icon => LobbyStart.Text(_icon._objectTitle)));
+			Assert.Equal(new[] { true, false, false, false }, _icons.Select(_icon => _icon._objectActive.activeSelf));
+			LobbyStart.TouchCell(2, false);
+			EngineHost.RunFrames(90);
+			LobbyStart.TouchCell(2, true);
+			Assert.Equal(5, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+			LobbyStart.Find<BattleReadyExtendDeckOutButton>().OnPressButton();
+			LobbyStart.TouchCell(2, false);
+			LobbyStart.TouchCell(2, true);
+			EngineHost.RunFrames(2);
+			Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+			Assert.DoesNotContain(BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList(), _char => _char.GetChar() != null && _char.GetChar()._type == (int)CharType.CT_MAGIC);
+			// Terms 1 and 3 are met now (4 heroes, the count left 0); term 2 not, by the 5-star hero.
+			Assert.Equal(new[] { true, true, false, true }, _icons.Select(_icon => _icon._objectActive.activeSelf));
+			Assert.Equal("0", LobbyStart.Text(_icons[3]._objectCount));
+			EngineHost.frameStep = 0.2f;
+			_ready.OnMainButtonsByStartClick();
+			LobbyStart.RunUntil(() => _session.Requests("castleStageClear").Count > 0, 60f);
 			Assert.Single(_session.Requests("castleStageStart"));
-			// The battle met the floor's special terms 2 and 3 (heroes of 5 stars or less, 5 heroes or fewer), as sent; not term 1
-			// (no Magic heroes), as the auto deck holds one.
-			Assert.Contains("\"special_condition1\":\"0\",\"special_condition2\":\"1\",\"special_condition3\":\"1\"", _session.Requests("castleStageClear")[0]);
+			// The clear sent terms 1 and 3 met, term 2 not (its reply's rewards mark them so on floor 1's card, below).
+			Assert.Contains("\"special_condition1\":\"1\",\"special_condition2\":\"0\",\"special_condition3\":\"1\"", _session.Requests("castleStageClear")[0]);
 			LobbyStart.RunUntil(() => UserDataManager.UserData.DevilCastleClearStage == 1);
 			Assert.Equal(1500, DevilCastleManager.GetCastleInvenBasic(1)._castleClearScore);
 
@@ -168,8 +200,10 @@ public class ChallengeTests
 			Assert.Equal(new[] { "Clear reward", "Special reward 1", "Special reward 2", "Special reward 3" }, _items.Select(_item => LobbyStart.Text(_item._objectTitle)));
 			Assert.Equal("Clear the floor.", LobbyStart.Text(_items[0]._objectCondition));
 			Assert.Equal("Win with no Magic heroes.", LobbyStart.Text(_items[1]._objectCondition));
-			Assert.Equal("Win with heroes of 5★ or less.", LobbyStart.Text(_items[2]._objectCondition));
-			Assert.Equal("Win with 5 heroes or fewer.", LobbyStart.Text(_items[3]._objectCondition));
+			Assert.Equal("Win with heroes of 4★ or less.", LobbyStart.Text(_items[2]._objectCondition));
+			Assert.Equal("Win with 4 heroes or fewer.", LobbyStart.Text(_items[3]._objectCondition));
+			// The terms the clear met are marked earned.
+			Assert.Equal(new[] { true, false, true }, _items.Skip(1).Select(_item => _item._objectGetIcon.activeSelf));
 			DevilCastleTopUserInfo _top = LobbyStart.Find<DevilCastleTopUserInfo>();
 			DevilCastleTopUserBasic _topBasic = DevilCastleManager.GetCastleTopUserBasic(1);
 			Assert.Equal(_topBasic._clearScore.ToString(), LobbyStart.Text(_top._objectScore));
@@ -192,6 +226,8 @@ public class ChallengeTests
 			PlayBattle(_session, "castleStageClear");
 			LobbyStart.RunUntil(() => UserDataManager.UserData.DevilCastleClearStage == 2, 60f);
 			Assert.Contains("\"stage_index\":\"2\"", _session.Requests("castleStageStart")[1]);
+			// The auto deck (five heroes, a Magic one and a 5-star one among them) misses every term.
+			Assert.Contains("\"special_condition1\":\"0\",\"special_condition2\":\"0\",\"special_condition3\":\"0\"", _session.Requests("castleStageClear")[1]);
 		}
 	}
 

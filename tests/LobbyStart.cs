@@ -71,6 +71,13 @@ public static class LobbyStart
 		EngineHost.RunFrames(2);
 	}
 
+	/// <summary>A press (_ended false) or its release on the player's grid cell _cell (counted among the cells of places).</summary>
+	public static void TouchCell(int _cell, bool _ended)
+	{
+		BattleGridTouch _touch = GameObject.Find("GridBlue").GetComponentsInChildren<BattleGridTouch>().Where(_c => _c.GetComponent<BattleGridSelecting>() != null).ElementAt(_cell);
+		_touch.SendMessage(_ended ? "OnTouchEnded" : "OnTouchBegan", Vector3.zero);
+	}
+
 	/// <summary>The character _index placed on the owner's first free cell; returns the lobby's message box once it shows.</summary>
 	public static MessageBox PlaceOnFreeCell(BattleReadyExtendWindow _ready, uint _index)
 	{

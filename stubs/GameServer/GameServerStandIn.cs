@@ -90,13 +90,14 @@ namespace GameServer
 			if (_overlayFolder != null && !_path.StartsWith("AssetBundles/", StringComparison.Ordinal) && File.Exists(Path.Combine(_overlayFolder, _endpoint + ".json")))
 				_file = Path.Combine(_overlayFolder, _endpoint + ".json");
 			// A reply file named <endpoint>.<field>=<value>.json answers the requests whose body sends that
-			// field with that value (e.g. a ranking's second page), beside the endpoint's own file.
+			// field with that value (e.g. a ranking's second page), beside the endpoint's own file; one named
+			// <endpoint>.<field>=<value>.<field>=<value>...json, those that send each of its fields so.
 			if (!_path.StartsWith("AssetBundles/", StringComparison.Ordinal) && Directory.Exists(Path.GetDirectoryName(_file)))
 			{
 				foreach (string _variant in Directory.GetFiles(Path.GetDirectoryName(_file), _endpoint + ".*=*.json"))
 				{
-					string[] _pair = Path.GetFileNameWithoutExtension(_variant).Substring(_endpoint.Length + 1).Split('=');
-					if (_body.Contains("\"" + _pair[0] + "\":\"" + _pair[1] + "\"", StringComparison.Ordinal))
+					string[] _pairs = Path.GetFileNameWithoutExtension(_variant).Substring(_endpoint.Length + 1).Split('.');
+					if (Array.TrueForAll(_pairs, _pair => _body.Contains("\"" + _pair.Replace("=", "\":\"") + "\"", StringComparison.Ordinal)))
 						_file = _variant;
 				}
 			}
