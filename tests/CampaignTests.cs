@@ -108,7 +108,7 @@ public class CampaignTests
 	/// <summary>
 	/// With less movement than the stage costs, the start offers the movement refill and sends nothing; the refill's OK
 	/// buys the movement goods, which the start then takes. In the battle, the pause button's window stops the battle's
-	/// clock and its unpause lets it go on; it names the enemy deck; its home button asks to leave, whose no closes the box
+	/// clock and its unpause lets it go on; it names the enemy deck and shows a tapped slot's card; its home button asks to leave, whose no closes the box
 	/// while paused and whose yes goes to the lobby, with no clear.
 	/// </summary>
 	[Fact]
@@ -144,6 +144,11 @@ public class CampaignTests
 			Assert.Equal("Season 1 Campaign-Normal-The Frontier 1-2", LobbyStart.Text(_enemy._objectNameLabel));
 			GameObject _first = System.Array.Find(_enemy.GetComponentsInChildren<BattlePauseDeckSlot>(), _slot => _slot._objectSequenceLabel.activeSelf && LobbyStart.Text(_slot._objectSequenceLabel) == "1")._objectSequenceLabel;
 			Assert.Equal("icon_turn1", _first.GetComponent<UISprite>().spriteName);
+			// A tap on the player's slot of a placed hero shows that hero's card, named.
+			GamePauseDeckInfo _own = System.Array.Find(Object.FindObjectsOfType<GamePauseDeckInfo>(), _deck => _deck._battleTeamType == TeamType.TEAM_BLUE);
+			int _placed = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().FindIndex(_char => _char.GetChar() != null);
+			_own.GetComponentsInChildren<BattlePauseDeckSlot>()[_placed].OnClickSlot();
+			Assert.Equal(BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList()[_placed].GetChar()._fullName, _own._objectCharSimpleWindow.GetComponentInChildren<CharDisplay>()._labelName.text);
 			// Home's question: its no closes the box, the battle still paused.
 			_pause.OnHomeButtonClick();
 			MessageBox _question = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
