@@ -126,6 +126,8 @@ namespace Host
 			WorldBossModeButtonLink _link = AddChild<WorldBossModeButtonLink>(s_challengeMenu, "WorldBossModeButton", true);
 			_link._objectWorldBossWindow = _object;
 			_link._objectMenuParent = s_challengeMenu;
+			// The banner's boss name and info take their texts by SetText.
+			Labels(_link._objectBossName, _link._objectBossInfo);
 		}
 
 		static void BuildDevilCastle(GameObject _root)

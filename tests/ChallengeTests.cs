@@ -45,7 +45,10 @@ public class ChallengeTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			OpenMode<WorldBossModeButtonLink>().OnClickEnterWorldBoss();
+			WorldBossModeButtonLink _link = OpenMode<WorldBossModeButtonLink>();
+			// The menu's banner names the boss.
+			Assert.Equal("Storm Giant", LobbyStart.Text(_link._objectBossName));
+			_link.OnClickEnterWorldBoss();
 			LobbyStart.RunUntil(() => _session.Requests("worldbossGroupList").Count > 0);
 			Assert.Equal(40000, WorldBossManager.BossInfo.CurrentHealth);
 			Assert.Equal(500, WorldBossManager.UserInfo.TotalPoint);
