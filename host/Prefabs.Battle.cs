@@ -49,6 +49,8 @@ namespace Host
 			Kit.Fill(_char.AddComponent<BattleGridTouch>());
 
 			Kit.Fill(Resource("Prefabs/Play/BattleCharDragItem").AddComponent<BattleCharDragItem>());
+			// A hero's idle art that the drag item of a press loads, where the hero's design row names none.
+			Bundle("none");
 			GameObject _icon = Resource("Prefabs/Play/GameWidgetCharIcon");
 			GameWidgetCharIcon _charIcon = _icon.AddComponent<GameWidgetCharIcon>();
 			_charIcon._objectCharIcon = Part<UISprite>(_icon, "_objectCharIcon").gameObject;
