@@ -17,7 +17,10 @@ namespace Host
 			BattleGridSelecting _selecting = Kit.Fill(_gridItem.AddComponent<BattleGridSelecting>());
 			_selecting._fadeInDuration = 0.5f;
 			_selecting._fadeOutDuration = 0.5f;
-			Kit.Fill(_gridItem.AddComponent<BattleGridTarget>());
+			// A placed hero's highlight (a press on it): its fades take time too.
+			BattleGridTarget _target = Kit.Fill(_gridItem.AddComponent<BattleGridTarget>());
+			_target._fadeInDuration = 0.5f;
+			_target._fadeOutDuration = 0.5f;
 			Kit.Fill(_gridItem.AddComponent<BattleGridFormation>())._formationPath = new string[(int)CharType.CT_MAX - 1];
 			GameObject _additive = new GameObject("GridAdditive");
 			_additive.transform.SetParent(_gridItem.transform, false);
@@ -46,6 +49,8 @@ namespace Host
 			Kit.Fill(_char.AddComponent<BattleGridTouch>());
 
 			Kit.Fill(Resource("Prefabs/Play/BattleCharDragItem").AddComponent<BattleCharDragItem>());
+			// A hero's idle art that the drag item of a press loads, where the hero's design row names none.
+			Bundle("none");
 			GameObject _icon = Resource("Prefabs/Play/GameWidgetCharIcon");
 			GameWidgetCharIcon _charIcon = _icon.AddComponent<GameWidgetCharIcon>();
 			_charIcon._objectCharIcon = Part<UISprite>(_icon, "_objectCharIcon").gameObject;
