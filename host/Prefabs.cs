@@ -29,9 +29,12 @@ namespace Host
 			CurrencyIcon _currencyIcon = Kit.Fill(_currency.AddComponent<CurrencyIcon>());
 			Kit.Sprites(_currencyIcon._objectIcon);
 			Kit.Labels(_currencyIcon._objectCount);
-			// The atlas of the currency images ("GUI1*icon_gold"), a blank one (no art).
+			// The atlas of the currency, item, card and guild mark images ("GUI1*icon_gold", "GUI1*res_1"), a blank one (no art).
 			Resource("Atlas/GUI1/GUI1").AddComponent<UIAtlas>();
-			Kit.Labels(Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>())._objectCount);
+			// The item icon: its image, under and upper images take their images, its count its text.
+			ItemIcon _itemIcon = Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>());
+			Kit.Sprites(_itemIcon._objectIcon, _itemIcon._objectIconUnder, _itemIcon._objectIconUpper);
+			Kit.Labels(_itemIcon._objectCount);
 			// The character icons: their tap sends the row's OnSelectTrigger with the icon's unique index; their parts take
 			// what the rows send them (stars, skill level, inventory state and lock, disabled and usable marks, the star
 			// effect, the deck sequence).

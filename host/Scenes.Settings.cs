@@ -40,6 +40,8 @@ namespace Host
 			// The code input shows on its label; typing reports through OnChangeCode.
 			_code._uiInputCode.label = Add<UILabel>(Child(_code._uiInputCode.gameObject, "Label", true));
 			_code._uiInputCode.onChange.Add(new EventDelegate(_code, "OnChangeCode"));
+			// The panel's title, the issued code and its time left take their texts (SetText).
+			Labels(_code._objectTitle, _code._objectCodeText, _code._objectRemainTime);
 			_account._objectCodeInteraction = _code.gameObject;
 			_contain._objectAccountChangeWindow = _account.gameObject;
 			// The recovery button opens the shop's recovery reward window (built by BuildLobbyShop, before this).

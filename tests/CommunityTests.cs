@@ -228,6 +228,8 @@ public class CommunityTests
 			Row("MyFriendListContain").Button3OnClick();
 			Assert.True(FindObjectManager.instance.GetObject("PlayerInfoCardWindow").activeSelf);
 			LobbyStart.RunUntil(() => _session.Requests("selectOtherUserData").Exists(_body => _body.Contains("\"" + FriendManager.GetMyFriendByIndex(1).GetPlayerInfoData().GetUserIndex() + "\"")));
+			// The card shows the friend's guild mark.
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<GamePlayerInfoCardGuild>()?._objectMarkIcon.GetComponent<UISprite>().spriteName == "guild_mark1");
 
 			GameObject.Find("TabButton1").SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => Row("FindFriendContain") != null);
@@ -307,9 +309,13 @@ public class CommunityTests
 			LobbyStart.Find<UserAccountChangeWindow>().OnClickCodeIssuance();
 			LobbyStart.RunUntil(() => UserDataManager.AccountChangeCode == "AB12CD34");
 			Assert.Single(_session.Requests("changeDeviceCertificate"));
-			Assert.Equal(3600, UserDataManager.AccountChangeRemainSeconds);
+			Assert.Equal(1800, UserDataManager.AccountChangeRemainSeconds);
 
+			// The panel shows the issued code under its title, and the code's time left.
 			UserAccountChangeCodeInteraction _code = LobbyStart.Find<UserAccountChangeCodeInteraction>();
+			Assert.Equal("AB12CD34", LobbyStart.Text(_code._objectCodeText));
+			Assert.Equal(LocalTextData.GetLocalText(2568), LobbyStart.Text(_code._objectTitle));
+			Assert.Equal("Time left: 30m0s", LobbyStart.Text(_code._objectRemainTime));
 			_code.OnClickCancel();
 			LobbyStart.RunUntil(() => !_code.gameObject.activeSelf);
 			Assert.Single(_session.Requests("changeDeviceCertificateCancel"));

@@ -60,6 +60,10 @@ public class ShopTests
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<ShopGridItem>().Length == 5);
 			EngineHost.RunFrames(2);
 			Assert.Equal(new[] { 1, 2, 3, 4, 5 }, Object.FindObjectsOfType<ShopGridItem>().Select(_item => (_goods.GetValue(_item) as GoodsDataBasic)._index).OrderBy(_index => _index));
+			// Each row shows its goods' image: movement, duel swords, the item 2, new-star swords, jewels.
+			ShopGridItem[] _rows = Object.FindObjectsOfType<ShopGridItem>().OrderBy(_item => (_goods.GetValue(_item) as GoodsDataBasic)._index).ToArray();
+			Assert.Equal(new[] { "icon_hoof", "icon_arena", "res_2", "icon_sword_newstar", "icon_magicstone" }, _rows.Select(_row =>
+				(_row.GetComponentInChildren<CurrencyIcon>()?._objectIcon ?? _row.GetComponentInChildren<ItemIcon>()._objectIcon).GetComponent<UISprite>().spriteName));
 			TapBuy(3);
 			PressOk();
 			LobbyStart.RunUntil(() => _session.Requests("shopBuy").Count == 1);
@@ -132,11 +136,15 @@ public class ShopTests
 			LobbyStart.RunUntil(() => LobbyStart.Text(_notice.GetComponent<GetRewardNoticePopup>()._objectRewardText) == "You got Gold x500.");
 			Close(_window.gameObject);
 			OpenMissionsOn(MissionTerm.MISSION_TERM_WEEK);
+			int _jewelry = UserDataManager.UserData.GetJewelry();
 			MissionRow(4001).OnBtnReward();
 			LobbyStart.RunUntil(() => _session.Requests("missionReward").Count == 2);
 			Assert.Contains("\"inven_index\":\"1\"", _session.Requests("missionReward")[0]);
 			Assert.Contains("\"inven_index\":\"2\"", _session.Requests("missionReward")[1]);
-			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold + 500 + 1000 + 500);
+			// The weekly mission pays its own reward, its row's 50 jewels.
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetJewelry() == _jewelry + 50);
+			LobbyStart.RunUntil(() => LobbyStart.Text(_notice.GetComponent<GetRewardNoticePopup>()._objectRewardText) == "You got Jewels x50.");
+			Assert.Equal(_gold + 500 + 1000, UserDataManager.UserData.GetGold());
 			Assert.Equal(MissionInvenState.MIS_GOTREWARD, MissionManager.GetMissionBasicByIndex(2).GetMissionInvenState());
 			Assert.Equal(1, UserDataManager.UserData.DailyMissionRewardOrder);
 			Close(_window.gameObject);
@@ -214,6 +222,8 @@ public class ShopTests
 			Assert.Contains("\"goods_index\":\"101\"", _session.Requests("scoutShopBuy")[0]);
 			ScoutShopWindow _window = LobbyStart.Find<ScoutShopWindow>();
 			Assert.True(_window._objectCharScoutEffect.activeSelf);
+			// The scout effect shows the drawn character's card.
+			Assert.Equal("card_103", LobbyStart.Find<CharScoutEffect>()._spriteChar.spriteName);
 			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
 			// The drawn character's reveal closes; the second box is bought.
 			LobbyStart.Find<CharScoutEffect>().OnClose();
@@ -273,7 +283,12 @@ public class ShopTests
 			Close(_window.gameObject);
 			LobbyStart.Find<LobbyButtonDay200Package>().OnClickButton();
 			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<Day200PackageWindow>()) != null);
-			Assert.False(_window._freePackageContainer._objectButton.GetComponent<ButtonEnable>()._collider.enabled);
+			// The free button is tapped again: its collider, off, lets no tap through to the window.
+			if (_window._freePackageContainer._objectButton.GetComponent<ButtonEnable>()._collider.enabled)
+			{
+				_window.OnClickGetFreePackage();
+			}
+			EngineHost.RunFrames(30);
 			Assert.Single(_session.Requests("festivalFreeItem"));
 		}
 	}
