@@ -496,8 +496,8 @@ public class CharInvenBasic : InvenBasic
         if(GetCharBasic() == null)
             return false;
         
-        // Growth types below CGT_NO_LEVELUP can be marked favourite, so this depends on the enum
-        // order.
+        // True for the grow types below CGT_NO_LEVELUP (those that don't level up): the inventory
+        // refuses them the favourite mark.
         return GetCharBasic()._growType < CHARACTER_GROWTYPE.CGT_NO_LEVELUP;
     }
 
