@@ -1,7 +1,9 @@
 /// <summary>
-/// E_ITEM_RESOURCES is 0 and the members count up from it.
+/// Item inventory categories, as ItemInvenManager.GetItemInvenCountByCode takes them: resources are
+/// category 1, as its other callers (GrowthResourceIcon, EquipUpgradeContain, CurrencyUseMessageBox)
+/// and the item reply number them.
 /// </summary>
 public enum E_ITYPE
 {
-	E_ITEM_RESOURCES
+	E_ITEM_RESOURCES = 1
 }
