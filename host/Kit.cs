@@ -30,7 +30,31 @@ namespace Host
 
 		public static T Add<T>(GameObject _object) where T : Component
 		{
-			return _object.AddComponent<T>();
+			T _component = _object.AddComponent<T>();
+			EventTrigger(_object);
+			return _component;
+		}
+
+		/// <summary>
+		/// A modal window's ModalWindow sends OnMoveScreenIn/OnMoveScreenOut to its _objectEventTrigger: as a saved window's,
+		/// that is the window itself where one of its own scripts answers them (whichever of the two is added first).
+		/// </summary>
+		static void EventTrigger(GameObject _object)
+		{
+			ModalWindow _modal = _object.GetComponent<ModalWindow>();
+			if (_modal == null || _modal._objectEventTrigger != null)
+			{
+				return;
+			}
+			foreach (MonoBehaviour _script in _object.GetComponents<MonoBehaviour>())
+			{
+				Type _type = _script.GetType();
+				BindingFlags _flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+				if (_type.GetMethod("OnMoveScreenIn", _flags, null, Type.EmptyTypes, null) != null || _type.GetMethod("OnMoveScreenOut", _flags, null, Type.EmptyTypes, null) != null)
+				{
+					_modal._objectEventTrigger = _object;
+				}
+			}
 		}
 
 		/// <summary>A child of _parent carrying T (filled), active or not.</summary>
