@@ -17,6 +17,11 @@ namespace Host
 			EquipmentChangeStatMessgaeBox _changeStat = _changeStatBox.GetComponent<EquipmentChangeStatMessgaeBox>();
 			_changeStat._labelList = Rows<EqupmentChangeStateLabel>(_changeStatBox, 8);
 			_changeStat._objectButtons = Rows<EqupmentChangeButton>(_changeStatBox, 2);
+			// Each button's plain label (where no cost is shown) takes its text (SetText): take off, equip, change.
+			foreach (EqupmentChangeButton _button in _changeStat._objectButtons)
+			{
+				Labels(_button._objectNormalLabel);
+			}
 			_changeStat._spriteBackground = new[] { AddChild<UISprite>(_changeStatBox, "Background", true) };
 			_changeStat._windowHeight = new int[1];
 			GameObject _awakenBox = Found(MessageBoxObject<CharNotAwakenMessage>(s_modals, "AwakenMessageBox"));
