@@ -181,6 +181,11 @@ public class CharacterTests
 			GrowEffectLevelup _effect = LobbyStart.Find<GrowEffectLevelup>();
 			LobbyStart.RunUntil(() => _effect._objectButtonClose.activeSelf, 30f);
 			Assert.Equal("9", LobbyStart.Text(_effect._objectLevel));
+			// Its stats and their gains read the character's (its level-0 skill found).
+			LobbyStart.RunUntil(() => _effect._objectAddHealthStat.activeSelf);
+			Assert.NotEqual("0", LobbyStart.Text(_effect._objectHealthValue));
+			Assert.NotEqual("▲0", LobbyStart.Text(_effect._objectAddMainStat));
+			Assert.NotEqual("▲0", LobbyStart.Text(_effect._objectAddHealthStat));
 			_effect.OnClose();
 			Assert.False(_effect.gameObject.activeSelf);
 			Assert.False(_levelUp._objectCharGrowEffectWindow.activeSelf);
@@ -200,12 +205,29 @@ public class CharacterTests
 			LobbyStart.Find<LobbyButtonLeaderChar>().SendMessage("OnClick");
 			CharInventoryWindow _inventory = LobbyStart.Find<CharInventoryWindow>();
 			LobbyStart.RunUntil(() => Shows<CharInventoryGridItem>(3) != null);
-			_inventory.OnClickLockMode();
+			// A favourite-mode tap marks it a favourite, a second one clears the mark.
+			_inventory.OnClickFavoriteMode();
 			Cell<CharInventoryGridItem>(3).OnClickCharIcon();
 			LobbyStart.RunUntil(() => _session.Requests("updateCharInvenState").Count == 1);
+			Assert.True(CharInvenManager.GetCharInvenByIndex(3).IsFavorite());
+			Assert.Contains("\"inven_index\":\"3\",\"inven_state\":\"" + INVENTORY_CHARSTATE.ICS_FAVORITE + "\"", _session.Requests("updateCharInvenState")[0]);
+			Cell<CharInventoryGridItem>(3).OnClickCharIcon();
+			LobbyStart.RunUntil(() => _session.Requests("updateCharInvenState").Count == 2);
+			Assert.False(CharInvenManager.GetCharInvenByIndex(3).IsFavorite());
+			Assert.Contains("\"inven_index\":\"3\",\"inven_state\":\"0\"", _session.Requests("updateCharInvenState")[1]);
+			_inventory.OnClickLockMode();
+			Cell<CharInventoryGridItem>(3).OnClickCharIcon();
+			LobbyStart.RunUntil(() => _session.Requests("updateCharInvenState").Count == 3);
 			Assert.True(CharInvenManager.GetCharInvenByIndex(3).IsLock());
 			Assert.False(CharInvenManager.GetCharInvenByIndex(3).IsFavorite());
-			Assert.Contains("\"inven_index\":\"3\",\"inven_state\":\"" + INVENTORY_CHARSTATE.ICS_LOCK + "\"", _session.Requests("updateCharInvenState")[0]);
+			Assert.Contains("\"inven_index\":\"3\",\"inven_state\":\"" + INVENTORY_CHARSTATE.ICS_LOCK + "\"", _session.Requests("updateCharInvenState")[2]);
+			// The locked character marked a favourite keeps both.
+			_inventory.OnClickFavoriteMode();
+			Cell<CharInventoryGridItem>(3).OnClickCharIcon();
+			LobbyStart.RunUntil(() => _session.Requests("updateCharInvenState").Count == 4);
+			Assert.True(CharInvenManager.GetCharInvenByIndex(3).IsLock());
+			Assert.True(CharInvenManager.GetCharInvenByIndex(3).IsFavorite());
+			Assert.Contains("\"inven_index\":\"3\",\"inven_state\":\"" + INVENTORY_CHARSTATE.ICS_LOCK_FAVORITE + "\"", _session.Requests("updateCharInvenState")[3]);
 
 			// Back in the plain view, the locked character's icon shows its lock, and its stars.
 			_inventory.OnModeCancel();
@@ -232,12 +254,12 @@ public class CharacterTests
 			Assert.Null(CharInvenManager.GetCharInvenByIndex(6));
 			Assert.NotNull(CharInvenManager.GetCharInvenByIndex(3));
 			Assert.True(UserDataManager.UserData.GetGold() > _gold);
-			// The same lock-mode tap unlocks it.
+			// The same lock-mode tap unlocks it; it stays a favourite.
 			_inventory.OnClickLockMode();
 			Cell<CharInventoryGridItem>(3).OnClickCharIcon();
-			LobbyStart.RunUntil(() => _session.Requests("updateCharInvenState").Count == 2);
+			LobbyStart.RunUntil(() => _session.Requests("updateCharInvenState").Count == 5);
 			Assert.False(CharInvenManager.GetCharInvenByIndex(3).IsLock());
-			Assert.False(CharInvenManager.GetCharInvenByIndex(3).IsFavorite());
+			Assert.True(CharInvenManager.GetCharInvenByIndex(3).IsFavorite());
 			// The inventory closes by its own close tap.
 			_inventory.GetComponent<ModalWindow>().OnClose();
 			Assert.False(_inventory.gameObject.activeSelf);
@@ -264,6 +286,8 @@ public class CharacterTests
 			Cell<EquipGridItem>(1).OnClickEquipIcon();
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickEquipped();
 			LobbyStart.Find<EquipSlotSelectWindow>().OnClickSlot1();
+			// Into the empty slot, free: the box's button reads its plain OK.
+			Assert.Equal("OK", LobbyStart.Text(Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>()._objectButtons[0]._objectNormalLabel));
 			Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>().OnOk();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(2).GetSlot1() != 0);
 
@@ -546,6 +570,15 @@ public class CharacterTests
 			Assert.Equal(_gold - 5000, UserDataManager.UserData.GetGold());
 			// The effect shows the character before and after.
 			Assert.True(LobbyStart.Find<GrowEffectWakeup>().gameObject.activeInHierarchy);
+			// Its close and the grow window's close tap bring the card back with the evolved stars, without a reopen; the card's
+			// close, the inventory's cell.
+			LobbyStart.Find<GrowEffectWakeup>().OnClose();
+			LobbyStart.Find<GrowthWindow>().GetComponent<ModalWindow>().OnClose();
+			CharCardModalWindow _card = Window("CharCardWindow").GetComponent<CharCardModalWindow>();
+			CharBasic _evolved = CharInvenManager.GetCharInvenByIndex(5).GetCharBasic();
+			Assert.Equal("icon_star_gold" + _evolved._star, _card.GetComponentInChildren<CharDetailViewer>()._spriteStar.spriteName);
+			_card.GetComponent<ModalWindow>().OnClose();
+			Assert.Equal("icon_star_gold" + _evolved._star, Cell<CharInventoryGridItem>(5).GetComponentInChildren<IconStar>()._spriteStar.spriteName);
 		}
 	}
 
@@ -575,6 +608,8 @@ public class CharacterTests
 			CharNotAwakenMessage _box = Window("AwakenMessageBox").GetComponent<CharNotAwakenMessage>();
 			Assert.True(_box.gameObject.activeSelf);
 			int _rows = _box._requireResourceList.Count;
+			// A material's owned count is the resource's held.
+			Assert.Contains(ItemInvenManager.GetItemInvenCountByCode(1, _box._requireResourceList[0]._code).ToString(), _box.ItemOwnCount[0].GetComponent<UILabel>().text);
 			Assert.True(_box.ItemName[_rows].activeSelf);
 			// The gold row's name, needed and owned counts read their texts.
 			Assert.All(new[] { _box.ItemName[_rows], _box.ItemCount[_rows], _box.ItemOwnCount[_rows] }, _label => Assert.DoesNotContain("None Code", _label.GetComponent<UILabel>().text));
