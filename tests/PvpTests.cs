@@ -409,7 +409,8 @@ public class PvpTests
 			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 60f);
 			TeamType _owner = BattlePlayManager.GetOwnerTeam();
-			bool _ownerWon = BattlePlayManager.GetEnemyBattleCharList().All(_c => _c.GetChar() == null || _c.IsDie());
+			// The side left standing keeps a living attacker (a support, type 4, aside).
+			bool _ownerWon = BattlePlayManager.GetOwnerBattleCharList().Any(_c => _c.GetChar() != null && !_c.IsDie() && _c.GetChar()._type != 4);
 			Assert.Equal(_ownerWon == (_owner == TeamType.TEAM_BLUE) ? ResultType.RESULT_BLUE_WIN : ResultType.RESULT_RED_WIN, BattlePlayManager.GetWinTeam());
 			BackToLobby();
 			Assert.True(LobbyStart.Find<ArenaWindow>().gameObject.activeInHierarchy);
