@@ -9,9 +9,10 @@ namespace Host
 	{
 		static partial void RegisterPvp()
 		{
-			// The tier icon's rank and rating change take their texts.
+			// The tier icon's rank and rating change take their texts, its icon its image.
 			DuelTierIcon _tier = Kit.Fill(Resource("Prefabs/Icon/DuelTierIcon").AddComponent<DuelTierIcon>());
 			Kit.Labels(_tier._objectRank, _tier._objectIncreaseRate);
+			Kit.Sprites(_tier._objectTierIcon);
 			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaUsableCharIcon").AddComponent<ArenaUsableCharIcon>());
 			// The newbie windows (shown while the mode's deck is empty) place their guide NPC from the bundles.
 			if (!s_bundleNames.Contains("npc1_6"))
@@ -44,10 +45,14 @@ namespace Host
 			Kit.Labels(_group._objectGroupTitle, _group._objectUpperRoundGroupTitle, _group._objectCheerUserName);
 			MatchInfoLabels(Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaTournamentMatchInfoItem").AddComponent<ArenaTournamentMatchInfoItem>()));
 			Kit.Fill(Resource("Prefabs/TopRankingUI/TopRankingSeasonGridItem").AddComponent<TopRankingSeasonGridItem>());
-			// The duel reward list's rows (a tier each): the tier's icon, its labels' sort.
+			// The duel reward list's rows (a tier each): the tier's icon, its labels' sort, and its background's sprites (a
+			// tier's, and in the week's list the player's own tier's).
 			GameObject _tierRow = Resource("Prefabs/DuelGUI/DuelRankingRewardItem");
 			Kit.Fill(_tierRow.AddComponent<ChildLabelSort>());
-			Kit.Sprites(Kit.Fill(_tierRow.AddComponent<DuelRankingRewardItem>())._objectTierIcon);
+			DuelRankingRewardItem _tierReward = Kit.Fill(_tierRow.AddComponent<DuelRankingRewardItem>());
+			Kit.Sprites(_tierReward._objectTierIcon);
+			_tierReward._defaultBack = "list_tier_back";
+			_tierReward._pointBack = "list_tier_back_point";
 			// The arena window's reward list rows (a tier each), phase rows and registered-character select rows (four a row).
 			// Their labels take their texts (SetText).
 			Kit.Labels(Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaRankingRewardItem").AddComponent<ArenaRankingRewardItem>())._objectTierName);

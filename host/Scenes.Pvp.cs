@@ -63,6 +63,8 @@ namespace Host
 			_weekResult._objectArenaWindow = _window;
 			_weekResult._objectWeekResultEffect = AddChild<ArenaWeekResultEffect>(_weekResult.gameObject, "WeekResultEffect", false).gameObject;
 			_arena._objectWeekResultWindow = Modal(_weekResult.gameObject);
+			// Its reward line (the reward's "Received ..." text) takes its text.
+			Labels(_weekResult._objectCardParent);
 			_arena._objectRankingButton = AddChild<ArenaPhaseRankingButton>(_window, "RankingButton", true).gameObject;
 			BuildArenaContains(_arena);
 			BuildArenaInfoContain(_window);
@@ -147,11 +149,10 @@ namespace Host
 			return _status;
 		}
 
-		/// <summary>A cheer status button of the arena window or the tournament: it opens the cheer status window; its count takes its text.</summary>
+		/// <summary>A cheer status button of the arena window or the tournament (BuildArenaMoreWindows hands it the cheer status window); its count takes its text.</summary>
 		static GameObject CheerStatusButton(GameObject _window)
 		{
 			ArenaTournamentCheerStatusButton _button = Add<ArenaTournamentCheerStatusButton>(Child(_window, "CheerStatusButton", true));
-			_button._objectCheerStatusWindow = _window.transform.parent.Find("ArenaTournamentCheerStatusWindow").gameObject;
 			Fill(Add<ChildLabelSort>(_button.gameObject));
 			Labels(Fill(_button)._objectCheerStatus);
 			return _button.gameObject;
@@ -177,8 +178,8 @@ namespace Host
 		}
 
 		/// <summary>
-		/// The arena's further windows: the friendly-match list, the battle history, the tournament (the cheer status
-		/// window's reward button sets its and the arena window's cheer buttons); and the ranking window's first-place window.
+		/// The arena's further windows: the friendly-match list, the battle history, the tournament (its and the arena window's
+		/// cheer buttons open the cheer status window, whose reward button sets them again); and the ranking window's first-place window.
 		/// </summary>
 		static void BuildArenaMoreWindows(GameObject _root, ArenaWindow _arena, ArenaTournamentCheerStatusWindow _cheerStatus)
 		{
@@ -188,6 +189,9 @@ namespace Host
 			ArenaTournamentCheerCompleteRewardButton _reward = _cheerStatus._objectCheerCompleteRewardButton.GetComponent<ArenaTournamentCheerCompleteRewardButton>();
 			_reward._objectCheerStatusButton = _tournament._objectCheerStatusButton;
 			_reward._objectArenaCheerResultButton = _arena._objectCheerResultButton;
+			// Both cheer buttons open the cheer status window.
+			_tournament._objectCheerStatusButton.GetComponent<ArenaTournamentCheerStatusButton>()._objectCheerStatusWindow = _cheerStatus.gameObject;
+			_arena._objectCheerResultButton.GetComponent<ArenaTournamentCheerStatusButton>()._objectCheerStatusWindow = _cheerStatus.gameObject;
 			BuildTop1stRankingWindow(_root);
 		}
 
@@ -330,8 +334,9 @@ namespace Host
 		}
 
 		/// <summary>
-		/// The duel's reward window: a tab window (the week's rewards, the battle rewards) whose contains show one wrap
-		/// list (DuelRewardGridList) of the tier table, a DuelRankingRewardItem row a tier; the week's help takes its text.
+		/// A duel's (or the new-star duel's) reward window: a tab window (the week's rewards, the battle rewards) whose contains
+		/// show one wrap list (DuelRewardGridList) of the mode's tier table, a DuelRankingRewardItem row a tier; the week's help
+		/// takes its text.
 		/// </summary>
 		static GameObject DuelRewardWindow(GameObject _parent)
 		{
@@ -368,6 +373,7 @@ namespace Host
 			GameObject _window = Child(_root, "NewStarDuelWindow", false);
 			NewStarDuelWindow _duel = Add<NewStarDuelWindow>(_window);
 			_duel._objectPopularCharWindow = PopularCharWindow(_window);
+			_duel._objectRewardWindow = DuelRewardWindow(_window);
 			_duel._objectBanCharListWindow = Modal(Child(_window, "NewStarDuelBanCharWindow", false));
 			NewStarDuelBanCharWindow _ban = Add<NewStarDuelBanCharWindow>(_duel._objectBanCharListWindow);
 			_ban._transformCurrentCharIcons = new[] { Child(_ban.gameObject, "Current", true).transform };
@@ -410,7 +416,7 @@ namespace Host
 			return _window;
 		}
 
-		/// <summary>"PlayerInfoCardWindow": the user info tab (GPIUT_INFO), the duel tab (GPIUT_DUEL) and the guild war tab (GPIUT_GUILDWAR) with their panels.</summary>
+		/// <summary>"PlayerInfoCardWindow": the user info tab (GPIUT_INFO), the duel tab (GPIUT_DUEL, with its tiers) and the guild war tab (GPIUT_GUILDWAR) with their panels.</summary>
 		static void BuildPlayerInfoCardWindow(GameObject _root)
 		{
 			GameObject _window = Modal(Found(Child(_root, "PlayerInfoCardWindow", false)));
@@ -435,7 +441,17 @@ namespace Host
 			GamePlayerInfoCardGuild _guild = Fill(Add<GamePlayerInfoCardGuild>(_info._objectGuild));
 			Sprites(_guild._objectMarkIcon, _guild._objectMarkLine);
 			Fill(Add<ChildLabelSort>(_info._objectGuild));
-			Fill(Add<GamePlayerInfoDeck>(_card._objectContainList[1].GetComponent<PlayerUserInfoDuelContain>()._objectPlayerDeck));
+			PlayerUserInfoDuelContain _duel = _card._objectContainList[1].GetComponent<PlayerUserInfoDuelContain>();
+			Fill(Add<GamePlayerInfoDeck>(_duel._objectPlayerDeck));
+			// The duel tab's tiers (the duel's, the week's and the last week's top): tier name, rating and rank labels, the
+			// tier icon, their sort.
+			foreach (GameObject _tierObject in new[] { _duel._objectDuel, _duel._objectWeekDuel, _duel._objectEndTopDuel })
+			{
+				PlayerInfoDuelContaionDuelTier _tier = Fill(Add<PlayerInfoDuelContaionDuelTier>(_tierObject));
+				Labels(_tier._objectTierName, _tier._objectRating, _tier._objectRank);
+				Sprites(_tier._objectTierIcon);
+				Fill(Add<ChildLabelSort>(_tierObject));
+			}
 			Fill(Add<GamePlayerInfoDeck>(_card._objectContainList[2].GetComponent<PlayerUserInfoGuildWarContain>()._objectPlayerDeck));
 		}
 
@@ -474,7 +490,7 @@ namespace Host
 			ArenaBattleGuideContain _guide = AddChild<ArenaBattleGuideContain>(_widgetArena.gameObject, "BattleGuideContain", true);
 			_guide._objectBattleReadyExtendWindow = _readyWindow;
 			_widgetArena._objectBattleGuideContain = Fill(_guide).gameObject;
-			// The draft's guide and turns left take their texts.
+			// The opponent's turn and the draft's guide (the characters left to place this turn, text 1810) take their texts.
 			Labels(_guide._objectEnemyTurnProgress, _guide._objectProgressGuideText);
 			_widgetArena._objectBattleCharContain = ArenaCharContain(_widgetArena.gameObject, _readyWindow);
 			_widgetArena._objectBattleSequenceContain = AddChild<ArenaBattleSequenceContain>(_widgetArena.gameObject, "BattleSequenceContain", true).gameObject;

@@ -100,7 +100,7 @@ public class PvpTests
 			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<ArenaWindow>()) != null && _window._objectWeekResultWindow.activeSelf);
 			Assert.Single(_session.Requests("arenaReward"));
 			Assert.Equal(4, ArenaManager.GetRealUsableCharCount());
-			// The week result's taps: its rewards, then its close, which frees the back key.
+			// The week result's taps: its rewards (each with its line), then its close, which frees the back key.
 			ArenaWeekResultWindow _weekResult = _window._objectWeekResultWindow.GetComponent<ArenaWeekResultWindow>();
 			LobbyStart.RunUntil(() =>
 			{
@@ -108,6 +108,8 @@ public class PvpTests
 				return !_weekResult.gameObject.activeSelf;
 			}, 30f);
 			Assert.False(BackButtonManager.IsBackButtonBlock());
+			// The last reward shown read its line.
+			Reads(_weekResult._objectCardParent);
 
 			_window._objectRankingButton.GetComponent<ArenaPhaseRankingButton>().OnClickRanking();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<TopRankingWindow>() != null);
@@ -137,7 +139,7 @@ public class PvpTests
 			// each then a free cell of its grid, and ends the turn; the battle starts and plays to its clear.
 			ArenaBattleGuideContain _guide = PlayArenaDraft(_session, "arenaBattleStart");
 			Assert.Equal(3, _session.Requests("arenaMatchDeckSetting").Count);
-			// The draft's labels read: the opponent's turn and the turns left, the player's turn timer (its seconds),
+			// The draft's labels read: the opponent's turn and the characters left to place this turn, the player's turn timer (its seconds),
 			// the order numbers shown and the input delay pop-up.
 			Transform _widget = _guide.transform.parent;
 			Reads(_guide._objectEnemyTurnProgress, _guide._objectProgressGuideText, ArenaBattleManager.instance._transformBattleReadyHighPanel.GetComponentInChildren<BattleReadyExtendArenaDelayPopup>(true)._objectDelayText);
@@ -175,13 +177,17 @@ public class PvpTests
 			LobbyStart.RunUntil(() => (_tier = _window.GetComponentInChildren<DuelTierIcon>()) != null && LobbyStart.Text(_tier._objectRank).Length > 0);
 			Assert.Equal(DuelModeManager.GetDuelRank().ToString(), LobbyStart.Text(_tier._objectRank));
 			Assert.Equal(DuelModeData.GetData()._duelSwordPoint.ToString(), LobbyStart.Text(_window._objectBattleStartButton.GetComponent<DuelModeWindowStartButton>()._objectCount));
-			// It names the tier and the rating the next one needs.
-			Assert.All(new[] { _tier._labelTierName.text, _tier._labelNextRemainPointValue.text }, _text => Assert.DoesNotContain("None Code", _text));
-			// The week's rewards list the tiers, a row each, the ranked ones by their ranks.
+			// It names the player's tier (rating 1200: bronze), shows its icon and the rating the next one (silver, 1300) needs.
+			Assert.Equal("Bronze", _tier._labelTierName.text);
+			Assert.Equal("tier_bronze", _tier._objectTierIcon.GetComponent<UISprite>().spriteName);
+			Assert.Equal(LocalTextData.GetLocalText(2307) + " +100", _tier._labelNextRemainPointValue.text);
+			// The week's rewards list the tiers, a row each, the ranked ones by their ranks; the player's own stands out by its background.
 			_window.OnClickWeekReward();
 			DuelRankingRewardItem[] _rewards = null;
 			LobbyStart.RunUntil(() => (_rewards = _window.GetComponentsInChildren<DuelRankingRewardItem>()).Length == DuelModeData.GetTierBasicList().Count);
 			Assert.Contains("11~50", _rewards.Select(_r => _r._lableLimitRank.text));
+			Assert.Equal(new[] { "tier_bronze" }, _rewards.Where(_r => _r._spriteBackground.spriteName == _r._pointBack).Select(_r => _r._objectTierIcon.GetComponent<UISprite>().spriteName));
+			Assert.All(_rewards.Where(_r => _r._labelTierName.text != "Bronze"), _r => Assert.Equal(_r._defaultBack, _r._spriteBackground.spriteName));
 
 			_window.OnClickBattleStart();
 			LobbyStart.RunUntil(BattleLoading);
@@ -245,6 +251,14 @@ public class PvpTests
 			Assert.Equal(2, Object.FindObjectsOfType<TopRankingGridItem>().Count(_r => _r.gameObject.activeInHierarchy));
 			CloseByItsOwnTap(LobbyStart.Find<TopRankingWindow>().gameObject);
 
+			// The week's rewards list the mode's tiers (its help read), a row each with the rating it starts at.
+			_window.OnClickWeekReward();
+			DuelRankingRewardItem[] _rewards = null;
+			LobbyStart.RunUntil(() => (_rewards = _window._objectRewardWindow.GetComponentsInChildren<DuelRankingRewardItem>()).Length == NewStarDuelData.GetTierBasicList().Count);
+			Assert.Equal(new[] { "Bronze", "Silver" }, _rewards.Select(_r => _r._labelTierName.text).OrderBy(_n => _n));
+			Assert.Contains("1300" + LocalTextData.GetLocalText(1363), _rewards.Select(_r => _r._labelLimitRating.text));
+			Assert.Equal(LocalTextData.GetLocalText(2869), LobbyStart.Text(_window._objectRewardWindow.GetComponentInChildren<DuelWeekRewardContain>()._objectHelpText));
+
 			// The saved deck's two characters: the start button takes the tap.
 			Assert.Equal(2, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
 			Assert.True(_window._objectBattleStartButton.GetComponent<DuelModeWindowStartButton>()._collider.enabled);
@@ -283,6 +297,44 @@ public class PvpTests
 		}
 	}
 
+	/// <summary>
+	/// No swords (reply overlay "noDuelSwords"): the duel's and the new-star duel's start offer their swords for jewels, and the
+	/// box's buy (shopBuy of the mode's sword goods) leaves the swords bought, with no battle started.
+	/// </summary>
+	[Fact]
+	public void TheNoSwordsBoxBuysTheModesSwords()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start("noDuelSwords"))
+		{
+			Open<DuelManuButtonLink>().OnClick();
+			DuelModeWindow _duel = null;
+			LobbyStart.RunUntil(() => (_duel = Object.FindObjectOfType<DuelModeWindow>()) != null && _session.Requests("userDuelData").Count == 2);
+			_duel.OnClickBattleStart();
+			BuyFromTheBox(_session, ShopGoodsData.GetDuelSwordGoodsDataBasic(), UserDataManager.UserData.GetDuelSword);
+
+			Open<NewStarDuelModeButtonLink>().OnClick();
+			NewStarDuelWindow _newStar = null;
+			LobbyStart.RunUntil(() => (_newStar = Object.FindObjectOfType<NewStarDuelWindow>()) != null && _session.Requests("newStarDuelReward").Count == 1);
+			EngineHost.RunFrames(10);
+			_newStar.OnClickBattleStart();
+			BuyFromTheBox(_session, ShopGoodsData.GetNewStarDuelSwordGoodsDataBasic(), UserDataManager.UserData.GetNewStarDuelSword);
+			Assert.Empty(_session.Requests("duelBattleStart"));
+			Assert.Empty(_session.Requests("newStarDuelBattleStart"));
+		}
+	}
+
+	/// <summary>The no-swords box's buy: its OK sends shopBuy of the goods, which gives their swords (the goods' count).</summary>
+	static void BuyFromTheBox(Host.Program.Session _session, GoodsDataBasic _goods, System.Func<int> _swords)
+	{
+		EngineHost.RunFrames(5);
+		GameObject _box = GameObject.Find("CurrencyUseMessageBox");
+		Assert.True(_box.activeSelf);
+		int _count = _session.Requests("shopBuy").Count;
+		_box.GetComponent<CurrencyUseMessageBox>().OnOk();
+		LobbyStart.RunUntil(() => _swords() == _goods._itemCount);
+		Assert.Contains("\"goods_index\":\"" + _goods._index + "\"", _session.Requests("shopBuy")[_count]);
+	}
+
 	[Fact]
 	public void TheRankingListsTheRowsAndAPlayersCardFillsFromTheServer()
 	{
@@ -311,6 +363,13 @@ public class PvpTests
 
 			LobbyStart.Find<PlayerInfoCardWindow>()._objectButtonList[(int)GamePlayerInfoUITab.GPIUT_DUEL].SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => GamePlayerInfoManager.GetPlayerInfoCardByIndex(2).GetSimpleBattleDataList(GamePlayerInfoUITab.GPIUT_DUEL).Count == 2);
+			// The duel tab shows his tier (rank 1 with rating 1250: bronze), its icon, his rating and rank; he has no last week's top.
+			PlayerUserInfoDuelContain _duelTab = LobbyStart.Find<PlayerUserInfoDuelContain>();
+			PlayerInfoDuelContaionDuelTier _duelTier = _duelTab._objectDuel.GetComponent<PlayerInfoDuelContaionDuelTier>();
+			LobbyStart.RunUntil(() => _duelTier._objectTierName.activeSelf);
+			Assert.Equal(new[] { "Bronze", LocalTextData.GetLocalText(1406) + " 1250", "1" }, new[] { _duelTier._objectTierName, _duelTier._objectRating, _duelTier._objectRank }.Select(LobbyStart.Text));
+			Assert.Equal("tier_bronze", _duelTier._objectTierIcon.GetComponent<UISprite>().spriteName);
+			Assert.True(_duelTab._objectEndTopDuel.GetComponent<PlayerInfoDuelContaionDuelTier>()._objectEmptyText.activeSelf);
 
 			_window.OnClickPopularChar();
 			LobbyStart.RunUntil(() => _session.Requests("selectDuelCharRank").Count == 3);
