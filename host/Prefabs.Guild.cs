@@ -35,6 +35,19 @@ namespace Host
 			{
 				_tile._gradationColors[i] = new LabelGradationColor();
 			}
+			// The tile's name and state take their texts; its reward info (the looting count or the owner's gauge) its
+			// amounts and its resource's icon.
+			Kit.Labels(_tile._objectName, _tile._objectStateText);
+			TerritorialTileRewardInfo _tileReward = Kit.Fill(_tile._objectRewardInfo.AddComponent<TerritorialTileRewardInfo>());
+			Kit.Labels(_tileReward._objectRewardCount, _tileReward._objectLootedCount);
+			Kit.Sprites(_tileReward._objectGauge, _tileReward._objectRewardIcon);
+			// The reward list's area tabs (the area's name, its selection) and tier rows (the tier's and resource's icons,
+			// the section's name, the least and most reward).
+			TerritorialAreaTabItem _areaTab = Kit.Fill(Resource("Prefabs/TerritorialGUI/TerritorialAreaTabItem").AddComponent<TerritorialAreaTabItem>());
+			Kit.Labels(_areaTab._objectName);
+			TerritorialRewardInfoItem _tierReward = Kit.Fill(Resource("Prefabs/TerritorialGUI/TerritorialRewardInfoItem").AddComponent<TerritorialRewardInfoItem>());
+			Kit.Labels(_tierReward._objectRewardSectionName, _tierReward._objectMinReward, _tierReward._objectMaxReward);
+			Kit.Sprites(_tierReward._objectTierIcon, _tierReward._objectRewardIcon);
 			Kit.Fill(Resource("Prefabs/TerritorialGUI/TerritorialObject").AddComponent<TerritoryObjectAnimationPlay>());
 			Kit.Fill(Resource("Prefabs/TerritorialGUI/TerritorialNewbieWindow").AddComponent<TerritorialNewbieWindow>());
 			Kit.Fill(Resource("Prefabs/TerritorialGUI/TerritoryLogGridItem").AddComponent<TerritoryLogGridItem>());

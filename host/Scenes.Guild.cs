@@ -23,7 +23,7 @@ namespace Host
 
 		/// <summary>
 		/// The PVP menu's territory link and TerritorialExpansion: the area list (TerritorialItemList with its camera),
-		/// the object info and its four state panels, the shop, the log and the defence relocation window.
+		/// the object info and its four state panels, the shop, the log, the reward list and the defence relocation window.
 		/// </summary>
 		static void BuildTerritory()
 		{
@@ -41,7 +41,21 @@ namespace Host
 			Fill(Add<TerritorialObjectInfoEmpty>(_info._objectEmpty))._objectExpansion = _window;
 			Fill(Add<TerritorialObjectInfoExtraction>(_info._objectExtraction))._objectExpansion = _window;
 			Fill(Add<TerritorialObjectInfoComplete>(_info._objectComplete))._objectExpansion = _window;
-			Fill(Add<TerritorialObjectInfoLooting>(_info._objectLooting))._objectExpansion = _window;
+			TerritorialObjectInfoLooting _looting = Fill(Add<TerritorialObjectInfoLooting>(_info._objectLooting));
+			_looting._objectExpansion = _window;
+			// The looting panel's info and time take their texts, its enter button its colours (SetWidgetColor), and its
+			// star rewards (the loot of a one-, two- and three-star win) their amounts.
+			Labels(_looting._objectInfo, _looting._objectCompleteTime);
+			Activate(Fill(Add<ButtonEnable>(_looting._objectEnterButton)));
+			TerritoryObjectStarRewardInfo _stars = Add<TerritoryObjectStarRewardInfo>(_looting._objectStarRewardInfo);
+			_stars._objectStarReward = new GameObject[3];
+			for (int i = 0; i < _stars._objectStarReward.Length; ++i)
+			{
+				_stars._objectStarReward[i] = Child(_stars.gameObject, "Star" + (i + 1), true);
+			}
+			Labels(_stars._objectStarReward);
+			Activate(_stars);
+			BuildTerritorialRewardList(_expansion._objectRewardListWindow);
 
 			Fill(Add<ShopWindow>(_expansion._objectShopWindow))._objectUiMoveController = s_uiMoveController.gameObject;
 			TerritoryLogContain _log = Fill(Add<TerritoryLogContain>(_expansion._objectLogView));
@@ -58,6 +72,30 @@ namespace Host
 			_link._objectPVPMenu = s_pvpMenu;
 			_link._objectTerritorialWindow = _window;
 			_link._objectUiMoveController = s_uiMoveController.gameObject;
+		}
+
+		/// <summary>
+		/// The territory's reward list window (its reward list button's): an area tab for each of the table's two areas, a
+		/// reward row for each of the four duel tiers (TerritorialBasicList's tier rows), the player's last tier; it closes
+		/// by its own close (OnClose).
+		/// </summary>
+		static void BuildTerritorialRewardList(GameObject _window)
+		{
+			TerritorialRewardList _list = Add<TerritorialRewardList>(_window);
+			_list._transformAreaTabItems = new Transform[2];
+			for (int i = 0; i < _list._transformAreaTabItems.Length; ++i)
+			{
+				_list._transformAreaTabItems[i] = Child(_window, "AreaTab" + i, true).transform;
+			}
+			_list._transformRewardInfoItems = new Transform[4];
+			for (int i = 0; i < _list._transformRewardInfoItems.Length; ++i)
+			{
+				_list._transformRewardInfoItems[i] = Child(_window, "RewardInfo" + i, true).transform;
+			}
+			Fill(_list);
+			Labels(_list._objectLastTierName);
+			Sprites(_list._objectLastTierIcon);
+			Activate(Fill(Add<ChildLabelSort>(_list._objectLastTierSort)));
 		}
 
 		/// <summary>The PVP menu's guild war link and GuildWarObjectManager with its lobby and map windows; the map holds the castle info.</summary>

@@ -257,6 +257,21 @@ public class GuildTests
 			LobbyStart.RunUntil(() => TerritorialManager.GetTerritoryInvenBasicByObjectIndex(1).GetInvenState() == TerritoryInvenState.TIS_EMPTY);
 			Assert.Equal(_resources + 100, ItemInvenManager.GetItemInvenCountByCode((int)ItemType.IT_RESOURCES_ETC, TerritorialData.GetBasicList()._rewardResourceCode));
 
+			// The reward list: a row a duel tier (the player's own, bronze, in focus), each with the area's most reward (the
+			// tier's, with the week's boost of 1.5); the second area's tab selects that area; it closes by its own close.
+			_expansion.OnClickRewardListButton();
+			TerritorialRewardList _rewardList = _expansion._objectRewardListWindow.GetComponent<TerritorialRewardList>();
+			TerritorialRewardInfoItem[] _rows = _rewardList.GetComponentsInChildren<TerritorialRewardInfoItem>();
+			Assert.Equal(new[] { "Tier 1", "Tier 2", "Tier 3", "Tier 4" }, _rows.Select(_r => LobbyStart.Text(_r._objectRewardSectionName)));
+			Assert.Equal(new[] { "Tier 4" }, _rows.Where(_r => _r._objectFocus.activeSelf).Select(_r => LobbyStart.Text(_r._objectRewardSectionName)));
+			Assert.Equal(new[] { 300, 225, 150, 75 }.Select(_n => LocalTextData.GetLocalText(2630) + _n), _rows.Select(_r => LobbyStart.Text(_r._objectMaxReward)));
+			TerritorialAreaTabItem[] _tabs = _rewardList.GetComponentsInChildren<TerritorialAreaTabItem>();
+			Assert.Equal(new[] { "Area 1", "Area 2" }, _tabs.Select(_t => LobbyStart.Text(_t._objectName)));
+			_tabs[1].OnClick();
+			Assert.Equal(new[] { false, true }, _tabs.Select(_t => _t._objectSelect.activeSelf));
+			_rewardList.OnClickClose();
+			Assert.False(_rewardList.gameObject.activeSelf);
+
 			_expansion.OnClickTradingPostButton();
 			LobbyStart.RunUntil(() => TerritorialManager.ShopOpenSlot == 1 && TerritorialManager.IsBuyShopItem(1));
 			Assert.Equal(1, _expansion._objectShopWindow.GetComponent<ShopWindow>()._npcParent.childCount);
@@ -265,9 +280,21 @@ public class GuildTests
 			LobbyStart.RunUntil(() => TerritorialManager.CurrentOwnerIndex == 2 && TerritorialManager.GetTerritoryInvenBasicByObjectIndex(1, false) != null);
 
 			EngineHost.RunFrames(10);
-			Object.FindObjectsOfType<TerritorialTile>()[0].OnItemClick();
+			// The enemy's area reads as lootable, with its amount.
+			TerritorialTile _enemyTile = Object.FindObjectsOfType<TerritorialTile>()[0];
+			Assert.Equal(LocalTextData.GetLocalText(2612), LobbyStart.Text(_enemyTile._objectStateText));
+			Assert.True(int.Parse(LobbyStart.Text(_enemyTile._objectRewardInfo.GetComponent<TerritorialTileRewardInfo>()._objectRewardCount)) > 0);
+			_enemyTile.OnItemClick();
 			TerritorialObjectInfoLooting _looting = null;
 			LobbyStart.RunUntil(() => (_looting = Object.FindObjectOfType<TerritorialObjectInfoLooting>()) != null);
+			// A champion's area (week rank 1, rating 1500), half its time passed: a reward of 100 of the champion's 200, of
+			// which a one-, two- and three-star win loots 10, 20 and 30; the panel reads its info and time left.
+			LobbyStart.RunUntil(() => TerritorialManager.GetTerritoryInvenBasicByObjectIndex(1, false).WeekRating == 1500);
+			TerritoryObjectStarRewardInfo _stars = _looting._objectStarRewardInfo.GetComponent<TerritoryObjectStarRewardInfo>();
+			LobbyStart.RunUntil(() => LobbyStart.Text(_stars._objectStarReward[2]) == "30");
+			Assert.Equal(new[] { "10", "20", "30" }, _stars._objectStarReward.Select(LobbyStart.Text));
+			Assert.Equal(LocalTextData.GetLocalText(2624), LobbyStart.Text(_looting._objectInfo));
+			Assert.EndsWith(LocalTextData.GetLocalText(333), LobbyStart.Text(_looting._objectCompleteTime));
 			int _gold = UserDataManager.UserData.GetGold();
 			_looting.OnClickEnter();
 			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW && BattlePlayManager.IsTerritorialExpansion());

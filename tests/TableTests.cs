@@ -35,7 +35,7 @@ public class TableTests
 	}
 
 	/// <summary>
-	/// The shipped territorial table (area 1: 7200 s, 100 exp; tier 1: reward 100) read from the "xml"
+	/// The shipped territorial table (area 1: 7200 s, 100 exp; the silver tier 3: reward 100, the bronze 4: 50) read from the "xml"
 	/// bundle, built from src/Resources/XML as the host builds it.
 	/// </summary>
 	[Fact]
@@ -58,7 +58,8 @@ public class TableTests
 
 			TerritorialObjectBasic _area = new TerritorialObjectBasic { _rewardRate = 150 };
 			Assert.Equal(150, TerritorialData.GetRewardResourceSampling(_area, 3));
-			Assert.Equal(0, TerritorialData.GetRewardResourceSampling(_area, 4));
+			Assert.Equal(75, TerritorialData.GetRewardResourceSampling(_area, 4));
+			Assert.Equal(0, TerritorialData.GetRewardResourceSampling(_area, 5));
 		}
 		finally
 		{
