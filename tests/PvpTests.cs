@@ -208,7 +208,8 @@ public class PvpTests
 			// for the player's side, down for the other.
 			LobbyStart.RunUntil(() => _session.Requests("duelBattleClear").Count > 0, 120f);
 			TeamType _owner = BattlePlayManager.GetOwnerTeam();
-			TeamType _winner = BattlePlayManager.GetEnemyBattleCharList().All(_c => _c.IsDie()) ? _owner : (_owner == TeamType.TEAM_BLUE ? TeamType.TEAM_RED : TeamType.TEAM_BLUE);
+			// The side left standing keeps a living attacker (a support, type 4, aside).
+			TeamType _winner = BattlePlayManager.GetOwnerBattleCharList().Any(_c => _c.GetChar() != null && !_c.IsDie() && _c.GetChar()._type != 4) ? _owner : (_owner == TeamType.TEAM_BLUE ? TeamType.TEAM_RED : TeamType.TEAM_BLUE);
 			Assert.Contains("\"battle_result\":\"" + (int)_winner + "\"", _session.Requests("duelBattleClear")[0]);
 			LobbyStart.RunUntil(() => DuelModeManager.GetDuelRating() != 1200);
 			Assert.Equal(_winner == _owner ? 15 : -15, DuelModeManager.GetIncreaseRating());
