@@ -57,6 +57,17 @@ namespace Host
 			}
 		}
 
+		/// <summary>A character's name colours by grow type, as its stars': silver's white, gold and violet.</summary>
+		public static readonly Color NameNormal = Color.white;
+		public static readonly Color NameAwake = new Color(1f, 0.8f, 0.2f);
+		public static readonly Color NameAwakenComplete = new Color(0.7f, 0.4f, 1f);
+
+		/// <summary>Name colours by star (1-7, read as star - 1): the grow type's colour for each.</summary>
+		public static Color[] NameColors(Color _color)
+		{
+			return new[] { _color, _color, _color, _color, _color, _color, _color };
+		}
+
 		/// <summary>A child of _parent carrying T (filled), active or not.</summary>
 		public static T AddChild<T>(GameObject _parent, string _name, bool _active) where T : Component
 		{

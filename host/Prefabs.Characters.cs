@@ -12,9 +12,9 @@ namespace Host
 			// Type names by character type (1-4) and name colours by star (1-7), each read as value - 1.
 			CharDetailViewer _detail = Kit.Fill(Resource("Prefabs/ViewerGUI/CharacterDetailViewer").AddComponent<CharDetailViewer>());
 			_detail._stringTypeName = new string[4];
-			_detail._colorNormalCharName = NameColors(s_nameNormal);
-			_detail._colorAwakeCharName = NameColors(s_nameAwake);
-			_detail._colorAwakenCompletCharName = NameColors(s_nameAwakenComplete);
+			_detail._colorNormalCharName = Kit.NameColors(Kit.NameNormal);
+			_detail._colorAwakeCharName = Kit.NameColors(Kit.NameAwake);
+			_detail._colorAwakenCompletCharName = Kit.NameColors(Kit.NameAwakenComplete);
 			Kit.Fill(Resource("Prefabs/ViewerGUI/CharacterViewer").AddComponent<CharacterViewer>());
 
 			GameObject _soulItemViewer = Resource("Prefabs/ViewerGUI/SoulItemViewer");
@@ -132,16 +132,16 @@ namespace Host
 			// The character inventory's rows of six (its simple and detailed views); name colours by star (1-7), read as star - 1.
 			Row<CharInventoryGridItem>("Prefabs/ManagerGUI/CharInventoryGridItem_x6", 6, _cell =>
 			{
-				_cell._colorNormalChar = NameColors(s_nameNormal);
-				_cell._colorAwakeChar = NameColors(s_nameAwake);
-				_cell._colorAwakenCompletChar = NameColors(s_nameAwakenComplete);
+				_cell._colorNormalChar = Kit.NameColors(Kit.NameNormal);
+				_cell._colorAwakeChar = Kit.NameColors(Kit.NameAwake);
+				_cell._colorAwakenCompletChar = Kit.NameColors(Kit.NameAwakenComplete);
 			});
 			// Each detailed cell: its two rune slots and three soul item slots.
 			Row<CharInventoryDetailGridItem>("Prefabs/ManagerGUI/CharInventoryDetailGridItem_x6", 6, _cell =>
 			{
-				_cell._colorNormalChar = NameColors(s_nameNormal);
-				_cell._colorAwakeChar = NameColors(s_nameAwake);
-				_cell._colorAwakenCompletChar = NameColors(s_nameAwakenComplete);
+				_cell._colorNormalChar = Kit.NameColors(Kit.NameNormal);
+				_cell._colorAwakeChar = Kit.NameColors(Kit.NameAwake);
+				_cell._colorAwakenCompletChar = Kit.NameColors(Kit.NameAwakenComplete);
 				_cell._objectRuneSlotInfoArray = new GameObject[2];
 				for (int i = 0; i < 2; ++i)
 				{
@@ -166,21 +166,10 @@ namespace Host
 			_charSelect._objectSlotButton = Icons(_charSelectItem, 3);
 			_charSelect._parent = System.Array.ConvertAll(Icons(_charSelectItem, 3), _icon => _icon.transform);
 			// Name colours by star (1-7), read as star - 1.
-			_charSelect._colorNormalChar = NameColors(s_nameNormal);
-			_charSelect._colorAwakeChar = NameColors(s_nameAwake);
-			_charSelect._colorAwakenCompletChar = NameColors(s_nameAwakenComplete);
+			_charSelect._colorNormalChar = Kit.NameColors(Kit.NameNormal);
+			_charSelect._colorAwakeChar = Kit.NameColors(Kit.NameAwake);
+			_charSelect._colorAwakenCompletChar = Kit.NameColors(Kit.NameAwakenComplete);
 			Kit.Fill(_charSelect);
-		}
-
-		/// <summary>A character's name colours by grow type, as its stars': silver's white, gold and violet.</summary>
-		static readonly Color s_nameNormal = Color.white;
-		static readonly Color s_nameAwake = new Color(1f, 0.8f, 0.2f);
-		static readonly Color s_nameAwakenComplete = new Color(0.7f, 0.4f, 1f);
-
-		/// <summary>Name colours by star (1-7, read as star - 1): the grow type's colour for each.</summary>
-		static Color[] NameColors(Color _color)
-		{
-			return new[] { _color, _color, _color, _color, _color, _color, _color };
 		}
 
 		/// <summary>A pooled grid row: its GridItemListOut lists _count cells, each a child carrying T (set up by _setup, then filled).</summary>

@@ -206,9 +206,9 @@ namespace Host
 			CharacterViewer _viewer = Fill(Add<CharacterViewer>(_card._objectCharacterViewer));
 			CharDisplay _display = Add<CharDisplay>(_viewer._objectView);
 			_display._objectCharacterViewer = _viewer.gameObject;
-			_display._colorNormalChar = new Color[7];
-			_display._colorAwakeChar = new Color[7];
-			_display._colorAwakenCompletChar = new Color[7];
+			_display._colorNormalChar = NameColors(NameNormal);
+			_display._colorAwakeChar = NameColors(NameAwake);
+			_display._colorAwakenCompletChar = NameColors(NameAwakenComplete);
 			_display._typeNameColor = new Color[4];
 			_display._stringTypeName = new string[4];
 			_display._objectEquipSlots = new[] { Child(_viewer._objectView, "EquipSlot0", true), Child(_viewer._objectView, "EquipSlot1", true) };

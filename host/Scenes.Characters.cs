@@ -330,9 +330,9 @@ namespace Host
 					_story._objectOwner = _cardItem.gameObject;
 					_cardItem._objectStoryButton = Fill(_story).gameObject;
 					// Name colours by star (1-7), read as star - 1.
-					_cardItem._colorNormalChar = new Color[7];
-					_cardItem._colorAwakeChar = new Color[7];
-					_cardItem._colorAwakenCompletChar = new Color[7];
+					_cardItem._colorNormalChar = NameColors(NameNormal);
+					_cardItem._colorAwakeChar = NameColors(NameAwake);
+					_cardItem._colorAwakenCompletChar = NameColors(NameAwakenComplete);
 					_row._objectGridItemIconList.Add(Fill(_cardItem).gameObject);
 				}
 			}
@@ -375,9 +375,9 @@ namespace Host
 				{
 					DictionarySoulItemGridItem _cell = Add<DictionarySoulItemGridItem>(Child(_row.gameObject, "Cell" + j, false));
 					_cell._soulItemIconPos = new Vector3[3];
-					_cell._colorNormalChar = new Color[7];
-					_cell._colorAwakeChar = new Color[7];
-					_cell._colorAwakenCompletChar = new Color[7];
+					_cell._colorNormalChar = NameColors(NameNormal);
+					_cell._colorAwakeChar = NameColors(NameAwake);
+					_cell._colorAwakenCompletChar = NameColors(NameAwakenComplete);
 					_row._objectGridItemIconList.Add(Fill(_cell).gameObject);
 				}
 			}
