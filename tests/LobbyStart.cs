@@ -65,16 +65,15 @@ public static class LobbyStart
 	{
 		TapIcon(_list, _index);
 		EngineHost.RunFrames(2);
-		BattleGridTouch _touch = GameObject.Find(_team == TeamType.TEAM_BLUE ? "GridBlue" : "GridRed").GetComponentsInChildren<BattleGridTouch>().Where(_c => _c.GetComponent<BattleGridSelecting>() != null).ElementAt(_cell);
-		_touch.SendMessage("OnTouchBegan", Vector3.zero);
-		_touch.SendMessage("OnTouchEnded", Vector3.zero);
+		TouchCell(_cell, false, _team);
+		TouchCell(_cell, true, _team);
 		EngineHost.RunFrames(2);
 	}
 
-	/// <summary>A press (_ended false) or its release on the player's grid cell _cell (counted among the cells of places).</summary>
-	public static void TouchCell(int _cell, bool _ended)
+	/// <summary>A press (_ended false) or its release on the grid cell _cell (counted among the cells of places) of the side _team.</summary>
+	public static void TouchCell(int _cell, bool _ended, TeamType _team = TeamType.TEAM_BLUE)
 	{
-		BattleGridTouch _touch = GameObject.Find("GridBlue").GetComponentsInChildren<BattleGridTouch>().Where(_c => _c.GetComponent<BattleGridSelecting>() != null).ElementAt(_cell);
+		BattleGridTouch _touch = GameObject.Find(_team == TeamType.TEAM_BLUE ? "GridBlue" : "GridRed").GetComponentsInChildren<BattleGridTouch>().Where(_c => _c.GetComponent<BattleGridSelecting>() != null).ElementAt(_cell);
 		_touch.SendMessage(_ended ? "OnTouchEnded" : "OnTouchBegan", Vector3.zero);
 	}
 
