@@ -129,12 +129,13 @@ namespace Host
 			// The soul item window's rows (SoulItemInventory) and the soul item grow window's material rows (SoulItemGrowInventory).
 			Row<SoulItemGridItem>("Prefabs/ManagerGUI/SoulItemInvenGridItem_x3", 3, null);
 			Row<SoulItemGrowGridItem>("Prefabs/ManagerGUI/SoulItemGridItem_x3", 3, null);
-			// The character inventory's rows of six (its simple and detailed views); name colours by star (1-7), read as star - 1.
+			// The character inventory's rows of six (its simple and detailed views); name colours by star (1-7), read as star - 1; the name takes its text.
 			Row<CharInventoryGridItem>("Prefabs/ManagerGUI/CharInventoryGridItem_x6", 6, _cell =>
 			{
 				_cell._colorNormalChar = Kit.NameColors(Kit.NameNormal);
 				_cell._colorAwakeChar = Kit.NameColors(Kit.NameAwake);
 				_cell._colorAwakenCompletChar = Kit.NameColors(Kit.NameAwakenComplete);
+				Kit.Labels(Kit.Fill(_cell)._objectCharName);
 			});
 			// Each detailed cell: its two rune slots and three soul item slots.
 			Row<CharInventoryDetailGridItem>("Prefabs/ManagerGUI/CharInventoryDetailGridItem_x6", 6, _cell =>
@@ -154,6 +155,7 @@ namespace Host
 					_cell._objectRuneSlotInfoArray[i] = Kit.Fill(_slotInfo).gameObject;
 				}
 				_cell._objectSoulItemInfoArray = Icons(_cell.gameObject, 3);
+				Kit.Labels(Kit.Fill(_cell)._objectCharName);
 			});
 			foreach (string _row in new[] { "Prefabs/CharEquipmentWindow/EquipEnchantGridItem_x6", "Prefabs/SoulItemWindow/SoulItemLevelupGridItem_x4" })
 			{

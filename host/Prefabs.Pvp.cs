@@ -68,7 +68,9 @@ namespace Host
 			{
 				// Its name's colours by star (1-7), read as star - 1; the name takes its text.
 				ArenaUsableCharSelectGridItem _cell = Part<ArenaUsableCharSelectGridItem>(_selectRow, "Item" + i);
-				_cell._colorNormalChar = _cell._colorAwakeChar = _cell._colorAwakenCompletChar = new[] { Color.white, Color.white, Color.white, Color.white, Color.white, Color.white, Color.white };
+				_cell._colorNormalChar = Kit.NameColors(Kit.NameNormal);
+				_cell._colorAwakeChar = Kit.NameColors(Kit.NameAwake);
+				_cell._colorAwakenCompletChar = Kit.NameColors(Kit.NameAwakenComplete);
 				Kit.Labels(_cell._objectCharName);
 				_selectCells._itemList[i] = _cell.gameObject;
 			}

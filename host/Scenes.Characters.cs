@@ -329,10 +329,11 @@ namespace Host
 					DictionaryCharStoryButton _story = Add<DictionaryCharStoryButton>(Child(_cardItem.gameObject, "StoryButton", true));
 					_story._objectOwner = _cardItem.gameObject;
 					_cardItem._objectStoryButton = Fill(_story).gameObject;
-					// Name colours by star (1-7), read as star - 1.
+					// Name colours by star (1-7), read as star - 1; the name takes its text.
 					_cardItem._colorNormalChar = NameColors(NameNormal);
 					_cardItem._colorAwakeChar = NameColors(NameAwake);
 					_cardItem._colorAwakenCompletChar = NameColors(NameAwakenComplete);
+					Labels(Fill(_cardItem)._objectCharName);
 					_row._objectGridItemIconList.Add(Fill(_cardItem).gameObject);
 				}
 			}
@@ -378,6 +379,7 @@ namespace Host
 					_cell._colorNormalChar = NameColors(NameNormal);
 					_cell._colorAwakeChar = NameColors(NameAwake);
 					_cell._colorAwakenCompletChar = NameColors(NameAwakenComplete);
+					Labels(Fill(_cell)._objectCharName);
 					_row._objectGridItemIconList.Add(Fill(_cell).gameObject);
 				}
 			}

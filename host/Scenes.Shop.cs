@@ -202,7 +202,9 @@ namespace Host
 			CharScoutEffect _effect = Add<CharScoutEffect>(Child(_scout, "CharScoutEffect", false));
 			_effect._objectScoutWindow = _scout;
 			// Name colours by star (1 to 7).
-			_effect._colorNormalChar = _effect._colorAwakeChar = _effect._colorAwakenCompletChar = new[] { Color.white, Color.white, Color.white, Color.white, Color.white, Color.white, Color.white };
+			_effect._colorNormalChar = NameColors(NameNormal);
+			_effect._colorAwakeChar = NameColors(NameAwake);
+			_effect._colorAwakenCompletChar = NameColors(NameAwakenComplete);
 			_window._objectCharScoutEffect = Fill(_effect).gameObject;
 			Fill(_window);
 			return _scout;

@@ -278,6 +278,7 @@ public class CharacterTests
 			LobbyStart.Find<LobbyButtonLeaderChar>().SendMessage("OnClick");
 			LobbyStart.Find<CharInventoryController>().OnClickDetailView();
 			LobbyStart.RunUntil(() => Shows<CharInventoryDetailGridItem>(2) != null);
+			Assert.Equal("Guardian", LobbyStart.Text(Cell<CharInventoryDetailGridItem>(2)._objectCharName));
 			Cell<CharInventoryDetailGridItem>(2).OnClickRuneEmpty();
 			EquipmentWindow _equipment = Window("EquipmentWindow").GetComponent<EquipmentWindow>();
 			LobbyStart.RunUntil(() => _equipment.gameObject.activeInHierarchy);
@@ -530,10 +531,12 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => _dictionary.activeInHierarchy);
 			// Character 101's filter type (1): its sort button; its card is that filter's one card.
 			LobbyStart.Find<CharSetContain>()._objectSortButtonList[1].GetComponent<GridItemSortButton>().OnClickButton();
-			// Both characters of that filter show a card (101 and the second, 102).
+			// Both characters of that filter show a card (101 and the second, 102), named.
 			FieldInfo _shown = typeof(DictionaryCharGridItem).GetField("_charBasic", BindingFlags.Instance | BindingFlags.NonPublic);
 			Assert.Equal(new[] { 101, 102 }, UnityEngine.Object.FindObjectsOfType<DictionaryCharGridItem>().Where(_card => _card.gameObject.activeInHierarchy && _shown.GetValue(_card) != null)
 				.Select(_card => ((CharBasic)_shown.GetValue(_card)).GetUniqueCode()).OrderBy(_code => _code));
+			Assert.Equal(new[] { "Guardian", "Knight" }, UnityEngine.Object.FindObjectsOfType<DictionaryCharGridItem>().Where(_card => _card.gameObject.activeInHierarchy && _shown.GetValue(_card) != null)
+				.Select(_card => LobbyStart.Text(_card._objectCharName)).OrderBy(_name => _name));
 			UnityEngine.Object.FindObjectsOfType<DictionaryCharCollectionButton>().Single(_button => _button.gameObject.activeInHierarchy
 				&& ((CharBasic)_shown.GetValue(_button._objectOwner.GetComponent<DictionaryCharGridItem>())).GetUniqueCode() == 101).OnClickDictionaryReward();
 			int _resources = ItemInvenManager.GetItemInvenByCode(1).GetCount();
@@ -545,7 +548,7 @@ public class CharacterTests
 			Assert.True(Window("GetRewardNoticePopup").activeSelf);
 			// The soul item book's tab (1) fills its grid with the character's cell.
 			_dictionary.GetComponent<TabWindow>()._objectButtonList[1].SendMessage("OnPress", true);
-			Assert.NotNull(UnityEngine.Object.FindObjectOfType<DictionarySoulItemGridItem>());
+			Assert.Equal("Knight", LobbyStart.Text(UnityEngine.Object.FindObjectOfType<DictionarySoulItemGridItem>()._objectCharName));
 			// The dictionary closes by its own close tap.
 			_dictionary.SendMessage("OnClose");
 			Assert.False(_dictionary.activeSelf);
