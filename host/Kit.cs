@@ -68,6 +68,10 @@ namespace Host
 			return new[] { _color, _color, _color, _color, _color, _color, _color };
 		}
 
+		/// <summary>The type names by character type (1-4: attack, defence, magic, recovery; read as type - 1), as the cards show them, and their colours.</summary>
+		public static readonly string[] TypeNames = { "Attack", "Defence", "Magic", "Recovery" };
+		public static readonly Color[] TypeColors = { new Color(0.9f, 0.2f, 0.2f), new Color(0.2f, 0.5f, 0.9f), new Color(0.6f, 0.3f, 0.9f), new Color(0.2f, 0.8f, 0.3f) };
+
 		/// <summary>A child of _parent carrying T (filled), active or not.</summary>
 		public static T AddChild<T>(GameObject _parent, string _name, bool _active) where T : Component
 		{

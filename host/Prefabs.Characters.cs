@@ -11,7 +11,7 @@ namespace Host
 		{
 			// Type names by character type (1-4) and name colours by star (1-7), each read as value - 1.
 			CharDetailViewer _detail = Kit.Fill(Resource("Prefabs/ViewerGUI/CharacterDetailViewer").AddComponent<CharDetailViewer>());
-			_detail._stringTypeName = new string[4];
+			_detail._stringTypeName = Kit.TypeNames;
 			_detail._colorNormalCharName = Kit.NameColors(Kit.NameNormal);
 			_detail._colorAwakeCharName = Kit.NameColors(Kit.NameAwake);
 			_detail._colorAwakenCompletCharName = Kit.NameColors(Kit.NameAwakenComplete);

@@ -209,8 +209,8 @@ namespace Host
 			_display._colorNormalChar = NameColors(NameNormal);
 			_display._colorAwakeChar = NameColors(NameAwake);
 			_display._colorAwakenCompletChar = NameColors(NameAwakenComplete);
-			_display._typeNameColor = new Color[4];
-			_display._stringTypeName = new string[4];
+			_display._typeNameColor = TypeColors;
+			_display._stringTypeName = TypeNames;
 			_display._objectEquipSlots = new[] { Child(_viewer._objectView, "EquipSlot0", true), Child(_viewer._objectView, "EquipSlot1", true) };
 			_display._objectSlotEffect = new[] { Child(_viewer._objectView, "SlotEffect0", false), Child(_viewer._objectView, "SlotEffect1", false) };
 			Fill(_display);

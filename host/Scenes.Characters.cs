@@ -85,6 +85,9 @@ namespace Host
 			// The card's ability panels (CharAbillty): the costume panel's button opens the costume list for the character,
 			// the costume shop window (slot 39), which the shop's builder makes after this one: it is given once the lobby is loaded.
 			CharAbillty _abillty = Fill(Add<CharAbillty>(_card._objectCharAbillty));
+			// Its ability panel (the exp rate takes its text) and skill panel (its labels sorted).
+			Labels(Fill(Add<CharAbilltyInfo>(_abillty._objectAbilltyInfo))._objectCharExpRate);
+			Fill(Add<ChildLabelSort>(Fill(Add<CharAbilltySkillInfo>(_abillty._objectSkillInfo))._objectSort));
 			CharCostumeInfo _costumeInfo = Fill(Add<CharCostumeInfo>(_abillty._objectCharCostumeInfo));
 			System.Action<UnityEngine.SceneManagement.Scene, UnityEngine.SceneManagement.LoadSceneMode> _costumeLink = null;
 			_costumeLink = (_scene, _mode) =>

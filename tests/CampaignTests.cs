@@ -149,6 +149,10 @@ public class CampaignTests
 			int _placed = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().FindIndex(_char => _char.GetChar() != null);
 			_own.GetComponentsInChildren<BattlePauseDeckSlot>()[_placed].OnClickSlot();
 			Assert.Equal(BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList()[_placed].GetChar()._fullName, _own._objectCharSimpleWindow.GetComponentInChildren<CharDisplay>()._labelName.text);
+			// Its type, and its skill's turns and target, read as words.
+			Assert.Equal("Attack", _own._objectCharSimpleWindow.GetComponentInChildren<CharDisplay>()._labelTypeName.text);
+			CharSimpleSkillInfo _skill = _own._objectCharSimpleWindow.GetComponentInChildren<CharSimpleSkillInfo>();
+			Assert.Equal("4 turns Front", _skill._labelSkillCool.text + " " + _skill._labelSkillTarget.text);
 			// Home's question: its no closes the box, the battle still paused.
 			_pause.OnHomeButtonClick();
 			MessageBox _question = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();

@@ -153,6 +153,22 @@ public class CharacterTests
 	}
 
 	[Fact]
+	public void CharacterCardReadsItsTypeSkillAndPower()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			// The recovery character at level 1: its cell's name, its card's type, skill turns and target, and power (support value 0.5).
+			CharCardModalWindow _card = OpenCharacterCard(4);
+			Assert.Equal("Cleric", LobbyStart.Text(Cell<CharInventoryGridItem>(4)._objectCharName));
+			Assert.Equal("Recovery", _card.GetComponentInChildren<CharDetailViewer>()._labelTypeName.text);
+			CharAbilltySkillInfo _skill = _card.GetComponentInChildren<CharAbilltySkillInfo>();
+			Assert.Equal("4 turns", _skill._labelSkillCool.text);
+			Assert.Equal("Front", _skill._labelSkillTarget.text);
+			Assert.Equal("50%", _card.GetComponentInChildren<CharAbilltyInfo>()._labelMagicValueTotal.text);
+		}
+	}
+
+	[Fact]
 	public void CharacterLevelUpTakesTwoMaterialsPickedFromTheList()
 	{
 		using (Program.Session _session = LobbyStart.Start())
