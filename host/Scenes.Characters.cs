@@ -85,6 +85,9 @@ namespace Host
 			// The card's ability panels (CharAbillty): the costume panel's button opens the costume list for the character,
 			// the costume shop window (slot 39), which the shop's builder makes after this one: it is given once the lobby is loaded.
 			CharAbillty _abillty = Fill(Add<CharAbillty>(_card._objectCharAbillty));
+			// Its ability panel (the exp rate takes its text) and skill panel (its labels sorted).
+			Labels(Fill(Add<CharAbilltyInfo>(_abillty._objectAbilltyInfo))._objectCharExpRate);
+			Fill(Add<ChildLabelSort>(Fill(Add<CharAbilltySkillInfo>(_abillty._objectSkillInfo))._objectSort));
 			CharCostumeInfo _costumeInfo = Fill(Add<CharCostumeInfo>(_abillty._objectCharCostumeInfo));
 			System.Action<UnityEngine.SceneManagement.Scene, UnityEngine.SceneManagement.LoadSceneMode> _costumeLink = null;
 			_costumeLink = (_scene, _mode) =>
@@ -329,10 +332,11 @@ namespace Host
 					DictionaryCharStoryButton _story = Add<DictionaryCharStoryButton>(Child(_cardItem.gameObject, "StoryButton", true));
 					_story._objectOwner = _cardItem.gameObject;
 					_cardItem._objectStoryButton = Fill(_story).gameObject;
-					// Name colours by star (1-7), read as star - 1.
+					// Name colours by star (1-7), read as star - 1; the name takes its text.
 					_cardItem._colorNormalChar = NameColors(NameNormal);
 					_cardItem._colorAwakeChar = NameColors(NameAwake);
 					_cardItem._colorAwakenCompletChar = NameColors(NameAwakenComplete);
+					Labels(Fill(_cardItem)._objectCharName);
 					_row._objectGridItemIconList.Add(Fill(_cardItem).gameObject);
 				}
 			}
@@ -378,6 +382,7 @@ namespace Host
 					_cell._colorNormalChar = NameColors(NameNormal);
 					_cell._colorAwakeChar = NameColors(NameAwake);
 					_cell._colorAwakenCompletChar = NameColors(NameAwakenComplete);
+					Labels(Fill(_cell)._objectCharName);
 					_row._objectGridItemIconList.Add(Fill(_cell).gameObject);
 				}
 			}
