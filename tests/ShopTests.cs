@@ -38,13 +38,14 @@ public class ShopTests
 		_box.GetComponent<MessageBox>().OnOk();
 	}
 
-	/// <summary>Taps the buy button of the shown goods with that index.</summary>
-	static void TapBuy(int _goodsIndex)
+	/// <summary>Taps the buy button of the shown goods with that index; returns its row.</summary>
+	static ShopGridItem TapBuy(int _goodsIndex)
 	{
 		FieldInfo _goods = typeof(ShopGridItem).GetField("_goodsDataBasic", BindingFlags.Instance | BindingFlags.NonPublic);
 		ShopGridItem _item = null;
 		LobbyStart.RunUntil(() => (_item = Object.FindObjectsOfType<ShopGridItem>().FirstOrDefault(_grid => _grid.gameObject.activeInHierarchy && (_goods.GetValue(_grid) as GoodsDataBasic)?._index == _goodsIndex)) != null);
 		_item.OnClickBuy();
+		return _item;
 	}
 
 	[Fact]
@@ -74,7 +75,10 @@ public class ShopTests
 		}
 	}
 
-	/// <summary>A cash goods goes through the store check to the publisher SDK, which answers unpaid: nothing is granted.</summary>
+	/// <summary>
+	/// A cash goods, its price reading that the store names none, goes through the store check to the publisher SDK, which
+	/// answers unpaid: nothing is granted.
+	/// </summary>
 	[Fact]
 	public void ACashPurchaseEndsUnpaidAndGrantsNothing()
 	{
@@ -82,11 +86,11 @@ public class ShopTests
 		{
 			int _jewelry = UserDataManager.UserData.GetJewelry();
 			OpenShop();
-			TapBuy(5);
+			Assert.Equal("Price unavailable", TapBuy(5)._labelPriceValue.text);
 			LobbyStart.RunUntil(() => _session.Requests("checkPayable").Count == 1);
 			PressOk();
 			GameObject _box = FindObjectManager.instance.GetObject("MessageBox");
-			LobbyStart.RunUntil(() => _box.activeInHierarchy && _box.GetComponent<MessageBox>()._labelMent.text == LocalTextData.GetLocalText(5032));
+			LobbyStart.RunUntil(() => _box.activeInHierarchy && _box.GetComponent<MessageBox>()._labelMent.text == "The purchase was cancelled.");
 			EngineHost.RunFrames(30);
 			Assert.Empty(_session.Requests("checkBilling"));
 			Assert.Equal(_jewelry, UserDataManager.UserData.GetJewelry());
@@ -199,8 +203,9 @@ public class ShopTests
 	}
 
 	/// <summary>
-	/// From the lobby's shop menu, a scout: a tab's goods (two random boxes) are drawn and both bought; each one's
-	/// jewels go (100, then 300) and a character comes for each; the scout shop closes.
+	/// From the lobby's shop menu, a scout: a tab's goods (two random boxes) are drawn, their cards reading their boxes'
+	/// names, help and prices, and both bought; each one's jewels go (100, then 300) and a character comes for each;
+	/// the scout shop closes.
 	/// </summary>
 	[Fact]
 	public void AScoutBuysACharacterWithJewels()
@@ -216,6 +221,10 @@ public class ShopTests
 			FieldInfo _goods = typeof(RandomBoxIcon).GetField("_goodsDataBasic", BindingFlags.Instance | BindingFlags.NonPublic);
 			RandomBoxIcon _icon = null;
 			LobbyStart.RunUntil(() => (_icon = Object.FindObjectsOfType<RandomBoxIcon>().FirstOrDefault(_item => (_goods.GetValue(_item) as GoodsDataBasic)?._index == 101)) != null);
+			RandomBoxIcon _second = null;
+			LobbyStart.RunUntil(() => (_second = Object.FindObjectsOfType<RandomBoxIcon>().FirstOrDefault(_item => (_goods.GetValue(_item) as GoodsDataBasic)?._index == 102)) != null);
+			Assert.Equal(new[] { "Hero Box", "Holds one random hero.", "100", "Hero Box II", "Holds one random hero of three stars or more.", "300" },
+				new[] { _icon, _second }.SelectMany(_card => new[] { _card._labelName.text, _card._labelHelp.text, _card._labelPriceValue.text }));
 			_icon.OnClickBuy();
 			PressOk();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 1);
@@ -383,7 +392,7 @@ public class ShopTests
 				GameObject _box = FindObjectManager.instance.GetObject("MessageBox");
 				LobbyStart.RunUntil(() => _box.activeInHierarchy && _box.GetComponent<MessageBox>()._labelMent.text.EndsWith("?"));
 				Assert.Single(_session.Requests("checkPayable"));
-				Assert.EndsWith(LocalTextData.GetCurrencyNameNoneBB(8) + "100" + LocalTextData.GetLocalText(38) + "?", _box.GetComponent<MessageBox>()._labelMent.text);
+				Assert.EndsWith("Jewels100 pcs?", _box.GetComponent<MessageBox>()._labelMent.text);
 				_box.GetComponent<MessageBox>().OnX();
 			});
 			LobbyStart.Find<LobbyButtonMonthlyPackage>().OnClickButton();
