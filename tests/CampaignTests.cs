@@ -152,7 +152,7 @@ public class CampaignTests
 			// Home's question: its no closes the box, the battle still paused.
 			_pause.OnHomeButtonClick();
 			MessageBox _question = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
-			Assert.Equal(LocalTextData.GetLocalText(6828), _question._labelMent.text);
+			Assert.Equal("Leave the battle? The stamina used will not be returned.", _question._labelMent.text);
 			_question.OnX();
 			EngineHost.RunFrames(100);
 			Assert.False(_question.gameObject.activeSelf);

@@ -138,7 +138,7 @@ public class CharacterTests
 			GameObject _window = _soulItems.gameObject;
 			_soulItems.OnClickSellModeOpen();
 			// The sell mode's label names soul items.
-			Assert.StartsWith(LocalTextData.GetLocalText(676) + " (0/", _soulItems._objectSellUI.GetComponent<ManagerInvenSellMode>()._objectSellCount.GetComponent<UILabel>().text);
+			Assert.StartsWith("Sell soul items (0/", _soulItems._objectSellUI.GetComponent<ManagerInvenSellMode>()._objectSellCount.GetComponent<UILabel>().text);
 			LobbyStart.RunUntil(() => Shows<SoulItemGridItem>(2) != null);
 			Cell<SoulItemGridItem>(2).OnClickSoulItemIcon();
 			int _gold = UserDataManager.UserData.GetGold();
@@ -409,7 +409,7 @@ public class CharacterTests
 			_growthup.OnClickGrowthup();
 			// The question warns first of the upgraded runes among the materials, and reads its texts.
 			string _question = Yes();
-			Assert.StartsWith(LocalTextData.GetLocalText(6791), _question);
+			Assert.StartsWith("Upgraded equipment is among the materials. ", _question);
 			Assert.DoesNotContain("None Code", _question);
 			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(13) != null);
 

@@ -314,7 +314,7 @@ public class CommunityTests
 			// The panel shows the issued code under its title, and the code's time left.
 			UserAccountChangeCodeInteraction _code = LobbyStart.Find<UserAccountChangeCodeInteraction>();
 			Assert.Equal("AB12CD34", LobbyStart.Text(_code._objectCodeText));
-			Assert.Equal(LocalTextData.GetLocalText(2568), LobbyStart.Text(_code._objectTitle));
+			Assert.Equal("Your transfer code", LobbyStart.Text(_code._objectTitle));
 			Assert.Equal("Time left: 30m0s", LobbyStart.Text(_code._objectRemainTime));
 			_code.OnClickCancel();
 			LobbyStart.RunUntil(() => !_code.gameObject.activeSelf);
@@ -343,13 +343,13 @@ public class CommunityTests
 
 			_code._uiInputCode.value = "ZX98";
 			_code.OnClickConfirm();
-			Assert.Equal(LocalTextData.GetLocalText(2576), _box._labelMent.text);
+			Assert.Equal("Please enter the whole code.", _box._labelMent.text);
 			_box.OnOk();
 			_code._uiInputCode.value = "ZX98YW76Q";
 			_code.OnClickConfirm();
-			Assert.Equal(LocalTextData.GetLocalText(2572), _box._labelMent.text);
+			Assert.Equal("Move your account with this code?", _box._labelMent.text);
 			_box.OnOk();
-			LobbyStart.RunUntil(() => _session.Requests("changeDevice").Count == 1 && _box.gameObject.activeSelf && _box._labelMent.text == LocalTextData.GetLocalText(2574));
+			LobbyStart.RunUntil(() => _session.Requests("changeDevice").Count == 1 && _box.gameObject.activeSelf && _box._labelMent.text == "Your account has been moved.");
 			Assert.Contains("\"device_change_key\":\"ZX98YW76\"", _session.Requests("changeDevice")[0]);
 			Assert.Empty(EngineHost.exceptions);
 
@@ -492,7 +492,7 @@ public class CommunityTests
 			Send(_other, "{\"t\":\"5\",\"u\":\"2\",\"tu\":\"" + UserDataManager.UserData.GetUserIndex() + "\",\"st\":\"" + (int)ChannelRelayType.CRT_THANKS_POINT + "\",\"s\":\"\"}");
 			// Relays are taken after ChatInfoData's relay wait (a minute).
 			EngineHost.frameStep = 1f;
-			LobbyStart.RunUntil(() => ChannelManager.instance.GetChatList((int)ChannelTabType.CTT_NORMAL).Exists(_item => _item.GetChatType() == ChannelChatItemType.CCIT_NOTI && _item.GetChatText() == LocalTextData.GetLocalText(1541)), 30f);
+			LobbyStart.RunUntil(() => ChannelManager.instance.GetChatList((int)ChannelTabType.CTT_NORMAL).Exists(_item => _item.GetChatType() == ChannelChatItemType.CCIT_NOTI && _item.GetChatText() == "You have received thanks."), 30f);
 			Assert.Single(_session.Requests("selectThanksPoint"));
 			Assert.Empty(EngineHost.exceptions);
 		}

@@ -46,7 +46,7 @@ public class DeckTests
 			CharInvenBasic _copy = CharInvenManager.GetAllInvenList().First(_c => _deck.Any(_d => _d.GetChar() != null && _d.GetBattleInvenIndex() != _c.GetIndex() && _d.GetChar().GetUniqueCode() == _c.GetUniqueCode())
 				&& _deck.All(_d => _d.GetBattleInvenIndex() != _c.GetIndex()));
 			MessageBox _box = LobbyStart.PlaceOnFreeCell(_ready, _copy.GetIndex());
-			Assert.Equal(LocalTextData.GetLocalText(362), _box._labelMent.text);
+			Assert.Equal("This character is already in the deck.", _box._labelMent.text);
 			Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
 			_box.OnOk();
 

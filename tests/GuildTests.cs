@@ -264,7 +264,7 @@ public class GuildTests
 			TerritorialRewardInfoItem[] _rows = _rewardList.GetComponentsInChildren<TerritorialRewardInfoItem>();
 			Assert.Equal(new[] { "Tier 1", "Tier 2", "Tier 3", "Tier 4" }, _rows.Select(_r => LobbyStart.Text(_r._objectRewardSectionName)));
 			Assert.Equal(new[] { "Tier 4" }, _rows.Where(_r => _r._objectFocus.activeSelf).Select(_r => LobbyStart.Text(_r._objectRewardSectionName)));
-			Assert.Equal(new[] { 300, 225, 150, 75 }.Select(_n => LocalTextData.GetLocalText(2630) + _n), _rows.Select(_r => LobbyStart.Text(_r._objectMaxReward)));
+			Assert.Equal(new[] { 300, 225, 150, 75 }.Select(_n => "Max. " + _n), _rows.Select(_r => LobbyStart.Text(_r._objectMaxReward)));
 			TerritorialAreaTabItem[] _tabs = _rewardList.GetComponentsInChildren<TerritorialAreaTabItem>();
 			Assert.Equal(new[] { "Area 1", "Area 2" }, _tabs.Select(_t => LobbyStart.Text(_t._objectName)));
 			_tabs[1].OnClick();
@@ -282,7 +282,7 @@ public class GuildTests
 			EngineHost.RunFrames(10);
 			// The enemy's area reads as lootable, with its amount.
 			TerritorialTile _enemyTile = Object.FindObjectsOfType<TerritorialTile>()[0];
-			Assert.Equal(LocalTextData.GetLocalText(2612), LobbyStart.Text(_enemyTile._objectStateText));
+			Assert.Equal("Can be looted", LobbyStart.Text(_enemyTile._objectStateText));
 			Assert.True(int.Parse(LobbyStart.Text(_enemyTile._objectRewardInfo.GetComponent<TerritorialTileRewardInfo>()._objectRewardCount)) > 0);
 			_enemyTile.OnItemClick();
 			TerritorialObjectInfoLooting _looting = null;
@@ -293,8 +293,8 @@ public class GuildTests
 			TerritoryObjectStarRewardInfo _stars = _looting._objectStarRewardInfo.GetComponent<TerritoryObjectStarRewardInfo>();
 			LobbyStart.RunUntil(() => LobbyStart.Text(_stars._objectStarReward[2]) == "30");
 			Assert.Equal(new[] { "10", "20", "30" }, _stars._objectStarReward.Select(LobbyStart.Text));
-			Assert.Equal(LocalTextData.GetLocalText(2624), LobbyStart.Text(_looting._objectInfo));
-			Assert.EndsWith(LocalTextData.GetLocalText(333), LobbyStart.Text(_looting._objectCompleteTime));
+			Assert.Equal("Win the battle to loot these resources.", LobbyStart.Text(_looting._objectInfo));
+			Assert.EndsWith("left", LobbyStart.Text(_looting._objectCompleteTime));
 			int _gold = UserDataManager.UserData.GetGold();
 			_looting.OnClickEnter();
 			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW && BattlePlayManager.IsTerritorialExpansion());
@@ -328,7 +328,7 @@ public class GuildTests
 			Assert.Equal(UserDataManager.UserData.GetMaxDeckCost(), BattlePlayManager.GetOwnerPlayData().GetDeckCost());
 			uint _other = CharInvenManager.GetAllInvenList().First(_c => BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().All(_d => _d.GetBattleInvenIndex() != _c.GetIndex())).GetIndex();
 			MessageBox _refusal = LobbyStart.PlaceOnFreeCell(_ready, _other);
-			Assert.Equal(LocalTextData.GetLocalText(111), _refusal._labelMent.text);
+			Assert.Equal("The deck's cost limit is exceeded.", _refusal._labelMent.text);
 			Assert.Equal(_limit, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(false));
 			_refusal.OnOk();
 

@@ -180,7 +180,7 @@ public class PvpTests
 			// It names the player's tier (rating 1200: bronze), shows its icon and the rating the next one (silver, 1300) needs.
 			Assert.Equal("Bronze", _tier._labelTierName.text);
 			Assert.Equal("tier_bronze", _tier._objectTierIcon.GetComponent<UISprite>().spriteName);
-			Assert.Equal(LocalTextData.GetLocalText(2307) + " +100", _tier._labelNextRemainPointValue.text);
+			Assert.Equal("To the next tier +100", _tier._labelNextRemainPointValue.text);
 			// The week's rewards list the tiers, a row each, the ranked ones by their ranks; the player's own stands out by its background.
 			_window.OnClickWeekReward();
 			DuelRankingRewardItem[] _rewards = null;
@@ -257,8 +257,8 @@ public class PvpTests
 			DuelRankingRewardItem[] _rewards = null;
 			LobbyStart.RunUntil(() => (_rewards = _window._objectRewardWindow.GetComponentsInChildren<DuelRankingRewardItem>()).Length == NewStarDuelData.GetTierBasicList().Count);
 			Assert.Equal(new[] { "Bronze", "Silver" }, _rewards.Select(_r => _r._labelTierName.text).OrderBy(_n => _n));
-			Assert.Contains("1300" + LocalTextData.GetLocalText(1363), _rewards.Select(_r => _r._labelLimitRating.text));
-			Assert.Equal(LocalTextData.GetLocalText(2869), LobbyStart.Text(_window._objectRewardWindow.GetComponentInChildren<DuelWeekRewardContain>()._objectHelpText));
+			Assert.Contains("1300 pts", _rewards.Select(_r => _r._labelLimitRating.text));
+			Assert.Equal("Each tier's new star duel rewards are given at the end of the week.", LobbyStart.Text(_window._objectRewardWindow.GetComponentInChildren<DuelWeekRewardContain>()._objectHelpText));
 
 			// The saved deck's two characters: the start button takes the tap.
 			Assert.Equal(2, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
@@ -368,7 +368,7 @@ public class PvpTests
 			PlayerUserInfoDuelContain _duelTab = LobbyStart.Find<PlayerUserInfoDuelContain>();
 			PlayerInfoDuelContaionDuelTier _duelTier = _duelTab._objectDuel.GetComponent<PlayerInfoDuelContaionDuelTier>();
 			LobbyStart.RunUntil(() => _duelTier._objectTierName.activeSelf);
-			Assert.Equal(new[] { "Bronze", LocalTextData.GetLocalText(1406) + " 1250", "1" }, new[] { _duelTier._objectTierName, _duelTier._objectRating, _duelTier._objectRank }.Select(LobbyStart.Text));
+			Assert.Equal(new[] { "Bronze", "Rating 1250", "1" }, new[] { _duelTier._objectTierName, _duelTier._objectRating, _duelTier._objectRank }.Select(LobbyStart.Text));
 			Assert.Equal("tier_bronze", _duelTier._objectTierIcon.GetComponent<UISprite>().spriteName);
 			Assert.True(_duelTab._objectEndTopDuel.GetComponent<PlayerInfoDuelContaionDuelTier>()._objectEmptyText.activeSelf);
 
@@ -409,7 +409,7 @@ public class PvpTests
 			_info.OnClickRewardWindow();
 			ArenaRewardListWindow _rewards = LobbyStart.Find<ArenaRewardListWindow>();
 			// A row a tier, each named by its tier's rating.
-			Assert.Equal(ArenaBattleInfoData.GetTierBasicList().Select(_t => LocalTextData.GetLocalText(1843).Replace("@", _t._tierRating.ToString())).OrderBy(_n => _n),
+			Assert.Equal(ArenaBattleInfoData.GetTierBasicList().Select(_t => "Rating " + _t._tierRating + " or more").OrderBy(_n => _n),
 				Object.FindObjectsOfType<ArenaRankingRewardItem>().Where(_r => _r.gameObject.activeInHierarchy).Select(_r => _r._objectTierName.GetComponent<UILabel>().text).OrderBy(_n => _n));
 			_rewards.OnClickClose();
 			Assert.False(_rewards.gameObject.activeSelf);
@@ -586,8 +586,8 @@ public class PvpTests
 			ArenaTournamentGroupGridItem[] _statusCells = _status.GetComponentsInChildren<ArenaTournamentGroupGridItem>();
 			Assert.Equal(16, _statusCells.Length);
 			Assert.Equal("rival", LobbyStart.Text(_statusCells[0]._objectCheerUserName));
-			Assert.All(_statusCells.Skip(1), _c => Assert.Equal(LocalTextData.GetLocalText(1636), LobbyStart.Text(_c._objectGroupTitle)));
-			Assert.Equal(LocalTextData.GetLocalText(1904), LobbyStart.Text(_status._objectChampionCheerName));
+			Assert.All(_statusCells.Skip(1), _c => Assert.Equal("Empty", LobbyStart.Text(_c._objectGroupTitle)));
+			Assert.Equal("Not cheered", LobbyStart.Text(_status._objectChampionCheerName));
 			Reads(_statusCells.Select(_c => _c._objectGroupTitle).Append(_status._objectChampionCheerName).ToArray());
 		}
 	}

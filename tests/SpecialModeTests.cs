@@ -90,7 +90,7 @@ public class SpecialModeTests
 			_tabs._objectButtonList[(_today + 1) % 7].SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => StageRow(1)._objectCaution.activeSelf);
 			Assert.False(StageRow(1)._objectBattleButton.activeSelf);
-			Assert.Equal(LocalTextData.GetLocalText(1361), StageRow(1)._objectCaution.GetComponent<nguiTextChanger>()._uiLabel.text);
+			Assert.Equal("Open on its day only.", StageRow(1)._objectCaution.GetComponent<nguiTextChanger>()._uiLabel.text);
 			_tabs._objectButtonList[_today].SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => StageRow(1)._objectBattleButton.activeSelf);
 			StageRow(1).OnClickBattle();
@@ -119,7 +119,7 @@ public class SpecialModeTests
 			Assert.Equal(1, BattlePlayManager.GetSpecialModeBattleBasic()._index);
 			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
 			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
-			Assert.Equal(LocalTextData.GetLocalText(2430), _box._labelMent.text);
+			Assert.Equal("No plays left today.", _box._labelMent.text);
 			// The back key closes the box, and pressed again opens the pause window.
 			EngineHost.RunFrames(10);
 			BackButtonChecker.instance.OnBackClick();
