@@ -330,10 +330,13 @@ public class PvpTests
 		EngineHost.RunFrames(5);
 		GameObject _box = GameObject.Find("CurrencyUseMessageBox");
 		Assert.True(_box.activeSelf);
+		int _jewelry = UserDataManager.UserData.GetJewelry();
 		int _count = _session.Requests("shopBuy").Count;
 		_box.GetComponent<CurrencyUseMessageBox>().OnOk();
 		LobbyStart.RunUntil(() => _swords() == _goods._itemCount);
 		Assert.Contains("\"goods_index\":\"" + _goods._index + "\"", _session.Requests("shopBuy")[_count]);
+		// The goods' price goes in jewels.
+		Assert.Equal(_jewelry - _goods._buyCount, UserDataManager.UserData.GetJewelry());
 	}
 
 	[Fact]
