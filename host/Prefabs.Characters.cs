@@ -38,7 +38,8 @@ namespace Host
 			Bundle("npc_none");
 			GameObject _levelupTarget = Resource("Prefabs/CharUpgrade/CharLevelupTargetGridItem");
 			Kit.Fill(_levelupTarget.AddComponent<CharLevelupTargetGridItem>())._objectStuffIconArray = Icons(_levelupTarget, 10);
-			Resource("Prefabs/Icon/SoulItemIcon");
+			// Its tap, as the character icons': the card's soul item slots take it.
+			Resource("Prefabs/Icon/SoulItemIcon").AddComponent<IconSelectTrigger>();
 			// The dictionary's character reward row.
 			Kit.Fill(Resource("Prefabs/DictionaryGUI/DictionaryCharRewardGridItem").AddComponent<DictionaryCharRewardGridItem>());
 			Resource("Prefabs/Icon/EquipIcon");

@@ -86,6 +86,23 @@ namespace Host
 			// the costume shop window (slot 39), which the shop's builder makes after this one: it is given once the lobby is loaded.
 			CharAbillty _abillty = Fill(Add<CharAbillty>(_card._objectCharAbillty));
 			CharCostumeInfo _costumeInfo = Fill(Add<CharCostumeInfo>(_abillty._objectCharCostumeInfo));
+			// Its soul item panel: three slots, each with its icon's parent, state, name and level; an icon's tap (the
+			// SoulItemIcon's IconSelectTrigger) sends the card OnSoulItemClick with the slot.
+			CharAbilltySoulItemInfo _soulItemInfo = Add<CharAbilltySoulItemInfo>(_abillty._objectSoulItemInfo);
+			_soulItemInfo._objectCharCardWindow = _card.gameObject;
+			_soulItemInfo._iconParent = new Transform[3];
+			_soulItemInfo._labelUsingState = new UILabel[3];
+			_soulItemInfo._labelSlotName = new UILabel[3];
+			_soulItemInfo._objectSoulItemLevel = new GameObject[3];
+			for (int i = 0; i < 3; ++i)
+			{
+				_soulItemInfo._iconParent[i] = Child(_soulItemInfo.gameObject, "Slot" + i, true).transform;
+				_soulItemInfo._labelUsingState[i] = AddChild<UILabel>(_soulItemInfo.gameObject, "UsingState" + i, true);
+				_soulItemInfo._labelSlotName[i] = AddChild<UILabel>(_soulItemInfo.gameObject, "SlotName" + i, true);
+				_soulItemInfo._objectSoulItemLevel[i] = Child(_soulItemInfo.gameObject, "Level" + i, false);
+				Labels(_soulItemInfo._objectSoulItemLevel[i]);
+			}
+			Fill(_soulItemInfo);
 			System.Action<UnityEngine.SceneManagement.Scene, UnityEngine.SceneManagement.LoadSceneMode> _costumeLink = null;
 			_costumeLink = (_scene, _mode) =>
 			{

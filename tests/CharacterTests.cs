@@ -362,6 +362,55 @@ public class CharacterTests
 	}
 
 	[Fact]
+	public void SoulItemChangedAndTakenOffOnTheCard()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			// Character 5 evolves first: a card's soul item slots take taps from grow type 1 on.
+			CharCardModalWindow _card = OpenCharacterCard(5u);
+			_card.OnEvolutionClick();
+			LobbyStart.Find<CharEvolutionContain>().OnGrowthUpClick();
+			Yes();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(5).GetCode() == 1012);
+			LobbyStart.Find<GrowEffectWakeup>().OnClose();
+			LobbyStart.Find<GrowthWindow>().GetComponent<ModalWindow>().OnClose();
+			// The card's soul item button; soul item 1, then 2, into the first slot.
+			_card.OnClickSoulItemButton();
+			EquipmentChangeStatMessgaeBox _box = Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>();
+			void PutOnSlot1(uint _index)
+			{
+				LobbyStart.RunUntil(() => Shows<SoulItemGridItem>(_index) != null);
+				Cell<SoulItemGridItem>(_index).OnClickSoulItemIcon();
+				LobbyStart.Find<SoulItemViewerSmallMenu>().OnClickEquipped();
+				LobbyStart.Find<SoulItemSlotSelectWindow>().OnClickSlot1();
+			}
+			PutOnSlot1(1u);
+			_box.OnOk();
+			LobbyStart.RunUntil(() => SoulItemInvenManager.GetTotalSoulItemInvenByIndex(1).GetUsingCharIndex() == 5);
+			PutOnSlot1(2u);
+			// The worn slot: the box's "Change" takes the first off and puts the second on.
+			Assert.Equal("Change", LobbyStart.Text(_box._objectButtons[1]._objectNormalLabel));
+			_box.OnChangeOk();
+			LobbyStart.RunUntil(() => SoulItemInvenManager.GetTotalSoulItemInvenByIndex(2).GetUsingCharIndex() == 5);
+
+			Assert.Contains("\"char_inven_index\":\"5\",\"slot_type\":\"1\",\"soul_item_inven_index\":\"1\"", _session.Requests("charSoulItemDetach").Single());
+			Assert.Contains("\"soul_item_inven_index\":\"2\"", _session.Requests("charSoulItemMount").Last());
+			Assert.Equal(0u, SoulItemInvenManager.GetTotalSoulItemInvenByIndex(1).GetUsingCharIndex());
+			Assert.Equal(1010101, CharInvenManager.GetCharInvenByIndex(5).GetSoulItem1().GetFullCode());
+			// The soul item window's close tap; the card's first soul item slot opens the worn one's card, whose unequip empties it.
+			Window("SoulItemWindow").SendMessage("OnClose");
+			LobbyStart.TapIcon(LobbyStart.Find<CharAbilltySoulItemInfo>(), 1u);
+			LobbyStart.Find<SoulItemViewerSmallMenu>().OnClickDetachEquip();
+			_box.OnOk();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(5).GetSoulItem1().GetFullCode() == 0);
+
+			Assert.Contains("\"soul_item_inven_index\":\"2\"", _session.Requests("charSoulItemDetach").Last());
+			Assert.Equal(0u, SoulItemInvenManager.GetTotalSoulItemInvenByIndex(2).GetUsingCharIndex());
+			Assert.Equal("Unequipped.", Window("MessageBox").GetComponent<MessageBox>()._labelMent.text);
+		}
+	}
+
+	[Fact]
 	public void SoulItemShopBuyTakesTheGoldAndGivesTheGoods()
 	{
 		using (Program.Session _session = LobbyStart.Start())
