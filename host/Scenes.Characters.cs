@@ -277,8 +277,8 @@ namespace Host
 			_growthupTargets._objectGrowEffectWindow = _equipGrowEffect.gameObject;
 			_growthup._objectTargetItemList = _growthupTargets.gameObject;
 			EquipUpgradeContain _upgrade = AddChild<EquipUpgradeContain>(s_modals, "EquipmentUpgradeWindow", false);
-			// Its close (OnClickUpgradeClose sends OnClose) closes it through its modal.
-			Add<ModalWindow>(_upgrade.gameObject)._parent = _modalManager;
+			// Its close (OnClickUpgradeClose sends OnClose) closes it through its modal, outside the stack: the card moves it with itself.
+			Add<ModalWindow>(_upgrade.gameObject);
 			_card._objectEquipUpgradeWindow = Found(_upgrade.gameObject);
 			_upgrade._objectCharCardWindow = _card.gameObject;
 			_upgrade._equipmentInventory = _equipInventory.gameObject;

@@ -519,10 +519,16 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			CharEquipmentSmallMenu _menu = EquipmentMenu(40u);
+			// Character 1's card, its rune button's inventory: rune 40's menu opens the window over the card, on screen.
+			OpenCharacterCard(1u).OnClickRuneButton();
+			Window("EquipmentWindow").GetComponent<TabWindow>()._objectButtonList[0].SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Shows<EquipGridItem>(40) != null);
+			Cell<EquipGridItem>(40).OnClickEquipIcon();
+			CharEquipmentSmallMenu _menu = LobbyStart.Find<CharEquipmentSmallMenu>();
 			_menu.OnClickUpgrade();
 			EquipUpgradeContain _upgrade = Window("EquipmentUpgradeWindow").GetComponent<EquipUpgradeContain>();
 			Assert.True(_upgrade.gameObject.activeInHierarchy);
+			Assert.Equal(Vector3.zero, _upgrade.transform.localPosition);
 			// The window closes by its own close tap; the rune's menu opens it again.
 			_upgrade.OnClickUpgradeClose();
 			Assert.False(_upgrade.gameObject.activeSelf);
