@@ -1,8 +1,9 @@
 /// <summary>
-/// BOX is 0 and the members count up from it.
+/// The element types (ElementType) of a reward's goods, as DuelRankingRewardItem reads them and the duel's
+/// own table writes them (DuelModeDataManager): BOX the random box (5), DUEL_POINT honor (13).
 /// </summary>
 public enum RandomGoodType
 {
-	BOX,
-	DUEL_POINT
+	BOX = 5,
+	DUEL_POINT = 13
 }

@@ -295,13 +295,17 @@ public class GuildTests
 			Assert.Equal(new[] { "10", "20", "30" }, _stars._objectStarReward.Select(LobbyStart.Text));
 			Assert.Equal(LocalTextData.GetLocalText(2624), LobbyStart.Text(_looting._objectInfo));
 			Assert.EndsWith(LocalTextData.GetLocalText(333), LobbyStart.Text(_looting._objectCompleteTime));
-			int _gold = UserDataManager.UserData.GetGold();
+			int _resource = ItemInvenManager.GetItemInvenByCode(1).GetCount();
+			string[] _promised = _stars._objectStarReward.Select(LobbyStart.Text).ToArray();
 			_looting.OnClickEnter();
 			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW && BattlePlayManager.IsTerritorialExpansion());
 			PlayBattle(_session, "territoryBattleResult");
 			Assert.Single(_session.Requests("territoryBattleStart"));
 			Assert.Equal(4, UserDataManager.DailyData.GetTerritoryClearCount());
-			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold + 100);
+			// The stars won loot the territory resource (code 1), as much as the panel named for them.
+			int _won = BattlePlayManager.GetResultStar();
+			Assert.Contains("\"territory_stars\":\"" + _won + "\"", _session.Requests("territoryBattleResult")[0]);
+			LobbyStart.RunUntil(() => ItemInvenManager.GetItemInvenByCode(1).GetCount() == _resource + int.Parse(_promised[_won - 1]));
 			Assert.Equal(2, TerritorialManager.SearchCount);
 			ReturnToLobby();
 			Assert.NotNull(Object.FindObjectOfType<TerritorialExpansion>());

@@ -110,6 +110,8 @@ public class PvpTests
 			Assert.False(BackButtonManager.IsBackButtonBlock());
 			// The last reward shown read its line.
 			Reads(_weekResult._objectCardParent);
+			// The week result names the week's tier (rating 1000: bronze).
+			Assert.Equal("Bronze", _weekResult._objectWeekResultEffect.GetComponent<ArenaWeekResultEffect>()._weekTiername.text);
 
 			_window._objectRankingButton.GetComponent<ArenaPhaseRankingButton>().OnClickRanking();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<TopRankingWindow>() != null);
@@ -259,6 +261,12 @@ public class PvpTests
 			Assert.Equal(new[] { "Bronze", "Silver" }, _rewards.Select(_r => _r._labelTierName.text).OrderBy(_n => _n));
 			Assert.Contains("1300" + LocalTextData.GetLocalText(1363), _rewards.Select(_r => _r._labelLimitRating.text));
 			Assert.Equal(LocalTextData.GetLocalText(2869), LobbyStart.Text(_window._objectRewardWindow.GetComponentInChildren<DuelWeekRewardContain>()._objectHelpText));
+			// Its battle-reward tab: each tier's random box (box 1) and honor, its icon and the tier's count.
+			_window._objectRewardWindow.GetComponent<TabWindow>()._objectButtonList[1].SendMessage("OnPress", true);
+			EngineHost.RunFrames(2);
+			Assert.All(_rewards, _r => Assert.Equal("box_icon_1", _r.GetComponentInChildren<ItemIcon>()._objectIcon.GetComponent<UISprite>().spriteName));
+			Assert.All(_rewards, _r => Assert.Equal("icon_arenapoint", _r.GetComponentInChildren<CurrencyIcon>()._objectIcon.GetComponent<UISprite>().spriteName));
+			Assert.Equal(new[] { "10", "20" }, _rewards.Select(_r => LobbyStart.Text(_r.GetComponentInChildren<CurrencyIcon>()._objectCount)).OrderBy(_c => _c));
 
 			// The saved deck's two characters: the start button takes the tap.
 			Assert.Equal(2, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
@@ -311,28 +319,28 @@ public class PvpTests
 			DuelModeWindow _duel = null;
 			LobbyStart.RunUntil(() => (_duel = Object.FindObjectOfType<DuelModeWindow>()) != null && _session.Requests("userDuelData").Count == 2);
 			_duel.OnClickBattleStart();
-			BuyFromTheBox(_session, ShopGoodsData.GetDuelSwordGoodsDataBasic(), UserDataManager.UserData.GetDuelSword);
+			BuyFromTheBox(_session, ShopGoodsData.GetDuelSwordGoodsDataBasic(), DuelModeData.GetData()._maxDuelSword, UserDataManager.UserData.GetDuelSword);
 
 			Open<NewStarDuelModeButtonLink>().OnClick();
 			NewStarDuelWindow _newStar = null;
 			LobbyStart.RunUntil(() => (_newStar = Object.FindObjectOfType<NewStarDuelWindow>()) != null && _session.Requests("newStarDuelReward").Count == 1);
 			EngineHost.RunFrames(10);
 			_newStar.OnClickBattleStart();
-			BuyFromTheBox(_session, ShopGoodsData.GetNewStarDuelSwordGoodsDataBasic(), UserDataManager.UserData.GetNewStarDuelSword);
+			BuyFromTheBox(_session, ShopGoodsData.GetNewStarDuelSwordGoodsDataBasic(), NewStarDuelData.GetData()._maxNewStarDuelSword, UserDataManager.UserData.GetNewStarDuelSword);
 			Assert.Empty(_session.Requests("duelBattleStart"));
 			Assert.Empty(_session.Requests("newStarDuelBattleStart"));
 		}
 	}
 
-	/// <summary>The no-swords box's buy: its OK sends shopBuy of the goods, which gives their swords (the goods' count).</summary>
-	static void BuyFromTheBox(Host.Program.Session _session, GoodsDataBasic _goods, System.Func<int> _swords)
+	/// <summary>The no-swords box's buy: its OK sends shopBuy of the goods, which gives the swords the box names (the mode's maximum).</summary>
+	static void BuyFromTheBox(Host.Program.Session _session, GoodsDataBasic _goods, int _boxSwords, System.Func<int> _swords)
 	{
 		EngineHost.RunFrames(5);
 		GameObject _box = GameObject.Find("CurrencyUseMessageBox");
 		Assert.True(_box.activeSelf);
 		int _count = _session.Requests("shopBuy").Count;
 		_box.GetComponent<CurrencyUseMessageBox>().OnOk();
-		LobbyStart.RunUntil(() => _swords() == _goods._itemCount);
+		LobbyStart.RunUntil(() => _swords() == _boxSwords);
 		Assert.Contains("\"goods_index\":\"" + _goods._index + "\"", _session.Requests("shopBuy")[_count]);
 	}
 
