@@ -354,7 +354,7 @@ namespace Host
 					_cardItem._colorAwakeChar = NameColors(NameAwake);
 					_cardItem._colorAwakenCompletChar = NameColors(NameAwakenComplete);
 					Labels(Fill(_cardItem)._objectCharName);
-					_row._objectGridItemIconList.Add(Fill(_cardItem).gameObject);
+					_row._objectGridItemIconList.Add(_cardItem.gameObject);
 				}
 			}
 			_charSet._objectGridList = _charGrid.gameObject;
@@ -400,7 +400,7 @@ namespace Host
 					_cell._colorAwakeChar = NameColors(NameAwake);
 					_cell._colorAwakenCompletChar = NameColors(NameAwakenComplete);
 					Labels(Fill(_cell)._objectCharName);
-					_row._objectGridItemIconList.Add(Fill(_cell).gameObject);
+					_row._objectGridItemIconList.Add(_cell.gameObject);
 				}
 			}
 			_soulItemSet._objectGridList = _soulItemGrid.gameObject;
