@@ -72,6 +72,27 @@ namespace Host
 		public static readonly string[] TypeNames = { "Attack", "Defence", "Magic", "Recovery" };
 		public static readonly Color[] TypeColors = { new Color(0.9f, 0.2f, 0.2f), new Color(0.2f, 0.5f, 0.9f), new Color(0.6f, 0.3f, 0.9f), new Color(0.2f, 0.8f, 0.3f) };
 
+		/// <summary>
+		/// A character viewer's view (CharacterViewer._objectView): the CharDisplay that names the character, with its two
+		/// equipment slots and their effects, its card image and type background; its colours by star (1-7) and type names
+		/// and colours by type (1-4) are read as value - 1.
+		/// </summary>
+		public static CharDisplay ViewerDisplay(CharacterViewer _viewer)
+		{
+			CharDisplay _display = Add<CharDisplay>(_viewer._objectView);
+			_display._objectCharacterViewer = _viewer.gameObject;
+			_display._colorNormalChar = NameColors(NameNormal);
+			_display._colorAwakeChar = NameColors(NameAwake);
+			_display._colorAwakenCompletChar = NameColors(NameAwakenComplete);
+			_display._typeNameColor = TypeColors;
+			_display._stringTypeName = TypeNames;
+			_display._objectEquipSlots = new[] { Child(_viewer._objectView, "EquipSlot0", true), Child(_viewer._objectView, "EquipSlot1", true) };
+			_display._objectSlotEffect = new[] { Child(_viewer._objectView, "SlotEffect0", false), Child(_viewer._objectView, "SlotEffect1", false) };
+			Fill(_display);
+			Sprites(_display._objectCharacter, _display._objectCharTypeBack);
+			return _display;
+		}
+
 		/// <summary>A child of _parent carrying T (filled), active or not.</summary>
 		public static T AddChild<T>(GameObject _parent, string _name, bool _active) where T : Component
 		{

@@ -15,7 +15,8 @@ namespace Host
 			_detail._colorNormalCharName = Kit.NameColors(Kit.NameNormal);
 			_detail._colorAwakeCharName = Kit.NameColors(Kit.NameAwake);
 			_detail._colorAwakenCompletCharName = Kit.NameColors(Kit.NameAwakenComplete);
-			Kit.Fill(Resource("Prefabs/ViewerGUI/CharacterViewer").AddComponent<CharacterViewer>());
+			// The viewer's view is the CharDisplay that names the character, as the battle pause card's.
+			Kit.ViewerDisplay(Kit.Fill(Resource("Prefabs/ViewerGUI/CharacterViewer").AddComponent<CharacterViewer>()));
 
 			GameObject _soulItemViewer = Resource("Prefabs/ViewerGUI/SoulItemViewer");
 			SoulItemViewer _soulViewer = Kit.Fill(_soulItemViewer.AddComponent<SoulItemViewer>());

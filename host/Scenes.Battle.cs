@@ -197,24 +197,12 @@ namespace Host
 
 		/// <summary>
 		/// The card a tapped slot shows: CharCardSimpleWindow with its viewer (CharacterViewer, whose view is the CharDisplay
-		/// that names the character), its abilities and its skill; the display's colours by star (1-7) and type names and
-		/// colours by type (1-4) are read as value - 1.
+		/// that names the character: Kit.ViewerDisplay), its abilities and its skill.
 		/// </summary>
 		static void PauseCharCard(GameObject _window)
 		{
 			CharCardSimpleWindow _card = Fill(Add<CharCardSimpleWindow>(_window));
-			CharacterViewer _viewer = Fill(Add<CharacterViewer>(_card._objectCharacterViewer));
-			CharDisplay _display = Add<CharDisplay>(_viewer._objectView);
-			_display._objectCharacterViewer = _viewer.gameObject;
-			_display._colorNormalChar = NameColors(NameNormal);
-			_display._colorAwakeChar = NameColors(NameAwake);
-			_display._colorAwakenCompletChar = NameColors(NameAwakenComplete);
-			_display._typeNameColor = TypeColors;
-			_display._stringTypeName = TypeNames;
-			_display._objectEquipSlots = new[] { Child(_viewer._objectView, "EquipSlot0", true), Child(_viewer._objectView, "EquipSlot1", true) };
-			_display._objectSlotEffect = new[] { Child(_viewer._objectView, "SlotEffect0", false), Child(_viewer._objectView, "SlotEffect1", false) };
-			Fill(_display);
-			Sprites(_display._objectCharacter, _display._objectCharTypeBack);
+			ViewerDisplay(Fill(Add<CharacterViewer>(_card._objectCharacterViewer)));
 			Fill(Add<CharSimpleAbilltyInfo>(_card._objectAbilltyInfo));
 			CharSimpleSkillInfo _skill = Fill(Add<CharSimpleSkillInfo>(_card._objectSkillInfo));
 			Fill(Add<ChildLabelSort>(_skill._objectSort));

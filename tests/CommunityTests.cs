@@ -439,7 +439,7 @@ public class CommunityTests
 	/// <summary>
 	/// A chat row's links: another player of the channel (the test, user 2 of party 101, which the player is
 	/// not in: overlay partyInvite) links a character and invites the player; in the chat window the
-	/// character's link shows its card, the sender's id that player's card, and the invite's link opens the
+	/// character's link shows its card (its viewer names the character and its type), the sender's id that player's card, and the invite's link opens the
 	/// party as an invite, whose join goes to the server as one and makes it the player's party.
 	/// </summary>
 	[Fact]
@@ -462,6 +462,8 @@ public class CommunityTests
 			ChannelWindow _window = LobbyStart.Find<ChannelWindow>();
 			Link(_window, true).OnLinkItemButtonClick();
 			Assert.True(FindObjectManager.instance.GetObject("ViewerCardWindow").activeSelf);
+			CharDisplay _display = FindObjectManager.instance.GetObject("ViewerCardWindow").GetComponentInChildren<CharDisplay>();
+			Assert.Equal(new[] { "Knight", "Attack" }, new[] { _display._labelName.text, _display._labelTypeName.text });
 			Link(_window, true).OnIDButtonClick();
 			LobbyStart.RunUntil(() => _session.Requests("selectOtherUserData").Exists(_body => _body.Contains("\"2\"")));
 
