@@ -11,4 +11,12 @@ public class FadeEffectRecursive : MonoBehaviour
 		for (int i = 0; i < _widgets.Length; ++i)
 			_widgets[i].alpha = _alpha;
 	}
+
+	/// <summary>
+	/// A child put under the object after it was built (CharDisplay's slot icons) joins the fade: SetColor takes the widgets
+	/// under the object when it is called, so the child is among them already.
+	/// </summary>
+	void GetAllChilds(Transform _child)
+	{
+	}
 }
