@@ -108,6 +108,7 @@ namespace Host
 			ResultBottomObejct _bottom = AddChild<ResultBottomObejct>(_reward.gameObject, "ResultBottomObejct", false);
 			_bottom._objectCharIconList.SetActive(true);
 			_reward._objectBottomResult = _bottom.gameObject;
+			_reward._objectTitle = BuildResultTitle(_reward.gameObject);
 			Fill(_reward);
 			_resultScript._objectReward = _reward.gameObject;
 			_resultStep._objectResultResward = _reward.gameObject;
@@ -161,6 +162,29 @@ namespace Host
 			Activate(_findManager);
 			_uiRoot.SetActive(true);
 			_gameManager.SetActive(true);
+		}
+
+		/// <summary>
+		/// The result window's title (ResultReward's _objectTitle, which its SetResultTitle shows): ResultTitle with the win and
+		/// the loss titles (each a label taking SetText, with its sort taking Sort), the three stars each in its parent, the
+		/// result art taking ChangeSpriteByPath and the battle end text.
+		/// </summary>
+		static GameObject BuildResultTitle(GameObject _reward)
+		{
+			ResultTitle _title = Add<ResultTitle>(Child(_reward, "ResultTitle", false));
+			_title._objectStar = new GameObject[3];
+			_title._objectStarParents = new GameObject[3];
+			for (int i = 0; i < _title._objectStar.Length; i++)
+			{
+				_title._objectStarParents[i] = Child(_title.gameObject, "StarParent" + i, true);
+				_title._objectStar[i] = Child(_title._objectStarParents[i], "Star", false);
+			}
+			Fill(_title);
+			Labels(_title._objectWin, _title._objectLose);
+			Fill(Add<ChildLabelSort>(_title._objectWin));
+			Fill(Add<ChildLabelSort>(_title._objectLose));
+			Sprites(_title._objectNPCSprite);
+			return _title.gameObject;
 		}
 
 		/// <summary>

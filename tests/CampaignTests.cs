@@ -6,8 +6,9 @@ using Xunit;
 
 /// <summary>
 /// A campaign stage from the lobby's campaign button: the chapter's and the stage's taps, the ready screen's deck (a saved
-/// deck, the characters placed by hand, the auto deck) and start, the battle in scene 7, the result and back; the movement
-/// refill; season 2, opened by clearing stage 2 (which levels the player up); a repeat battle; a background battle.
+/// deck, the characters placed by hand, the auto deck) and start, the battle in scene 7, the result (its title the win by its
+/// stars, or the loss) and back; the movement refill; season 2, opened by clearing stage 2 (which levels the player up);
+/// a repeat battle; a background battle.
 /// </summary>
 public class CampaignTests
 {
@@ -69,7 +70,7 @@ public class CampaignTests
 		}
 	}
 
-	/// <summary>A stage from a saved deck (the ready screen's saved-deck list, its first row) to its result and back.</summary>
+	/// <summary>A stage from a saved deck (the ready screen's saved-deck list, its first row) to its result, titled by its stars, and back.</summary>
 	[Fact]
 	public void CampaignStagePlaysFromASavedDeckToItsResultAndBackToTheLobby()
 	{
@@ -92,6 +93,10 @@ public class CampaignTests
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
 			EngineHost.RunFrames(30);
 			int _stars = BattlePlayManager.GetResultStar();
+			// The result's title names the win by the stars it earned, and lights them.
+			ResultTitle _title = LobbyStart.Find<ResultTitle>();
+			Assert.Equal(new[] { "Victory", "Great Victory", "Perfect Victory" }[_stars - 1], LobbyStart.Text(_title._objectWin));
+			Assert.Equal(_stars, _title._objectStar.Count(_star => _star.activeSelf));
 			LobbyStart.Find<ResultWindow>().OnClickOk();
 			LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
 
@@ -102,6 +107,26 @@ public class CampaignTests
 			// The stars the battle earned, as sent.
 			Assert.InRange(_stars, 1, 3);
 			Assert.Contains("\"campaign_stars\":\"" + _stars + "\"", _session.Requests("userCampaignStageClear")[0]);
+		}
+	}
+
+	/// <summary>One character placed by hand against the stage's three loses it: the clear sends the loss, and the result's title reads "Defeat".</summary>
+	[Fact]
+	public void OneCharacterLosesTheStage_WhoseResultReadsDefeat()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenStage();
+			BattleReadyExtendWindow _ready = ReadyScreen();
+			PlaceByHand(_ready, 3);
+			EngineHost.frameStep = 0.2f;
+			_ready.OnMainButtonsByStartClick();
+			ResultTitle _title = null;
+			LobbyStart.RunUntil(() => (_title = Object.FindObjectOfType<ResultTitle>()) != null, 60f);
+
+			Assert.Contains("\"battle_result\":\"2\"", _session.Requests("userCampaignStageClear")[0]);
+			Assert.False(_title._objectWin.activeSelf);
+			Assert.Equal("Defeat", LobbyStart.Text(_title._objectLose));
 		}
 	}
 
