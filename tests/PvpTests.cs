@@ -523,7 +523,7 @@ public class PvpTests
 	/// <summary>
 	/// The arena's battle history: the window lists the last phase's matches (arenaPrevPhaseBattleHistory)
 	/// with their view counts (arenaBattleHistoryViewCount); a row's detail window asks for the match's
-	/// replay data (arenaBattleHistoryData) and loads the replay's battle.
+	/// replay data (arenaBattleHistoryData) and loads the replay's battle, whose end names the winner and the loser.
 	/// </summary>
 	[Fact]
 	public void TheBattleHistoryListsTheMatchesAndLoadsAReplay()
@@ -549,8 +549,10 @@ public class PvpTests
 			Assert.Contains("\"battle_index\":\"101\"", _session.Requests("arenaBattleHistoryData")[0]);
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_ARENA_HISTORY, BattlePlayManager.GetBattleModeType());
 			Assert.Equal(7, _match.RandSeed);
-			// Scene 7 places both recorded decks and plays the replay to its end banner.
-			LobbyStart.RunUntil(() => Object.FindObjectOfType<HistoryBattleEnd>() != null, 120f);
+			// Scene 7 places both recorded decks and plays the replay to its end banner, which names the recorded winner (blue).
+			HistoryBattleEnd _end = null;
+			LobbyStart.RunUntil(() => (_end = Object.FindObjectOfType<HistoryBattleEnd>()) != null, 120f);
+			Assert.Equal(new[] { "Victory", "Defeat" }, new[] { _end._labelBlueResult.text, _end._labelRedResult.text });
 		}
 	}
 
