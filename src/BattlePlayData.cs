@@ -804,9 +804,11 @@ public class BattlePlayData
 
         if (_deckFormationBasic_List != null)
         {
+            // The escort target stays: only the escort's entry (CreateEscortTargetChar) places it.
             for (i = 0; i < this._battleCharDataList.Count; i++)
             {
-                this._battleCharDataList[i].DeckOut();
+                if (this._battleCharDataList[i].IsBattleCharByEscort() == false)
+                    this._battleCharDataList[i].DeckOut();
             }
 
             int _useCharCount = 0;

@@ -95,7 +95,15 @@ public class ChallengeTests
 
 			LobbyStart.Find<EscortInformationWindow>().OnClickEscortBattleStart();
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_ESCORT);
+			// The point's raiders: a team generated from the escort's formation and its characters.
+			BattlePlayData _enemy = BattlePlayManager.GetEnemyPlayData();
+			Assert.Equal("Raiders of the Outpost", _enemy.GetID());
+			Assert.Equal(3, _enemy.GetDeckCharDataCount(true));
 			PlayBattle(_session, "escortBattleClear");
+			// The won clear sends the health that the escort target had left.
+			int _targetHealth = int.Parse(new JSONObject(_session.Requests("escortBattleClear")[0]).GetField("escort_target_hp").str);
+			Assert.InRange(_targetHealth, 1, 1000);
+			Assert.Equal((int)BattlePlayManager.GetOwnerPlayData().GetEscortTargetChar().GetCurrentHealth(), _targetHealth);
 			LobbyStart.RunUntil(() => EscortBattleManager.GetProgressStage() == 3);
 			Assert.Equal(900, EscortBattleManager.GetTargetCurrentHealth());
 
