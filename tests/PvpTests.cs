@@ -271,6 +271,7 @@ public class PvpTests
 			// The saved deck's two characters: the start button takes the tap.
 			Assert.Equal(2, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
 			Assert.True(_window._objectBattleStartButton.GetComponent<DuelModeWindowStartButton>()._collider.enabled);
+			int _boxes = ItemInvenManager.GetItemInvenCountByCode(ItemType.IT_PRODUCT_RANDOM_BOX, 1);
 			_window.OnClickBattleStart();
 			LobbyStart.RunUntil(BattleLoading);
 			Assert.Single(_session.Requests("newStarDuelBattleStart"));
@@ -278,6 +279,8 @@ public class PvpTests
 			LobbyStart.RunUntil(() => _session.Requests("newStarDuelBattleClear").Count > 0, 120f);
 			LobbyStart.RunUntil(() => NewStarDuelManager.UserInfo.DuelRating != 1200);
 			Assert.Equal(1200 + NewStarDuelManager.GetIncreaseRating(), NewStarDuelManager.UserInfo.DuelRating);
+			// The win pays the box its tab showed.
+			Assert.Equal(_boxes + 1, ItemInvenManager.GetItemInvenCountByCode(ItemType.IT_PRODUCT_RANDOM_BOX, 1));
 			BackToLobby();
 			Assert.True(LobbyStart.Find<NewStarDuelWindow>().gameObject.activeInHierarchy);
 		}
