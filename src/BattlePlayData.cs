@@ -804,7 +804,7 @@ public class BattlePlayData
 
         if (_deckFormationBasic_List != null)
         {
-            // The escort target stays: only the escort's entry (CreateEscortTargetChar) places it.
+            // The escort target stays, and its cell takes no pick: only the escort's entry (CreateEscortTargetChar) places it.
             for (i = 0; i < this._battleCharDataList.Count; i++)
             {
                 if (this._battleCharDataList[i].IsBattleCharByEscort() == false)
@@ -835,7 +835,7 @@ public class BattlePlayData
                     if (_formation < 0 || _formation >= this._battleCharDataList.Count)
                         continue;
 
-                    if (this._battleCharDataList[_formation].GetBattleInvenIndex() != 0)
+                    if (this._battleCharDataList[_formation].GetBattleInvenIndex() != 0 || this._battleCharDataList[_formation].IsBattleCharByEscort() == true)
                         continue;
 
                     int _formationCharType = _deckFormationBasic.GetFormationCharType(i);
