@@ -804,9 +804,11 @@ public class BattlePlayData
 
         if (_deckFormationBasic_List != null)
         {
+            // The escort target stays, and its cell takes no pick: only the escort's entry (CreateEscortTargetChar) places it.
             for (i = 0; i < this._battleCharDataList.Count; i++)
             {
-                this._battleCharDataList[i].DeckOut();
+                if (this._battleCharDataList[i].IsBattleCharByEscort() == false)
+                    this._battleCharDataList[i].DeckOut();
             }
 
             int _useCharCount = 0;
@@ -833,7 +835,7 @@ public class BattlePlayData
                     if (_formation < 0 || _formation >= this._battleCharDataList.Count)
                         continue;
 
-                    if (this._battleCharDataList[_formation].GetBattleInvenIndex() != 0)
+                    if (this._battleCharDataList[_formation].GetBattleInvenIndex() != 0 || this._battleCharDataList[_formation].IsBattleCharByEscort() == true)
                         continue;
 
                     int _formationCharType = _deckFormationBasic.GetFormationCharType(i);
