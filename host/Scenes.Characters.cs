@@ -90,19 +90,23 @@ namespace Host
 			Fill(Add<ChildLabelSort>(Fill(Add<CharAbilltySkillInfo>(_abillty._objectSkillInfo))._objectSort));
 			CharCostumeInfo _costumeInfo = Fill(Add<CharCostumeInfo>(_abillty._objectCharCostumeInfo));
 			// Its soul item panel: three slots, each with its icon's parent, state, name and level; an icon's tap (the
-			// SoulItemIcon's IconSelectTrigger) sends the card OnSoulItemClick with the slot.
+			// SoulItemIcon's IconSelectTrigger) sends the card OnSoulItemClick with the slot. The slots, the soul item button
+			// and the set label stand in its _objectSoulItemInfo, which a character with no soul items swaps for the "none" panel.
 			CharAbilltySoulItemInfo _soulItemInfo = Add<CharAbilltySoulItemInfo>(_abillty._objectSoulItemInfo);
 			_soulItemInfo._objectCharCardWindow = _card.gameObject;
+			GameObject _slots = _soulItemInfo._objectSoulItemInfo = Child(_soulItemInfo.gameObject, "_objectSoulItemInfo", true);
+			_soulItemInfo._objectSoulItemButton = Child(_slots, "_objectSoulItemButton", false);
+			_soulItemInfo._labelSetInfo = AddChild<UILabel>(_slots, "_labelSetInfo", true);
 			_soulItemInfo._iconParent = new Transform[3];
 			_soulItemInfo._labelUsingState = new UILabel[3];
 			_soulItemInfo._labelSlotName = new UILabel[3];
 			_soulItemInfo._objectSoulItemLevel = new GameObject[3];
 			for (int i = 0; i < 3; ++i)
 			{
-				_soulItemInfo._iconParent[i] = Child(_soulItemInfo.gameObject, "Slot" + i, true).transform;
-				_soulItemInfo._labelUsingState[i] = AddChild<UILabel>(_soulItemInfo.gameObject, "UsingState" + i, true);
-				_soulItemInfo._labelSlotName[i] = AddChild<UILabel>(_soulItemInfo.gameObject, "SlotName" + i, true);
-				_soulItemInfo._objectSoulItemLevel[i] = Child(_soulItemInfo.gameObject, "Level" + i, false);
+				_soulItemInfo._iconParent[i] = Child(_slots, "Slot" + i, true).transform;
+				_soulItemInfo._labelUsingState[i] = AddChild<UILabel>(_slots, "UsingState" + i, true);
+				_soulItemInfo._labelSlotName[i] = AddChild<UILabel>(_slots, "SlotName" + i, true);
+				_soulItemInfo._objectSoulItemLevel[i] = Child(_slots, "Level" + i, false);
 				Labels(_soulItemInfo._objectSoulItemLevel[i]);
 			}
 			Fill(_soulItemInfo);

@@ -157,9 +157,19 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			// The recovery character at level 1: its cell's name, its card's type, skill turns and target, and power (support value 0.5).
-			CharCardModalWindow _card = OpenCharacterCard(4);
+			// Character 1 wears soul items (its card shows their slots, by name); its card's close tap, then the recovery
+			// character at level 1: its cell's name, its card's type, max level, skill turns and target, and power (support
+			// value 0.5), and none of character 1's slots.
+			CharCardModalWindow _card = OpenCharacterCard(1);
+			CharAbilltySoulItemInfo _soulItems = _card.GetComponentInChildren<CharAbilltySoulItemInfo>();
+			Assert.Equal("Weapon", _soulItems._labelSlotName[0].text);
+			Assert.True(_soulItems._labelSlotName[0].gameObject.activeInHierarchy);
+			_card.GetComponent<ModalWindow>().OnClose();
+			Cell<CharInventoryGridItem>(4).OnClickCharIcon();
 			Assert.Equal("Cleric", LobbyStart.Text(Cell<CharInventoryGridItem>(4)._objectCharName));
+			Assert.False(_soulItems._labelSlotName[0].gameObject.activeInHierarchy);
+			Assert.DoesNotContain(_soulItems.GetComponentsInChildren<IconSelectTrigger>(), _icon => _icon.gameObject.activeInHierarchy);
+			Assert.Equal("Max Lv.30", _card.GetComponentInChildren<CharAbilltyInfo>()._labelCharMaxLevel.text);
 			Assert.Equal("Recovery", _card.GetComponentInChildren<CharDetailViewer>()._labelTypeName.text);
 			CharAbilltySkillInfo _skill = _card.GetComponentInChildren<CharAbilltySkillInfo>();
 			Assert.Equal("4 turns", _skill._labelSkillCool.text);
@@ -398,6 +408,7 @@ public class CharacterTests
 			{
 				LobbyStart.RunUntil(() => Shows<SoulItemGridItem>(_index) != null);
 				Cell<SoulItemGridItem>(_index).OnClickSoulItemIcon();
+				Assert.Equal("Equip", LobbyStart.Find<SoulItemViewerSmallMenu>()._labelEquipedButton.text);
 				LobbyStart.Find<SoulItemViewerSmallMenu>().OnClickEquipped();
 				LobbyStart.Find<SoulItemSlotSelectWindow>().OnClickSlot1();
 			}
@@ -536,12 +547,14 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			// Character 1's card, its rune button's inventory: rune 40's menu opens the window over the card, on screen.
+			// Character 1's card, its rune button's inventory: rune 40's menu (its equip button for the character) opens the window
+			// over the card, on screen.
 			OpenCharacterCard(1u).OnClickRuneButton();
 			Window("EquipmentWindow").GetComponent<TabWindow>()._objectButtonList[0].SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => Shows<EquipGridItem>(40) != null);
 			Cell<EquipGridItem>(40).OnClickEquipIcon();
 			CharEquipmentSmallMenu _menu = LobbyStart.Find<CharEquipmentSmallMenu>();
+			Assert.Equal("Equip", _menu._labelEquipedButton.text);
 			_menu.OnClickUpgrade();
 			EquipUpgradeContain _upgrade = Window("EquipmentUpgradeWindow").GetComponent<EquipUpgradeContain>();
 			Assert.True(_upgrade.gameObject.activeInHierarchy);
