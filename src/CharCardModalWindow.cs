@@ -598,8 +598,9 @@ public class CharCardModalWindow : MonoBehaviour
 		if(soulItemCode == 0)
 		{
 			_objectSoulItemWindow.SetActive(true);
-			_objectSoulItemWindow.SendMessage("SetCharEquipmentWindow",
+			_objectSoulItemWindow.SendMessage("SetCharSoulItemWindow",
 			                                   new ViewerCardInfo(19, soulItemCode, _slotIndex, charInven.GetIndex(), 0, _charAbilltyData._battleCharData, null, "OnCompleteClose"));
+			_objectSoulItemWindow.SendMessage("SelectWindow");
 		}
 		else
 		{

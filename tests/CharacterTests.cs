@@ -435,6 +435,12 @@ public class CharacterTests
 			Assert.Contains("\"soul_item_inven_index\":\"2\"", _session.Requests("charSoulItemDetach").Last());
 			Assert.Equal(0u, SoulItemInvenManager.GetTotalSoulItemInvenByIndex(2).GetUsingCharIndex());
 			Assert.Equal("Unequipped.", Window("MessageBox").GetComponent<MessageBox>()._labelMent.text);
+			// The emptied slot's tap opens the soul item window for the character, on the soul items it can wear: 1 goes back on.
+			Window("MessageBox").GetComponent<MessageBox>().OnOk();
+			LobbyStart.TapIcon(LobbyStart.Find<CharAbilltySoulItemInfo>(), 1u);
+			PutOnSlot1(1u);
+			_box.OnOk();
+			LobbyStart.RunUntil(() => SoulItemInvenManager.GetTotalSoulItemInvenByIndex(1).GetUsingCharIndex() == 5);
 		}
 	}
 
