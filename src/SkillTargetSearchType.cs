@@ -1,6 +1,7 @@
 /// <summary>
-/// STST_FIRST is 1 and the members count up from it: a skill's _searchType, which BattlePlayLibrary.SearchTarget
-/// reads (1 first, 2 last, 4 second, 5 the next in turn) and SkillInfoData's target texts index from 1 (6 the start buff's, 373).
+/// STST_FIRST is 1 and the members count up from it, as a skill's _searchType: BattlePlayLibrary.SearchTarget compares it with
+/// plain numbers (1 first, 2 last, 4 second, 5 the next in turn) and SkillInfoData's target texts index by it from 1 (6 the start
+/// buff's, 373); only SkillRangeTooltip's target texts read it as this enum.
 /// </summary>
 public enum SkillTargetSearchType
 {

@@ -424,7 +424,7 @@ public class CharacterTests
 			Assert.Contains("\"char_inven_index\":\"5\",\"slot_type\":\"1\",\"soul_item_inven_index\":\"1\"", _session.Requests("charSoulItemDetach").Single());
 			Assert.Contains("\"soul_item_inven_index\":\"2\"", _session.Requests("charSoulItemMount").Last());
 			Assert.Equal(0u, SoulItemInvenManager.GetTotalSoulItemInvenByIndex(1).GetUsingCharIndex());
-			Assert.Equal(1010101, CharInvenManager.GetCharInvenByIndex(5).GetSoulItem1().GetFullCode());
+			Assert.Equal(2u, SoulItemInvenManager.GetSoulItemInvenByUseing(5, CharInvenManager.GetCharInvenByIndex(5).GetSoulItem1().GetFullCode()).GetIndex());
 			// The soul item window's close tap; the card's first soul item slot opens the worn one's card, whose unequip empties it.
 			Window("SoulItemWindow").SendMessage("OnClose");
 			LobbyStart.TapIcon(LobbyStart.Find<CharAbilltySoulItemInfo>(), 1u);
