@@ -360,7 +360,9 @@ public class ChallengeTests
 			_friend.Client.ReceiveTimeout = 5000;
 			CommunityTests.Send(_friend, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"Rival\",\"g\":\"0\"}");
 			OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
-			LobbyStart.RunUntil(() => Object.FindObjectOfType<PartyRaidPublicTabContain>() != null);
+			// As the player sees the window: its fade done and its history asked (the lobby asked once), whose reply clears the
+			// player's parties before the new one is made.
+			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidHistoryDataList").Count == 2);
 			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickCreateParty();
 			LobbyStart.Find<PartyRaidCreateWindow>().OnClickCreate();
 			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 1);
