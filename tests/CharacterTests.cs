@@ -231,29 +231,28 @@ public class CharacterTests
 			LobbyStart.Find<LobbyButtonLeaderChar>().SendMessage("OnClick");
 			CharInventoryWindow _inventory = LobbyStart.Find<CharInventoryWindow>();
 			LobbyStart.RunUntil(() => Shows<CharInventoryGridItem>(3) != null);
+			// Character 3's cell tapped in the current mode: the state it sends as the request _count.
+			void TapCell(int _count, byte _state)
+			{
+				Cell<CharInventoryGridItem>(3).OnClickCharIcon();
+				LobbyStart.RunUntil(() => _session.Requests("updateCharInvenState").Count == _count);
+				Assert.Contains("\"inven_index\":\"3\",\"inven_state\":\"" + _state + "\"", _session.Requests("updateCharInvenState")[_count - 1]);
+			}
 			// A favourite-mode tap marks it a favourite, a second one clears the mark.
 			_inventory.OnClickFavoriteMode();
-			Cell<CharInventoryGridItem>(3).OnClickCharIcon();
-			LobbyStart.RunUntil(() => _session.Requests("updateCharInvenState").Count == 1);
+			TapCell(1, INVENTORY_CHARSTATE.ICS_FAVORITE);
 			Assert.True(CharInvenManager.GetCharInvenByIndex(3).IsFavorite());
-			Assert.Contains("\"inven_index\":\"3\",\"inven_state\":\"" + INVENTORY_CHARSTATE.ICS_FAVORITE + "\"", _session.Requests("updateCharInvenState")[0]);
-			Cell<CharInventoryGridItem>(3).OnClickCharIcon();
-			LobbyStart.RunUntil(() => _session.Requests("updateCharInvenState").Count == 2);
+			TapCell(2, 0);
 			Assert.False(CharInvenManager.GetCharInvenByIndex(3).IsFavorite());
-			Assert.Contains("\"inven_index\":\"3\",\"inven_state\":\"0\"", _session.Requests("updateCharInvenState")[1]);
 			_inventory.OnClickLockMode();
-			Cell<CharInventoryGridItem>(3).OnClickCharIcon();
-			LobbyStart.RunUntil(() => _session.Requests("updateCharInvenState").Count == 3);
+			TapCell(3, INVENTORY_CHARSTATE.ICS_LOCK);
 			Assert.True(CharInvenManager.GetCharInvenByIndex(3).IsLock());
 			Assert.False(CharInvenManager.GetCharInvenByIndex(3).IsFavorite());
-			Assert.Contains("\"inven_index\":\"3\",\"inven_state\":\"" + INVENTORY_CHARSTATE.ICS_LOCK + "\"", _session.Requests("updateCharInvenState")[2]);
 			// The locked character marked a favourite keeps both.
 			_inventory.OnClickFavoriteMode();
-			Cell<CharInventoryGridItem>(3).OnClickCharIcon();
-			LobbyStart.RunUntil(() => _session.Requests("updateCharInvenState").Count == 4);
+			TapCell(4, INVENTORY_CHARSTATE.ICS_LOCK_FAVORITE);
 			Assert.True(CharInvenManager.GetCharInvenByIndex(3).IsLock());
 			Assert.True(CharInvenManager.GetCharInvenByIndex(3).IsFavorite());
-			Assert.Contains("\"inven_index\":\"3\",\"inven_state\":\"" + INVENTORY_CHARSTATE.ICS_LOCK_FAVORITE + "\"", _session.Requests("updateCharInvenState")[3]);
 
 			// Back in the plain view, the locked character's icon shows its lock, and its stars.
 			_inventory.OnModeCancel();
