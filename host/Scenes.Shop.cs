@@ -205,9 +205,37 @@ namespace Host
 			_effect._colorNormalChar = NameColors(NameNormal);
 			_effect._colorAwakeChar = NameColors(NameAwake);
 			_effect._colorAwakenCompletChar = NameColors(NameAwakenComplete);
+			_effect._objectAllReciveResult = BuildScoutResult(_scout);
 			_window._objectCharScoutEffect = Fill(_effect).gameObject;
 			Fill(_window);
 			return _scout;
+		}
+
+		/// <summary>
+		/// The scout's result list, which the effect's result button opens (its ModalWindow answers its close): ten rows
+		/// (ScoutResultItem, a ten-draw's, its name taking its text and its colour by star) whose tap opens the drawn
+		/// character's card (built as the battle pause's, with its own close), the mileage gained and held, and its title.
+		/// </summary>
+		static GameObject BuildScoutResult(GameObject _scout)
+		{
+			ScoutResultWindow _window = Add<ScoutResultWindow>(Child(_scout, "ScoutResultWindow - Modal", false));
+			Add<ModalWindow>(_window.gameObject);
+			_window._objectResultItemList = new List<GameObject>();
+			for (int i = 0; i < 10; i++)
+			{
+				ScoutResultItem _row = Add<ScoutResultItem>(Child(_window.gameObject, "ResultItem" + i, true));
+				_row._colorNormalChar = NameColors(NameNormal);
+				_row._colorAwakeChar = NameColors(NameAwake);
+				_row._colorAwakenCompletChar = NameColors(NameAwakenComplete);
+				Labels(Fill(_row)._objectCharName);
+				_window._objectResultItemList.Add(_row.gameObject);
+			}
+			Fill(_window);
+			PauseCharCard(_window._objectCharSimpleWindow);
+			Add<ModalWindow>(_window._objectCharSimpleWindow);
+			ScoutShopMileageInfo _mileage = Fill(Add<ScoutShopMileageInfo>(_window._objectMileageInfo));
+			Labels(_mileage._objectGetMileageCount, _mileage._objectCurrentMileageCount);
+			return _window.gameObject;
 		}
 
 		/// <summary>The costume shop: its grid list selects a costume into the viewer, whose buy button buys it.</summary>

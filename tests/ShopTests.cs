@@ -204,8 +204,8 @@ public class ShopTests
 
 	/// <summary>
 	/// From the lobby's shop menu, a scout: a tab's goods (two random boxes) are drawn, their cards reading their boxes'
-	/// names, help and prices, and both bought; each one's jewels go (100, then 300) and a character comes for each;
-	/// the scout shop closes.
+	/// names, help and prices, and both bought; each one's jewels go (100, then 300) and a character comes for each; the
+	/// first's result list names it, and its row opens its card; the scout shop closes.
 	/// </summary>
 	[Fact]
 	public void AScoutBuysACharacterWithJewels()
@@ -234,6 +234,18 @@ public class ShopTests
 			// The scout effect shows the drawn character's card.
 			Assert.Equal("card_103", LobbyStart.Find<CharScoutEffect>()._spriteChar.spriteName);
 			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
+			// Its result button lists the drawn character by name; the row's tap opens the card that names it.
+			CharScoutEffect _effect = LobbyStart.Find<CharScoutEffect>();
+			LobbyStart.RunUntil(() => _effect._objectResultButton.activeSelf);
+			_effect.OnClickResult();
+			ScoutResultWindow _result = LobbyStart.Find<ScoutResultWindow>();
+			Assert.Equal("Scout Results", _result._labelTitle.text);
+			ScoutResultItem _row = _result._objectResultItemList[0].GetComponent<ScoutResultItem>();
+			Assert.Equal("Mage", LobbyStart.Text(_row._objectCharName));
+			_row.OnClickResultCharGridItem();
+			Assert.Equal("Mage", _result._objectCharSimpleWindow.GetComponentInChildren<CharDisplay>()._labelName.text);
+			Close(_result._objectCharSimpleWindow);
+			Close(_result.gameObject);
 			// The drawn character's reveal closes; the second box is bought.
 			LobbyStart.Find<CharScoutEffect>().OnClose();
 			Object.FindObjectsOfType<RandomBoxIcon>().First(_item => (_goods.GetValue(_item) as GoodsDataBasic)?._index == 102).OnClickBuy();
