@@ -109,6 +109,19 @@ namespace Host
 			}
 		}
 
+		/// <summary>
+		/// A label button that takes its state (SetButtonEnable) and text (SetText): a label (as Labels) with a ButtonEnable
+		/// that colours it, grey while disabled.
+		/// </summary>
+		public static ButtonEnable LabelButton(GameObject _button)
+		{
+			Labels(_button);
+			ButtonEnable _enable = Add<ButtonEnable>(_button);
+			_enable._labelButton = _button.GetComponent<UILabel>();
+			_enable.buttonLabelDisableColorTop = _enable.buttonLabelDisableColorBot = Color.gray;
+			return _enable;
+		}
+
 		/// <summary>Sprites that take their images (ChangeSpriteByPath, ChangeSpriteByName): each active, with its UISprite and nguiSpriteChanger.</summary>
 		public static void Sprites(params GameObject[] _sprites)
 		{

@@ -168,6 +168,11 @@ namespace Host
 			SoulItemCharSelectGridItem _charSelect = _charSelectItem.AddComponent<SoulItemCharSelectGridItem>();
 			_charSelect._objectLevel = Icons(_charSelectItem, 3);
 			_charSelect._objectSlotButton = Icons(_charSelectItem, 3);
+			// Its slot buttons take their state and texts; a disabled one takes no tap.
+			foreach (GameObject _slotButton in _charSelect._objectSlotButton)
+			{
+				Kit.LabelButton(_slotButton)._collider = _slotButton.AddComponent<BoxCollider>();
+			}
 			_charSelect._parent = System.Array.ConvertAll(Icons(_charSelectItem, 3), _icon => _icon.transform);
 			// Name colours by star (1-7), read as star - 1.
 			_charSelect._colorNormalChar = Kit.NameColors(Kit.NameNormal);

@@ -193,8 +193,14 @@ namespace Host
 			SellFooter(_soulItemWindow._objectSellUI);
 			_card._objectSoulItemWindow = _soulItemWindow.gameObject;
 			AddChild<LobbyButtonSoulItem>(_lobbyRoot, "SoulItemButton", true)._objectTabWindow = _soulItemWindow.gameObject;
-			Found(AddChild<SoulItemSlotSelectWindow>(s_modals, "SoulItemSlotSelectWindow", false).gameObject);
-			Fill(Add<BackButtonSetter>(s_findList[s_findList.Count - 1]));
+			SoulItemSlotSelectWindow _slotSelect = AddChild<SoulItemSlotSelectWindow>(s_modals, "SoulItemSlotSelectWindow", false);
+			// Its three slot buttons take their state and texts; a disabled one takes no tap.
+			foreach (GameObject _slotButton in new[] { _slotSelect._objectSlot1Button, _slotSelect._objectSlot2Button, _slotSelect._objectSlot3Button })
+			{
+				LabelButton(_slotButton)._collider = Add<BoxCollider>(_slotButton);
+			}
+			Found(_slotSelect.gameObject);
+			Fill(Add<BackButtonSetter>(_slotSelect.gameObject));
 			// The character select window: the pooled list of a soul item's characters, its rows' taps answered by the window.
 			SoulItemCharSelectWindow _charSelect = Add<SoulItemCharSelectWindow>(Child(s_modals, "SoulItemCharSelectWindow", false));
 			SoulItemCharSelectGrid _charSelectGrid = Grid<SoulItemCharSelectGrid>(_charSelect.gameObject, "SoulItemCharSelectGrid", false);

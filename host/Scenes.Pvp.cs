@@ -143,9 +143,8 @@ namespace Host
 			Fill(Add<ChildLabelSort>(_prev._objectInfo));
 			Labels(_prev._objectGoldCount, _prev._objectJewelryCount, _prev._objectRightInfo);
 			_status._objectPrevCheerRewardInfo = _prev.gameObject;
-			Labels(Fill(_status)._objectChampionCheerName);
 			// The champion cheer's name is coloured (SetWidgetColor) as a button's label.
-			Add<ButtonEnable>(_status._objectChampionCheerName)._labelButton = _status._objectChampionCheerName.GetComponent<UILabel>();
+			LabelButton(Fill(_status)._objectChampionCheerName);
 			return _status;
 		}
 

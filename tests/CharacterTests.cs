@@ -374,8 +374,11 @@ public class CharacterTests
 			Assert.True(_charSelect.activeInHierarchy);
 			// The row of character 1 (the soul item's character), its first slot's button.
 			LobbyStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<SoulItemCharSelectGridItem>().Any(_row => _row.gameObject.activeInHierarchy));
-			UnityEngine.Object.FindObjectsOfType<SoulItemCharSelectGridItem>().Single(_row => _row.gameObject.activeInHierarchy
-				&& ((SoulItemCharSelectGridData)typeof(SoulItemCharSelectGridItem).GetField("_soulItemCharSelectGridData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_row))._charInvenBasic.GetIndex() == 1).OnClickSlot1();
+			SoulItemCharSelectGridItem _row = UnityEngine.Object.FindObjectsOfType<SoulItemCharSelectGridItem>().Single(_r => _r.gameObject.activeInHierarchy
+				&& ((SoulItemCharSelectGridData)typeof(SoulItemCharSelectGridItem).GetField("_soulItemCharSelectGridData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_r))._charInvenBasic.GetIndex() == 1);
+			Assert.Equal(new[] { "Equip", "Can't equip", "Can't equip" }, _row._objectSlotButton.Select(LobbyStart.Text));
+			Assert.False(_row._objectSlotButton[1].GetComponent<ButtonEnable>()._collider.enabled);
+			_row.OnClickSlot1();
 			Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>().OnOk();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(1).GetSoulItem1().GetFullCode() != 0);
 
@@ -409,7 +412,17 @@ public class CharacterTests
 				Cell<SoulItemGridItem>(_index).OnClickSoulItemIcon();
 				Assert.Equal("Equip", LobbyStart.Find<SoulItemViewerSmallMenu>()._labelEquipedButton.text);
 				LobbyStart.Find<SoulItemViewerSmallMenu>().OnClickEquipped();
-				LobbyStart.Find<SoulItemSlotSelectWindow>().OnClickSlot1();
+				// The slot select window: the soul item's own slot (1) reads Equip and takes the tap; the others are greyed and take none.
+				SoulItemSlotSelectWindow _slots = LobbyStart.Find<SoulItemSlotSelectWindow>();
+				Assert.Equal("Equip", LobbyStart.Text(_slots._objectSlot1Button));
+				Assert.True(_slots._objectSlot1Button.activeInHierarchy && _slots._objectSlot1Button.GetComponent<ButtonEnable>()._collider.enabled);
+				foreach (GameObject _other in new[] { _slots._objectSlot2Button, _slots._objectSlot3Button })
+				{
+					Assert.Equal("Can't equip", LobbyStart.Text(_other));
+					Assert.False(_other.GetComponent<ButtonEnable>()._collider.enabled);
+					Assert.Equal(Color.gray, _other.GetComponent<UILabel>().gradientTop);
+				}
+				_slots.OnClickSlot1();
 			}
 			PutOnSlot1(1u);
 			_box.OnOk();
