@@ -61,7 +61,7 @@ namespace Host
 			GameObject _widgetWave = AddChild<GameWidgetWave>(_widgets, "GameWidgetWave", true).gameObject;
 			GameObject _teamEffect = AddChild<GameWidgetTeamSetEffect>(_widgets, "GameWidgetTeamSetEffect", true).gameObject;
 			AddChild<BattleHudText>(_widgets, "GameWidgetBattleHudText", true);
-			GameObject _scriptWindow = Found(Child(_uiRoot, "BattleScriptWindow - Modal", false));
+			GameObject _scriptWindow = Found(BuildBattleScriptWindow(_uiRoot));
 
 			// The ready window (deck setup) and its parts.
 			GameObject _readyWindowObject = Child(_uiRoot, "BattleReadyExtendWindow", true);
@@ -341,6 +341,29 @@ namespace Host
 			Fill(_grid);
 			Fill(Add<BattleGridBatchAdditive>(_object));
 			return _grid;
+		}
+
+		/// <summary>
+		/// The battle's script window (a lost escort's script, a story stage's), inactive: BattleScriptWindow with its speech
+		/// box, the two characters' and the box's sprites taking ChangeSpriteByPath, the line's label, the skip, the two name
+		/// plates taking SetText and the background; its fade-out sends CloseObject to its ModalWindow, which closes it. The
+		/// back key's OnClose goes to the script's own (the next line), so the modal does not close on it.
+		/// </summary>
+		static GameObject BuildBattleScriptWindow(GameObject _uiRoot)
+		{
+			GameObject _window = Child(_uiRoot, "BattleScriptWindow - Modal", false);
+			BattleScriptWindow _script = Add<BattleScriptWindow>(_window);
+			GameObject[] _sprites = { Child(_window, "LeftChar", true), Child(_window, "RightChar", true), Child(_window, "Popup", true) };
+			Sprites(_sprites);
+			_script._spriteLeftChar = _sprites[0].GetComponent<UISprite>();
+			_script._spriteRightChar = _sprites[1].GetComponent<UISprite>();
+			_script._spritePopup = _sprites[2].GetComponent<UISprite>();
+			Fill(_script);
+			Labels(_script._leftNameObject, _script._rightNameObject);
+			Sprites(_script._objectBackground);
+			_script._objectBackground.SetActive(false);
+			Add<ModalWindow>(_window)._disableOnCloseFun = true;
+			return _window;
 		}
 	}
 }

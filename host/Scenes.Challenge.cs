@@ -65,7 +65,8 @@ namespace Host
 
 		/// <summary>
 		/// Scene 7's part for these modes: the world boss's point manager and widget, the party raid's
-		/// widget, under the main widget, and the devil castle's (each hides itself outside its mode).
+		/// widget, under the main widget, and the devil castle's (each hides itself outside its mode);
+		/// the escort target's gauges on the ready window and the result's bottom row.
 		/// </summary>
 		static partial void BuildBattleChallenge(GameObject _gameManager)
 		{
@@ -82,6 +83,27 @@ namespace Host
 			for (int i = 0; i < _devilCastle._transformDevilIcons.Length; ++i)
 			{
 				_devilCastle._transformDevilIcons[i] = Child(_devilCastle._objectWidget, "DevilCastleIcon" + i, true).transform;
+			}
+			EscortGauge(_gameManager.GetComponent<GameReadyManager>()._objectBattleReadyExtendWindow.GetComponent<BattleReadyExtendWindow>()._objectEscortTargetHealth, EscortTargetGaugeType.ETGT_READY);
+			ResultReward _reward = _gameManager.GetComponent<GameResultStepManager>()._objectResultResward.GetComponent<ResultReward>();
+			EscortGauge(_reward._objectBottomResult.GetComponent<ResultBottomObejct>()._objectEscortItem, EscortTargetGaugeType.ETGT_RESULT);
+		}
+
+		/// <summary>
+		/// The escort target's gauge on an inactive placeholder (EscortTargetGauge, which fills it on Awake: the target's
+		/// icon taking ChangeSpriteByPath, its health label and gauge, on the result its name); the ready window's slides in
+		/// and out as the window sends it SetShow and SetHide.
+		/// </summary>
+		static void EscortGauge(GameObject _object, EscortTargetGaugeType _type)
+		{
+			EscortTargetGauge _gauge = Part<EscortTargetGauge>(_object);
+			_gauge._gaugeType = _type;
+			Sprites(_gauge._objectIcon);
+			if (_type == EscortTargetGaugeType.ETGT_READY)
+			{
+				ObjectMoveShowAndHide _move = Add<ObjectMoveShowAndHide>(_object);
+				_move._showSeconds = 0.25f;
+				_move._hideSeconds = 0.25f;
 			}
 		}
 

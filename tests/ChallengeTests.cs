@@ -393,4 +393,49 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 2, 30f);
 		}
 	}
+
+	/// <summary>
+	/// An escort point with one character placed by hand: the ready screen's gauge reads the target's health; the loss
+	/// plays the escort's lose script, whose taps (the whole line, then on) close it; the result reads "Defeat", and the
+	/// clear sends the loss, which neither pays nor moves the point on.
+	/// </summary>
+	[Fact]
+	public void Escort_LostBattle_PlaysItsLoseScript_AndLeavesThePointUnpaid()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenMode<EscortMenuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<EscortInformationWindow>() != null);
+			int _gold = UserDataManager.UserData.GetGold();
+			LobbyStart.Find<EscortInformationWindow>().OnClickEscortBattleStart();
+			BattleReadyExtendWindow _ready = null;
+			LobbyStart.RunUntil(() => (_ready = Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy, 30f);
+			BattleCharData _target = BattlePlayManager.GetOwnerPlayData().GetEscortTargetChar();
+			Assert.Equal((int)_target.GetCurrentHealth() + "/" + (int)_target.GetTotalStat().GetMaxHealth(), _ready._objectEscortTargetHealth.GetComponent<EscortTargetGauge>()._labelHealth.text);
+
+			LobbyStart.PlaceOnCell(LobbyStart.CharList(_ready), 3, 0);
+			EngineHost.frameStep = 0.2f;
+			_ready.OnMainButtonsByStartClick();
+			BattleScriptWindow _script = null;
+			LobbyStart.RunUntil(() => (_script = Object.FindObjectOfType<BattleScriptWindow>()) != null, 60f);
+			Assert.Contains("\"battle_result\":\"2\"", _session.Requests("escortBattleClear")[0]);
+			Assert.Equal("The raiders drove us back. We must try again!", _script._labelScript.text);
+			Assert.Equal("Goblin Chief", LobbyStart.Text(_script._leftNameObject));
+			_script.OnNextStepButton();
+			EngineHost.RunFrames(1);
+			_script.OnNextStepButton();
+			ResultTitle _title = null;
+			LobbyStart.RunUntil(() => (_title = Object.FindObjectOfType<ResultTitle>()) != null, 30f);
+			Assert.False(_script.gameObject.activeSelf);
+			Assert.Equal("Defeat", LobbyStart.Text(_title._objectLose));
+			// The result's bottom row names the target and its health.
+			EscortTargetGauge _gauge = LobbyStart.Find<ResultBottomObejct>()._objectEscortItem.GetComponent<EscortTargetGauge>();
+			Assert.Equal("Goblin Chief", _gauge._charName.text);
+			Assert.Equal(EscortBattleManager.GetTargetCurrentHealth() + "/" + (int)_target.GetTotalStat().GetMaxHealth(), _gauge._labelHealth.text);
+
+			ReturnToLobby();
+			Assert.Equal(2, EscortBattleManager.GetProgressStage());
+			Assert.Equal(_gold, UserDataManager.UserData.GetGold());
+		}
+	}
 }
