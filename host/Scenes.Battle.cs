@@ -109,6 +109,8 @@ namespace Host
 			_bottom._objectCharIconList.SetActive(true);
 			_reward._objectBottomResult = _bottom.gameObject;
 			_reward._objectTitle = BuildResultTitle(_reward.gameObject);
+			// The window that opens a won random box and hands its contents back (CloseRandomBoxAndCreateViewer), as the mail's.
+			_reward._objectRandomBoxUseWindow = RandomBoxUseWindowObject(_resultWindow);
 			Fill(_reward);
 			_resultScript._objectReward = _reward.gameObject;
 			_resultStep._objectResultResward = _reward.gameObject;

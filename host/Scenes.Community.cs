@@ -114,7 +114,7 @@ namespace Host
 			BuildLobbySettings(_uiRoot);
 		}
 
-		/// <summary>The pop-up that RandomBoxUseWindow is (used by the item inventory and the mail).</summary>
+		/// <summary>The pop-up that RandomBoxUseWindow is (used by the item inventory, the mail and the battle result's box).</summary>
 		static GameObject RandomBoxUseWindowObject(GameObject _parent)
 		{
 			RandomBoxUseWindow _window = Fill(AddChild<RandomBoxUseWindow>(_parent, "RandomBoxUseWindow", false));

@@ -152,7 +152,7 @@ public class CommunityTests
 
 	/// <summary>
 	/// The item inventory job: the mail window's second tab lists the items; a stamina charge is used
-	/// after its yes/no (useActiveItem), and a box is opened (itemInvenRandomBoxUse), each applied.
+	/// after its yes/no (useActiveItem), and a hero box is opened (itemInvenRandomBoxUse), its hero added.
 	/// </summary>
 	[Fact]
 	public void AnItemIsUsedAndABoxOpenedFromTheItemInventory()
@@ -160,7 +160,7 @@ public class CommunityTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			int _movement = UserDataManager.UserData.GetMovement();
-			int _gold = UserDataManager.UserData.GetGold();
+			int _chars = CharInvenManager.GetCount();
 			GameObject.Find("MailButton").SendMessage("OnClick");
 			GameObject.Find("TabButton1").SendMessage("OnPress", true);
 
@@ -174,7 +174,7 @@ public class CommunityTests
 			TapItemUse(4);
 			LobbyStart.RunUntil(() => ItemInvenManager.GetItemInvenByIndex(4).GetCount() == 1);
 			Assert.Contains("\"inven_index\":\"4\"", _session.Requests("itemInvenRandomBoxUse")[0]);
-			Assert.Equal(_gold + 1000, UserDataManager.UserData.GetGold());
+			Assert.Equal(_chars + 1, CharInvenManager.GetCount());
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}

@@ -279,8 +279,19 @@ public class PvpTests
 			LobbyStart.RunUntil(() => _session.Requests("newStarDuelBattleClear").Count > 0, 120f);
 			LobbyStart.RunUntil(() => NewStarDuelManager.UserInfo.DuelRating != 1200);
 			Assert.Equal(1200 + NewStarDuelManager.GetIncreaseRating(), NewStarDuelManager.UserInfo.DuelRating);
-			// The win pays the box its tab showed.
+			// The win pays the box its tab showed; the result shows it, its tap opens it (itemInvenRandomBoxUse) and
+			// the box window closes on its own: a hero added, its icon among the rewards, and the mode's buttons.
 			Assert.Equal(_boxes + 1, ItemInvenManager.GetItemInvenCountByCode(ItemType.IT_PRODUCT_RANDOM_BOX, 1));
+			int _chars = CharInvenManager.GetCount();
+			ResultReward _reward = null;
+			LobbyStart.RunUntil(() => (_reward = Object.FindObjectOfType<ResultReward>()) != null && _reward._objectRandomBoxUseButton.activeInHierarchy, 30f);
+			_reward.RandomBoxUse();
+			ResultWindow _result = LobbyStart.Find<ResultWindow>();
+			LobbyStart.RunUntil(() => _result._objectDuelModeButtonList.activeSelf, 30f);
+			Assert.Single(_session.Requests("itemInvenRandomBoxUse"));
+			Assert.Equal(_chars + 1, CharInvenManager.GetCount());
+			Assert.Equal(_boxes, ItemInvenManager.GetItemInvenCountByCode(ItemType.IT_PRODUCT_RANDOM_BOX, 1));
+			Assert.Single(_reward._transformRewardIconParent.GetComponentsInChildren<IconStar>());
 			BackToLobby();
 			Assert.True(LobbyStart.Find<NewStarDuelWindow>().gameObject.activeInHierarchy);
 		}
