@@ -66,7 +66,7 @@ namespace Host
 		/// <summary>
 		/// Scene 7's part for these modes: the world boss's point manager and widget, the party raid's
 		/// widget, under the main widget, and the devil castle's (each hides itself outside its mode);
-		/// the escort target's gauges on the ready window and the result's bottom row.
+		/// the escort target's gauges on the ready window and the result's bottom row, and the escort result's buttons.
 		/// </summary>
 		static partial void BuildBattleChallenge(GameObject _gameManager)
 		{
@@ -87,6 +87,9 @@ namespace Host
 			EscortGauge(_gameManager.GetComponent<GameReadyManager>()._objectBattleReadyExtendWindow.GetComponent<BattleReadyExtendWindow>()._objectEscortTargetHealth, EscortTargetGaugeType.ETGT_READY);
 			ResultReward _reward = _gameManager.GetComponent<GameResultStepManager>()._objectResultResward.GetComponent<ResultReward>();
 			EscortGauge(_reward._objectBottomResult.GetComponent<ResultBottomObejct>()._objectEscortItem, EscortTargetGaugeType.ETGT_RESULT);
+			// The escort result's buttons: after a win its next stage's or safe area's (named by SetText), after a loss retry and OK.
+			EscortButtonList _escortButtons = Part<EscortButtonList>(_gameManager.GetComponent<GameResultStepManager>()._objectResultWindow.GetComponent<ResultWindow>()._objectEscortButtonList);
+			Labels(_escortButtons._objectNextStageButton, _escortButtons._objectSafetyAreaButton);
 		}
 
 		/// <summary>

@@ -432,6 +432,10 @@ public class ChallengeTests
 			EscortTargetGauge _gauge = LobbyStart.Find<ResultBottomObejct>()._objectEscortItem.GetComponent<EscortTargetGauge>();
 			Assert.Equal("Goblin Chief", _gauge._charName.text);
 			Assert.Equal(EscortBattleManager.GetTargetCurrentHealth() + "/" + (int)_target.GetTotalStat().GetMaxHealth(), _gauge._labelHealth.text);
+			// The loss's buttons: retry and OK, no next stage.
+			EscortButtonList _buttons = LobbyStart.Find<ResultWindow>()._objectEscortButtonList.GetComponent<EscortButtonList>();
+			LobbyStart.RunUntil(() => _buttons._objectOk.activeInHierarchy, 30f);
+			Assert.False(_buttons._objectNextStageButton.activeSelf);
 
 			ReturnToLobby();
 			Assert.Equal(2, EscortBattleManager.GetProgressStage());
