@@ -403,4 +403,18 @@ public class GuildTests
 		GuildRegisterRequestCancel _request = new GuildRegisterRequestCancel((int)PendingCancelReason.PGC_CANCEL, new System.Collections.Generic.List<uint> { 7 }, new System.Collections.Generic.List<uint> { 1 }, null);
 		Assert.Equal(((int)GuildRegisterRequestCancelFlag.GRCR_OWNER).ToString(), _request.GetJsonObject()["cancel_flag"].str);
 	}
+
+	[Fact]
+	public void GuildWarWithADailyRewardDueShowsYesterdaysResultAndAddsTheReward()
+	{
+		using (Program.Session _session = LobbyStart.Start("guildwarDailyReward"))
+		{
+			int _gold = UserDataManager.UserData.GetGold();
+			OpenPvpMenu();
+			LobbyStart.Find<GuildBattleButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => _session.Requests("requestGuildwarDailyReward").Count == 1 && Object.FindObjectOfType<MessageBox>() != null);
+			Assert.Equal("Yesterday's guild war: Victory. Its reward has been given.", LobbyStart.Find<MessageBox>()._labelMent.text);
+			Assert.Equal(_gold + 100, UserDataManager.UserData.GetGold());
+		}
+	}
 }

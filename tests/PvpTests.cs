@@ -159,6 +159,10 @@ public class PvpTests
 			LobbyStart.RunUntil(() => _session.Requests("arenaBattleClear").Count > 0, 120f);
 			LobbyStart.RunUntil(() => ArenaManager.GetArenaRating() == 1030);
 			Assert.Equal(30, ArenaManager.GetIncreaseRating());
+			// The result's honor icon (the arena's daily reward) reads its caption.
+			UILabel _honor = null;
+			LobbyStart.RunUntil(() => (_honor = Object.FindObjectsOfType<CurrencyIcon>().FirstOrDefault(_i => _i._objectIcon.GetComponent<UISprite>().spriteName == "icon_arenapoint")?.GetComponentsInChildren<UILabel>().FirstOrDefault(_l => _l.name.StartsWith("RewardLabel"))) != null, 30f);
+			Assert.Equal("Daily reward", _honor.text);
 			// Back in the lobby, the arena window opens again.
 			BackToLobby();
 			Assert.True(LobbyStart.Find<ArenaWindow>().gameObject.activeInHierarchy);
