@@ -98,7 +98,7 @@ namespace Host
 			Activate(Fill(Add<ChildLabelSort>(_list._objectLastTierSort)));
 		}
 
-		/// <summary>The PVP menu's guild war link and GuildWarObjectManager with its lobby and map windows; the map holds the castle info.</summary>
+		/// <summary>The PVP menu's guild war link and GuildWarObjectManager with its lobby, map and season reward windows; the map holds the castle info.</summary>
 		static void BuildGuildWar()
 		{
 			GuildWarObjectManager _manager = AddChild<GuildWarObjectManager>(s_modals, "GuildWarObjectManager", false);
@@ -125,6 +125,11 @@ namespace Host
 			// The back key's entry; the manager's own OnClose answers the close (back to the lobby panel while the defence deck is set).
 			Fill(Add<BackButtonSetter>(_manager.gameObject))._disableOnCloseFun = true;
 			BuildGuildWarLobby(_manager);
+			// The season reward window: its season summary (the effect), and its card's reward line takes its text.
+			GuildwarSeasonResultWindow _season = Add<GuildwarSeasonResultWindow>(Modal(_manager._objectSeasonRewardWindow));
+			_season._objectGuildObjectManager = _manager.gameObject;
+			Fill(Add<GuildwarSeasonRewardEff>(Fill(_season)._objectResultEffect));
+			Labels(_season._objectCardParent);
 
 			GuildBattleButtonLink _link = AddChild<GuildBattleButtonLink>(s_pvpMenu, "GuildBattleButtonLink", true);
 			_link._objectPVPMenu = s_pvpMenu;
