@@ -110,12 +110,14 @@ public class CampaignTests
 		}
 	}
 
-	/// <summary>One character placed by hand against the stage's three loses it: the clear sends the loss, and the result's title reads "Defeat".</summary>
+	/// <summary>One character placed by hand against the stage's three loses it: the clear sends the loss, the result's title reads "Defeat", and nothing is paid.</summary>
 	[Fact]
 	public void OneCharacterLosesTheStage_WhoseResultReadsDefeat()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
+			int _gold = UserDataManager.UserData.GetGold();
+			uint _exp = UserDataManager.UserData.GetExp();
 			OpenStage();
 			BattleReadyExtendWindow _ready = ReadyScreen();
 			PlaceByHand(_ready, 3);
@@ -127,6 +129,8 @@ public class CampaignTests
 			Assert.Contains("\"battle_result\":\"2\"", _session.Requests("userCampaignStageClear")[0]);
 			Assert.False(_title._objectWin.activeSelf);
 			Assert.Equal("Defeat", LobbyStart.Text(_title._objectLose));
+			Assert.Equal(_gold, UserDataManager.UserData.GetGold());
+			Assert.Equal(_exp, UserDataManager.UserData.GetExp());
 		}
 	}
 

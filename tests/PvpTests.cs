@@ -607,4 +607,51 @@ public class PvpTests
 			Reads(_statusCells.Select(_c => _c._objectGroupTitle).Append(_status._objectChampionCheerName).ToArray());
 		}
 	}
+
+	/// <summary>
+	/// The duel deck set to its lowest-level hero (the deck setting's deck-out takes the others off their cells, the short
+	/// deck saved by its box's OK) loses the duel: the clear sends the loss, the result reads "Defeat", the rating gains nothing.
+	/// </summary>
+	[Fact]
+	public void ADuelLostByOneWeakHeroReadsDefeatWithNoRatingGain()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		{
+			Open<DuelManuButtonLink>().OnClick();
+			DuelModeWindow _window = null;
+			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<DuelModeWindow>()) != null && _window._objectDeckSettingButton.activeSelf);
+			_window.OnClickDeckSetting();
+			BattleReadyExtendWindow _ready = null;
+			LobbyStart.RunUntil(() => (_ready = Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy);
+			LobbyStart.CharList(_ready);
+			LobbyStart.Find<BattleReadyExtendDeckOutButton>().OnPressButton();
+			List<BattleCharData> _deck = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList();
+			int _weakest = _deck.Where(_c => _c.GetChar() != null).Min(_c => _c.GetLevel());
+			foreach (int _cell in Enumerable.Range(0, _deck.Count).Where(_i => _deck[_i].GetChar() != null && _deck[_i].GetLevel() > _weakest).ToList())
+			{
+				LobbyStart.TouchCell(_cell, false);
+				LobbyStart.TouchCell(_cell, true);
+				EngineHost.RunFrames(2);
+			}
+			Assert.Equal(1, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+			_ready.OnExtendDuelDeckSave();
+			MessageBox _short = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			LobbyStart.RunUntil(() => _short.gameObject.activeInHierarchy);
+			_short.OnOk();
+			// Back to the duel's main once the save's reply has made the one hero the duel deck.
+			LobbyStart.RunUntil(() => CharDeckManager.GetDuelDeck().Count(_c => _c.GetInvenIndex() != 0) == 1);
+			_window.OnClickDuelMain();
+			LobbyStart.RunUntil(() => _window._objectBattleStartButton.activeSelf);
+			_window.OnClickBattleStart();
+			LobbyStart.RunUntil(() => _session.Requests("duelBattleClear").Count > 0, 120f);
+			ResultTitle _title = null;
+			LobbyStart.RunUntil(() => (_title = Object.FindObjectOfType<ResultTitle>()) != null && (_title._objectWin.activeSelf || _title._objectLose.activeSelf), 30f);
+
+			Assert.Contains("\"battle_result\":\"2\"", _session.Requests("duelBattleClear")[0]);
+			Assert.False(_title._objectWin.activeSelf);
+			Assert.Equal("Defeat", LobbyStart.Text(_title._objectLose));
+			Assert.True(DuelModeManager.GetIncreaseRating() < 0);
+			Assert.Equal(1200 + DuelModeManager.GetIncreaseRating(), DuelModeManager.GetDuelRating());
+		}
+	}
 }
