@@ -117,6 +117,9 @@ namespace Host
 			_resultScript._objectCampaignStageStarter = _starter.gameObject;
 			_resultScript._objectLargeTalkWindow = _largeTalk;
 			_resultScript._objectMsgBox = _msgBox;
+			// The duels' buttons: their start button takes its state (SetButton), as the duel windows' does.
+			_resultScript._objectDuelModeButtonList = Child(_resultWindow, "DuelModeButtonList", false);
+			_resultScript._objectDuelBattleStart = StartButton(_resultScript._objectDuelModeButtonList);
 			Fill(_resultScript);
 			BuildBattleRepeat(_uiRoot, _readyWindow, _resultStep, _resultWindow);
 			BuildLevelUpWindow(_uiRoot);

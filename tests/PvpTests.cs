@@ -292,6 +292,7 @@ public class PvpTests
 			_reward.RandomBoxUse();
 			ResultWindow _result = LobbyStart.Find<ResultWindow>();
 			LobbyStart.RunUntil(() => _result._objectDuelModeButtonList.activeSelf, 30f);
+			Assert.Equal("Fight", _result._objectDuelBattleStart.GetComponent<DuelModeWindowStartButton>()._labelStartText.text);
 			Assert.Single(_session.Requests("itemInvenRandomBoxUse"));
 			Assert.Equal(_chars + 1, CharInvenManager.GetCount());
 			Assert.Equal(_boxes, ItemInvenManager.GetItemInvenCountByCode(ItemType.IT_PRODUCT_RANDOM_BOX, 1));
