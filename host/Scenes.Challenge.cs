@@ -85,10 +85,10 @@ namespace Host
 				_devilCastle._transformDevilIcons[i] = Child(_devilCastle._objectWidget, "DevilCastleIcon" + i, true).transform;
 			}
 			EscortGauge(_gameManager.GetComponent<GameReadyManager>()._objectBattleReadyExtendWindow.GetComponent<BattleReadyExtendWindow>()._objectEscortTargetHealth, EscortTargetGaugeType.ETGT_READY);
-			ResultReward _reward = _gameManager.GetComponent<GameResultStepManager>()._objectResultResward.GetComponent<ResultReward>();
-			EscortGauge(_reward._objectBottomResult.GetComponent<ResultBottomObejct>()._objectEscortItem, EscortTargetGaugeType.ETGT_RESULT);
+			GameResultStepManager _resultStep = _gameManager.GetComponent<GameResultStepManager>();
+			EscortGauge(_resultStep._objectResultResward.GetComponent<ResultReward>()._objectBottomResult.GetComponent<ResultBottomObejct>()._objectEscortItem, EscortTargetGaugeType.ETGT_RESULT);
 			// The escort result's buttons: after a win its next stage's or safe area's (named by SetText), after a loss retry and OK.
-			EscortButtonList _escortButtons = Part<EscortButtonList>(_gameManager.GetComponent<GameResultStepManager>()._objectResultWindow.GetComponent<ResultWindow>()._objectEscortButtonList);
+			EscortButtonList _escortButtons = Part<EscortButtonList>(_resultStep._objectResultWindow.GetComponent<ResultWindow>()._objectEscortButtonList);
 			Labels(_escortButtons._objectNextStageButton, _escortButtons._objectSafetyAreaButton);
 		}
 

@@ -232,10 +232,10 @@ public class ShopTests
 			ScoutShopWindow _window = LobbyStart.Find<ScoutShopWindow>();
 			Assert.True(_window._objectCharScoutEffect.activeSelf);
 			// The scout effect shows the drawn character's card.
-			Assert.Equal("card_103", LobbyStart.Find<CharScoutEffect>()._spriteChar.spriteName);
+			CharScoutEffect _effect = LobbyStart.Find<CharScoutEffect>();
+			Assert.Equal("card_103", _effect._spriteChar.spriteName);
 			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
 			// Its result button lists the drawn character by name; the row's tap opens the card that names it.
-			CharScoutEffect _effect = LobbyStart.Find<CharScoutEffect>();
 			LobbyStart.RunUntil(() => _effect._objectResultButton.activeSelf);
 			_effect.OnClickResult();
 			ScoutResultWindow _result = LobbyStart.Find<ScoutResultWindow>();
@@ -247,7 +247,7 @@ public class ShopTests
 			Close(_result._objectCharSimpleWindow);
 			Close(_result.gameObject);
 			// The drawn character's reveal closes; the second box is bought.
-			LobbyStart.Find<CharScoutEffect>().OnClose();
+			_effect.OnClose();
 			Object.FindObjectsOfType<RandomBoxIcon>().First(_item => (_goods.GetValue(_item) as GoodsDataBasic)?._index == 102).OnClickBuy();
 			PressOk();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 2);
