@@ -191,6 +191,11 @@ namespace Host
 			GetRewardNoticePopup _notice = Fill(Add<GetRewardNoticePopup>(_rewardNotice));
 			Labels(_notice._objectRewardText);
 			Sprites(_notice._objectRewardIcon);
+			// The hero card that the lobby's hero info taps open (FindObjectManager finds it by name): the battle pause's card,
+			// closed by its ModalWindow.
+			GameObject _charCard = Found(Child(s_modals, "CharCardSimpleWindow", false));
+			PauseCharCard(_charCard);
+			Fill(Add<ModalWindow>(_charCard));
 
 			GameObject _infoRoot = Root("MainInfo");
 			MainInfo _info = Add<MainInfo>(_infoRoot);
