@@ -39,8 +39,12 @@ namespace Host
 			Bundle("npc_none");
 			GameObject _levelupTarget = Resource("Prefabs/CharUpgrade/CharLevelupTargetGridItem");
 			Kit.Fill(_levelupTarget.AddComponent<CharLevelupTargetGridItem>())._objectStuffIconArray = Icons(_levelupTarget, 10);
-			// Its tap, as the character icons': the card's soul item slots take it.
-			Resource("Prefabs/Icon/SoulItemIcon").AddComponent<IconSelectTrigger>();
+			// Its tap, as the character icons': the card's soul item slots take it. Its image, slot background and max-level
+			// overlay take their images.
+			GameObject _soulItemIcon = Resource("Prefabs/Icon/SoulItemIcon");
+			_soulItemIcon.AddComponent<IconSelectTrigger>();
+			SoulItemIcon _soulItemIconScript = Kit.Fill(_soulItemIcon.AddComponent<SoulItemIcon>());
+			Kit.Sprites(_soulItemIconScript._objectIcon, _soulItemIconScript._objectTypeBackground, _soulItemIconScript._objectTypeActive);
 			// The dictionary's character reward row.
 			Kit.Fill(Resource("Prefabs/DictionaryGUI/DictionaryCharRewardGridItem").AddComponent<DictionaryCharRewardGridItem>());
 			Resource("Prefabs/Icon/EquipIcon");

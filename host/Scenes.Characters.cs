@@ -3,6 +3,7 @@
 // 42) with its slot and character select windows, grow window and shop; the equipment window (slot
 // 33) with its grow, enchant and smelting windows; the dictionary (slot 8); and the pop-ups that the
 // scripts find by name.
+using System.Collections.Generic;
 using UnityEngine;
 using static Host.Kit;
 
@@ -238,6 +239,8 @@ namespace Host
 			Found(_viewerCard.gameObject);
 			_card._objectViewerCardWindow = _viewerCard.gameObject;
 			SoulItemShopWindow _soulItemShop = AddChild<SoulItemShopWindow>(s_modals, "SoulItemShopWindow", false);
+			// Its close tap (its ModalWindow's OnClose) closes it.
+			ShopModal(_soulItemShop.gameObject);
 			_soulItemShop._objectMainInfo = s_uiMoveController.transform.parent.GetComponent<LobbyCreator>()._objectMainInfo;
 			// Its goods tabs: a tab button for each tab the goods table names (three at most here), its tap answered by the shop.
 			SoulItemShopTabButtonList _soulItemTabs = AddChild<SoulItemShopTabButtonList>(_soulItemShop.gameObject, "TabButtonList", false);
@@ -252,7 +255,7 @@ namespace Host
 			SoulItemShopGoodsList _goodsList = AddChild<SoulItemShopGoodsList>(_soulItemShop.gameObject, "GoodsList", false);
 			_goodsList._objectOwner = _soulItemShop.gameObject;
 			_soulItemShop._objectGoodsList = _goodsList.gameObject;
-			_soulItemShop._objectSoulItemBuyEffect = AddChild<SoulItemBuyEffect>(_soulItemShop.gameObject, "SoulItemBuyEffect", false).gameObject;
+			_soulItemShop._objectSoulItemBuyEffect = SoulItemBuyEffectObject(_soulItemShop.gameObject);
 			LobbyTabLink(s_modals.transform.parent.gameObject, "SoulItemShopButton", _soulItemShop.gameObject);
 
 			// Equipment.
@@ -463,6 +466,36 @@ namespace Host
 			_sellMode._objectSellCount = Child(_sellUI, "SellCount", true);
 			Labels(_sellMode._objectSellCount);
 			Fill(_sellMode);
+		}
+
+		/// <summary>
+		/// The soul item shop's buy effect: its link back to the shop (buy again, the tab's currencies), the bought soul
+		/// item's and its character's names, its animation's player, its buy-again button's check and price icon, and the
+		/// result list of a buy of several (SoulItemBuyResultWindow, closed by its ModalWindow, ten rows whose names and
+		/// character icon take their texts and images).
+		/// </summary>
+		static GameObject SoulItemBuyEffectObject(GameObject _shop)
+		{
+			SoulItemBuyEffect _effect = Add<SoulItemBuyEffect>(Child(_shop, "SoulItemBuyEffect", false));
+			_effect._objectSoulItemShopWindow = _shop;
+			_effect._labelName = new[] { Add<UILabel>(Child(_effect.gameObject, "Name", true)) };
+			_effect._labelCharName = new[] { Add<UILabel>(Child(_effect.gameObject, "CharName", true)) };
+			Fill(_effect);
+			Fill(Add<AnimationCustomLoopPlay>(_effect._objectAnim))._animation = _effect._animation;
+			Fill(Add<ScoutShopItemCheckIssue>(_effect._objectMoreBuyButton));
+			Sprites(_effect._objectPriceIcon);
+			SoulItemBuyResultWindow _result = Add<SoulItemBuyResultWindow>(Child(_effect.gameObject, "SoulItemBuyResultWindow", false));
+			Add<ModalWindow>(_result.gameObject);
+			_result._objectResultItemList = new List<GameObject>();
+			for (int i = 0; i < 10; i++)
+			{
+				SoulItemBuyResultItem _row = Fill(Add<SoulItemBuyResultItem>(Child(_result.gameObject, "ResultItem" + i, true)));
+				Labels(_row._objectItemName, _row._objectCharName);
+				Sprites(_row._objectCharIcon);
+				_result._objectResultItemList.Add(_row.gameObject);
+			}
+			_effect._objectAllReciveResult = _result.gameObject;
+			return _effect.gameObject;
 		}
 	}
 }

@@ -43,6 +43,8 @@ namespace Host
 			_shopWindow._objectTabButtonList = _tabs._objectButtonList;
 			Add<GrowTabWindowSelecter>(_shop)._objectTabWindow = _shop;
 			Fill(_shopWindow);
+			// The row of the currencies the selected tab uses (its buttons show what the player holds).
+			Part<TabUseGoodsList>(_shopWindow._objectTabUseGoodsList).gameObject.SetActive(true);
 
 			// The lobby's shop menu (ShopListWindow), opened by its lobby button, leads to the shop, the
 			// scout shop (also the lobby's character-shop shortcut, slot 16) and the costume shop (slot 39).
@@ -51,6 +53,8 @@ namespace Host
 			_list._objectShopWindow = _shop;
 			_list._objectScoutShopWindow = Slot(UIMoveTargetWindowsType.UTWT_SHOP_CHAR, BuildScoutShop());
 			_list._objectCostumeShop = Slot(UIMoveTargetWindowsType.UTWT_COSTUME_SHOP, BuildCostumeShop());
+			// The soul item shop that the characters' part builds.
+			_list._objectSoulItemShop = s_modals.transform.Find("SoulItemShopWindow").gameObject;
 			Fill(_list);
 			LobbyTabLink(s_modals.transform.parent.gameObject, "ShopButton", _shopList);
 			// The hot-deal shop's button: the shop window as the hot-deal shop (the hot deal the chat ping announced).
@@ -260,6 +264,15 @@ namespace Host
 			_window._costumeGrid = _grid;
 			_window._objectCostumeShopViewer = _viewer.gameObject;
 			Fill(_window);
+			// The sales (sort 0) and owned (sort 1) switch: each button's tap sends the window its sort index.
+			for (int i = 0; i < 2; i++)
+			{
+				GridItemSortButton _sort = Add<GridItemSortButton>(Child(_costume, "SortButton" + i, false));
+				_sort._sortTypeIndex = i;
+				_sort._objectEventTrigger = _costume;
+				Fill(Add<ChildLabelSort>(Fill(_sort).gameObject));
+				_window._objectButtonList.Add(_sort.gameObject);
+			}
 			return _costume;
 		}
 
@@ -301,8 +314,8 @@ namespace Host
 		}
 
 		/// <summary>
-		/// The mission window (slot 3): its tabs' MissionContains open the daily (term 0) and the weekly
-		/// (term 4) inventories, wrap contents of pooled MissionGridItems.
+		/// The mission window (slot 3): its tabs' MissionContains open the daily (term 0), the weekly (term 4) and the
+		/// achievements' (term 1) inventories, wrap contents of pooled MissionGridItems.
 		/// </summary>
 		static void BuildLobbyMission()
 		{
@@ -314,12 +327,13 @@ namespace Host
 			Fill(_window);
 			GameObject _daily = MissionList<MissionInventory>(_mission, "MissionInventory");
 			GameObject _week = MissionList<WeekMissionInventory>(_mission, "WeekMissionInventory");
+			GameObject _achievement = MissionList<MissionInventory>(_mission, "AchievementInventory");
 			TabWindow _tabs = Add<TabWindow>(_mission);
-			_tabs._objectButtonList = new GameObject[2];
-			_tabs._objectContainList = new GameObject[2];
-			GameObject[] _inventories = { _daily, _week };
-			int[] _terms = { (int)MissionTerm.MISSION_TERM_DAILY, (int)MissionTerm.MISSION_TERM_WEEK };
-			for (int i = 0; i < 2; i++)
+			_tabs._objectButtonList = new GameObject[3];
+			_tabs._objectContainList = new GameObject[3];
+			GameObject[] _inventories = { _daily, _week, _achievement };
+			int[] _terms = { (int)MissionTerm.MISSION_TERM_DAILY, (int)MissionTerm.MISSION_TERM_WEEK, (int)MissionTerm.MISSION_TERM_ACHIEVEVEMNT };
+			for (int i = 0; i < _terms.Length; i++)
 			{
 				// A tab's index is its term (LobbyButtonMission picks the week tab as 4).
 				TabButton _tab = AddChild<TabButton>(_mission, "Tab" + i, true);

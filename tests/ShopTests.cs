@@ -65,10 +65,14 @@ public class ShopTests
 			ShopGridItem[] _rows = Object.FindObjectsOfType<ShopGridItem>().OrderBy(_item => (_goods.GetValue(_item) as GoodsDataBasic)._index).ToArray();
 			Assert.Equal(new[] { "icon_hoof", "icon_arena", "res_2", "icon_sword_newstar", "icon_magicstone" }, _rows.Select(_row =>
 				(_row.GetComponentInChildren<CurrencyIcon>()?._objectIcon ?? _row.GetComponentInChildren<ItemIcon>()._objectIcon).GetComponent<UISprite>().spriteName));
+			// The tab's currencies read what the player holds: gold, then jewels.
+			MyInfoCurrency[] _held = LobbyStart.Find<TabUseGoodsList>().GetComponentsInChildren<MyInfoCurrency>();
+			Assert.Equal(new[] { _gold.ToString("n0"), UserDataManager.UserData.GetJewelry().ToString() }, _held.Select(_currency => _currency._labelCurrency.text));
 			TapBuy(3);
 			PressOk();
 			LobbyStart.RunUntil(() => _session.Requests("shopBuy").Count == 1);
 			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold - 1000);
+			LobbyStart.RunUntil(() => _held[0]._labelCurrency.text == (_gold - 1000).ToString("n0"));
 			Assert.Contains("\"goods_index\":\"3\"", _session.Requests("shopBuy")[0]);
 			Assert.Equal(_count + 1, ItemInvenManager.GetItemInvenCountByCode((int)ItemType.IT_RESOURCES_ETC, 2));
 			Close(LobbyStart.Find<ShopWindow>().gameObject);
@@ -151,6 +155,12 @@ public class ShopTests
 			Assert.Equal(_gold + 500 + 1000, UserDataManager.UserData.GetGold());
 			Assert.Equal(MissionInvenState.MIS_GOTREWARD, MissionManager.GetMissionBasicByIndex(2).GetMissionInvenState());
 			Assert.Equal(1, UserDataManager.UserData.DailyMissionRewardOrder);
+			// The achievements' tab lists the achievement done (2001), whose reward is claimed: its row's 100 jewels.
+			_window.GetComponentsInChildren<TabButton>().Single(_tab => _tab._uniqueIndex == (int)MissionTerm.MISSION_TERM_ACHIEVEVEMNT).SendMessage("OnPress", true);
+			MissionRow(2001).OnBtnReward();
+			LobbyStart.RunUntil(() => _session.Requests("missionReward").Count == 3 && UserDataManager.UserData.GetJewelry() == _jewelry + 150);
+			Assert.Contains("\"inven_index\":\"3\"", _session.Requests("missionReward")[2]);
+			Assert.Equal(MissionInvenState.MIS_GOTREWARD, MissionManager.GetMissionBasicByIndex(3).GetMissionInvenState());
 			Close(_window.gameObject);
 		}
 	}
@@ -278,6 +288,48 @@ public class ShopTests
 			LobbyStart.RunUntil(() => CostumeInvenManager.IsInvenCostume(10101) && LobbyStart.Text(_viewer._objectEtcTitleLabel) == "Already owned");
 			Assert.Contains("\"costume_code\":\"10101\"", _session.Requests("requestCostumeBuy")[0]);
 			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
+			// The owned switch (sort 1) lists the costume bought, and nothing else.
+			LobbyStart.Find<CostumeShopWindow>()._objectButtonList[1].GetComponent<GridItemSortButton>().OnClickButton();
+			FieldInfo _list = typeof(CostumeShopGridList).GetField("_costumeBaiscList", BindingFlags.Instance | BindingFlags.NonPublic);
+			Assert.Equal(new[] { 10101 }, ((System.Collections.Generic.List<CostumeBasic>)_list.GetValue(LobbyStart.Find<CostumeShopGridList>())).Select(_costume => _costume._costumeCode));
+		}
+	}
+
+	/// <summary>
+	/// The shop menu's soul item shop: its soul item goods (402) bought with gold names the soul item and its character on
+	/// the buy effect and adds it; the effect's buy-again buys it once more; the shop's close closes it.
+	/// </summary>
+	[Fact]
+	public void ASoulItemBoughtFromTheShopMenuIsNamedAndBoughtAgain()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			ShopMenu().OnClickSoulItemShop();
+			SoulItemShopWindow _shop = null;
+			LobbyStart.RunUntil(() => (_shop = Object.FindObjectOfType<SoulItemShopWindow>()) != null);
+			int _gold = UserDataManager.UserData.GetGold();
+			SoulItemShopTabButton _tab = null;
+			LobbyStart.RunUntil(() => (_tab = Object.FindObjectsOfType<SoulItemShopTabButton>().FirstOrDefault(_t => _t.gameObject.activeInHierarchy && _t._goodsTabIndex == 1)) != null);
+			_tab.OnClickGoodsTab();
+			FieldInfo _goods = typeof(RandomBoxIcon).GetField("_goodsDataBasic", BindingFlags.Instance | BindingFlags.NonPublic);
+			RandomBoxIcon _icon = null;
+			LobbyStart.RunUntil(() => (_icon = Object.FindObjectsOfType<RandomBoxIcon>().FirstOrDefault(_i => _i.gameObject.activeInHierarchy && (_goods.GetValue(_i) as GoodsDataBasic)?._index == 402)) != null);
+			_icon.OnClickBuy();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
+			_box.OnOk();
+			SoulItemBuyEffect _effect = null;
+			LobbyStart.RunUntil(() => (_effect = Object.FindObjectOfType<SoulItemBuyEffect>()) != null && _effect._objectMoreBuyButton.activeSelf);
+			Assert.Equal("Soul Sword", _effect._labelName[0].text);
+			Assert.Equal("Knight", _effect._labelCharName[0].text);
+			Assert.Equal(_gold - 1000, UserDataManager.UserData.GetGold());
+			Assert.Equal(1010101, SoulItemInvenManager.GetTotalSoulItemInvenByIndex(3).GetFullCode());
+			_effect.OnMoreBuyClick();
+			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
+			_box.OnOk();
+			LobbyStart.RunUntil(() => _session.Requests("soulItemShopBuy").Count == 2);
+			Assert.All(_session.Requests("soulItemShopBuy"), _request => Assert.Contains("\"goods_index\":\"402\"", _request));
+			Close(_shop.gameObject);
 		}
 	}
 
