@@ -45,6 +45,12 @@ namespace Host
 			_soulItemIcon.AddComponent<IconSelectTrigger>();
 			SoulItemIcon _soulItemIconScript = Kit.Fill(_soulItemIcon.AddComponent<SoulItemIcon>());
 			Kit.Sprites(_soulItemIconScript._objectIcon, _soulItemIconScript._objectTypeBackground, _soulItemIconScript._objectTypeActive);
+			// The soul item shop's legend select button: its character and currency icons take their images, its price its text,
+			// and its buy button lays out its labels (Sort).
+			LegendSoulItemSelectButton _legendButton = Kit.Fill(Resource("Prefabs/SoulItemWindow/LegendStarSoulItemSelectButton").AddComponent<LegendSoulItemSelectButton>());
+			Kit.Sprites(_legendButton._objectCharIcon, _legendButton._objectCurrenyIcon);
+			Kit.Labels(_legendButton._objectBuyCount);
+			Kit.Fill(_legendButton._objectBuyButton.AddComponent<ChildLabelSort>());
 			// The dictionary's character reward row.
 			Kit.Fill(Resource("Prefabs/DictionaryGUI/DictionaryCharRewardGridItem").AddComponent<DictionaryCharRewardGridItem>());
 			Resource("Prefabs/Icon/EquipIcon");

@@ -256,6 +256,8 @@ namespace Host
 			_goodsList._objectOwner = _soulItemShop.gameObject;
 			_soulItemShop._objectGoodsList = _goodsList.gameObject;
 			_soulItemShop._objectSoulItemBuyEffect = SoulItemBuyEffectObject(_soulItemShop.gameObject);
+			_soulItemShop._objectSixDevilStarSoulItemSelectWindow = LegendSoulItemSelect(_soulItemShop.gameObject, "SixDevilStarSoulItemSelectWindow");
+			_soulItemShop._objectDominusOctoSoulItemSelectWindow = LegendSoulItemSelect(_soulItemShop.gameObject, "DominusOctoSoulItemSelectWindow");
 			LobbyTabLink(s_modals.transform.parent.gameObject, "SoulItemShopButton", _soulItemShop.gameObject);
 
 			// Equipment.
@@ -466,6 +468,23 @@ namespace Host
 			_sellMode._objectSellCount = Child(_sellUI, "SellCount", true);
 			Labels(_sellMode._objectSellCount);
 			Fill(_sellMode);
+		}
+
+		/// <summary>
+		/// A legend goods' select window of the soul item shop (closed by its ModalWindow): a place for each of its three
+		/// buttons, which it makes from their prefab; a button's buy goes through the window, whose buy hands the shop its effect.
+		/// </summary>
+		static GameObject LegendSoulItemSelect(GameObject _shop, string _name)
+		{
+			LegendSoulItemSelectWindow _window = Add<LegendSoulItemSelectWindow>(Child(_shop, _name, false));
+			Add<ModalWindow>(_window.gameObject);
+			_window._objectSoulItemShopWindow = _shop;
+			_window._transformButtonPositions = new Transform[3];
+			for (int i = 0; i < _window._transformButtonPositions.Length; i++)
+			{
+				_window._transformButtonPositions[i] = Child(_window.gameObject, "ButtonPosition" + i, true).transform;
+			}
+			return Fill(_window).gameObject;
 		}
 
 		/// <summary>

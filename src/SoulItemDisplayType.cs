@@ -1,8 +1,10 @@
 /// <summary>
-/// SIDT_FIXED_S3 is 0 and the members count up from it.
+/// The legend goods' display types that LegendSoulItemSelectWindow.SetData compares with the goods' _displayType: the soul
+/// item shop opens that window only for GDT_DMINUSOCTO (1) and GDT_SIXDEVILSTAR (2) goods, so the members take those
+/// values, in that order.
 /// </summary>
 public enum SoulItemDisplayType
 {
-	SIDT_FIXED_S3,
-	SIDT_FIXED_S5
+	SIDT_FIXED_S3 = 1,
+	SIDT_FIXED_S5 = 2
 }

@@ -297,7 +297,8 @@ public class ShopTests
 
 	/// <summary>
 	/// The shop menu's soul item shop: its soul item goods (402) bought with gold names the soul item and its character on
-	/// the buy effect and adds it; the effect's buy-again buys it once more; the shop's close closes it.
+	/// the buy effect and adds it; the effect's buy-again buys it once more; a legend goods' select window buys the soul
+	/// item it offers; the shop's close closes it.
 	/// </summary>
 	[Fact]
 	public void ASoulItemBoughtFromTheShopMenuIsNamedAndBoughtAgain()
@@ -329,6 +330,19 @@ public class ShopTests
 			_box.OnOk();
 			LobbyStart.RunUntil(() => _session.Requests("soulItemShopBuy").Count == 2);
 			Assert.All(_session.Requests("soulItemShopBuy"), _request => Assert.Contains("\"goods_index\":\"402\"", _request));
+			// The legend goods (403, Dominus Octo's) opens its select window, whose button buys the soul item on offer (goods 405).
+			LobbyStart.RunUntil(() => _effect._objectOkButton.activeSelf);
+			_effect.OnClose();
+			Object.FindObjectsOfType<RandomBoxIcon>().First(_i => _i.gameObject.activeInHierarchy && (_goods.GetValue(_i) as GoodsDataBasic)?._index == 403).OnClickBuy();
+			LegendSoulItemSelectButton _legend = null;
+			LobbyStart.RunUntil(() => (_legend = Object.FindObjectOfType<LegendSoulItemSelectButton>()) != null);
+			Assert.Equal("2000", LobbyStart.Text(_legend._objectBuyCount));
+			_legend.OnClickBuy();
+			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
+			_box.OnOk();
+			LobbyStart.RunUntil(() => _session.Requests("soulItemShopBuy").Count == 3 && Object.FindObjectOfType<LegendSoulItemSelectWindow>() == null);
+			Assert.Contains("\"goods_index\":\"405\"", _session.Requests("soulItemShopBuy")[2]);
+			LobbyStart.RunUntil(() => SoulItemInvenManager.GetTotalSoulItemInvenByIndex(4) != null && _effect.gameObject.activeInHierarchy);
 			Close(_shop.gameObject);
 		}
 	}
