@@ -69,6 +69,11 @@ namespace Host
 			CampaignStageGridItem _stageItem = Kit.Fill(Resource("Prefabs/CampaignGUI/CampaignListItem").AddComponent<CampaignStageGridItem>());
 			_stageItem._colorStageLevel = new Color[(int)StageLevelValue.SLV_LEVEL_MAX];
 			_stageItem._spriteStageLevelBackgroundName = new string[(int)StageLevelValue.SLV_LEVEL_MAX];
+			// The row's title: its stage's number (SetStageTitle) or the boss's mark, and its three stars (SetStar).
+			CampaignStageTitle _stageTitle = Kit.Fill(_stageItem._objectStageTitle.AddComponent<CampaignStageTitle>());
+			_stageTitle._objectStars = Parts(_stageItem._objectStageTitle, "Star", 3);
+			Kit.Labels(_stageTitle._objectTitle);
+			_stageItem._objectStageTitle.SetActive(true);
 			Resource("Prefabs/CampaignGUI/CampaignChar");
 			// A slot of the pause window's decks, which makes its character icon (whose boss line the slot sets); its sequence
 			// label and background take their sprites.

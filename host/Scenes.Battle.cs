@@ -26,7 +26,7 @@ namespace Host
 			GameObject _msgBox = Found(MessageBoxObject<MessageBox>(_uiRoot, "MessageBox"));
 			// The movement refill and the shop move boxes that the ready window's start checks open, as the lobby has them.
 			Found(MessageBoxObject<ShopMoveMessageBox>(_uiRoot, "ShopMoveMessageBox"));
-			Found(MessageBoxObject<CurrencyUseMessageBox>(_uiRoot, "CurrencyUseMessageBox"));
+			GameObject _currencyBox = Found(MessageBoxObject<CurrencyUseMessageBox>(_uiRoot, "CurrencyUseMessageBox"));
 			Found(Child(_uiRoot, "LoadingCircle", false));
 			Camera _mainCamera = Add<Camera>(Child(_uiRoot, "Main Camera", true));
 
@@ -120,6 +120,7 @@ namespace Host
 			// The duels' buttons: their start button takes its state (SetButton), as the duel windows' does.
 			_resultScript._objectDuelModeButtonList = Child(_resultWindow, "DuelModeButtonList", false);
 			_resultScript._objectDuelBattleStart = StartButton(_resultScript._objectDuelModeButtonList);
+			BuildResultParts(_resultScript, _uiRoot, _msgBox, _currencyBox, _starter.gameObject, _largeTalk);
 			Fill(_resultScript);
 			BuildBattleRepeat(_uiRoot, _readyWindow, _resultStep, _resultWindow);
 			BuildLevelUpWindow(_uiRoot);

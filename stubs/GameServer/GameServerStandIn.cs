@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
 namespace GameServer
@@ -105,6 +106,8 @@ namespace GameServer
 			if (_path.Length > 0 && _path.IndexOf("..", StringComparison.Ordinal) < 0 && File.Exists(_file))
 			{
 				_reply = File.ReadAllBytes(_file);
+				if (!_path.StartsWith("AssetBundles/", StringComparison.Ordinal))
+					_reply = Encoding.UTF8.GetBytes(TakeFields(Encoding.UTF8.GetString(_reply)));
 				_context.Response.StatusCode = 200;
 			}
 			else
@@ -117,6 +120,24 @@ namespace GameServer
 			if (_context.Request.HttpMethod != "HEAD")
 				_context.Response.OutputStream.Write(_reply, 0, _reply.Length);
 			_context.Response.Close();
+		}
+
+		/// <summary>
+		/// A reply value written "$endpoint.field" answers with that field's value in the last request sent to that
+		/// endpoint (a campaign clear, which names no stage, the stage its start asked for); left as it is when there is none.
+		/// </summary>
+		private string TakeFields(string _reply)
+		{
+			return Regex.Replace(_reply, "\"\\$(\\w+)\\.(\\w+)\"", _match =>
+			{
+				string _last = null;
+				lock (_requestLog)
+					for (int i = _requestLog.Count - 1; i >= 0 && _last == null; i--)
+						if (_requestLog[i].Key == _match.Groups[1].Value)
+							_last = _requestLog[i].Value;
+				Match _value = _last == null ? Match.Empty : Regex.Match(_last, "\"" + _match.Groups[2].Value + "\":\"([^\"]*)\"");
+				return _value.Success ? "\"" + _value.Groups[1].Value + "\"" : _match.Value;
+			});
 		}
 	}
 }

@@ -1,0 +1,125 @@
+// The battle scene's result window parts: each mode's button list (the campaign's, the rune and growth dungeons',
+// the arena's, the devil castle's, the world boss's, the duels' back), the retry's cost box, the arena's re-match
+// window, the campaign's stage window (next stage, chapter select) and the battle log window.
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		/// <summary>
+		/// The result window's parts, before the window is filled: its mode lists' buttons (each a tap, UIButton, on the result
+		/// window's handler), the scene's cost box, the arena's matching window, the campaign's stage window and the battle log.
+		/// </summary>
+		static void BuildResultParts(ResultWindow _result, GameObject _uiRoot, GameObject _msgBox, GameObject _currencyBox, GameObject _starter, GameObject _largeTalk)
+		{
+			GameObject _window = _result.gameObject;
+			_result._objectCurrencyUseMessageBox = _currencyBox;
+
+			// The campaign's: after a win next stage and OK, after a loss retry and OK (laid out by their sprites' widths).
+			CampaignButtonList _campaign = Add<CampaignButtonList>(Child(_window, "CampaignButtonList", false));
+			_campaign._objectButton = new[] { ResultButton(_campaign.gameObject, "NextStage", _result, "OnClickNextStage"),
+				ResultButton(_campaign.gameObject, "Ok", _result, "OnClickOk"), ResultButton(_campaign.gameObject, "Retry", _result, "OnClickRetryStage") };
+			_result._objectCampaignButtonList = _campaign.gameObject;
+
+			// The rune, growth and event dungeons': OK and retry, shown as the list shows.
+			SpecialModeButtonList _special = Add<SpecialModeButtonList>(Child(_window, "SpecialModeButtonList", false));
+			_special._objectOk = ResultButton(_special.gameObject, "Ok", _result, "OnClickOk");
+			_special._objectRetryButton = ResultButton(_special.gameObject, "Retry", _result, "OnClickRetryStage");
+			_result._objectSpecialModeButtonList = _special.gameObject;
+
+			// The arena's OK and re-match, the devil castle's and the world boss's OK, and the duels' back beside their start.
+			_result._objectArenaModeButtonList = Child(_window, "ArenaModeButtonList", false);
+			ResultButton(_result._objectArenaModeButtonList, "Ok", _result, "OnClickOk").SetActive(true);
+			ResultButton(_result._objectArenaModeButtonList, "ReMatch", _result, "OnClickArenaReMatch").SetActive(true);
+			_result._objectDevilCastleButtonList = Child(_window, "DevilCastleButtonList", false);
+			ResultButton(_result._objectDevilCastleButtonList, "Ok", _result, "OnClickOk").SetActive(true);
+			_result._objectWorldBossModeButtonList = Child(_window, "WorldBossModeButtonList", false);
+			ResultButton(_result._objectWorldBossModeButtonList, "Ok", _result, "OnClickOk").SetActive(true);
+			ResultButton(_result._objectDuelModeButtonList, "Back", _result, "OnClickBackButton").SetActive(true);
+
+			// The re-match's matching window, as the lobby's.
+			GameObject _matching = Child(_uiRoot, "ArenaMatchingWindow", false);
+			Labels(Fill(Add<ArenaMachingWindow>(_matching))._objectState);
+			_result._objectArenaMacthingWindow = _matching;
+
+			BuildResultStageWindow(_result, _uiRoot, _msgBox, _starter, _largeTalk);
+			BuildBattleLogWindow(_uiRoot);
+		}
+
+		/// <summary>A result button: inactive, its sprite (whose width lays the list out) and its tap on the result window's handler.</summary>
+		static GameObject ResultButton(GameObject _list, string _name, ResultWindow _result, string _handler)
+		{
+			GameObject _button = Child(_list, _name, false);
+			Add<UISprite>(_button).width = 160;
+			Add<BoxCollider>(_button);
+			Add<UIButton>(_button).onClick.Add(new EventDelegate(_result, _handler));
+			return _button;
+		}
+
+		/// <summary>
+		/// The campaign's stage window that the result's next stage and chapter select open, as the lobby's (a ModalWindow
+		/// with CampaignContain, its stage grid CampaignItemList and its difficulty tabs CampaignTabWindow); its battle button
+		/// sends the stage to the scene's stage starter.
+		/// </summary>
+		static void BuildResultStageWindow(ResultWindow _result, GameObject _uiRoot, GameObject _msgBox, GameObject _starter, GameObject _largeTalk)
+		{
+			GameObject _modal = Child(_uiRoot, "CampaignModal", false);
+			Add<ModalWindow>(_modal);
+			CampaignContain _contain = Add<CampaignContain>(_modal);
+			_contain._objectStageStarter = _starter;
+			_contain._objectMessageBox = _msgBox;
+			_contain._objectLargeTalkWindow = _largeTalk;
+			_contain._objectWindowffect = Children(_modal, "WindowEffect", 3);
+			_contain._objectWindowLineffect = Children(_modal, "WindowLineEffect", 3);
+			CampaignItemList _grid = Add<CampaignItemList>(Child(_modal, "Grid", true));
+			_grid._ownerWindow = _modal;
+			Fill(_grid);
+			_contain._objectGrid = _grid.gameObject;
+			Fill(_contain);
+			CampaignTabWindow _tabs = Add<CampaignTabWindow>(Child(_modal, "LevelTab", true));
+			_tabs._objectModal = _modal;
+			_tabs._objectMessageBox = _msgBox;
+			_tabs._objectButtonList = new GameObject[(int)StageLevelValue.SLV_LEVEL_MAX];
+			for (int i = 0; i < _tabs._objectButtonList.Length; i++)
+			{
+				CampaignTabButton _button = AddChild<CampaignTabButton>(_tabs.gameObject, "LevelButton" + i, true);
+				Add<BoxCollider>(_button.gameObject);
+				_button._uniqueIndex = (StageLevelValue)i;
+				_button._containObejct = _modal;
+				_tabs._objectButtonList[i] = _button.gameObject;
+			}
+			_result._objectChapterModal = _modal;
+			_result._objectChapterTabContian = _modal;
+			_result._objectChapterTabWindow = _tabs.gameObject;
+		}
+
+		/// <summary>
+		/// "BattleLogWindow - Modal" (found by name), inactive: the BattleLogTabWindow whose tabs (BattleLogTabButton, one a
+		/// BattleLogTabType) select the BattleLogMainContain's page, whose BattleLogGridList lists the battle's rows; its
+		/// ModalWindow answers its close.
+		/// </summary>
+		static void BuildBattleLogWindow(GameObject _uiRoot)
+		{
+			GameObject _window = Found(Child(_uiRoot, "BattleLogWindow - Modal", false));
+			Add<ModalWindow>(_window);
+			BattleLogTabWindow _tabs = Add<BattleLogTabWindow>(_window);
+			BattleLogMainContain _contain = Add<BattleLogMainContain>(Child(_window, "MainContain", true));
+			_contain._objectSubTitle = Children(_contain.gameObject, "SubTitle", 4);
+			_contain._objectLogGridItemList = Child(_contain.gameObject, "GridList", true);
+			Add<BattleLogGridList>(_contain._objectLogGridItemList)._objectcontain = _contain.gameObject;
+			Fill(_contain._objectLogGridItemList.GetComponent<BattleLogGridList>());
+			Fill(_contain);
+			_tabs._objectButtonList = new GameObject[4];
+			for (int i = 0; i < _tabs._objectButtonList.Length; i++)
+			{
+				BattleLogTabButton _button = AddChild<BattleLogTabButton>(_window, "TabButton" + i, true);
+				Add<BoxCollider>(_button.gameObject);
+				_button._uniqueIndex = i;
+				_button._containObejct = _contain.gameObject;
+				_tabs._objectButtonList[i] = _button.gameObject;
+			}
+		}
+	}
+}

@@ -1,0 +1,117 @@
+using System.Linq;
+using Host;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// Each battle mode's result left by the buttons it shows: the campaign's next stage (its stage window, whose battle
+/// button opens the next stage's ready screen), OK and retry, and the stars each stage earned; the rune dungeon's OK; the
+/// arena's re-match; the escort's retry through its cost box; the battle log.
+/// </summary>
+public class ResultTests
+{
+	/// <summary>The lobby's campaign button, then the campaign window's chapter tile once it shows (it opens the stage window).</summary>
+	static CampaignContain OpenChapter()
+	{
+		LobbyStart.Find<CampaignModeSeasonButtonLink>().OnClickModeButton();
+		CampaignModeTile _tile = null;
+		LobbyStart.RunUntil(() => (_tile = Object.FindObjectOfType<CampaignModeTile>()) != null);
+		EngineHost.RunFrames(10);
+		_tile.OnClickChapter();
+		return StageWindow();
+	}
+
+	/// <summary>The campaign's stage window once its battle button shows.</summary>
+	static CampaignContain StageWindow()
+	{
+		CampaignContain _contain = null;
+		LobbyStart.RunUntil(() => (_contain = Object.FindObjectOfType<CampaignContain>()) != null && _contain._objectBattleButton.activeSelf);
+		return _contain;
+	}
+
+	/// <summary>
+	/// Scene 7's ready window once its buttons show; with no deck yet, characters 5 and 2 (as a new player's, with no auto
+	/// deck yet) from its list on the grid's first two cells; then the battle's frames in longer steps.
+	/// </summary>
+	static BattleReadyExtendWindow ReadyWithTwo()
+	{
+		BattleReadyExtendWindow _ready = null;
+		LobbyStart.RunUntil(() => (_ready = Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy, 30f);
+		if (BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true) == 0)
+		{
+			BattleReadyExtendCharInven _list = LobbyStart.CharList(_ready);
+			LobbyStart.PlaceOnCell(_list, 5, 0);
+			LobbyStart.PlaceOnCell(_list, 2, 1);
+		}
+		EngineHost.frameStep = 0.2f;
+		return _ready;
+	}
+
+	/// <summary>The result window's buttons of its list (by the list's field) once it shows them (the active ones, by name).</summary>
+	static GameObject[] Buttons(System.Func<ResultWindow, GameObject> _field)
+	{
+		ResultWindow _result = null;
+		LobbyStart.RunUntil(() => (_result = Object.FindObjectOfType<ResultWindow>()) != null, 30f);
+		GameObject _list = _field(_result);
+		LobbyStart.RunUntil(() => _list.activeInHierarchy && _list.GetComponentsInChildren<UIButton>().Length > 0, 30f);
+		return _list.GetComponentsInChildren<UIButton>().Select(_button => _button.gameObject).ToArray();
+	}
+
+	/// <summary>A button's tap.</summary>
+	static void Tap(GameObject[] _buttons, string _name)
+	{
+		_buttons.Single(_button => _button.name == _name).SendMessage("OnClick");
+	}
+
+	/// <summary>The stars lit on the stage window's row of that stage number (1-2).</summary>
+	static int RowStars(CampaignContain _contain, int _number)
+	{
+		CampaignStageGridItem _row = _contain.GetComponentsInChildren<CampaignStageGridItem>().Single(_item => LobbyStart.Text(_item._objectStageTitle.GetComponent<CampaignStageTitle>()._objectTitle) == "1-" + _number);
+		return _row._objectStageTitle.GetComponent<CampaignStageTitle>()._objectStars.Count(_star => _star.activeSelf);
+	}
+
+	/// <summary>
+	/// A new player's stage 1, won with the auto deck: the result offers next stage and OK; next stage opens the stage
+	/// window in the battle scene on stage 2, the frontier moved on and stage 1's row lit with the stars won; its battle
+	/// button opens stage 2's ready screen. Stage 2 won, its clear stars stage 2 (as its start asked) and moves the
+	/// frontier on; OK leads to the lobby, where stage 2's row shows its stars.
+	/// </summary>
+	[Fact]
+	public void ACampaignWinLeadsToTheNextStageAndItsStarsLandOnTheStagePlayed()
+	{
+		using (Program.Session _session = LobbyStart.Start("campaignNew"))
+		{
+			OpenChapter().OnStageBattleClick();
+			ReadyWithTwo().OnMainButtonsByStartClick();
+			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count == 1, 60f);
+			int _stars1 = BattlePlayManager.GetResultStar();
+			GameObject[] _buttons = Buttons(_r => _r._objectCampaignButtonList);
+			Assert.Equal(new[] { "NextStage", "Ok" }, _buttons.Select(_button => _button.name));
+			Tap(_buttons, "NextStage");
+			CampaignContain _contain = StageWindow();
+			Assert.Equal(2, UserCampaignManager.GetStageNumber(0, 0));
+			Assert.Equal(_stars1, UserCampaignManager.GetStageClearStar(0, 0, 1));
+			Assert.Equal(_stars1, RowStars(_contain, 1));
+			Assert.Equal(0, RowStars(_contain, 2));
+			ResultWindow _result = LobbyStart.Find<ResultWindow>();
+			_contain.OnStageBattleClick();
+			LobbyStart.RunUntil(() => _result == null, 30f);
+			BattleReadyExtendWindow _ready = ReadyWithTwo();
+			Assert.Equal(2, BattlePlayManager.GetCampaignModeBattleBasic()._index);
+			_ready.OnMainButtonsByStartClick();
+			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count == 2, 60f);
+			Assert.Contains("\"campaign_number\":\"2\"", _session.Requests("userCampaignStageStart")[1]);
+			int _stars2 = BattlePlayManager.GetResultStar();
+			LobbyStart.RunUntil(() => UserCampaignManager.GetStageNumber(0, 0) == 3);
+			Assert.Equal(_stars2, UserCampaignManager.GetStageClearStar(0, 0, 2));
+			Assert.Equal(_stars1, UserCampaignManager.GetStageClearStar(0, 0, 1));
+
+			Tap(Buttons(_r => _r._objectCampaignButtonList), "Ok");
+			LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
+			EngineHost.frameStep = 1f / 30f;
+			_contain = OpenChapter();
+			Assert.Equal(_stars2, RowStars(_contain, 2));
+		}
+	}
+}
