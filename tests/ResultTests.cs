@@ -114,4 +114,87 @@ public class ResultTests
 			Assert.Equal(_stars2, RowStars(_contain, 2));
 		}
 	}
+
+	/// <summary>A stage lost with one character placed by hand offers retry and OK; retry starts the same stage again.</summary>
+	[Fact]
+	public void ACampaignLossIsRetried()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenChapter().OnStageBattleClick();
+			BattleReadyExtendWindow _ready = null;
+			LobbyStart.RunUntil(() => (_ready = Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy, 30f);
+			LobbyStart.PlaceOnCell(LobbyStart.CharList(_ready), 3, 0);
+			EngineHost.frameStep = 0.2f;
+			_ready.OnMainButtonsByStartClick();
+			GameObject[] _buttons = Buttons(_r => _r._objectCampaignButtonList);
+			Assert.Contains("\"battle_result\":\"2\"", _session.Requests("userCampaignStageClear")[0]);
+			Assert.Equal(new[] { "Ok", "Retry" }, _buttons.Select(_button => _button.name));
+			ResultWindow _result = LobbyStart.Find<ResultWindow>();
+			Tap(_buttons, "Retry");
+			LobbyStart.RunUntil(() => _result == null, 30f);
+			ReadyWithTwo().OnMainButtonsByStartClick();
+			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageStart").Count == 2);
+			Assert.Contains("\"campaign_number\":\"2\"", _session.Requests("userCampaignStageStart")[1]);
+		}
+	}
+
+	/// <summary>A rune stage's result shows OK and retry; OK leads back to the lobby's rune window.</summary>
+	[Fact]
+	public void ARuneResultIsLeftByItsOk()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Object.FindObjectsOfType<LobbyButtonTabLink>().Single(_button => _button.name == "SpecialModeButton").SendMessage("OnClick");
+			Object.FindObjectsOfType<SpecialModeMenuButtonLink>().Single(_item => _item._type == SpecialModeType.SMT_RUNE).OnClick();
+			SpecialModeListItem _row = null;
+			LobbyStart.RunUntil(() => (_row = Object.FindObjectsOfType<SpecialModeListItem>().FirstOrDefault(_item => _item._objectBattleButton.activeSelf)) != null);
+			_row.OnClickBattle();
+			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
+			GameObject[] _buttons = Buttons(_r => _r._objectSpecialModeButtonList);
+			Assert.Equal(new[] { "Ok", "Retry" }, _buttons.Select(_button => _button.name));
+			Tap(_buttons, "Ok");
+			LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
+			EngineHost.RunFrames(10);
+			Assert.Single(_session.Requests("runeBattleClear"));
+			Assert.True(LobbyStart.Find<SpecialModeWindow>().gameObject.activeInHierarchy);
+		}
+	}
+
+	/// <summary>
+	/// An escort point lost with one character: its retry asks for the target's revival by its cost box (the currency and
+	/// count of the escort's table), whose OK sends escortBattleRetry and starts the point's battle again.
+	/// </summary>
+	[Fact]
+	public void AnEscortLossIsRetriedThroughItsCostBox()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("ChallengeButton").SendMessage("OnClick");
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<EscortMenuButtonLink>() != null);
+			LobbyStart.Find<EscortMenuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<EscortInformationWindow>() != null);
+			LobbyStart.Find<EscortInformationWindow>().OnClickEscortBattleStart();
+			BattleReadyExtendWindow _ready = null;
+			LobbyStart.RunUntil(() => (_ready = Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy, 30f);
+			LobbyStart.PlaceOnCell(LobbyStart.CharList(_ready), 3, 0);
+			EngineHost.frameStep = 0.2f;
+			_ready.OnMainButtonsByStartClick();
+			BattleScriptWindow _script = null;
+			LobbyStart.RunUntil(() => (_script = Object.FindObjectOfType<BattleScriptWindow>()) != null, 60f);
+			_script.OnNextStepButton();
+			EngineHost.RunFrames(1);
+			_script.OnNextStepButton();
+			ResultWindow _result = null;
+			LobbyStart.RunUntil(() => (_result = Object.FindObjectOfType<ResultWindow>()) != null && _result._objectEscortButtonList.GetComponent<EscortButtonList>()._objectRecoverEndRetryButton.activeInHierarchy, 30f);
+			_result.OnClickRetryStage();
+			CurrencyUseMessageBox _box = LobbyStart.Find<CurrencyUseMessageBox>();
+			Assert.Empty(_session.Requests("escortBattleRetry"));
+			_box.OnOk();
+			LobbyStart.RunUntil(() => _session.Requests("escortBattleRetry").Count == 1);
+			LobbyStart.RunUntil(() => _result == null, 30f);
+			LobbyStart.RunUntil(() => (_ready = Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy, 30f);
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_ESCORT, BattlePlayManager.GetBattleModeType());
+		}
+	}
 }
