@@ -197,4 +197,58 @@ public class ResultTests
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_ESCORT, BattlePlayManager.GetBattleModeType());
 		}
 	}
+
+	/// <summary>
+	/// An arena match played through its draft (in each of the player's turns its usable characters on free cells, then the
+	/// turn's end) to its result, which shows OK and re-match; re-match opens the matching window, which matches again and
+	/// loads the next battle.
+	/// </summary>
+	[Fact]
+	public void AnArenaResultIsLeftByItsReMatch()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("PVPButton").SendMessage("OnClick");
+			LobbyStart.Find<ArenaMenuButtonLink>().OnClick();
+			ArenaWindow _window = null;
+			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<ArenaWindow>()) != null && _window._objectWeekResultWindow.activeSelf);
+			ArenaWeekResultWindow _weekResult = _window._objectWeekResultWindow.GetComponent<ArenaWeekResultWindow>();
+			LobbyStart.RunUntil(() =>
+			{
+				_weekResult.OnClick();
+				return !_weekResult.gameObject.activeSelf;
+			}, 30f);
+			GameObject.Find("MatchingButton").GetComponent<ArenaMatchingButton>().OnClickMatchingStart();
+			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW);
+			LobbyStart.RunUntil(() =>
+			{
+				ArenaBattleManager _manager = ArenaBattleManager.instance;
+				ArenaBattleGuideContain _guide = Object.FindObjectOfType<ArenaBattleGuideContain>();
+				if (_manager != null && _guide != null && _manager.IsMyTurn() && !_manager.IsDeckSaveRequest)
+				{
+					if (_guide._objectTurnEndButton.activeSelf)
+					{
+						_guide.OnClickTurnEnd();
+					}
+					else if (_manager.GetBattleCharNewBatchCountByOwner() < _manager.GetStateTurnMaxCharCount())
+					{
+						System.Collections.Generic.List<BattleCharData> _deck = BattlePlayManager.GetOwnerBattleCharList();
+						uint _index = ArenaManager.GetUsableCharList().First(_i => _deck.All(_c => _c.GetBattleInvenIndex() != _i));
+						TeamType _owner = BattlePlayManager.GetOwnerTeam();
+						LobbyStart.PlaceOnCell(Object.FindObjectsOfType<ArenaBattleUsableCharContain>().Single(_c => _c._teamType == _owner), _index, _deck.FindIndex(_c => _c.GetChar() == null), _owner);
+					}
+				}
+				return _session.Requests("arenaBattleStart").Count > 0;
+			}, 60f);
+			GameObject[] _buttons = Buttons(_r => _r._objectArenaModeButtonList);
+			Assert.Single(_session.Requests("arenaBattleClear"));
+			Assert.Equal(new[] { "Ok", "ReMatch" }, _buttons.Select(_button => _button.name));
+			ResultWindow _result = LobbyStart.Find<ResultWindow>();
+			Tap(_buttons, "ReMatch");
+			Assert.True(_result._objectArenaMacthingWindow.activeSelf);
+			LobbyStart.RunUntil(() => _session.Requests("arenaMatch").Count == 2);
+			LobbyStart.RunUntil(() => _result == null, 30f);
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_ARENA, BattlePlayManager.GetBattleModeType());
+		}
+	}
 }
