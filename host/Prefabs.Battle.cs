@@ -74,6 +74,7 @@ namespace Host
 			_stageTitle._objectStars = Parts(_stageItem._objectStageTitle, "Star", 3);
 			Kit.Labels(_stageTitle._objectTitle);
 			_stageItem._objectStageTitle.SetActive(true);
+			BattleLogItemPrefab();
 			Resource("Prefabs/CampaignGUI/CampaignChar");
 			// A slot of the pause window's decks, which makes its character icon (whose boss line the slot sets); its sequence
 			// label and background take their sprites.

@@ -97,8 +97,9 @@ namespace Host
 
 		/// <summary>
 		/// "BattleLogWindow - Modal" (found by name), inactive: the BattleLogTabWindow whose tabs (BattleLogTabButton, one a
-		/// BattleLogTabType) select the BattleLogMainContain's page, whose BattleLogGridList lists the battle's rows; its
-		/// ModalWindow answers its close.
+		/// BattleLogTabType) select the BattleLogMainContain's page; the contain's team titles (BattleLogContainTeamTitle) and
+		/// its BattleLogGridList (with its scroll, GridListScroll, in its scroll panel) of the battle's rows; its ModalWindow
+		/// answers its close.
 		/// </summary>
 		static void BuildBattleLogWindow(GameObject _uiRoot)
 		{
@@ -107,10 +108,17 @@ namespace Host
 			BattleLogTabWindow _tabs = Add<BattleLogTabWindow>(_window);
 			BattleLogMainContain _contain = Add<BattleLogMainContain>(Child(_window, "MainContain", true));
 			_contain._objectSubTitle = Children(_contain.gameObject, "SubTitle", 4);
-			_contain._objectLogGridItemList = Child(_contain.gameObject, "GridList", true);
-			Add<BattleLogGridList>(_contain._objectLogGridItemList)._objectcontain = _contain.gameObject;
-			Fill(_contain._objectLogGridItemList.GetComponent<BattleLogGridList>());
+			GameObject _list = Child(ScrollPanel(_contain.gameObject, "Panel", UIScrollView.Movement.Vertical), "GridList", true);
+			Add<GridListScroll>(_list);
+			BattleLogGridList _grid = Add<BattleLogGridList>(_list);
+			_grid._objectPanel = _list.transform.parent.gameObject;
+			_grid._objectcontain = _contain.gameObject;
+			_contain._objectLogGridItemList = Fill(_grid).gameObject;
 			Fill(_contain);
+			foreach (GameObject _title in new[] { _contain._objectBlueTitle, _contain._objectRedTitle })
+			{
+				Sprites(Part<BattleLogContainTeamTitle>(_title)._objectCharIcon);
+			}
 			_tabs._objectButtonList = new GameObject[4];
 			for (int i = 0; i < _tabs._objectButtonList.Length; i++)
 			{

@@ -11,6 +11,7 @@ using Xunit;
 /// </summary>
 public class ResultTests
 {
+
 	/// <summary>The lobby's campaign button, then the campaign window's chapter tile once it shows (it opens the stage window).</summary>
 	static CampaignContain OpenChapter()
 	{
@@ -131,6 +132,13 @@ public class ResultTests
 			Assert.Contains("\"battle_result\":\"2\"", _session.Requests("userCampaignStageClear")[0]);
 			Assert.Equal(new[] { "Ok", "Retry" }, _buttons.Select(_button => _button.name));
 			ResultWindow _result = LobbyStart.Find<ResultWindow>();
+			// The battle log opens on its characters' page: a row each of the battle's characters, titled as computed.
+			_result.OnClickBattleLog();
+			EngineHost.RunFrames(2);
+			BattleLogCharItem[] _rows = Object.FindObjectsOfType<BattleLogCharItem>();
+			System.Collections.Generic.List<BattleLogBasic> _log = BattleSummaryManager.GetCharBattleLogBasicList();
+			Assert.NotEmpty(_rows);
+			Assert.Equal(_log.Take(6).Select(_basic => _basic._elementName), _rows.Select(_row => _row._labelTitle.text));
 			Tap(_buttons, "Retry");
 			LobbyStart.RunUntil(() => _result == null, 30f);
 			ReadyWithTwo().OnMainButtonsByStartClick();
