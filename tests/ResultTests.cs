@@ -139,6 +139,14 @@ public class ResultTests
 			System.Collections.Generic.List<BattleLogBasic> _log = BattleSummaryManager.GetCharBattleLogBasicList();
 			Assert.NotEmpty(_rows);
 			Assert.Equal(_log.Take(6).Select(_basic => _basic._elementName), _rows.Select(_row => _row._labelTitle.text));
+			// The total tab's tap turns the page to the battle's totals; the window closes by its own close.
+			BattleLogTabWindow _tabs = LobbyStart.Find<BattleLogTabWindow>();
+			_tabs._objectButtonList[(int)BattleLogTabType.BLT_TOTAL].SendMessage("OnPress", true);
+			Assert.Equal(BattleSummaryManager.GetTotalLogBasicList().Take(6).Select(_basic => _basic._elementName), Object.FindObjectsOfType<BattleLogTotalItem>().Select(_row => _row._labelInfoTitle.text));
+			Assert.Empty(Object.FindObjectsOfType<BattleLogCharItem>());
+			_tabs.GetComponent<ModalWindow>().OnClose();
+			EngineHost.RunFrames(2);
+			Assert.False(_tabs.gameObject.activeSelf);
 			Tap(_buttons, "Retry");
 			LobbyStart.RunUntil(() => _result == null, 30f);
 			ReadyWithTwo().OnMainButtonsByStartClick();
