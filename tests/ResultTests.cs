@@ -11,7 +11,6 @@ using Xunit;
 /// </summary>
 public class ResultTests
 {
-
 	/// <summary>The lobby's campaign button, then the campaign window's chapter tile once it shows (it opens the stage window).</summary>
 	static CampaignContain OpenChapter()
 	{
@@ -73,7 +72,7 @@ public class ResultTests
 	}
 
 	/// <summary>
-	/// A new player's stage 1, won with the auto deck: the result offers next stage and OK; next stage opens the stage
+	/// A new player's stage 1, won with characters 5 and 2: the result offers next stage and OK; next stage opens the stage
 	/// window in the battle scene on stage 2, the frontier moved on and stage 1's row lit with the stars won; its battle
 	/// button opens stage 2's ready screen. Stage 2 won, its clear stars stage 2 (as its start asked) and moves the
 	/// frontier on; OK leads to the lobby, where stage 2's row shows its stars.
@@ -87,6 +86,7 @@ public class ResultTests
 			ReadyWithTwo().OnMainButtonsByStartClick();
 			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count == 1, 60f);
 			int _stars1 = BattlePlayManager.GetResultStar();
+			Assert.InRange(_stars1, 1, 3);
 			GameObject[] _buttons = Buttons(_r => _r._objectCampaignButtonList);
 			Assert.Equal(new[] { "NextStage", "Ok" }, _buttons.Select(_button => _button.name));
 			Tap(_buttons, "NextStage");
