@@ -1,0 +1,270 @@
+using System.Linq;
+using Host;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// Each battle mode's result left by the buttons it shows: the campaign's next stage (its stage window, whose battle
+/// button opens the next stage's ready screen), OK and retry, and the stars each stage earned; the rune dungeon's OK; the
+/// arena's re-match; the escort's retry through its cost box; the battle log.
+/// </summary>
+public class ResultTests
+{
+	/// <summary>The lobby's campaign button, then the campaign window's chapter tile once it shows (it opens the stage window).</summary>
+	static CampaignContain OpenChapter()
+	{
+		LobbyStart.Find<CampaignModeSeasonButtonLink>().OnClickModeButton();
+		CampaignModeTile _tile = null;
+		LobbyStart.RunUntil(() => (_tile = Object.FindObjectOfType<CampaignModeTile>()) != null);
+		EngineHost.RunFrames(10);
+		_tile.OnClickChapter();
+		return StageWindow();
+	}
+
+	/// <summary>The campaign's stage window once its battle button shows.</summary>
+	static CampaignContain StageWindow()
+	{
+		CampaignContain _contain = null;
+		LobbyStart.RunUntil(() => (_contain = Object.FindObjectOfType<CampaignContain>()) != null && _contain._objectBattleButton.activeSelf);
+		return _contain;
+	}
+
+	/// <summary>
+	/// Scene 7's ready window once its buttons show; with no deck yet, characters 5 and 2 (as a new player's, with no auto
+	/// deck yet) from its list on the grid's first two cells; then the battle's frames in longer steps.
+	/// </summary>
+	static BattleReadyExtendWindow ReadyWithTwo()
+	{
+		BattleReadyExtendWindow _ready = null;
+		LobbyStart.RunUntil(() => (_ready = Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy, 30f);
+		if (BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true) == 0)
+		{
+			BattleReadyExtendCharInven _list = LobbyStart.CharList(_ready);
+			LobbyStart.PlaceOnCell(_list, 5, 0);
+			LobbyStart.PlaceOnCell(_list, 2, 1);
+		}
+		EngineHost.frameStep = 0.2f;
+		return _ready;
+	}
+
+	/// <summary>The result window's buttons of its list (by the list's field) once it shows them (the active ones, by name).</summary>
+	static GameObject[] Buttons(System.Func<ResultWindow, GameObject> _field)
+	{
+		ResultWindow _result = null;
+		LobbyStart.RunUntil(() => (_result = Object.FindObjectOfType<ResultWindow>()) != null, 30f);
+		GameObject _list = _field(_result);
+		LobbyStart.RunUntil(() => _list.activeInHierarchy && _list.GetComponentsInChildren<UIButton>().Length > 0, 30f);
+		return _list.GetComponentsInChildren<UIButton>().Select(_button => _button.gameObject).ToArray();
+	}
+
+	/// <summary>A button's tap.</summary>
+	static void Tap(GameObject[] _buttons, string _name)
+	{
+		_buttons.Single(_button => _button.name == _name).SendMessage("OnClick");
+	}
+
+	/// <summary>The stars lit on the stage window's row of that stage number (1-2).</summary>
+	static int RowStars(CampaignContain _contain, int _number)
+	{
+		CampaignStageGridItem _row = _contain.GetComponentsInChildren<CampaignStageGridItem>().Single(_item => LobbyStart.Text(_item._objectStageTitle.GetComponent<CampaignStageTitle>()._objectTitle) == "1-" + _number);
+		return _row._objectStageTitle.GetComponent<CampaignStageTitle>()._objectStars.Count(_star => _star.activeSelf);
+	}
+
+	/// <summary>
+	/// A new player's stage 1, won with characters 5 and 2: the result offers next stage and OK; next stage opens the stage
+	/// window in the battle scene on stage 2, the frontier moved on and stage 1's row lit with the stars won; its battle
+	/// button opens stage 2's ready screen. Stage 2 won, its clear stars stage 2 (as its start asked) and moves the
+	/// frontier on; OK leads to the lobby, where stage 2's row shows its stars.
+	/// </summary>
+	[Fact]
+	public void ACampaignWinLeadsToTheNextStageAndItsStarsLandOnTheStagePlayed()
+	{
+		using (Program.Session _session = LobbyStart.Start("campaignNew"))
+		{
+			OpenChapter().OnStageBattleClick();
+			ReadyWithTwo().OnMainButtonsByStartClick();
+			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count == 1, 60f);
+			int _stars1 = BattlePlayManager.GetResultStar();
+			Assert.InRange(_stars1, 1, 3);
+			GameObject[] _buttons = Buttons(_r => _r._objectCampaignButtonList);
+			Assert.Equal(new[] { "NextStage", "Ok" }, _buttons.Select(_button => _button.name));
+			Tap(_buttons, "NextStage");
+			CampaignContain _contain = StageWindow();
+			Assert.Equal(2, UserCampaignManager.GetStageNumber(0, 0));
+			Assert.Equal(_stars1, UserCampaignManager.GetStageClearStar(0, 0, 1));
+			Assert.Equal(_stars1, RowStars(_contain, 1));
+			Assert.Equal(0, RowStars(_contain, 2));
+			ResultWindow _result = LobbyStart.Find<ResultWindow>();
+			_contain.OnStageBattleClick();
+			LobbyStart.RunUntil(() => _result == null, 30f);
+			BattleReadyExtendWindow _ready = ReadyWithTwo();
+			Assert.Equal(2, BattlePlayManager.GetCampaignModeBattleBasic()._index);
+			_ready.OnMainButtonsByStartClick();
+			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count == 2, 60f);
+			Assert.Contains("\"campaign_number\":\"2\"", _session.Requests("userCampaignStageStart")[1]);
+			int _stars2 = BattlePlayManager.GetResultStar();
+			LobbyStart.RunUntil(() => UserCampaignManager.GetStageNumber(0, 0) == 3);
+			Assert.Equal(_stars2, UserCampaignManager.GetStageClearStar(0, 0, 2));
+			Assert.Equal(_stars1, UserCampaignManager.GetStageClearStar(0, 0, 1));
+
+			Tap(Buttons(_r => _r._objectCampaignButtonList), "Ok");
+			LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
+			EngineHost.frameStep = 1f / 30f;
+			_contain = OpenChapter();
+			Assert.Equal(_stars2, RowStars(_contain, 2));
+		}
+	}
+
+	/// <summary>A stage lost with one character placed by hand offers retry and OK; retry starts the same stage again.</summary>
+	[Fact]
+	public void ACampaignLossIsRetried()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenChapter().OnStageBattleClick();
+			BattleReadyExtendWindow _ready = null;
+			LobbyStart.RunUntil(() => (_ready = Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy, 30f);
+			LobbyStart.PlaceOnCell(LobbyStart.CharList(_ready), 3, 0);
+			EngineHost.frameStep = 0.2f;
+			_ready.OnMainButtonsByStartClick();
+			GameObject[] _buttons = Buttons(_r => _r._objectCampaignButtonList);
+			Assert.Contains("\"battle_result\":\"2\"", _session.Requests("userCampaignStageClear")[0]);
+			Assert.Equal(new[] { "Ok", "Retry" }, _buttons.Select(_button => _button.name));
+			ResultWindow _result = LobbyStart.Find<ResultWindow>();
+			// The battle log opens on its characters' page: a row each of the battle's characters, titled as computed.
+			_result.OnClickBattleLog();
+			EngineHost.RunFrames(2);
+			BattleLogCharItem[] _rows = Object.FindObjectsOfType<BattleLogCharItem>();
+			System.Collections.Generic.List<BattleLogBasic> _log = BattleSummaryManager.GetCharBattleLogBasicList();
+			Assert.NotEmpty(_rows);
+			Assert.Equal(_log.Take(6).Select(_basic => _basic._elementName), _rows.Select(_row => _row._labelTitle.text));
+			// The total tab's tap turns the page to the battle's totals; the window closes by its own close.
+			BattleLogTabWindow _tabs = LobbyStart.Find<BattleLogTabWindow>();
+			_tabs._objectButtonList[(int)BattleLogTabType.BLT_TOTAL].SendMessage("OnPress", true);
+			Assert.Equal(BattleSummaryManager.GetTotalLogBasicList().Take(6).Select(_basic => _basic._elementName), Object.FindObjectsOfType<BattleLogTotalItem>().Select(_row => _row._labelInfoTitle.text));
+			Assert.Empty(Object.FindObjectsOfType<BattleLogCharItem>());
+			_tabs.GetComponent<ModalWindow>().OnClose();
+			EngineHost.RunFrames(2);
+			Assert.False(_tabs.gameObject.activeSelf);
+			Tap(_buttons, "Retry");
+			LobbyStart.RunUntil(() => _result == null, 30f);
+			ReadyWithTwo().OnMainButtonsByStartClick();
+			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageStart").Count == 2);
+			Assert.Contains("\"campaign_number\":\"2\"", _session.Requests("userCampaignStageStart")[1]);
+		}
+	}
+
+	/// <summary>A rune stage's result shows OK and retry; OK leads back to the lobby's rune window.</summary>
+	[Fact]
+	public void ARuneResultIsLeftByItsOk()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			Object.FindObjectsOfType<LobbyButtonTabLink>().Single(_button => _button.name == "SpecialModeButton").SendMessage("OnClick");
+			Object.FindObjectsOfType<SpecialModeMenuButtonLink>().Single(_item => _item._type == SpecialModeType.SMT_RUNE).OnClick();
+			SpecialModeListItem _row = null;
+			LobbyStart.RunUntil(() => (_row = Object.FindObjectsOfType<SpecialModeListItem>().FirstOrDefault(_item => _item._objectBattleButton.activeSelf)) != null);
+			_row.OnClickBattle();
+			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
+			GameObject[] _buttons = Buttons(_r => _r._objectSpecialModeButtonList);
+			Assert.Equal(new[] { "Ok", "Retry" }, _buttons.Select(_button => _button.name));
+			Tap(_buttons, "Ok");
+			LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
+			EngineHost.RunFrames(10);
+			Assert.Single(_session.Requests("runeBattleClear"));
+			Assert.True(LobbyStart.Find<SpecialModeWindow>().gameObject.activeInHierarchy);
+		}
+	}
+
+	/// <summary>
+	/// An escort point lost with one character: its retry asks for the target's revival by its cost box (the currency and
+	/// count of the escort's table), whose OK sends escortBattleRetry and starts the point's battle again.
+	/// </summary>
+	[Fact]
+	public void AnEscortLossIsRetriedThroughItsCostBox()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("ChallengeButton").SendMessage("OnClick");
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<EscortMenuButtonLink>() != null);
+			LobbyStart.Find<EscortMenuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<EscortInformationWindow>() != null);
+			LobbyStart.Find<EscortInformationWindow>().OnClickEscortBattleStart();
+			BattleReadyExtendWindow _ready = null;
+			LobbyStart.RunUntil(() => (_ready = Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy, 30f);
+			LobbyStart.PlaceOnCell(LobbyStart.CharList(_ready), 3, 0);
+			EngineHost.frameStep = 0.2f;
+			_ready.OnMainButtonsByStartClick();
+			BattleScriptWindow _script = null;
+			LobbyStart.RunUntil(() => (_script = Object.FindObjectOfType<BattleScriptWindow>()) != null, 60f);
+			_script.OnNextStepButton();
+			EngineHost.RunFrames(1);
+			_script.OnNextStepButton();
+			ResultWindow _result = null;
+			LobbyStart.RunUntil(() => (_result = Object.FindObjectOfType<ResultWindow>()) != null && _result._objectEscortButtonList.GetComponent<EscortButtonList>()._objectRecoverEndRetryButton.activeInHierarchy, 30f);
+			_result.OnClickRetryStage();
+			CurrencyUseMessageBox _box = LobbyStart.Find<CurrencyUseMessageBox>();
+			Assert.Empty(_session.Requests("escortBattleRetry"));
+			_box.OnOk();
+			LobbyStart.RunUntil(() => _session.Requests("escortBattleRetry").Count == 1);
+			LobbyStart.RunUntil(() => _result == null, 30f);
+			LobbyStart.RunUntil(() => (_ready = Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy, 30f);
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_ESCORT, BattlePlayManager.GetBattleModeType());
+		}
+	}
+
+	/// <summary>
+	/// An arena match played through its draft (in each of the player's turns its usable characters on free cells, then the
+	/// turn's end) to its result, which shows OK and re-match; re-match opens the matching window, which matches again and
+	/// loads the next battle.
+	/// </summary>
+	[Fact]
+	public void AnArenaResultIsLeftByItsReMatch()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("PVPButton").SendMessage("OnClick");
+			LobbyStart.Find<ArenaMenuButtonLink>().OnClick();
+			ArenaWindow _window = null;
+			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<ArenaWindow>()) != null && _window._objectWeekResultWindow.activeSelf);
+			ArenaWeekResultWindow _weekResult = _window._objectWeekResultWindow.GetComponent<ArenaWeekResultWindow>();
+			LobbyStart.RunUntil(() =>
+			{
+				_weekResult.OnClick();
+				return !_weekResult.gameObject.activeSelf;
+			}, 30f);
+			GameObject.Find("MatchingButton").GetComponent<ArenaMatchingButton>().OnClickMatchingStart();
+			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW);
+			LobbyStart.RunUntil(() =>
+			{
+				ArenaBattleManager _manager = ArenaBattleManager.instance;
+				ArenaBattleGuideContain _guide = Object.FindObjectOfType<ArenaBattleGuideContain>();
+				if (_manager != null && _guide != null && _manager.IsMyTurn() && !_manager.IsDeckSaveRequest)
+				{
+					if (_guide._objectTurnEndButton.activeSelf)
+					{
+						_guide.OnClickTurnEnd();
+					}
+					else if (_manager.GetBattleCharNewBatchCountByOwner() < _manager.GetStateTurnMaxCharCount())
+					{
+						System.Collections.Generic.List<BattleCharData> _deck = BattlePlayManager.GetOwnerBattleCharList();
+						uint _index = ArenaManager.GetUsableCharList().First(_i => _deck.All(_c => _c.GetBattleInvenIndex() != _i));
+						TeamType _owner = BattlePlayManager.GetOwnerTeam();
+						LobbyStart.PlaceOnCell(Object.FindObjectsOfType<ArenaBattleUsableCharContain>().Single(_c => _c._teamType == _owner), _index, _deck.FindIndex(_c => _c.GetChar() == null), _owner);
+					}
+				}
+				return _session.Requests("arenaBattleStart").Count > 0;
+			}, 60f);
+			GameObject[] _buttons = Buttons(_r => _r._objectArenaModeButtonList);
+			Assert.Single(_session.Requests("arenaBattleClear"));
+			Assert.Equal(new[] { "Ok", "ReMatch" }, _buttons.Select(_button => _button.name));
+			ResultWindow _result = LobbyStart.Find<ResultWindow>();
+			Tap(_buttons, "ReMatch");
+			Assert.True(_result._objectArenaMacthingWindow.activeSelf);
+			LobbyStart.RunUntil(() => _session.Requests("arenaMatch").Count == 2);
+			LobbyStart.RunUntil(() => _result == null, 30f);
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_ARENA, BattlePlayManager.GetBattleModeType());
+		}
+	}
+}
