@@ -530,6 +530,30 @@ public class CommunityTests
 		}
 	}
 
+	/// <summary>
+	/// A hero by mail: the hero mail's claim adds its hero to the bag, and the hero box mail's claim opens the box,
+	/// which adds the hero it holds.
+	/// </summary>
+	[Fact]
+	public void AHeroMailAndAHeroBoxMailAddTheirHeroes()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _chars = CharInvenManager.GetCount();
+			GameObject.Find("MailButton").SendMessage("OnClick");
+			TapMailReceive(104);
+			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 1);
+			Assert.Equal(1011, CharInvenManager.GetCharInvenByIndex(905).GetCode());
+			LobbyStart.Find<AllReciveResult>().SendMessage("OnClickOk");
+
+			TapMailReceive(105);
+			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 2 && MailManager.GetMailList().Count == 3);
+			Assert.Equal(1021, CharInvenManager.GetCharInvenByIndex(906).GetCode());
+			Assert.True(LobbyStart.Find<RandomBoxUseWindow>().gameObject.activeSelf);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
 	/// <summary>The build indexes of the scenes loaded from now on.</summary>
 	static System.Collections.Generic.List<int> Scenes()
 	{
