@@ -103,6 +103,9 @@ namespace Host
 			_chatButton.gameObject.name = "ChannelChatButton";
 			_chatButton._objectGridItem = Fill(Add<ChannelGridItem>(Child(_chatButton.gameObject, "GridItem", true))).gameObject;
 			_chatButton._objectChatWindow = _channelWindow;
+			// The prefab's: a new line shows for 5 seconds, on a bar 500 wide (the chat list's rows are 600).
+			_chatButton._disableSeconds = 5f;
+			_chatButton._chatBarWidth = 500;
 			s_findList[s_findList.Count - 1] = _chatButton.gameObject;
 			Found(AddChild<AnnounceBox>(_uiRoot, "AnnounceBox", false).gameObject);
 

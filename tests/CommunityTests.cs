@@ -554,6 +554,30 @@ public class CommunityTests
 		}
 	}
 
+	/// <summary>The lobby's chat bar: another player's line shows in it and stays; its X closes it.</summary>
+	[Fact]
+	public void AChatLineShowsInTheLobbyBarAndItsXClosesIt()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		using (UdpClient _other = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+		{
+			_other.Client.ReceiveTimeout = 5000;
+			Send(_other, "{\"t\":\"2\",\"u\":\"77\",\"i\":\"other\",\"g\":\"0\"}");
+			Receive(_other);
+			Send(_other, "{\"t\":\"3\",\"u\":\"77\",\"c\":\"hello lobby\",\"et\":\"0\",\"ec\":\"\"}");
+			GameObject _bar = FindObjectManager.instance.GetObject("ChannelChatButton");
+			LobbyStart.RunUntil(() => _bar.activeSelf);
+			EngineHost.RunFrames(30);
+			ChannelGridItem _line = _bar.GetComponentInChildren<ChannelGridItem>();
+			Assert.True(_bar.activeSelf);
+			Assert.Equal("hello lobby", _line._labelChatText.text);
+
+			_bar.GetComponent<ChannelChatButton>().OnClickChatX();
+			Assert.False(_bar.activeSelf);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
 	/// <summary>The build indexes of the scenes loaded from now on.</summary>
 	static System.Collections.Generic.List<int> Scenes()
 	{
