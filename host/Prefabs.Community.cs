@@ -24,6 +24,19 @@ namespace Host
 			Kit.Fill(_secession.AddComponent<GameSecessionWindow>());
 			// Its close tap (OnClose) is the modal window's.
 			_secession.AddComponent<ModalWindow>();
+			// The settings' voice list rows (a voice's name; a tap asks and reports the voice).
+			Kit.Fill(Resource("Prefabs/GameSettingGUI/VoiceGridItem").AddComponent<VoiceGridItem>());
+			// The number keypad (under "Modals"): its ten digit keys, each sending the window its digit.
+			GameObject _keyPad = Resource("Prefabs/NumberKeyPad/NumberKeyPad - Window");
+			NumberKeyPadWindow _keyPadWindow = _keyPad.AddComponent<NumberKeyPadWindow>();
+			_keyPadWindow._objectNumberButton = Kit.Child(_keyPad, "NumberButtons", false);
+			for (int i = 0; i < 10; i++)
+			{
+				NumberKeyPadButton _key = Kit.Child(_keyPadWindow._objectNumberButton, "Key" + i, true).AddComponent<NumberKeyPadButton>();
+				_key._ojbectWindow = _keyPad;
+				_key._keyNubmer = i;
+			}
+			Kit.Fill(_keyPadWindow);
 			// The viewers the mail and the item inventory show the selected item in, with their scripts (the prologue's and
 			// the shop's lists register them blank before; the character, equipment and soul item viewers are the characters').
 			Kit.Fill(Resource("Prefabs/ViewerGUI/CurrencyViewer").AddComponent<CurrencyViewer>());

@@ -1,5 +1,5 @@
-// The lobby's settings window (its settings panel with an on/off button, the account code window and
-// the logout button), the logout confirmation, and the button that opens the settings.
+// The lobby's settings window (its settings panel with an on/off button, the account code and reset windows, the voice
+// list and the logout button), the logout confirmation, and the button that opens the settings.
 using UnityEngine;
 using static Host.Kit;
 
@@ -44,6 +44,14 @@ namespace Host
 			Labels(_code._objectTitle, _code._objectCodeText, _code._objectRemainTime);
 			_account._objectCodeInteraction = _code.gameObject;
 			_contain._objectAccountChangeWindow = _account.gameObject;
+			// The account reset: its window shows the code to type, typed on the number keypad (OpenNumberKeyPad) into its input label.
+			_contain._objectAccountResetWindow = AddChild<UserAccountResetWindow>(_window, "UserAccountResetWindow", false).gameObject;
+			// The voice button opens the voice window and, beside it, its list (VoiceGridList makes its rows when first shown).
+			_contain._objectVoiceWindow = Child(_setting, "VoiceWindow", false);
+			VoiceGridList _voices = Add<VoiceGridList>(Child(_setting, "VoiceGridList", false));
+			_voices._objectPanel = ScrollPanel(_setting, "VoicePanel", UIScrollView.Movement.Vertical);
+			_voices._objectContain = _setting;
+			_contain._objectVoiceGrid = Fill(_voices).gameObject;
 			// The recovery button opens the shop's recovery reward window (built by BuildLobbyShop, before this).
 			_contain._objectRecoveryRewardWindow = s_recoveryRewardWindow;
 			Fill(_contain);

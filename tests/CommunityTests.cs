@@ -578,6 +578,55 @@ public class CommunityTests
 		}
 	}
 
+	/// <summary>
+	/// The settings' voice and account reset: the voice button lists the voices (the one row, the voice in use, whose tap
+	/// asks nothing) and closes again; the account reset shows its code, a wrong code typed on the keypad is refused,
+	/// the shown code goes to the server (resetUserId), which starts the game again from scene 1.
+	/// </summary>
+	[Fact]
+	public void AVoiceIsListedAndTheAccountResetSendsItsCode()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			System.Collections.Generic.List<int> _scenes = Scenes();
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			GameSettingContain _setting = LobbyStart.Find<GameSettingContain>();
+			_setting.OnClickVoiceSelectButton();
+			VoiceGridItem _voice = LobbyStart.Find<VoiceGridItem>();
+			Assert.Equal("Korean", _voice._title.text);
+			_voice.OnClickSelectLangege();
+			Assert.False(FindObjectManager.instance.GetObject("MessageBox").activeSelf);
+			Assert.Equal(VoiceType.KOREAN_DEFAULT, GameSettingManager.GameSettingData.GetVoiceType());
+			_setting.OnClickVoiceSelectButton();
+			Assert.False(_voice.transform.parent.gameObject.activeSelf);
+
+			_setting.OnClickAccountReset();
+			UserAccountResetWindow _reset = LobbyStart.Find<UserAccountResetWindow>();
+			Assert.Equal("Type the code below to reset your account. You can reset it once every 60 minutes.", _reset._labelResetInfo.text);
+			Type(_reset, "12");
+			_reset.OnClickConfirm();
+			Assert.Equal("The code you entered does not match.", FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>()._labelMent.text);
+			Assert.Empty(_session.Requests("resetUserId"));
+			Type(_reset, _reset._labelResetMatchText.text);
+			_reset.OnClickConfirm();
+			LobbyStart.RunUntil(() => _scenes.Contains((int)LevelType.LT_REGAME));
+			Assert.Contains("\"input_text\":\"" + _reset._labelResetMatchText.text + "\"", _session.Requests("resetUserId")[0]);
+			Assert.NotEmpty(PlayerPrefs.GetString("_AccountResetTick"));
+		}
+	}
+
+	/// <summary>Opens the reset window's keypad, taps the code's digits and the keypad's OK.</summary>
+	static void Type(UserAccountResetWindow _window, string _code)
+	{
+		_window.OpenNumberKeyPad();
+		NumberKeyPadWindow _keyPad = LobbyStart.Find<NumberKeyPadWindow>();
+		foreach (char _digit in _code)
+		{
+			System.Array.Find(_keyPad.GetComponentsInChildren<NumberKeyPadButton>(), _key => _key._keyNubmer == _digit - '0').OnClickNumberKey();
+		}
+		_keyPad.OnClickConfim();
+	}
+
 	/// <summary>The build indexes of the scenes loaded from now on.</summary>
 	static System.Collections.Generic.List<int> Scenes()
 	{
