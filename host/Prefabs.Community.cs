@@ -9,7 +9,10 @@ namespace Host
 		{
 			Kit.Fill(Resource("Prefabs/MailGUI/MailGridItem").AddComponent<MailGridItem>());
 			Kit.Fill(Resource("Prefabs/FriendGUI/FriendListItem").AddComponent<FriendListItem>());
-			Kit.Fill(Resource("Prefabs/ChannelGUI/ChannelGridItem").AddComponent<ChannelGridItem>());
+			// A chat row lays its labels out in a line (Sort).
+			GameObject _chatRow = Resource("Prefabs/ChannelGUI/ChannelGridItem");
+			Kit.Fill(_chatRow.AddComponent<ChannelGridItem>());
+			Kit.Fill(_chatRow.AddComponent<ChildLabelSort>());
 			Kit.Fill(Resource("Prefabs/ArchiveGUI/ArchiveGridItem").AddComponent<ArchiveGridItem>());
 			Kit.Fill(Resource("Prefabs/AllReciveResult/AllReciveResultGridItem").AddComponent<AllReciveResultGridItem>());
 			Kit.Fill(Resource("Prefabs/NoticeGUI/NoticeGridItem").AddComponent<NoticeGridItem>());
@@ -37,6 +40,15 @@ namespace Host
 				_key._keyNubmer = i;
 			}
 			Kit.Fill(_keyPadWindow);
+			// Its keys' layout (Sort, on each keyboard type).
+			Kit.Fill(_keyPadWindow._objectSort.AddComponent<ChildLabelSort>());
+			_keyPadWindow._objectSort.SetActive(true);
+			// The player card's win/loss counts by mode (BattleCountWindow, under "Modals"), closed by its modal window; wins green, losses red.
+			GameObject _battleCount = Resource("Prefabs/BattleCountWindow/BattleCountWindow");
+			BattleCountWindow _counts = Kit.Fill(_battleCount.AddComponent<BattleCountWindow>());
+			_counts._bbCodeWin = "[00ff00]";
+			_counts._bbCodeLose = "[ff0000]";
+			_battleCount.AddComponent<ModalWindow>();
 			// The viewers the mail and the item inventory show the selected item in, with their scripts (the prologue's and
 			// the shop's lists register them blank before; the character, equipment and soul item viewers are the characters').
 			Kit.Fill(Resource("Prefabs/ViewerGUI/CurrencyViewer").AddComponent<CurrencyViewer>());

@@ -1,4 +1,5 @@
-// The lobby's mail and item inventory, friends and chat channel windows, and the buttons that open them.
+// The lobby's mail and item inventory, friends and chat channel windows, and the buttons that open them; the player
+// card's user info parts.
 using UnityEngine;
 using static Host.Kit;
 
@@ -102,6 +103,7 @@ namespace Host
 			ChannelChatButton _chatButton = AddChild<ChannelChatButton>(Found(Child(_uiRoot, "ChannelChatButtonParent", true)), "ChannelChatButton", false);
 			_chatButton.gameObject.name = "ChannelChatButton";
 			_chatButton._objectGridItem = Fill(Add<ChannelGridItem>(Child(_chatButton.gameObject, "GridItem", true))).gameObject;
+			Fill(Add<ChildLabelSort>(_chatButton._objectGridItem));
 			_chatButton._objectChatWindow = _channelWindow;
 			// The prefab's: a new line shows for 5 seconds, on a bar 500 wide (the chat list's rows are 600).
 			_chatButton._disableSeconds = 5f;
@@ -115,6 +117,66 @@ namespace Host
 			AddChild<LobbyButtonCoupon>(_uiRoot, "CouponButton", true);
 			AddChild<LobbyButtonCafe>(_uiRoot, "CafeButton", true);
 			BuildLobbySettings(_uiRoot);
+			BuildPlayerCardParts();
+		}
+
+		/// <summary>
+		/// The user info tab's parts (PlayerUserInfoContain, in the player card built with the pvp windows): the introduction
+		/// bubble, the duel's and the new-star duel's tiers with their win/loss count button, and the other player's buttons
+		/// (thanks, guild, friend, chat block) and last access, all on its other user object as the party invite is.
+		/// </summary>
+		static void BuildPlayerCardParts()
+		{
+			GameObject _card = Lobby("PlayerInfoCardWindow");
+			PlayerUserInfoContain _info = _card.GetComponentInChildren<PlayerUserInfoContain>(true);
+			PlayerInfoIntroduceItem _introduce = Fill(Add<PlayerInfoIntroduceItem>(_info._objectUserIntroduce));
+			Fill(Add<ChildLabelSort>(_introduce._obejctSort));
+			_introduce._obejctSort.SetActive(true);
+			// The bubble's input writes on its label, at most 40 characters (the prefab's).
+			_introduce._inputScript.label = _introduce._label;
+			_introduce._inputScript.characterLimit = 40;
+			// A tier's count button opens the battle count window (CreateBattleCountWindow) on the user info tab.
+			Add<CreateBattleCountWindow>(_info.gameObject);
+			GamePlayerInfoCardDuel _duel = Fill(Add<GamePlayerInfoCardDuel>(_info._objectDuel));
+			_duel._objectParent = _info.gameObject;
+			Labels(_duel._objectTierName);
+			Sprites(_duel._objectTierIcon);
+			Fill(Add<ChildLabelSort>(_info._objectDuel));
+			GamePlayerInfoCardNewStarDuel _newStar = Fill(Add<GamePlayerInfoCardNewStarDuel>(_info._objectNewStarDuel));
+			_newStar._objectParent = _info.gameObject;
+			Labels(_newStar._objectTierName);
+			Sprites(_newStar._objectTierIcon);
+			Fill(Add<ChildLabelSort>(_info._objectNewStarDuel));
+
+			GameObject _other = _info._objectOtherUserInfo;
+			PlayerInfoOtherUserThankyou _thanks = Add<PlayerInfoOtherUserThankyou>(_other);
+			_thanks._objectContain = _info.gameObject;
+			_thanks._objectButton = SortedLabelButton(_other, "ThanksButton");
+			_thanks._objectRemainText = Child(_other, "ThanksRemainText", true);
+			Labels(_thanks._objectRemainText);
+			PlayerInfoOtherUserGuild _guild = Add<PlayerInfoOtherUserGuild>(_other);
+			_guild._objectCardWindow = _card;
+			_guild._objectContain = _info.gameObject;
+			_guild._obejctButtonIcon = Child(_other, "GuildButtonIcon", true);
+			Sprites(_guild._obejctButtonIcon);
+			_guild._objectButton = SortedLabelButton(_other, "GuildButton");
+			PlayerInfoOtherUserFriend _friend = Add<PlayerInfoOtherUserFriend>(_other);
+			_friend._objectCardWindow = _card;
+			_friend._objectButton = Child(_other, "FriendButton", true);
+			PlayerInfoOtherUserChatBlock _block = Add<PlayerInfoOtherUserChatBlock>(_other);
+			_block._objectButton = Child(_other, "ChatBlockButton", true);
+			PlayerUserInfoOtherUserInfo _access = Add<PlayerUserInfoOtherUserInfo>(_other);
+			_access._objectAccessTime = Child(_other, "AccessTime", true);
+			Labels(_friend._objectButton, _block._objectButton, _access._objectAccessTime);
+		}
+
+		/// <summary>A label button (SetText, SetButtonEnable) that lays its labels out (Sort).</summary>
+		static GameObject SortedLabelButton(GameObject _parent, string _name)
+		{
+			GameObject _button = Child(_parent, _name, true);
+			LabelButton(_button);
+			Fill(Add<ChildLabelSort>(_button));
+			return _button;
 		}
 
 		/// <summary>The pop-up that RandomBoxUseWindow is (used by the item inventory, the mail and the battle result's box).</summary>

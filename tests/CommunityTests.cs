@@ -627,6 +627,114 @@ public class CommunityTests
 		_keyPad.OnClickConfim();
 	}
 
+	/// <summary>
+	/// Another player's card, opened from his chat line's id: it reads his introduction and last access; the player
+	/// thanks him (giveToOthersThanksPoint: one thanks fewer left, his total on the card), invites him, guildless, to
+	/// the player's guild after the yes/no (guildInvitationByUser), and blocks his chat.
+	/// </summary>
+	[Fact]
+	public void AnotherPlayersCardThanksInvitesAndBlocksHim()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		using (UdpClient _other = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+		{
+			_other.Client.ReceiveTimeout = 5000;
+			Send(_other, "{\"t\":\"2\",\"u\":\"9005\",\"i\":\"Loner\",\"g\":\"0\"}");
+			Receive(_other);
+			Send(_other, "{\"t\":\"3\",\"u\":\"9005\",\"c\":\"anyone?\",\"et\":\"0\",\"ec\":\"\"}");
+			LobbyStart.RunUntil(() => ChannelManager.instance.GetChatList((int)ChannelTabType.CTT_NORMAL).Exists(_item => _item.GetUserIndex() == 9005));
+			PlayerUserInfoContain _info = OpenCardOfLine(9005);
+			LobbyStart.RunUntil(() => _info._labelUserName.text == "Loner");
+			Assert.Contains("\"user_index\":\"9005\"", _session.Requests("selectOtherUserData").Last());
+			Assert.Equal("Hi, I like duels.", _info._objectUserIntroduce.GetComponent<PlayerInfoIntroduceItem>()._label.text);
+			Assert.False(_info._objectUserIntroduce.GetComponent<PlayerInfoIntroduceItem>()._objectButtonIcon.activeSelf);
+			PlayerUserInfoOtherUserInfo _access = _info._objectOtherUserInfo.GetComponent<PlayerUserInfoOtherUserInfo>();
+			Assert.Equal("Last seen 2h 5m ago", LobbyStart.Text(_access._objectAccessTime));
+
+			PlayerInfoOtherUserThankyou _thanks = _info._objectOtherUserInfo.GetComponent<PlayerInfoOtherUserThankyou>();
+			int _left = UserDataManager.DailyData.GetThanksGivePoint();
+			Assert.Equal("Thanks left today: " + _left, LobbyStart.Text(_thanks._objectRemainText));
+			_thanks.OnClickThankYouPoint();
+			LobbyStart.RunUntil(() => LobbyStart.Text(_thanks._objectRemainText) == "Thanks left today: " + (_left - 1));
+			Assert.Contains("\"user_index\":\"9005\"", _session.Requests("giveToOthersThanksPoint")[0]);
+			Assert.Equal("♥ " + GamePlayerInfoManager.GetPlayerInfoCardByIndex(9005).GetPlayerThanksPoint(), LobbyStart.Text(_info._objectThankyouPoint));
+
+			PlayerInfoOtherUserGuild _guild = _info._objectOtherUserInfo.GetComponent<PlayerInfoOtherUserGuild>();
+			Assert.Equal("Invite to guild", LobbyStart.Text(_guild._objectButton));
+			_guild.OnClickGuildButton();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			Assert.Equal("Invite Loner to your guild?", _box._labelMent.text);
+			_box.OnOk();
+			LobbyStart.RunUntil(() => _session.Requests("guildInvitationByUser").Count == 1 && _box._labelMent.text == "You have invited Loner to your guild.");
+			Assert.Contains("\"guild_index\":\"" + GuildManager.GetGuildMyInfoPlayerPrefs().GetGuildIndex() + "\"", _session.Requests("guildInvitationByUser")[0]);
+			Assert.True(GuildManager.IsAlreadyInvitation(9005));
+
+			PlayerInfoOtherUserChatBlock _block = _info._objectOtherUserInfo.GetComponent<PlayerInfoOtherUserChatBlock>();
+			Assert.Equal("Add friend", LobbyStart.Text(_info._objectOtherUserInfo.GetComponent<PlayerInfoOtherUserFriend>()._objectButton));
+			_block.OnClickChatBlock();
+			Assert.True(ChannelManager.instance.IsChatBlockUser(9005));
+			Assert.Equal("You have blocked Loner's chat.", _box._labelMent.text);
+			Assert.Equal("Unblock chat", LobbyStart.Text(_block._objectButton));
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
+	/// The player's own card, opened from his own chat line's id: an empty introduction is refused, a written one is sent
+	/// (updateUserInfoComment) and kept; the duel's and the new-star duel's count buttons read their wins and losses.
+	/// </summary>
+	[Fact]
+	public void TheOwnCardWritesItsIntroductionAndReadsTheDuelCounts()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("ChannelButton").SendMessage("OnClick");
+			Say(LobbyStart.Find<ChannelWindow>(), ChannelTabType.CTT_NORMAL, "my line");
+			PlayerUserInfoContain _info = OpenCardOfLine(UserDataManager.UserData.GetUserIndex());
+			PlayerInfoIntroduceItem _introduce = _info._objectUserIntroduce.GetComponent<PlayerInfoIntroduceItem>();
+			Assert.True(_introduce._objectButtonIcon.activeSelf);
+			Assert.Equal("No introduction yet.", _introduce._label.text);
+			_introduce._inputScript.value = string.Empty;
+			_introduce.OnSubmit();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			Assert.Equal("Please enter some text.", _box._labelMent.text);
+			Assert.Empty(_session.Requests("updateUserInfoComment"));
+			_box.OnOk();
+			_introduce._inputScript.value = "Hello all";
+			_introduce.OnSubmit();
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetInfoComment() == "Hello all");
+			Assert.Contains("\"comment\":\"Hello all\"", _session.Requests("updateUserInfoComment")[0]);
+			Assert.Equal("Hello all", _introduce._label.text);
+
+			GamePlayerInfoCardDuel _duel = _info._objectDuel.GetComponent<GamePlayerInfoCardDuel>();
+			Assert.True(_duel._objectBattleCountButton.activeSelf);
+			_duel.OnClickShow();
+			BattleCountWindow _counts = null;
+			LobbyStart.RunUntil(() => (_counts = Object.FindObjectOfType<BattleCountWindow>()) != null && _counts._labelTitle.text == "Duel record");
+			Assert.StartsWith("[00ff00]" + DuelModeManager.GetDuelTotalAttackWinCount() + " ", _counts._labelATTCount.text);
+			Assert.Contains("[ff0000]" + DuelModeManager.GetDuelTotalDefenceLoseCount() + " ", _counts._labelDEFCount.text);
+			Assert.Single(_session.Requests("userDuelWinLoseInfo"));
+			_counts.GetComponent<ModalWindow>().OnClose();
+			Assert.False(_counts.gameObject.activeSelf);
+			_info._objectNewStarDuel.GetComponent<GamePlayerInfoCardNewStarDuel>().OnClickShow();
+			LobbyStart.RunUntil(() => _counts.gameObject.activeSelf && _counts._labelTitle.text == "New-star duel record");
+			Assert.StartsWith("[00ff00]" + NewStarDuelManager.UserInfo.TotalAttackWinCount + " ", _counts._labelATTCount.text);
+			Assert.Single(_session.Requests("userNewStarDuelWinLoseInfo"));
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>Opens the chat window and taps the id of that player's shown line; returns the card's user info tab.</summary>
+	static PlayerUserInfoContain OpenCardOfLine(uint _userIndex)
+	{
+		FieldInfo _item = typeof(ChannelGridItem).GetField("_channelChatItem", BindingFlags.Instance | BindingFlags.NonPublic);
+		GameObject.Find("ChannelButton").SendMessage("OnClick");
+		ChannelGridItem _row = null;
+		LobbyStart.RunUntil(() => (_row = System.Array.Find(LobbyStart.Find<ChannelWindow>().GetComponentsInChildren<ChannelGridItem>(), _r => _r.gameObject.activeInHierarchy && (_item.GetValue(_r) as ChannelChatItem)?.GetUserIndex() == _userIndex)) != null);
+		_row.OnIDButtonClick();
+		return LobbyStart.Find<PlayerUserInfoContain>();
+	}
+
 	/// <summary>The build indexes of the scenes loaded from now on.</summary>
 	static System.Collections.Generic.List<int> Scenes()
 	{
