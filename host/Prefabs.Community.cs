@@ -49,6 +49,14 @@ namespace Host
 			_counts._bbCodeWin = "[00ff00]";
 			_counts._bbCodeLose = "[ff0000]";
 			_battleCount.AddComponent<ModalWindow>();
+			// The select item box's grid row: five cells, each showing an item and sending its pick.
+			GameObject _targetRow = Resource("Prefabs/ReciveTargetItemWindowGUI/ReciveTargetItemGridItemx5");
+			GridItemListOut _targetCells = _targetRow.AddComponent<GridItemListOut>();
+			_targetCells._itemList = new GameObject[5];
+			for (int i = 0; i < _targetCells._itemList.Length; i++)
+			{
+				_targetCells._itemList[i] = Part<ReciveTargetItemGridItem>(_targetRow, "Cell" + i).gameObject;
+			}
 			// The viewers the mail and the item inventory show the selected item in, with their scripts (the prologue's and
 			// the shop's lists register them blank before; the character, equipment and soul item viewers are the characters').
 			Kit.Fill(Resource("Prefabs/ViewerGUI/CurrencyViewer").AddComponent<CurrencyViewer>());

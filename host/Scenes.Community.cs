@@ -20,7 +20,8 @@ namespace Host
 			GameObject _notice = Child(_mailWindow, "NoticeContain", false);
 			MailContain _mailContain = Fill(Add<MailContain>(_mail));
 			_mailContain._objectMessageBox = FindMessageBox();
-			_mailContain._objectRandomBoxUseWindow = RandomBoxUseWindowObject(_mailWindow);
+			// The box window (found by name too: a select box's item shows in it).
+			_mailContain._objectRandomBoxUseWindow = Found(RandomBoxUseWindowObject(_mailWindow));
 			MailInventory _mailInventory = Add<MailInventory>(Child(_mail, "MailInventory", false));
 			Add<UIWrapContent>(_mailInventory.gameObject);
 			_mailInventory._ownerWindow = _mail;
@@ -45,6 +46,23 @@ namespace Host
 			_archiveInventory._objectPanel = ScrollPanel(_archive);
 			_archiveInventory._objectEmpty = Child(_archive, "Empty", false);
 			_archiveContain._objectInventory = Fill(_archiveInventory).gameObject;
+			// The nickname change item's window: typing reports through OnChange; OK sends the name, its close is the modal window's.
+			ChangeNickName _nickName = Add<ChangeNickName>(Child(_mailWindow, "ChangeNickName - Modal", false));
+			Add<ModalWindow>(_nickName.gameObject);
+			_nickName._objectArchivesContain = _archive;
+			Fill(_nickName)._inputScript.label = Add<UILabel>(Child(_nickName._inputScript.gameObject, "Label", true));
+			_nickName._inputScript.onChange.Add(new EventDelegate(_nickName, "OnChange"));
+			_archiveContain._objectChangeNickName = _nickName.gameObject;
+			// The select item box's window: its grid of the box's items (rows of five cells), a cell's receive sends the window the pick.
+			ReciveTargetItemWindow _target = Add<ReciveTargetItemWindow>(Child(_mailWindow, "ReciveTargetItemWindow - Modal", false));
+			Add<ModalWindow>(_target.gameObject);
+			_target._objectArchivesContain = _archive;
+			ReciveTargetItemGrid _targetGrid = Add<ReciveTargetItemGrid>(Child(_target.gameObject, "Grid", false));
+			Add<UIWrapContent>(_targetGrid.gameObject);
+			_targetGrid._ownerWindow = _target.gameObject;
+			_targetGrid._objectPanel = ScrollPanel(_target.gameObject, "Panel", UIScrollView.Movement.Vertical);
+			_target._objectGrid = Fill(_targetGrid).gameObject;
+			_archiveContain._objectReciveTargetItemWindow = Fill(_target).gameObject;
 			Fill(_archiveContain);
 			NoticeContain _noticeContain = Add<NoticeContain>(_notice);
 			NoticeGridItemList _noticeList = Add<NoticeGridItemList>(Child(_notice, "NoticeGridItemList", false));
@@ -154,6 +172,8 @@ namespace Host
 			_thanks._objectButton = SortedLabelButton(_other, "ThanksButton");
 			_thanks._objectRemainText = Child(_other, "ThanksRemainText", true);
 			Labels(_thanks._objectRemainText);
+			// The guild button of a player in a guild shows his guild (ShowGuildInfoByData) in the guild window's info modal.
+			Fill(Add<ShowGuildInfoModal>(_card))._objectGuildInfoModal = Lobby("GuildWindow - Modal").GetComponent<ShowGuildInfoModal>()._objectGuildInfoModal;
 			PlayerInfoOtherUserGuild _guild = Add<PlayerInfoOtherUserGuild>(_other);
 			_guild._objectCardWindow = _card;
 			_guild._objectContain = _info.gameObject;

@@ -35,7 +35,7 @@ public class ReciveTargetItemWindow : MonoBehaviour
         _selectItemBoxItemInvenBasic =_item;
 
         // Only resource items can open this window; any other category closes it straight away.
-        if (_selectItemBoxItemInvenBasic.GetCategory() != (int)ElementType.ET_RESOURCES)
+        if (_selectItemBoxItemInvenBasic.GetCategory() != (int)ItemInvenCategoryType.IIC_RESOURCE)
         {
             gameObject.SendMessage("OnClose");
             GameUtil.Log("SetSelectItemBoxBasic Can't Use ItemType : _item.GetCategory()" + _selectItemBoxItemInvenBasic.GetCategory());

@@ -630,7 +630,8 @@ public class CommunityTests
 	/// <summary>
 	/// Another player's card, opened from his chat line's id: it reads his introduction and last access; the player
 	/// thanks him (giveToOthersThanksPoint: one thanks fewer left, his total on the card), invites him, guildless, to
-	/// the player's guild after the yes/no (guildInvitationByUser), and blocks his chat.
+	/// the player's guild after the yes/no (guildInvitationByUser), and blocks his chat. A friend's card's guild button
+	/// shows the friend's guild.
 	/// </summary>
 	[Fact]
 	public void AnotherPlayersCardThanksInvitesAndBlocksHim()
@@ -675,6 +676,15 @@ public class CommunityTests
 			Assert.True(ChannelManager.instance.IsChatBlockUser(9005));
 			Assert.Equal("You have blocked Loner's chat.", _box._labelMent.text);
 			Assert.Equal("Unblock chat", LobbyStart.Text(_block._objectButton));
+			_info.GetComponentInParent<ModalWindow>().OnClose();
+
+			// A friend's card (his row's card button): his guild's button shows his guild.
+			GameObject.Find("FriendButton").SendMessage("OnClick");
+			LobbyStart.RunUntil(() => Row("MyFriendListContain") != null);
+			Row("MyFriendListContain").Button3OnClick();
+			LobbyStart.RunUntil(() => LobbyStart.Text(_guild._objectButton) == "Another");
+			_guild.OnClickGuildButton();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<GuildInfoModal>() != null && _session.Requests("guildInfoRequest").Exists(_body => _body.Contains("\"guild_index\":\"4\"")));
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
@@ -733,6 +743,50 @@ public class CommunityTests
 		LobbyStart.RunUntil(() => (_row = System.Array.Find(LobbyStart.Find<ChannelWindow>().GetComponentsInChildren<ChannelGridItem>(), _r => _r.gameObject.activeInHierarchy && (_item.GetValue(_r) as ChannelChatItem)?.GetUserIndex() == _userIndex)) != null);
 		_row.OnIDButtonClick();
 		return LobbyStart.Find<PlayerUserInfoContain>();
+	}
+
+	/// <summary>
+	/// The bag's nickname change item: an empty name is refused, a typed one is sent (changeUserId) and becomes the
+	/// player's, the item used up; the select item box lists its items, and the one picked after the yes/no is received
+	/// (useSelectItemBox), the box used up.
+	/// </summary>
+	[Fact]
+	public void TheBagsNicknameItemChangesTheNameAndASelectBoxGivesThePickedItem()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("MailButton").SendMessage("OnClick");
+			GameObject.Find("TabButton1").SendMessage("OnPress", true);
+			TapItemUse(5);
+			ChangeNickName _nickName = LobbyStart.Find<ChangeNickName>();
+			Assert.Equal("Name Change Ticket", _nickName._labelTitle.text);
+			_nickName.OnOK();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			Assert.Equal("Please enter a nickname.", _box._labelMent.text);
+			Assert.Empty(_session.Requests("changeUserId"));
+			_box.OnOk();
+			_nickName._inputScript.value = "Renamed";
+			_nickName.OnOK();
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetID() == "Renamed" && !_nickName.gameObject.activeSelf);
+			Assert.Contains("\"user_id\":\"Renamed\"", _session.Requests("changeUserId")[0]);
+			Assert.Equal("Your nickname has been changed to Renamed.", _box._labelMent.text);
+			Assert.Null(ItemInvenManager.GetItemInvenByIndex(5));
+			_box.OnOk();
+
+			int _potions = ItemInvenManager.GetItemInvenByIndex(2).GetCount();
+			TapItemUse(6);
+			ReciveTargetItemWindow _select = LobbyStart.Find<ReciveTargetItemWindow>();
+			Assert.Equal("Potion Select Box", _select._labelWindowTitle.text);
+			ReciveTargetItemGridItem[] _cells = null;
+			LobbyStart.RunUntil(() => (_cells = System.Array.FindAll(_select.GetComponentsInChildren<ReciveTargetItemGridItem>(), _cell => _cell.gameObject.activeInHierarchy)).Length == 2);
+			_cells.First(_cell => _cell._labelItemName.text == "Stamina Potion").OnClickRecive();
+			Assert.Equal("Receive Stamina Potion 10 pcs?", _box._labelMent.text);
+			_box.OnOk();
+			LobbyStart.RunUntil(() => ItemInvenManager.GetItemInvenByIndex(2).GetCount() == _potions + 10 && !_select.gameObject.activeSelf);
+			Assert.Contains("\"code\":\"2\"", _session.Requests("useSelectItemBox")[0]);
+			Assert.Null(ItemInvenManager.GetItemInvenByIndex(6));
+			Assert.Empty(EngineHost.exceptions);
+		}
 	}
 
 	/// <summary>The build indexes of the scenes loaded from now on.</summary>
