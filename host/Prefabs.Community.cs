@@ -9,7 +9,10 @@ namespace Host
 		{
 			Kit.Fill(Resource("Prefabs/MailGUI/MailGridItem").AddComponent<MailGridItem>());
 			Kit.Fill(Resource("Prefabs/FriendGUI/FriendListItem").AddComponent<FriendListItem>());
-			Kit.Fill(Resource("Prefabs/ChannelGUI/ChannelGridItem").AddComponent<ChannelGridItem>());
+			// A chat row lays its labels out in a line (Sort).
+			GameObject _chatRow = Resource("Prefabs/ChannelGUI/ChannelGridItem");
+			Kit.Fill(_chatRow.AddComponent<ChannelGridItem>());
+			Kit.Fill(_chatRow.AddComponent<ChildLabelSort>());
 			Kit.Fill(Resource("Prefabs/ArchiveGUI/ArchiveGridItem").AddComponent<ArchiveGridItem>());
 			Kit.Fill(Resource("Prefabs/AllReciveResult/AllReciveResultGridItem").AddComponent<AllReciveResultGridItem>());
 			Kit.Fill(Resource("Prefabs/NoticeGUI/NoticeGridItem").AddComponent<NoticeGridItem>());
@@ -24,6 +27,36 @@ namespace Host
 			Kit.Fill(_secession.AddComponent<GameSecessionWindow>());
 			// Its close tap (OnClose) is the modal window's.
 			_secession.AddComponent<ModalWindow>();
+			// The settings' voice list rows (a voice's name; a tap asks and reports the voice).
+			Kit.Fill(Resource("Prefabs/GameSettingGUI/VoiceGridItem").AddComponent<VoiceGridItem>());
+			// The number keypad (under "Modals"): its ten digit keys, each sending the window its digit.
+			GameObject _keyPad = Resource("Prefabs/NumberKeyPad/NumberKeyPad - Window");
+			NumberKeyPadWindow _keyPadWindow = _keyPad.AddComponent<NumberKeyPadWindow>();
+			_keyPadWindow._objectNumberButton = Kit.Child(_keyPad, "NumberButtons", false);
+			for (int i = 0; i < 10; i++)
+			{
+				NumberKeyPadButton _key = Kit.Child(_keyPadWindow._objectNumberButton, "Key" + i, true).AddComponent<NumberKeyPadButton>();
+				_key._ojbectWindow = _keyPad;
+				_key._keyNubmer = i;
+			}
+			Kit.Fill(_keyPadWindow);
+			// Its keys' layout (Sort, on each keyboard type).
+			Kit.Fill(_keyPadWindow._objectSort.AddComponent<ChildLabelSort>());
+			_keyPadWindow._objectSort.SetActive(true);
+			// The player card's win/loss counts by mode (BattleCountWindow, under "Modals"), closed by its modal window; wins green, losses red.
+			GameObject _battleCount = Resource("Prefabs/BattleCountWindow/BattleCountWindow");
+			BattleCountWindow _counts = Kit.Fill(_battleCount.AddComponent<BattleCountWindow>());
+			_counts._bbCodeWin = "[00ff00]";
+			_counts._bbCodeLose = "[ff0000]";
+			_battleCount.AddComponent<ModalWindow>();
+			// The select item box's grid row: five cells, each showing an item and sending its pick.
+			GameObject _targetRow = Resource("Prefabs/ReciveTargetItemWindowGUI/ReciveTargetItemGridItemx5");
+			GridItemListOut _targetCells = _targetRow.AddComponent<GridItemListOut>();
+			_targetCells._itemList = new GameObject[5];
+			for (int i = 0; i < _targetCells._itemList.Length; i++)
+			{
+				_targetCells._itemList[i] = Part<ReciveTargetItemGridItem>(_targetRow, "Cell" + i).gameObject;
+			}
 			// The viewers the mail and the item inventory show the selected item in, with their scripts (the prologue's and
 			// the shop's lists register them blank before; the character, equipment and soul item viewers are the characters').
 			Kit.Fill(Resource("Prefabs/ViewerGUI/CurrencyViewer").AddComponent<CurrencyViewer>());

@@ -530,6 +530,265 @@ public class CommunityTests
 		}
 	}
 
+	/// <summary>
+	/// A hero by mail: the hero mail's claim adds its hero to the bag, and the hero box mail's claim opens the box,
+	/// which adds the hero it holds.
+	/// </summary>
+	[Fact]
+	public void AHeroMailAndAHeroBoxMailAddTheirHeroes()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _chars = CharInvenManager.GetCount();
+			GameObject.Find("MailButton").SendMessage("OnClick");
+			TapMailReceive(104);
+			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 1);
+			Assert.Equal(1011, CharInvenManager.GetCharInvenByIndex(905).GetCode());
+			LobbyStart.Find<AllReciveResult>().SendMessage("OnClickOk");
+
+			TapMailReceive(105);
+			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 2 && MailManager.GetMailList().Count == 3);
+			Assert.Equal(1021, CharInvenManager.GetCharInvenByIndex(906).GetCode());
+			Assert.True(LobbyStart.Find<RandomBoxUseWindow>().gameObject.activeSelf);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>The lobby's chat bar: another player's line shows in it and stays; its X closes it.</summary>
+	[Fact]
+	public void AChatLineShowsInTheLobbyBarAndItsXClosesIt()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		using (UdpClient _other = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+		{
+			_other.Client.ReceiveTimeout = 5000;
+			Send(_other, "{\"t\":\"2\",\"u\":\"77\",\"i\":\"other\",\"g\":\"0\"}");
+			Receive(_other);
+			Send(_other, "{\"t\":\"3\",\"u\":\"77\",\"c\":\"hello lobby\",\"et\":\"0\",\"ec\":\"\"}");
+			GameObject _bar = FindObjectManager.instance.GetObject("ChannelChatButton");
+			LobbyStart.RunUntil(() => _bar.activeSelf);
+			EngineHost.RunFrames(30);
+			ChannelGridItem _line = _bar.GetComponentInChildren<ChannelGridItem>();
+			Assert.True(_bar.activeSelf);
+			Assert.Equal("hello lobby", _line._labelChatText.text);
+
+			_bar.GetComponent<ChannelChatButton>().OnClickChatX();
+			Assert.False(_bar.activeSelf);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
+	/// The settings' voice and account reset: the voice button lists the voices (the one row, the voice in use, whose tap
+	/// asks nothing) and closes again; the account reset shows its code, a wrong code typed on the keypad is refused,
+	/// the shown code goes to the server (resetUserId), which starts the game again from scene 1.
+	/// </summary>
+	[Fact]
+	public void AVoiceIsListedAndTheAccountResetSendsItsCode()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			System.Collections.Generic.List<int> _scenes = Scenes();
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			GameSettingContain _setting = LobbyStart.Find<GameSettingContain>();
+			_setting.OnClickVoiceSelectButton();
+			VoiceGridItem _voice = LobbyStart.Find<VoiceGridItem>();
+			Assert.Equal("Korean", _voice._title.text);
+			_voice.OnClickSelectLangege();
+			Assert.False(FindObjectManager.instance.GetObject("MessageBox").activeSelf);
+			Assert.Equal(VoiceType.KOREAN_DEFAULT, GameSettingManager.GameSettingData.GetVoiceType());
+			_setting.OnClickVoiceSelectButton();
+			Assert.False(_voice.transform.parent.gameObject.activeSelf);
+
+			_setting.OnClickAccountReset();
+			UserAccountResetWindow _reset = LobbyStart.Find<UserAccountResetWindow>();
+			Assert.Equal("Type the code below to reset your account. You can reset it once every 60 minutes.", _reset._labelResetInfo.text);
+			Type(_reset, "12");
+			_reset.OnClickConfirm();
+			Assert.Equal("The code you entered does not match.", FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>()._labelMent.text);
+			Assert.Empty(_session.Requests("resetUserId"));
+			Type(_reset, _reset._labelResetMatchText.text);
+			_reset.OnClickConfirm();
+			LobbyStart.RunUntil(() => _scenes.Contains((int)LevelType.LT_REGAME));
+			Assert.Contains("\"input_text\":\"" + _reset._labelResetMatchText.text + "\"", _session.Requests("resetUserId")[0]);
+			Assert.NotEmpty(PlayerPrefs.GetString("_AccountResetTick"));
+		}
+	}
+
+	/// <summary>Opens the reset window's keypad, taps the code's digits and the keypad's OK.</summary>
+	static void Type(UserAccountResetWindow _window, string _code)
+	{
+		_window.OpenNumberKeyPad();
+		NumberKeyPadWindow _keyPad = LobbyStart.Find<NumberKeyPadWindow>();
+		foreach (char _digit in _code)
+		{
+			System.Array.Find(_keyPad.GetComponentsInChildren<NumberKeyPadButton>(), _key => _key._keyNubmer == _digit - '0').OnClickNumberKey();
+		}
+		_keyPad.OnClickConfim();
+	}
+
+	/// <summary>
+	/// Another player's card, opened from his chat line's id: it reads his introduction and last access; the player
+	/// thanks him (giveToOthersThanksPoint: one thanks fewer left, his total on the card), invites him, guildless, to
+	/// the player's guild after the yes/no (guildInvitationByUser), and blocks his chat. A friend's card's guild button
+	/// shows the friend's guild.
+	/// </summary>
+	[Fact]
+	public void AnotherPlayersCardThanksInvitesAndBlocksHim()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		using (UdpClient _other = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+		{
+			_other.Client.ReceiveTimeout = 5000;
+			Send(_other, "{\"t\":\"2\",\"u\":\"9005\",\"i\":\"Loner\",\"g\":\"0\"}");
+			Receive(_other);
+			Send(_other, "{\"t\":\"3\",\"u\":\"9005\",\"c\":\"anyone?\",\"et\":\"0\",\"ec\":\"\"}");
+			LobbyStart.RunUntil(() => ChannelManager.instance.GetChatList((int)ChannelTabType.CTT_NORMAL).Exists(_item => _item.GetUserIndex() == 9005));
+			PlayerUserInfoContain _info = OpenCardOfLine(9005);
+			LobbyStart.RunUntil(() => _info._labelUserName.text == "Loner");
+			Assert.Contains("\"user_index\":\"9005\"", _session.Requests("selectOtherUserData").Last());
+			Assert.Equal("Hi, I like duels.", _info._objectUserIntroduce.GetComponent<PlayerInfoIntroduceItem>()._label.text);
+			Assert.False(_info._objectUserIntroduce.GetComponent<PlayerInfoIntroduceItem>()._objectButtonIcon.activeSelf);
+			PlayerUserInfoOtherUserInfo _access = _info._objectOtherUserInfo.GetComponent<PlayerUserInfoOtherUserInfo>();
+			Assert.Equal("Last seen 2h 5m ago", LobbyStart.Text(_access._objectAccessTime));
+
+			PlayerInfoOtherUserThankyou _thanks = _info._objectOtherUserInfo.GetComponent<PlayerInfoOtherUserThankyou>();
+			int _left = UserDataManager.DailyData.GetThanksGivePoint();
+			Assert.Equal("Thanks left today: " + _left, LobbyStart.Text(_thanks._objectRemainText));
+			_thanks.OnClickThankYouPoint();
+			LobbyStart.RunUntil(() => LobbyStart.Text(_thanks._objectRemainText) == "Thanks left today: " + (_left - 1));
+			Assert.Contains("\"user_index\":\"9005\"", _session.Requests("giveToOthersThanksPoint")[0]);
+			Assert.Equal("♥ " + GamePlayerInfoManager.GetPlayerInfoCardByIndex(9005).GetPlayerThanksPoint(), LobbyStart.Text(_info._objectThankyouPoint));
+
+			PlayerInfoOtherUserGuild _guild = _info._objectOtherUserInfo.GetComponent<PlayerInfoOtherUserGuild>();
+			Assert.Equal("Invite to guild", LobbyStart.Text(_guild._objectButton));
+			_guild.OnClickGuildButton();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			Assert.Equal("Invite Loner to your guild?", _box._labelMent.text);
+			_box.OnOk();
+			LobbyStart.RunUntil(() => _session.Requests("guildInvitationByUser").Count == 1 && _box._labelMent.text == "You have invited Loner to your guild.");
+			Assert.Contains("\"guild_index\":\"" + GuildManager.GetGuildMyInfoPlayerPrefs().GetGuildIndex() + "\"", _session.Requests("guildInvitationByUser")[0]);
+			Assert.True(GuildManager.IsAlreadyInvitation(9005));
+
+			PlayerInfoOtherUserChatBlock _block = _info._objectOtherUserInfo.GetComponent<PlayerInfoOtherUserChatBlock>();
+			Assert.Equal("Add friend", LobbyStart.Text(_info._objectOtherUserInfo.GetComponent<PlayerInfoOtherUserFriend>()._objectButton));
+			_block.OnClickChatBlock();
+			Assert.True(ChannelManager.instance.IsChatBlockUser(9005));
+			Assert.Equal("You have blocked Loner's chat.", _box._labelMent.text);
+			Assert.Equal("Unblock chat", LobbyStart.Text(_block._objectButton));
+			_info.GetComponentInParent<ModalWindow>().OnClose();
+
+			// A friend's card (his row's card button): his guild's button shows his guild.
+			GameObject.Find("FriendButton").SendMessage("OnClick");
+			LobbyStart.RunUntil(() => Row("MyFriendListContain") != null);
+			Row("MyFriendListContain").Button3OnClick();
+			LobbyStart.RunUntil(() => LobbyStart.Text(_guild._objectButton) == "Another");
+			_guild.OnClickGuildButton();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<GuildInfoModal>() != null && _session.Requests("guildInfoRequest").Exists(_body => _body.Contains("\"guild_index\":\"4\"")));
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
+	/// The player's own card, opened from his own chat line's id: an empty introduction is refused, a written one is sent
+	/// (updateUserInfoComment) and kept; the duel's and the new-star duel's count buttons read their wins and losses.
+	/// </summary>
+	[Fact]
+	public void TheOwnCardWritesItsIntroductionAndReadsTheDuelCounts()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("ChannelButton").SendMessage("OnClick");
+			Say(LobbyStart.Find<ChannelWindow>(), ChannelTabType.CTT_NORMAL, "my line");
+			PlayerUserInfoContain _info = OpenCardOfLine(UserDataManager.UserData.GetUserIndex());
+			PlayerInfoIntroduceItem _introduce = _info._objectUserIntroduce.GetComponent<PlayerInfoIntroduceItem>();
+			Assert.True(_introduce._objectButtonIcon.activeSelf);
+			Assert.Equal("No introduction yet.", _introduce._label.text);
+			_introduce._inputScript.value = string.Empty;
+			_introduce.OnSubmit();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			Assert.Equal("Please enter some text.", _box._labelMent.text);
+			Assert.Empty(_session.Requests("updateUserInfoComment"));
+			_box.OnOk();
+			_introduce._inputScript.value = "Hello all";
+			_introduce.OnSubmit();
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetInfoComment() == "Hello all");
+			Assert.Contains("\"comment\":\"Hello all\"", _session.Requests("updateUserInfoComment")[0]);
+			Assert.Equal("Hello all", _introduce._label.text);
+
+			GamePlayerInfoCardDuel _duel = _info._objectDuel.GetComponent<GamePlayerInfoCardDuel>();
+			Assert.True(_duel._objectBattleCountButton.activeSelf);
+			_duel.OnClickShow();
+			BattleCountWindow _counts = null;
+			LobbyStart.RunUntil(() => (_counts = Object.FindObjectOfType<BattleCountWindow>()) != null && _counts._labelTitle.text == "Duel record");
+			Assert.StartsWith("[00ff00]" + DuelModeManager.GetDuelTotalAttackWinCount() + " ", _counts._labelATTCount.text);
+			Assert.Contains("[ff0000]" + DuelModeManager.GetDuelTotalDefenceLoseCount() + " ", _counts._labelDEFCount.text);
+			Assert.Single(_session.Requests("userDuelWinLoseInfo"));
+			_counts.GetComponent<ModalWindow>().OnClose();
+			Assert.False(_counts.gameObject.activeSelf);
+			_info._objectNewStarDuel.GetComponent<GamePlayerInfoCardNewStarDuel>().OnClickShow();
+			LobbyStart.RunUntil(() => _counts.gameObject.activeSelf && _counts._labelTitle.text == "New-star duel record");
+			Assert.StartsWith("[00ff00]" + NewStarDuelManager.UserInfo.TotalAttackWinCount + " ", _counts._labelATTCount.text);
+			Assert.Single(_session.Requests("userNewStarDuelWinLoseInfo"));
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>Opens the chat window and taps the id of that player's shown line; returns the card's user info tab.</summary>
+	static PlayerUserInfoContain OpenCardOfLine(uint _userIndex)
+	{
+		FieldInfo _item = typeof(ChannelGridItem).GetField("_channelChatItem", BindingFlags.Instance | BindingFlags.NonPublic);
+		GameObject.Find("ChannelButton").SendMessage("OnClick");
+		ChannelGridItem _row = null;
+		LobbyStart.RunUntil(() => (_row = System.Array.Find(LobbyStart.Find<ChannelWindow>().GetComponentsInChildren<ChannelGridItem>(), _r => _r.gameObject.activeInHierarchy && (_item.GetValue(_r) as ChannelChatItem)?.GetUserIndex() == _userIndex)) != null);
+		_row.OnIDButtonClick();
+		return LobbyStart.Find<PlayerUserInfoContain>();
+	}
+
+	/// <summary>
+	/// The bag's nickname change item: an empty name is refused, a typed one is sent (changeUserId) and becomes the
+	/// player's, the item used up; the select item box lists its items, and the one picked after the yes/no is received
+	/// (useSelectItemBox), the box used up.
+	/// </summary>
+	[Fact]
+	public void TheBagsNicknameItemChangesTheNameAndASelectBoxGivesThePickedItem()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("MailButton").SendMessage("OnClick");
+			GameObject.Find("TabButton1").SendMessage("OnPress", true);
+			TapItemUse(5);
+			ChangeNickName _nickName = LobbyStart.Find<ChangeNickName>();
+			Assert.Equal("Name Change Ticket", _nickName._labelTitle.text);
+			_nickName.OnOK();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			Assert.Equal("Please enter a nickname.", _box._labelMent.text);
+			Assert.Empty(_session.Requests("changeUserId"));
+			_box.OnOk();
+			_nickName._inputScript.value = "Renamed";
+			_nickName.OnOK();
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetID() == "Renamed" && !_nickName.gameObject.activeSelf);
+			Assert.Contains("\"user_id\":\"Renamed\"", _session.Requests("changeUserId")[0]);
+			Assert.Equal("Your nickname has been changed to Renamed.", _box._labelMent.text);
+			Assert.Null(ItemInvenManager.GetItemInvenByIndex(5));
+			_box.OnOk();
+
+			int _potions = ItemInvenManager.GetItemInvenByIndex(2).GetCount();
+			TapItemUse(6);
+			ReciveTargetItemWindow _select = LobbyStart.Find<ReciveTargetItemWindow>();
+			Assert.Equal("Potion Select Box", _select._labelWindowTitle.text);
+			ReciveTargetItemGridItem[] _cells = null;
+			LobbyStart.RunUntil(() => (_cells = System.Array.FindAll(_select.GetComponentsInChildren<ReciveTargetItemGridItem>(), _cell => _cell.gameObject.activeInHierarchy)).Length == 2);
+			_cells.First(_cell => _cell._labelItemName.text == "Stamina Potion").OnClickRecive();
+			Assert.Equal("Receive Stamina Potion 10 pcs?", _box._labelMent.text);
+			_box.OnOk();
+			LobbyStart.RunUntil(() => ItemInvenManager.GetItemInvenByIndex(2).GetCount() == _potions + 10 && !_select.gameObject.activeSelf);
+			Assert.Contains("\"code\":\"2\"", _session.Requests("useSelectItemBox")[0]);
+			Assert.Null(ItemInvenManager.GetItemInvenByIndex(6));
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
 	/// <summary>The build indexes of the scenes loaded from now on.</summary>
 	static System.Collections.Generic.List<int> Scenes()
 	{
