@@ -179,6 +179,15 @@ namespace Host
 			_charSelect._colorAwakeChar = Kit.NameColors(Kit.NameAwake);
 			_charSelect._colorAwakenCompletChar = Kit.NameColors(Kit.NameAwakenComplete);
 			Kit.Fill(_charSelect);
+
+			// The card's windows' rows: a skill preview row (its range icon and four buff icons), a place
+			// where the character is got, a post (its title's labels sorted).
+			Kit.Fill(Resource("Prefabs/SkillPreviewWindow/SkillPreviewGridItem").AddComponent<SkillPreviewGridItem>());
+			Kit.Fill(Resource("Prefabs/CharacterViewerGetCharPlaceWindow/PlaceListItem").AddComponent<PlaceGridItem>());
+			GameObject _postPrefab = Resource("Prefabs/ReviewWindowGui/ReviewGridItem");
+			ReviewGridItem _post = _postPrefab.AddComponent<ReviewGridItem>();
+			_post._objectTitleSort = Part<ChildLabelSort>(_postPrefab, "TitleSort").gameObject;
+			Kit.Fill(_post);
 		}
 
 		/// <summary>A pooled grid row: its GridItemListOut lists _count cells, each a child carrying T (set up by _setup, then filled).</summary>

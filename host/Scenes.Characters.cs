@@ -421,6 +421,7 @@ namespace Host
 			_soulItemSet._NewCharIconList = new[] { Child(_soulItemSet.gameObject, "NewCharIcon0", false) };
 			Fill(_soulItemSet);
 			AddTabWindow(_dictionary, _charSet.gameObject, _soulItemSet.gameObject);
+			CharacterCardWindows(_card, _viewerCard, _grow, _modalManager, _messageBox);
 		}
 
 		/// <summary>

@@ -3,7 +3,8 @@
 /// dungeon 10: BackgroundBattleTermResultRequest completes their missions (39 and 37, the
 /// MissionSuccessCondition numbers of their wins) by these mode numbers. BMT_CAMPAIGN is the campaign's (season 1)
 /// mode, as GamePause compares the battle's mode with it; BATTLE_MODE_DUEL and the members after it keep the
-/// numbers of their places.
+/// numbers of their places. BMT_CHAR is 0: a character's board is opened with main code 0 (CharCardModalWindow,
+/// CharEventMissionWindow); BMT_SUB keeps the number of its place.
 /// </summary>
 public enum BattleModeType
 {
@@ -70,8 +71,8 @@ public enum BattleModeType
 	BMT_LORD,
 	BMT_DEVIL_CASTLE,
 	BMT_WORLD_BOSS,
-	BMT_CHAR,
-	BMT_SUB,
+	BMT_CHAR = BATTLE_MODE_NONE,
+	BMT_SUB = BMT_WORLD_BOSS + 2,
 	BMT_RAID,
 	BMT_GUILD_WAR,
 	MAX_BATTLE_MODE

@@ -1,7 +1,7 @@
 /// <summary>
-/// NBT_LORD is 0 and the members count up from it.
+/// NBT_LORD is the guild board's main code, the one ReviewWindow reads as BattleModeType.BMT_LORD.
 /// </summary>
 public enum NetBoardType
 {
-	NBT_LORD
+	NBT_LORD = (int)BattleModeType.BMT_LORD
 }

@@ -1,8 +1,9 @@
 /// <summary>
-/// RPWTT_MYPOSTS is 0 and the members count up from it.
+/// RPWTT_ALL is 0 and RPWTT_MYPOSTS 1: a board opens on tab 0 (ReviewPostsListData), and its rows show the delete button
+/// and the list reloads the player's own posts on tab 1 (ReviewGridItem, ReviewGrideInventory).
 /// </summary>
 public enum ReviewPostsWindowTabType
 {
-	RPWTT_MYPOSTS,
-	RPWTT_ALL
+	RPWTT_ALL,
+	RPWTT_MYPOSTS
 }

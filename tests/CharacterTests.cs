@@ -827,4 +827,75 @@ public class CharacterTests
 			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
 		}
 	}
+
+	/// <summary>The active rows (cells) of type T under the scene, in their order of the list.</summary>
+	static T[] Rows<T>() where T : Component
+	{
+		return UnityEngine.Object.FindObjectsOfType<T>().Where(_row => _row.gameObject.activeInHierarchy).OrderByDescending(_row => _row.transform.localPosition.y).ToArray();
+	}
+
+	[Fact]
+	public void CharacterCardWindowsShowTheCharactersValuesAndItsPosts()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			// Character 1's skill preview: a row for each level of its skill, its own level (1) marked.
+			CharCardModalWindow _card = OpenCharacterCard(1u);
+			_card.OnClickSkillPreview();
+			LobbyStart.RunUntil(() => Rows<SkillPreviewGridItem>().Length > 0);
+			Assert.Equal(new[] { "+0", "+1", "+2", "+3" }, Rows<SkillPreviewGridItem>().Select(_row => _row._labelSkillLevel.text));
+			Assert.All(Rows<SkillPreviewGridItem>(), _row => Assert.Equal("Knight Strike", _row._labeSkillName.text));
+			Assert.Equal(new[] { false, true, false, false }, Rows<SkillPreviewGridItem>().Select(_row => _row._objectSelectLine.activeSelf));
+			// The stat preview opens on its level; a tap on its level button shows the next level's health.
+			_card.OnClickStatePreview();
+			CharAbilltySimulatorWindow _simulator = LobbyStart.Find<CharAbilltySimulatorWindow>();
+			Assert.Equal(CharInvenManager.GetCharInvenByIndex(1).GetLevel().ToString() + "/30", _simulator._labelCurrentLevel.text + _simulator._labelMaxLevel.text);
+			int _health = int.Parse(_simulator._labelHealthTotal.text);
+			_simulator.OnPressAddLevel();
+			_simulator.OnReleaseAddLevel();
+			Assert.Equal((CharInvenManager.GetCharInvenByIndex(1).GetLevel() + 1).ToString(), _simulator._labelCurrentLevel.text);
+			Assert.True(int.Parse(_simulator._labelHealthTotal.text) > _health);
+			// Where to get it: its places, by mode and place.
+			_card.OnClickGetInfo();
+			Assert.Equal(new[] { "Season 1 Campaign / Lobby", "Missions / Missions" }, Rows<PlaceGridItem>().Select(_row => _row._labelMode.text + " / " + _row._labelPlace.text));
+			// The help's skill page.
+			_card.OnClickAbilltyHelpBySkill();
+			Assert.Equal(new[] { false, true }, LobbyStart.Find<CharAbilltyHelpWindow>()._objectHelpWindow.Select(_page => _page.activeSelf));
+
+			// Its posts: the character's board (main code 0, its unique code), the best post first.
+			_card.OnClickPostsButton();
+			LobbyStart.RunUntil(() => Rows<ReviewGridItem>().Length == 2);
+			ReviewWindow _review = LobbyStart.Find<ReviewWindow>();
+			Assert.Contains("\"select_type\":\"0\",\"board_main\":\"0\",\"board_sub\":\"101\"", _session.Requests("selectBoard").Single());
+			Assert.Equal("Knight", _review._labelTitle.text);
+			ReviewGridItem[] _posts = Rows<ReviewGridItem>();
+			Assert.Equal(new[] { "[Rookie] Lv.12 2h", "[Veteran] Lv.20 1d" }, _posts.Select(_row => _row._labelWriterId.text + " " + _row._labelWriterLevel.text + " " + _row._writeSecText.text));
+			Assert.Equal(new[] { true, false }, _posts.Select(_row => _row._objectBestIcon.activeSelf));
+			// A like on the second post counts it.
+			_posts[1].OnClickButton();
+			LobbyStart.RunUntil(() => _posts[1]._labelPostsThanksPoint.text == "1");
+			Assert.Contains("\"board_main\":\"0\",\"board_sub\":\"101\",\"board_index\":\"5\"", _session.Requests("likeBoard").Single());
+			// The player's own posts' tab, and its post deleted.
+			_review._objectTabTypeButton[1].SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Rows<ReviewGridItem>().Length == 1);
+			Assert.Contains("\"select_type\":\"1\"", _session.Requests("selectBoard")[1]);
+			Assert.Equal("My first post.", Rows<ReviewGridItem>()[0]._labelDocument.text);
+			Rows<ReviewGridItem>()[0].OnClickButton();
+			Assert.Equal("Delete this post?", Yes());
+			LobbyStart.RunUntil(() => Rows<ReviewGridItem>().Length == 0);
+			Assert.Contains("\"board_index\":\"6\",\"user_index\":\"1\"", _session.Requests("deleteBoard").Single());
+			_review.GetComponent<ModalWindow>().OnClose();
+
+			// The card's next button shows the next character of the inventory, whom its leader button makes the leader.
+			int _array = CharInvenManager.GetCharItemSortArrayByIndex(1);
+			Assert.Equal(_array > 0, _card._objectInvenSelectPrev.GetComponent<BoxCollider>().enabled);
+			_card.OnClickNext();
+			Assert.True(_card._objectInvenSelectPrev.GetComponent<BoxCollider>().enabled);
+			uint _next = CharInvenManager.GetCharSortInvenBasicByArray(_array + 1).GetIndex();
+			_card.OnClickLeader();
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetLeaderChar() == _next);
+			Assert.Contains("\"inven_index\":\"" + _next + "\"", _session.Requests("updateLeaderChar").Single());
+			Assert.EndsWith("is now your leader.", Window("MessageBox").GetComponent<MessageBox>()._labelMent.text);
+		}
+	}
 }

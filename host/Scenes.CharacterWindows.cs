@@ -1,0 +1,96 @@
+// The windows that the character card's and the growth screens' buttons open: the card's skill preview, stat preview,
+// where-to-get, help and posts windows and its next/prev buttons.
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		/// <summary>The card's windows, each a modal closed by its ModalWindow; the evolution contains' stat preview is the card's.</summary>
+		static void CharacterCardWindows(CharCardModalWindow _card, ViewerCardWindow _viewerCard, GrowthWindow _grow, ManagerModals _modalManager, GameObject _messageBox)
+		{
+			// The skill preview (FindObjectManager finds it by name too): a row for each skill level, in the pooled list
+			// under its scroll panel.
+			SkillPreivewWindow _skillPreview = Add<SkillPreivewWindow>(Child(s_modals, "SkillPreviewWindow - modal", false));
+			Add<ModalWindow>(_skillPreview.gameObject)._parent = _modalManager;
+			GameObject _skillPanel = ScrollPanel(_skillPreview.gameObject, "Panel", UIScrollView.Movement.Vertical);
+			GameObject _skillGrid = Child(_skillPanel, "SkillPreviewGrid", true);
+			Add<UIWrapContent>(_skillGrid);
+			Add<SkillPreviewGrid>(_skillGrid)._objectPanel = _skillPanel;
+			Fill(_skillGrid.GetComponent<SkillPreviewGrid>());
+			_skillPreview._objectGrid = _skillGrid;
+			_card._objectSkillPreviewWindow = Found(Fill(_skillPreview).gameObject);
+
+			// The stat preview: its level and grade buttons take their state, its star its image.
+			CharAbilltySimulatorWindow _simulator = Add<CharAbilltySimulatorWindow>(Child(s_modals, "CharAbilltySimulatorWindow", false));
+			Add<ModalWindow>(_simulator.gameObject)._parent = _modalManager;
+			Fill(_simulator);
+			foreach (GameObject _button in new[] { _simulator._objectLevelAddButton, _simulator._objectLevelMinusButton, _simulator._objectGradeAddButton, _simulator._objectGradeMinusButton })
+			{
+				LabelButton(_button)._collider = Add<BoxCollider>(_button);
+			}
+			Sprites(_simulator._objectCurrentStar);
+			_card._objectAbilltySimultorWindow = _simulator.gameObject;
+			foreach (GrowthWindowType _type in new[] { GrowthWindowType.GWT_EVOLUTION, GrowthWindowType.GWT_AWAKEN })
+			{
+				_grow._objectContainList[(int)_type].GetComponent<CharEvolutionContain>()._objectAbilltySimultorWindow = _simulator.gameObject;
+			}
+
+			// Where to get the character: the pooled list of its places (GetCharPlaceGrid and its scroll), whose go button
+			// moves to the place through the lobby's UIMoveController and closes the modals. In the lobby it has no result
+			// window (the battle's holds one).
+			CharacterViewerGetCharPlaceWindow _place = Add<CharacterViewerGetCharPlaceWindow>(Child(s_modals, "CharGetPlaceWindow", false));
+			Add<ModalWindow>(_place.gameObject)._parent = _modalManager;
+			_place._objectUiMoveController = s_uiMoveController.gameObject;
+			_place._objectModal = s_modals;
+			GameObject _placePanel = ScrollPanel(_place.gameObject, "Panel", UIScrollView.Movement.Vertical);
+			GetCharPlaceGrid _placeGrid = Add<GetCharPlaceGrid>(Child(_placePanel, "PlaceGrid", true));
+			Add<GridScroll>(_placeGrid.gameObject);
+			_placeGrid._objectGetCharPlaceWindow = _place.gameObject;
+			_placeGrid._objectPanel = _placePanel;
+			_placeGrid._objectNullLabel = Child(_place.gameObject, "NullLabel", false);
+			_place._objectPlaceList = _placeGrid.gameObject;
+			Fill(_place)._objectResultWindow = null;
+			_card._objectCharGetPlaceWindow = _place.gameObject;
+			_viewerCard._objectCharGetPlaceWindow = _place.gameObject;
+
+			// The ability help: its stat page and its skill page (CharAbilltyHelpWindowType's order).
+			CharAbilltyHelpWindow _help = Add<CharAbilltyHelpWindow>(Child(s_modals, "CharAbilltyHelpWindow", false));
+			Add<ModalWindow>(_help.gameObject)._parent = _modalManager;
+			_help._objectHelpWindow = new[] { Child(_help.gameObject, "StatHelp", false), Child(_help.gameObject, "SkillHelp", false) };
+			_card._objectAbilltyHelpWindow = _help.gameObject;
+
+			// The posts (found by name): the board's title, icon and info, its two tabs (all posts, the player's own), the
+			// input, and the pooled list of posts (ReviewGrideInventory and its scroll) under its scroll panel.
+			ReviewWindow _review = Add<ReviewWindow>(Child(s_modals, "ReviewWindow", false));
+			Add<ModalWindow>(_review.gameObject)._parent = _modalManager;
+			_review._objectMsgBox = _messageBox;
+			GameObject _reviewPanel = ScrollPanel(_review.gameObject, "Panel", UIScrollView.Movement.Vertical);
+			ReviewGrideInventory _posts = Add<ReviewGrideInventory>(Child(_reviewPanel, "ReviewGrid", true));
+			Add<GridScroll>(_posts.gameObject);
+			_posts._objectPanel = _reviewPanel;
+			_posts._scriptScrollView = _reviewPanel.GetComponent<UIScrollView>();
+			_posts._objectReviewPostsWindow = _review.gameObject;
+			_review._objectGird = _posts.gameObject;
+			_review._objectTabTypeButton = new GameObject[2];
+			for (int i = 0; i < _review._objectTabTypeButton.Length; ++i)
+			{
+				_review._objectTabTypeButton[i] = AddChild<ReviewTabButton>(_review.gameObject, "TabButton" + i, true).gameObject;
+			}
+			_review._objectSort = AddChild<ChildLabelSort>(_review.gameObject, "TitleSort", true).gameObject;
+			Fill(_review);
+			Sprites(_review._objectIcon);
+			Labels(_review._objectReviewInfo);
+			_review._objectReviewInfo.SetActive(false);
+			Found(_review.gameObject);
+
+			// The next and previous character buttons, under their parent: each takes its state, and a disabled one no tap.
+			foreach (GameObject _button in new[] { _card._objectInvenSelectPrev, _card._objectInvenSelectNext })
+			{
+				_button.transform.SetParent(_card._objectInvenSelectButtonParent.transform, false);
+				LabelButton(_button)._collider = Add<BoxCollider>(_button);
+			}
+		}
+	}
+}
