@@ -188,6 +188,28 @@ namespace Host
 			ReviewGridItem _post = _postPrefab.AddComponent<ReviewGridItem>();
 			_post._objectTitleSort = Part<ChildLabelSort>(_postPrefab, "TitleSort").gameObject;
 			Kit.Fill(_post);
+
+			// The growth target select windows' rows of four; name colours by star (1-7), read as star - 1; the name takes its text.
+			Row<CharLevelupGridItem>("Prefabs/CharUpgrade/CharLevelupGridItem_x4", 4, _cell =>
+			{
+				_cell._colorNormalChar = Kit.NameColors(Kit.NameNormal);
+				_cell._colorAwakeChar = Kit.NameColors(Kit.NameAwake);
+				_cell._colorAwakenCompletChar = Kit.NameColors(Kit.NameAwakenComplete);
+				Kit.Labels(Kit.Fill(_cell)._objectCharName);
+			});
+			Row<CharSkillupGridItem>("Prefabs/CharUpgrade/CharSkillupGridItem_x4", 4, _cell =>
+			{
+				_cell._colorNormalChar = Kit.NameColors(Kit.NameNormal);
+				_cell._colorAwakeChar = Kit.NameColors(Kit.NameAwake);
+				_cell._colorAwakenCompletChar = Kit.NameColors(Kit.NameAwakenComplete);
+				Kit.Labels(Kit.Fill(_cell)._objectCharName);
+			});
+			// Skill up's result row, likewise.
+			GrowEffectSkillupCharItem _skillUpResult = Resource("Prefabs/CharUpgrade/GrowEffectSkillUpCharItem").AddComponent<GrowEffectSkillupCharItem>();
+			_skillUpResult._colorNormalChar = Kit.NameColors(Kit.NameNormal);
+			_skillUpResult._colorAwakeChar = Kit.NameColors(Kit.NameAwake);
+			_skillUpResult._colorAwakenCompletChar = Kit.NameColors(Kit.NameAwakenComplete);
+			Kit.Labels(Kit.Fill(_skillUpResult)._objectCharName);
 		}
 
 		/// <summary>A pooled grid row: its GridItemListOut lists _count cells, each a child carrying T (set up by _setup, then filled).</summary>

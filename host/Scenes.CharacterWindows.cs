@@ -1,5 +1,6 @@
 // The windows that the character card's and the growth screens' buttons open: the card's skill preview, stat preview,
-// where-to-get, help and posts windows and its next/prev buttons.
+// where-to-get, help and posts windows and its next/prev buttons; level up's and skill up's target select windows, the
+// growth window's character card, evolution's cost bar and skill up's result window.
 using UnityEngine;
 using static Host.Kit;
 
@@ -91,6 +92,69 @@ namespace Host
 				_button.transform.SetParent(_card._objectInvenSelectButtonParent.transform, false);
 				LabelButton(_button)._collider = Add<BoxCollider>(_button);
 			}
+		}
+
+		/// <summary>The growth window's select windows, its character card, the evolution and awakening's cost bars, skill up's result.</summary>
+		static void GrowthWindows(GrowthWindow _grow, LevelUpContain _levelUp, SkillLevelUpContain _skillUp)
+		{
+			// Level up's and skill up's target select windows: each the pooled list of the characters to pick (rows of
+			// four), its sort button (its labels sorted) and arrow, and its selection count.
+			GameObject _levelUpSelect = SelectWindow<CharLevelupTargetSelectWindow, CharLevelupSelectItemList>(_grow.gameObject, "CharLevelupTargetSelectWindow");
+			_levelUpSelect.GetComponent<CharLevelupTargetSelectWindow>()._objectSelectItemList.GetComponent<CharLevelupSelectItemList>()._objectLevelUpContain = _levelUp.gameObject;
+			_levelUp._objectLevelupCharSelectWindow = _levelUpSelect;
+			GameObject _skillUpSelect = SelectWindow<CharSkillupTargetSelectWindow, CharSkillupSelectItemList>(_grow.gameObject, "CharSkillupTargetSelectWindow");
+			_skillUpSelect.GetComponent<CharSkillupTargetSelectWindow>()._objectSelectItemList.GetComponent<CharSkillupSelectItemList>()._objectSkillUpContain = _skillUp.gameObject;
+			_skillUp._objectSkillupCharSelectWindow = _skillUpSelect;
+
+			// The target's card (ShowCharViewer): the lobby's hero card, as the battle pause's.
+			_grow._objectCharSimpleWindow = s_findList.Find(_object => _object.name == "CharCardSimpleWindow");
+
+			// Evolution's and awakening's cost bar: the gold and title labels (sorted), and four material icons with their
+			// places for one to four materials.
+			foreach (GrowthWindowType _type in new[] { GrowthWindowType.GWT_EVOLUTION, GrowthWindowType.GWT_AWAKEN })
+			{
+				CharEvolutionContain _evolution = _grow._objectContainList[(int)_type].GetComponent<CharEvolutionContain>();
+				CharacterGrowCurrencyBar _bar = Add<CharacterGrowCurrencyBar>(_evolution._objectCurrency);
+				_bar._objectResourceIcon = new GameObject[4];
+				_bar._transformResourceIcon = new Transform[4];
+				for (int i = 0; i < 4; ++i)
+				{
+					GrowthResourceIcon _icon = Add<GrowthResourceIcon>(Child(_bar.gameObject, "ResourceIcon" + i, false));
+					_icon._objectGrowCurrency = _bar.gameObject;
+					_bar._objectResourceIcon[i] = Fill(_icon).gameObject;
+					_bar._transformResourceIcon[i] = _icon.transform;
+				}
+				_bar._resourcePosition1Piece = new Vector3[4];
+				_bar._resourcePosition2Piece = new Vector3[4];
+				_bar._resourcePosition3Piece = new Vector3[4];
+				_bar._resourcePosition4Piece = new Vector3[4];
+				Fill(Add<ChildLabelSort>(_bar.gameObject));
+				Fill(_bar);
+			}
+
+			// Skill up's result (found by name): a result row (GrowEffectSkillUpCharItem) under each of its four parents.
+			CharSkillupResultWindow _result = Add<CharSkillupResultWindow>(Child(s_modals, "CharSkillupResultWindow - Modal", false));
+			_result._transformPrant = new Transform[4];
+			for (int i = 0; i < _result._transformPrant.Length; ++i)
+			{
+				_result._transformPrant[i] = Child(_result.gameObject, "Parent" + i, true).transform;
+			}
+			Found(_result.gameObject);
+			Fill(Add<ModalWindow>(_result.gameObject));
+		}
+
+		/// <summary>A growth target select window (W) over its pooled list (L) of rows of four, under _parent.</summary>
+		static GameObject SelectWindow<W, L>(GameObject _parent, string _name) where W : Component where L : Component
+		{
+			GameObject _window = Child(_parent, _name, false);
+			W _script = Add<W>(_window);
+			L _list = Grid<L>(_window, "SelectItemList", true);
+			Labels(_list.GetType().GetField("_objectSelectCount").GetValue(_list) as GameObject);
+			_script.GetType().GetField("_objectSelectItemList").SetValue(_script, _list.gameObject);
+			_script.GetType().GetField("_objectSortButton").SetValue(_script, AddChild<ChildLabelSort>(_window, "SortButton", true).gameObject);
+			Fill(_script);
+			Sprites(_script.GetType().GetField("_objectSortButtonImage").GetValue(_script) as GameObject);
+			return _window;
 		}
 	}
 }

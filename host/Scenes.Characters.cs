@@ -422,6 +422,7 @@ namespace Host
 			Fill(_soulItemSet);
 			AddTabWindow(_dictionary, _charSet.gameObject, _soulItemSet.gameObject);
 			CharacterCardWindows(_card, _viewerCard, _grow, _modalManager, _messageBox);
+			GrowthWindows(_grow, _levelUp, _skillUp);
 		}
 
 		/// <summary>

@@ -898,4 +898,39 @@ public class CharacterTests
 			Assert.EndsWith("is now your leader.", Window("MessageBox").GetComponent<MessageBox>()._labelMent.text);
 		}
 	}
+
+	[Fact]
+	public void GrowthSelectWindowListsTargetsAndEvolutionShowsItsCost()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			// Level up's select window lists the characters below their max level, character 2 (the target) picked; a
+			// second picked and confirmed is a second target row.
+			CharCardModalWindow _card = OpenCharacterCard(2u);
+			_card.OnLevelUpClick();
+			LevelUpContain _levelUp = LobbyStart.Find<LevelUpContain>();
+			_levelUp.OnClickLevelupCharSelect();
+			LobbyStart.RunUntil(() => Rows<CharLevelupGridItem>().Length > 0);
+			CharLevelupGridItem[] _cells = Rows<CharLevelupGridItem>().Where(_cell => Shown(_cell) != 0).ToArray();
+			Assert.Equal(CharInvenManager.GetAllInvenList().Count(_char => !_char.IsMaxLevel()), _cells.Length);
+			Assert.Equal("Mage", LobbyStart.Text(Cell<CharLevelupGridItem>(3)._objectCharName));
+			Assert.Equal(new uint[] { 2 }, _cells.Where(_cell => _cell._objectSelect.activeSelf).Select(Shown));
+			Cell<CharLevelupGridItem>(3).OnClickCharIcon();
+			CharLevelupTargetSelectWindow _select = _levelUp._objectLevelupCharSelectWindow.GetComponent<CharLevelupTargetSelectWindow>();
+			Assert.Equal("Selected (2/10)", LobbyStart.Text(_select._objectSelectItemList.GetComponent<CharLevelupSelectItemList>()._objectSelectCount));
+			_select.OnClickConfirm();
+			LobbyStart.RunUntil(() => Rows<CharLevelupTargetGridItem>().Length == 2);
+			Assert.Equal(new uint[] { 2, 3 }, Rows<CharLevelupTargetGridItem>().Select(Shown));
+			Assert.False(_select.gameObject.activeSelf);
+			_levelUp._objectMainModalWindow.GetComponent<ModalWindow>().OnClose();
+			_card.GetComponent<ModalWindow>().OnClose();
+
+			// Character 5's evolution: its bar names the action and its gold.
+			Cell<CharInventoryGridItem>(5).OnClickCharIcon();
+			_card.OnEvolutionClick();
+			CharacterGrowCurrencyBar _bar = LobbyStart.Find<CharEvolutionContain>()._objectCurrency.GetComponent<CharacterGrowCurrencyBar>();
+			Assert.Equal("evolve", _bar._labelActionButtonTitle.text);
+			Assert.Equal("5,000", _bar._labelActionButtonGold.text);
+		}
+	}
 }
