@@ -1,6 +1,7 @@
 // The windows that the character card's and the growth screens' buttons open: the card's skill preview, stat preview,
 // where-to-get, help and posts windows and its next/prev buttons; level up's and skill up's target select windows, the
-// growth window's character card, evolution's cost bar and skill up's result window.
+// growth window's character card, evolution's cost bar and skill up's result window; the rune upgrade's and smelting's
+// repeat settings and alarms, smelting's preview, option smelting's option info and the resource tooltip.
 using UnityEngine;
 using static Host.Kit;
 
@@ -155,6 +156,80 @@ namespace Host
 			Fill(_script);
 			Sprites(_script.GetType().GetField("_objectSortButtonImage").GetValue(_script) as GameObject);
 			return _window;
+		}
+
+		/// <summary>The rune upgrade's and smelting's windows that their buttons open.</summary>
+		static void EquipmentWindows(EquipUpgradeContain _upgrade, EquipmentSmeltingContain _smelting, EquipmentOptionSmeltingContain _optionSmelting, ManagerModals _modalManager)
+		{
+			// Upgrade: its potion toggle (its name, count and info labels), its repeat setting (count buttons, the three
+			// target grades' buttons, its upgrade button's gold) and the alarm that counts its repeats.
+			Fill(Add<EquipUpgradePromoteValue>(_upgrade._objectTogglePromote));
+			EquipUpgradeRepeatSettingWindow _upgradeRepeat = Add<EquipUpgradeRepeatSettingWindow>(Child(s_modals, "EquipUpgradeRepeatSettingWindow", false));
+			_upgradeRepeat._objectEquipUpgradeWindow = _upgrade.gameObject;
+			Fill(_upgradeRepeat);
+			RepeatCountButtons(_upgradeRepeat._objectMinusButton, _upgradeRepeat._objectPlusButton);
+			// Each target grade's button by state (ButtonEnableStateType: its colours and icons by state).
+			foreach (GameObject _option in new[] { _upgradeRepeat._objectOption1, _upgradeRepeat._objectOption2, _upgradeRepeat._objectOption3 })
+			{
+				ButtonEnableByType _byType = Add<ButtonEnableByType>(_option);
+				_byType._collider = Add<BoxCollider>(_option);
+				_option.SetActive(true);
+				Fill(_byType);
+			}
+			Fill(Add<EquipUpgradeActionButton>(_upgradeRepeat._objectUpgradeActionButton));
+			_upgradeRepeat._objectUpgradeActionButton.SetActive(true);
+			_upgrade._objectEquipUpgradeRepeatSettingWindow = _upgradeRepeat.gameObject;
+			Fill(Add<EquipUpgradeRepeatAlarm>(_upgrade._objectEquipUpgradeRepeatAlarm))._objectUpgradeWindow = _upgrade.gameObject;
+
+			// Smelting: its preview (the option values of each option grade, 0-6, at a chosen upgrade level), its repeat
+			// setting and alarm.
+			EquipmentSmeltingPreviewWindow _preview = Add<EquipmentSmeltingPreviewWindow>(Child(s_modals, "EquipmentSmeltingPreviewWindow", false));
+			Add<ModalWindow>(_preview.gameObject)._parent = _modalManager;
+			for (int i = 0; i < _preview._objectGradeItemList.Length; ++i)
+			{
+				EquipSmeltingReviewOptionGradeItem _grade = Add<EquipSmeltingReviewOptionGradeItem>(Child(_preview.gameObject, "GradeItem" + i, true));
+				Fill(_grade);
+				Fill(Add<EquipSubGradeIcon>(_grade._objectGradIcon))._spritePathGrade = new string[10];
+				Sprites(_grade._objectOptionIcon1, _grade._objectOptionIcon2);
+				Labels(_grade._objectOptionTextName1, _grade._objectOptionTextName2, _grade._objectOptionTextValue1, _grade._objectOptionTextValue2);
+				_preview._objectGradeItemList[i] = _grade.gameObject;
+			}
+			Fill(_preview);
+			RepeatCountButtons(_preview._objectMinusButton, _preview._objectPlusButton);
+			_smelting._objectEquipmentSmeltingPreviewWindow = _preview.gameObject;
+			EquipSmeltingRepeatSettingWindow _smeltingRepeat = Add<EquipSmeltingRepeatSettingWindow>(Child(s_modals, "EquipSmeltingRepeatSettingWindow", false));
+			_smeltingRepeat._objectEquipSmeltingWindow = _smelting.gameObject;
+			Fill(_smeltingRepeat);
+			RepeatCountButtons(_smeltingRepeat._objectMinusButton, _smeltingRepeat._objectPlusButton);
+			Fill(Add<EquipUpgradeActionButton>(_smeltingRepeat._objectSortActionButton));
+			_smelting._objectEquipSmeltingRepeatSettingWindow = _smeltingRepeat.gameObject;
+			Fill(Add<EquipSmeltingRepeatAlarm>(_smelting._objectEquipSmeltingRepeatAlarm))._objectUpgradeWindow = _smelting.gameObject;
+
+			// Option smelting's option info: a row (icon, name, value) for each rune of the option group.
+			EquipSubOptionInfoWindow _optionInfo = Fill(Add<EquipSubOptionInfoWindow>(Child(s_modals, "EquipSubOptionInfoWindow", false)));
+			Add<ModalWindow>(_optionInfo.gameObject)._parent = _modalManager;
+			for (int i = 0; i < 3; ++i)
+			{
+				GameObject _row = Child(_optionInfo.gameObject, "Row" + i, true);
+				GameObject _icon = Child(_row, "Icon", true);
+				Sprites(_icon);
+				_optionInfo._objectIconList.Add(_icon);
+				_optionInfo._labelName.Add(AddChild<UILabel>(_row, "Name", true));
+				_optionInfo._labelValue.Add(AddChild<UILabel>(_row, "Value", true));
+			}
+			_optionSmelting._objectEquipmentOptionSmeltingPreviewWindow = _optionInfo.gameObject;
+
+			// The resource tooltip (found by name), which both smeltings' material taps open.
+			Found(AddChild<ResourceTooltip>(s_modals, "ResourceTooltip", false).gameObject);
+		}
+
+		/// <summary>A count's minus and plus buttons: each takes its state, a disabled one no tap.</summary>
+		static void RepeatCountButtons(params GameObject[] _buttons)
+		{
+			foreach (GameObject _button in _buttons)
+			{
+				LabelButton(_button)._collider = Add<BoxCollider>(_button);
+			}
 		}
 	}
 }

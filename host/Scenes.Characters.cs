@@ -423,6 +423,7 @@ namespace Host
 			AddTabWindow(_dictionary, _charSet.gameObject, _soulItemSet.gameObject);
 			CharacterCardWindows(_card, _viewerCard, _grow, _modalManager, _messageBox);
 			GrowthWindows(_grow, _levelUp, _skillUp);
+			EquipmentWindows(_upgrade, _smeltingContain, _optionSmelting, _modalManager);
 		}
 
 		/// <summary>

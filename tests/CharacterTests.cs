@@ -933,4 +933,54 @@ public class CharacterTests
 			Assert.Equal("5,000", _bar._labelActionButtonGold.text);
 		}
 	}
+
+	[Fact]
+	public void EquipmentRepeatSettingAndSmeltingPreviewOpen()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			// Rune 40's upgrade: its potion toggle names the potion the player lacks; its repeat setting opens on the
+			// game's repeat count, the press on its plus button adds one.
+			CharEquipmentSmallMenu _menu = EquipmentMenu(40u);
+			_menu.OnClickUpgrade();
+			EquipUpgradeContain _upgrade = Window("EquipmentUpgradeWindow").GetComponent<EquipUpgradeContain>();
+			_upgrade.OnClickPromoteResource();
+			Assert.Equal("Rune Potion is not enough.", Window("MessageBox").GetComponent<MessageBox>()._labelMent.text);
+			_upgrade.OnClickRepeatSetting();
+			EquipUpgradeRepeatSettingWindow _repeat = LobbyStart.Find<EquipUpgradeRepeatSettingWindow>();
+			Assert.Equal(GameDefaultData.Data._repeatRuneUpgradeCount.ToString(), _repeat._labelCurrentOptionCount.text);
+			_repeat.OnPressPlusRepeat();
+			_repeat.OnReleasePlusRepeat();
+			Assert.Equal((GameDefaultData.Data._repeatRuneUpgradeCount + 1).ToString(), _repeat._labelCurrentOptionCount.text);
+			_repeat.OnClose();
+			Assert.False(_repeat.gameObject.activeSelf);
+			_upgrade.OnClickUpgradeClose();
+
+			// Rune 41's smelting: its preview names the rune and shows each option grade's value at +3, then +6.
+			LobbyStart.RunUntil(() => Shows<EquipGridItem>(41) != null);
+			Cell<EquipGridItem>(41).OnClickEquipIcon();
+			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickSmelting();
+			EquipmentSmeltingContain _contain = LobbyStart.Find<EquipmentSmeltingContain>();
+			_contain.OnClickPrevInfo();
+			EquipmentSmeltingPreviewWindow _preview = LobbyStart.Find<EquipmentSmeltingPreviewWindow>();
+			Assert.Equal(EquipInvenManager.GetEquipInvenByIndex(41).GetBasic()._mainBasic._name + " refining preview", _preview._labelTitle.text);
+			Assert.Equal("+3", _preview._labelEquipLevel.text);
+			EquipSmeltingReviewOptionGradeItem[] _grades = _preview._objectGradeItemList.Select(_item => _item.GetComponent<EquipSmeltingReviewOptionGradeItem>()).ToArray();
+			Assert.Equal(new[] { "Attack 1", "Attack 6" }, new[] { _grades[1], _grades[6] }.Select(_grade => LobbyStart.Text(_grade._objectOptionTextName1) + " " + LobbyStart.Text(_grade._objectOptionTextValue2)));
+			_preview.OnClickPlus();
+			Assert.Equal("+6", _preview._labelEquipLevel.text);
+			Assert.Equal("2", LobbyStart.Text(_grades[1]._objectOptionTextValue2));
+			_preview.GetComponent<ModalWindow>().OnClose();
+			// Its repeat setting, and its material's tooltip.
+			_contain.OnClickOpenRepeatSetting();
+			Assert.True(LobbyStart.Find<EquipSmeltingRepeatSettingWindow>()._objectSortActionButton.activeSelf);
+			_contain.OnClickResoueceInfo();
+			Assert.Equal("Refines runes' options.", Window("ResourceTooltip").GetComponent<ResourceTooltip>()._labelResourceInfo.text);
+			// Option smelting's info: the option of each rune of its group.
+			Window("EquipmentSmeltingWindow").GetComponentInChildren<BattleLogTabWindow>()._objectButtonList[1].SendMessage("OnPress", true);
+			LobbyStart.Find<EquipmentOptionSmeltingContain>().OnClickPrevInfo();
+			EquipSubOptionInfoWindow _info = LobbyStart.Find<EquipSubOptionInfoWindow>();
+			Assert.Equal(new[] { "Health 10", "Health 20" }, Enumerable.Range(0, 2).Select(i => _info._labelName[i].text + " " + _info._labelValue[i].text));
+		}
+	}
 }
