@@ -24,6 +24,10 @@ namespace Host
 			// The menus find their message box in the scene when it is unset.
 			_soulMenu._objectChangeStatMessageBox = null;
 			_soulViewer._objectSoulItemSmallMenu = _soulMenu.gameObject;
+			// Its lock button's image, switched between the locked and the unlocked sprite.
+			Kit.Sprites(_soulMenu._objectLockButton);
+			_soulMenu._stringLock = "icon_lock";
+			_soulMenu._stringUnLock = "icon_unlock";
 			_soulViewer._objectSoulItemSmallMenu.SetActive(false);
 
 			GameObject _equipViewer = Resource("Prefabs/ViewerGUI/EquipmentViewer");
@@ -167,6 +171,8 @@ namespace Host
 			GameObject _charSelectItem = Resource("Prefabs/SoulItemWindow/SoulItemCharSelectGridItem");
 			SoulItemCharSelectGridItem _charSelect = _charSelectItem.AddComponent<SoulItemCharSelectGridItem>();
 			_charSelect._objectLevel = Icons(_charSelectItem, 3);
+			// Each slot's level label takes its text ("Lv." and the level).
+			Kit.Labels(_charSelect._objectLevel);
 			_charSelect._objectSlotButton = Icons(_charSelectItem, 3);
 			// Its slot buttons take their state and texts; a disabled one takes no tap.
 			foreach (GameObject _slotButton in _charSelect._objectSlotButton)

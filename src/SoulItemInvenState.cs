@@ -1,10 +1,10 @@
 /// <summary>
-/// A soul item's state byte: a lock bit at 1 and a new mark at 2.
+/// A soul item's state byte, as eSOUL_ITEM_STATE: a new mark at 1 and a lock bit at 2.
 /// </summary>
 public enum SoulItemInvenState : byte
 {
 	SIIS_NORMAL = 0,
-	SIIS_LOCK = 1,
-	SIIS_NEW = 2,
+	SIIS_NEW = 1,
+	SIIS_LOCK = 2,
 	SIIS_NEW_LOCK = 3
 }

@@ -384,6 +384,12 @@ public class CharacterTests
 
 			Assert.Contains("\"slot_type\":\"1\"", _session.Requests("charSoulItemMount").Single());
 			Assert.Equal(1010101, CharInvenManager.GetCharInvenByIndex(1).GetSoulItem1().GetFullCode());
+			// Soul item 2's character select: character 1's row shows its worn soul item's level.
+			LobbyStart.RunUntil(() => Shows<SoulItemGridItem>(2) != null);
+			Cell<SoulItemGridItem>(2).OnClickSoulItemIcon();
+			LobbyStart.Find<SoulItemViewerSmallMenu>().OnClickEquipped();
+			LobbyStart.RunUntil(() => _row.gameObject.activeInHierarchy);
+			Assert.Equal(new[] { "Lv.1" }, _row._objectLevel.Where(_level => _level.activeSelf).Select(LobbyStart.Text));
 			// The soul item window closes by its own close tap.
 			_window.SendMessage("OnClose");
 			Assert.False(_window.activeSelf);
@@ -981,6 +987,43 @@ public class CharacterTests
 			LobbyStart.Find<EquipmentOptionSmeltingContain>().OnClickPrevInfo();
 			EquipSubOptionInfoWindow _info = LobbyStart.Find<EquipSubOptionInfoWindow>();
 			Assert.Equal(new[] { "Health 10", "Health 20" }, Enumerable.Range(0, 2).Select(i => _info._labelName[i].text + " " + _info._labelValue[i].text));
+		}
+	}
+
+	[Fact]
+	public void SoulItemLockedIsKeptOutOfLevelUpAndUnlocked()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			// Soul item 2's menu locks it: the request and its state read back as locked (2), its button's lock image.
+			OpenSoulItemInventory();
+			LobbyStart.RunUntil(() => Shows<SoulItemGridItem>(2) != null);
+			Cell<SoulItemGridItem>(2).OnClickSoulItemIcon();
+			SoulItemViewerSmallMenu _menu = LobbyStart.Find<SoulItemViewerSmallMenu>();
+			_menu.OnClickLock();
+			LobbyStart.RunUntil(() => _session.Requests("soulItemInvenLock").Count == 1);
+			Assert.Contains("\"inven_index\":\"2\",\"inven_lock\":\"1\"", _session.Requests("soulItemInvenLock")[0]);
+			Assert.True(SoulItemInvenManager.GetSoulItemInvenByIndex(2).IsLock());
+			Assert.Equal(2, SoulItemInvenManager.GetSoulItemInvenByIndex(2).GetState());
+			Assert.Equal("icon_lock", _menu._objectLockButton.GetComponent<UISprite>().spriteName);
+
+			// Soul item 1's level up: the locked one shows its lock and its tap is refused.
+			Cell<SoulItemGridItem>(1).OnClickSoulItemIcon();
+			LobbyStart.Find<SoulItemViewerSmallMenu>().OnClickUpgrade();
+			LobbyStart.RunUntil(() => Shows<SoulItemGrowGridItem>(2) != null);
+			Assert.True(Cell<SoulItemGrowGridItem>(2)._objectLock.activeSelf);
+			Cell<SoulItemGrowGridItem>(2).OnClickSoulItemIcon();
+			Assert.Equal("A locked soul item cannot be used.", Window("MessageBox").GetComponent<MessageBox>()._labelMent.text);
+			LobbyStart.Find<SoulItemLevelupContain>().OnClickLevelup();
+			Assert.Empty(_session.Requests("soulItemLevelUp"));
+			Window("SoulItemGrowWindow - Modal").GetComponent<GrowthWindow>().OnClose();
+
+			// Its menu's second tap unlocks it.
+			Cell<SoulItemGridItem>(2).OnClickSoulItemIcon();
+			LobbyStart.Find<SoulItemViewerSmallMenu>().OnClickLock();
+			LobbyStart.RunUntil(() => _session.Requests("soulItemInvenLock").Count == 2);
+			Assert.Contains("\"inven_index\":\"2\",\"inven_lock\":\"0\"", _session.Requests("soulItemInvenLock")[1]);
+			Assert.False(SoulItemInvenManager.GetSoulItemInvenByIndex(2).IsLock());
 		}
 	}
 }
