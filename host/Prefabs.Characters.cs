@@ -216,6 +216,8 @@ namespace Host
 			_skillUpResult._colorAwakeChar = Kit.NameColors(Kit.NameAwake);
 			_skillUpResult._colorAwakenCompletChar = Kit.NameColors(Kit.NameAwakenComplete);
 			Kit.Labels(Kit.Fill(_skillUpResult)._objectCharName);
+			// Character 101's illustration (its design's right-facing NPC).
+			Bundle("npc101_1");
 		}
 
 		/// <summary>A pooled grid row: its GridItemListOut lists _count cells, each a child carrying T (set up by _setup, then filled).</summary>

@@ -1,7 +1,8 @@
 // The windows that the character card's and the growth screens' buttons open: the card's skill preview, stat preview,
 // where-to-get, help and posts windows and its next/prev buttons; level up's and skill up's target select windows, the
 // growth window's character card, evolution's cost bar and skill up's result window; the rune upgrade's and smelting's
-// repeat settings and alarms, smelting's preview, option smelting's option info and the resource tooltip.
+// repeat settings and alarms, smelting's preview, option smelting's option info and the resource tooltip; the
+// illustration window of the card and the dictionary.
 using UnityEngine;
 using static Host.Kit;
 
@@ -230,6 +231,35 @@ namespace Host
 			{
 				LabelButton(_button)._collider = Add<BoxCollider>(_button);
 			}
+		}
+
+		/// <summary>
+		/// The illustration (the card's and the character book's): the character's name and illustration (its NPC), the voice
+		/// button, and its story tab (IllustrationMainStoryContain, selected by SelectTabIndex 0) with the character's text.
+		/// </summary>
+		static void IllustrationWindows(CharCardModalWindow _card, CharSetContain _charSet, ManagerModals _modalManager)
+		{
+			IllustrationWindow _illustration = Add<IllustrationWindow>(Child(s_modals, "IllustrationWindow", false));
+			Add<ModalWindow>(_illustration.gameObject)._parent = _modalManager;
+			_illustration._objectScrollPanel = ScrollPanel(_illustration.gameObject, "Panel", UIScrollView.Movement.Vertical);
+			Fill(_illustration);
+			Labels(_illustration._objectCharName, _illustration._objectActorName);
+			Fill(Add<IllustrationNpcController>(_illustration._objectNpcPrefab));
+			_illustration._objectNpcPrefab.SetActive(true);
+			Fill(Add<ChildLabelSort>(_illustration._objectSort));
+			_illustration._objectSort.SetActive(true);
+			Fill(Add<LobbyVoicePlayer>(_illustration._objectPlayVoice));
+			_illustration._objectPlayVoice.SetActive(true);
+			IllustrationMainStoryContain _story = Add<IllustrationMainStoryContain>(_illustration._objectMainStoryContain);
+			_story._objectPanel = ScrollPanel(_story.gameObject, "Panel", UIScrollView.Movement.Vertical);
+			Labels(Fill(_story)._objectCharText);
+			_story._objectCharText.SetActive(false);
+			Add<GrowTabWindowSelecter>(_illustration.gameObject)._objectTabWindow = _illustration.gameObject;
+			AddTabWindow(_illustration.gameObject, _story.gameObject);
+			_card._objectIllustrationWindow = _illustration.gameObject;
+			// The card's illustration button takes its state: greyed, and no tap, for a character with no illustration.
+			LabelButton(_card._objectIllustrationButton)._collider = Add<BoxCollider>(_card._objectIllustrationButton);
+			_charSet._objectIllustrationWindow = _illustration.gameObject;
 		}
 	}
 }

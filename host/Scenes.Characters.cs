@@ -424,6 +424,7 @@ namespace Host
 			CharacterCardWindows(_card, _viewerCard, _grow, _modalManager, _messageBox);
 			GrowthWindows(_grow, _levelUp, _skillUp);
 			EquipmentWindows(_upgrade, _smeltingContain, _optionSmelting, _modalManager);
+			IllustrationWindows(_card, _charSet, _modalManager);
 		}
 
 		/// <summary>

@@ -867,6 +867,15 @@ public class CharacterTests
 			// The help's skill page.
 			_card.OnClickAbilltyHelpBySkill();
 			Assert.Equal(new[] { false, true }, LobbyStart.Find<CharAbilltyHelpWindow>()._objectHelpWindow.Select(_page => _page.activeSelf));
+			// Its illustration: its name, its illustration and its story.
+			Assert.True(_card._objectIllustrationButton.GetComponent<BoxCollider>().enabled);
+			_card.OnClickIllustration();
+			IllustrationWindow _illustration = LobbyStart.Find<IllustrationWindow>();
+			Assert.Equal("Knight", LobbyStart.Text(_illustration._objectCharName));
+			Assert.StartsWith("npc101_1", _illustration._objectNpcPrefab.transform.GetChild(0).name);
+			Assert.Equal("A knight sworn to guard the frontier.", LobbyStart.Text(_illustration.GetComponentInChildren<IllustrationMainStoryContain>()._objectCharText));
+			_illustration.OnCloseWindow();
+			Assert.False(_illustration.gameObject.activeSelf);
 
 			// Its posts: the character's board (main code 0, its unique code), the best post first.
 			_card.OnClickPostsButton();
@@ -902,6 +911,18 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => UserDataManager.UserData.GetLeaderChar() == _next);
 			Assert.Contains("\"inven_index\":\"" + _next + "\"", _session.Requests("updateLeaderChar").Single());
 			Assert.EndsWith("is now your leader.", Window("MessageBox").GetComponent<MessageBox>()._labelMent.text);
+			_card.GetComponent<ModalWindow>().OnClose();
+
+			// The character book's story button of character 101 opens the same illustration.
+			LobbyButtonTabLink _link = UnityEngine.Object.FindObjectsOfType<LobbyButtonTabLink>().Single(_l => _l.name == "DictionaryButton");
+			_link.SendMessage("OnClick");
+			LobbyStart.RunUntil(() => _link._objectTabWindow.activeInHierarchy);
+			LobbyStart.Find<CharSetContain>()._objectSortButtonList[1].GetComponent<GridItemSortButton>().OnClickButton();
+			FieldInfo _shown = typeof(DictionaryCharGridItem).GetField("_charBasic", BindingFlags.Instance | BindingFlags.NonPublic);
+			UnityEngine.Object.FindObjectsOfType<DictionaryCharStoryButton>().Single(_button => _button.gameObject.activeInHierarchy
+				&& ((CharBasic)_shown.GetValue(_button._objectOwner.GetComponent<DictionaryCharGridItem>()))?.GetUniqueCode() == 101).OnClickStory();
+			Assert.True(_illustration.gameObject.activeSelf);
+			Assert.Equal("Knight", LobbyStart.Text(_illustration._objectCharName));
 		}
 	}
 
