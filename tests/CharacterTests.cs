@@ -958,6 +958,12 @@ public class CharacterTests
 			CharacterGrowCurrencyBar _bar = LobbyStart.Find<CharEvolutionContain>()._objectCurrency.GetComponent<CharacterGrowCurrencyBar>();
 			Assert.Equal("evolve", _bar._labelActionButtonTitle.text);
 			Assert.Equal("5,000", _bar._labelActionButtonGold.text);
+			// Its next view: the evolved character's card, at level 1.
+			LobbyStart.Find<CharEvolutionContain>().OnSelectNextCharaterInfoView();
+			GameObject _simpleCard = Window("CharCardSimpleWindow");
+			Assert.True(_simpleCard.activeInHierarchy);
+			Assert.Equal(CharInfoData.GetCharBasicByCode(1012)._name, _simpleCard.GetComponentInChildren<CharDisplay>()._labelName.text);
+			Assert.Equal("Lv.1", _simpleCard.GetComponentInChildren<CharSimpleAbilltyInfo>()._labelCharCurrentLevel.text);
 		}
 	}
 
