@@ -20,8 +20,9 @@ namespace Host
 			GameObject _skillPanel = ScrollPanel(_skillPreview.gameObject, "Panel", UIScrollView.Movement.Vertical);
 			GameObject _skillGrid = Child(_skillPanel, "SkillPreviewGrid", true);
 			Add<UIWrapContent>(_skillGrid);
-			Add<SkillPreviewGrid>(_skillGrid)._objectPanel = _skillPanel;
-			Fill(_skillGrid.GetComponent<SkillPreviewGrid>());
+			SkillPreviewGrid _skillList = Add<SkillPreviewGrid>(_skillGrid);
+			_skillList._objectPanel = _skillPanel;
+			Fill(_skillList);
 			_skillPreview._objectGrid = _skillGrid;
 			_card._objectSkillPreviewWindow = Found(Fill(_skillPreview).gameObject);
 
