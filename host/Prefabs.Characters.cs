@@ -24,6 +24,10 @@ namespace Host
 			// The menus find their message box in the scene when it is unset.
 			_soulMenu._objectChangeStatMessageBox = null;
 			_soulViewer._objectSoulItemSmallMenu = _soulMenu.gameObject;
+			// Its lock button's image, switched between the locked and the unlocked sprite.
+			Kit.Sprites(_soulMenu._objectLockButton);
+			_soulMenu._stringLock = "icon_lock";
+			_soulMenu._stringUnLock = "icon_unlock";
 			_soulViewer._objectSoulItemSmallMenu.SetActive(false);
 
 			GameObject _equipViewer = Resource("Prefabs/ViewerGUI/EquipmentViewer");
@@ -177,6 +181,8 @@ namespace Host
 			GameObject _charSelectItem = Resource("Prefabs/SoulItemWindow/SoulItemCharSelectGridItem");
 			SoulItemCharSelectGridItem _charSelect = _charSelectItem.AddComponent<SoulItemCharSelectGridItem>();
 			_charSelect._objectLevel = Icons(_charSelectItem, 3);
+			// Each slot's level label takes its text ("Lv." and the level).
+			Kit.Labels(_charSelect._objectLevel);
 			_charSelect._objectSlotButton = Icons(_charSelectItem, 3);
 			// Its slot buttons take their state and texts; a disabled one takes no tap.
 			foreach (GameObject _slotButton in _charSelect._objectSlotButton)
@@ -189,6 +195,39 @@ namespace Host
 			_charSelect._colorAwakeChar = Kit.NameColors(Kit.NameAwake);
 			_charSelect._colorAwakenCompletChar = Kit.NameColors(Kit.NameAwakenComplete);
 			Kit.Fill(_charSelect);
+
+			// The card's windows' rows: a skill preview row (its range icon and four buff icons), a place
+			// where the character is got, a post (its title's labels sorted).
+			Kit.Fill(Resource("Prefabs/SkillPreviewWindow/SkillPreviewGridItem").AddComponent<SkillPreviewGridItem>());
+			Kit.Fill(Resource("Prefabs/CharacterViewerGetCharPlaceWindow/PlaceListItem").AddComponent<PlaceGridItem>());
+			GameObject _postPrefab = Resource("Prefabs/ReviewWindowGui/ReviewGridItem");
+			ReviewGridItem _post = _postPrefab.AddComponent<ReviewGridItem>();
+			_post._objectTitleSort = Part<ChildLabelSort>(_postPrefab, "TitleSort").gameObject;
+			Kit.Fill(_post);
+
+			// The growth target select windows' rows of four; name colours by star (1-7), read as star - 1; the name takes its text.
+			Row<CharLevelupGridItem>("Prefabs/CharUpgrade/CharLevelupGridItem_x4", 4, _cell =>
+			{
+				_cell._colorNormalChar = Kit.NameColors(Kit.NameNormal);
+				_cell._colorAwakeChar = Kit.NameColors(Kit.NameAwake);
+				_cell._colorAwakenCompletChar = Kit.NameColors(Kit.NameAwakenComplete);
+				Kit.Labels(Kit.Fill(_cell)._objectCharName);
+			});
+			Row<CharSkillupGridItem>("Prefabs/CharUpgrade/CharSkillupGridItem_x4", 4, _cell =>
+			{
+				_cell._colorNormalChar = Kit.NameColors(Kit.NameNormal);
+				_cell._colorAwakeChar = Kit.NameColors(Kit.NameAwake);
+				_cell._colorAwakenCompletChar = Kit.NameColors(Kit.NameAwakenComplete);
+				Kit.Labels(Kit.Fill(_cell)._objectCharName);
+			});
+			// Skill up's result row, likewise.
+			GrowEffectSkillupCharItem _skillUpResult = Resource("Prefabs/CharUpgrade/GrowEffectSkillUpCharItem").AddComponent<GrowEffectSkillupCharItem>();
+			_skillUpResult._colorNormalChar = Kit.NameColors(Kit.NameNormal);
+			_skillUpResult._colorAwakeChar = Kit.NameColors(Kit.NameAwake);
+			_skillUpResult._colorAwakenCompletChar = Kit.NameColors(Kit.NameAwakenComplete);
+			Kit.Labels(Kit.Fill(_skillUpResult)._objectCharName);
+			// Character 101's illustration (its design's right-facing NPC).
+			Bundle("npc101_1");
 		}
 
 		/// <summary>A pooled grid row: its GridItemListOut lists _count cells, each a child carrying T (set up by _setup, then filled).</summary>

@@ -426,6 +426,10 @@ namespace Host
 			_soulItemSet._NewCharIconList = new[] { Child(_soulItemSet.gameObject, "NewCharIcon0", false) };
 			Fill(_soulItemSet);
 			AddTabWindow(_dictionary, _charSet.gameObject, _soulItemSet.gameObject);
+			CharacterCardWindows(_card, _viewerCard, _grow, _modalManager, _messageBox);
+			GrowthWindows(_grow, _levelUp, _skillUp);
+			EquipmentWindows(_upgrade, _smeltingContain, _optionSmelting, _modalManager);
+			IllustrationWindows(_card, _charSet, _modalManager);
 		}
 
 		/// <summary>

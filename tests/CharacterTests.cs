@@ -384,6 +384,12 @@ public class CharacterTests
 
 			Assert.Contains("\"slot_type\":\"1\"", _session.Requests("charSoulItemMount").Single());
 			Assert.Equal(1010101, CharInvenManager.GetCharInvenByIndex(1).GetSoulItem1().GetFullCode());
+			// Soul item 2's character select: character 1's row shows its worn soul item's level.
+			LobbyStart.RunUntil(() => Shows<SoulItemGridItem>(2) != null);
+			Cell<SoulItemGridItem>(2).OnClickSoulItemIcon();
+			LobbyStart.Find<SoulItemViewerSmallMenu>().OnClickEquipped();
+			LobbyStart.RunUntil(() => _row.gameObject.activeInHierarchy);
+			Assert.Equal(new[] { "Lv.1" }, _row._objectLevel.Where(_level => _level.activeSelf).Select(LobbyStart.Text));
 			// The soul item window closes by its own close tap.
 			_window.SendMessage("OnClose");
 			Assert.False(_window.activeSelf);
@@ -825,6 +831,226 @@ public class CharacterTests
 			Assert.Contains("\"transfer_char_index\":\"5\",\"receiver_char_index\":\"1\"", _session.Requests("transferSkill").Single());
 			Assert.Equal(2, CharInvenManager.GetCharInvenByIndex(5).GetSkillLevel());
 			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
+		}
+	}
+
+	/// <summary>The active rows (cells) of type T under the scene, in their order of the list.</summary>
+	static T[] Rows<T>() where T : Component
+	{
+		return UnityEngine.Object.FindObjectsOfType<T>().Where(_row => _row.gameObject.activeInHierarchy).OrderByDescending(_row => _row.transform.localPosition.y).ToArray();
+	}
+
+	[Fact]
+	public void CharacterCardWindowsShowTheCharactersValuesAndItsPosts()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			// Character 1's skill preview: a row for each level of its skill, its own level (1) marked.
+			CharCardModalWindow _card = OpenCharacterCard(1u);
+			_card.OnClickSkillPreview();
+			LobbyStart.RunUntil(() => Rows<SkillPreviewGridItem>().Length > 0);
+			Assert.Equal(new[] { "+0", "+1", "+2", "+3" }, Rows<SkillPreviewGridItem>().Select(_row => _row._labelSkillLevel.text));
+			Assert.All(Rows<SkillPreviewGridItem>(), _row => Assert.Equal("Knight Strike", _row._labeSkillName.text));
+			Assert.Equal(new[] { false, true, false, false }, Rows<SkillPreviewGridItem>().Select(_row => _row._objectSelectLine.activeSelf));
+			// The stat preview opens on its level; a tap on its level button shows the next level's health.
+			_card.OnClickStatePreview();
+			CharAbilltySimulatorWindow _simulator = LobbyStart.Find<CharAbilltySimulatorWindow>();
+			Assert.Equal(CharInvenManager.GetCharInvenByIndex(1).GetLevel().ToString() + "/30", _simulator._labelCurrentLevel.text + _simulator._labelMaxLevel.text);
+			int _health = int.Parse(_simulator._labelHealthTotal.text);
+			_simulator.OnPressAddLevel();
+			_simulator.OnReleaseAddLevel();
+			Assert.Equal((CharInvenManager.GetCharInvenByIndex(1).GetLevel() + 1).ToString(), _simulator._labelCurrentLevel.text);
+			Assert.True(int.Parse(_simulator._labelHealthTotal.text) > _health);
+			// Where to get it: its places, by mode and place.
+			_card.OnClickGetInfo();
+			Assert.Equal(new[] { "Season 1 Campaign / Lobby", "Missions / Missions" }, Rows<PlaceGridItem>().Select(_row => _row._labelMode.text + " / " + _row._labelPlace.text));
+			// The help's skill page.
+			_card.OnClickAbilltyHelpBySkill();
+			Assert.Equal(new[] { false, true }, LobbyStart.Find<CharAbilltyHelpWindow>()._objectHelpWindow.Select(_page => _page.activeSelf));
+			// Its illustration: its name, its illustration and its story.
+			Assert.True(_card._objectIllustrationButton.GetComponent<BoxCollider>().enabled);
+			_card.OnClickIllustration();
+			IllustrationWindow _illustration = LobbyStart.Find<IllustrationWindow>();
+			Assert.Equal("Knight", LobbyStart.Text(_illustration._objectCharName));
+			Assert.StartsWith("npc101_1", _illustration._objectNpcPrefab.transform.GetChild(0).name);
+			Assert.Equal("A knight sworn to guard the frontier.", LobbyStart.Text(_illustration.GetComponentInChildren<IllustrationMainStoryContain>()._objectCharText));
+			_illustration.OnCloseWindow();
+			Assert.False(_illustration.gameObject.activeSelf);
+
+			// Its posts: the character's board (main code 0, its unique code), the best post first.
+			_card.OnClickPostsButton();
+			LobbyStart.RunUntil(() => Rows<ReviewGridItem>().Length == 2);
+			ReviewWindow _review = LobbyStart.Find<ReviewWindow>();
+			Assert.Contains("\"select_type\":\"0\",\"board_main\":\"0\",\"board_sub\":\"101\"", _session.Requests("selectBoard").Single());
+			Assert.Equal("Knight", _review._labelTitle.text);
+			ReviewGridItem[] _posts = Rows<ReviewGridItem>();
+			Assert.Equal(new[] { "[Rookie] Lv.12 2h", "[Veteran] Lv.20 1d" }, _posts.Select(_row => _row._labelWriterId.text + " " + _row._labelWriterLevel.text + " " + _row._writeSecText.text));
+			Assert.Equal(new[] { true, false }, _posts.Select(_row => _row._objectBestIcon.activeSelf));
+			// A like on the second post counts it.
+			_posts[1].OnClickButton();
+			LobbyStart.RunUntil(() => _posts[1]._labelPostsThanksPoint.text == "1");
+			Assert.Contains("\"board_main\":\"0\",\"board_sub\":\"101\",\"board_index\":\"5\"", _session.Requests("likeBoard").Single());
+			// The player's own posts' tab, and its post deleted.
+			_review._objectTabTypeButton[1].SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Rows<ReviewGridItem>().Length == 1);
+			Assert.Contains("\"select_type\":\"1\"", _session.Requests("selectBoard")[1]);
+			Assert.Equal("My first post.", Rows<ReviewGridItem>()[0]._labelDocument.text);
+			Rows<ReviewGridItem>()[0].OnClickButton();
+			Assert.Equal("Delete this post?", Yes());
+			LobbyStart.RunUntil(() => Rows<ReviewGridItem>().Length == 0);
+			Assert.Contains("\"board_index\":\"6\",\"user_index\":\"1\"", _session.Requests("deleteBoard").Single());
+			_review.GetComponent<ModalWindow>().OnClose();
+
+			// The card's next button shows the next character of the inventory, whom its leader button makes the leader.
+			int _array = CharInvenManager.GetCharItemSortArrayByIndex(1);
+			Assert.Equal(_array > 0, _card._objectInvenSelectPrev.GetComponent<BoxCollider>().enabled);
+			_card.OnClickNext();
+			Assert.True(_card._objectInvenSelectPrev.GetComponent<BoxCollider>().enabled);
+			uint _next = CharInvenManager.GetCharSortInvenBasicByArray(_array + 1).GetIndex();
+			_card.OnClickLeader();
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetLeaderChar() == _next);
+			Assert.Contains("\"inven_index\":\"" + _next + "\"", _session.Requests("updateLeaderChar").Single());
+			Assert.EndsWith("is now your leader.", Window("MessageBox").GetComponent<MessageBox>()._labelMent.text);
+			_card.GetComponent<ModalWindow>().OnClose();
+
+			// The character book's story button of character 101 opens the same illustration.
+			LobbyButtonTabLink _link = UnityEngine.Object.FindObjectsOfType<LobbyButtonTabLink>().Single(_l => _l.name == "DictionaryButton");
+			_link.SendMessage("OnClick");
+			LobbyStart.RunUntil(() => _link._objectTabWindow.activeInHierarchy);
+			LobbyStart.Find<CharSetContain>()._objectSortButtonList[1].GetComponent<GridItemSortButton>().OnClickButton();
+			FieldInfo _shown = typeof(DictionaryCharGridItem).GetField("_charBasic", BindingFlags.Instance | BindingFlags.NonPublic);
+			UnityEngine.Object.FindObjectsOfType<DictionaryCharStoryButton>().Single(_button => _button.gameObject.activeInHierarchy
+				&& ((CharBasic)_shown.GetValue(_button._objectOwner.GetComponent<DictionaryCharGridItem>()))?.GetUniqueCode() == 101).OnClickStory();
+			Assert.True(_illustration.gameObject.activeSelf);
+			Assert.Equal("Knight", LobbyStart.Text(_illustration._objectCharName));
+		}
+	}
+
+	[Fact]
+	public void GrowthSelectWindowListsTargetsAndEvolutionShowsItsCost()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			// Level up's select window lists the characters below their max level, character 2 (the target) picked; a
+			// second picked and confirmed is a second target row.
+			CharCardModalWindow _card = OpenCharacterCard(2u);
+			_card.OnLevelUpClick();
+			LevelUpContain _levelUp = LobbyStart.Find<LevelUpContain>();
+			_levelUp.OnClickLevelupCharSelect();
+			LobbyStart.RunUntil(() => Rows<CharLevelupGridItem>().Length > 0);
+			CharLevelupGridItem[] _cells = Rows<CharLevelupGridItem>().Where(_cell => Shown(_cell) != 0).ToArray();
+			Assert.Equal(CharInvenManager.GetAllInvenList().Count(_char => !_char.IsMaxLevel()), _cells.Length);
+			Assert.Equal("Mage", LobbyStart.Text(Cell<CharLevelupGridItem>(3)._objectCharName));
+			Assert.Equal(new uint[] { 2 }, _cells.Where(_cell => _cell._objectSelect.activeSelf).Select(Shown));
+			Cell<CharLevelupGridItem>(3).OnClickCharIcon();
+			CharLevelupTargetSelectWindow _select = _levelUp._objectLevelupCharSelectWindow.GetComponent<CharLevelupTargetSelectWindow>();
+			Assert.Equal("Selected (2/10)", LobbyStart.Text(_select._objectSelectItemList.GetComponent<CharLevelupSelectItemList>()._objectSelectCount));
+			_select.OnClickConfirm();
+			LobbyStart.RunUntil(() => Rows<CharLevelupTargetGridItem>().Length == 2);
+			Assert.Equal(new uint[] { 2, 3 }, Rows<CharLevelupTargetGridItem>().Select(Shown));
+			Assert.False(_select.gameObject.activeSelf);
+			_levelUp._objectMainModalWindow.GetComponent<ModalWindow>().OnClose();
+			_card.GetComponent<ModalWindow>().OnClose();
+
+			// Character 5's evolution: its bar names the action and its gold.
+			Cell<CharInventoryGridItem>(5).OnClickCharIcon();
+			_card.OnEvolutionClick();
+			CharacterGrowCurrencyBar _bar = LobbyStart.Find<CharEvolutionContain>()._objectCurrency.GetComponent<CharacterGrowCurrencyBar>();
+			Assert.Equal("evolve", _bar._labelActionButtonTitle.text);
+			Assert.Equal("5,000", _bar._labelActionButtonGold.text);
+			// Its next view: the evolved character's card, at level 1.
+			LobbyStart.Find<CharEvolutionContain>().OnSelectNextCharaterInfoView();
+			GameObject _simpleCard = Window("CharCardSimpleWindow");
+			Assert.True(_simpleCard.activeInHierarchy);
+			Assert.Equal(CharInfoData.GetCharBasicByCode(1012)._name, _simpleCard.GetComponentInChildren<CharDisplay>()._labelName.text);
+			Assert.Equal("Lv.1", _simpleCard.GetComponentInChildren<CharSimpleAbilltyInfo>()._labelCharCurrentLevel.text);
+		}
+	}
+
+	[Fact]
+	public void EquipmentRepeatSettingAndSmeltingPreviewOpen()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			// Rune 40's upgrade: its potion toggle names the potion the player lacks; its repeat setting opens on the
+			// game's repeat count, the press on its plus button adds one.
+			CharEquipmentSmallMenu _menu = EquipmentMenu(40u);
+			_menu.OnClickUpgrade();
+			EquipUpgradeContain _upgrade = Window("EquipmentUpgradeWindow").GetComponent<EquipUpgradeContain>();
+			_upgrade.OnClickPromoteResource();
+			Assert.Equal("Rune Potion is not enough.", Window("MessageBox").GetComponent<MessageBox>()._labelMent.text);
+			_upgrade.OnClickRepeatSetting();
+			EquipUpgradeRepeatSettingWindow _repeat = LobbyStart.Find<EquipUpgradeRepeatSettingWindow>();
+			Assert.Equal(GameDefaultData.Data._repeatRuneUpgradeCount.ToString(), _repeat._labelCurrentOptionCount.text);
+			_repeat.OnPressPlusRepeat();
+			_repeat.OnReleasePlusRepeat();
+			Assert.Equal((GameDefaultData.Data._repeatRuneUpgradeCount + 1).ToString(), _repeat._labelCurrentOptionCount.text);
+			_repeat.OnClose();
+			Assert.False(_repeat.gameObject.activeSelf);
+			_upgrade.OnClickUpgradeClose();
+
+			// Rune 41's smelting: its preview names the rune and shows each option grade's value at +3, then +6.
+			LobbyStart.RunUntil(() => Shows<EquipGridItem>(41) != null);
+			Cell<EquipGridItem>(41).OnClickEquipIcon();
+			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickSmelting();
+			EquipmentSmeltingContain _contain = LobbyStart.Find<EquipmentSmeltingContain>();
+			_contain.OnClickPrevInfo();
+			EquipmentSmeltingPreviewWindow _preview = LobbyStart.Find<EquipmentSmeltingPreviewWindow>();
+			Assert.Equal(EquipInvenManager.GetEquipInvenByIndex(41).GetBasic()._mainBasic._name + " refining preview", _preview._labelTitle.text);
+			Assert.Equal("+3", _preview._labelEquipLevel.text);
+			EquipSmeltingReviewOptionGradeItem[] _grades = _preview._objectGradeItemList.Select(_item => _item.GetComponent<EquipSmeltingReviewOptionGradeItem>()).ToArray();
+			Assert.Equal(new[] { "Attack 1", "Attack 6" }, new[] { _grades[1], _grades[6] }.Select(_grade => LobbyStart.Text(_grade._objectOptionTextName1) + " " + LobbyStart.Text(_grade._objectOptionTextValue2)));
+			_preview.OnClickPlus();
+			Assert.Equal("+6", _preview._labelEquipLevel.text);
+			Assert.Equal("2", LobbyStart.Text(_grades[1]._objectOptionTextValue2));
+			_preview.GetComponent<ModalWindow>().OnClose();
+			// Its repeat setting, and its material's tooltip.
+			_contain.OnClickOpenRepeatSetting();
+			Assert.True(LobbyStart.Find<EquipSmeltingRepeatSettingWindow>()._objectSortActionButton.activeSelf);
+			_contain.OnClickResoueceInfo();
+			Assert.Equal("Refines runes' options.", Window("ResourceTooltip").GetComponent<ResourceTooltip>()._labelResourceInfo.text);
+			// Option smelting's info: the option of each rune of its group.
+			Window("EquipmentSmeltingWindow").GetComponentInChildren<BattleLogTabWindow>()._objectButtonList[1].SendMessage("OnPress", true);
+			LobbyStart.Find<EquipmentOptionSmeltingContain>().OnClickPrevInfo();
+			EquipSubOptionInfoWindow _info = LobbyStart.Find<EquipSubOptionInfoWindow>();
+			Assert.Equal(new[] { "Health 10", "Health 20" }, Enumerable.Range(0, 2).Select(i => _info._labelName[i].text + " " + _info._labelValue[i].text));
+		}
+	}
+
+	[Fact]
+	public void SoulItemLockedIsKeptOutOfLevelUpAndUnlocked()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			// Soul item 2's menu locks it: the request and its state read back as locked (2), its button's lock image.
+			OpenSoulItemInventory();
+			LobbyStart.RunUntil(() => Shows<SoulItemGridItem>(2) != null);
+			Cell<SoulItemGridItem>(2).OnClickSoulItemIcon();
+			SoulItemViewerSmallMenu _menu = LobbyStart.Find<SoulItemViewerSmallMenu>();
+			_menu.OnClickLock();
+			LobbyStart.RunUntil(() => _session.Requests("soulItemInvenLock").Count == 1);
+			Assert.Contains("\"inven_index\":\"2\",\"inven_lock\":\"1\"", _session.Requests("soulItemInvenLock")[0]);
+			Assert.True(SoulItemInvenManager.GetSoulItemInvenByIndex(2).IsLock());
+			Assert.Equal(2, SoulItemInvenManager.GetSoulItemInvenByIndex(2).GetState());
+			Assert.Equal("icon_lock", _menu._objectLockButton.GetComponent<UISprite>().spriteName);
+
+			// Soul item 1's level up: the locked one shows its lock and its tap is refused.
+			Cell<SoulItemGridItem>(1).OnClickSoulItemIcon();
+			LobbyStart.Find<SoulItemViewerSmallMenu>().OnClickUpgrade();
+			LobbyStart.RunUntil(() => Shows<SoulItemGrowGridItem>(2) != null);
+			Assert.True(Cell<SoulItemGrowGridItem>(2)._objectLock.activeSelf);
+			Cell<SoulItemGrowGridItem>(2).OnClickSoulItemIcon();
+			Assert.Equal("A locked soul item cannot be used.", Window("MessageBox").GetComponent<MessageBox>()._labelMent.text);
+			LobbyStart.Find<SoulItemLevelupContain>().OnClickLevelup();
+			Assert.Empty(_session.Requests("soulItemLevelUp"));
+			Window("SoulItemGrowWindow - Modal").GetComponent<GrowthWindow>().OnClose();
+
+			// Its menu's second tap unlocks it.
+			Cell<SoulItemGridItem>(2).OnClickSoulItemIcon();
+			LobbyStart.Find<SoulItemViewerSmallMenu>().OnClickLock();
+			LobbyStart.RunUntil(() => _session.Requests("soulItemInvenLock").Count == 2);
+			Assert.Contains("\"inven_index\":\"2\",\"inven_lock\":\"0\"", _session.Requests("soulItemInvenLock")[1]);
+			Assert.False(SoulItemInvenManager.GetSoulItemInvenByIndex(2).IsLock());
 		}
 	}
 }
