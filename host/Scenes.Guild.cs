@@ -39,31 +39,47 @@ namespace Host
 			TerritorialObjectInfo _info = Fill(Add<TerritorialObjectInfo>(_expansion._objectTerritorialObjectInfo));
 			_info._objectTerritorialExpansion = _window;
 			Fill(Add<TerritorialObjectInfoEmpty>(_info._objectEmpty))._objectExpansion = _window;
-			Fill(Add<TerritorialObjectInfoExtraction>(_info._objectExtraction))._objectExpansion = _window;
-			Fill(Add<TerritorialObjectInfoComplete>(_info._objectComplete))._objectExpansion = _window;
+			// The extracting and finished panels' texts take their texts; the instant return's button its colours and layout.
+			TerritorialObjectInfoExtraction _extraction = Fill(Add<TerritorialObjectInfoExtraction>(_info._objectExtraction));
+			_extraction._objectExpansion = _window;
+			Labels(_extraction._objectTimeInfo, _extraction._objectLootingInfo, _extraction._objectExpInfo, _extraction._objectReturnCoolTimeText);
+			Activate(Fill(Add<ButtonEnable>(_extraction._objectReturnButton)));
+			Fill(Add<ChildWidgetSort>(_extraction._objectReturnButton));
+			TerritorialObjectInfoComplete _complete = Fill(Add<TerritorialObjectInfoComplete>(_info._objectComplete));
+			_complete._objectExpansion = _window;
+			Labels(_complete._objectLootingInfo, _complete._objectExpInfo);
 			TerritorialObjectInfoLooting _looting = Fill(Add<TerritorialObjectInfoLooting>(_info._objectLooting));
 			_looting._objectExpansion = _window;
 			// The looting panel's info and time take their texts, its enter button its colours (SetWidgetColor), and its
 			// star rewards (the loot of a one-, two- and three-star win) their amounts.
 			Labels(_looting._objectInfo, _looting._objectCompleteTime);
 			Activate(Fill(Add<ButtonEnable>(_looting._objectEnterButton)));
-			TerritoryObjectStarRewardInfo _stars = Add<TerritoryObjectStarRewardInfo>(_looting._objectStarRewardInfo);
-			_stars._objectStarReward = new GameObject[3];
-			for (int i = 0; i < _stars._objectStarReward.Length; ++i)
-			{
-				_stars._objectStarReward[i] = Child(_stars.gameObject, "Star" + (i + 1), true);
-			}
-			Labels(_stars._objectStarReward);
-			Activate(_stars);
+			StarRewardInfo(_looting._objectStarRewardInfo);
 			BuildTerritorialRewardList(_expansion._objectRewardListWindow);
 
 			Fill(Add<ShopWindow>(_expansion._objectShopWindow))._objectUiMoveController = s_uiMoveController.gameObject;
+			// The looting's re-search button: its animation while the search goes, its price (the table's refresh gold).
+			TerritorySearchButton _reSearch = Fill(Add<TerritorySearchButton>(_expansion._objectReSearchButton));
+			Labels(_reSearch._objectSearchGold);
+			Activate(Fill(Add<ChildWidgetSort>(_reSearch.gameObject)));
+			// The battle log: its info text, and its list of battles (TerritoryLogGridItem rows) in its scroll panel.
 			TerritoryLogContain _log = Fill(Add<TerritoryLogContain>(_expansion._objectLogView));
 			Add<ModalWindow>(_log.gameObject);
 			_log._objectTerritorialList = _list.gameObject;
 			_log._objectTerritorialExpansion = _window;
+			Labels(_log._objectInfoText);
+			GameObject _logPanel = ListPanel(_log._objectInventory);
 			Add<UIWrapContent>(_log._objectInventory);
-			Fill(Add<TerritoryLogInventory>(_log._objectInventory))._objectOwner = _log.gameObject;
+			TerritoryLogInventory _logList = Add<TerritoryLogInventory>(_log._objectInventory);
+			_logList._objectOwner = _log.gameObject;
+			_logList._objectPanel = _logPanel;
+			Fill(_logList);
+			_log._objectInventory.SetActive(true);
+			// The expert reward after a return: its line, the defenders' result icons, its fade.
+			TerritorialExpertReward _expert = Fill(Add<TerritorialExpertReward>(_expansion._objectTerritoryExpertReward));
+			Labels(_expert._objectGetRewardMent);
+			Add<ActiveFadeProcess>(_expert.gameObject);
+			Add<FadeEffectRecursive>(_expert.gameObject);
 			Fill(Add<TerritoryDefenceRelocationWindow>(_expansion._objectTerritoryDefenceRelocationWindow))._objectTerritorialExpansion = _window;
 			Slot(UIMoveTargetWindowsType.UTWT_TERRITORY, _window);
 			MainWindow(LobbyWindowType.LWT_TERROTPRIAL_EXPANSION, _window);
@@ -72,6 +88,19 @@ namespace Host
 			_link._objectPVPMenu = s_pvpMenu;
 			_link._objectTerritorialWindow = _window;
 			_link._objectUiMoveController = s_uiMoveController.gameObject;
+		}
+
+		/// <summary>The loot of a one-, two- and three-star win (TerritoryObjectStarRewardInfo): their amounts take their texts.</summary>
+		static void StarRewardInfo(GameObject _object)
+		{
+			TerritoryObjectStarRewardInfo _stars = Add<TerritoryObjectStarRewardInfo>(_object);
+			_stars._objectStarReward = new GameObject[3];
+			for (int i = 0; i < _stars._objectStarReward.Length; ++i)
+			{
+				_stars._objectStarReward[i] = Child(_stars.gameObject, "Star" + (i + 1), true);
+			}
+			Labels(_stars._objectStarReward);
+			Activate(_stars);
 		}
 
 		/// <summary>
@@ -314,7 +343,11 @@ namespace Host
 			GameObject _readyWindow = _gameManager.GetComponent<GameReadyManager>()._objectBattleReadyExtendWindow;
 			BattleReadyExtendModeToolTip _modeTip = _readyWindow.GetComponent<BattleReadyExtendModeToolTip>();
 			Fill(Add<GuildwarBattleReadyExtendPointInfo>(_modeTip._objectGuildwarBattleReadyWidget));
-			Fill(Add<TerritoryBattleRewardInfo>(_modeTip._objectTerritoryBattleRewardInfo));
+			// The territory reward info: its amount and sort, and its tooltip (the star rewards), which closes by its own close.
+			TerritoryBattleRewardInfo _rewardInfo = Fill(Add<TerritoryBattleRewardInfo>(_modeTip._objectTerritoryBattleRewardInfo));
+			Labels(_rewardInfo._objectRewardCount);
+			Fill(Add<ChildWidgetSort>(_rewardInfo._objectRewardInfo));
+			StarRewardInfo(Fill(Add<TerritoryBattleRewardInfoTooltip>(_rewardInfo._objectRewardInfoTooltip))._objectStarRewardInfo);
 			Found(Fill(Add<GuildWarBattleReadyTooltip>(Child(s_modals, "GuildwarReadyCastleTooltip", false))).gameObject);
 		}
 	}

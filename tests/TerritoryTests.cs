@@ -1,0 +1,135 @@
+using System.Linq;
+using Host;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The territory's jobs beyond the looting: re-search, re-extraction, returns, the battle log and the trade shop.</summary>
+public class TerritoryTests
+{
+	/// <summary>The PVP menu's territory link, then the territory once its areas show.</summary>
+	static TerritorialExpansion OpenTerritory()
+	{
+		GameObject.Find("PVPButton").SendMessage("OnClick");
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<TerritorialMenuButtonLink>() != null);
+		LobbyStart.Find<TerritorialMenuButtonLink>().OnClick();
+		TerritorialExpansion _expansion = null;
+		LobbyStart.RunUntil(() => (_expansion = Object.FindObjectOfType<TerritorialExpansion>()) != null && Object.FindObjectOfType<TerritorialTile>() != null);
+		return _expansion;
+	}
+
+	/// <summary>The tap on the area tile named _name, then its info panel T once it shows.</summary>
+	static T TapArea<T>(string _name) where T : Component
+	{
+		Object.FindObjectsOfType<TerritorialTile>().Single(_t => LobbyStart.Text(_t._objectName) == _name).OnItemClick();
+		T _panel = null;
+		LobbyStart.RunUntil(() => (_panel = Object.FindObjectOfType<T>()) != null);
+		return _panel;
+	}
+
+	static int Resources()
+	{
+		return ItemInvenManager.GetItemInvenCountByCode((int)ItemType.IT_RESOURCES_ETC, TerritorialData.GetBasicList()._rewardResourceCode);
+	}
+
+	[Fact]
+	public void FinishedAreaIsReExtractedAndTheLootingReSearchFindsAnotherEnemyForItsGold()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			TerritorialExpansion _expansion = OpenTerritory();
+			int _resources = Resources();
+			TapArea<TerritorialObjectInfoComplete>("Area 1").OnClickReExtraction();
+			TerritoryInvenBasic _area = TerritorialManager.GetTerritoryInvenBasicByObjectIndex(1);
+			LobbyStart.RunUntil(() => !_area.IsComplete());
+			Assert.Contains("\"object_index\":\"1\"", _session.Requests("territoryExtractionRetry").Single());
+			Assert.Equal(TerritoryInvenState.TIS_EXTRACTION, _area.GetInvenState());
+			Assert.Equal(0, _area.GetLootCount());
+			Assert.True(Resources() > _resources);
+
+			_expansion.OnClickLooting();
+			LobbyStart.RunUntil(() => TerritorialManager.CurrentOwnerIndex == 2);
+			TerritorySearchButton _search = _expansion._objectReSearchButton.GetComponent<TerritorySearchButton>();
+			Assert.True(_search.gameObject.activeInHierarchy);
+			int _price = TerritorialData.GetBasicList().GetRefreshGold();
+			Assert.Equal(_price.ToString(), LobbyStart.Text(_search._objectSearchGold));
+			int _gold = UserDataManager.UserData.GetGold();
+			_expansion.OnClickReSearch();
+			LobbyStart.RunUntil(() => TerritorialManager.CurrentOwnerIndex == 3);
+			Assert.Equal(_gold - _price, UserDataManager.UserData.GetGold());
+			// The other enemy's two areas show, each to be looted.
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<TerritorialTile>().Count(_t => LobbyStart.Text(_t._objectStateText) == "Can be looted") == 2);
+			Assert.NotNull(TerritorialManager.GetTerritoryInvenBasicByObjectIndex(2, false));
+		}
+	}
+
+	[Fact]
+	public void ReturnShowsTheDefendersExpertRewardAndAnExtractingAreaReturnsAtOnce()
+	{
+		using (Program.Session _session = LobbyStart.Start("territoryDefenders"))
+		{
+			TerritorialExpansion _expansion = OpenTerritory();
+			CharInvenBasic[] _defenders = CharInvenManager.GetCharInvenListByTerritoryIndex(1).ToArray();
+			Assert.Equal(2, _defenders.Length);
+			int[] _levels = _defenders.Select(_d => (int)_d.GetLevel()).ToArray();
+			TapArea<TerritorialObjectInfoComplete>("Area 1").OnClickReturn();
+			// The loot's card first, then the expert reward: each defender's result icon, the experience it gained.
+			GameObject _viewer = FindObjectManager.instance.GetObject("ViewerCardWindow");
+			LobbyStart.RunUntil(() => TerritorialManager.GetTerritoryInvenBasicByObjectIndex(1).GetInvenState() == TerritoryInvenState.TIS_EMPTY);
+			Assert.True(_viewer.activeInHierarchy);
+			_viewer.GetComponent<ViewerCardWindow>().OnClose();
+			TerritorialExpertReward _reward = _expansion._objectTerritoryExpertReward.GetComponent<TerritorialExpertReward>();
+			LobbyStart.RunUntil(() => _reward.gameObject.activeInHierarchy);
+			Assert.Equal(2, _reward.GetComponentsInChildren<ResultCharIcon>().Length);
+			Assert.Equal(_levels.Select(_l => _l + 1), _defenders.Select(_d => (int)_d.GetLevel()));
+			Assert.Matches("^Your defenders gained [0-9]+ experience\\.$", LobbyStart.Text(_reward._objectGetRewardMent));
+			Assert.All(_defenders, _d => Assert.Equal(0, _d.GetTerritory()));
+			_reward.OnClickClose();
+			Assert.False(_reward.gameObject.activeSelf);
+
+			// Area 2, half its time passed, returns at once for its share of the reward, once confirmed.
+			int _resources = Resources();
+			TapArea<TerritorialObjectInfoExtraction>("Area 2").OnClickImmediatelyComplete();
+			MessageBox _box = LobbyStart.Find<MessageBox>();
+			Assert.Equal("Bring your characters back now? 50% of the reward will be received.", _box._labelMent.text);
+			_box.OnOk();
+			LobbyStart.RunUntil(() => TerritorialManager.GetTerritoryInvenBasicByObjectIndex(2).GetInvenState() == TerritoryInvenState.TIS_EMPTY);
+			Assert.Contains("\"object_index\":\"2\"", _session.Requests("territoryImmediatelyReturn").Single());
+			Assert.True(Resources() > _resources);
+		}
+	}
+
+	[Fact]
+	public void BattleLogListsItsRowsDeletesAReplayThatIsGoneAndRevengesFromARow()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			TerritorialExpansion _expansion = OpenTerritory();
+			_expansion.OnClickBattleLogButton();
+			TerritoryLogContain _log = _expansion._objectLogView.GetComponent<TerritoryLogContain>();
+			LobbyStart.RunUntil(() => _log.GetComponentsInChildren<TerritoryLogGridItem>().Length == 2);
+			Assert.Equal("Records are kept for 24 hours.", LobbyStart.Text(_log._objectInfoText));
+			TerritoryLogGridItem[] _rows = _log.GetComponentsInChildren<TerritoryLogGridItem>();
+			// The newest first: the player's failed raid, then the rival who looted the player's area (10 lost, revenge open).
+			Assert.Equal(new[] { "seeker", "rival" }, _rows.Select(_r => _r._labelID.text));
+			Assert.Equal("-10", LobbyStart.Text(_rows[1]._objectResourceCount));
+			Assert.Equal(new[] { false, true }, _rows.Select(_r => _r._objectButtonList[0].GetComponent<UILabel>().gradientTop != Color.gray));
+
+			// The first row's character info opens the player's card; its review finds the replay gone and deletes it.
+			_rows[0].OnClickCharInfo();
+			Assert.True(FindObjectManager.instance.GetObject("PlayerInfoCardWindow").activeSelf);
+			_rows[0].OnClickBattleReviw();
+			LobbyStart.RunUntil(() => _session.Requests("deleteTerritoryBattleHistory").Count == 1);
+			Assert.Contains("\"battle_index\":\"2\"", _session.Requests("selectBattleHistory").Single());
+			Assert.Contains("\"battle_index\":\"2\"", _session.Requests("deleteTerritoryBattleHistory").Single());
+			Assert.Single(_log.GetComponentsInChildren<TerritoryLogGridItem>());
+
+			// The rival's row's revenge: the log closes on the rival's territory, to be looted, with no re-search.
+			_rows[1].OnClickRevenge();
+			LobbyStart.RunUntil(() => TerritorialManager.CurrentOwnerIndex == 2);
+			Assert.Contains("\"battle_index\":\"1\"", _session.Requests("revengeEnemyTerritory").Single());
+			Assert.Equal(1u, TerritorialManager.RevengeBattleIndex);
+			Assert.False(_log.gameObject.activeSelf);
+			Assert.False(_expansion._objectReSearchButton.activeSelf);
+		}
+	}
+}
