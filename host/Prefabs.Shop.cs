@@ -77,7 +77,12 @@ namespace Host
 			nguiSpriteFlicker _flicker = Part<nguiSpriteFlicker>(_focus, "FocusSprite");
 			_flicker._fadeInSec = 0.5f;
 			_focus.AddComponent<AttendanceFocusEffect>()._objectFocusSprite = _flicker.gameObject;
-			Kit.Fill(Resource("Prefabs/ShopGUI/ShopGridItem").AddComponent<ShopGridItem>());
+			ShopGridItem _shopItem = Kit.Fill(Resource("Prefabs/ShopGUI/ShopGridItem").AddComponent<ShopGridItem>());
+			// The trade shop's slot lock: its info, and the next slot's open button with its price and currency's icon.
+			Kit.Labels(_shopItem._objectTerritoryLockInfo, _shopItem._objectTerritoryLockReleaseCount);
+			Kit.Sprites(_shopItem._objectTerritoryLockReleaseGoodsIcon);
+			Kit.Fill(_shopItem._objectTerritoryLockReleaseButton.AddComponent<ChildWidgetSort>());
+			_shopItem._objectTerritoryLockInfo.SetActive(false);
 			// The goods viewers a shop grid item shows its goods in (by element type).
 			foreach (string _viewer in new[] { "RandomBoxViewer", "ResourcesViewer", "CurrencyViewer", "CostumeViewer" })
 			{

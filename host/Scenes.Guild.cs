@@ -57,7 +57,15 @@ namespace Host
 			StarRewardInfo(_looting._objectStarRewardInfo);
 			BuildTerritorialRewardList(_expansion._objectRewardListWindow);
 
-			Fill(Add<ShopWindow>(_expansion._objectShopWindow))._objectUiMoveController = s_uiMoveController.gameObject;
+			// The trade shop: its goods list as the main shop's, its refresh button (the table's refresh price) and countdown.
+			ShopWindow _trade = Add<ShopWindow>(_expansion._objectShopWindow);
+			_trade._objectUiMoveController = s_uiMoveController.gameObject;
+			_trade._objectGoodsList = GoodsPanel(_trade.gameObject);
+			Fill(_trade);
+			TerritoryShopRefreshButton _refresh = Fill(Add<TerritoryShopRefreshButton>(_trade._objectRefreshButton));
+			Labels(_refresh._objectRefreshCount, _trade._objectTerritoryTradeRemainSec);
+			Sprites(_refresh._objectGoodsIcon);
+			Fill(Add<ChildWidgetSort>(_refresh.gameObject));
 			// The looting's re-search button: its animation while the search goes, its price (the table's refresh gold).
 			TerritorySearchButton _reSearch = Fill(Add<TerritorySearchButton>(_expansion._objectReSearchButton));
 			Labels(_reSearch._objectSearchGold);

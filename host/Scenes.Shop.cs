@@ -15,17 +15,7 @@ namespace Host
 			ShopWindow _shopWindow = Add<ShopWindow>(_shop);
 			ShopModal(_shop);
 			_shopWindow._objectUiMoveController = s_uiMoveController.gameObject;
-			// The goods list: a wrap content of pooled ShopGridItems that send OnGoodsBuy to the window,
-			// in its horizontal scroll panel (goods 0, 1, 2 … to the right, as GoodsList's indices count).
-			GameObject _goodsPanel = Child(_shop, "GoodsPanel", true);
-			Add<UIPanel>(_goodsPanel);
-			Add<UIScrollView>(_goodsPanel).movement = UIScrollView.Movement.Horizontal;
-			GameObject _goods = Child(_goodsPanel, "GoodsList", false);
-			Add<UIWrapContent>(_goods);
-			GoodsList _goodsList = Add<GoodsList>(_goods);
-			_goodsList._objectOwner = _shop;
-			_goodsList._objectPanel = _goodsPanel;
-			_shopWindow._objectGoodsList = _goods;
+			_shopWindow._objectGoodsList = GoodsPanel(_shop);
 			// Tabs: the window's SelectTabIndex picks a TabButton, whose ShopContain sends SelectGoodsTab (1-based).
 			TabWindow _tabs = Add<TabWindow>(_shop);
 			_tabs._objectButtonList = new GameObject[3];
@@ -100,6 +90,23 @@ namespace Host
 			_controller._objectEventBanner = _banner.gameObject;
 			Fill(_controller);
 			AddChild<LobbyButtonMonthlyPackage>(_uiRoot, "MonthlyPackageButton", true);
+		}
+
+		/// <summary>
+		/// A shop window's goods list: a wrap content of pooled ShopGridItems that send OnGoodsBuy to the window,
+		/// in its horizontal scroll panel (goods 0, 1, 2 … to the right, as GoodsList's indices count).
+		/// </summary>
+		internal static GameObject GoodsPanel(GameObject _shop)
+		{
+			GameObject _goodsPanel = Child(_shop, "GoodsPanel", true);
+			Add<UIPanel>(_goodsPanel);
+			Add<UIScrollView>(_goodsPanel).movement = UIScrollView.Movement.Horizontal;
+			GameObject _goods = Child(_goodsPanel, "GoodsList", false);
+			Add<UIWrapContent>(_goods);
+			GoodsList _goodsList = Add<GoodsList>(_goods);
+			_goodsList._objectOwner = _shop;
+			_goodsList._objectPanel = _goodsPanel;
+			return _goods;
 		}
 
 		/// <summary>A package button's or window's time texts, by time type (normal, warning), taking their texts (SetText).</summary>

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -130,6 +131,61 @@ public class TerritoryTests
 			Assert.Equal(1u, TerritorialManager.RevengeBattleIndex);
 			Assert.False(_log.gameObject.activeSelf);
 			Assert.False(_expansion._objectReSearchButton.activeSelf);
+		}
+	}
+
+	/// <summary>Presses OK on the lobby's yes/no box once it asks its question; returns the question.</summary>
+	static string PressOk()
+	{
+		MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+		LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy && _box._labelMent.text.EndsWith("?"));
+		string _question = _box._labelMent.text;
+		_box.OnOk();
+		return _question;
+	}
+
+	[Fact]
+	public void TradeShopListsItsSlotsGoodsRefreshesForItsPriceOpensASlotAndSellsAGoods()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			TerritorialExpansion _expansion = OpenTerritory();
+			_expansion.OnClickTradingPostButton();
+			ShopWindow _shop = _expansion._objectShopWindow.GetComponent<ShopWindow>();
+			FieldInfo _goods = typeof(ShopGridItem).GetField("_goodsDataBasic", BindingFlags.Instance | BindingFlags.NonPublic);
+			System.Func<ShopGridItem[]> _rows = () => _shop.GetComponentsInChildren<ShopGridItem>().OrderBy(_r => ((GoodsDataBasic)_goods.GetValue(_r))._goodsSlotNumber).ToArray();
+			GoodsDataBasicList _table = ShopGoodsData.GetTerritoryTradeGoodsBasicList();
+			int _slots = _table._defaultOpen + _table._slotOpenList.Count;
+			LobbyStart.RunUntil(() => _rows().Length == _slots);
+			// A goods a slot; those past the open slots are locked, the first of them with its open button.
+			Assert.Equal(Enumerable.Range(1, _slots), _rows().Select(_r => ((GoodsDataBasic)_goods.GetValue(_r))._goodsSlotNumber));
+			int _open = TerritorialManager.ShopOpenSlot + _table._defaultOpen;
+			Assert.Equal(_rows().Select((_r, _i) => _i == _open), _rows().Select(_r => _r._objectTerritoryLockReleaseButton.activeSelf));
+			Assert.Equal(_table._refreshCount.ToString(), LobbyStart.Text(_shop._objectRefreshButton.GetComponent<TerritoryShopRefreshButton>()._objectRefreshCount));
+
+			// The refresh, for the table's price in gold, once confirmed.
+			int _gold = UserDataManager.UserData.GetGold();
+			_shop.OnRefreshButtonClick();
+			Assert.Equal("Refresh the goods for " + _table._refreshCount + " Gold?", PressOk());
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold - _table._refreshCount);
+			Assert.Single(_session.Requests("territoryShopRefresh"));
+
+			// The locked slot's open, for its price in jewels: the slot's goods can be bought.
+			int _jewels = UserDataManager.UserData.GetJewelry();
+			SlotOpenGoods _price = _table.GetSlotOpenGoods(TerritorialManager.ShopOpenSlot);
+			_rows()[_open].OnClickSlotOpen();
+			Assert.Equal("Open the slot for " + _price._count + "?", PressOk());
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetJewelry() == _jewels - _price._count);
+			LobbyStart.RunUntil(() => !_rows()[_open]._objectTerritoryLockReleaseButton.activeSelf);
+
+			// That slot's goods sold for its price in the territory resource.
+			GoodsDataBasic _bought = (GoodsDataBasic)_goods.GetValue(_rows()[_open]);
+			int _resources = Resources();
+			_rows()[_open].OnClickBuy();
+			PressOk();
+			LobbyStart.RunUntil(() => TerritorialManager.IsBuyShopItem(_bought._index));
+			Assert.Contains("\"goods_index\":\"" + _bought._index + "\"", _session.Requests("territoryShopBuy").Single());
+			Assert.Equal(_resources - _bought._buyCount, Resources());
 		}
 	}
 }
