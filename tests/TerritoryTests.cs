@@ -60,6 +60,19 @@ public class TerritoryTests
 			// The other enemy's two areas show, each to be looted.
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<TerritorialTile>().Count(_t => LobbyStart.Text(_t._objectStateText) == "Can be looted") == 2);
 			Assert.NotNull(TerritorialManager.GetTerritoryInvenBasicByObjectIndex(2, false));
+
+			// Its area 1's looting: the ready screen's reward tooltip names the loot of each star, as the looting panel did.
+			TerritoryObjectStarRewardInfo _panelStars = TapArea<TerritorialObjectInfoLooting>("Area 1")._objectStarRewardInfo.GetComponent<TerritoryObjectStarRewardInfo>();
+			LobbyStart.RunUntil(() => LobbyStart.Text(_panelStars._objectStarReward[2]) != string.Empty);
+			string[] _promised = _panelStars._objectStarReward.Select(LobbyStart.Text).ToArray();
+			LobbyStart.Find<TerritorialObjectInfoLooting>().OnClickEnter();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<TerritoryBattleRewardInfo>() != null, 30f);
+			TerritoryBattleRewardInfo _rewardInfo = LobbyStart.Find<TerritoryBattleRewardInfo>();
+			_rewardInfo.OnClickTooltip();
+			TerritoryBattleRewardInfoTooltip _tooltip = _rewardInfo._objectRewardInfoTooltip.GetComponent<TerritoryBattleRewardInfoTooltip>();
+			Assert.Equal(_promised, _tooltip._objectStarRewardInfo.GetComponent<TerritoryObjectStarRewardInfo>()._objectStarReward.Select(LobbyStart.Text));
+			_tooltip.OnClickClose();
+			Assert.False(_tooltip.gameObject.activeSelf);
 		}
 	}
 
@@ -100,7 +113,7 @@ public class TerritoryTests
 	}
 
 	[Fact]
-	public void BattleLogListsItsRowsDeletesAReplayThatIsGoneAndRevengesFromARow()
+	public void BattleLogListsItsRowsDeletesAGoneReplayRevengesFromARowAndReplaysIt()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
@@ -122,15 +135,27 @@ public class TerritoryTests
 			LobbyStart.RunUntil(() => _session.Requests("deleteTerritoryBattleHistory").Count == 1);
 			Assert.Contains("\"battle_index\":\"2\"", _session.Requests("selectBattleHistory").Single());
 			Assert.Contains("\"battle_index\":\"2\"", _session.Requests("deleteTerritoryBattleHistory").Single());
-			Assert.Single(_log.GetComponentsInChildren<TerritoryLogGridItem>());
+			TerritoryLogGridItem _rival = _log.GetComponentsInChildren<TerritoryLogGridItem>().Single();
+			Assert.Equal("rival", _rival._labelID.text);
 
 			// The rival's row's revenge: the log closes on the rival's territory, to be looted, with no re-search.
-			_rows[1].OnClickRevenge();
+			_rival.OnClickRevenge();
 			LobbyStart.RunUntil(() => TerritorialManager.CurrentOwnerIndex == 2);
 			Assert.Contains("\"battle_index\":\"1\"", _session.Requests("revengeEnemyTerritory").Single());
 			Assert.Equal(1u, TerritorialManager.RevengeBattleIndex);
 			Assert.False(_log.gameObject.activeSelf);
 			Assert.False(_expansion._objectReSearchButton.activeSelf);
+
+			// Reopened, the log's review of that row replays its battle (the recorded decks and seed) to the end banner.
+			_expansion.OnClickBattleLogButton();
+			LobbyStart.RunUntil(() => _rival.gameObject.activeInHierarchy);
+			_rival.OnClickBattleReviw();
+			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW && BattlePlayManager.IsTerritorialHistory(), 30f);
+			Assert.Contains("\"battle_index\":\"1\"", _session.Requests("selectBattleHistory").Last());
+			EngineHost.frameStep = 0.2f;
+			HistoryBattleEnd _end = null;
+			LobbyStart.RunUntil(() => (_end = Object.FindObjectOfType<HistoryBattleEnd>()) != null, 120f);
+			Assert.Equal(new[] { "Defeat", "Victory" }, new[] { _end._labelBlueResult.text, _end._labelRedResult.text });
 		}
 	}
 
