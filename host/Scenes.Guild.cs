@@ -57,8 +57,9 @@ namespace Host
 			StarRewardInfo(_looting._objectStarRewardInfo);
 			BuildTerritorialRewardList(_expansion._objectRewardListWindow);
 
-			// The trade shop: its goods list as the main shop's, its refresh button (the table's refresh price) and countdown.
-			ShopWindow _trade = Add<ShopWindow>(_expansion._objectShopWindow);
+			// The trade shop: its goods list as the main shop's, its refresh button (the table's refresh price) and countdown;
+			// its ModalWindow answers its close.
+			ShopWindow _trade = Add<ShopWindow>(Modal(_expansion._objectShopWindow));
 			_trade._objectUiMoveController = s_uiMoveController.gameObject;
 			_trade._objectGoodsList = GoodsPanel(_trade.gameObject);
 			Fill(_trade);

@@ -211,6 +211,8 @@ public class TerritoryTests
 			LobbyStart.RunUntil(() => TerritorialManager.IsBuyShopItem(_bought._index));
 			Assert.Contains("\"goods_index\":\"" + _bought._index + "\"", _session.Requests("territoryShopBuy").Single());
 			Assert.Equal(_resources - _bought._buyCount, Resources());
+			_shop.GetComponent<ModalWindow>().OnClose();
+			LobbyStart.RunUntil(() => !_shop.gameObject.activeSelf);
 		}
 	}
 }
