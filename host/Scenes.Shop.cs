@@ -96,7 +96,7 @@ namespace Host
 		/// A shop window's goods list: a wrap content of pooled ShopGridItems that send OnGoodsBuy to the window,
 		/// in its horizontal scroll panel (goods 0, 1, 2 … to the right, as GoodsList's indices count).
 		/// </summary>
-		internal static GameObject GoodsPanel(GameObject _shop)
+		static GameObject GoodsPanel(GameObject _shop)
 		{
 			GameObject _goodsPanel = Child(_shop, "GoodsPanel", true);
 			Add<UIPanel>(_goodsPanel);
