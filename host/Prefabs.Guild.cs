@@ -12,6 +12,20 @@ namespace Host
 			GameObject _member = Resource("Prefabs/GuildGUI/GuildMemberItem");
 			_member.AddComponent<MemberGridItem>()._objectUserInfo = UserInfo(_member);
 			Kit.Fill(_member.GetComponent<MemberGridItem>());
+			// A management row: its user info, its three buttons' labels (accept, expel or decline, info), its position
+			// button and its last login take their texts.
+			GameObject _management = Resource("Prefabs/GuildGUI/ManagementItem");
+			ManagementItem _managementItem = _management.AddComponent<ManagementItem>();
+			_managementItem._objectUserInfo = UserInfo(_management);
+			_managementItem._objectbutton = new GameObject[3];
+			_managementItem._objectLabel = new GameObject[3];
+			for (int i = 0; i < _managementItem._objectbutton.Length; ++i)
+			{
+				_managementItem._objectbutton[i] = Kit.Child(_management, "Button" + i, true);
+				_managementItem._objectLabel[i] = Kit.Child(_managementItem._objectbutton[i], "Label", true);
+			}
+			Kit.Labels(_managementItem._objectLabel);
+			Kit.Labels(Kit.Fill(_managementItem)._objectSubMasterChangeButton, _managementItem._objectAccessTime);
 			Kit.Fill(Resource("Prefabs/GuildGUI/GuildListGridItem").AddComponent<GuildListGridItem>());
 			// A board row's three posts: [0] the notice, [1] the player's own, [2] another member's.
 			GameObject _post = Resource("Prefabs/ReviewWindowGui/GuildBoardGridItem");

@@ -180,6 +180,7 @@ namespace Host
 			Fill(Add<ShowGuildInfoModal>(_window))._objectGuildInfoModal = BuildGuildInfoModal(_window);
 			// GuildContain hands a member row's card tap on to the window.
 			Add<ShowGamePlayerInfoCard>(_window)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
+			Add<ShowGuildManagerWindow>(_window)._objectGuildManagerModal = BuildGuildManagerWindow(_window);
 
 			GameObject _main = _guild._objectMainWindow;
 			GrowTabWindowSelecter _selecter = Add<GrowTabWindowSelecter>(_main);
@@ -225,6 +226,39 @@ namespace Host
 			_guild._objectEventReciveList = new GameObject[0];
 			Add<GuildPostButton>(_guild._objectGuildPostButton)._objectNew = Child(_guild._objectGuildPostButton, "New", false);
 			return _window;
+		}
+
+		/// <summary>
+		/// The member management window (MyGuild's management button): its tab window's two tabs, the members and the
+		/// join requests, each a ManagementContain with its list of ManagementItem rows; a row's info opens the player card.
+		/// </summary>
+		static GameObject BuildGuildManagerWindow(GameObject _guildWindow)
+		{
+			GuildMemberManagerWindow _manager = Add<GuildMemberManagerWindow>(Child(s_modals, "GuildMemberManagerWindow", false));
+			_manager._objectGuildWindow = _guildWindow;
+			Add<ShowGamePlayerInfoCard>(_manager.gameObject)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
+			_manager._objectTabWindow = Child(_manager.gameObject, "TabWindow", true);
+			GameObject _members = ManagementContain<GuildMenagementGridList>(_manager, ManagementType.MT_MEMBER);
+			GameObject _waiting = ManagementContain<GuildWaitingMemberGridList>(_manager, ManagementType.MT_WAITMEMBER);
+			_manager._objectTabButtonList = new System.Collections.Generic.List<GameObject>(AddTabWindow(_manager._objectTabWindow, _members, _waiting)._objectButtonList);
+			return Fill(_manager).gameObject;
+		}
+
+		/// <summary>A management tab: its ManagementContain (title, type) and its list of rows, whose empty notice takes its text.</summary>
+		static GameObject ManagementContain<T>(GuildMemberManagerWindow _manager, ManagementType _type) where T : Component
+		{
+			ManagementContain _contain = Add<ManagementContain>(Child(_manager._objectTabWindow, _type + "Contain", false));
+			_contain._type = _type;
+			_contain._objectMemberManagerWindow = _manager.gameObject;
+			_contain._objectGrid = Child(_contain.gameObject, "Grid", false);
+			Fill(_contain);
+			GameObject _panel = ListPanel(_contain._objectGrid);
+			Add<UIWrapContent>(_contain._objectGrid);
+			T _list = Add<T>(_contain._objectGrid);
+			typeof(T).GetField("_objectPanel").SetValue(_list, _panel);
+			typeof(T).GetField("_objectContain").SetValue(_list, _contain.gameObject);
+			Labels((GameObject)typeof(T).GetField("_objectEmpty").GetValue(Fill(_list)));
+			return _contain.gameObject;
 		}
 
 		/// <summary>The other guild's info modal (its base info, member list and join button), opened by a found guild's row.</summary>

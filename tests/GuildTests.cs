@@ -425,4 +425,47 @@ public class GuildTests
 			Assert.Equal(_jewels + 50, UserDataManager.UserData.GetJewelry());
 		}
 	}
+
+	/// <summary>The lobby's guild button; the player's guild (he its master) opens on its home.</summary>
+	static MyGuild OpenMyGuild()
+	{
+		LobbyStart.Find<LobbyButtonGuild>().SendMessage("OnClick");
+		MyGuild _my = null;
+		LobbyStart.RunUntil(() => (_my = Object.FindObjectOfType<MyGuild>()) != null && Object.FindObjectsOfType<MemberGridItem>().Length > 0);
+		return _my;
+	}
+
+	static T Row<T>(string _name) where T : Component
+	{
+		T _row = null;
+		LobbyStart.RunUntil(() => (_row = Object.FindObjectsOfType<T>().FirstOrDefault(_r => _r.GetComponentInChildren<GuildItemUserInfo>()._labelname.text == _name)) != null);
+		return _row;
+	}
+
+	[Fact]
+	public void TheMasterAcceptsAnApplicantAndMakesAMemberSubMaster()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenMyGuild().OnClickManagement();
+			// An applicant waits: the join requests' tab opens first.
+			Row<ManagementItem>("Applicant").OnClickButton1();
+			LobbyStart.RunUntil(() => GuildManager.GetMyGuildHomeInfo().GetMemberBasicList().Count == 3);
+			Assert.Contains("\"user_index\":\"3\"", _session.Requests("guildRegisterAgree").Single());
+			Assert.Equal(GuildMemberPosition.GMP_MEMBER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(3).GetMemberType());
+			ManagementContain _waiting = Object.FindObjectOfType<ManagementContain>();
+			Assert.Equal("Join requests 0", _waiting._labelTitle.text);
+
+			_waiting.transform.parent.GetComponentsInChildren<TabButton>().Single(_tab => _tab._uniqueIndex == 0).SendMessage("OnPress", true);
+			ManagementItem _member = Row<ManagementItem>("Member");
+			Assert.Equal("Make sub-master", LobbyStart.Text(_member._objectSubMasterChangeButton));
+			_member.OnChangeMemberPositionClick();
+			MessageBox _ask = LobbyStart.Find<MessageBox>();
+			Assert.Equal("Make Member a sub-master?", _ask._labelMent.text);
+			_ask.OnOk();
+			LobbyStart.RunUntil(() => LobbyStart.Text(_member._objectSubMasterChangeButton) == "Dismiss sub-master");
+			Assert.Contains("\"member_type\":\"" + (int)GuildMemberPosition.GMP_SUB_MASTER + "\"", _session.Requests("guildPositionChange").Single());
+			Assert.Equal(GuildMemberPosition.GMP_SUB_MASTER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(2).GetMemberType());
+		}
+	}
 }
