@@ -11,7 +11,9 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/Icon/GuildIcon").AddComponent<GuildIcon>());
 			GameObject _member = Resource("Prefabs/GuildGUI/GuildMemberItem");
 			_member.AddComponent<MemberGridItem>()._objectUserInfo = UserInfo(_member);
-			Kit.Fill(_member.GetComponent<MemberGridItem>());
+			// The own row's comment input shows its typed text on the comment's label.
+			MemberGridItem _memberItem = Kit.Fill(_member.GetComponent<MemberGridItem>());
+			_memberItem._input.label = _memberItem._labelIntroduce;
 			// A management row: its user info, its three buttons' labels (accept, expel or decline, info), its position
 			// button and its last login take their texts.
 			GameObject _management = Resource("Prefabs/GuildGUI/ManagementItem");
@@ -26,7 +28,8 @@ namespace Host
 			}
 			Kit.Labels(_managementItem._objectLabel);
 			Kit.Labels(Kit.Fill(_managementItem)._objectSubMasterChangeButton, _managementItem._objectAccessTime);
-			Kit.Fill(Resource("Prefabs/GuildGUI/GuildListGridItem").AddComponent<GuildListGridItem>());
+			// A guild row's second button (an invitation's decline, an application's cancel) takes its text.
+			Kit.Labels(Kit.Fill(Resource("Prefabs/GuildGUI/GuildListGridItem").AddComponent<GuildListGridItem>())._objectButton2);
 			// A board row's three posts: [0] the notice, [1] the player's own, [2] another member's.
 			GameObject _post = Resource("Prefabs/ReviewWindowGui/GuildBoardGridItem");
 			GuildBoardMyItem _myPost = Part<GuildBoardMyItem>(_post, "GuildBoardMyItem");

@@ -202,12 +202,21 @@ namespace Host
 			_findList._objectPanel = _findPanel;
 			_findList._objectcontain = _find.gameObject;
 			Fill(_findList);
-			GameObject _invitation = Child(_main, "InvitationContain", false);
+			// The search reads the typed name from the input's label.
+			_find._inputLabel.label = _find._guildName;
+			InvitationContain _invitation = AddChild<InvitationContain>(_main, "InvitationContain", false);
+			_invitation._objectGuildWindow = _window;
+			GameObject _invitationPanel = ListPanel(_invitation._objectGrid);
+			Add<UIWrapContent>(_invitation._objectGrid);
+			InvitationGridList _invitations = Add<InvitationGridList>(_invitation._objectGrid);
+			_invitations._objectPanel = _invitationPanel;
+			_invitations._objectcontain = _invitation.gameObject;
+			Fill(_invitations);
 			GameObject _system = Child(_main, "GuildSystemContain", false);
 
 			// The main tab (my guild, or a new guild without one) is always shown and titled by
 			// _labelMainTapTitle; the others are placed by GuildWindowMainMenuIndex.
-			GameObject[] _panels = { _contain.gameObject, _find.gameObject, _invitation, _system };
+			GameObject[] _panels = { _contain.gameObject, _find.gameObject, _invitation.gameObject, _system };
 			_tabs._objectButtonList = new GameObject[_panels.Length];
 			for (int i = 0; i < _panels.Length; ++i)
 			{

@@ -432,6 +432,8 @@ public class GuildTests
 		LobbyStart.Find<LobbyButtonGuild>().SendMessage("OnClick");
 		MyGuild _my = null;
 		LobbyStart.RunUntil(() => (_my = Object.FindObjectOfType<MyGuild>()) != null && Object.FindObjectsOfType<MemberGridItem>().Length > 0);
+		// The list's own start lays its rows out again.
+		EngineHost.RunFrames(5);
 		return _my;
 	}
 
@@ -443,11 +445,26 @@ public class GuildTests
 	}
 
 	[Fact]
-	public void TheMasterAcceptsAnApplicantAndMakesAMemberSubMaster()
+	public void AMembersCommentIsSetAndTheMasterAcceptsAnApplicantAndMakesAMemberSubMaster()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			OpenMyGuild().OnClickManagement();
+			MyGuild _my = OpenMyGuild();
+			// The player's own row: a comment longer than the guild's limit is refused with its words; a short one is saved.
+			MemberGridItem _own = Row<MemberGridItem>("local");
+			_own._input.value = "A comment far too long";
+			_own.OnInputSummit();
+			MessageBox _refusal = LobbyStart.Find<MessageBox>();
+			Assert.Equal("A comment can be at most 15 characters.", _refusal._labelMent.text);
+			_refusal.OnOk();
+			Assert.Empty(_session.Requests("guildMemberSetComment"));
+			Assert.Equal("", _own._labelIntroduce.text);
+			_own._input.value = "Hi all";
+			_own.OnInputSummit();
+			LobbyStart.RunUntil(() => GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(1).GetIntroduce() == "Hi all");
+			Assert.Contains("\"comment\":\"Hi all\"", _session.Requests("guildMemberSetComment").Single());
+
+			_my.OnClickManagement();
 			// An applicant waits: the join requests' tab opens first.
 			Row<ManagementItem>("Applicant").OnClickButton1();
 			LobbyStart.RunUntil(() => GuildManager.GetMyGuildHomeInfo().GetMemberBasicList().Count == 3);
@@ -466,6 +483,35 @@ public class GuildTests
 			LobbyStart.RunUntil(() => LobbyStart.Text(_member._objectSubMasterChangeButton) == "Dismiss sub-master");
 			Assert.Contains("\"member_type\":\"" + (int)GuildMemberPosition.GMP_SUB_MASTER + "\"", _session.Requests("guildPositionChange").Single());
 			Assert.Equal(GuildMemberPosition.GMP_SUB_MASTER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(2).GetMemberType());
+		}
+	}
+
+	[Fact]
+	public void WithoutAGuildAnInvitationIsDeclinedAndAGuildIsFoundByName()
+	{
+		using (Program.Session _session = LobbyStart.Start("guildInvitation"))
+		{
+			OpenNewGuild();
+			PressGuildTab((int)GuildWindowMainMenuIndex.GWMMI_INVITATION_BUTTON);
+			GuildListGridItem _invitation = null;
+			LobbyStart.RunUntil(() => (_invitation = Object.FindObjectsOfType<GuildListGridItem>().SingleOrDefault(_row => _row._labelName.text == "Other")) != null);
+			Assert.Equal("Decline", LobbyStart.Text(_invitation._objectButton2));
+			_invitation.OnClickButton2();
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<GuildListGridItem>().Length == 0);
+			Assert.Contains("\"guild_index\":\"2\"", _session.Requests("deleteGuildInvitation").Single());
+			Assert.Empty(GuildManager.GetInvitationGuildList());
+
+			PressGuildTab((int)GuildWindowMainMenuIndex.GWMMI_FIND_BUTTON);
+			FindGuildContain _find = LobbyStart.Find<FindGuildContain>();
+			_find._inputLabel.value = "Nobody";
+			_find.SearchOnClick();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<MessageBox>() != null);
+			Assert.Equal("Nothing was found with that name.", LobbyStart.Find<MessageBox>()._labelMent.text);
+			LobbyStart.Find<MessageBox>().OnOk();
+			_find._inputLabel.value = "Another";
+			_find.SearchOnClick();
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<GuildListGridItem>().Select(_row => _row._labelName.text).SequenceEqual(new[] { "Another" }));
+			Assert.Contains("\"search_name\":\"Another\"", _session.Requests("refreshGuildFindIdList").Last());
 		}
 	}
 }
