@@ -45,6 +45,23 @@ namespace Host
 			_battleItem._objectUserInfo = UserInfo(_battleMember);
 			_battleItem._objectSelectButton = Part<GuildBattleAbleCheckButton>(_battleMember, "SelectButton").gameObject;
 			Kit.Fill(_battleItem);
+			// A castle's defence log row: its point (the points lost) takes its text.
+			Kit.Labels(Kit.Fill(Resource("Prefabs/GuildGUI/GuildWarsCastleLogGridItem").AddComponent<GuildWarsCastleLogGridItem>())._objectPoint);
+			// A battle log row: a member's name (own and enemy colours), position, three attacks and total.
+			GameObject _logRow = Resource("Prefabs/GuildGUI/GuildWarsBattleLogGridItem");
+			GuildWarsBattleLogGridItem _logItem = _logRow.AddComponent<GuildWarsBattleLogGridItem>();
+			_logItem._teamColor = new[] { new Color(0.2f, 0.8f, 0.3f), new Color(0.9f, 0.2f, 0.2f) };
+			_logItem._objectAttackInfos = new GameObject[3];
+			for (int i = 0; i < _logItem._objectAttackInfos.Length; ++i)
+			{
+				GuildWarsBattleLogAttackInfo _attack = Part<GuildWarsBattleLogAttackInfo>(_logRow, "AttackInfo" + i);
+				_attack._teamColor = _logItem._teamColor;
+				_attack._labelAttackCount.gameObject.AddComponent<nguiTextChanger>()._uiLabel = _attack._labelAttackCount;
+				Kit.Labels(_attack._objectPoint);
+				_logItem._objectAttackInfos[i] = _attack.gameObject;
+			}
+			Kit.Labels(Kit.Fill(_logItem)._objectGuildPosition, _logItem._objectTotalScore);
+			Kit.Fill(_logItem._objectSort.AddComponent<ChildWidgetSort>());
 			Kit.Fill(Resource("Prefabs/GuildGUI/GuildWarsCastleFriendly").AddComponent<GuildwarObjectAnimationPlay>());
 			Kit.Fill(Resource("Prefabs/GuildGUI/GuildWarsCastleEnemy").AddComponent<GuildwarObjectAnimationPlay>());
 			TerritorialTile _tile = Kit.Fill(Resource("Prefabs/TerritorialGUI/TerritorialTile").AddComponent<TerritorialTile>());

@@ -104,13 +104,7 @@ namespace Host
 			GuildWarObjectManager _manager = AddChild<GuildWarObjectManager>(s_modals, "GuildWarObjectManager", false);
 			GuildWarsCastleInfo _castleInfo = AddChild<GuildWarsCastleInfo>(_manager._objectGuildwarMapWindow, "GuildWarsCastleInfo", false);
 			Fill(Add<GuildWarsCastleInfoMyTeam>(_castleInfo._objectMyTeam));
-			GuildWarsCastleInfoEnemyTeam _enemyTeam = Fill(Add<GuildWarsCastleInfoEnemyTeam>(_castleInfo._objectEnemyTeam));
-			// The base, two-star and three-star points.
-			_enemyTeam._labelGradePoint = new UILabel[3];
-			for (int i = 0; i < _enemyTeam._labelGradePoint.Length; ++i)
-			{
-				_enemyTeam._labelGradePoint[i] = Add<UILabel>(Child(_enemyTeam.gameObject, "GradePoint" + i, true));
-			}
+			CastleEnemyTeam(_castleInfo._objectEnemyTeam);
 			GuildwarMapWindow _map = Add<GuildwarMapWindow>(_manager._objectGuildwarMapWindow);
 			_map._objectCastleInfo = _castleInfo.gameObject;
 			// The scene's castle marker, copied for each castle.
@@ -125,6 +119,10 @@ namespace Host
 			// The back key's entry; the manager's own OnClose answers the close (back to the lobby panel while the defence deck is set).
 			Fill(Add<BackButtonSetter>(_manager.gameObject))._disableOnCloseFun = true;
 			BuildGuildWarLobby(_manager);
+			// The war's log button: the battle log while matched, else the last war's end result.
+			GuildBattleLobbyLogWindowSelector _logButton = Add<GuildBattleLobbyLogWindowSelector>(Child(_manager.gameObject, "LobbyLogButton", true));
+			_logButton._objectBattleLogWindow = BuildGuildWarBattleLog();
+			_logButton._objectPrevResultWindow = Child(s_modals, "GuildWarsBattleEndResultWindow", false);
 			// The season reward window: its season summary (the effect), and its card's reward line takes its text.
 			GuildwarSeasonResultWindow _season = Add<GuildwarSeasonResultWindow>(Modal(_manager._objectSeasonRewardWindow));
 			_season._objectGuildObjectManager = _manager.gameObject;
@@ -135,6 +133,55 @@ namespace Host
 			_link._objectPVPMenu = s_pvpMenu;
 			_link._objectGuildWarObjectWindow = _manager.gameObject;
 			MainWindow(LobbyWindowType.LWT_GUILDWAR, _manager.gameObject);
+		}
+
+		/// <summary>
+		/// An enemy castle's panel (the map's castle info, the ready window's castle tooltip): its base, two-star and three-star
+		/// points, and its defence log (GuildWarsCastleLogItemList's rows, its empty mark beside them).
+		/// </summary>
+		static void CastleEnemyTeam(GameObject _object)
+		{
+			GuildWarsCastleInfoEnemyTeam _enemyTeam = Fill(Add<GuildWarsCastleInfoEnemyTeam>(_object));
+			_enemyTeam._labelGradePoint = new UILabel[3];
+			for (int i = 0; i < _enemyTeam._labelGradePoint.Length; ++i)
+			{
+				_enemyTeam._labelGradePoint[i] = Add<UILabel>(Child(_enemyTeam.gameObject, "GradePoint" + i, true));
+			}
+			GameObject _panel = ListPanel(_enemyTeam._objectLogList);
+			Add<UIWrapContent>(_enemyTeam._objectLogList);
+			Fill(Add<GuildWarsCastleLogItemList>(_enemyTeam._objectLogList))._objectPanel = _panel;
+		}
+
+		/// <summary>
+		/// The war's battle log window: a tab for the player's guild and one for the enemy's, each a list of the members'
+		/// attacks (GuildWarsBattleLogItemList), the attacks left and the empty mark; a row's info opens the player card.
+		/// </summary>
+		static GameObject BuildGuildWarBattleLog()
+		{
+			GuildWarsBattleLogWindow _log = Add<GuildWarsBattleLogWindow>(Modal(Child(s_modals, "GuildWarsBattleLogWindow", false)));
+			Add<ShowGamePlayerInfoCard>(_log.gameObject)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
+			GameObject _myTeam = BattleLogContain<GuildWarsBattleLogMyTeamContain>(_log.gameObject);
+			GameObject _enemyTeam = BattleLogContain<GuildWarsBattleLogEnemyTeamContain>(_log.gameObject);
+			AddTabWindow(_log.gameObject, _myTeam, _enemyTeam);
+			// The list that its close hides and its tab shows again.
+			_log._objectGrid = (GameObject)typeof(GuildWarsBattleLogMyTeamContain).GetField("_objectItemList").GetValue(_myTeam.GetComponent<GuildWarsBattleLogMyTeamContain>());
+			return Fill(_log).gameObject;
+		}
+
+		static GameObject BattleLogContain<T>(GameObject _window) where T : Component
+		{
+			T _contain = Add<T>(Child(_window, typeof(T).Name, false));
+			GameObject _list = Child(_contain.gameObject, "ItemList", false);
+			typeof(T).GetField("_objectItemList").SetValue(_contain, _list);
+			Fill(_contain);
+			Labels((GameObject)typeof(T).GetField("_objectAttackCount").GetValue(_contain));
+			GameObject _panel = ListPanel(_list);
+			Add<UIWrapContent>(_list);
+			GuildWarsBattleLogItemList _items = Add<GuildWarsBattleLogItemList>(_list);
+			_items._objectPanel = _panel;
+			_items._objectOwner = _window;
+			Fill(_items);
+			return _contain.gameObject;
 		}
 
 		/// <summary>

@@ -514,4 +514,35 @@ public class GuildTests
 			Assert.Contains("\"search_name\":\"Another\"", _session.Requests("refreshGuildFindIdList").Last());
 		}
 	}
+
+	[Fact]
+	public void GuildWarBattleLogShowsThePlayersAttackAndTheEnemyCastlesLogItsLoss()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenPvpMenu();
+			LobbyStart.Find<GuildBattleButtonLink>().OnClick();
+			GuildWarObjectManager _manager = LobbyStart.Find<GuildWarObjectManager>();
+			LobbyStart.RunUntil(() => _manager._objectGuildwarMapWindow.activeSelf && Object.FindObjectsOfType<GuildWarsCastle>().Length == 2);
+			LobbyStart.Find<GuildBattleLobbyLogWindowSelector>().OnClickLobbyLogButton();
+			GuildWarsBattleLogWindow _log = LobbyStart.Find<GuildWarsBattleLogWindow>();
+			_log.GetComponentsInChildren<TabButton>().Single(_tab => _tab._uniqueIndex == 0).SendMessage("OnPress", true);
+			GuildWarsBattleLogGridItem _row = null;
+			LobbyStart.RunUntil(() => (_row = Object.FindObjectOfType<GuildWarsBattleLogGridItem>()) != null);
+			Assert.Contains("\"enemy_guild_index\":\"2\"", _session.Requests("requestGuildwarBattleHistory").Single());
+			Assert.Equal("+10", LobbyStart.Text(_row._objectTotalScore));
+			GuildWarsBattleLogAttackInfo _attack = _row._objectAttackInfos[0].GetComponent<GuildWarsBattleLogAttackInfo>();
+			Assert.Equal("1.rival", _attack._labelText.text);
+			Assert.Equal("No attack", _row._objectAttackInfos[1].GetComponent<GuildWarsBattleLogAttackInfo>()._labelText.text);
+			Assert.Equal("Attacks left " + (GuildWarManager.GetGuildwarMaxAttackCount() - 1) + "/" + GuildWarManager.GetGuildwarMaxAttackCount(), LobbyStart.Text(LobbyStart.Find<GuildWarsBattleLogMyTeamContain>()._objectAttackCount));
+			_log.GetComponent<ModalWindow>().OnClose();
+			Assert.Null(Object.FindObjectOfType<GuildWarsBattleLogWindow>());
+
+			Object.FindObjectsOfType<GuildWarsCastle>().Single(_castle => _castle.GetComponentInChildren<GuildwarObjectAnimationPlay>().name.StartsWith("GuildWarsCastleEnemy")).OnClickShowInfo();
+			GuildWarsCastleLogGridItem _castleLog = null;
+			LobbyStart.RunUntil(() => (_castleLog = Object.FindObjectOfType<GuildWarsCastleLogGridItem>()) != null);
+			Assert.Equal("local", _castleLog._labelname.text);
+			Assert.EndsWith("-10", LobbyStart.Text(_castleLog._objectPoint));
+		}
+	}
 }
