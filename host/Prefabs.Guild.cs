@@ -14,6 +14,8 @@ namespace Host
 			// The own row's comment input shows its typed text on the comment's label.
 			MemberGridItem _memberItem = Kit.Fill(_member.GetComponent<MemberGridItem>());
 			_memberItem._input.label = _memberItem._labelIntroduce;
+			// Its last login and a long-absent master's dismission (its days away) take their texts.
+			Kit.Labels(_memberItem._objectAccessTime, _memberItem._objectDismissionObject);
 			// A management row: its user info, its three buttons' labels (accept, expel or decline, info), its position
 			// button and its last login take their texts.
 			GameObject _management = Resource("Prefabs/GuildGUI/ManagementItem");

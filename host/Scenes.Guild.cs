@@ -228,6 +228,7 @@ namespace Host
 			// GuildContain hands a member row's card tap on to the window.
 			Add<ShowGamePlayerInfoCard>(_window)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
 			Add<ShowGuildManagerWindow>(_window)._objectGuildManagerModal = BuildGuildManagerWindow(_window);
+			BuildGuildMasterChange(_window);
 
 			GameObject _main = _guild._objectMainWindow;
 			GrowTabWindowSelecter _selecter = Add<GrowTabWindowSelecter>(_main);
@@ -298,6 +299,29 @@ namespace Host
 			GameObject _waiting = ManagementContain<GuildWaitingMemberGridList>(_manager, ManagementType.MT_WAITMEMBER);
 			_manager._objectTabButtonList = new System.Collections.Generic.List<GameObject>(AddTabWindow(_manager._objectTabWindow, _members, _waiting)._objectButtonList);
 			return Fill(_manager).gameObject;
+		}
+
+		/// <summary>
+		/// The master's hand-over modal (a master leaving with members left: a row of ManagementItem a member to appoint) and
+		/// the long-absent master's dismission modal (the old and new master's icons and names); each closes by its own close.
+		/// </summary>
+		static void BuildGuildMasterChange(GameObject _guildWindow)
+		{
+			ShowGuildMasterChangeModal _show = Add<ShowGuildMasterChangeModal>(_guildWindow);
+			GuildMasterChangeModal _change = Add<GuildMasterChangeModal>(Modal(Child(s_modals, "GuildMasterChangeModal", false)));
+			_change._objectGuildWindow = _guildWindow;
+			Add<ShowGamePlayerInfoCard>(_change.gameObject)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
+			_change._objectGrid = Child(_change.gameObject, "Grid", false);
+			GameObject _panel = ListPanel(_change._objectGrid);
+			Add<UIWrapContent>(_change._objectGrid);
+			GuildMasterChangeGridList _members = Add<GuildMasterChangeGridList>(_change._objectGrid);
+			_members._objectPanel = _panel;
+			_members._objectContain = _change.gameObject;
+			Fill(_members);
+			_show._objectGuildMasterChangeModal = _change.gameObject;
+			GuildMasterDismissionModal _dismission = Add<GuildMasterDismissionModal>(Modal(Child(s_modals, "GuildMasterDismissionModal", false)));
+			Add<ShowGamePlayerInfoCard>(_dismission.gameObject)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
+			_show._objectGuildMasterDismissionModal = Fill(_dismission).gameObject;
 		}
 
 		/// <summary>A management tab: its ManagementContain (title, type) and its list of rows, whose empty notice takes its text.</summary>
@@ -384,6 +408,8 @@ namespace Host
 			_posts._objectBoardWindoiw = _board.gameObject;
 			Fill(_posts);
 			Fill(Add<GuildIcon>(_board._objectIcon));
+			// A post's nickname opens the writer's player card.
+			Add<ShowGamePlayerInfoCard>(_board.gameObject)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
 			Fill(Add<ChildWidgetSort>(_board._objectTitleSort));
 		}
 
