@@ -147,6 +147,8 @@ namespace Host
 			{
 				_enemyTeam._labelGradePoint[i] = Add<UILabel>(Child(_enemyTeam.gameObject, "GradePoint" + i, true));
 			}
+			Fill(Add<ChildWidgetSort>(_enemyTeam._objectSort));
+			Fill(Add<ButtonEnable>(_enemyTeam._objectBattleButton));
 			GameObject _panel = ListPanel(_enemyTeam._objectLogList);
 			Add<UIWrapContent>(_enemyTeam._objectLogList);
 			Fill(Add<GuildWarsCastleLogItemList>(_enemyTeam._objectLogList))._objectPanel = _panel;
@@ -431,7 +433,9 @@ namespace Host
 			BattleReadyExtendModeToolTip _modeTip = _readyWindow.GetComponent<BattleReadyExtendModeToolTip>();
 			Fill(Add<GuildwarBattleReadyExtendPointInfo>(_modeTip._objectGuildwarBattleReadyWidget));
 			Fill(Add<TerritoryBattleRewardInfo>(_modeTip._objectTerritoryBattleRewardInfo));
-			Found(Fill(Add<GuildWarBattleReadyTooltip>(Child(s_modals, "GuildwarReadyCastleTooltip", false))).gameObject);
+			// The castle tooltip: the castle's panel as the map's castle info shows it (its points and defence log).
+			GameObject _tooltip = Found(Fill(Add<GuildWarBattleReadyTooltip>(Child(s_modals, "GuildwarReadyCastleTooltip", false))).gameObject);
+			CastleEnemyTeam(_tooltip);
 		}
 	}
 }
