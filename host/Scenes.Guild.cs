@@ -16,6 +16,8 @@ namespace Host
 			_guildButton._isTab = true;
 			_guildButton._tabIndex = (int)GuildWindowMainMenuIndex.GWMMI_SYSTEM_GUILD_BUTTON;
 			Slot(UIMoveTargetWindowsType.UTWT_GUILD, _guildWindow);
+			// The guild ranking button (its tab 1): the guild war's ranking in the top ranking window.
+			AddChild<LobbyButtonGuild>(s_modals.transform.parent.gameObject, "LobbyButtonGuildRanking", true)._tabIndex = 1;
 			BuildGuildBoardWindow();
 			BuildGuildWar();
 			BuildTerritory();

@@ -34,6 +34,8 @@ public class GuildwarRankingListRequest : WebRequestBasic {
                     GuildWarManager.AddGuildBattleTopRanking( new GuildwarRankingBasic( _guildIndex, _rank, _name, _level, _mark, _point ) );
                 }
                 ModeTopRankingManager.SortRankingList( (int)TopRankingModeType.TRMT_RANK_GUILD_WAR, _season );
+                // The top ranking window's season list: the current season's, as the duel's ranking gives its own.
+                ModeTopRankingManager.AddModeSeasonList( (int)TopRankingModeType.TRMT_RANK_GUILD_WAR, new System.Collections.Generic.List<int> { _season } );
                 GuildWarManager.CreateCurrentGuildBattleRankIndex();
                 break;
             default:
