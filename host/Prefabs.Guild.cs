@@ -47,6 +47,12 @@ namespace Host
 			_battleItem._objectUserInfo = UserInfo(_battleMember);
 			_battleItem._objectSelectButton = Part<GuildBattleAbleCheckButton>(_battleMember, "SelectButton").gameObject;
 			Kit.Fill(_battleItem);
+			// The guild war rank tab's rows: a guild's ranking, a member's points (each laid out by its sort), a season reward.
+			Scenes.GuildRankingItem(Resource("Prefabs/GuildGUI/GuildBattleRankingItem").AddComponent<SmallGuildRankingGridListItem>());
+			GameObject _pointRow = Resource("Prefabs/GuildGUI/GuildMemberPointRankItem");
+			Kit.Fill(_pointRow.AddComponent<SmallGuildMemberPointRankGridItem>());
+			Kit.Fill(_pointRow.AddComponent<ChildWidgetSort>());
+			Kit.Fill(Resource("Prefabs/GuildGUI/GuildBattleSeasonRewardItem").AddComponent<SmallGuildBattleSeasonRewardGridItem>());
 			// A castle's defence log row: its point (the points lost) takes its text.
 			Kit.Labels(Kit.Fill(Resource("Prefabs/GuildGUI/GuildWarsCastleLogGridItem").AddComponent<GuildWarsCastleLogGridItem>())._objectPoint);
 			// A battle log row: a member's name (own and enemy colours), position, three attacks and total.

@@ -264,7 +264,7 @@ namespace Host
 			_invitations._objectPanel = _invitationPanel;
 			_invitations._objectcontain = _invitation.gameObject;
 			Fill(_invitations);
-			GameObject _system = Child(_main, "GuildSystemContain", false);
+			GameObject _system = BuildGuildwarRankContain(_main, _window);
 
 			// The main tab (my guild, or a new guild without one) is always shown and titled by
 			// _labelMainTapTitle; the others are placed by GuildWindowMainMenuIndex.
@@ -343,6 +343,73 @@ namespace Host
 			typeof(T).GetField("_objectContain").SetValue(_list, _contain.gameObject);
 			Labels((GameObject)typeof(T).GetField("_objectEmpty").GetValue(Fill(_list)));
 			return _contain.gameObject;
+		}
+
+		/// <summary>
+		/// The member's third tab, the guild war's ranks (GuildwarRankContain): its season labels and their sort, a small tab
+		/// window of the guilds' ranking and the members' points, and one of the war's battle and season rewards.
+		/// </summary>
+		static GameObject BuildGuildwarRankContain(GameObject _main, GameObject _window)
+		{
+			GuildwarRankContain _rank = Add<GuildwarRankContain>(Child(_main, "GuildwarRankContain", false));
+
+			SmallGuildRankingContain _guilds = Add<SmallGuildRankingContain>(Child(_rank.gameObject, "SmallGuildRankingContain", false));
+			_guilds._objectMyGuildItem = Child(_guilds.gameObject, "MyGuildItem", false);
+			GuildRankingItem(Add<SmallGuildRankingGridListItem>(_guilds._objectMyGuildItem));
+			_guilds._objectGrid = SmallList<SmallGuildRankingGridList>(_guilds.gameObject, _window);
+			SmallGuildMemberPointRankContain _points = Add<SmallGuildMemberPointRankContain>(Child(_rank.gameObject, "SmallGuildMemberPointRankContain", false));
+			_points._objectGrid = SmallList<SmallGuildMemberPointRankGridList>(_points.gameObject, _window);
+			_rank._objectGuildwarRankSmallTabWindow = SmallTabWindow(_rank.gameObject, "RankSmallTabWindow", _guilds.gameObject, _points.gameObject);
+
+			// The battle reward's three boxes (win, lose, draw), each under its parent with its label.
+			SmallGuildBattleRewardContain _battleReward = Add<SmallGuildBattleRewardContain>(Child(_rank.gameObject, "SmallGuildBattleRewardContain", false));
+			for (int i = 0; i < 3; ++i)
+			{
+				_battleReward._iconParents[i] = Child(_battleReward.gameObject, "IconParent" + i, true).transform;
+				_battleReward._labels[i] = Add<UILabel>(Child(_battleReward.gameObject, "Label" + i, true));
+			}
+			SmallGuildBattleSeasonRewardContain _seasonReward = Add<SmallGuildBattleSeasonRewardContain>(Child(_rank.gameObject, "SmallGuildBattleSeasonRewardContain", false));
+			_seasonReward._objectGrid = SmallList<SmallGuildBattleSeasonRewardGridList>(_seasonReward.gameObject, null);
+			_rank._objectGuildwarRewardSmallTabWindow = SmallTabWindow(_rank.gameObject, "RewardSmallTabWindow", _battleReward.gameObject, _seasonReward.gameObject);
+			Fill(Add<ChildWidgetSort>(Fill(_rank)._objectDateInfoSort));
+			return _rank.gameObject;
+		}
+
+		/// <summary>A small tab window (its tab index chosen by SelectTabIndex): a tab a contain, moved under it.</summary>
+		static GameObject SmallTabWindow(GameObject _parent, string _name, params GameObject[] _contains)
+		{
+			GameObject _tabs = Child(_parent, _name, false);
+			foreach (GameObject _contain in _contains)
+			{
+				_contain.transform.SetParent(_tabs.transform, false);
+			}
+			AddTabWindow(_tabs, _contains);
+			Add<GrowTabWindowSelecter>(_tabs)._objectTabWindow = _tabs;
+			return _tabs;
+		}
+
+		/// <summary>A small tab's list (inactive until its tab shows it), its panel beside it; its rows' taps go to the guild window.</summary>
+		static GameObject SmallList<T>(GameObject _contain, GameObject _window) where T : Component
+		{
+			GameObject _list = Child(_contain, typeof(T).Name, false);
+			GameObject _panel = ListPanel(_list);
+			Add<UIWrapContent>(_list);
+			T _script = Add<T>(_list);
+			typeof(T).GetField("_objectPanel").SetValue(_script, _panel);
+			System.Reflection.FieldInfo _owner = typeof(T).GetField("_objectGuildWindow");
+			if (_owner != null)
+			{
+				_owner.SetValue(_script, _window);
+			}
+			Fill(_script);
+			return _list;
+		}
+
+		/// <summary>A guild's ranking row (the list's and the player's guild's own): its labels and its sort.</summary>
+		public static void GuildRankingItem(SmallGuildRankingGridListItem _item)
+		{
+			Fill(_item);
+			Fill(Add<ChildWidgetSort>(_item.gameObject));
 		}
 
 		/// <summary>The other guild's info modal (its base info, member list and join button), opened by a found guild's row.</summary>
