@@ -53,6 +53,8 @@ namespace Host
 			Kit.Fill(_pointRow.AddComponent<SmallGuildMemberPointRankGridItem>());
 			Kit.Fill(_pointRow.AddComponent<ChildWidgetSort>());
 			Kit.Fill(Resource("Prefabs/GuildGUI/GuildBattleSeasonRewardItem").AddComponent<SmallGuildBattleSeasonRewardGridItem>());
+			// A guild level's benefits row (the level preview's).
+			Kit.Fill(Resource("Prefabs/GuildGUI/GuildLevelPrevItem").AddComponent<GuildLevelPrevItem>());
 			// A castle's defence log row: its point (the points lost) takes its text.
 			Kit.Labels(Kit.Fill(Resource("Prefabs/GuildGUI/GuildWarsCastleLogGridItem").AddComponent<GuildWarsCastleLogGridItem>())._objectPoint);
 			// A battle log row: a member's name (own and enemy colours), position, three attacks and total.

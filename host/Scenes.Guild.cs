@@ -124,7 +124,7 @@ namespace Host
 			// The war's log button: the battle log while matched, else the last war's end result.
 			GuildBattleLobbyLogWindowSelector _logButton = Add<GuildBattleLobbyLogWindowSelector>(Child(_manager.gameObject, "LobbyLogButton", true));
 			_logButton._objectBattleLogWindow = BuildGuildWarBattleLog();
-			_logButton._objectPrevResultWindow = Child(s_modals, "GuildWarsBattleEndResultWindow", false);
+			_logButton._objectPrevResultWindow = BuildGuildWarEndResult();
 			// The season reward window: its season summary (the effect), and its card's reward line takes its text.
 			GuildwarSeasonResultWindow _season = Add<GuildwarSeasonResultWindow>(Modal(_manager._objectSeasonRewardWindow));
 			_season._objectGuildObjectManager = _manager.gameObject;
@@ -170,6 +170,21 @@ namespace Host
 			// The list that its close hides and its tab shows again.
 			_log._objectGrid = (GameObject)typeof(GuildWarsBattleLogMyTeamContain).GetField("_objectItemList").GetValue(_myTeam.GetComponent<GuildWarsBattleLogMyTeamContain>());
 			return Fill(_log).gameObject;
+		}
+
+		/// <summary>
+		/// The war's end result (the log button's while not matched): the win, loss or draw, the guild's points, and the
+		/// player's own attacks as a battle log row; it closes by its own close.
+		/// </summary>
+		static GameObject BuildGuildWarEndResult()
+		{
+			GuildWarsBattleEndResultWindow _result = AddChild<GuildWarsBattleEndResultWindow>(s_modals, "GuildWarsBattleEndResultWindow", false);
+			// The row as the battle log's prefab holds it.
+			GuildWarsBattleLogGridItem _myHistory = Object.Instantiate((GameObject)Resources.Load("Prefabs/GuildGUI/GuildWarsBattleLogGridItem")).GetComponent<GuildWarsBattleLogGridItem>();
+			_myHistory.transform.SetParent(_result.transform, false);
+			_myHistory.gameObject.SetActive(false);
+			_result._objectMyHistory = _myHistory.gameObject;
+			return _result.gameObject;
 		}
 
 		static GameObject BattleLogContain<T>(GameObject _window) where T : Component
@@ -265,10 +280,20 @@ namespace Host
 			_invitations._objectcontain = _invitation.gameObject;
 			Fill(_invitations);
 			GameObject _system = BuildGuildwarRankContain(_main, _window);
+			// The player's applications (a fifth tab, beside the invitations): their count and list, each cancelled by its row.
+			PendingContain _pending = AddChild<PendingContain>(_main, "PendingContain", false);
+			_pending._objectGuildWindow = _window;
+			Labels(_pending._objectGuildCount);
+			GameObject _pendingPanel = ListPanel(_pending._objectGrid);
+			Add<UIWrapContent>(_pending._objectGrid);
+			PendingGridList _applications = Add<PendingGridList>(_pending._objectGrid);
+			_applications._objectPanel = _pendingPanel;
+			_applications._objectcontain = _pending.gameObject;
+			Fill(_applications);
 
 			// The main tab (my guild, or a new guild without one) is always shown and titled by
 			// _labelMainTapTitle; the others are placed by GuildWindowMainMenuIndex.
-			GameObject[] _panels = { _contain.gameObject, _find.gameObject, _invitation.gameObject, _system };
+			GameObject[] _panels = { _contain.gameObject, _find.gameObject, _invitation.gameObject, _system, _pending.gameObject };
 			_tabs._objectButtonList = new GameObject[_panels.Length];
 			for (int i = 0; i < _panels.Length; ++i)
 			{
@@ -285,6 +310,13 @@ namespace Host
 			_guild._transTabButtonList[(int)GuildWindowMainMenuIndex.GWMMI_FIND_BUTTON] = _tabs._objectButtonList[1].transform;
 			_guild._transTabButtonList[(int)GuildWindowMainMenuIndex.GWMMI_INVITATION_BUTTON] = _tabs._objectButtonList[2].transform;
 			_guild._objectEventReciveList = new GameObject[0];
+			// The level preview button: the guild levels' benefits (GuildLevelPrevList) in a modal that closes by its own close.
+			GameObject _levelPrev = Modal(Child(s_modals, "GuildLevelPrevWindow", false));
+			GameObject _levelList = Child(_levelPrev, "GuildLevelPrevList", true);
+			GameObject _levelPanel = ListPanel(_levelList);
+			Add<UIWrapContent>(_levelList);
+			Fill(Add<GuildLevelPrevList>(_levelList))._objectPanel = _levelPanel;
+			Add<ShowGuildLevelPrevList>(Child(_main, "GuildLevelPrevButton", true))._objectGuildLevelPrevList = _levelPrev;
 			Add<GuildPostButton>(_guild._objectGuildPostButton)._objectNew = Child(_guild._objectGuildPostButton, "New", false);
 			return _window;
 		}
