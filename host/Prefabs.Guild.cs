@@ -16,6 +16,9 @@ namespace Host
 			_memberItem._input.label = _memberItem._labelIntroduce;
 			// Its last login and a long-absent master's dismission (its days away) take their texts.
 			Kit.Labels(_memberItem._objectAccessTime, _memberItem._objectDismissionObject);
+			// Its button (a member's card, the player's attendance) takes its text, colours and sprite.
+			Kit.Labels(_memberItem._objectButton);
+			Kit.Sprites(_memberItem._objectButton);
 			// A management row: its user info, its three buttons' labels (accept, expel or decline, info), its position
 			// button and its last login take their texts.
 			GameObject _management = Resource("Prefabs/GuildGUI/ManagementItem");
@@ -31,7 +34,9 @@ namespace Host
 			Kit.Labels(_managementItem._objectLabel);
 			Kit.Labels(Kit.Fill(_managementItem)._objectSubMasterChangeButton, _managementItem._objectAccessTime);
 			// A guild row's second button (an invitation's decline, an application's cancel) takes its text.
-			Kit.Labels(Kit.Fill(Resource("Prefabs/GuildGUI/GuildListGridItem").AddComponent<GuildListGridItem>())._objectButton2);
+			GuildListGridItem _guildRow = Kit.Fill(Resource("Prefabs/GuildGUI/GuildListGridItem").AddComponent<GuildListGridItem>());
+			Kit.Labels(_guildRow._objectButton2);
+			Kit.Fill(_guildRow._objectNameSort.AddComponent<ChildWidgetSort>()).gameObject.SetActive(true);
 			// A board row's three posts: [0] the notice, [1] the player's own, [2] another member's.
 			GameObject _post = Resource("Prefabs/ReviewWindowGui/GuildBoardGridItem");
 			GuildBoardMyItem _myPost = Part<GuildBoardMyItem>(_post, "GuildBoardMyItem");
@@ -71,7 +76,7 @@ namespace Host
 				_logItem._objectAttackInfos[i] = _attack.gameObject;
 			}
 			Kit.Labels(Kit.Fill(_logItem)._objectGuildPosition, _logItem._objectTotalScore);
-			Kit.Fill(_logItem._objectSort.AddComponent<ChildWidgetSort>());
+			Kit.Fill(_logItem._objectSort.AddComponent<ChildWidgetSort>()).gameObject.SetActive(true);
 			Kit.Fill(Resource("Prefabs/GuildGUI/GuildWarsCastleFriendly").AddComponent<GuildwarObjectAnimationPlay>());
 			Kit.Fill(Resource("Prefabs/GuildGUI/GuildWarsCastleEnemy").AddComponent<GuildwarObjectAnimationPlay>());
 			TerritorialTile _tile = Kit.Fill(Resource("Prefabs/TerritorialGUI/TerritorialTile").AddComponent<TerritorialTile>());

@@ -112,6 +112,7 @@ namespace Host
 			// The scene's castle marker, copied for each castle.
 			GuildWarsCastle _castle = AddChild<GuildWarsCastle>(Child(_map.gameObject, "Castles", true), "GuildWarsCastle", false);
 			Add<BoxCollider>(_castle.gameObject);
+			Activate(Fill(Add<ChildWidgetSort>(_castle._objectSort)));
 			_map._objectCastleItem = _castle.gameObject;
 			_map._objectMatchEffect = AddChild<GuildwarMatchEffect>(_map.gameObject, "GuildwarMatchEffect", false).gameObject;
 			Fill(_map);
@@ -149,7 +150,7 @@ namespace Host
 			{
 				_enemyTeam._labelGradePoint[i] = Add<UILabel>(Child(_enemyTeam.gameObject, "GradePoint" + i, true));
 			}
-			Fill(Add<ChildWidgetSort>(_enemyTeam._objectSort));
+			Activate(Fill(Add<ChildWidgetSort>(_enemyTeam._objectSort)));
 			Fill(Add<ButtonEnable>(_enemyTeam._objectBattleButton));
 			GameObject _panel = ListPanel(_enemyTeam._objectLogList);
 			Add<UIWrapContent>(_enemyTeam._objectLogList);
