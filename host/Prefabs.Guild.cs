@@ -53,7 +53,9 @@ namespace Host
 			_battleItem._objectSelectButton = Part<GuildBattleAbleCheckButton>(_battleMember, "SelectButton").gameObject;
 			Kit.Fill(_battleItem);
 			// The guild war rank tab's rows: a guild's ranking, a member's points (each laid out by its sort), a season reward.
-			Scenes.GuildRankingItem(Resource("Prefabs/GuildGUI/GuildBattleRankingItem").AddComponent<SmallGuildRankingGridListItem>());
+			GameObject _rankingRow = Resource("Prefabs/GuildGUI/GuildBattleRankingItem");
+			Kit.Fill(_rankingRow.AddComponent<SmallGuildRankingGridListItem>());
+			Kit.Fill(_rankingRow.AddComponent<ChildWidgetSort>());
 			GameObject _pointRow = Resource("Prefabs/GuildGUI/GuildMemberPointRankItem");
 			Kit.Fill(_pointRow.AddComponent<SmallGuildMemberPointRankGridItem>());
 			Kit.Fill(_pointRow.AddComponent<ChildWidgetSort>());

@@ -169,7 +169,7 @@ namespace Host
 			GameObject _enemyTeam = BattleLogContain<GuildWarsBattleLogEnemyTeamContain>(_log.gameObject);
 			AddTabWindow(_log.gameObject, _myTeam, _enemyTeam);
 			// The list that its close hides and its tab shows again.
-			_log._objectGrid = (GameObject)typeof(GuildWarsBattleLogMyTeamContain).GetField("_objectItemList").GetValue(_myTeam.GetComponent<GuildWarsBattleLogMyTeamContain>());
+			_log._objectGrid = _myTeam.GetComponent<GuildWarsBattleLogMyTeamContain>()._objectItemList;
 			return Fill(_log).gameObject;
 		}
 
@@ -188,6 +188,7 @@ namespace Host
 			return _result.gameObject;
 		}
 
+		/// <summary>A battle log tab: its contain (the attacks left take their text) and its list of rows, its panel beside it.</summary>
 		static GameObject BattleLogContain<T>(GameObject _window) where T : Component
 		{
 			T _contain = Add<T>(Child(_window, typeof(T).Name, false));
@@ -388,7 +389,8 @@ namespace Host
 
 			SmallGuildRankingContain _guilds = Add<SmallGuildRankingContain>(Child(_rank.gameObject, "SmallGuildRankingContain", false));
 			_guilds._objectMyGuildItem = Child(_guilds.gameObject, "MyGuildItem", false);
-			GuildRankingItem(Add<SmallGuildRankingGridListItem>(_guilds._objectMyGuildItem));
+			Fill(Add<SmallGuildRankingGridListItem>(_guilds._objectMyGuildItem));
+			Fill(Add<ChildWidgetSort>(_guilds._objectMyGuildItem));
 			_guilds._objectGrid = SmallList<SmallGuildRankingGridList>(_guilds.gameObject, _window);
 			SmallGuildMemberPointRankContain _points = Add<SmallGuildMemberPointRankContain>(Child(_rank.gameObject, "SmallGuildMemberPointRankContain", false));
 			_points._objectGrid = SmallList<SmallGuildMemberPointRankGridList>(_points.gameObject, _window);
@@ -436,13 +438,6 @@ namespace Host
 			}
 			Fill(_script);
 			return _list;
-		}
-
-		/// <summary>A guild's ranking row (the list's and the player's guild's own): its labels and its sort.</summary>
-		public static void GuildRankingItem(SmallGuildRankingGridListItem _item)
-		{
-			Fill(_item);
-			Fill(Add<ChildWidgetSort>(_item.gameObject));
 		}
 
 		/// <summary>The other guild's info modal (its base info, member list and join button), opened by a found guild's row.</summary>
