@@ -11,8 +11,32 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/Icon/GuildIcon").AddComponent<GuildIcon>());
 			GameObject _member = Resource("Prefabs/GuildGUI/GuildMemberItem");
 			_member.AddComponent<MemberGridItem>()._objectUserInfo = UserInfo(_member);
-			Kit.Fill(_member.GetComponent<MemberGridItem>());
-			Kit.Fill(Resource("Prefabs/GuildGUI/GuildListGridItem").AddComponent<GuildListGridItem>());
+			// The own row's comment input shows its typed text on the comment's label.
+			MemberGridItem _memberItem = Kit.Fill(_member.GetComponent<MemberGridItem>());
+			_memberItem._input.label = _memberItem._labelIntroduce;
+			// Its last login and a long-absent master's dismission (its days away) take their texts.
+			Kit.Labels(_memberItem._objectAccessTime, _memberItem._objectDismissionObject);
+			// Its button (a member's card, the player's attendance) takes its text, colours and sprite.
+			Kit.Labels(_memberItem._objectButton);
+			Kit.Sprites(_memberItem._objectButton);
+			// A management row: its user info, its three buttons' labels (accept, expel or decline, info), its position
+			// button and its last login take their texts.
+			GameObject _management = Resource("Prefabs/GuildGUI/ManagementItem");
+			ManagementItem _managementItem = _management.AddComponent<ManagementItem>();
+			_managementItem._objectUserInfo = UserInfo(_management);
+			_managementItem._objectbutton = new GameObject[3];
+			_managementItem._objectLabel = new GameObject[3];
+			for (int i = 0; i < _managementItem._objectbutton.Length; ++i)
+			{
+				_managementItem._objectbutton[i] = Kit.Child(_management, "Button" + i, true);
+				_managementItem._objectLabel[i] = Kit.Child(_managementItem._objectbutton[i], "Label", true);
+			}
+			Kit.Labels(_managementItem._objectLabel);
+			Kit.Labels(Kit.Fill(_managementItem)._objectSubMasterChangeButton, _managementItem._objectAccessTime);
+			// A guild row's second button (an invitation's decline, an application's cancel) takes its text.
+			GuildListGridItem _guildRow = Kit.Fill(Resource("Prefabs/GuildGUI/GuildListGridItem").AddComponent<GuildListGridItem>());
+			Kit.Labels(_guildRow._objectButton2);
+			Kit.Fill(_guildRow._objectNameSort.AddComponent<ChildWidgetSort>()).gameObject.SetActive(true);
 			// A board row's three posts: [0] the notice, [1] the player's own, [2] another member's.
 			GameObject _post = Resource("Prefabs/ReviewWindowGui/GuildBoardGridItem");
 			GuildBoardMyItem _myPost = Part<GuildBoardMyItem>(_post, "GuildBoardMyItem");
@@ -28,6 +52,33 @@ namespace Host
 			_battleItem._objectUserInfo = UserInfo(_battleMember);
 			_battleItem._objectSelectButton = Part<GuildBattleAbleCheckButton>(_battleMember, "SelectButton").gameObject;
 			Kit.Fill(_battleItem);
+			// The guild war rank tab's rows: a guild's ranking, a member's points (each laid out by its sort), a season reward.
+			GameObject _rankingRow = Resource("Prefabs/GuildGUI/GuildBattleRankingItem");
+			Kit.Fill(_rankingRow.AddComponent<SmallGuildRankingGridListItem>());
+			Kit.Fill(_rankingRow.AddComponent<ChildWidgetSort>());
+			GameObject _pointRow = Resource("Prefabs/GuildGUI/GuildMemberPointRankItem");
+			Kit.Fill(_pointRow.AddComponent<SmallGuildMemberPointRankGridItem>());
+			Kit.Fill(_pointRow.AddComponent<ChildWidgetSort>());
+			Kit.Fill(Resource("Prefabs/GuildGUI/GuildBattleSeasonRewardItem").AddComponent<SmallGuildBattleSeasonRewardGridItem>());
+			// A guild level's benefits row (the level preview's).
+			Kit.Fill(Resource("Prefabs/GuildGUI/GuildLevelPrevItem").AddComponent<GuildLevelPrevItem>());
+			// A castle's defence log row: its point (the points lost) takes its text.
+			Kit.Labels(Kit.Fill(Resource("Prefabs/GuildGUI/GuildWarsCastleLogGridItem").AddComponent<GuildWarsCastleLogGridItem>())._objectPoint);
+			// A battle log row: a member's name (own and enemy colours), position, three attacks and total.
+			GameObject _warLogRow = Resource("Prefabs/GuildGUI/GuildWarsBattleLogGridItem");
+			GuildWarsBattleLogGridItem _warLogItem = _warLogRow.AddComponent<GuildWarsBattleLogGridItem>();
+			_warLogItem._teamColor = new[] { new Color(0.2f, 0.8f, 0.3f), new Color(0.9f, 0.2f, 0.2f) };
+			_warLogItem._objectAttackInfos = new GameObject[3];
+			for (int i = 0; i < _warLogItem._objectAttackInfos.Length; ++i)
+			{
+				GuildWarsBattleLogAttackInfo _attack = Part<GuildWarsBattleLogAttackInfo>(_warLogRow, "AttackInfo" + i);
+				_attack._teamColor = _warLogItem._teamColor;
+				_attack._labelAttackCount.gameObject.AddComponent<nguiTextChanger>()._uiLabel = _attack._labelAttackCount;
+				Kit.Labels(_attack._objectPoint);
+				_warLogItem._objectAttackInfos[i] = _attack.gameObject;
+			}
+			Kit.Labels(Kit.Fill(_warLogItem)._objectGuildPosition, _warLogItem._objectTotalScore);
+			Kit.Fill(_warLogItem._objectSort.AddComponent<ChildWidgetSort>()).gameObject.SetActive(true);
 			Kit.Fill(Resource("Prefabs/GuildGUI/GuildWarsCastleFriendly").AddComponent<GuildwarObjectAnimationPlay>());
 			Kit.Fill(Resource("Prefabs/GuildGUI/GuildWarsCastleEnemy").AddComponent<GuildwarObjectAnimationPlay>());
 			TerritorialTile _tile = Kit.Fill(Resource("Prefabs/TerritorialGUI/TerritorialTile").AddComponent<TerritorialTile>());

@@ -16,6 +16,8 @@ namespace Host
 			_guildButton._isTab = true;
 			_guildButton._tabIndex = (int)GuildWindowMainMenuIndex.GWMMI_SYSTEM_GUILD_BUTTON;
 			Slot(UIMoveTargetWindowsType.UTWT_GUILD, _guildWindow);
+			// The guild ranking button (its tab 1): the guild war's ranking in the top ranking window.
+			AddChild<LobbyButtonGuild>(s_modals.transform.parent.gameObject, "LobbyButtonGuildRanking", true)._tabIndex = 1;
 			BuildGuildBoardWindow();
 			BuildGuildWar();
 			BuildTerritory();
@@ -143,18 +145,13 @@ namespace Host
 			GuildWarObjectManager _manager = AddChild<GuildWarObjectManager>(s_modals, "GuildWarObjectManager", false);
 			GuildWarsCastleInfo _castleInfo = AddChild<GuildWarsCastleInfo>(_manager._objectGuildwarMapWindow, "GuildWarsCastleInfo", false);
 			Fill(Add<GuildWarsCastleInfoMyTeam>(_castleInfo._objectMyTeam));
-			GuildWarsCastleInfoEnemyTeam _enemyTeam = Fill(Add<GuildWarsCastleInfoEnemyTeam>(_castleInfo._objectEnemyTeam));
-			// The base, two-star and three-star points.
-			_enemyTeam._labelGradePoint = new UILabel[3];
-			for (int i = 0; i < _enemyTeam._labelGradePoint.Length; ++i)
-			{
-				_enemyTeam._labelGradePoint[i] = Add<UILabel>(Child(_enemyTeam.gameObject, "GradePoint" + i, true));
-			}
+			CastleEnemyTeam(_castleInfo._objectEnemyTeam);
 			GuildwarMapWindow _map = Add<GuildwarMapWindow>(_manager._objectGuildwarMapWindow);
 			_map._objectCastleInfo = _castleInfo.gameObject;
 			// The scene's castle marker, copied for each castle.
 			GuildWarsCastle _castle = AddChild<GuildWarsCastle>(Child(_map.gameObject, "Castles", true), "GuildWarsCastle", false);
 			Add<BoxCollider>(_castle.gameObject);
+			Activate(Fill(Add<ChildWidgetSort>(_castle._objectSort)));
 			_map._objectCastleItem = _castle.gameObject;
 			_map._objectMatchEffect = AddChild<GuildwarMatchEffect>(_map.gameObject, "GuildwarMatchEffect", false).gameObject;
 			Fill(_map);
@@ -164,6 +161,10 @@ namespace Host
 			// The back key's entry; the manager's own OnClose answers the close (back to the lobby panel while the defence deck is set).
 			Fill(Add<BackButtonSetter>(_manager.gameObject))._disableOnCloseFun = true;
 			BuildGuildWarLobby(_manager);
+			// The war's log button: the battle log while matched, else the last war's end result.
+			GuildBattleLobbyLogWindowSelector _logButton = Add<GuildBattleLobbyLogWindowSelector>(Child(_manager.gameObject, "LobbyLogButton", true));
+			_logButton._objectBattleLogWindow = BuildGuildWarBattleLog();
+			_logButton._objectPrevResultWindow = BuildGuildWarEndResult();
 			// The season reward window: its season summary (the effect), and its card's reward line takes its text.
 			GuildwarSeasonResultWindow _season = Add<GuildwarSeasonResultWindow>(Modal(_manager._objectSeasonRewardWindow));
 			_season._objectGuildObjectManager = _manager.gameObject;
@@ -174,6 +175,73 @@ namespace Host
 			_link._objectPVPMenu = s_pvpMenu;
 			_link._objectGuildWarObjectWindow = _manager.gameObject;
 			MainWindow(LobbyWindowType.LWT_GUILDWAR, _manager.gameObject);
+		}
+
+		/// <summary>
+		/// An enemy castle's panel (the map's castle info, the ready window's castle tooltip): its base, two-star and three-star
+		/// points, and its defence log (GuildWarsCastleLogItemList's rows, its empty mark beside them).
+		/// </summary>
+		static void CastleEnemyTeam(GameObject _object)
+		{
+			GuildWarsCastleInfoEnemyTeam _enemyTeam = Fill(Add<GuildWarsCastleInfoEnemyTeam>(_object));
+			_enemyTeam._labelGradePoint = new UILabel[3];
+			for (int i = 0; i < _enemyTeam._labelGradePoint.Length; ++i)
+			{
+				_enemyTeam._labelGradePoint[i] = Add<UILabel>(Child(_enemyTeam.gameObject, "GradePoint" + i, true));
+			}
+			Activate(Fill(Add<ChildWidgetSort>(_enemyTeam._objectSort)));
+			Fill(Add<ButtonEnable>(_enemyTeam._objectBattleButton));
+			GameObject _panel = ListPanel(_enemyTeam._objectLogList);
+			Add<UIWrapContent>(_enemyTeam._objectLogList);
+			Fill(Add<GuildWarsCastleLogItemList>(_enemyTeam._objectLogList))._objectPanel = _panel;
+		}
+
+		/// <summary>
+		/// The war's battle log window: a tab for the player's guild and one for the enemy's, each a list of the members'
+		/// attacks (GuildWarsBattleLogItemList), the attacks left and the empty mark; a row's info opens the player card.
+		/// </summary>
+		static GameObject BuildGuildWarBattleLog()
+		{
+			GuildWarsBattleLogWindow _log = Add<GuildWarsBattleLogWindow>(Modal(Child(s_modals, "GuildWarsBattleLogWindow", false)));
+			Add<ShowGamePlayerInfoCard>(_log.gameObject)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
+			GameObject _myTeam = BattleLogContain<GuildWarsBattleLogMyTeamContain>(_log.gameObject);
+			GameObject _enemyTeam = BattleLogContain<GuildWarsBattleLogEnemyTeamContain>(_log.gameObject);
+			AddTabWindow(_log.gameObject, _myTeam, _enemyTeam);
+			// The list that its close hides and its tab shows again.
+			_log._objectGrid = _myTeam.GetComponent<GuildWarsBattleLogMyTeamContain>()._objectItemList;
+			return Fill(_log).gameObject;
+		}
+
+		/// <summary>
+		/// The war's end result (the log button's while not matched): the win, loss or draw, the guild's points, and the
+		/// player's own attacks as a battle log row; it closes by its own close.
+		/// </summary>
+		static GameObject BuildGuildWarEndResult()
+		{
+			GuildWarsBattleEndResultWindow _result = AddChild<GuildWarsBattleEndResultWindow>(s_modals, "GuildWarsBattleEndResultWindow", false);
+			// The row as the battle log's prefab holds it.
+			GuildWarsBattleLogGridItem _myHistory = Object.Instantiate((GameObject)Resources.Load("Prefabs/GuildGUI/GuildWarsBattleLogGridItem")).GetComponent<GuildWarsBattleLogGridItem>();
+			_myHistory.transform.SetParent(_result.transform, false);
+			_myHistory.gameObject.SetActive(false);
+			_result._objectMyHistory = _myHistory.gameObject;
+			return _result.gameObject;
+		}
+
+		/// <summary>A battle log tab: its contain (the attacks left take their text) and its list of rows, its panel beside it.</summary>
+		static GameObject BattleLogContain<T>(GameObject _window) where T : Component
+		{
+			T _contain = Add<T>(Child(_window, typeof(T).Name, false));
+			GameObject _list = Child(_contain.gameObject, "ItemList", false);
+			typeof(T).GetField("_objectItemList").SetValue(_contain, _list);
+			Fill(_contain);
+			Labels((GameObject)typeof(T).GetField("_objectAttackCount").GetValue(_contain));
+			GameObject _panel = ListPanel(_list);
+			Add<UIWrapContent>(_list);
+			GuildWarsBattleLogItemList _items = Add<GuildWarsBattleLogItemList>(_list);
+			_items._objectPanel = _panel;
+			_items._objectOwner = _window;
+			Fill(_items);
+			return _contain.gameObject;
 		}
 
 		/// <summary>
@@ -219,6 +287,8 @@ namespace Host
 			Fill(Add<ShowGuildInfoModal>(_window))._objectGuildInfoModal = BuildGuildInfoModal(_window);
 			// GuildContain hands a member row's card tap on to the window.
 			Add<ShowGamePlayerInfoCard>(_window)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
+			Add<ShowGuildManagerWindow>(_window)._objectGuildManagerModal = BuildGuildManagerWindow(_window);
+			BuildGuildMasterChange(_window);
 
 			GameObject _main = _guild._objectMainWindow;
 			GrowTabWindowSelecter _selecter = Add<GrowTabWindowSelecter>(_main);
@@ -240,12 +310,31 @@ namespace Host
 			_findList._objectPanel = _findPanel;
 			_findList._objectcontain = _find.gameObject;
 			Fill(_findList);
-			GameObject _invitation = Child(_main, "InvitationContain", false);
-			GameObject _system = Child(_main, "GuildSystemContain", false);
+			// The search reads the typed name from the input's label.
+			_find._inputLabel.label = _find._guildName;
+			InvitationContain _invitation = AddChild<InvitationContain>(_main, "InvitationContain", false);
+			_invitation._objectGuildWindow = _window;
+			GameObject _invitationPanel = ListPanel(_invitation._objectGrid);
+			Add<UIWrapContent>(_invitation._objectGrid);
+			InvitationGridList _invitations = Add<InvitationGridList>(_invitation._objectGrid);
+			_invitations._objectPanel = _invitationPanel;
+			_invitations._objectcontain = _invitation.gameObject;
+			Fill(_invitations);
+			GameObject _system = BuildGuildwarRankContain(_main, _window);
+			// The player's applications (a fifth tab, beside the invitations): their count and list, each cancelled by its row.
+			PendingContain _pending = AddChild<PendingContain>(_main, "PendingContain", false);
+			_pending._objectGuildWindow = _window;
+			Labels(_pending._objectGuildCount);
+			GameObject _pendingPanel = ListPanel(_pending._objectGrid);
+			Add<UIWrapContent>(_pending._objectGrid);
+			PendingGridList _applications = Add<PendingGridList>(_pending._objectGrid);
+			_applications._objectPanel = _pendingPanel;
+			_applications._objectcontain = _pending.gameObject;
+			Fill(_applications);
 
 			// The main tab (my guild, or a new guild without one) is always shown and titled by
 			// _labelMainTapTitle; the others are placed by GuildWindowMainMenuIndex.
-			GameObject[] _panels = { _contain.gameObject, _find.gameObject, _invitation, _system };
+			GameObject[] _panels = { _contain.gameObject, _find.gameObject, _invitation.gameObject, _system, _pending.gameObject };
 			_tabs._objectButtonList = new GameObject[_panels.Length];
 			for (int i = 0; i < _panels.Length; ++i)
 			{
@@ -262,8 +351,132 @@ namespace Host
 			_guild._transTabButtonList[(int)GuildWindowMainMenuIndex.GWMMI_FIND_BUTTON] = _tabs._objectButtonList[1].transform;
 			_guild._transTabButtonList[(int)GuildWindowMainMenuIndex.GWMMI_INVITATION_BUTTON] = _tabs._objectButtonList[2].transform;
 			_guild._objectEventReciveList = new GameObject[0];
+			// The level preview button: the guild levels' benefits (GuildLevelPrevList) in a modal that closes by its own close.
+			GameObject _levelPrev = Modal(Child(s_modals, "GuildLevelPrevWindow", false));
+			GameObject _levelList = Child(_levelPrev, "GuildLevelPrevList", true);
+			GameObject _levelPanel = ListPanel(_levelList);
+			Add<UIWrapContent>(_levelList);
+			Fill(Add<GuildLevelPrevList>(_levelList))._objectPanel = _levelPanel;
+			Add<ShowGuildLevelPrevList>(Child(_main, "GuildLevelPrevButton", true))._objectGuildLevelPrevList = _levelPrev;
 			Add<GuildPostButton>(_guild._objectGuildPostButton)._objectNew = Child(_guild._objectGuildPostButton, "New", false);
 			return _window;
+		}
+
+		/// <summary>
+		/// The member management window (MyGuild's management button): its tab window's two tabs, the members and the
+		/// join requests, each a ManagementContain with its list of ManagementItem rows; a row's info opens the player card.
+		/// </summary>
+		static GameObject BuildGuildManagerWindow(GameObject _guildWindow)
+		{
+			GuildMemberManagerWindow _manager = Add<GuildMemberManagerWindow>(Child(s_modals, "GuildMemberManagerWindow", false));
+			_manager._objectGuildWindow = _guildWindow;
+			Add<ShowGamePlayerInfoCard>(_manager.gameObject)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
+			_manager._objectTabWindow = Child(_manager.gameObject, "TabWindow", true);
+			GameObject _members = ManagementContain<GuildMenagementGridList>(_manager, ManagementType.MT_MEMBER);
+			GameObject _waiting = ManagementContain<GuildWaitingMemberGridList>(_manager, ManagementType.MT_WAITMEMBER);
+			_manager._objectTabButtonList = new System.Collections.Generic.List<GameObject>(AddTabWindow(_manager._objectTabWindow, _members, _waiting)._objectButtonList);
+			return Fill(_manager).gameObject;
+		}
+
+		/// <summary>
+		/// The master's hand-over modal (a master leaving with members left: a row of ManagementItem a member to appoint) and
+		/// the long-absent master's dismission modal (the old and new master's icons and names); each closes by its own close.
+		/// </summary>
+		static void BuildGuildMasterChange(GameObject _guildWindow)
+		{
+			ShowGuildMasterChangeModal _show = Add<ShowGuildMasterChangeModal>(_guildWindow);
+			GuildMasterChangeModal _change = Add<GuildMasterChangeModal>(Modal(Child(s_modals, "GuildMasterChangeModal", false)));
+			_change._objectGuildWindow = _guildWindow;
+			Add<ShowGamePlayerInfoCard>(_change.gameObject)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
+			_change._objectGrid = Child(_change.gameObject, "Grid", false);
+			GameObject _panel = ListPanel(_change._objectGrid);
+			Add<UIWrapContent>(_change._objectGrid);
+			GuildMasterChangeGridList _members = Add<GuildMasterChangeGridList>(_change._objectGrid);
+			_members._objectPanel = _panel;
+			_members._objectContain = _change.gameObject;
+			Fill(_members);
+			_show._objectGuildMasterChangeModal = _change.gameObject;
+			GuildMasterDismissionModal _dismission = Add<GuildMasterDismissionModal>(Modal(Child(s_modals, "GuildMasterDismissionModal", false)));
+			Add<ShowGamePlayerInfoCard>(_dismission.gameObject)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
+			_show._objectGuildMasterDismissionModal = Fill(_dismission).gameObject;
+		}
+
+		/// <summary>A management tab: its ManagementContain (title, type) and its list of rows, whose empty notice takes its text.</summary>
+		static GameObject ManagementContain<T>(GuildMemberManagerWindow _manager, ManagementType _type) where T : Component
+		{
+			ManagementContain _contain = Add<ManagementContain>(Child(_manager._objectTabWindow, _type + "Contain", false));
+			_contain._type = _type;
+			_contain._objectMemberManagerWindow = _manager.gameObject;
+			_contain._objectGrid = Child(_contain.gameObject, "Grid", false);
+			Fill(_contain);
+			GameObject _panel = ListPanel(_contain._objectGrid);
+			Add<UIWrapContent>(_contain._objectGrid);
+			T _list = Add<T>(_contain._objectGrid);
+			typeof(T).GetField("_objectPanel").SetValue(_list, _panel);
+			typeof(T).GetField("_objectContain").SetValue(_list, _contain.gameObject);
+			Labels((GameObject)typeof(T).GetField("_objectEmpty").GetValue(Fill(_list)));
+			return _contain.gameObject;
+		}
+
+		/// <summary>
+		/// The member's third tab, the guild war's ranks (GuildwarRankContain): its season labels and their sort, a small tab
+		/// window of the guilds' ranking and the members' points, and one of the war's battle and season rewards.
+		/// </summary>
+		static GameObject BuildGuildwarRankContain(GameObject _main, GameObject _window)
+		{
+			GuildwarRankContain _rank = Add<GuildwarRankContain>(Child(_main, "GuildwarRankContain", false));
+
+			SmallGuildRankingContain _guilds = Add<SmallGuildRankingContain>(Child(_rank.gameObject, "SmallGuildRankingContain", false));
+			_guilds._objectMyGuildItem = Child(_guilds.gameObject, "MyGuildItem", false);
+			Fill(Add<SmallGuildRankingGridListItem>(_guilds._objectMyGuildItem));
+			Fill(Add<ChildWidgetSort>(_guilds._objectMyGuildItem));
+			_guilds._objectGrid = SmallList<SmallGuildRankingGridList>(_guilds.gameObject, _window);
+			SmallGuildMemberPointRankContain _points = Add<SmallGuildMemberPointRankContain>(Child(_rank.gameObject, "SmallGuildMemberPointRankContain", false));
+			_points._objectGrid = SmallList<SmallGuildMemberPointRankGridList>(_points.gameObject, _window);
+			_rank._objectGuildwarRankSmallTabWindow = SmallTabWindow(_rank.gameObject, "RankSmallTabWindow", _guilds.gameObject, _points.gameObject);
+
+			// The battle reward's three boxes (win, lose, draw), each under its parent with its label.
+			SmallGuildBattleRewardContain _battleReward = Add<SmallGuildBattleRewardContain>(Child(_rank.gameObject, "SmallGuildBattleRewardContain", false));
+			for (int i = 0; i < 3; ++i)
+			{
+				_battleReward._iconParents[i] = Child(_battleReward.gameObject, "IconParent" + i, true).transform;
+				_battleReward._labels[i] = Add<UILabel>(Child(_battleReward.gameObject, "Label" + i, true));
+			}
+			SmallGuildBattleSeasonRewardContain _seasonReward = Add<SmallGuildBattleSeasonRewardContain>(Child(_rank.gameObject, "SmallGuildBattleSeasonRewardContain", false));
+			_seasonReward._objectGrid = SmallList<SmallGuildBattleSeasonRewardGridList>(_seasonReward.gameObject, null);
+			_rank._objectGuildwarRewardSmallTabWindow = SmallTabWindow(_rank.gameObject, "RewardSmallTabWindow", _battleReward.gameObject, _seasonReward.gameObject);
+			Fill(Add<ChildWidgetSort>(Fill(_rank)._objectDateInfoSort));
+			return _rank.gameObject;
+		}
+
+		/// <summary>A small tab window (its tab index chosen by SelectTabIndex): a tab a contain, moved under it.</summary>
+		static GameObject SmallTabWindow(GameObject _parent, string _name, params GameObject[] _contains)
+		{
+			GameObject _tabs = Child(_parent, _name, false);
+			foreach (GameObject _contain in _contains)
+			{
+				_contain.transform.SetParent(_tabs.transform, false);
+			}
+			AddTabWindow(_tabs, _contains);
+			Add<GrowTabWindowSelecter>(_tabs)._objectTabWindow = _tabs;
+			return _tabs;
+		}
+
+		/// <summary>A small tab's list (inactive until its tab shows it), its panel beside it; its rows' taps go to the guild window.</summary>
+		static GameObject SmallList<T>(GameObject _contain, GameObject _window) where T : Component
+		{
+			GameObject _list = Child(_contain, typeof(T).Name, false);
+			GameObject _panel = ListPanel(_list);
+			Add<UIWrapContent>(_list);
+			T _script = Add<T>(_list);
+			typeof(T).GetField("_objectPanel").SetValue(_script, _panel);
+			System.Reflection.FieldInfo _owner = typeof(T).GetField("_objectGuildWindow");
+			if (_owner != null)
+			{
+				_owner.SetValue(_script, _window);
+			}
+			Fill(_script);
+			return _list;
 		}
 
 		/// <summary>The other guild's info modal (its base info, member list and join button), opened by a found guild's row.</summary>
@@ -333,6 +546,8 @@ namespace Host
 			_posts._objectBoardWindoiw = _board.gameObject;
 			Fill(_posts);
 			Fill(Add<GuildIcon>(_board._objectIcon));
+			// A post's nickname opens the writer's player card.
+			Add<ShowGamePlayerInfoCard>(_board.gameObject)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
 			Fill(Add<ChildWidgetSort>(_board._objectTitleSort));
 		}
 
@@ -358,7 +573,9 @@ namespace Host
 			Labels(_rewardInfo._objectRewardCount);
 			Fill(Add<ChildWidgetSort>(_rewardInfo._objectRewardInfo));
 			StarRewardInfo(Fill(Add<TerritoryBattleRewardInfoTooltip>(_rewardInfo._objectRewardInfoTooltip))._objectStarRewardInfo);
-			Found(Fill(Add<GuildWarBattleReadyTooltip>(Child(s_modals, "GuildwarReadyCastleTooltip", false))).gameObject);
+			// The castle tooltip: the castle's panel as the map's castle info shows it (its points and defence log).
+			GameObject _tooltip = Found(Fill(Add<GuildWarBattleReadyTooltip>(Child(s_modals, "GuildwarReadyCastleTooltip", false))).gameObject);
+			CastleEnemyTeam(_tooltip);
 		}
 	}
 }

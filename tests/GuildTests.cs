@@ -425,4 +425,124 @@ public class GuildTests
 			Assert.Equal(_jewels + 50, UserDataManager.UserData.GetJewelry());
 		}
 	}
+
+	/// <summary>The lobby's guild button; the player's guild (he its master) opens on its home.</summary>
+	static MyGuild OpenMyGuild()
+	{
+		LobbyStart.Find<LobbyButtonGuild>().SendMessage("OnClick");
+		MyGuild _my = null;
+		LobbyStart.RunUntil(() => (_my = Object.FindObjectOfType<MyGuild>()) != null && Object.FindObjectsOfType<MemberGridItem>().Length > 0);
+		// The list's own start lays its rows out again.
+		EngineHost.RunFrames(5);
+		return _my;
+	}
+
+	static T Row<T>(string _name) where T : Component
+	{
+		T _row = null;
+		LobbyStart.RunUntil(() => (_row = Object.FindObjectsOfType<T>().FirstOrDefault(_r => _r.GetComponentInChildren<GuildItemUserInfo>()._labelname.text == _name)) != null);
+		return _row;
+	}
+
+	[Fact]
+	public void AMembersCommentIsSetAndTheMasterAcceptsAnApplicantAndMakesAMemberSubMaster()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			MyGuild _my = OpenMyGuild();
+			// The player's own row: a comment longer than the guild's limit is refused with its words; a short one is saved.
+			MemberGridItem _own = Row<MemberGridItem>("local");
+			_own._input.value = "A comment far too long";
+			_own.OnInputSummit();
+			MessageBox _refusal = LobbyStart.Find<MessageBox>();
+			Assert.Equal("A comment can be at most 15 characters.", _refusal._labelMent.text);
+			_refusal.OnOk();
+			Assert.Empty(_session.Requests("guildMemberSetComment"));
+			Assert.Equal("", _own._labelIntroduce.text);
+			_own._input.value = "Hi all";
+			_own.OnInputSummit();
+			LobbyStart.RunUntil(() => GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(1).GetIntroduce() == "Hi all");
+			Assert.Contains("\"comment\":\"Hi all\"", _session.Requests("guildMemberSetComment").Single());
+
+			_my.OnClickManagement();
+			// An applicant waits: the join requests' tab opens first.
+			Row<ManagementItem>("Applicant").OnClickButton1();
+			LobbyStart.RunUntil(() => GuildManager.GetMyGuildHomeInfo().GetMemberBasicList().Count == 3);
+			Assert.Contains("\"user_index\":\"3\"", _session.Requests("guildRegisterAgree").Single());
+			Assert.Equal(GuildMemberPosition.GMP_MEMBER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(3).GetMemberType());
+			ManagementContain _waiting = Object.FindObjectOfType<ManagementContain>();
+			Assert.Equal("Join requests 0", _waiting._labelTitle.text);
+
+			_waiting.transform.parent.GetComponentsInChildren<TabButton>().Single(_tab => _tab._uniqueIndex == 0).SendMessage("OnPress", true);
+			ManagementItem _member = Row<ManagementItem>("Member");
+			Assert.Equal("Make sub-master", LobbyStart.Text(_member._objectSubMasterChangeButton));
+			_member.OnChangeMemberPositionClick();
+			MessageBox _ask = LobbyStart.Find<MessageBox>();
+			Assert.Equal("Make Member a sub-master?", _ask._labelMent.text);
+			_ask.OnOk();
+			LobbyStart.RunUntil(() => LobbyStart.Text(_member._objectSubMasterChangeButton) == "Dismiss sub-master");
+			Assert.Contains("\"member_type\":\"" + (int)GuildMemberPosition.GMP_SUB_MASTER + "\"", _session.Requests("guildPositionChange").Single());
+			Assert.Equal(GuildMemberPosition.GMP_SUB_MASTER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(2).GetMemberType());
+		}
+	}
+
+	[Fact]
+	public void WithoutAGuildAnInvitationIsDeclinedAndAGuildIsFoundByName()
+	{
+		using (Program.Session _session = LobbyStart.Start("guildInvitation"))
+		{
+			OpenNewGuild();
+			PressGuildTab((int)GuildWindowMainMenuIndex.GWMMI_INVITATION_BUTTON);
+			GuildListGridItem _invitation = null;
+			LobbyStart.RunUntil(() => (_invitation = Object.FindObjectsOfType<GuildListGridItem>().SingleOrDefault(_row => _row._labelName.text == "Other")) != null);
+			Assert.Equal("Decline", LobbyStart.Text(_invitation._objectButton2));
+			_invitation.OnClickButton2();
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<GuildListGridItem>().Length == 0);
+			Assert.Contains("\"guild_index\":\"2\"", _session.Requests("deleteGuildInvitation").Single());
+			Assert.Empty(GuildManager.GetInvitationGuildList());
+
+			PressGuildTab((int)GuildWindowMainMenuIndex.GWMMI_FIND_BUTTON);
+			FindGuildContain _find = LobbyStart.Find<FindGuildContain>();
+			_find._inputLabel.value = "Nobody";
+			_find.SearchOnClick();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<MessageBox>() != null);
+			Assert.Equal("Nothing was found with that name.", LobbyStart.Find<MessageBox>()._labelMent.text);
+			LobbyStart.Find<MessageBox>().OnOk();
+			_find._inputLabel.value = "Another";
+			_find.SearchOnClick();
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<GuildListGridItem>().Select(_row => _row._labelName.text).SequenceEqual(new[] { "Another" }));
+			Assert.Contains("\"search_name\":\"Another\"", _session.Requests("refreshGuildFindIdList").Last());
+		}
+	}
+
+	[Fact]
+	public void GuildWarBattleLogShowsThePlayersAttackAndTheEnemyCastlesLogItsLoss()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenPvpMenu();
+			LobbyStart.Find<GuildBattleButtonLink>().OnClick();
+			GuildWarObjectManager _manager = LobbyStart.Find<GuildWarObjectManager>();
+			LobbyStart.RunUntil(() => _manager._objectGuildwarMapWindow.activeSelf && Object.FindObjectsOfType<GuildWarsCastle>().Length == 2);
+			LobbyStart.Find<GuildBattleLobbyLogWindowSelector>().OnClickLobbyLogButton();
+			GuildWarsBattleLogWindow _log = LobbyStart.Find<GuildWarsBattleLogWindow>();
+			_log.GetComponentsInChildren<TabButton>().Single(_tab => _tab._uniqueIndex == 0).SendMessage("OnPress", true);
+			GuildWarsBattleLogGridItem _row = null;
+			LobbyStart.RunUntil(() => (_row = Object.FindObjectOfType<GuildWarsBattleLogGridItem>()) != null);
+			Assert.Contains("\"enemy_guild_index\":\"2\"", _session.Requests("requestGuildwarBattleHistory").Single());
+			Assert.Equal("+10", LobbyStart.Text(_row._objectTotalScore));
+			GuildWarsBattleLogAttackInfo _attack = _row._objectAttackInfos[0].GetComponent<GuildWarsBattleLogAttackInfo>();
+			Assert.Equal("1.rival", _attack._labelText.text);
+			Assert.Equal("No attack", _row._objectAttackInfos[1].GetComponent<GuildWarsBattleLogAttackInfo>()._labelText.text);
+			Assert.Equal("Attacks left " + (GuildWarManager.GetGuildwarMaxAttackCount() - 1) + "/" + GuildWarManager.GetGuildwarMaxAttackCount(), LobbyStart.Text(LobbyStart.Find<GuildWarsBattleLogMyTeamContain>()._objectAttackCount));
+			_log.GetComponent<ModalWindow>().OnClose();
+			Assert.Null(Object.FindObjectOfType<GuildWarsBattleLogWindow>());
+
+			Object.FindObjectsOfType<GuildWarsCastle>().Single(_castle => _castle.GetComponentInChildren<GuildwarObjectAnimationPlay>().name.StartsWith("GuildWarsCastleEnemy")).OnClickShowInfo();
+			GuildWarsCastleLogGridItem _castleLog = null;
+			LobbyStart.RunUntil(() => (_castleLog = Object.FindObjectOfType<GuildWarsCastleLogGridItem>()) != null);
+			Assert.Equal("local", _castleLog._labelname.text);
+			Assert.EndsWith("-10", LobbyStart.Text(_castleLog._objectPoint));
+		}
+	}
 }
