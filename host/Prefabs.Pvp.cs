@@ -85,6 +85,13 @@ namespace Host
 			// The arena battle's order slots (their numbers take their texts) and usable character slots.
 			Kit.Labels(Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaBattleSequenceItem").AddComponent<ArenaBattleSequenceItem>())._objectSequenceText);
 			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaBattleUsableCharIcon").AddComponent<ArenaBattleUsableCharIcon>());
+			// The arena battle's emoticon cells (their tap sends the emoticon) and the emoticons of the table, which play as they show.
+			Resource("Prefabs/ArenaGUI/ArenaBattleEmoticonGridItem").AddComponent<ArenaBattleEmoticonGridItem>();
+			foreach (string _emoticon in new[] { "ArenaEmoticon1", "ArenaEmoticon2" })
+			{
+				GameObject _prefab = Bundle(_emoticon);
+				_prefab.AddComponent<ArenaEmoticonAnimationPlay>()._animation = _prefab.AddComponent<Animation>();
+			}
 
 			GameObject _row = Resource("Prefabs/TopRankingUI/TopRankingGridItem");
 			TopRankingGridItem _item = _row.AddComponent<TopRankingGridItem>();

@@ -494,10 +494,31 @@ namespace Host
 			_widgetArena._objectBattleCharContain = ArenaCharContain(_widgetArena.gameObject, _readyWindow);
 			_widgetArena._objectBattleSequenceContain = AddChild<ArenaBattleSequenceContain>(_widgetArena.gameObject, "BattleSequenceContain", true).gameObject;
 			_arena._objectGameWidgetArena = Fill(_widgetArena).gameObject;
+			// The give-up button (its tap: OnClickGiveUp) shows in the draft, as the emoticon button does.
+			_widgetArena._objectGiveUpButton.SetActive(true);
+			ArenaEmoticons(_widgetArena);
 			_readyWindow.GetComponent<BattleReadyExtendWindow>()._objectGameWidgetArena = _widgetArena.gameObject;
 			_readyWindow.GetComponent<BattleReadyExtendModeToolTip>()._objectGameWidgetArena = _widgetArena.gameObject;
 			Fill(_arena);
 			BuildBattleArenaHistory(_gameManager, _readyWindow, _widgetMain, _highPanel);
+		}
+
+		/// <summary>
+		/// The arena battle's emoticon button, which opens its contain's select window (a cell an emoticon of the table, made by
+		/// the contain), and the contain, which shows the chosen emoticon over its team's side; the button's cool time takes its text.
+		/// </summary>
+		static void ArenaEmoticons(GameWidgetArena _widget)
+		{
+			ArenaBattleEmoticonContain _contain = Add<ArenaBattleEmoticonContain>(Child(_widget.gameObject, "BattleEmoticonContain", true));
+			_contain._objectEmoticonSelectWindow = Child(_contain.gameObject, "EmoticonSelectWindow", false);
+			_contain._transformIconParent = Child(_contain._objectEmoticonSelectWindow, "IconParent", true).transform;
+			ArenaBattleEmoticonButton _button = Add<ArenaBattleEmoticonButton>(Child(_widget.gameObject, "EmoticonButton", true));
+			_button._objectBattleEmoticonContain = _contain.gameObject;
+			Labels(Fill(_button)._objectButtonText);
+			Fill(Add<ButtonEnable>(_button.gameObject));
+			_contain._objectEmoticonButton = _button.gameObject;
+			_widget._objectBattleEmoticonContain = Fill(_contain).gameObject;
+			_widget._objectEmoticonButton = _button.gameObject;
 		}
 
 		/// <summary>The arena replay's intro (ArenaHistoryBattleManager: match effect, then both recorded decks placed).</summary>

@@ -670,4 +670,36 @@ public class PvpTests
 			Assert.Equal(1200 + DuelModeManager.GetIncreaseRating(), DuelModeManager.GetDuelRating());
 		}
 	}
+
+	/// <summary>
+	/// An arena battle's draft: the emoticon button opens its select window, whose first cell shows that emoticon over the
+	/// player's side; the give-up button's box asks in its words, and its yes sends arenaGiveUp and takes the player back to the lobby.
+	/// </summary>
+	[Fact]
+	public void AnArenaBattleShowsAnEmoticonAndIsGivenUp()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		{
+			Open<ArenaMenuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => _session.Requests("arenaReward").Count == 1);
+			LobbyStart.Find<ArenaMatchingButton>().OnClickMatchingStart();
+			LobbyStart.RunUntil(BattleLoading);
+			ArenaBattleEmoticonButton _button = null;
+			LobbyStart.RunUntil(() => (_button = Object.FindObjectOfType<ArenaBattleEmoticonButton>()) != null && ArenaBattleManager.instance != null, 30f);
+			_button.OnClickEmoticon();
+			Object.FindObjectsOfType<ArenaBattleEmoticonGridItem>().OrderBy(_c => _c.transform.localPosition.x).First().OnClickEmoticonSend();
+			ArenaBattleEmoticonContain _contain = LobbyStart.Find<ArenaBattleEmoticonContain>();
+			Transform _side = BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_BLUE ? _contain._transformBlueEmoticon : _contain._transformRedEmoticon;
+			Assert.Equal("ArenaEmoticon1", _side.GetComponentInChildren<ArenaEmoticonAnimationPlay>().name);
+			Assert.False(_contain._objectEmoticonSelectWindow.activeSelf);
+
+			LobbyStart.Find<GameWidgetArena>().OnClickGiveUp();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
+			Assert.Equal("Give up this arena battle? It counts as a loss.", _box._labelMent.text);
+			_box.OnOk();
+			LobbyStart.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
+			Assert.Contains("\"room_index\":\"1\"", _session.Requests("arenaGiveUp").Single());
+		}
+	}
 }
