@@ -1,7 +1,8 @@
 /// <summary>
-/// NewStarDuel is 0 and the members count up from it.
+/// The ranking mode keys of the new-star duel's requests: ModeTopRankingManager keeps its lists by the
+/// mode's TopRankingModeType value, which the ranking grids read (TRMT_RANK_NEW_STAR_DUEL, 1).
 /// </summary>
 public enum TopRankingMode
 {
-	NewStarDuel
+	NewStarDuel = 1
 }

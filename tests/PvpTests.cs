@@ -702,4 +702,48 @@ public class PvpTests
 			Assert.Contains("\"room_index\":\"1\"", _session.Requests("arenaGiveUp").Single());
 		}
 	}
+
+	/// <summary>
+	/// A past season (reply overlay "pastSeason": the new-star ranking's season 2 with season 1 behind it): the new-star ranking's
+	/// season 1 cell lists that season's rows (newStarDuelRankingListBySeason); the first-place button lists the mode's
+	/// first places (newStarDuelRankingTopList), and from the arena window's ranking the arena's (arenaRankingTopList).
+	/// </summary>
+	[Fact]
+	public void APastSeasonAndTheFirstPlacesListTheirRows()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start("pastSeason"))
+		{
+			Open<NewStarDuelModeButtonLink>().OnClick();
+			NewStarDuelWindow _window = null;
+			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<NewStarDuelWindow>()) != null && _session.Requests("userNewStarDuelData").Count == 2);
+			_window.OnClickTopRank();
+			TopRankingWindow _ranking = null;
+			LobbyStart.RunUntil(() => (_ranking = Object.FindObjectOfType<TopRankingWindow>()) != null);
+			Object.FindObjectsOfType<TopRankingSeasonGridItem>().Single(_c => _c._labelTitle.text == "Season 1").OnClickSeasonGridItem();
+			LobbyStart.RunUntil(() => _session.Requests("newStarDuelRankingListBySeason").Count == 1);
+			Assert.Contains("\"season\":\"1\"", _session.Requests("newStarDuelRankingListBySeason")[0]);
+			TopRankingGridItem[] _rows = null;
+			LobbyStart.RunUntil(() => (_rows = _ranking._objectRankingGrid.GetComponentsInChildren<TopRankingGridItem>()).Length == 3);
+			Assert.Equal(new[] { "champion", "rival", "local" }, _rows.OrderBy(_r => int.Parse(LobbyStart.Text(_r._objectRankItem.GetComponent<TopRankingGridItemRank>()._objectRank))).Select(_r => LobbyStart.Text(_r._objectName)));
+			Assert.Equal("Rankings reset every week.", LobbyStart.Text(_ranking._objectHelpText));
+
+			LobbyStart.Find<Top1stButton>().OnClickTop1stButton();
+			Top1stRankingWindow _top1st = LobbyStart.Find<Top1stRankingWindow>();
+			LobbyStart.RunUntil(() => _top1st._objectRankingGrid.GetComponentsInChildren<TopRankingGridItem>().Length == 2);
+			Assert.Single(_session.Requests("newStarDuelRankingTopList"));
+			Assert.Equal(new[] { 1, 2 }, ModeTopRankingManager.GetModeTop1stRankingDictionary((int)TopRankingModeType.TRMT_RANK_NEW_STAR_DUEL).Select(_r => _r._rank));
+			CloseByItsOwnTap(_top1st.gameObject);
+			CloseByItsOwnTap(_ranking.gameObject);
+
+			Open<ArenaMenuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => _session.Requests("arenaReward").Count == 1);
+			LobbyStart.Find<ArenaPhaseRankingButton>().OnClickRanking();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<TopRankingWindow>() != null);
+			LobbyStart.Find<Top1stButton>().OnClickTop1stButton();
+			LobbyStart.RunUntil(() => _top1st._objectRankingGrid.GetComponentsInChildren<TopRankingGridItem>().Length == 2);
+			Assert.Single(_session.Requests("arenaRankingTopList"));
+			Assert.Equal("Tournament champions", LobbyStart.Text(_top1st._objectTitle));
+			Assert.Equal(new[] { "champion", "rival" }, ModeTopRankingManager.GetModeTop1stRankingDictionary((int)TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT).Select(_r => _r._name));
+		}
+	}
 }
