@@ -102,15 +102,7 @@ namespace Host
 			_arena._objectRewardInfoContain = Fill(_rewardInfo).gameObject;
 			Labels(_rewardInfo._objectRank, _rewardInfo._objectRating, _rewardInfo._objectDailyWinRewardInfo);
 
-			GameObject _selectWindow = Child(_window, "ArenaUsableCharSelectWindow", false);
-			GameObject _selectPanel = ScrollPanel(_selectWindow, "Panel", UIScrollView.Movement.Vertical);
-			GameObject _selectGrid = Child(_selectPanel, "UsableCharSelectItemList", true);
-			Add<UIWrapContent>(_selectGrid);
-			ArenaUsableCharSelectItemList _selectList = Add<ArenaUsableCharSelectItemList>(_selectGrid);
-			_selectList._objectPanel = _selectPanel;
-			_selectList._objectOwnerWindow = _selectWindow;
-			Labels(Fill(_selectList)._objectSelectInfoText);
-			Fill(Add<ArenaUsableCharSelectWindow>(_selectWindow))._objectItemList = _selectGrid;
+			GameObject _selectWindow = UsableCharSelectWindow(_window);
 			ArenaUsableCharContain _usable = Add<ArenaUsableCharContain>(Child(_window, "UsableCharContain", true));
 			_usable._objectArenaWindow = _window;
 			_usable._objectUsableCharSelectWindow = _selectWindow;
@@ -123,6 +115,21 @@ namespace Host
 			_arena._objectPhaseItemList = _phaseList;
 
 			_arena._objectCheerResultButton = CheerStatusButton(_window);
+		}
+
+		/// <summary>The registered characters' select window: rows of four characters, whose register saves the choice.</summary>
+		static GameObject UsableCharSelectWindow(GameObject _parent)
+		{
+			GameObject _selectWindow = Child(_parent, "ArenaUsableCharSelectWindow", false);
+			GameObject _selectPanel = ScrollPanel(_selectWindow, "Panel", UIScrollView.Movement.Vertical);
+			GameObject _selectGrid = Child(_selectPanel, "UsableCharSelectItemList", true);
+			Add<UIWrapContent>(_selectGrid);
+			ArenaUsableCharSelectItemList _selectList = Add<ArenaUsableCharSelectItemList>(_selectGrid);
+			_selectList._objectPanel = _selectPanel;
+			_selectList._objectOwnerWindow = _selectWindow;
+			Labels(Fill(_selectList)._objectSelectInfoText);
+			Fill(Add<ArenaUsableCharSelectWindow>(_selectWindow))._objectItemList = _selectGrid;
+			return _selectWindow;
 		}
 
 		/// <summary>
@@ -252,7 +259,115 @@ namespace Host
 			_matchInfo._objectFinalMatchInfoItem = Prefabs.MatchInfoLabels(AddChild<ArenaTournamentMatchInfoItem>(_matchInfo.gameObject, "FinalMatchInfoItem", false)).gameObject;
 			_tournament._objectMatchInfoContain = Fill(_matchInfo).gameObject;
 			Labels(_matchInfo._objectGroupTitle);
+			GameObject _root = _window.transform.parent.gameObject;
+			_tournament._objectMatchDetailInfoWindow = _matchInfo._objectMatchDetailInfoWindow = MatchDetailInfoWindow(_root, _tournament);
+			_tournament._objectRemainTimerContain = RemainTimerContain(_window);
+			_tournament._objectPlayerInfoContain = PlayerInfoContain(_window);
+			_tournament._objectUsableCharRegisterButton = UsableCharRegisterButton(_window);
+			ArenaTournamentUpperRoundAdvanceWindow _advance = AddChild<ArenaTournamentUpperRoundAdvanceWindow>(_window, "UpperRoundAdvanceWindow", false);
+			Labels(_advance._objectTitle, _advance._objectTitleUnder);
+			_tournament._objectUpperRoundAdvanceWindow = _advance.gameObject;
+			_tournament._objectTournamentWaitingRoomWindow = WaitingRoomWindow(_root, _tournament);
 			return Fill(_tournament);
+		}
+
+		/// <summary>
+		/// The tournament's match detail (a match item's tap, in the bracket and the waiting room): both players' details (rank,
+		/// name, cheers, duel tier, last access, last tournament; the info, cheer and champion vote buttons), whose info opens
+		/// the player's card; the observer button; its close.
+		/// </summary>
+		static GameObject MatchDetailInfoWindow(GameObject _root, ArenaTournamentWindow _tournament)
+		{
+			GameObject _window = Modal(Child(_root, "ArenaTournamentMatchDetailInfoWindow", false));
+			ArenaTournamentMatchDetailInfoWindow _detail = Add<ArenaTournamentMatchDetailInfoWindow>(_window);
+			Fill(Add<ShowGamePlayerInfoCard>(_window));
+			_detail._objectPlayerDetailInfo1 = PlayerDetailInfo(_window, "PlayerDetailInfo1", _tournament.gameObject);
+			_detail._objectPlayerDetailInfo2 = PlayerDetailInfo(_window, "PlayerDetailInfo2", _tournament.gameObject);
+			_detail._objectGroupItemList = _tournament._objectGroupItemList;
+			_detail._objectCheerStatusButton = _tournament._objectCheerStatusButton;
+			ArenaTournamentObserverButton _observer = AddChild<ArenaTournamentObserverButton>(_window, "ObserverButton", false);
+			_observer._objectDetailInfoWindow = _window;
+			_observer._objectArenaTournamentWindow = _tournament.gameObject;
+			LabelButton(_observer.gameObject);
+			Labels(_observer._objectStateText);
+			_detail._objectObserverButton = _observer.gameObject;
+			Fill(_detail);
+			return _window;
+		}
+
+		static GameObject PlayerDetailInfo(GameObject _window, string _name, GameObject _tournamentWindow)
+		{
+			ArenaTournamentPlayerDetailInfo _info = AddChild<ArenaTournamentPlayerDetailInfo>(_window, _name, true);
+			_info._objectArenaTournamentWindow = _tournamentWindow;
+			_info._colorAccessTimeGreen = new Color(0.2f, 0.8f, 0.3f);
+			_info._colorAccessTimeNormal = Color.white;
+			Labels(_info._objectPlayerRank, _info._objectPlayerName, _info._objectReceiveCheerCount, _info._objectDuelTierName, _info._objectAccessTime, _info._objectPrevTournamentRank);
+			Sprites(_info._objectDuelTierIcon);
+			Fill(Add<ChildLabelSort>(_info._objectDuelSort));
+			foreach (GameObject _button in new[] { _info._objectInfoButton, _info._objectCheerButton, _info._objectCheerCancelButton, _info._objectChampionVoteButton, _info._objectChampionVoteCancelButton })
+			{
+				Fill(Add<ButtonEnable>(_button));
+			}
+			_info._objectInfoButton.SetActive(true);
+			return _info.gameObject;
+		}
+
+		/// <summary>A tournament timer (its remaining time, then its end's title), which tells its window when it runs out.</summary>
+		static GameObject RemainTimerContain(GameObject _window)
+		{
+			ArenaTournamentRemainTimerContain _timer = AddChild<ArenaTournamentRemainTimerContain>(_window, "RemainTimerContain", true);
+			Labels(_timer._objectRemainTime);
+			return _timer.gameObject;
+		}
+
+		/// <summary>The tournament player's entry: his group, rank and rating.</summary>
+		static GameObject PlayerInfoContain(GameObject _window)
+		{
+			ArenaTournamentPlayerInfoContain _info = AddChild<ArenaTournamentPlayerInfoContain>(_window, "PlayerInfoContain", false);
+			Labels(_info._objectInfo, _info._objectRank, _info._objectRating);
+			Fill(Add<ChildLabelSort>(_info._objectSort));
+			return _info.gameObject;
+		}
+
+		/// <summary>The registered characters' button (its issue mark while they can't play) and its select window.</summary>
+		static GameObject UsableCharRegisterButton(GameObject _window)
+		{
+			ArenaUsableCharRegisterButton _button = AddChild<ArenaUsableCharRegisterButton>(_window, "UsableCharRegisterButton", true);
+			_button._objectUsableCharSelectWindow = UsableCharSelectWindow(_window);
+			return _button.gameObject;
+		}
+
+		/// <summary>
+		/// The tournament's waiting room (a match ready): the player's and the opponent's contains (their leader as an NPC, their
+		/// names; the usable characters a spectator sees), the match item (its tap opens the match detail), the player's entry,
+		/// the registered characters' button, and the timer whose end starts the match (the lobby's matching window).
+		/// </summary>
+		static GameObject WaitingRoomWindow(GameObject _root, ArenaTournamentWindow _tournament)
+		{
+			GameObject _window = Child(_root, "ArenaTournamentWaitingRoomWindow", false);
+			ArenaTournamentWaitingRoomWindow _room = Add<ArenaTournamentWaitingRoomWindow>(_window);
+			_room._objectArenaTournamentWindow = _tournament.gameObject;
+			_room._objectMatchDetailInfoWindow = _tournament._objectMatchDetailInfoWindow;
+			_room._objectOwnerPlayerContain = WaitingRoomPlayerContain(_window, TeamType.TEAM_BLUE);
+			_room._objectEnemyPlayerContain = WaitingRoomPlayerContain(_window, TeamType.TEAM_RED);
+			_room._objectMatchInfoItem = Prefabs.MatchInfoLabels(AddChild<ArenaTournamentMatchInfoItem>(_window, "MatchInfoItem", true)).gameObject;
+			_room._objectPlayerInfoContain = PlayerInfoContain(_window);
+			_room._objectRemainTimerContain = RemainTimerContain(_window);
+			_room._objectUsableCharRegisterButton = UsableCharRegisterButton(_window);
+			_room._objectUsableCharSelectWindow = _room._objectUsableCharRegisterButton.GetComponent<ArenaUsableCharRegisterButton>()._objectUsableCharSelectWindow;
+			return Fill(_room).gameObject;
+		}
+
+		static GameObject WaitingRoomPlayerContain(GameObject _window, TeamType _team)
+		{
+			ArenaTournamentWaitingRoomPlayerContain _contain = AddChild<ArenaTournamentWaitingRoomPlayerContain>(_window, _team + "PlayerContain", true);
+			Add<QusetNpcController>(_contain._objectNpc);
+			_contain._objectNpc.SetActive(true);
+			Labels(_contain._objectPlayerName);
+			ArenaTournamentWaitingRoomPlayerUsableCharContain _chars = Add<ArenaTournamentWaitingRoomPlayerUsableCharContain>(_contain._objectUsableCharContain);
+			_chars._teamType = _team;
+			Fill(_chars);
+			return _contain.gameObject;
 		}
 
 		/// <summary>

@@ -89,6 +89,8 @@ public class ArenaTournamentWindow : MonoBehaviour
 		// music playing after close.
 		_isBGMClose = true;
 
+		// The registered arena characters (the matches' and the friendly list's checks), as the arena window's entry asks them.
+		WebServerModule.instance.Request( new ArenaUsableCharSelectRequest( null ) );
 		WebServerModule.instance.Request( new ArenaTournamentInfoRequest( this.gameObject, null ) );
 		// Only this second request decides between the waiting room and the lobby; the first has
 		// no completion callback.

@@ -746,4 +746,37 @@ public class PvpTests
 			Assert.Equal(new[] { "champion", "rival" }, ModeTopRankingManager.GetModeTop1stRankingDictionary((int)TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT).Select(_r => _r._name));
 		}
 	}
+
+	/// <summary>
+	/// A tournament match ready (reply overlay "matchReady": the player's group match at step 2): the arena link leads to the
+	/// waiting room (arenaTournamentMatchWaitRoomEnter), which names both players and whose match item opens the match's
+	/// detail; its timer's end starts the match (arenaTournamentMatch), whose battle's draft and clear (arenaTournamentBattleClear)
+	/// lead to the result, the win counted.
+	/// </summary>
+	[Fact]
+	public void ATournamentMatchGoesFromTheWaitingRoomToItsBattleAndResult()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start("matchReady"))
+		{
+			Open<ArenaMenuButtonLink>().OnClick();
+			ArenaTournamentWaitingRoomWindow _room = null;
+			LobbyStart.RunUntil(() => (_room = Object.FindObjectOfType<ArenaTournamentWaitingRoomWindow>()) != null);
+			Assert.Contains("\"flag\":\"1\"", _session.Requests("arenaTournamentMatchWaitRoomEnter")[0]);
+			// Each player's contain names him once his card's data is in.
+			LobbyStart.RunUntil(() => new[] { _room._objectOwnerPlayerContain, _room._objectEnemyPlayerContain }.Select(_c => LobbyStart.Text(_c.GetComponent<ArenaTournamentWaitingRoomPlayerContain>()._objectPlayerName)).SequenceEqual(new[] { "local", "rival" }));
+			_room._objectMatchInfoItem.GetComponent<ArenaTournamentMatchInfoItem>().OnClickMatchInfo();
+			ArenaTournamentMatchDetailInfoWindow _detail = LobbyStart.Find<ArenaTournamentMatchDetailInfoWindow>();
+			Assert.Equal(new[] { "local", "rival" }, new[] { _detail._objectPlayerDetailInfo1, _detail._objectPlayerDetailInfo2 }.Select(_d => LobbyStart.Text(_d.GetComponent<ArenaTournamentPlayerDetailInfo>()._objectPlayerName)));
+
+			LobbyStart.RunUntil(BattleLoading, 30f);
+			Assert.Contains("\"target_owner_index\":\"2\"", _session.Requests("arenaTournamentMatch")[0]);
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_ARENA_TOURNAMENT, BattlePlayManager.GetBattleModeType());
+			PlayArenaDraft(_session, "arenaTournamentBattleStart");
+			LobbyStart.RunUntil(() => _session.Requests("arenaTournamentBattleClear").Count > 0, 120f);
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
+			TeamType _owner = BattlePlayManager.GetOwnerTeam();
+			bool _won = BattlePlayManager.GetOwnerBattleCharList().Any(_c => _c.GetChar() != null && !_c.IsDie() && _c.GetChar()._type != 4);
+			Assert.Equal(_won ? 1 : 0, ArenaTournamentManager.ArenaTournamentInfo.WinCount);
+		}
+	}
 }
