@@ -45,6 +45,11 @@ namespace Host
 			Kit.Labels(_group._objectGroupTitle, _group._objectUpperRoundGroupTitle, _group._objectCheerUserName);
 			MatchInfoLabels(Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaTournamentMatchInfoItem").AddComponent<ArenaTournamentMatchInfoItem>()));
 			Kit.Fill(Resource("Prefabs/TopRankingUI/TopRankingSeasonGridItem").AddComponent<TopRankingSeasonGridItem>());
+			// The duel history's rows (a battle each): its slide-in, names and result labels, the result's sprite names.
+			GameObject _duelRow = Resource("Prefabs/DuelGUI/DuelGridItem");
+			DuelHistoryGridItem _duelItem = _duelRow.AddComponent<DuelHistoryGridItem>();
+			_duelItem._anim = _duelRow.AddComponent<Animation>();
+			Kit.Fill(_duelItem);
 			// The duel reward list's rows (a tier each): the tier's icon, its labels' sort, and its background's sprites (a
 			// tier's, and in the week's list the player's own tier's).
 			GameObject _tierRow = Resource("Prefabs/DuelGUI/DuelRankingRewardItem");

@@ -470,12 +470,62 @@ namespace Host
 			return _window;
 		}
 
+		/// <summary>
+		/// A duel window's battle history (its opening and refresh show it, sliding in): a tab window (the defences, the attacks:
+		/// DuelHistoryContain) whose contains show one wrap list (DuelHistoryGrid, a DuelGridItem row a battle) and the week's odds.
+		/// </summary>
+		static GameObject DuelHistoryWindow(GameObject _parent)
+		{
+			GameObject _window = Child(_parent, "DuelHistory", false);
+			ObjectMoveShowAndHide _move = Add<ObjectMoveShowAndHide>(_window);
+			_move._showSeconds = _move._hideSeconds = 0.3f;
+			_move._hidePosition = new Vector3(0f, -500f, 0f);
+			GameObject _panel = ScrollPanel(_window, "Panel", UIScrollView.Movement.Vertical);
+			GameObject _grid = Child(_panel, "DuelHistoryGrid", false);
+			Add<UIWrapContent>(_grid);
+			DuelHistoryGrid _history = Add<DuelHistoryGrid>(_grid);
+			_history._objectPanel = _panel;
+			Fill(_history);
+			WeekOddsWidget _odds = AddChild<WeekOddsWidget>(_window, "WeekOddsWidget", true);
+			DuelHistoryContaionType[] _types = { DuelHistoryContaionType.DHCT_DEF_HISTORY, DuelHistoryContaionType.DHCT_ATT_HISTORY };
+			GameObject[] _contains = new GameObject[_types.Length];
+			for (int i = 0; i < _types.Length; ++i)
+			{
+				DuelHistoryContain _contain = Add<DuelHistoryContain>(Child(_window, _types[i].ToString(), false));
+				_contain._type = _types[i];
+				_contain._objectGrid = _grid;
+				_contain._objectWeekOddsWidget = _odds.gameObject;
+				_contains[i] = _contain.gameObject;
+			}
+			AddTabWindow(_window, _contains);
+			return _window;
+		}
+
+		/// <summary>
+		/// A duel window's week result (its week reward on opening): the week's tier, rating and rank with an icon a reward
+		/// (DuelWeekResultEffect), then, a tap each, a reward's card and its line; the last tap closes it.
+		/// </summary>
+		static GameObject DuelWeekResultWindow(GameObject _parent)
+		{
+			GameObject _window = Modal(Child(_parent, "DuelWeekResultWindow", false));
+			DuelWeekResultWindow _result = Add<DuelWeekResultWindow>(_window);
+			DuelWeekResultEffect _effect = AddChild<DuelWeekResultEffect>(_window, "WeekResultEffect", false);
+			Sprites(_effect._objectWeekTierIcon);
+			Labels(_effect._objectTitle, _effect._objectRank);
+			_result._objectWeekResultEffect = _effect.gameObject;
+			Fill(_result);
+			Labels(_result._objectCardParent, _result._objectWeekCardResultTitle);
+			return _window;
+		}
+
 		static GameObject BuildDuelWindow(GameObject _root)
 		{
 			GameObject _window = Child(_root, "DuelModeWindow", false);
 			DuelModeWindow _duel = Add<DuelModeWindow>(_window);
 			_duel._objectPopularCharWindow = PopularCharWindow(_window);
 			_duel._objectRewardWindow = DuelRewardWindow(_window);
+			_duel._objectDuelHistory = _duel._objectDuelHistoryTabWindow = DuelHistoryWindow(_window);
+			_duel._objectWeekRewardEffect = DuelWeekResultWindow(_window);
 			_duel._objectBattleStartButton = StartButton(_window);
 			Fill(_duel);
 			_duel._objectTransfom = new GameObject[0];
@@ -488,6 +538,8 @@ namespace Host
 			NewStarDuelWindow _duel = Add<NewStarDuelWindow>(_window);
 			_duel._objectPopularCharWindow = PopularCharWindow(_window);
 			_duel._objectRewardWindow = DuelRewardWindow(_window);
+			_duel._objectDuelHistory = _duel._objectDuelHistoryTabWindow = DuelHistoryWindow(_window);
+			_duel._objectWeekRewardEffect = DuelWeekResultWindow(_window);
 			_duel._objectBanCharListWindow = Modal(Child(_window, "NewStarDuelBanCharWindow", false));
 			NewStarDuelBanCharWindow _ban = Add<NewStarDuelBanCharWindow>(_duel._objectBanCharListWindow);
 			_ban._transformCurrentCharIcons = new[] { Child(_ban.gameObject, "Current", true).transform };

@@ -779,4 +779,44 @@ public class PvpTests
 			Assert.Equal(_won ? 1 : 0, ArenaTournamentManager.ArenaTournamentInfo.WinCount);
 		}
 	}
+
+	/// <summary>
+	/// The duel window's opening: the week result shows the week's tier and title, then a tap a reward (its card's line) until
+	/// it closes; the history lists the battles (selectDuelBattleHistory), the defences' tab the attacker, the attacks' tab
+	/// the defender, each with its result; the refresh asks them again and lists them once.
+	/// </summary>
+	[Fact]
+	public void TheDuelShowsItsWeekResultAndItsBattleHistory()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		{
+			Open<DuelManuButtonLink>().OnClick();
+			DuelWeekResultWindow _week = null;
+			LobbyStart.RunUntil(() => (_week = Object.FindObjectOfType<DuelWeekResultWindow>()) != null && _week._objectWeekResultEffect.activeSelf);
+			DuelWeekResultEffect _effect = _week._objectWeekResultEffect.GetComponent<DuelWeekResultEffect>();
+			Assert.Equal("This week's duel result", LobbyStart.Text(_effect._objectTitle));
+			Assert.Equal("Bronze", _effect._weekTiername.text);
+			LobbyStart.RunUntil(() =>
+			{
+				_week.OnClick();
+				return !_week.gameObject.activeSelf;
+			}, 30f);
+			Assert.Equal("Duel weekly reward", LobbyStart.Text(_week._objectWeekCardResultTitle));
+			Reads(_week._objectCardParent);
+
+			DuelModeWindow _window = LobbyStart.Find<DuelModeWindow>();
+			TabWindow _tabs = _window._objectDuelHistoryTabWindow.GetComponent<TabWindow>();
+			DuelHistoryGridItem[] _rows = null;
+			LobbyStart.RunUntil(() => (_rows = _window._objectDuelHistory.GetComponentsInChildren<DuelHistoryGridItem>()).Length == 1);
+			Assert.Equal(new[] { "champion", "Defeat" }, new[] { _rows[0]._labelUserName.text, _rows[0]._labelBattleResult.text });
+			_tabs._objectButtonList[1].SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => (_rows = _window._objectDuelHistory.GetComponentsInChildren<DuelHistoryGridItem>()).Length == 1 && _rows[0]._labelUserName.text == "rival");
+			Assert.Equal("Victory", _rows[0]._labelBattleResult.text);
+
+			_window.OnClickRefresh();
+			LobbyStart.RunUntil(() => _session.Requests("selectDuelBattleHistory").Count == 2);
+			Assert.Contains("\"last_index\":\"12\"", _session.Requests("selectDuelBattleHistory")[1]);
+			LobbyStart.RunUntil(() => _window._objectDuelHistory.GetComponentsInChildren<DuelHistoryGridItem>().Length == 1);
+		}
+	}
 }
