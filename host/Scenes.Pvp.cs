@@ -587,12 +587,13 @@ namespace Host
 		{
 			GameObject _window = Modal(Found(Child(_root, "PlayerInfoCardWindow", false)));
 			PlayerInfoCardWindow _card = Add<PlayerInfoCardWindow>(_window);
-			_card._objectButtonList = new GameObject[3];
+			_card._objectButtonList = new GameObject[4];
 			_card._objectContainList = new[]
 			{
 				AddChild<PlayerUserInfoContain>(_window, "PlayerUserInfoContain", false).gameObject,
 				AddChild<PlayerUserInfoDuelContain>(_window, "PlayerUserInfoDuelContain", false).gameObject,
 				AddChild<PlayerUserInfoGuildWarContain>(_window, "PlayerUserInfoGuildWarContain", false).gameObject,
+				AddChild<PlayerUserInfoNewStarDuelContain>(_window, "PlayerUserInfoNewStarDuelContain", false).gameObject,
 			};
 			for (int i = 0; i < _card._objectButtonList.Length; ++i)
 			{
@@ -619,6 +620,26 @@ namespace Host
 				Fill(Add<ChildLabelSort>(_tierObject));
 			}
 			Fill(Add<GamePlayerInfoDeck>(_card._objectContainList[2].GetComponent<PlayerUserInfoGuildWarContain>()._objectPlayerDeck));
+			NewStarDuelTab(_card._objectContainList[3].GetComponent<PlayerUserInfoNewStarDuelContain>());
+		}
+
+		/// <summary>
+		/// The card's new-star duel tab (GPIUT_NEWSTAR_DUEL): the player's deck (a grid of icons, the blue side's), his name and
+		/// level with their sort, the mode's background, and his tiers (the mode's, the week's, the last week's top).
+		/// </summary>
+		static void NewStarDuelTab(PlayerUserInfoNewStarDuelContain _newStar)
+		{
+			GamePlayerInfoDeck _deck = Fill(Add<GamePlayerInfoDeck>(_newStar._objectPlayerDeck));
+			Fill(Add<DuelHistoryDeckGrid>(_deck._objectDeckGrid))._battleTeamType = TeamType.TEAM_BLUE;
+			Fill(Add<ChildLabelSort>(_newStar._objectUserTitleSort));
+			Sprites(_newStar._objectBackground);
+			foreach (GameObject _tierObject in new[] { _newStar._objectNewStarDuel, _newStar._objectWeekNewStarDuel, _newStar._objectEndTopNewStarDuel })
+			{
+				PlayerInfoNewstarDuelContainNewstarDuelTier _tier = Fill(Add<PlayerInfoNewstarDuelContainNewstarDuelTier>(_tierObject));
+				Labels(_tier._objectTierName, _tier._objectRating, _tier._objectRank);
+				Sprites(_tier._objectTierIcon);
+				Fill(Add<ChildLabelSort>(_tierObject));
+			}
 		}
 
 		/// <summary>

@@ -726,6 +726,16 @@ public class PvpTests
 			LobbyStart.RunUntil(() => (_rows = _ranking._objectRankingGrid.GetComponentsInChildren<TopRankingGridItem>()).Length == 3);
 			Assert.Equal(new[] { "champion", "rival", "local" }, _rows.OrderBy(_r => int.Parse(LobbyStart.Text(_r._objectRankItem.GetComponent<TopRankingGridItemRank>()._objectRank))).Select(_r => LobbyStart.Text(_r._objectName)));
 			Assert.Equal("Rankings reset every week.", LobbyStart.Text(_ranking._objectHelpText));
+			// The first one's card, its new-star duel tab: his deck (otherUserNewStarDuelDeckList), an icon a hero on the deck's grid.
+			_rows.OrderBy(_r => int.Parse(LobbyStart.Text(_r._objectRankItem.GetComponent<TopRankingGridItemRank>()._objectRank))).First().OnClickInfo();
+			PlayerInfoCardWindow _card = null;
+			LobbyStart.RunUntil(() => (_card = Object.FindObjectOfType<PlayerInfoCardWindow>()) != null && _session.Requests("selectOtherUserData").Count == 1);
+			_card._objectButtonList[(int)GamePlayerInfoUITab.GPIUT_NEWSTAR_DUEL].SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => _session.Requests("otherUserNewStarDuelDeckList").Count == 1);
+			Assert.Contains("\"user_index\":\"3\"", _session.Requests("otherUserNewStarDuelDeckList")[0]);
+			GameObject _deckGrid = LobbyStart.Find<PlayerUserInfoNewStarDuelContain>()._objectPlayerDeck.GetComponent<GamePlayerInfoDeck>()._objectDeckGrid;
+			LobbyStart.RunUntil(() => _deckGrid.GetComponentsInChildren<IconStar>().Count(_i => _i._spriteStar.gameObject.activeSelf) == 2);
+			CloseByItsOwnTap(_card.gameObject);
 
 			LobbyStart.Find<Top1stButton>().OnClickTop1stButton();
 			Top1stRankingWindow _top1st = LobbyStart.Find<Top1stRankingWindow>();
