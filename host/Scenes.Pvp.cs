@@ -198,7 +198,24 @@ namespace Host
 			// Both cheer buttons open the cheer status window.
 			_tournament._objectCheerStatusButton.GetComponent<ArenaTournamentCheerStatusButton>()._objectCheerStatusWindow = _cheerStatus.gameObject;
 			_arena._objectCheerResultButton.GetComponent<ArenaTournamentCheerStatusButton>()._objectCheerStatusWindow = _cheerStatus.gameObject;
+			_arena._objectTournamentCheerGetReward = CheerGetReward(_arena.gameObject, _cheerStatus.gameObject);
 			BuildTop1stRankingWindow(_root);
+		}
+
+		/// <summary>
+		/// The tournament's cheer reward (the arena window's opening with one due): the season champion as an NPC with his name
+		/// (his card on a tap), an icon a reward; its close lets the opening go on; its cheer status button opens that window.
+		/// </summary>
+		static GameObject CheerGetReward(GameObject _arena, GameObject _cheerStatus)
+		{
+			ArenaTournamentCheerGetReward _reward = Add<ArenaTournamentCheerGetReward>(Child(_arena, "ArenaTournamentCheerGetReward", false));
+			Fill(Add<ShowGamePlayerInfoCard>(_reward.gameObject));
+			_reward._objectTournamentCheerStatusWindow = _cheerStatus;
+			Fill(_reward);
+			Add<QusetNpcController>(_reward._objectNpc);
+			Labels(_reward._objectChampionName);
+			_reward._objectChampionName.SetActive(false);
+			return _reward.gameObject;
 		}
 
 		/// <summary>

@@ -236,7 +236,8 @@ public class ArenaTournamentCheerGetReward : MonoBehaviour
             case ElementType.ET_ARENASWORD:
             case ElementType.ET_NEWSTAR_DUELSWORD:
             case ElementType.ET_MONSTER_HORN:
-                return Instantiate(Resources.Load("Prefabs/Icon/" + _stringIconName[(int)ElementType.ET_JEWELRY], typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
+                // The table's "CurrencyIcon" sits at index 7, which is ET_GOLD in ElementType (ET_JEWELRY, 8, names no icon).
+                return Instantiate(Resources.Load("Prefabs/Icon/" + _stringIconName[(int)ElementType.ET_GOLD], typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
         }
 
         return null;

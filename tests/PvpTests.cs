@@ -600,6 +600,11 @@ public class PvpTests
 			LobbyStart.RunUntil(() => (_matches = Object.FindObjectsOfType<ArenaTournamentMatchInfoItem>().Where(_i => _i._objectPlayerName1.activeSelf && _i._objectPlayerName2.activeSelf).ToArray()).Length == 1);
 			Assert.Equal(new[] { _group.GetPlayerInfo(1).Name, _group.GetPlayerInfo(2).Name }, new[] { LobbyStart.Text(_matches[0]._objectPlayerName1), LobbyStart.Text(_matches[0]._objectPlayerName2) });
 			Reads(LobbyStart.Find<ArenaTournamentMatchInfoContain>()._objectGroupTitle, _matches[0]._objectPlayerRank1, _matches[0]._objectPlayerRank2);
+			// The match's tap opens its detail, which names both players.
+			_matches[0].OnClickMatchInfo();
+			ArenaTournamentMatchDetailInfoWindow _detail = LobbyStart.Find<ArenaTournamentMatchDetailInfoWindow>();
+			Assert.Equal(new[] { "rival", "champion" }, new[] { _detail._objectPlayerDetailInfo1, _detail._objectPlayerDetailInfo2 }.Select(_d => LobbyStart.Text(_d.GetComponent<ArenaTournamentPlayerDetailInfo>()._objectPlayerName)));
+			CloseByItsOwnTap(_detail.gameObject);
 
 			// The group cells run sideways, nine apart, each titled (a group's with its cheered player); the second picks group 2.
 			ArenaTournamentGroupGridItem[] _cells = Object.FindObjectsOfType<ArenaTournamentGroupGridItem>().Where(_c => _c.gameObject.activeInHierarchy).OrderBy(_c => _c.transform.localPosition.x).ToArray();
@@ -827,6 +832,36 @@ public class PvpTests
 			LobbyStart.RunUntil(() => _session.Requests("selectDuelBattleHistory").Count == 2);
 			Assert.Contains("\"last_index\":\"12\"", _session.Requests("selectDuelBattleHistory")[1]);
 			LobbyStart.RunUntil(() => _window._objectDuelHistory.GetComponentsInChildren<DuelHistoryGridItem>().Length == 1);
+		}
+	}
+
+	/// <summary>
+	/// A cheer reward due (reply overlay "cheerReward"): the arena window's opening asks for it (arenaTournamentCheerReward, the
+	/// week's type 2), pays its gold and jewels and shows them, an icon each, with the season's champion; its close lets the
+	/// opening go on to the week's reward (arenaReward).
+	/// </summary>
+	[Fact]
+	public void TheArenaWindowPaysTheCheerRewardBeforeTheWeeksReward()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start("cheerReward"))
+		{
+			int _gold = UserDataManager.UserData.GetGold();
+			Open<ArenaMenuButtonLink>().OnClick();
+			ArenaTournamentCheerGetReward _reward = null;
+			LobbyStart.RunUntil(() => (_reward = Object.FindObjectOfType<ArenaTournamentCheerGetReward>()) != null);
+			Assert.Contains("\"cheer_reward_type\":\"2\"", _session.Requests("arenaTournamentCheerReward").Single());
+			Assert.Equal(2, _reward._transformRewardIconParent.GetComponentsInChildren<CurrencyIcon>().Length);
+			Assert.True(UserDataManager.UserData.GetGold() > _gold);
+			LobbyStart.RunUntil(() => _reward._objectChampionName.activeSelf && LobbyStart.Text(_reward._objectChampionName) == "rival");
+			Assert.Empty(_session.Requests("arenaReward"));
+			// Its close shows a card a reward; each card's close shows the next, the last lets the opening go on.
+			_reward.OnClickClose();
+			LobbyStart.RunUntil(() =>
+			{
+				ViewerCardWindow _card = Object.FindObjectOfType<ViewerCardWindow>();
+				_card?.OnClose();
+				return _session.Requests("arenaReward").Count == 1;
+			});
 		}
 	}
 }
