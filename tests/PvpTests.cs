@@ -243,12 +243,19 @@ public class PvpTests
 			_link.OnClick();
 			LobbyStart.RunUntil(() => _session.Requests("userNewStarDuelData").Count == 2);
 			Assert.Single(_session.Requests("selectNewStarDuelBanList"));
-			Assert.True(NewStarDuelManager.CheckBanChar(1031));
-			Assert.False(NewStarDuelManager.CheckBanChar(1011));
+			// The ban list holds heroes' unique codes: hero 1031's (103) this week.
+			Assert.True(NewStarDuelManager.CheckBanChar(CharInfoData.GetCharBasicByCode(1031).GetUniqueCode()));
+			Assert.False(NewStarDuelManager.CheckBanChar(CharInfoData.GetCharBasicByCode(1011).GetUniqueCode()));
 
 			NewStarDuelWindow _window = LobbyStart.Find<NewStarDuelWindow>();
 			_window.OnClickBanCharList();
 			Assert.True(_window._objectBanCharListWindow.activeSelf);
+			// A banned hero's info opens the lobby's hero card, which names him.
+			NewStarDuelBanCharIcon _banned = _window._objectBanCharListWindow.GetComponentsInChildren<NewStarDuelBanCharIcon>().First();
+			_banned.OnClickCharInfo();
+			CharCardSimpleWindow _heroCard = LobbyStart.Find<CharCardSimpleWindow>();
+			Assert.Equal(CharInfoData.GetCharBasicByUniqueCode(103)._name, _heroCard.GetComponentInChildren<CharDisplay>()._labelName.text);
+			CloseByItsOwnTap(_heroCard.gameObject);
 			CloseByItsOwnTap(_window._objectBanCharListWindow);
 
 			// The mode's ranking (its two pages), a row a ranker.
@@ -450,6 +457,11 @@ public class PvpTests
 			// The cells show their characters' names, in visible colours.
 			Assert.All(_selected, _c => Assert.NotEmpty(LobbyStart.Text(_c._objectCharName)));
 			Assert.All(_selected, _c => Assert.True(_c._objectCharName.GetComponent<UILabel>().color.a > 0f));
+			// A cell's hero info opens the lobby's hero card, which names him; it closes by its own close.
+			_selected[1].OnClickCharInfo();
+			CharCardSimpleWindow _heroCard = LobbyStart.Find<CharCardSimpleWindow>();
+			Assert.Equal(LobbyStart.Text(_selected[1]._objectCharName), _heroCard.GetComponentInChildren<CharDisplay>()._labelName.text);
+			CloseByItsOwnTap(_heroCard.gameObject);
 			_selected[0].OnClickCharIcon();
 			// The select count follows the tap.
 			Assert.Contains("(" + (_selected.Length - 1) + "/", LobbyStart.Find<ArenaUsableCharSelectItemList>()._objectSelectInfoText.GetComponent<UILabel>().text);
