@@ -64,18 +64,7 @@ namespace Host
 			_mapItem._objectSpritePoint.AddComponent<UISprite>();
 			_mapItem._objectSpriteLoad.AddComponent<UISprite>();
 
-			// The world boss's popular-character row: a gauge for each week, and the five skill icon anchors.
-			PopularCharGridItem _popularRow = Script<PopularCharGridItem>("Prefabs/PopularCharWindow/PopularCharGridItem");
-			_popularRow._objectGaugeArray = new GameObject[(int)PopularCharWeekType.PCWT_MAX];
-			for (int i = 0; i < _popularRow._objectGaugeArray.Length; ++i)
-			{
-				_popularRow._objectGaugeArray[i] = Part<Transform>(_popularRow.gameObject, "Gauge" + i).gameObject;
-			}
-			_popularRow._transformSkillIcons = new Transform[5];
-			for (int i = 0; i < _popularRow._transformSkillIcons.Length; ++i)
-			{
-				_popularRow._transformSkillIcons[i] = Part<Transform>(_popularRow.gameObject, "SkillIcon" + i);
-			}
+			// The world boss's popular-character row is the duels' (Prefabs.Pvp.cs registers it, with its labels and gauges).
 		}
 
 		/// <summary>A Resources placeholder carrying T (filled) on its root.</summary>

@@ -45,6 +45,26 @@ namespace Host
 			Kit.Labels(_group._objectGroupTitle, _group._objectUpperRoundGroupTitle, _group._objectCheerUserName);
 			MatchInfoLabels(Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaTournamentMatchInfoItem").AddComponent<ArenaTournamentMatchInfoItem>()));
 			Kit.Fill(Resource("Prefabs/TopRankingUI/TopRankingSeasonGridItem").AddComponent<TopRankingSeasonGridItem>());
+			// The popular characters' rows (a hero each; the duels' and the world boss's lists): rank, change and name labels, icon and star images, a gauge a week (its
+			// title and value labels, their sort) and the five skill icons' anchors.
+			GameObject _popularRow = Resource("Prefabs/PopularCharWindow/PopularCharGridItem");
+			PopularCharGridItem _popular = _popularRow.AddComponent<PopularCharGridItem>();
+			_popular._objectGaugeArray = new GameObject[(int)PopularCharWeekType.PCWT_MAX];
+			for (int i = 0; i < _popular._objectGaugeArray.Length; ++i)
+			{
+				PopularCharGauge _gauge = Part<PopularCharGauge>(_popularRow, "Gauge" + i);
+				Kit.Labels(_gauge._objectTitle, _gauge._objectValue);
+				Kit.Fill(_gauge.gameObject.AddComponent<ChildLabelSort>());
+				_popular._objectGaugeArray[i] = _gauge.gameObject;
+			}
+			_popular._transformSkillIcons = new Transform[5];
+			for (int i = 0; i < _popular._transformSkillIcons.Length; ++i)
+			{
+				_popular._transformSkillIcons[i] = Kit.Child(_popularRow, "SkillIcon" + i, true).transform;
+			}
+			Kit.Fill(_popular);
+			Kit.Labels(_popular._objectRank, _popular._objectChange, _popular._objectCharName);
+			Kit.Sprites(_popular._objectCharIcon, _popular._objectCharStarIcon);
 			// The duel history's rows (a battle each): its slide-in, names and result labels, the result's sprite names.
 			GameObject _duelRow = Resource("Prefabs/DuelGUI/DuelGridItem");
 			DuelHistoryGridItem _duelItem = _duelRow.AddComponent<DuelHistoryGridItem>();

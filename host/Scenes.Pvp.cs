@@ -441,11 +441,14 @@ namespace Host
 			Fill(_history);
 		}
 
-		/// <summary>The popular-character window: a tab window (duel, new-star duel) that takes SelectTabIndex.</summary>
+		/// <summary>
+		/// The popular-character window: a tab window (duel, new-star duel) that takes SelectTabIndex, its help text by tab; each
+		/// tab's contain shows its list (PopularCharItemList, a PopularCharGridItem row a hero).
+		/// </summary>
 		static GameObject PopularCharWindow(GameObject _parent)
 		{
 			GameObject _window = Child(_parent, "PopularCharWindow", false);
-			Fill(Add<PopularCharWindow>(_window));
+			Labels(Fill(Add<PopularCharWindow>(_window))._objectHelpText);
 			Fill(Add<BackButtonSetter>(_window));
 			TabWindow _tabs = Add<TabWindow>(_window);
 			Add<GrowTabWindowSelecter>(_window)._objectTabWindow = _window;
@@ -459,9 +462,24 @@ namespace Host
 				_tabs._objectButtonList[i] = _tab.gameObject;
 				PopularCharDuelContain _contain = AddChild<PopularCharDuelContain>(_window, _types[i].ToString(), false);
 				_contain._tabType = _types[i];
+				_contain._objectItemList = PopularCharItemList(_contain.gameObject);
 				_tabs._objectContainList[i] = _contain.gameObject;
 			}
 			return _window;
+		}
+
+		/// <summary>A popular-character tab's list: its rows (made by the list) in a panel, and its empty notice.</summary>
+		static GameObject PopularCharItemList(GameObject _contain)
+		{
+			GameObject _panel = ScrollPanel(_contain, "Panel", UIScrollView.Movement.Vertical);
+			GameObject _grid = Child(_panel, "PopularCharItemList", true);
+			Add<UIWrapContent>(_grid);
+			PopularCharItemList _list = Add<PopularCharItemList>(_grid);
+			_list._objectPanel = _panel;
+			// The rows send their info taps (OnClickInfo) to the list.
+			_list._objectParent = _grid;
+			Fill(_list);
+			return _grid;
 		}
 
 		/// <summary>

@@ -411,6 +411,13 @@ public class PvpTests
 
 			_window.OnClickPopularChar();
 			LobbyStart.RunUntil(() => _session.Requests("selectDuelCharRank").Count == 3);
+			// The duel tab lists its heroes, a row each (named, ranked), under its help text.
+			PopularCharDuelContain _popular = Object.FindObjectsOfType<PopularCharDuelContain>().Single(_c => _c._tabType == PopularCharTabType.PCTT_DUEL);
+			PopularCharGridItem[] _heroes = null;
+			LobbyStart.RunUntil(() => (_heroes = _popular.GetComponentsInChildren<PopularCharGridItem>()).Length > 0);
+			Assert.Equal(PopularCharManager.GetPopularCharList(PopularCharTabType.PCTT_DUEL, CharType.CT_MAX).Count, _heroes.Length);
+			Reads(_heroes.SelectMany(_h => new[] { _h._objectCharName, _h._objectRank }).ToArray());
+			Assert.Equal("The heroes most picked in duels, by week.", LobbyStart.Text(LobbyStart.Find<PopularCharWindow>()._objectHelpText));
 
 			// The ranking window's first-place button: the mode's first-place list (duelRankingTopList) in its own window.
 			LobbyStart.Find<Top1stButton>().OnClickTop1stButton();
