@@ -89,14 +89,7 @@ namespace Host
 			Labels(_npc._objectNpcName);
 			_arena._objectNpcContain = _npc.gameObject;
 
-			GameObject _rewardWindow = Child(_window, "ArenaRewardListWindow", false);
-			GameObject _rewardPanel = ScrollPanel(_rewardWindow, "Panel", UIScrollView.Movement.Vertical);
-			GameObject _rewardGrid = Child(_rewardPanel, "RewardGridList", true);
-			Add<UIWrapContent>(_rewardGrid);
-			Add<ArenaRewardGridList>(_rewardGrid)._objectPanel = _rewardPanel;
-			ArenaRewardListWindow _rewardList = Fill(Add<ArenaRewardListWindow>(_rewardWindow));
-			_rewardList._objectItemList = _rewardGrid;
-			Labels(_rewardList._objectInfoText);
+			GameObject _rewardWindow = RewardListWindow(_window);
 			ArenaRewardInfoContain _rewardInfo = Add<ArenaRewardInfoContain>(Child(_window, "RewardInfoContain", true));
 			_rewardInfo._objectRewardWindow = _rewardWindow;
 			_arena._objectRewardInfoContain = Fill(_rewardInfo).gameObject;
@@ -115,6 +108,20 @@ namespace Host
 			_arena._objectPhaseItemList = _phaseList;
 
 			_arena._objectCheerResultButton = CheerStatusButton(_window);
+		}
+
+		/// <summary>The reward list window (a tier a row) of the arena window or the tournament, closed by its own close.</summary>
+		static GameObject RewardListWindow(GameObject _parent)
+		{
+			GameObject _rewardWindow = Child(_parent, "ArenaRewardListWindow", false);
+			GameObject _rewardPanel = ScrollPanel(_rewardWindow, "Panel", UIScrollView.Movement.Vertical);
+			GameObject _rewardGrid = Child(_rewardPanel, "RewardGridList", true);
+			Add<UIWrapContent>(_rewardGrid);
+			Add<ArenaRewardGridList>(_rewardGrid)._objectPanel = _rewardPanel;
+			ArenaRewardListWindow _rewardList = Fill(Add<ArenaRewardListWindow>(_rewardWindow));
+			_rewardList._objectItemList = _rewardGrid;
+			Labels(_rewardList._objectInfoText);
+			return _rewardWindow;
 		}
 
 		/// <summary>The registered characters' select window: rows of four characters, whose register saves the choice.</summary>
@@ -150,6 +157,10 @@ namespace Host
 			Fill(Add<ChildLabelSort>(_prev._objectInfo));
 			Labels(_prev._objectGoldCount, _prev._objectJewelryCount, _prev._objectRightInfo);
 			_status._objectPrevCheerRewardInfo = _prev.gameObject;
+			// Its help tooltip (the help button's) with the line its saved label holds; its close.
+			ArenaTournamentCheerHelpTooltip _help = AddChild<ArenaTournamentCheerHelpTooltip>(_window, "HelpTooltip", false);
+			Add<UILabel>(Child(_help.gameObject, "HelpText", true)).text = "Cheer one player in each group and a champion. When your players win, you share the cheer reward.";
+			_status._objectHelpTooltip = _help.gameObject;
 			// The champion cheer's name is coloured (SetWidgetColor) as a button's label.
 			LabelButton(Fill(_status)._objectChampionCheerName);
 			return _status;
@@ -224,11 +235,19 @@ namespace Host
 		/// </summary>
 		static void BuildArenaFriendlyMatch(ArenaWindow _arena)
 		{
-			ArenaFriendlyMatchingButton _button = AddChild<ArenaFriendlyMatchingButton>(_arena.gameObject, "FriendlyMatchingButton", true);
-			_button._objectEventTrigger = _arena.gameObject;
+			FriendlyMatch(_arena.gameObject, _arena._objectFriendlyMatchListWindow, false);
+		}
+
+		/// <summary>
+		/// A friendly-match button of the arena window or the tournament (_tournament) and the list window it opens, through its
+		/// window's OnClickFriendlyMatchListWindow; the list's cool time goes to the button of its window.
+		/// </summary>
+		static void FriendlyMatch(GameObject _owner, GameObject _window, bool _tournament)
+		{
+			ArenaFriendlyMatchingButton _button = AddChild<ArenaFriendlyMatchingButton>(_owner, "FriendlyMatchingButton", true);
+			_button._objectEventTrigger = _owner;
 			Labels(_button._objectButtonText);
 
-			GameObject _window = _arena._objectFriendlyMatchListWindow;
 			Fill(Add<BackButtonSetter>(_window));
 			Add<GrowTabWindowSelecter>(_window)._objectTabWindow = _window;
 			GameObject _list = Child(_window, "FriendlyMatchList", false);
@@ -236,10 +255,10 @@ namespace Host
 			Add<ShowGamePlayerInfoCard>(_list);
 			ArenaFriendlyMatchList _matchList = Add<ArenaFriendlyMatchList>(_list);
 			_matchList._objectMatchListWindow = _window;
-			_matchList._objectArenaFriendlyMatchingButton = _button.gameObject;
+			_matchList._objectArenaFriendlyMatchingButton = _tournament ? Child(_window, "ArenaFriendlyMatchingButton", false) : _button.gameObject;
 			// The wrap list's children are its rows alone.
 			_matchList._objectPanel = Child(_window, "Panel", true);
-			_matchList._objectTournamentFriendlyMatchingButton = Child(_window, "TournamentFriendlyMatchingButton", false);
+			_matchList._objectTournamentFriendlyMatchingButton = _tournament ? _button.gameObject : Child(_window, "TournamentFriendlyMatchingButton", false);
 			ArenaFriendlyMatchFriendContain _friends = Add<ArenaFriendlyMatchFriendContain>(Child(_window, "FriendContain", false));
 			_friends._objectGrid = _list;
 			ArenaFriendlyMatchGuildMemberContain _members = Add<ArenaFriendlyMatchGuildMemberContain>(Child(_window, "GuildMemberContain", false));
@@ -285,6 +304,9 @@ namespace Host
 			Labels(_advance._objectTitle, _advance._objectTitleUnder);
 			_tournament._objectUpperRoundAdvanceWindow = _advance.gameObject;
 			_tournament._objectTournamentWaitingRoomWindow = WaitingRoomWindow(_root, _tournament);
+			_tournament._objectRewardListWindow = RewardListWindow(_window);
+			_tournament._objectFriendlyMatchListWindow = Child(_window, "FriendlyMatchListWindow", false);
+			FriendlyMatch(_window, _tournament._objectFriendlyMatchListWindow, true);
 			return Fill(_tournament);
 		}
 

@@ -645,6 +645,26 @@ public class PvpTests
 			Assert.All(_statusCells.Skip(1), _c => Assert.Equal("Empty", LobbyStart.Text(_c._objectGroupTitle)));
 			Assert.Equal("Not cheered", LobbyStart.Text(_status._objectChampionCheerName));
 			Reads(_statusCells.Select(_c => _c._objectGroupTitle).Append(_status._objectChampionCheerName).ToArray());
+			// Its help shows its line and closes by its own close.
+			_status.OnClickHelpTooltip();
+			ArenaTournamentCheerHelpTooltip _help = LobbyStart.Find<ArenaTournamentCheerHelpTooltip>();
+			Assert.StartsWith("Cheer one player", _help.GetComponentInChildren<UILabel>().text);
+			_help.OnClickClose();
+			Assert.False(_help.gameObject.activeSelf);
+			_status.OnClickClose();
+
+			// The tournament's reward list shows a row a tier and closes by its own close; its friendly list, with the four
+			// registered characters, shows the player's friend.
+			ArenaTournamentWindow _tournament = LobbyStart.Find<ArenaTournamentWindow>();
+			_tournament.OnClickRewardList();
+			ArenaRewardListWindow _rewards = _tournament._objectRewardListWindow.GetComponent<ArenaRewardListWindow>();
+			LobbyStart.RunUntil(() => _rewards.GetComponentsInChildren<ArenaRankingRewardItem>().Length == ArenaBattleInfoData.GetTierBasicList().Count);
+			_rewards.OnClickClose();
+			Assert.False(_rewards.gameObject.activeSelf);
+			_tournament.GetComponentInChildren<ArenaFriendlyMatchingButton>().OnClickFriendlyMatching();
+			ArenaFriendlyMatchGridItem _friend = null;
+			LobbyStart.RunUntil(() => (_friend = _tournament._objectFriendlyMatchListWindow.GetComponentInChildren<ArenaFriendlyMatchGridItem>()) != null);
+			Reads(_friend._objectUserName);
 		}
 	}
 
