@@ -45,6 +45,31 @@ namespace Host
 			Kit.Labels(_group._objectGroupTitle, _group._objectUpperRoundGroupTitle, _group._objectCheerUserName);
 			MatchInfoLabels(Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaTournamentMatchInfoItem").AddComponent<ArenaTournamentMatchInfoItem>()));
 			Kit.Fill(Resource("Prefabs/TopRankingUI/TopRankingSeasonGridItem").AddComponent<TopRankingSeasonGridItem>());
+			// The popular characters' rows (a hero each; the duels' and the world boss's lists): rank, change and name labels, icon and star images, a gauge a week (its
+			// title and value labels, their sort) and the five skill icons' anchors.
+			GameObject _popularRow = Resource("Prefabs/PopularCharWindow/PopularCharGridItem");
+			PopularCharGridItem _popular = _popularRow.AddComponent<PopularCharGridItem>();
+			_popular._objectGaugeArray = new GameObject[(int)PopularCharWeekType.PCWT_MAX];
+			for (int i = 0; i < _popular._objectGaugeArray.Length; ++i)
+			{
+				PopularCharGauge _gauge = Part<PopularCharGauge>(_popularRow, "Gauge" + i);
+				Kit.Labels(_gauge._objectTitle, _gauge._objectValue);
+				Kit.Fill(_gauge.gameObject.AddComponent<ChildLabelSort>());
+				_popular._objectGaugeArray[i] = _gauge.gameObject;
+			}
+			_popular._transformSkillIcons = new Transform[5];
+			for (int i = 0; i < _popular._transformSkillIcons.Length; ++i)
+			{
+				_popular._transformSkillIcons[i] = Kit.Child(_popularRow, "SkillIcon" + i, true).transform;
+			}
+			Kit.Fill(_popular);
+			Kit.Labels(_popular._objectRank, _popular._objectChange, _popular._objectCharName);
+			Kit.Sprites(_popular._objectCharIcon, _popular._objectCharStarIcon);
+			// The duel history's rows (a battle each): its slide-in, names and result labels, the result's sprite names.
+			GameObject _duelRow = Resource("Prefabs/DuelGUI/DuelGridItem");
+			DuelHistoryGridItem _duelItem = _duelRow.AddComponent<DuelHistoryGridItem>();
+			_duelItem._anim = _duelRow.AddComponent<Animation>();
+			Kit.Fill(_duelItem);
 			// The duel reward list's rows (a tier each): the tier's icon, its labels' sort, and its background's sprites (a
 			// tier's, and in the week's list the player's own tier's).
 			GameObject _tierRow = Resource("Prefabs/DuelGUI/DuelRankingRewardItem");
@@ -85,6 +110,13 @@ namespace Host
 			// The arena battle's order slots (their numbers take their texts) and usable character slots.
 			Kit.Labels(Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaBattleSequenceItem").AddComponent<ArenaBattleSequenceItem>())._objectSequenceText);
 			Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaBattleUsableCharIcon").AddComponent<ArenaBattleUsableCharIcon>());
+			// The arena battle's emoticon cells (their tap sends the emoticon) and the emoticons of the table, which play as they show.
+			Resource("Prefabs/ArenaGUI/ArenaBattleEmoticonGridItem").AddComponent<ArenaBattleEmoticonGridItem>();
+			foreach (string _emoticon in new[] { "ArenaEmoticon1", "ArenaEmoticon2" })
+			{
+				GameObject _prefab = Bundle(_emoticon);
+				_prefab.AddComponent<ArenaEmoticonAnimationPlay>()._animation = _prefab.AddComponent<Animation>();
+			}
 
 			GameObject _row = Resource("Prefabs/TopRankingUI/TopRankingGridItem");
 			TopRankingGridItem _item = _row.AddComponent<TopRankingGridItem>();

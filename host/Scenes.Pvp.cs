@@ -89,28 +89,13 @@ namespace Host
 			Labels(_npc._objectNpcName);
 			_arena._objectNpcContain = _npc.gameObject;
 
-			GameObject _rewardWindow = Child(_window, "ArenaRewardListWindow", false);
-			GameObject _rewardPanel = ScrollPanel(_rewardWindow, "Panel", UIScrollView.Movement.Vertical);
-			GameObject _rewardGrid = Child(_rewardPanel, "RewardGridList", true);
-			Add<UIWrapContent>(_rewardGrid);
-			Add<ArenaRewardGridList>(_rewardGrid)._objectPanel = _rewardPanel;
-			ArenaRewardListWindow _rewardList = Fill(Add<ArenaRewardListWindow>(_rewardWindow));
-			_rewardList._objectItemList = _rewardGrid;
-			Labels(_rewardList._objectInfoText);
+			GameObject _rewardWindow = RewardListWindow(_window);
 			ArenaRewardInfoContain _rewardInfo = Add<ArenaRewardInfoContain>(Child(_window, "RewardInfoContain", true));
 			_rewardInfo._objectRewardWindow = _rewardWindow;
 			_arena._objectRewardInfoContain = Fill(_rewardInfo).gameObject;
 			Labels(_rewardInfo._objectRank, _rewardInfo._objectRating, _rewardInfo._objectDailyWinRewardInfo);
 
-			GameObject _selectWindow = Child(_window, "ArenaUsableCharSelectWindow", false);
-			GameObject _selectPanel = ScrollPanel(_selectWindow, "Panel", UIScrollView.Movement.Vertical);
-			GameObject _selectGrid = Child(_selectPanel, "UsableCharSelectItemList", true);
-			Add<UIWrapContent>(_selectGrid);
-			ArenaUsableCharSelectItemList _selectList = Add<ArenaUsableCharSelectItemList>(_selectGrid);
-			_selectList._objectPanel = _selectPanel;
-			_selectList._objectOwnerWindow = _selectWindow;
-			Labels(Fill(_selectList)._objectSelectInfoText);
-			Fill(Add<ArenaUsableCharSelectWindow>(_selectWindow))._objectItemList = _selectGrid;
+			GameObject _selectWindow = UsableCharSelectWindow(_window);
 			ArenaUsableCharContain _usable = Add<ArenaUsableCharContain>(Child(_window, "UsableCharContain", true));
 			_usable._objectArenaWindow = _window;
 			_usable._objectUsableCharSelectWindow = _selectWindow;
@@ -123,6 +108,35 @@ namespace Host
 			_arena._objectPhaseItemList = _phaseList;
 
 			_arena._objectCheerResultButton = CheerStatusButton(_window);
+		}
+
+		/// <summary>The reward list window (a tier a row) of the arena window or the tournament, closed by its own close.</summary>
+		static GameObject RewardListWindow(GameObject _parent)
+		{
+			GameObject _rewardWindow = Child(_parent, "ArenaRewardListWindow", false);
+			GameObject _rewardPanel = ScrollPanel(_rewardWindow, "Panel", UIScrollView.Movement.Vertical);
+			GameObject _rewardGrid = Child(_rewardPanel, "RewardGridList", true);
+			Add<UIWrapContent>(_rewardGrid);
+			Add<ArenaRewardGridList>(_rewardGrid)._objectPanel = _rewardPanel;
+			ArenaRewardListWindow _rewardList = Fill(Add<ArenaRewardListWindow>(_rewardWindow));
+			_rewardList._objectItemList = _rewardGrid;
+			Labels(_rewardList._objectInfoText);
+			return _rewardWindow;
+		}
+
+		/// <summary>The registered characters' select window: rows of four characters, whose register saves the choice.</summary>
+		static GameObject UsableCharSelectWindow(GameObject _parent)
+		{
+			GameObject _selectWindow = Child(_parent, "ArenaUsableCharSelectWindow", false);
+			GameObject _selectPanel = ScrollPanel(_selectWindow, "Panel", UIScrollView.Movement.Vertical);
+			GameObject _selectGrid = Child(_selectPanel, "UsableCharSelectItemList", true);
+			Add<UIWrapContent>(_selectGrid);
+			ArenaUsableCharSelectItemList _selectList = Add<ArenaUsableCharSelectItemList>(_selectGrid);
+			_selectList._objectPanel = _selectPanel;
+			_selectList._objectOwnerWindow = _selectWindow;
+			Labels(Fill(_selectList)._objectSelectInfoText);
+			Fill(Add<ArenaUsableCharSelectWindow>(_selectWindow))._objectItemList = _selectGrid;
+			return _selectWindow;
 		}
 
 		/// <summary>
@@ -143,6 +157,10 @@ namespace Host
 			Fill(Add<ChildLabelSort>(_prev._objectInfo));
 			Labels(_prev._objectGoldCount, _prev._objectJewelryCount, _prev._objectRightInfo);
 			_status._objectPrevCheerRewardInfo = _prev.gameObject;
+			// Its help tooltip (the help button's) with the line its saved label holds; its close.
+			ArenaTournamentCheerHelpTooltip _help = AddChild<ArenaTournamentCheerHelpTooltip>(_window, "HelpTooltip", false);
+			Add<UILabel>(Child(_help.gameObject, "HelpText", true)).text = "Cheer one player in each group and a champion. When your players win, you share the cheer reward.";
+			_status._objectHelpTooltip = _help.gameObject;
 			// The champion cheer's name is coloured (SetWidgetColor) as a button's label.
 			LabelButton(Fill(_status)._objectChampionCheerName);
 			return _status;
@@ -191,7 +209,24 @@ namespace Host
 			// Both cheer buttons open the cheer status window.
 			_tournament._objectCheerStatusButton.GetComponent<ArenaTournamentCheerStatusButton>()._objectCheerStatusWindow = _cheerStatus.gameObject;
 			_arena._objectCheerResultButton.GetComponent<ArenaTournamentCheerStatusButton>()._objectCheerStatusWindow = _cheerStatus.gameObject;
+			_arena._objectTournamentCheerGetReward = CheerGetReward(_arena.gameObject, _cheerStatus.gameObject);
 			BuildTop1stRankingWindow(_root);
+		}
+
+		/// <summary>
+		/// The tournament's cheer reward (the arena window's opening with one due): the season champion as an NPC with his name
+		/// (his card on a tap), an icon a reward; its close lets the opening go on; its cheer status button opens that window.
+		/// </summary>
+		static GameObject CheerGetReward(GameObject _arena, GameObject _cheerStatus)
+		{
+			ArenaTournamentCheerGetReward _reward = Add<ArenaTournamentCheerGetReward>(Child(_arena, "ArenaTournamentCheerGetReward", false));
+			Fill(Add<ShowGamePlayerInfoCard>(_reward.gameObject));
+			_reward._objectTournamentCheerStatusWindow = _cheerStatus;
+			Fill(_reward);
+			Add<QusetNpcController>(_reward._objectNpc);
+			Labels(_reward._objectChampionName);
+			_reward._objectChampionName.SetActive(false);
+			return _reward.gameObject;
 		}
 
 		/// <summary>
@@ -200,11 +235,19 @@ namespace Host
 		/// </summary>
 		static void BuildArenaFriendlyMatch(ArenaWindow _arena)
 		{
-			ArenaFriendlyMatchingButton _button = AddChild<ArenaFriendlyMatchingButton>(_arena.gameObject, "FriendlyMatchingButton", true);
-			_button._objectEventTrigger = _arena.gameObject;
+			FriendlyMatch(_arena.gameObject, _arena._objectFriendlyMatchListWindow, false);
+		}
+
+		/// <summary>
+		/// A friendly-match button of the arena window or the tournament (_tournament) and the list window it opens, through its
+		/// window's OnClickFriendlyMatchListWindow; the list's cool time goes to the button of its window.
+		/// </summary>
+		static void FriendlyMatch(GameObject _owner, GameObject _window, bool _tournament)
+		{
+			ArenaFriendlyMatchingButton _button = AddChild<ArenaFriendlyMatchingButton>(_owner, "FriendlyMatchingButton", true);
+			_button._objectEventTrigger = _owner;
 			Labels(_button._objectButtonText);
 
-			GameObject _window = _arena._objectFriendlyMatchListWindow;
 			Fill(Add<BackButtonSetter>(_window));
 			Add<GrowTabWindowSelecter>(_window)._objectTabWindow = _window;
 			GameObject _list = Child(_window, "FriendlyMatchList", false);
@@ -212,10 +255,10 @@ namespace Host
 			Add<ShowGamePlayerInfoCard>(_list);
 			ArenaFriendlyMatchList _matchList = Add<ArenaFriendlyMatchList>(_list);
 			_matchList._objectMatchListWindow = _window;
-			_matchList._objectArenaFriendlyMatchingButton = _button.gameObject;
+			_matchList._objectArenaFriendlyMatchingButton = _tournament ? Child(_window, "ArenaFriendlyMatchingButton", false) : _button.gameObject;
 			// The wrap list's children are its rows alone.
 			_matchList._objectPanel = Child(_window, "Panel", true);
-			_matchList._objectTournamentFriendlyMatchingButton = Child(_window, "TournamentFriendlyMatchingButton", false);
+			_matchList._objectTournamentFriendlyMatchingButton = _tournament ? _button.gameObject : Child(_window, "TournamentFriendlyMatchingButton", false);
 			ArenaFriendlyMatchFriendContain _friends = Add<ArenaFriendlyMatchFriendContain>(Child(_window, "FriendContain", false));
 			_friends._objectGrid = _list;
 			ArenaFriendlyMatchGuildMemberContain _members = Add<ArenaFriendlyMatchGuildMemberContain>(Child(_window, "GuildMemberContain", false));
@@ -252,7 +295,118 @@ namespace Host
 			_matchInfo._objectFinalMatchInfoItem = Prefabs.MatchInfoLabels(AddChild<ArenaTournamentMatchInfoItem>(_matchInfo.gameObject, "FinalMatchInfoItem", false)).gameObject;
 			_tournament._objectMatchInfoContain = Fill(_matchInfo).gameObject;
 			Labels(_matchInfo._objectGroupTitle);
+			GameObject _root = _window.transform.parent.gameObject;
+			_tournament._objectMatchDetailInfoWindow = _matchInfo._objectMatchDetailInfoWindow = MatchDetailInfoWindow(_root, _tournament);
+			_tournament._objectRemainTimerContain = RemainTimerContain(_window);
+			_tournament._objectPlayerInfoContain = PlayerInfoContain(_window);
+			_tournament._objectUsableCharRegisterButton = UsableCharRegisterButton(_window);
+			ArenaTournamentUpperRoundAdvanceWindow _advance = AddChild<ArenaTournamentUpperRoundAdvanceWindow>(_window, "UpperRoundAdvanceWindow", false);
+			Labels(_advance._objectTitle, _advance._objectTitleUnder);
+			_tournament._objectUpperRoundAdvanceWindow = _advance.gameObject;
+			_tournament._objectTournamentWaitingRoomWindow = WaitingRoomWindow(_root, _tournament);
+			_tournament._objectRewardListWindow = RewardListWindow(_window);
+			_tournament._objectFriendlyMatchListWindow = Child(_window, "FriendlyMatchListWindow", false);
+			FriendlyMatch(_window, _tournament._objectFriendlyMatchListWindow, true);
 			return Fill(_tournament);
+		}
+
+		/// <summary>
+		/// The tournament's match detail (a match item's tap, in the bracket and the waiting room): both players' details (rank,
+		/// name, cheers, duel tier, last access, last tournament; the info, cheer and champion vote buttons), whose info opens
+		/// the player's card; the observer button; its close.
+		/// </summary>
+		static GameObject MatchDetailInfoWindow(GameObject _root, ArenaTournamentWindow _tournament)
+		{
+			GameObject _window = Modal(Child(_root, "ArenaTournamentMatchDetailInfoWindow", false));
+			ArenaTournamentMatchDetailInfoWindow _detail = Add<ArenaTournamentMatchDetailInfoWindow>(_window);
+			Fill(Add<ShowGamePlayerInfoCard>(_window));
+			_detail._objectPlayerDetailInfo1 = PlayerDetailInfo(_window, "PlayerDetailInfo1", _tournament.gameObject);
+			_detail._objectPlayerDetailInfo2 = PlayerDetailInfo(_window, "PlayerDetailInfo2", _tournament.gameObject);
+			_detail._objectGroupItemList = _tournament._objectGroupItemList;
+			_detail._objectCheerStatusButton = _tournament._objectCheerStatusButton;
+			ArenaTournamentObserverButton _observer = AddChild<ArenaTournamentObserverButton>(_window, "ObserverButton", false);
+			_observer._objectDetailInfoWindow = _window;
+			_observer._objectArenaTournamentWindow = _tournament.gameObject;
+			LabelButton(_observer.gameObject);
+			Labels(_observer._objectStateText);
+			_detail._objectObserverButton = _observer.gameObject;
+			Fill(_detail);
+			return _window;
+		}
+
+		static GameObject PlayerDetailInfo(GameObject _window, string _name, GameObject _tournamentWindow)
+		{
+			ArenaTournamentPlayerDetailInfo _info = AddChild<ArenaTournamentPlayerDetailInfo>(_window, _name, true);
+			_info._objectArenaTournamentWindow = _tournamentWindow;
+			_info._colorAccessTimeGreen = new Color(0.2f, 0.8f, 0.3f);
+			_info._colorAccessTimeNormal = Color.white;
+			Labels(_info._objectPlayerRank, _info._objectPlayerName, _info._objectReceiveCheerCount, _info._objectDuelTierName, _info._objectAccessTime, _info._objectPrevTournamentRank);
+			Sprites(_info._objectDuelTierIcon);
+			Fill(Add<ChildLabelSort>(_info._objectDuelSort));
+			foreach (GameObject _button in new[] { _info._objectInfoButton, _info._objectCheerButton, _info._objectCheerCancelButton, _info._objectChampionVoteButton, _info._objectChampionVoteCancelButton })
+			{
+				Fill(Add<ButtonEnable>(_button));
+			}
+			_info._objectInfoButton.SetActive(true);
+			return _info.gameObject;
+		}
+
+		/// <summary>A tournament timer (its remaining time, then its end's title), which tells its window when it runs out.</summary>
+		static GameObject RemainTimerContain(GameObject _window)
+		{
+			ArenaTournamentRemainTimerContain _timer = AddChild<ArenaTournamentRemainTimerContain>(_window, "RemainTimerContain", true);
+			Labels(_timer._objectRemainTime);
+			return _timer.gameObject;
+		}
+
+		/// <summary>The tournament player's entry: his group, rank and rating.</summary>
+		static GameObject PlayerInfoContain(GameObject _window)
+		{
+			ArenaTournamentPlayerInfoContain _info = AddChild<ArenaTournamentPlayerInfoContain>(_window, "PlayerInfoContain", false);
+			Labels(_info._objectInfo, _info._objectRank, _info._objectRating);
+			Fill(Add<ChildLabelSort>(_info._objectSort));
+			return _info.gameObject;
+		}
+
+		/// <summary>The registered characters' button (its issue mark while they can't play) and its select window.</summary>
+		static GameObject UsableCharRegisterButton(GameObject _window)
+		{
+			ArenaUsableCharRegisterButton _button = AddChild<ArenaUsableCharRegisterButton>(_window, "UsableCharRegisterButton", true);
+			_button._objectUsableCharSelectWindow = UsableCharSelectWindow(_window);
+			return _button.gameObject;
+		}
+
+		/// <summary>
+		/// The tournament's waiting room (a match ready): the player's and the opponent's contains (their leader as an NPC, their
+		/// names; the usable characters a spectator sees), the match item (its tap opens the match detail), the player's entry,
+		/// the registered characters' button, and the timer whose end starts the match (the lobby's matching window).
+		/// </summary>
+		static GameObject WaitingRoomWindow(GameObject _root, ArenaTournamentWindow _tournament)
+		{
+			GameObject _window = Child(_root, "ArenaTournamentWaitingRoomWindow", false);
+			ArenaTournamentWaitingRoomWindow _room = Add<ArenaTournamentWaitingRoomWindow>(_window);
+			_room._objectArenaTournamentWindow = _tournament.gameObject;
+			_room._objectMatchDetailInfoWindow = _tournament._objectMatchDetailInfoWindow;
+			_room._objectOwnerPlayerContain = WaitingRoomPlayerContain(_window, TeamType.TEAM_BLUE);
+			_room._objectEnemyPlayerContain = WaitingRoomPlayerContain(_window, TeamType.TEAM_RED);
+			_room._objectMatchInfoItem = Prefabs.MatchInfoLabels(AddChild<ArenaTournamentMatchInfoItem>(_window, "MatchInfoItem", true)).gameObject;
+			_room._objectPlayerInfoContain = PlayerInfoContain(_window);
+			_room._objectRemainTimerContain = RemainTimerContain(_window);
+			_room._objectUsableCharRegisterButton = UsableCharRegisterButton(_window);
+			_room._objectUsableCharSelectWindow = _room._objectUsableCharRegisterButton.GetComponent<ArenaUsableCharRegisterButton>()._objectUsableCharSelectWindow;
+			return Fill(_room).gameObject;
+		}
+
+		static GameObject WaitingRoomPlayerContain(GameObject _window, TeamType _team)
+		{
+			ArenaTournamentWaitingRoomPlayerContain _contain = AddChild<ArenaTournamentWaitingRoomPlayerContain>(_window, _team + "PlayerContain", true);
+			Add<QusetNpcController>(_contain._objectNpc);
+			_contain._objectNpc.SetActive(true);
+			Labels(_contain._objectPlayerName);
+			ArenaTournamentWaitingRoomPlayerUsableCharContain _chars = Add<ArenaTournamentWaitingRoomPlayerUsableCharContain>(_contain._objectUsableCharContain);
+			_chars._teamType = _team;
+			Fill(_chars);
+			return _contain.gameObject;
 		}
 
 		/// <summary>
@@ -309,11 +463,14 @@ namespace Host
 			Fill(_history);
 		}
 
-		/// <summary>The popular-character window: a tab window (duel, new-star duel) that takes SelectTabIndex.</summary>
+		/// <summary>
+		/// The popular-character window: a tab window (duel, new-star duel) that takes SelectTabIndex, its help text by tab; each
+		/// tab's contain shows its list (PopularCharItemList, a PopularCharGridItem row a hero).
+		/// </summary>
 		static GameObject PopularCharWindow(GameObject _parent)
 		{
 			GameObject _window = Child(_parent, "PopularCharWindow", false);
-			Fill(Add<PopularCharWindow>(_window));
+			Labels(Fill(Add<PopularCharWindow>(_window))._objectHelpText);
 			Fill(Add<BackButtonSetter>(_window));
 			TabWindow _tabs = Add<TabWindow>(_window);
 			Add<GrowTabWindowSelecter>(_window)._objectTabWindow = _window;
@@ -327,9 +484,24 @@ namespace Host
 				_tabs._objectButtonList[i] = _tab.gameObject;
 				PopularCharDuelContain _contain = AddChild<PopularCharDuelContain>(_window, _types[i].ToString(), false);
 				_contain._tabType = _types[i];
+				_contain._objectItemList = PopularCharItemList(_contain.gameObject);
 				_tabs._objectContainList[i] = _contain.gameObject;
 			}
 			return _window;
+		}
+
+		/// <summary>A popular-character tab's list: its rows (made by the list) in a panel, and its empty notice.</summary>
+		static GameObject PopularCharItemList(GameObject _contain)
+		{
+			GameObject _panel = ScrollPanel(_contain, "Panel", UIScrollView.Movement.Vertical);
+			GameObject _grid = Child(_panel, "PopularCharItemList", true);
+			Add<UIWrapContent>(_grid);
+			PopularCharItemList _list = Add<PopularCharItemList>(_grid);
+			_list._objectPanel = _panel;
+			// The rows send their info taps (OnClickInfo) to the list.
+			_list._objectParent = _grid;
+			Fill(_list);
+			return _grid;
 		}
 
 		/// <summary>
@@ -355,12 +527,62 @@ namespace Host
 			return _window;
 		}
 
+		/// <summary>
+		/// A duel window's battle history (its opening and refresh show it, sliding in): a tab window (the defences, the attacks:
+		/// DuelHistoryContain) whose contains show one wrap list (DuelHistoryGrid, a DuelGridItem row a battle) and the week's odds.
+		/// </summary>
+		static GameObject DuelHistoryWindow(GameObject _parent)
+		{
+			GameObject _window = Child(_parent, "DuelHistory", false);
+			ObjectMoveShowAndHide _move = Add<ObjectMoveShowAndHide>(_window);
+			_move._showSeconds = _move._hideSeconds = 0.3f;
+			_move._hidePosition = new Vector3(0f, -500f, 0f);
+			GameObject _panel = ScrollPanel(_window, "Panel", UIScrollView.Movement.Vertical);
+			GameObject _grid = Child(_panel, "DuelHistoryGrid", false);
+			Add<UIWrapContent>(_grid);
+			DuelHistoryGrid _history = Add<DuelHistoryGrid>(_grid);
+			_history._objectPanel = _panel;
+			Fill(_history);
+			WeekOddsWidget _odds = AddChild<WeekOddsWidget>(_window, "WeekOddsWidget", true);
+			DuelHistoryContaionType[] _types = { DuelHistoryContaionType.DHCT_DEF_HISTORY, DuelHistoryContaionType.DHCT_ATT_HISTORY };
+			GameObject[] _contains = new GameObject[_types.Length];
+			for (int i = 0; i < _types.Length; ++i)
+			{
+				DuelHistoryContain _contain = Add<DuelHistoryContain>(Child(_window, _types[i].ToString(), false));
+				_contain._type = _types[i];
+				_contain._objectGrid = _grid;
+				_contain._objectWeekOddsWidget = _odds.gameObject;
+				_contains[i] = _contain.gameObject;
+			}
+			AddTabWindow(_window, _contains);
+			return _window;
+		}
+
+		/// <summary>
+		/// A duel window's week result (its week reward on opening): the week's tier, rating and rank with an icon a reward
+		/// (DuelWeekResultEffect), then, a tap each, a reward's card and its line; the last tap closes it.
+		/// </summary>
+		static GameObject DuelWeekResultWindow(GameObject _parent)
+		{
+			GameObject _window = Modal(Child(_parent, "DuelWeekResultWindow", false));
+			DuelWeekResultWindow _result = Add<DuelWeekResultWindow>(_window);
+			DuelWeekResultEffect _effect = AddChild<DuelWeekResultEffect>(_window, "WeekResultEffect", false);
+			Sprites(_effect._objectWeekTierIcon);
+			Labels(_effect._objectTitle, _effect._objectRank);
+			_result._objectWeekResultEffect = _effect.gameObject;
+			Fill(_result);
+			Labels(_result._objectCardParent, _result._objectWeekCardResultTitle);
+			return _window;
+		}
+
 		static GameObject BuildDuelWindow(GameObject _root)
 		{
 			GameObject _window = Child(_root, "DuelModeWindow", false);
 			DuelModeWindow _duel = Add<DuelModeWindow>(_window);
 			_duel._objectPopularCharWindow = PopularCharWindow(_window);
 			_duel._objectRewardWindow = DuelRewardWindow(_window);
+			_duel._objectDuelHistory = _duel._objectDuelHistoryTabWindow = DuelHistoryWindow(_window);
+			_duel._objectWeekRewardEffect = DuelWeekResultWindow(_window);
 			_duel._objectBattleStartButton = StartButton(_window);
 			Fill(_duel);
 			_duel._objectTransfom = new GameObject[0];
@@ -373,6 +595,8 @@ namespace Host
 			NewStarDuelWindow _duel = Add<NewStarDuelWindow>(_window);
 			_duel._objectPopularCharWindow = PopularCharWindow(_window);
 			_duel._objectRewardWindow = DuelRewardWindow(_window);
+			_duel._objectDuelHistory = _duel._objectDuelHistoryTabWindow = DuelHistoryWindow(_window);
+			_duel._objectWeekRewardEffect = DuelWeekResultWindow(_window);
 			_duel._objectBanCharListWindow = Modal(Child(_window, "NewStarDuelBanCharWindow", false));
 			NewStarDuelBanCharWindow _ban = Add<NewStarDuelBanCharWindow>(_duel._objectBanCharListWindow);
 			_ban._transformCurrentCharIcons = new[] { Child(_ban.gameObject, "Current", true).transform };
@@ -420,12 +644,13 @@ namespace Host
 		{
 			GameObject _window = Modal(Found(Child(_root, "PlayerInfoCardWindow", false)));
 			PlayerInfoCardWindow _card = Add<PlayerInfoCardWindow>(_window);
-			_card._objectButtonList = new GameObject[3];
+			_card._objectButtonList = new GameObject[4];
 			_card._objectContainList = new[]
 			{
 				AddChild<PlayerUserInfoContain>(_window, "PlayerUserInfoContain", false).gameObject,
 				AddChild<PlayerUserInfoDuelContain>(_window, "PlayerUserInfoDuelContain", false).gameObject,
 				AddChild<PlayerUserInfoGuildWarContain>(_window, "PlayerUserInfoGuildWarContain", false).gameObject,
+				AddChild<PlayerUserInfoNewStarDuelContain>(_window, "PlayerUserInfoNewStarDuelContain", false).gameObject,
 			};
 			for (int i = 0; i < _card._objectButtonList.Length; ++i)
 			{
@@ -452,6 +677,26 @@ namespace Host
 				Fill(Add<ChildLabelSort>(_tierObject));
 			}
 			Fill(Add<GamePlayerInfoDeck>(_card._objectContainList[2].GetComponent<PlayerUserInfoGuildWarContain>()._objectPlayerDeck));
+			NewStarDuelTab(_card._objectContainList[3].GetComponent<PlayerUserInfoNewStarDuelContain>());
+		}
+
+		/// <summary>
+		/// The card's new-star duel tab (GPIUT_NEWSTAR_DUEL): the player's deck (a grid of icons, the blue side's), his name and
+		/// level with their sort, the mode's background, and his tiers (the mode's, the week's, the last week's top).
+		/// </summary>
+		static void NewStarDuelTab(PlayerUserInfoNewStarDuelContain _newStar)
+		{
+			GamePlayerInfoDeck _deck = Fill(Add<GamePlayerInfoDeck>(_newStar._objectPlayerDeck));
+			Fill(Add<DuelHistoryDeckGrid>(_deck._objectDeckGrid))._battleTeamType = TeamType.TEAM_BLUE;
+			Fill(Add<ChildLabelSort>(_newStar._objectUserTitleSort));
+			Sprites(_newStar._objectBackground);
+			foreach (GameObject _tierObject in new[] { _newStar._objectNewStarDuel, _newStar._objectWeekNewStarDuel, _newStar._objectEndTopNewStarDuel })
+			{
+				PlayerInfoNewstarDuelContainNewstarDuelTier _tier = Fill(Add<PlayerInfoNewstarDuelContainNewstarDuelTier>(_tierObject));
+				Labels(_tier._objectTierName, _tier._objectRating, _tier._objectRank);
+				Sprites(_tier._objectTierIcon);
+				Fill(Add<ChildLabelSort>(_tierObject));
+			}
 		}
 
 		/// <summary>
@@ -494,10 +739,31 @@ namespace Host
 			_widgetArena._objectBattleCharContain = ArenaCharContain(_widgetArena.gameObject, _readyWindow);
 			_widgetArena._objectBattleSequenceContain = AddChild<ArenaBattleSequenceContain>(_widgetArena.gameObject, "BattleSequenceContain", true).gameObject;
 			_arena._objectGameWidgetArena = Fill(_widgetArena).gameObject;
+			// The give-up button (its tap: OnClickGiveUp) shows in the draft, as the emoticon button does.
+			_widgetArena._objectGiveUpButton.SetActive(true);
+			ArenaEmoticons(_widgetArena);
 			_readyWindow.GetComponent<BattleReadyExtendWindow>()._objectGameWidgetArena = _widgetArena.gameObject;
 			_readyWindow.GetComponent<BattleReadyExtendModeToolTip>()._objectGameWidgetArena = _widgetArena.gameObject;
 			Fill(_arena);
 			BuildBattleArenaHistory(_gameManager, _readyWindow, _widgetMain, _highPanel);
+		}
+
+		/// <summary>
+		/// The arena battle's emoticon button, which opens its contain's select window (a cell an emoticon of the table, made by
+		/// the contain), and the contain, which shows the chosen emoticon over its team's side; the button's cool time takes its text.
+		/// </summary>
+		static void ArenaEmoticons(GameWidgetArena _widget)
+		{
+			ArenaBattleEmoticonContain _contain = Add<ArenaBattleEmoticonContain>(Child(_widget.gameObject, "BattleEmoticonContain", true));
+			_contain._objectEmoticonSelectWindow = Child(_contain.gameObject, "EmoticonSelectWindow", false);
+			_contain._transformIconParent = Child(_contain._objectEmoticonSelectWindow, "IconParent", true).transform;
+			ArenaBattleEmoticonButton _button = Add<ArenaBattleEmoticonButton>(Child(_widget.gameObject, "EmoticonButton", true));
+			_button._objectBattleEmoticonContain = _contain.gameObject;
+			Labels(Fill(_button)._objectButtonText);
+			Fill(Add<ButtonEnable>(_button.gameObject));
+			_contain._objectEmoticonButton = _button.gameObject;
+			_widget._objectBattleEmoticonContain = Fill(_contain).gameObject;
+			_widget._objectEmoticonButton = _button.gameObject;
 		}
 
 		/// <summary>The arena replay's intro (ArenaHistoryBattleManager: match effect, then both recorded decks placed).</summary>

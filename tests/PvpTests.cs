@@ -243,12 +243,19 @@ public class PvpTests
 			_link.OnClick();
 			LobbyStart.RunUntil(() => _session.Requests("userNewStarDuelData").Count == 2);
 			Assert.Single(_session.Requests("selectNewStarDuelBanList"));
-			Assert.True(NewStarDuelManager.CheckBanChar(1031));
-			Assert.False(NewStarDuelManager.CheckBanChar(1011));
+			// The ban list holds heroes' unique codes: hero 1031's (103) this week.
+			Assert.True(NewStarDuelManager.CheckBanChar(CharInfoData.GetCharBasicByCode(1031).GetUniqueCode()));
+			Assert.False(NewStarDuelManager.CheckBanChar(CharInfoData.GetCharBasicByCode(1011).GetUniqueCode()));
 
 			NewStarDuelWindow _window = LobbyStart.Find<NewStarDuelWindow>();
 			_window.OnClickBanCharList();
 			Assert.True(_window._objectBanCharListWindow.activeSelf);
+			// A banned hero's info opens the lobby's hero card, which names him.
+			NewStarDuelBanCharIcon _banned = _window._objectBanCharListWindow.GetComponentsInChildren<NewStarDuelBanCharIcon>().First();
+			_banned.OnClickCharInfo();
+			CharCardSimpleWindow _heroCard = LobbyStart.Find<CharCardSimpleWindow>();
+			Assert.Equal(CharInfoData.GetCharBasicByUniqueCode(103)._name, _heroCard.GetComponentInChildren<CharDisplay>()._labelName.text);
+			CloseByItsOwnTap(_heroCard.gameObject);
 			CloseByItsOwnTap(_window._objectBanCharListWindow);
 
 			// The mode's ranking (its two pages), a row a ranker.
@@ -404,6 +411,13 @@ public class PvpTests
 
 			_window.OnClickPopularChar();
 			LobbyStart.RunUntil(() => _session.Requests("selectDuelCharRank").Count == 3);
+			// The duel tab lists its heroes, a row each (named, ranked), under its help text.
+			PopularCharDuelContain _popular = Object.FindObjectsOfType<PopularCharDuelContain>().Single(_c => _c._tabType == PopularCharTabType.PCTT_DUEL);
+			PopularCharGridItem[] _heroes = null;
+			LobbyStart.RunUntil(() => (_heroes = _popular.GetComponentsInChildren<PopularCharGridItem>()).Length > 0);
+			Assert.Equal(PopularCharManager.GetPopularCharList(PopularCharTabType.PCTT_DUEL, CharType.CT_MAX).Count, _heroes.Length);
+			Reads(_heroes.SelectMany(_h => new[] { _h._objectCharName, _h._objectRank }).ToArray());
+			Assert.Equal("The heroes most picked in duels, by week.", LobbyStart.Text(LobbyStart.Find<PopularCharWindow>()._objectHelpText));
 
 			// The ranking window's first-place button: the mode's first-place list (duelRankingTopList) in its own window.
 			LobbyStart.Find<Top1stButton>().OnClickTop1stButton();
@@ -450,6 +464,11 @@ public class PvpTests
 			// The cells show their characters' names, in visible colours.
 			Assert.All(_selected, _c => Assert.NotEmpty(LobbyStart.Text(_c._objectCharName)));
 			Assert.All(_selected, _c => Assert.True(_c._objectCharName.GetComponent<UILabel>().color.a > 0f));
+			// A cell's hero info opens the lobby's hero card, which names him; it closes by its own close.
+			_selected[1].OnClickCharInfo();
+			CharCardSimpleWindow _heroCard = LobbyStart.Find<CharCardSimpleWindow>();
+			Assert.Equal(LobbyStart.Text(_selected[1]._objectCharName), _heroCard.GetComponentInChildren<CharDisplay>()._labelName.text);
+			CloseByItsOwnTap(_heroCard.gameObject);
 			_selected[0].OnClickCharIcon();
 			// The select count follows the tap.
 			Assert.Contains("(" + (_selected.Length - 1) + "/", LobbyStart.Find<ArenaUsableCharSelectItemList>()._objectSelectInfoText.GetComponent<UILabel>().text);
@@ -600,6 +619,11 @@ public class PvpTests
 			LobbyStart.RunUntil(() => (_matches = Object.FindObjectsOfType<ArenaTournamentMatchInfoItem>().Where(_i => _i._objectPlayerName1.activeSelf && _i._objectPlayerName2.activeSelf).ToArray()).Length == 1);
 			Assert.Equal(new[] { _group.GetPlayerInfo(1).Name, _group.GetPlayerInfo(2).Name }, new[] { LobbyStart.Text(_matches[0]._objectPlayerName1), LobbyStart.Text(_matches[0]._objectPlayerName2) });
 			Reads(LobbyStart.Find<ArenaTournamentMatchInfoContain>()._objectGroupTitle, _matches[0]._objectPlayerRank1, _matches[0]._objectPlayerRank2);
+			// The match's tap opens its detail, which names both players.
+			_matches[0].OnClickMatchInfo();
+			ArenaTournamentMatchDetailInfoWindow _detail = LobbyStart.Find<ArenaTournamentMatchDetailInfoWindow>();
+			Assert.Equal(new[] { "rival", "champion" }, new[] { _detail._objectPlayerDetailInfo1, _detail._objectPlayerDetailInfo2 }.Select(_d => LobbyStart.Text(_d.GetComponent<ArenaTournamentPlayerDetailInfo>()._objectPlayerName)));
+			CloseByItsOwnTap(_detail.gameObject);
 
 			// The group cells run sideways, nine apart, each titled (a group's with its cheered player); the second picks group 2.
 			ArenaTournamentGroupGridItem[] _cells = Object.FindObjectsOfType<ArenaTournamentGroupGridItem>().Where(_c => _c.gameObject.activeInHierarchy).OrderBy(_c => _c.transform.localPosition.x).ToArray();
@@ -621,6 +645,26 @@ public class PvpTests
 			Assert.All(_statusCells.Skip(1), _c => Assert.Equal("Empty", LobbyStart.Text(_c._objectGroupTitle)));
 			Assert.Equal("Not cheered", LobbyStart.Text(_status._objectChampionCheerName));
 			Reads(_statusCells.Select(_c => _c._objectGroupTitle).Append(_status._objectChampionCheerName).ToArray());
+			// Its help shows its line and closes by its own close.
+			_status.OnClickHelpTooltip();
+			ArenaTournamentCheerHelpTooltip _help = LobbyStart.Find<ArenaTournamentCheerHelpTooltip>();
+			Assert.StartsWith("Cheer one player", _help.GetComponentInChildren<UILabel>().text);
+			_help.OnClickClose();
+			Assert.False(_help.gameObject.activeSelf);
+			_status.OnClickClose();
+
+			// The tournament's reward list shows a row a tier and closes by its own close; its friendly list, with the four
+			// registered characters, shows the player's friend.
+			ArenaTournamentWindow _tournament = LobbyStart.Find<ArenaTournamentWindow>();
+			_tournament.OnClickRewardList();
+			ArenaRewardListWindow _rewards = _tournament._objectRewardListWindow.GetComponent<ArenaRewardListWindow>();
+			LobbyStart.RunUntil(() => _rewards.GetComponentsInChildren<ArenaRankingRewardItem>().Length == ArenaBattleInfoData.GetTierBasicList().Count);
+			_rewards.OnClickClose();
+			Assert.False(_rewards.gameObject.activeSelf);
+			_tournament.GetComponentInChildren<ArenaFriendlyMatchingButton>().OnClickFriendlyMatching();
+			ArenaFriendlyMatchGridItem _friend = null;
+			LobbyStart.RunUntil(() => (_friend = _tournament._objectFriendlyMatchListWindow.GetComponentInChildren<ArenaFriendlyMatchGridItem>()) != null);
+			Reads(_friend._objectUserName);
 		}
 	}
 
@@ -668,6 +712,195 @@ public class PvpTests
 			Assert.Equal("Defeat", LobbyStart.Text(_title._objectLose));
 			Assert.True(DuelModeManager.GetIncreaseRating() < 0);
 			Assert.Equal(1200 + DuelModeManager.GetIncreaseRating(), DuelModeManager.GetDuelRating());
+		}
+	}
+
+	/// <summary>
+	/// An arena battle's draft: the emoticon button opens its select window, whose first cell shows that emoticon over the
+	/// player's side; the give-up button's box asks in its words, and its yes sends arenaGiveUp and takes the player back to the lobby.
+	/// </summary>
+	[Fact]
+	public void AnArenaBattleShowsAnEmoticonAndIsGivenUp()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		{
+			Open<ArenaMenuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => _session.Requests("arenaReward").Count == 1);
+			LobbyStart.Find<ArenaMatchingButton>().OnClickMatchingStart();
+			LobbyStart.RunUntil(BattleLoading);
+			ArenaBattleEmoticonButton _button = null;
+			LobbyStart.RunUntil(() => (_button = Object.FindObjectOfType<ArenaBattleEmoticonButton>()) != null && ArenaBattleManager.instance != null, 30f);
+			_button.OnClickEmoticon();
+			Object.FindObjectsOfType<ArenaBattleEmoticonGridItem>().OrderBy(_c => _c.transform.localPosition.x).First().OnClickEmoticonSend();
+			ArenaBattleEmoticonContain _contain = LobbyStart.Find<ArenaBattleEmoticonContain>();
+			Transform _side = BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_BLUE ? _contain._transformBlueEmoticon : _contain._transformRedEmoticon;
+			Assert.Equal("ArenaEmoticon1", _side.GetComponentInChildren<ArenaEmoticonAnimationPlay>().name);
+			Assert.False(_contain._objectEmoticonSelectWindow.activeSelf);
+
+			LobbyStart.Find<GameWidgetArena>().OnClickGiveUp();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
+			Assert.Equal("Give up this arena battle? It counts as a loss.", _box._labelMent.text);
+			_box.OnOk();
+			LobbyStart.RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
+			Assert.Contains("\"room_index\":\"1\"", _session.Requests("arenaGiveUp").Single());
+		}
+	}
+
+	/// <summary>
+	/// A past season (reply overlay "pastSeason": the new-star ranking's season 2 with season 1 behind it): the new-star ranking's
+	/// season 1 cell lists that season's rows (newStarDuelRankingListBySeason); the first-place button lists the mode's
+	/// first places (newStarDuelRankingTopList), and from the arena window's ranking the arena's (arenaRankingTopList).
+	/// </summary>
+	[Fact]
+	public void APastSeasonAndTheFirstPlacesListTheirRows()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start("pastSeason"))
+		{
+			Open<NewStarDuelModeButtonLink>().OnClick();
+			NewStarDuelWindow _window = null;
+			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<NewStarDuelWindow>()) != null && _session.Requests("userNewStarDuelData").Count == 2);
+			_window.OnClickTopRank();
+			TopRankingWindow _ranking = null;
+			LobbyStart.RunUntil(() => (_ranking = Object.FindObjectOfType<TopRankingWindow>()) != null);
+			Object.FindObjectsOfType<TopRankingSeasonGridItem>().Single(_c => _c._labelTitle.text == "Season 1").OnClickSeasonGridItem();
+			LobbyStart.RunUntil(() => _session.Requests("newStarDuelRankingListBySeason").Count == 1);
+			Assert.Contains("\"season\":\"1\"", _session.Requests("newStarDuelRankingListBySeason")[0]);
+			TopRankingGridItem[] _rows = null;
+			LobbyStart.RunUntil(() => (_rows = _ranking._objectRankingGrid.GetComponentsInChildren<TopRankingGridItem>()).Length == 3);
+			Assert.Equal(new[] { "champion", "rival", "local" }, _rows.OrderBy(_r => int.Parse(LobbyStart.Text(_r._objectRankItem.GetComponent<TopRankingGridItemRank>()._objectRank))).Select(_r => LobbyStart.Text(_r._objectName)));
+			Assert.Equal("Rankings reset every week.", LobbyStart.Text(_ranking._objectHelpText));
+			// The first one's card, its new-star duel tab: his deck (otherUserNewStarDuelDeckList), an icon a hero on the deck's grid.
+			_rows.OrderBy(_r => int.Parse(LobbyStart.Text(_r._objectRankItem.GetComponent<TopRankingGridItemRank>()._objectRank))).First().OnClickInfo();
+			PlayerInfoCardWindow _card = null;
+			LobbyStart.RunUntil(() => (_card = Object.FindObjectOfType<PlayerInfoCardWindow>()) != null && _session.Requests("selectOtherUserData").Count == 1);
+			_card._objectButtonList[(int)GamePlayerInfoUITab.GPIUT_NEWSTAR_DUEL].SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => _session.Requests("otherUserNewStarDuelDeckList").Count == 1);
+			Assert.Contains("\"user_index\":\"3\"", _session.Requests("otherUserNewStarDuelDeckList")[0]);
+			GameObject _deckGrid = LobbyStart.Find<PlayerUserInfoNewStarDuelContain>()._objectPlayerDeck.GetComponent<GamePlayerInfoDeck>()._objectDeckGrid;
+			LobbyStart.RunUntil(() => _deckGrid.GetComponentsInChildren<IconStar>().Count(_i => _i._spriteStar.gameObject.activeSelf) == 2);
+			CloseByItsOwnTap(_card.gameObject);
+
+			LobbyStart.Find<Top1stButton>().OnClickTop1stButton();
+			Top1stRankingWindow _top1st = LobbyStart.Find<Top1stRankingWindow>();
+			LobbyStart.RunUntil(() => _top1st._objectRankingGrid.GetComponentsInChildren<TopRankingGridItem>().Length == 2);
+			Assert.Single(_session.Requests("newStarDuelRankingTopList"));
+			Assert.Equal(new[] { 1, 2 }, ModeTopRankingManager.GetModeTop1stRankingDictionary((int)TopRankingModeType.TRMT_RANK_NEW_STAR_DUEL).Select(_r => _r._rank));
+			CloseByItsOwnTap(_top1st.gameObject);
+			CloseByItsOwnTap(_ranking.gameObject);
+
+			Open<ArenaMenuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => _session.Requests("arenaReward").Count == 1);
+			LobbyStart.Find<ArenaPhaseRankingButton>().OnClickRanking();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<TopRankingWindow>() != null);
+			LobbyStart.Find<Top1stButton>().OnClickTop1stButton();
+			LobbyStart.RunUntil(() => _top1st._objectRankingGrid.GetComponentsInChildren<TopRankingGridItem>().Length == 2);
+			Assert.Single(_session.Requests("arenaRankingTopList"));
+			Assert.Equal("Tournament champions", LobbyStart.Text(_top1st._objectTitle));
+			Assert.Equal(new[] { "champion", "rival" }, ModeTopRankingManager.GetModeTop1stRankingDictionary((int)TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT).Select(_r => _r._name));
+		}
+	}
+
+	/// <summary>
+	/// A tournament match ready (reply overlay "matchReady": the player's group match at step 2): the arena link leads to the
+	/// waiting room (arenaTournamentMatchWaitRoomEnter), which names both players and whose match item opens the match's
+	/// detail; its timer's end starts the match (arenaTournamentMatch), whose battle's draft and clear (arenaTournamentBattleClear)
+	/// lead to the result, the win counted.
+	/// </summary>
+	[Fact]
+	public void ATournamentMatchGoesFromTheWaitingRoomToItsBattleAndResult()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start("matchReady"))
+		{
+			Open<ArenaMenuButtonLink>().OnClick();
+			ArenaTournamentWaitingRoomWindow _room = null;
+			LobbyStart.RunUntil(() => (_room = Object.FindObjectOfType<ArenaTournamentWaitingRoomWindow>()) != null);
+			Assert.Contains("\"flag\":\"1\"", _session.Requests("arenaTournamentMatchWaitRoomEnter")[0]);
+			// Each player's contain names him once his card's data is in.
+			LobbyStart.RunUntil(() => new[] { _room._objectOwnerPlayerContain, _room._objectEnemyPlayerContain }.Select(_c => LobbyStart.Text(_c.GetComponent<ArenaTournamentWaitingRoomPlayerContain>()._objectPlayerName)).SequenceEqual(new[] { "local", "rival" }));
+			_room._objectMatchInfoItem.GetComponent<ArenaTournamentMatchInfoItem>().OnClickMatchInfo();
+			ArenaTournamentMatchDetailInfoWindow _detail = LobbyStart.Find<ArenaTournamentMatchDetailInfoWindow>();
+			Assert.Equal(new[] { "local", "rival" }, new[] { _detail._objectPlayerDetailInfo1, _detail._objectPlayerDetailInfo2 }.Select(_d => LobbyStart.Text(_d.GetComponent<ArenaTournamentPlayerDetailInfo>()._objectPlayerName)));
+
+			LobbyStart.RunUntil(BattleLoading, 30f);
+			Assert.Contains("\"target_owner_index\":\"2\"", _session.Requests("arenaTournamentMatch")[0]);
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_ARENA_TOURNAMENT, BattlePlayManager.GetBattleModeType());
+			PlayArenaDraft(_session, "arenaTournamentBattleStart");
+			LobbyStart.RunUntil(() => _session.Requests("arenaTournamentBattleClear").Count > 0, 120f);
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
+			TeamType _owner = BattlePlayManager.GetOwnerTeam();
+			bool _won = BattlePlayManager.GetOwnerBattleCharList().Any(_c => _c.GetChar() != null && !_c.IsDie() && _c.GetChar()._type != 4);
+			Assert.Equal(_won ? 1 : 0, ArenaTournamentManager.ArenaTournamentInfo.WinCount);
+		}
+	}
+
+	/// <summary>
+	/// The duel window's opening: the week result shows the week's tier and title, then a tap a reward (its card's line) until
+	/// it closes; the history lists the battles (selectDuelBattleHistory), the defences' tab the attacker, the attacks' tab
+	/// the defender, each with its result; the refresh asks them again and lists them once.
+	/// </summary>
+	[Fact]
+	public void TheDuelShowsItsWeekResultAndItsBattleHistory()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		{
+			Open<DuelManuButtonLink>().OnClick();
+			DuelWeekResultWindow _week = null;
+			LobbyStart.RunUntil(() => (_week = Object.FindObjectOfType<DuelWeekResultWindow>()) != null && _week._objectWeekResultEffect.activeSelf);
+			DuelWeekResultEffect _effect = _week._objectWeekResultEffect.GetComponent<DuelWeekResultEffect>();
+			Assert.Equal("This week's duel result", LobbyStart.Text(_effect._objectTitle));
+			Assert.Equal("Bronze", _effect._weekTiername.text);
+			LobbyStart.RunUntil(() =>
+			{
+				_week.OnClick();
+				return !_week.gameObject.activeSelf;
+			}, 30f);
+			Assert.Equal("Duel weekly reward", LobbyStart.Text(_week._objectWeekCardResultTitle));
+			Reads(_week._objectCardParent);
+
+			DuelModeWindow _window = LobbyStart.Find<DuelModeWindow>();
+			TabWindow _tabs = _window._objectDuelHistoryTabWindow.GetComponent<TabWindow>();
+			DuelHistoryGridItem[] _rows = null;
+			LobbyStart.RunUntil(() => (_rows = _window._objectDuelHistory.GetComponentsInChildren<DuelHistoryGridItem>()).Length == 1);
+			Assert.Equal(new[] { "champion", "Defeat" }, new[] { _rows[0]._labelUserName.text, _rows[0]._labelBattleResult.text });
+			_tabs._objectButtonList[1].SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => (_rows = _window._objectDuelHistory.GetComponentsInChildren<DuelHistoryGridItem>()).Length == 1 && _rows[0]._labelUserName.text == "rival");
+			Assert.Equal("Victory", _rows[0]._labelBattleResult.text);
+
+			_window.OnClickRefresh();
+			LobbyStart.RunUntil(() => _session.Requests("selectDuelBattleHistory").Count == 2);
+			Assert.Contains("\"last_index\":\"12\"", _session.Requests("selectDuelBattleHistory")[1]);
+			LobbyStart.RunUntil(() => _window._objectDuelHistory.GetComponentsInChildren<DuelHistoryGridItem>().Length == 1);
+		}
+	}
+
+	/// <summary>
+	/// A cheer reward due (reply overlay "cheerReward"): the arena window's opening asks for it (arenaTournamentCheerReward, the
+	/// week's type 2), pays its gold and jewels and shows them, an icon each, with the season's champion; its close lets the
+	/// opening go on to the week's reward (arenaReward).
+	/// </summary>
+	[Fact]
+	public void TheArenaWindowPaysTheCheerRewardBeforeTheWeeksReward()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start("cheerReward"))
+		{
+			int _gold = UserDataManager.UserData.GetGold();
+			Open<ArenaMenuButtonLink>().OnClick();
+			ArenaTournamentCheerGetReward _reward = null;
+			LobbyStart.RunUntil(() => (_reward = Object.FindObjectOfType<ArenaTournamentCheerGetReward>()) != null);
+			Assert.Contains("\"cheer_reward_type\":\"2\"", _session.Requests("arenaTournamentCheerReward").Single());
+			Assert.Equal(2, _reward._transformRewardIconParent.GetComponentsInChildren<CurrencyIcon>().Length);
+			Assert.True(UserDataManager.UserData.GetGold() > _gold);
+			LobbyStart.RunUntil(() => _reward._objectChampionName.activeSelf && LobbyStart.Text(_reward._objectChampionName) == "rival");
+			Assert.Empty(_session.Requests("arenaReward"));
+			// Its close shows a card a reward; each card's close shows the next, the last lets the opening go on.
+			_reward.OnClickClose();
+			LobbyStart.RunUntil(() =>
+			{
+				ViewerCardWindow _card = Object.FindObjectOfType<ViewerCardWindow>();
+				_card?.OnClose();
+				return _session.Requests("arenaReward").Count == 1;
+			});
 		}
 	}
 }
