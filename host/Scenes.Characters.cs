@@ -83,6 +83,11 @@ namespace Host
 			Add<ModalWindow>(_card.gameObject)._parent = _modalManager;
 			_card._objectMsgBox = _messageBox;
 			_card.AwakenMessageBox = _awakenBox.GetComponent<CharNotAwakenMessage>();
+			// The popular characters' lists (the pvp part's, built before) open this card for a row's hero.
+			foreach (PopularCharItemList _popular in s_modals.transform.parent.GetComponentsInChildren<PopularCharItemList>(true))
+			{
+				_popular._objectCharCardWindow = _card.gameObject;
+			}
 			// The card's ability panels (CharAbillty): the costume panel's button opens the costume list for the character,
 			// the costume shop window (slot 39), which the shop's builder makes after this one: it is given once the lobby is loaded.
 			CharAbillty _abillty = Fill(Add<CharAbillty>(_card._objectCharAbillty));

@@ -418,6 +418,11 @@ public class PvpTests
 			Assert.Equal(PopularCharManager.GetPopularCharList(PopularCharTabType.PCTT_DUEL, CharType.CT_MAX).Count, _heroes.Length);
 			Reads(_heroes.SelectMany(_h => new[] { _h._objectCharName, _h._objectRank }).ToArray());
 			Assert.Equal("The heroes most picked in duels, by week.", LobbyStart.Text(LobbyStart.Find<PopularCharWindow>()._objectHelpText));
+			// A row's info opens the hero's card; its close closes it.
+			_heroes[0].OnClickInfo();
+			CharCardModalWindow _card = null;
+			LobbyStart.RunUntil(() => (_card = Object.FindObjectOfType<CharCardModalWindow>()) != null);
+			_card.GetComponent<ModalWindow>().OnClose();
 
 			// The ranking window's first-place button: the mode's first-place list (duelRankingTopList) in its own window.
 			LobbyStart.Find<Top1stButton>().OnClickTop1stButton();
