@@ -8,7 +8,10 @@ namespace Host
 	{
 		static partial void RegisterChallenge()
 		{
-			Script<WorlBossTrainingGridItem>("Prefabs/WorldBoss/WorldBossTrainingGridItem");
+			// A boss row of the training list: its name and best scores take their text, its type icon and background their image.
+			WorlBossTrainingGridItem _trainingRow = Script<WorlBossTrainingGridItem>("Prefabs/WorldBoss/WorldBossTrainingGridItem");
+			Kit.Labels(_trainingRow._objectBossName, _trainingRow._objectBestMyScore, _trainingRow._objectBestWorldScore);
+			Kit.Sprites(_trainingRow._objectBossTypeIcon, _trainingRow._objectBossBackground);
 			// A milestone row: one icon slot for each of its three rewards.
 			WorldBossPointRefreshGridItem _milestone = Script<WorldBossPointRefreshGridItem>("Prefabs/WorldBoss/WorldBossPointRefreshGridItem");
 			for (int i = 0; i < 3; ++i)
@@ -18,7 +21,23 @@ namespace Host
 			Script<WorldBossTopRankingGridItem>("Prefabs/WorldBoss/WorldBossTopRankingGridItem");
 			Script<WorldBossMyGroupRankingGridItem>("Prefabs/WorldBoss/WorldBossMyGroupRankingGridItem");
 			Script<WorldBossMyPointItem>("Prefabs/WorldBoss/WorldBossMyPointItem");
-			Script<WorldBossInfoGridItem>("Prefabs/WorldBoss/WorldBossInfoGridItem");
+			// A boss row of the info window: the boss's name and type take their text, its type icon its image.
+			WorldBossInfoGridItem _bossRow = Script<WorldBossInfoGridItem>("Prefabs/WorldBoss/WorldBossInfoGridItem");
+			Kit.Labels(_bossRow._objectBossName, _bossRow._objectBossTypeName);
+			Kit.Sprites(_bossRow._objectBossTypeIcon);
+			// The reward list's rows: a grade's score and its three rewards' counts; a group's name, reward and cut line.
+			WorldBossTotalRewardGridItem _gradeRow = Resource("Prefabs/WorldBoss/WorldBossTotalRewardGridItem").AddComponent<WorldBossTotalRewardGridItem>();
+			_gradeRow._objectRewardCountArray = new GameObject[3];
+			for (int i = 0; i < 3; ++i)
+			{
+				_gradeRow._objectRewardCountArray[i] = Part<Transform>(_gradeRow.gameObject, "RewardCount" + i).gameObject;
+			}
+			Kit.Fill(_gradeRow);
+			Kit.Labels(_gradeRow._objectTotalScore);
+			Kit.Labels(_gradeRow._objectRewardCountArray);
+			WorldBossGroupRewardGridItem _groupRow = Script<WorldBossGroupRewardGridItem>("Prefabs/WorldBoss/WorldBossGroupRewardGridItem");
+			Kit.Labels(_groupRow._objectGroupNumber, _groupRow._objectRewardInfo, _groupRow._objectTotalScore);
+			Kit.Sprites(_groupRow._objectGroupIcon, _groupRow._objectRewardIcon);
 
 			// The world boss's tile on the enemy grid: the plain grid tile's scripts.
 			EngineHost.RegisterPrefab("Prefabs/Play/BattleGridItemWorldBoss", Resources.Load("Prefabs/Play/BattleGridItem"));

@@ -142,8 +142,10 @@ namespace Host
 			_window._objectCompleteAlram = Window<WorldBossCompleteAlram>(_object, "CompleteAlram").gameObject;
 			_window._objectGetReward = Window<WorldBossGetReward>(_object, "GetReward").gameObject;
 			_window._objectRankRefresh = Window<WorldBossGroupRefresh>(_object, "RankRefresh").gameObject;
-			_window._objectBossInfoWindow = Modal<WorldBossInfoWindow>(_object, "BossInfoWindow").gameObject;
+			_window._objectBossInfoWindow = WorldBossInfo(_object);
+			_window._objectRewardListWindow = WorldBossRewardList(_object);
 			Fill(_window);
+			WorldBossCards(_window);
 			BackButton(_object);
 			Slot(UIMoveTargetWindowsType.UTWT_WORLD_BOSS, _object);
 			MainWindow(LobbyWindowType.LWT_WORLD_BOSS, _object);

@@ -64,6 +64,8 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<WorldBossTopRankingGridItem>().Length == 2);
 			_window.OnClickPointRefresh();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<WorldBossPointRefreshGridItem>() != null);
+			// Its rows stay shown once the list has placed them.
+			EngineHost.RunFrames(5);
 			System.Array.Find(Object.FindObjectsOfType<WorldBossPointRefreshGridItem>(), _row => _row._objectButton.activeSelf).OnClickRecive();
 			LobbyStart.RunUntil(() => WorldBossManager.UserInfo.PointRewardCount == 1);
 
@@ -440,6 +442,61 @@ public class ChallengeTests
 			ReturnToLobby();
 			Assert.Equal(2, EscortBattleManager.GetProgressStage());
 			Assert.Equal(_gold, UserDataManager.UserData.GetGold());
+		}
+	}
+
+	/// <summary>
+	/// The world boss window's reward list (the point rewards by grade, then the groups' tab), its boss info, whose boss
+	/// row and the lobby's boss help open the boss's card.
+	/// </summary>
+	[Fact]
+	public void WorldBoss_RewardListAndBossInfo_ReadTheTablesRewardsAndBosses()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenMode<WorldBossModeButtonLink>().OnClickEnterWorldBoss();
+			LobbyStart.RunUntil(() => _session.Requests("worldbossGroupList").Count > 0);
+			WorldBossModeWindow _window = LobbyStart.Find<WorldBossModeWindow>();
+			_window.OnClickRewardList();
+			EngineHost.RunFrames(5);
+			// The three point rewards, and the player's grade (0 of 500 points) with its rewards' counts.
+			Assert.Equal(new[] { "Gold", "Jewels", "Honor" }, LobbyStart.Find<WorldBossTotalRewardContain>()._objectRewardName.Select(LobbyStart.Text));
+			WorldBossTotalRewardGridItem _grade = Object.FindObjectsOfType<WorldBossTotalRewardGridItem>().Single(_row => _row._objectMyGradeFocus.activeSelf);
+			Assert.Equal(new[] { "1", "50", "100", "150" }, new[] { _grade._objectTotalScore }.Concat(_grade._objectRewardCountArray).Select(LobbyStart.Text));
+			_window._objectRewardListWindow.GetComponent<TabWindow>()._objectButtonList[1].SendMessage("OnPress", true);
+			EngineHost.RunFrames(5);
+			WorldBossGroupRewardGridItem[] _groups = Object.FindObjectsOfType<WorldBossGroupRewardGridItem>().OrderBy(_row => LobbyStart.Text(_row._objectGroupNumber)).ToArray();
+			Assert.Equal(new[] { "Group 1 Top group: 500 gold", "Group 2 Other groups: 200 gold All others" }, _groups.Select(_row => LobbyStart.Text(_row._objectGroupNumber) + " " + LobbyStart.Text(_row._objectRewardInfo)
+				+ (_row == _groups[1] ? " " + LobbyStart.Text(_row._objectTotalScore) : "")));
+			_window._objectRewardListWindow.GetComponent<ModalWindow>().OnClose();
+
+			_window.OnClickBossInfo();
+			EngineHost.RunFrames(5);
+			WorldBossInfoGridItem _boss = LobbyStart.Find<WorldBossInfoGridItem>();
+			Assert.Equal(new[] { "Goblin Chief", "Attack type" }, new[] { _boss._objectBossName, _boss._objectBossTypeName }.Select(LobbyStart.Text));
+			Assert.True(_boss._objectFocus.activeSelf);
+			Assert.Equal("A giant of the storms. Strike it with your strongest attackers.", LobbyStart.Text(LobbyStart.Find<WorldBossInfoWindow>()._objectInfo));
+			LobbyStart.Find<WorldBossInfoList>().OnClickStatInfo();
+			CharCardSimpleWindow _card = LobbyStart.Find<CharCardSimpleWindow>();
+			GameObject _bossName = _card._objectCharacterViewer.GetComponent<CharacterViewer>()._objectView.GetComponent<CharDisplay>()._objectWorldBossName;
+			Assert.Equal("Goblin Chief", LobbyStart.Text(_bossName));
+			_card.GetComponent<ModalWindow>().OnClose();
+			_window._objectBossInfoWindow.GetComponent<ModalWindow>().OnClose();
+			_bossName.GetComponent<UILabel>().text = "";
+			LobbyStart.Find<WorldBossLobbyInfo>().OnClickBossHelpTooltip();
+			Assert.Equal("Goblin Chief", LobbyStart.Text(_bossName));
+			_card.GetComponent<ModalWindow>().OnClose();
+
+			// The top user's and a ranking row's user info open their player cards.
+			LobbyStart.Find<WorldBossLobbyInfo>().OnClickWorldTopPointUserInfo();
+			LobbyStart.RunUntil(() => _session.Requests("selectOtherUserData").Count == 1 && Object.FindObjectOfType<PlayerInfoCardWindow>() != null);
+			Assert.Contains("\"user_index\":\"" + WorldBossManager.BossInfo.TopPointOwnerIndex + "\"", _session.Requests("selectOtherUserData")[0]);
+			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() == null);
+			_window.OnClickTopRanking();
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<WorldBossTopRankingGridItem>().Length == 2);
+			Object.FindObjectsOfType<WorldBossTopRankingGridItem>()[0].OnClickUserInfo();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() != null);
 		}
 	}
 }
