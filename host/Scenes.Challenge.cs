@@ -79,6 +79,7 @@ namespace Host
 			// its root, hidden outside the mode, holds a place for each condition icon (the clear's, then terms 1-3).
 			GameWidgetMainDevilCastle _devilCastle = Add<GameWidgetMainDevilCastle>(_widgetMain.gameObject);
 			_devilCastle._objectWidget = Child(_widgetMain.gameObject, "DevilCastleWidget", true);
+			_devilCastle._objectRewardInfo = DevilCastleBattleRewardInfo(_devilCastle._objectWidget);
 			_devilCastle._transformDevilIcons = new Transform[4];
 			for (int i = 0; i < _devilCastle._transformDevilIcons.Length; ++i)
 			{
@@ -163,9 +164,9 @@ namespace Host
 			GameObject _object = _window.gameObject;
 
 			DevilCastleTopUserInfo _topUser = AddChild<DevilCastleTopUserInfo>(_object, "TopUserInfo", true);
-			_topUser._objectDeckCharIconList = new GameObject[0];
 			// The top player's score and name take their text by SetText.
 			Labels(_topUser._objectScore, _topUser._objectUserName);
+			DevilCastleTopUser(_topUser);
 			_window._objectTopUserInfo = _topUser.gameObject;
 			DevilCastleRewardInfo _reward = AddChild<DevilCastleRewardInfo>(_object, "RewardInfo", true);
 			_reward._transformRewardInfoItems = new Transform[4];
@@ -176,6 +177,7 @@ namespace Host
 			_window._objectRewardInfo = _reward.gameObject;
 			// The floor's title and best score take their text by SetText (a locked floor shows them beside its caution).
 			Labels(_reward._objectTitle, _reward._objectScore);
+			DevilCastleScoreTooltip(_reward);
 
 			// The floor list under its panel, a vertical scroll view that the list's moves drive (floors go up
 			// from floor 1; the rows wrap as the panel moves); the list's only children are its rows.

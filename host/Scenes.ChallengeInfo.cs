@@ -94,5 +94,78 @@ namespace Host
 			PlayerCard(_window._objectMyGroupRankingList);
 			PlayerCard(_window._objectTopRankingWindow.GetComponent<WorldBossTopRankingWindow>()._objectItemList);
 		}
+
+		/// <summary>
+		/// The devil castle floor info's score tooltip (DevilCastleScoreTooltip, closed by its tap or the back key): its three
+		/// rows of labels, each laid out by its ChildLabelSort on the tooltip's first SetInfo.
+		/// </summary>
+		static void DevilCastleScoreTooltip(DevilCastleRewardInfo _info)
+		{
+			DevilCastleScoreTooltip _tooltip = Add<DevilCastleScoreTooltip>(_info._objectScoreTooltip);
+			_tooltip._objectSortA = LabelSort(_tooltip.gameObject, "SortA");
+			_tooltip._objectSortB = LabelSort(_tooltip.gameObject, "SortB");
+			_tooltip._objectSortInfo = LabelSort(_tooltip.gameObject, "SortInfo");
+		}
+
+		/// <summary>A row of two labels that its ChildLabelSort lays out (Sort), side by side.</summary>
+		static GameObject LabelSort(GameObject _parent, string _name)
+		{
+			ChildLabelSort _sort = Add<ChildLabelSort>(Child(_parent, _name, true));
+			GameObject[] _labels = { Child(_sort.gameObject, "Label0", true), Child(_sort.gameObject, "Label1", true) };
+			Labels(_labels);
+			_sort._sortObject = System.Array.ConvertAll(_labels, _label => _label.GetComponent<UILabel>());
+			_sort._sortOffset = new float[_labels.Length];
+			return _sort.gameObject;
+		}
+
+		/// <summary>
+		/// The devil castle's top user: the user info opens the player card; the deck's five icons (each a button whose
+		/// character icon takes its image, its tap sending the top user info OnCharIconClick) open the lobby's hero card;
+		/// the score and name rows are laid out by their ChildLabelSort.
+		/// </summary>
+		static void DevilCastleTopUser(DevilCastleTopUserInfo _topUser)
+		{
+			PlayerCard(_topUser.gameObject);
+			_topUser._objectCardSimpleWindow = Lobby("CharCardSimpleWindow");
+			_topUser._objectDeckCharIconList = new GameObject[5];
+			for (int i = 0; i < _topUser._objectDeckCharIconList.Length; i++)
+			{
+				GameObject _button = Child(_topUser._objectTopUserInfo, "DeckCharIcon" + i, true);
+				Add<BoxCollider>(_button);
+				DevilCastleDeckCharIconButton _icon = Fill(Add<DevilCastleDeckCharIconButton>(_button));
+				Sprites(_icon._objectCharIcon);
+				_icon._objectMainWindow = _topUser.gameObject;
+				_topUser._objectDeckCharIconList[i] = _button;
+			}
+			SortLabels(_topUser._objectScoreSort, _topUser._objectScore);
+			SortLabels(_topUser._objectNameSort, _topUser._objectUserName);
+		}
+
+		/// <summary>A ChildLabelSort on _sort that lays out the labels given.</summary>
+		static void SortLabels(GameObject _sort, params GameObject[] _labels)
+		{
+			ChildLabelSort _sorter = Add<ChildLabelSort>(_sort);
+			_sorter._sortObject = System.Array.ConvertAll(_labels, _label => _label.GetComponent<UILabel>());
+			_sorter._sortOffset = new float[_labels.Length];
+			_sort.SetActive(true);
+		}
+
+		/// <summary>
+		/// Scene 7's devil castle reward info, which the widget's reward button opens on the floor played: as the lobby's
+		/// (the floor's title and best score, an anchor for each reward item, its score tooltip), with its close button.
+		/// </summary>
+		static GameObject DevilCastleBattleRewardInfo(GameObject _parent)
+		{
+			DevilCastleRewardInfo _info = Add<DevilCastleRewardInfo>(Child(_parent, "DevilCastleRewardInfo", false));
+			_info._transformRewardInfoItems = new Transform[4];
+			for (int i = 0; i < _info._transformRewardInfoItems.Length; ++i)
+			{
+				_info._transformRewardInfoItems[i] = Child(_info.gameObject, "RewardInfoItem" + i, true).transform;
+			}
+			Fill(_info);
+			Labels(_info._objectTitle, _info._objectScore);
+			DevilCastleScoreTooltip(_info);
+			return _info.gameObject;
+		}
 	}
 }

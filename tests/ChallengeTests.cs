@@ -499,4 +499,34 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() != null);
 		}
 	}
+
+	/// <summary>
+	/// The devil castle's floor 1: its score tooltip opens and closes; the top user's info opens his
+	/// card, and his deck's icon the card of its hero.
+	/// </summary>
+	[Fact]
+	public void DevilCastle_ScoreTooltip_AndTheTopUsersCardAndDeck()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenMode<DevilCastleModeButtonLink>().OnClickEnterCastle();
+			LobbyStart.RunUntil(() => _session.Requests("selectCastleTopData").Count > 0 && FloorRow(1) != null);
+			FocusFloor(1);
+			LobbyStart.Find<DevilCastleRewardInfo>().OnClickScoreTooltip();
+			LobbyStart.Find<DevilCastleScoreTooltip>().OnClickClose();
+			Assert.Null(Object.FindObjectOfType<DevilCastleScoreTooltip>());
+
+			DevilCastleTopUserInfo _top = LobbyStart.Find<DevilCastleTopUserInfo>();
+			_top.OnClickUserInfo();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() != null);
+			Assert.Contains("\"user_index\":\"2\"", _session.Requests("selectOtherUserData").Last());
+			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
+			// The top user's deck: one hero (1011), whose icon's tap shows his card.
+			DevilCastleDeckCharIconButton[] _icons = _top.GetComponentsInChildren<DevilCastleDeckCharIconButton>();
+			Assert.Equal(new[] { true, false, false, false, false }, _icons.Select(_icon => _icon._objectCharIcon.activeSelf));
+			_icons[0].OnIconClick();
+			CharDisplay _card = LobbyStart.Find<CharCardSimpleWindow>()._objectCharacterViewer.GetComponent<CharacterViewer>()._objectView.GetComponent<CharDisplay>();
+			Assert.Equal(CharInfoData.GetCharBasicByCode(1011)._name, _card._labelName.text);
+		}
+	}
 }
