@@ -63,6 +63,13 @@ namespace Host
 				_party._objectButtonText, _party._objectMemberCount, _party._objectRemainTime);
 			Script<PartyRaidHuntInfoGridItem>("Prefabs/PartyRaid/PartyRaidHuntInfoGridItem");
 			Script<PartyRaidWaveInfoCharIcon>("Prefabs/PartyRaid/PartyRaidWaveInfoCharIcon");
+			// A row of nine enemy icons of the hunt info: each a button (its collider) whose icon takes the character's image.
+			Row<SimpleCharIconButton>("Prefabs/PartyRaid/PartyRaidSimpleCharIcon_x9", 9, _cell =>
+			{
+				_cell.gameObject.AddComponent<BoxCollider>();
+				_cell._objectCharIcon = Part<Transform>(_cell.gameObject, "CharIcon").gameObject;
+				Kit.Sprites(_cell._objectCharIcon);
+			});
 			Script<PartyRaidRewardItemIcon>("Prefabs/PartyRaid/PartyRaidRewardItemIcon");
 			// A member's column of the reward window: an anchor for each of its reward icons, and its enabled-icon effect.
 			PartyRaidRewardMemberSlot _memberSlot = Script<PartyRaidRewardMemberSlot>("Prefabs/PartyRaid/PartyRaidRewardMemberSlot");

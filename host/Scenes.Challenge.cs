@@ -277,6 +277,8 @@ namespace Host
 			_inviteList._objectInviteWindow = _invite.gameObject;
 			_invite._objectPartyList = _inviteList.gameObject;
 
+			PartyRaidParts(_public, _setting, _hunt, _info, _reward);
+
 			PartyRaidModeButtonLink _link = AddChild<PartyRaidModeButtonLink>(s_challengeMenu, "PartyRaidModeButton", true);
 			_link._objectPartyRaidWindow = _object;
 			_link._objectMenuParent = s_challengeMenu;

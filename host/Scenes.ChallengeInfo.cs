@@ -167,5 +167,47 @@ namespace Host
 			DevilCastleScoreTooltip(_info);
 			return _info.gameObject;
 		}
-	}
+			/// <summary>
+		/// The party raid's windows: the public tab's name search (its input shows the typed name on the label the search
+		/// reads), the setting window's labels, the hunt info's level tabs and enemy list, a member's card and the damage
+		/// help tooltip of the party's and the reward window.
+		/// </summary>
+		static void PartyRaidParts(PartyRaidPublicTabContain _public, PartyRaidSettingWindow _setting, PartyRaidHuntInfoWindow _hunt, PartyRaidPartyInfoWindow _info, PartyRaidRewardWindow _reward)
+		{
+			_public._input.label = _public._findID;
+			Labels(_setting._objectDungeonName, _setting._objectDungeonLevelText, _setting._objectMemberCountText, _setting._objectSortButtonText);
+			Sprites(_setting._objectDungeonIcon);
+			Add<ButtonEnable>(_setting._objectSortButton);
+			_setting._objectSortButton.SetActive(true);
+
+			// The hunt info's tabs (one a level, 1-3, shown as far as the dungeon has levels): their taps and the window's
+			// SelectTabIndex (through its GrowTabWindowSelecter) reach the window's OnSelect, which sets the level.
+			Add<GrowTabWindowSelecter>(_hunt.gameObject)._objectTabWindow = _hunt.gameObject;
+			_hunt._objectTabButtonArray = new GameObject[3];
+			for (int i = 0; i < _hunt._objectTabButtonArray.Length; i++)
+			{
+				TabButton _tab = AddChild<TabButton>(_hunt.gameObject, "TabButton" + i, true);
+				_tab._uniqueIndex = i + 1;
+				_tab._objectParent = _hunt.gameObject;
+				_hunt._objectTabButtonArray[i] = _tab.gameObject;
+			}
+			// The enemies of the level's waves, nine icons a row; an icon's tap shows the lobby's hero card.
+			PartyRaidHuntInfoContain _contain = _hunt._objectHuntInfoContain.GetComponent<PartyRaidHuntInfoContain>();
+			PartyRaidEnemyCharIconList _enemies = PanelList<PartyRaidEnemyCharIconList>(_contain.gameObject, "EnemyList");
+			_enemies._objectCardModalWindow = Lobby("CharCardSimpleWindow");
+			_contain._objectCharIconList = _enemies.gameObject;
+
+			PlayerCard(_info.gameObject);
+			_info._objectDamageTooltip = DamageTooltip(_info.gameObject);
+			_reward._objectDamageTooltip = DamageTooltip(_reward.gameObject);
+		}
+
+		/// <summary>The party raid's damage help (PartyRaidCutLineDamageTooltip), whose text names the cut line.</summary>
+		static GameObject DamageTooltip(GameObject _parent)
+		{
+			PartyRaidCutLineDamageTooltip _tooltip = Window<PartyRaidCutLineDamageTooltip>(_parent, "DamageTooltip");
+			Labels(_tooltip._objectHelpText);
+			return _tooltip.gameObject;
+		}
+}
 }

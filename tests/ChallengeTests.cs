@@ -529,4 +529,51 @@ public class ChallengeTests
 			Assert.Equal(CharInfoData.GetCharBasicByCode(1011)._name, _card._labelName.text);
 		}
 	}
+
+	/// <summary>
+	/// The party raid's public tab: the name typed in its search finds that member's party; its quick join joins a party,
+	/// whose window opens; there a member is banned after the box's yes (his ban relayed, the members asked again), his
+	/// info opens his card and the damage help names the level's cut line.
+	/// </summary>
+	[Fact]
+	public void PartyRaid_FoundByAMembersName_JoinedByQuickJoin_AndAMemberBanned()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
+			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1);
+			PartyRaidPublicTabContain _public = LobbyStart.Find<PartyRaidPublicTabContain>();
+			_public._input.value = "Rival";
+			_public.OnClickSearch();
+			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1 && PartyRaidManager.GetJoinablePartyInvenBasicList()[0].Index == 103);
+			Assert.Contains("\"user_id\":\"Rival\"", Assert.Single(_session.Requests("partyRaidUserNameSearch")));
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<PartyRaidPartyGridItem>().Any(_row => _row._objectEnable.activeSelf && LobbyStart.Text(_row._objectProgressRate) == "60%"));
+
+			_public.OnClickQuickJoinParty();
+			PartyRaidPartyInfoWindow _info = null;
+			LobbyStart.RunUntil(() => (_info = Object.FindObjectOfType<PartyRaidPartyInfoWindow>()) != null && _session.Requests("selectPartyRaidUserDataList").Count == 1);
+			Assert.Single(_session.Requests("quickJoinPartyRaid"));
+			Assert.Equal(102u, PartyRaidManager.CurrentPartyIndex);
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			Assert.Equal("You have joined the party.", _box._labelMent.text);
+			_box.OnOk();
+			PartyRaidMemberInfoItem _rival = null;
+			LobbyStart.RunUntil(() => (_rival = Object.FindObjectsOfType<PartyRaidMemberInfoItem>().FirstOrDefault(_item => _item._objectMemberInfo.activeSelf && LobbyStart.Text(_item._objectMemberName) == "Rival")) != null);
+
+			_rival.OnClickDamageHelp();
+			Assert.Equal("Deal at least 100 damage to earn the party's reward.", LobbyStart.Text(LobbyStart.Find<PartyRaidCutLineDamageTooltip>()._objectHelpText));
+			LobbyStart.Find<PartyRaidCutLineDamageTooltip>().OnClickClose();
+			_rival.OnClickUserInfo();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() != null);
+			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
+
+			EngineHost.RunFrames(30);
+			_rival.OnClickBanMember();
+			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
+			Assert.Equal("Remove Rival from the party?", _box._labelMent.text);
+			_box.OnOk();
+			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 2);
+			Assert.Contains("\"party_index\":\"102\",\"owner_index\":\"2\"", Assert.Single(_session.Requests("banPartyRaid")));
+		}
+	}
 }
