@@ -531,27 +531,20 @@ public class ChallengeTests
 	}
 
 	/// <summary>
-	/// The party raid's public tab: the name typed in its search finds that member's party; its quick join joins a party,
-	/// whose window opens; there a member is banned after the box's yes (his ban relayed, the members asked again), his
-	/// info opens his card and the damage help names the level's cut line.
+	/// The party raid's public tab: its quick join joins a party, whose window opens; there a member is banned after the
+	/// box's yes (the members asked again), his info opens his card and the damage help names the level's cut line. Then
+	/// the name typed in the tab's search finds that member's party.
 	/// </summary>
 	[Fact]
-	public void PartyRaid_FoundByAMembersName_JoinedByQuickJoin_AndAMemberBanned()
+	public void PartyRaid_JoinedByQuickJoin_AMemberBanned_AndFoundByAMembersName()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
 			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1);
 			PartyRaidPublicTabContain _public = LobbyStart.Find<PartyRaidPublicTabContain>();
-			_public._input.value = "Rival";
-			_public.OnClickSearch();
-			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1 && PartyRaidManager.GetJoinablePartyInvenBasicList()[0].Index == 103);
-			Assert.Contains("\"user_id\":\"Rival\"", Assert.Single(_session.Requests("partyRaidUserNameSearch")));
-			LobbyStart.RunUntil(() => Object.FindObjectsOfType<PartyRaidPartyGridItem>().Any(_row => _row._objectEnable.activeSelf && LobbyStart.Text(_row._objectProgressRate) == "60%"));
-
 			_public.OnClickQuickJoinParty();
-			PartyRaidPartyInfoWindow _info = null;
-			LobbyStart.RunUntil(() => (_info = Object.FindObjectOfType<PartyRaidPartyInfoWindow>()) != null && _session.Requests("selectPartyRaidUserDataList").Count == 1);
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PartyRaidPartyInfoWindow>() != null && _session.Requests("selectPartyRaidUserDataList").Count == 1);
 			Assert.Single(_session.Requests("quickJoinPartyRaid"));
 			Assert.Equal(102u, PartyRaidManager.CurrentPartyIndex);
 			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
@@ -574,6 +567,12 @@ public class ChallengeTests
 			_box.OnOk();
 			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 2);
 			Assert.Contains("\"party_index\":\"102\",\"owner_index\":\"2\"", Assert.Single(_session.Requests("banPartyRaid")));
+
+			_public._input.value = "Rival";
+			_public.OnClickSearch();
+			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1 && PartyRaidManager.GetJoinablePartyInvenBasicList()[0].Index == 103);
+			Assert.Contains("\"user_id\":\"Rival\"", Assert.Single(_session.Requests("partyRaidUserNameSearch")));
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<PartyRaidPartyGridItem>().Any(_row => _row._objectEnable.activeSelf && LobbyStart.Text(_row._objectProgressRate) == "60%"));
 		}
 	}
 }
