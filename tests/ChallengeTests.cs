@@ -433,7 +433,9 @@ public class ChallengeTests
 			// The result's bottom row names the target and its health.
 			EscortTargetGauge _gauge = LobbyStart.Find<ResultBottomObejct>()._objectEscortItem.GetComponent<EscortTargetGauge>();
 			Assert.Equal("Goblin Chief", _gauge._charName.text);
-			Assert.Equal(EscortBattleManager.GetTargetCurrentHealth() + "/" + (int)_target.GetTotalStat().GetMaxHealth(), _gauge._labelHealth.text);
+			// The health that the loss leaves: what its clear sent.
+			string _healthLeft = new JSONObject(_session.Requests("escortBattleClear")[0]).GetField("escort_target_hp").str;
+			Assert.Equal(_healthLeft + "/" + (int)_target.GetTotalStat().GetMaxHealth(), _gauge._labelHealth.text);
 			// The loss's buttons: retry and OK, no next stage.
 			EscortButtonList _buttons = LobbyStart.Find<ResultWindow>()._objectEscortButtonList.GetComponent<EscortButtonList>();
 			LobbyStart.RunUntil(() => _buttons._objectOk.activeInHierarchy, 30f);
@@ -573,6 +575,27 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1 && PartyRaidManager.GetJoinablePartyInvenBasicList()[0].Index == 103);
 			Assert.Contains("\"user_id\":\"Rival\"", Assert.Single(_session.Requests("partyRaidUserNameSearch")));
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<PartyRaidPartyGridItem>().Any(_row => _row._objectEnable.activeSelf && LobbyStart.Text(_row._objectProgressRate) == "60%"));
+		}
+	}
+
+	/// <summary>An escort battle left by the pause's home (the back key on its ready screen): the escort's exception goes, and the lobby follows with time running again.</summary>
+	[Fact]
+	public void Escort_LeftByThePausesHome_SendsItsException_AndReachesTheLobby()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenMode<EscortMenuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<EscortInformationWindow>() != null);
+			LobbyStart.Find<EscortInformationWindow>().OnClickEscortBattleStart();
+			BattleReadyExtendWindow _ready = null;
+			LobbyStart.RunUntil(() => (_ready = Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy, 30f);
+			EngineHost.RunFrames(10);
+			BackButtonChecker.instance.OnBackClick();
+			LobbyStart.Find<GamePause>().OnHomeButtonClick();
+			LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
+			Assert.Single(_session.Requests("escortBattleException"));
+			Assert.Empty(_session.Requests("escortBattleClear"));
+			Assert.Equal(1f, Time.timeScale);
 		}
 	}
 }
