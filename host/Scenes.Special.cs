@@ -55,6 +55,9 @@ namespace Host
 				_link._issueType = new IssueType[0];
 				Fill(_link);
 				Part<BackgroundBattleStateInfo>(_link._objectBackgroundBattleInfo);
+				// The lock's caution takes its text (SetText); OnEnable hides it first.
+				Labels(_link._objectCautionButton);
+				_link._objectCautionButton.SetActive(false);
 				if (_type != SpecialModeType.SMT_EVENT)
 				{
 					// Only the event link shows the event's reward character.

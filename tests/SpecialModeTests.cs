@@ -136,4 +136,29 @@ public class SpecialModeTests
 			Assert.Equal(1f, Time.timeScale);
 		}
 	}
+
+	/// <summary>
+	/// The growth mode with no plays left today and one recharge (overlay growthNoWins): its charge box's OK buys the plays
+	/// for their jewels. The menu's event link, with no dungeon event running, shows its lock's caution.
+	/// </summary>
+	[Fact]
+	public void GrowthPlaysBoughtFromTheChargeBox_AndTheEventLinksCaution()
+	{
+		using (Program.Session _session = LobbyStart.Start("growthNoWins"))
+		{
+			int _jewels = UserDataManager.UserData.GetJewelry();
+			SpecialModeMenuButtonLink _event = OpenMode(SpecialModeType.SMT_GROWTH).transform.parent.GetComponentsInChildren<SpecialModeMenuButtonLink>(true).Single(_item => _item._type == SpecialModeType.SMT_EVENT);
+			Assert.Equal("This content is not open yet.", LobbyStart.Text(_event._objectCautionButton));
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<SpecialModeWindow>() != null);
+			LobbyStart.Find<SpecialModeWindow>().OnGrowthChargeClick();
+			CurrencyUseMessageBox _box = FindObjectManager.instance.GetObject("CurrencyUseMessageBox").GetComponent<CurrencyUseMessageBox>();
+			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
+			_box.OnOk();
+			LobbyStart.RunUntil(() => UserDataManager.DailyData.GetGrowthModeWinLimitCount() == 5);
+			Assert.Contains("\"mode_type\":\"9\"", Assert.Single(_session.Requests("chargeModePlayCount")));
+			Assert.Equal(_jewels - 50, UserDataManager.UserData.GetJewelry());
+			Assert.Equal(0, UserDataManager.DailyData.GetGrowthModeWinLimitReserveCount());
+			Assert.Equal("Plays recharged. You now have 5 plays.", FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>()._labelMent.text);
+		}
+	}
 }
