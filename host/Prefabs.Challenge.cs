@@ -39,6 +39,14 @@ namespace Host
 			Kit.Labels(_groupRow._objectGroupNumber, _groupRow._objectRewardInfo, _groupRow._objectTotalScore);
 			Kit.Sprites(_groupRow._objectGroupIcon, _groupRow._objectRewardIcon);
 
+			// A character's item of the world boss battle's point row, and its row of the point detail window.
+			WorldBossCharPointItem _pointItem = Script<WorldBossCharPointItem>("Prefabs/WorldBoss/WorldBossCharPointItem");
+			Kit.Labels(_pointItem._objectPoint, _pointItem._objectTurnCount);
+			Kit.Sprites(_pointItem._objectCharIcon, _pointItem._objectUnionAttackIcon);
+			WorldBossCharPointDetailItem _detailItem = Script<WorldBossCharPointDetailItem>("Prefabs/WorldBoss/WorldBossCharPointDetailItem");
+			Kit.Labels(_detailItem._objectCharName, _detailItem._objectDefaultPoint, _detailItem._objectPlayPoint, _detailItem._objectTotalPoint);
+			Kit.Sprites(_detailItem._objectCharIcon, _detailItem._objectTopTotalPointBg);
+
 			// The world boss's tile on the enemy grid: the plain grid tile's scripts.
 			EngineHost.RegisterPrefab("Prefabs/Play/BattleGridItemWorldBoss", Resources.Load("Prefabs/Play/BattleGridItem"));
 			// The world boss battle's point pop-up.

@@ -73,7 +73,9 @@ namespace Host
 			// Its own root, active before the widgets wake, as the world boss widget finds it then.
 			Activate(Fill(Add<GameBattlePointManager>(Root("GameBattlePointManager"))));
 			GameWidgetMain _widgetMain = _gameManager.GetComponent<GameManager>()._objectWidgetMain.GetComponent<GameWidgetMain>();
-			Part<GameWidgetMainWorldBoss>(_widgetMain._objectWorldBossWidget).gameObject.SetActive(true);
+			GameWidgetMainWorldBoss _worldBoss = Part<GameWidgetMainWorldBoss>(_widgetMain._objectWorldBossWidget);
+			WorldBossBattleParts(_worldBoss);
+			_worldBoss.gameObject.SetActive(true);
 			Part<GameWidgetPartyRaid>(_widgetMain._objectPartyRaidWidget).gameObject.SetActive(true);
 			// The devil castle's widget on the main widget itself, which the condition updates (SetDevilCastleIcon) go to:
 			// its root, hidden outside the mode, holds a place for each condition icon (the clear's, then terms 1-3).

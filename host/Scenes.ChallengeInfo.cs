@@ -209,5 +209,22 @@ namespace Host
 			Labels(_tooltip._objectHelpText);
 			return _tooltip.gameObject;
 		}
+		/// <summary>
+		/// Scene 7's world boss widget: its characters' point row (WorldBossCharPointContain, an item a character about its
+		/// pivot, sliding in as the widget sends SetShow) and the point detail window its button opens (a row a character
+		/// under its parent, its description and total; closed by its ModalWindow).
+		/// </summary>
+		static void WorldBossBattleParts(GameWidgetMainWorldBoss _widget)
+		{
+			WorldBossCharPointContain _contain = Part<WorldBossCharPointContain>(_widget._objectCharPointContain);
+			_contain._distance = 100f;
+			ObjectMoveShowAndHide _move = Add<ObjectMoveShowAndHide>(_contain.gameObject);
+			_move._showSeconds = 0.25f;
+			_move._hideSeconds = 0.25f;
+			WorldBossCharPointDetailWindow _detail = Part<WorldBossCharPointDetailWindow>(_widget._obejctWorldBossPointDetailInfoWindow);
+			_detail._itemDistance = 80f;
+			Fill(Add<ModalWindow>(_detail.gameObject));
+			Labels(_detail._objectDescText, _detail._objectTotalPoint);
+		}
 }
 }

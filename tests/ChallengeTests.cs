@@ -76,6 +76,11 @@ public class ChallengeTests
 			Assert.Single(_session.Requests("worldbossBattleStart"));
 			// The battle's title names the boss.
 			Assert.Equal("Storm Giant", LobbyStart.Find<GameWidgetMain>()._labelModeName.text);
+			// The point detail lists the deck's characters, each with its points.
+			LobbyStart.Find<GameWidgetMainWorldBoss>().OnClickPointDetailInfo();
+			WorldBossCharPointDetailItem[] _details = Object.FindObjectsOfType<WorldBossCharPointDetailItem>();
+			Assert.Equal(BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true), _details.Length);
+			Assert.All(_details, _item => Assert.NotEqual("", LobbyStart.Text(_item._objectCharName)));
 			LobbyStart.RunUntil(() => WorldBossManager.BossInfo.CurrentHealth == 39200);
 			Assert.Equal(_points + 800, WorldBossManager.UserInfo.TotalPoint);
 
