@@ -97,6 +97,16 @@ namespace Host
 			EscortMapObjectItem _mapItem = Script<EscortMapObjectItem>("Prefabs/EscortBattleGUI/EscortMapObjectItem");
 			_mapItem._objectSpritePoint.AddComponent<UISprite>();
 			_mapItem._objectSpriteLoad.AddComponent<UISprite>();
+			// Its point's number, name and zone type take their text; the safe and end zones' reward box shows the escort gold
+			// (and, at a safe zone, the health recovery) it lays out.
+			Kit.Labels(_mapItem._objectPointIndex, _mapItem._objectPointName, _mapItem._objectPointType);
+			EscortSafeZoneRewardInfoBox _rewardBox = Kit.Fill(_mapItem._objectTextBox.AddComponent<EscortSafeZoneRewardInfoBox>());
+			_rewardBox._defalutBoxSize = new Vector2(200f, 60f);
+			_rewardBox._distanceY = 15;
+			foreach (GameObject _part in new[] { _mapItem._objectPointIndex, _mapItem._objectPointName, _mapItem._objectPointType, _mapItem._objectTextBox })
+			{
+				_part.SetActive(false);
+			}
 
 			// The world boss's popular-character row: a gauge for each week, and the five skill icon anchors.
 			PopularCharGridItem _popularRow = Script<PopularCharGridItem>("Prefabs/PopularCharWindow/PopularCharGridItem");

@@ -99,6 +99,10 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<EscortMapManager>() != null);
 			Assert.Single(_session.Requests("escortBattleData"));
 			Assert.Equal(2, EscortBattleManager.GetProgressStage());
+			// The map names its points; the safe zone's and the fortress's boxes show the escort gold they pay (the fortress twice).
+			EscortMapObjectItem[] _points = Object.FindObjectsOfType<EscortMapObjectItem>();
+			Assert.Equal(new[] { "Camp", "Outpost", "Watchtower", "Safe zone", "Fortress" }, _points.Select(_point => LobbyStart.Text(_point._objectPointIndex.activeSelf ? _point._objectPointIndex : _point._objectPointType)));
+			Assert.Equal(new[] { "50", "100" }, _points.Where(_point => _point._objectTextBox.activeSelf).Select(_point => _point._objectTextBox.GetComponent<EscortSafeZoneRewardInfoBox>()._objectEscortGoldValue.text));
 
 			LobbyStart.Find<EscortInformationWindow>().OnClickEscortBattleStart();
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_ESCORT);
