@@ -193,6 +193,11 @@ public class ChallengeTests
 			// Terms 1 and 3 are met now (4 heroes, the count left 0); term 2 not, by the 5-star hero.
 			Assert.Equal(new[] { true, true, false, true }, _icons.Select(_icon => _icon._objectActive.activeSelf));
 			Assert.Equal("0", LobbyStart.Text(_icons[3]._objectCount));
+			// The widget's reward info names the floor played, and closes.
+			LobbyStart.Find<GameWidgetMainDevilCastle>().OnClickRewardInfo();
+			DevilCastleRewardInfo _battleInfo = LobbyStart.Find<DevilCastleRewardInfo>();
+			Assert.Equal("Devil castle Floor 1", LobbyStart.Text(_battleInfo._objectTitle));
+			_battleInfo.OnClickClose();
 			EngineHost.frameStep = 0.2f;
 			_ready.OnMainButtonsByStartClick();
 			LobbyStart.RunUntil(() => _session.Requests("castleStageClear").Count > 0, 60f);
