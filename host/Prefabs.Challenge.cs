@@ -69,7 +69,10 @@ namespace Host
 			PartyRaidPartyGridItem _party = Script<PartyRaidPartyGridItem>("Prefabs/PartyRaid/PartyRaidPartyGridItem");
 			Kit.Labels(_party._objectLevelName, _party._objectPartyName, _party._objectProgressRate, _party._objectCompleteSuccess, _party._objectCompleteFail,
 				_party._objectButtonText, _party._objectMemberCount, _party._objectRemainTime);
-			Script<PartyRaidHuntInfoGridItem>("Prefabs/PartyRaid/PartyRaidHuntInfoGridItem");
+			// A dungeon row of the hunt info: its name takes its text, its icon its image.
+			PartyRaidHuntInfoGridItem _dungeonRow = Script<PartyRaidHuntInfoGridItem>("Prefabs/PartyRaid/PartyRaidHuntInfoGridItem");
+			Kit.Labels(_dungeonRow._objectDungeonName);
+			Kit.Sprites(_dungeonRow._objectDungeonIcon);
 			Script<PartyRaidWaveInfoCharIcon>("Prefabs/PartyRaid/PartyRaidWaveInfoCharIcon");
 			// A row of nine enemy icons of the hunt info: each a button (its collider) whose icon takes the character's image.
 			Row<SimpleCharIconButton>("Prefabs/PartyRaid/PartyRaidSimpleCharIcon_x9", 9, _cell =>

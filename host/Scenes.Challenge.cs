@@ -252,7 +252,7 @@ namespace Host
 			AddTabWindow(_object, _public.gameObject, _guild.gameObject, _history.gameObject);
 
 			PartyRaidHuntInfoWindow _hunt = Modal<PartyRaidHuntInfoWindow>(_object, "PartyRaidHuntInfoWindow");
-			_hunt._objectItemList = WrapList<PartyRaidHuntInfoItemList>(_hunt.gameObject, "ItemList").gameObject;
+			_hunt._objectItemList = PanelList<PartyRaidHuntInfoItemList>(_hunt.gameObject, "ItemList").gameObject;
 			_hunt._objectHuntInfoContain = AddChild<PartyRaidHuntInfoContain>(_hunt.gameObject, "HuntInfoContain", true).gameObject;
 			_hunt._objectTabButtonArray = new GameObject[0];
 			_window._objectHuntInfoWindow = _hunt.gameObject;

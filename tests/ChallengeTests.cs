@@ -559,6 +559,21 @@ public class ChallengeTests
 			OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
 			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1);
 			PartyRaidPublicTabContain _public = LobbyStart.Find<PartyRaidPublicTabContain>();
+			// The setting window names its search's dungeon, level and member count (none chosen); the hunt info the dungeon's enemies.
+			_public.OnClickSetting();
+			PartyRaidSettingWindow _setting = LobbyStart.Find<PartyRaidSettingWindow>();
+			Assert.Equal(new[] { "All", "All", "All" }, new[] { _setting._objectDungeonName, _setting._objectDungeonLevelText, _setting._objectMemberCountText }.Select(LobbyStart.Text));
+			_setting.GetComponent<ModalWindow>().OnClose();
+			LobbyStart.Find<PartyRaidModeWindow>().OnClickRaidInfo();
+			EngineHost.RunFrames(5);
+			PartyRaidHuntInfoWindow _hunt = LobbyStart.Find<PartyRaidHuntInfoWindow>();
+			Assert.Equal(new[] { true, false, false }, _hunt._objectTabButtonArray.Select(_tab => _tab.activeSelf));
+			SimpleCharIconButton[] _enemies = _hunt.GetComponentsInChildren<SimpleCharIconButton>().Where(_icon => _icon._objectCharIcon.activeSelf).ToArray();
+			Assert.NotEmpty(_enemies);
+			_enemies[0].OnIconClick();
+			Assert.Equal("Goblin Chief", LobbyStart.Find<CharCardSimpleWindow>()._objectCharacterViewer.GetComponent<CharacterViewer>()._objectView.GetComponent<CharDisplay>()._labelName.text);
+			LobbyStart.Find<CharCardSimpleWindow>().GetComponent<ModalWindow>().OnClose();
+			_hunt.GetComponent<ModalWindow>().OnClose();
 			_public.OnClickQuickJoinParty();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<PartyRaidPartyInfoWindow>() != null && _session.Requests("selectPartyRaidUserDataList").Count == 1);
 			Assert.Single(_session.Requests("quickJoinPartyRaid"));
