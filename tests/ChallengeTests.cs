@@ -155,6 +155,23 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => _session.Requests("selectCastleTopData").Count > 0 && FloorRow(1) != null);
 			Assert.Single(_session.Requests("selectCastleList"));
 			Assert.Equal(0, UserDataManager.UserData.DevilCastleClearStage);
+			// Floor 1's score tooltip opens and closes; the top user's info opens his card, and his deck's one hero (1011) the
+			// card of that hero.
+			LobbyStart.Find<DevilCastleRewardInfo>().OnClickScoreTooltip();
+			LobbyStart.Find<DevilCastleScoreTooltip>().OnClickClose();
+			Assert.Null(Object.FindObjectOfType<DevilCastleScoreTooltip>());
+			DevilCastleTopUserInfo _topUser = LobbyStart.Find<DevilCastleTopUserInfo>();
+			LobbyStart.RunUntil(() => _topUser._objectTopUserInfo.activeSelf);
+			_topUser.OnClickUserInfo();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() != null);
+			Assert.Contains("\"user_index\":\"2\"", _session.Requests("selectOtherUserData").Last());
+			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
+			DevilCastleDeckCharIconButton[] _deckIcons = _topUser.GetComponentsInChildren<DevilCastleDeckCharIconButton>();
+			Assert.Equal(new[] { true, false, false, false, false }, _deckIcons.Select(_icon => _icon._objectCharIcon.activeSelf));
+			_deckIcons[0].OnIconClick();
+			CharCardSimpleWindow _heroCard = LobbyStart.Find<CharCardSimpleWindow>();
+			Assert.Equal(CharInfoData.GetCharBasicByCode(1011)._name, _heroCard._objectCharacterViewer.GetComponent<CharacterViewer>()._objectView.GetComponent<CharDisplay>()._labelName.text);
+			_heroCard.GetComponent<ModalWindow>().OnClose();
 
 			FloorRow(1).OnClickFriendList();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<DevilCastleFriendWindow>() != null);
@@ -513,36 +530,6 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<WorldBossTopRankingGridItem>().Length == 2);
 			Object.FindObjectsOfType<WorldBossTopRankingGridItem>()[0].OnClickUserInfo();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() != null);
-		}
-	}
-
-	/// <summary>
-	/// The devil castle's floor 1: its score tooltip opens and closes; the top user's info opens his
-	/// card, and his deck's icon the card of its hero.
-	/// </summary>
-	[Fact]
-	public void DevilCastle_ScoreTooltip_AndTheTopUsersCardAndDeck()
-	{
-		using (Program.Session _session = LobbyStart.Start())
-		{
-			OpenMode<DevilCastleModeButtonLink>().OnClickEnterCastle();
-			LobbyStart.RunUntil(() => _session.Requests("selectCastleTopData").Count > 0 && FloorRow(1) != null);
-			FocusFloor(1);
-			LobbyStart.Find<DevilCastleRewardInfo>().OnClickScoreTooltip();
-			LobbyStart.Find<DevilCastleScoreTooltip>().OnClickClose();
-			Assert.Null(Object.FindObjectOfType<DevilCastleScoreTooltip>());
-
-			DevilCastleTopUserInfo _top = LobbyStart.Find<DevilCastleTopUserInfo>();
-			_top.OnClickUserInfo();
-			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() != null);
-			Assert.Contains("\"user_index\":\"2\"", _session.Requests("selectOtherUserData").Last());
-			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
-			// The top user's deck: one hero (1011), whose icon's tap shows his card.
-			DevilCastleDeckCharIconButton[] _icons = _top.GetComponentsInChildren<DevilCastleDeckCharIconButton>();
-			Assert.Equal(new[] { true, false, false, false, false }, _icons.Select(_icon => _icon._objectCharIcon.activeSelf));
-			_icons[0].OnIconClick();
-			CharDisplay _card = LobbyStart.Find<CharCardSimpleWindow>()._objectCharacterViewer.GetComponent<CharacterViewer>()._objectView.GetComponent<CharDisplay>();
-			Assert.Equal(CharInfoData.GetCharBasicByCode(1011)._name, _card._labelName.text);
 		}
 	}
 
