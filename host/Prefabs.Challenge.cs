@@ -8,7 +8,10 @@ namespace Host
 	{
 		static partial void RegisterChallenge()
 		{
-			Script<WorlBossTrainingGridItem>("Prefabs/WorldBoss/WorldBossTrainingGridItem");
+			// A boss row of the training list: its name and best scores take their text, its type icon and background their image.
+			WorlBossTrainingGridItem _trainingRow = Script<WorlBossTrainingGridItem>("Prefabs/WorldBoss/WorldBossTrainingGridItem");
+			Kit.Labels(_trainingRow._objectBossName, _trainingRow._objectBestMyScore, _trainingRow._objectBestWorldScore);
+			Kit.Sprites(_trainingRow._objectBossTypeIcon, _trainingRow._objectBossBackground);
 			// A milestone row: one icon slot for each of its three rewards.
 			WorldBossPointRefreshGridItem _milestone = Script<WorldBossPointRefreshGridItem>("Prefabs/WorldBoss/WorldBossPointRefreshGridItem");
 			for (int i = 0; i < 3; ++i)
@@ -18,7 +21,31 @@ namespace Host
 			Script<WorldBossTopRankingGridItem>("Prefabs/WorldBoss/WorldBossTopRankingGridItem");
 			Script<WorldBossMyGroupRankingGridItem>("Prefabs/WorldBoss/WorldBossMyGroupRankingGridItem");
 			Script<WorldBossMyPointItem>("Prefabs/WorldBoss/WorldBossMyPointItem");
-			Script<WorldBossInfoGridItem>("Prefabs/WorldBoss/WorldBossInfoGridItem");
+			// A boss row of the info window: the boss's name and type take their text, its type icon its image.
+			WorldBossInfoGridItem _bossRow = Script<WorldBossInfoGridItem>("Prefabs/WorldBoss/WorldBossInfoGridItem");
+			Kit.Labels(_bossRow._objectBossName, _bossRow._objectBossTypeName);
+			Kit.Sprites(_bossRow._objectBossTypeIcon);
+			// The reward list's rows: a grade's score and its three rewards' counts; a group's name, reward and cut line.
+			WorldBossTotalRewardGridItem _gradeRow = Resource("Prefabs/WorldBoss/WorldBossTotalRewardGridItem").AddComponent<WorldBossTotalRewardGridItem>();
+			_gradeRow._objectRewardCountArray = new GameObject[3];
+			for (int i = 0; i < 3; ++i)
+			{
+				_gradeRow._objectRewardCountArray[i] = Part<Transform>(_gradeRow.gameObject, "RewardCount" + i).gameObject;
+			}
+			Kit.Fill(_gradeRow);
+			Kit.Labels(_gradeRow._objectTotalScore);
+			Kit.Labels(_gradeRow._objectRewardCountArray);
+			WorldBossGroupRewardGridItem _groupRow = Script<WorldBossGroupRewardGridItem>("Prefabs/WorldBoss/WorldBossGroupRewardGridItem");
+			Kit.Labels(_groupRow._objectGroupNumber, _groupRow._objectRewardInfo, _groupRow._objectTotalScore);
+			Kit.Sprites(_groupRow._objectGroupIcon, _groupRow._objectRewardIcon);
+
+			// A character's item of the world boss battle's point row, and its row of the point detail window.
+			WorldBossCharPointItem _pointItem = Script<WorldBossCharPointItem>("Prefabs/WorldBoss/WorldBossCharPointItem");
+			Kit.Labels(_pointItem._objectPoint, _pointItem._objectTurnCount);
+			Kit.Sprites(_pointItem._objectCharIcon, _pointItem._objectUnionAttackIcon);
+			WorldBossCharPointDetailItem _detailItem = Script<WorldBossCharPointDetailItem>("Prefabs/WorldBoss/WorldBossCharPointDetailItem");
+			Kit.Labels(_detailItem._objectCharName, _detailItem._objectDefaultPoint, _detailItem._objectPlayPoint, _detailItem._objectTotalPoint);
+			Kit.Sprites(_detailItem._objectCharIcon, _detailItem._objectTopTotalPointBg);
 
 			// The world boss's tile on the enemy grid: the plain grid tile's scripts.
 			EngineHost.RegisterPrefab("Prefabs/Play/BattleGridItemWorldBoss", Resources.Load("Prefabs/Play/BattleGridItem"));
@@ -42,8 +69,18 @@ namespace Host
 			PartyRaidPartyGridItem _party = Script<PartyRaidPartyGridItem>("Prefabs/PartyRaid/PartyRaidPartyGridItem");
 			Kit.Labels(_party._objectLevelName, _party._objectPartyName, _party._objectProgressRate, _party._objectCompleteSuccess, _party._objectCompleteFail,
 				_party._objectButtonText, _party._objectMemberCount, _party._objectRemainTime);
-			Script<PartyRaidHuntInfoGridItem>("Prefabs/PartyRaid/PartyRaidHuntInfoGridItem");
+			// A dungeon row of the hunt info: its name takes its text, its icon its image.
+			PartyRaidHuntInfoGridItem _dungeonRow = Script<PartyRaidHuntInfoGridItem>("Prefabs/PartyRaid/PartyRaidHuntInfoGridItem");
+			Kit.Labels(_dungeonRow._objectDungeonName);
+			Kit.Sprites(_dungeonRow._objectDungeonIcon);
 			Script<PartyRaidWaveInfoCharIcon>("Prefabs/PartyRaid/PartyRaidWaveInfoCharIcon");
+			// A row of nine enemy icons of the hunt info: each a button (its collider) whose icon takes the character's image.
+			Row<SimpleCharIconButton>("Prefabs/PartyRaid/PartyRaidSimpleCharIcon_x9", 9, _cell =>
+			{
+				_cell.gameObject.AddComponent<BoxCollider>();
+				_cell._objectCharIcon = Part<Transform>(_cell.gameObject, "CharIcon").gameObject;
+				Kit.Sprites(_cell._objectCharIcon);
+			});
 			Script<PartyRaidRewardItemIcon>("Prefabs/PartyRaid/PartyRaidRewardItemIcon");
 			// A member's column of the reward window: an anchor for each of its reward icons, and its enabled-icon effect.
 			PartyRaidRewardMemberSlot _memberSlot = Script<PartyRaidRewardMemberSlot>("Prefabs/PartyRaid/PartyRaidRewardMemberSlot");
@@ -63,6 +100,16 @@ namespace Host
 			EscortMapObjectItem _mapItem = Script<EscortMapObjectItem>("Prefabs/EscortBattleGUI/EscortMapObjectItem");
 			_mapItem._objectSpritePoint.AddComponent<UISprite>();
 			_mapItem._objectSpriteLoad.AddComponent<UISprite>();
+			// Its point's number, name and zone type take their text; the safe and end zones' reward box shows the escort gold
+			// (and, at a safe zone, the health recovery) it lays out.
+			Kit.Labels(_mapItem._objectPointIndex, _mapItem._objectPointName, _mapItem._objectPointType);
+			EscortSafeZoneRewardInfoBox _rewardBox = Kit.Fill(_mapItem._objectTextBox.AddComponent<EscortSafeZoneRewardInfoBox>());
+			_rewardBox._defalutBoxSize = new Vector2(200f, 60f);
+			_rewardBox._distanceY = 15;
+			foreach (GameObject _part in new[] { _mapItem._objectPointIndex, _mapItem._objectPointName, _mapItem._objectPointType, _mapItem._objectTextBox })
+			{
+				_part.SetActive(false);
+			}
 
 			// The world boss's popular-character row is the duels' (Prefabs.Pvp.cs registers it, with its labels and gauges).
 		}

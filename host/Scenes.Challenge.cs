@@ -73,12 +73,15 @@ namespace Host
 			// Its own root, active before the widgets wake, as the world boss widget finds it then.
 			Activate(Fill(Add<GameBattlePointManager>(Root("GameBattlePointManager"))));
 			GameWidgetMain _widgetMain = _gameManager.GetComponent<GameManager>()._objectWidgetMain.GetComponent<GameWidgetMain>();
-			Part<GameWidgetMainWorldBoss>(_widgetMain._objectWorldBossWidget).gameObject.SetActive(true);
+			GameWidgetMainWorldBoss _worldBoss = Part<GameWidgetMainWorldBoss>(_widgetMain._objectWorldBossWidget);
+			WorldBossBattleParts(_worldBoss);
+			_worldBoss.gameObject.SetActive(true);
 			Part<GameWidgetPartyRaid>(_widgetMain._objectPartyRaidWidget).gameObject.SetActive(true);
 			// The devil castle's widget on the main widget itself, which the condition updates (SetDevilCastleIcon) go to:
 			// its root, hidden outside the mode, holds a place for each condition icon (the clear's, then terms 1-3).
 			GameWidgetMainDevilCastle _devilCastle = Add<GameWidgetMainDevilCastle>(_widgetMain.gameObject);
 			_devilCastle._objectWidget = Child(_widgetMain.gameObject, "DevilCastleWidget", true);
+			_devilCastle._objectRewardInfo = DevilCastleBattleRewardInfo(_devilCastle._objectWidget);
 			_devilCastle._transformDevilIcons = new Transform[4];
 			for (int i = 0; i < _devilCastle._transformDevilIcons.Length; ++i)
 			{
@@ -142,8 +145,10 @@ namespace Host
 			_window._objectCompleteAlram = Window<WorldBossCompleteAlram>(_object, "CompleteAlram").gameObject;
 			_window._objectGetReward = Window<WorldBossGetReward>(_object, "GetReward").gameObject;
 			_window._objectRankRefresh = Window<WorldBossGroupRefresh>(_object, "RankRefresh").gameObject;
-			_window._objectBossInfoWindow = Modal<WorldBossInfoWindow>(_object, "BossInfoWindow").gameObject;
+			_window._objectBossInfoWindow = WorldBossInfo(_object);
+			_window._objectRewardListWindow = WorldBossRewardList(_object);
 			Fill(_window);
+			WorldBossCards(_window);
 			BackButton(_object);
 			Slot(UIMoveTargetWindowsType.UTWT_WORLD_BOSS, _object);
 			MainWindow(LobbyWindowType.LWT_WORLD_BOSS, _object);
@@ -161,9 +166,9 @@ namespace Host
 			GameObject _object = _window.gameObject;
 
 			DevilCastleTopUserInfo _topUser = AddChild<DevilCastleTopUserInfo>(_object, "TopUserInfo", true);
-			_topUser._objectDeckCharIconList = new GameObject[0];
 			// The top player's score and name take their text by SetText.
 			Labels(_topUser._objectScore, _topUser._objectUserName);
+			DevilCastleTopUser(_topUser);
 			_window._objectTopUserInfo = _topUser.gameObject;
 			DevilCastleRewardInfo _reward = AddChild<DevilCastleRewardInfo>(_object, "RewardInfo", true);
 			_reward._transformRewardInfoItems = new Transform[4];
@@ -174,6 +179,7 @@ namespace Host
 			_window._objectRewardInfo = _reward.gameObject;
 			// The floor's title and best score take their text by SetText (a locked floor shows them beside its caution).
 			Labels(_reward._objectTitle, _reward._objectScore);
+			DevilCastleScoreTooltip(_reward);
 
 			// The floor list under its panel, a vertical scroll view that the list's moves drive (floors go up
 			// from floor 1; the rows wrap as the panel moves); the list's only children are its rows.
@@ -246,7 +252,7 @@ namespace Host
 			AddTabWindow(_object, _public.gameObject, _guild.gameObject, _history.gameObject);
 
 			PartyRaidHuntInfoWindow _hunt = Modal<PartyRaidHuntInfoWindow>(_object, "PartyRaidHuntInfoWindow");
-			_hunt._objectItemList = WrapList<PartyRaidHuntInfoItemList>(_hunt.gameObject, "ItemList").gameObject;
+			_hunt._objectItemList = PanelList<PartyRaidHuntInfoItemList>(_hunt.gameObject, "ItemList").gameObject;
 			_hunt._objectHuntInfoContain = AddChild<PartyRaidHuntInfoContain>(_hunt.gameObject, "HuntInfoContain", true).gameObject;
 			_hunt._objectTabButtonArray = new GameObject[0];
 			_window._objectHuntInfoWindow = _hunt.gameObject;
@@ -272,6 +278,8 @@ namespace Host
 			PartyRaidInvitePartyList _inviteList = WrapList<PartyRaidInvitePartyList>(_invite.gameObject, "PartyList");
 			_inviteList._objectInviteWindow = _invite.gameObject;
 			_invite._objectPartyList = _inviteList.gameObject;
+
+			PartyRaidParts(_public, _setting, _hunt, _info, _reward);
 
 			PartyRaidModeButtonLink _link = AddChild<PartyRaidModeButtonLink>(s_challengeMenu, "PartyRaidModeButton", true);
 			_link._objectPartyRaidWindow = _object;

@@ -64,6 +64,8 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<WorldBossTopRankingGridItem>().Length == 2);
 			_window.OnClickPointRefresh();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<WorldBossPointRefreshGridItem>() != null);
+			// Its rows stay shown once the list has placed them.
+			EngineHost.RunFrames(5);
 			System.Array.Find(Object.FindObjectsOfType<WorldBossPointRefreshGridItem>(), _row => _row._objectButton.activeSelf).OnClickRecive();
 			LobbyStart.RunUntil(() => WorldBossManager.UserInfo.PointRewardCount == 1);
 
@@ -74,6 +76,11 @@ public class ChallengeTests
 			Assert.Single(_session.Requests("worldbossBattleStart"));
 			// The battle's title names the boss.
 			Assert.Equal("Storm Giant", LobbyStart.Find<GameWidgetMain>()._labelModeName.text);
+			// The point detail lists the deck's characters, each with its points.
+			LobbyStart.Find<GameWidgetMainWorldBoss>().OnClickPointDetailInfo();
+			WorldBossCharPointDetailItem[] _details = Object.FindObjectsOfType<WorldBossCharPointDetailItem>();
+			Assert.Equal(BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true), _details.Length);
+			Assert.All(_details, _item => Assert.NotEqual("", LobbyStart.Text(_item._objectCharName)));
 			LobbyStart.RunUntil(() => WorldBossManager.BossInfo.CurrentHealth == 39200);
 			Assert.Equal(_points + 800, WorldBossManager.UserInfo.TotalPoint);
 
@@ -92,6 +99,10 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<EscortMapManager>() != null);
 			Assert.Single(_session.Requests("escortBattleData"));
 			Assert.Equal(2, EscortBattleManager.GetProgressStage());
+			// The map names its points; the safe zone's and the fortress's boxes show the escort gold they pay (the fortress twice).
+			EscortMapObjectItem[] _points = Object.FindObjectsOfType<EscortMapObjectItem>();
+			Assert.Equal(new[] { "Camp", "Outpost", "Watchtower", "Safe zone", "Fortress" }, _points.Select(_point => LobbyStart.Text(_point._objectPointIndex.activeSelf ? _point._objectPointIndex : _point._objectPointType)));
+			Assert.Equal(new[] { "50", "100" }, _points.Where(_point => _point._objectTextBox.activeSelf).Select(_point => _point._objectTextBox.GetComponent<EscortSafeZoneRewardInfoBox>()._objectEscortGoldValue.text));
 
 			LobbyStart.Find<EscortInformationWindow>().OnClickEscortBattleStart();
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_ESCORT);
@@ -144,6 +155,23 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => _session.Requests("selectCastleTopData").Count > 0 && FloorRow(1) != null);
 			Assert.Single(_session.Requests("selectCastleList"));
 			Assert.Equal(0, UserDataManager.UserData.DevilCastleClearStage);
+			// Floor 1's score tooltip opens and closes; the top user's info opens his card, and his deck's one hero (1011) the
+			// card of that hero.
+			LobbyStart.Find<DevilCastleRewardInfo>().OnClickScoreTooltip();
+			LobbyStart.Find<DevilCastleScoreTooltip>().OnClickClose();
+			Assert.Null(Object.FindObjectOfType<DevilCastleScoreTooltip>());
+			DevilCastleTopUserInfo _topUser = LobbyStart.Find<DevilCastleTopUserInfo>();
+			LobbyStart.RunUntil(() => _topUser._objectTopUserInfo.activeSelf);
+			_topUser.OnClickUserInfo();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() != null);
+			Assert.Contains("\"user_index\":\"2\"", _session.Requests("selectOtherUserData").Last());
+			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
+			DevilCastleDeckCharIconButton[] _deckIcons = _topUser.GetComponentsInChildren<DevilCastleDeckCharIconButton>();
+			Assert.Equal(new[] { true, false, false, false, false }, _deckIcons.Select(_icon => _icon._objectCharIcon.activeSelf));
+			_deckIcons[0].OnIconClick();
+			CharCardSimpleWindow _heroCard = LobbyStart.Find<CharCardSimpleWindow>();
+			Assert.Equal(CharInfoData.GetCharBasicByCode(1011)._name, _heroCard._objectCharacterViewer.GetComponent<CharacterViewer>()._objectView.GetComponent<CharDisplay>()._labelName.text);
+			_heroCard.GetComponent<ModalWindow>().OnClose();
 
 			FloorRow(1).OnClickFriendList();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<DevilCastleFriendWindow>() != null);
@@ -182,6 +210,11 @@ public class ChallengeTests
 			// Terms 1 and 3 are met now (4 heroes, the count left 0); term 2 not, by the 5-star hero.
 			Assert.Equal(new[] { true, true, false, true }, _icons.Select(_icon => _icon._objectActive.activeSelf));
 			Assert.Equal("0", LobbyStart.Text(_icons[3]._objectCount));
+			// The widget's reward info names the floor played, and closes.
+			LobbyStart.Find<GameWidgetMainDevilCastle>().OnClickRewardInfo();
+			DevilCastleRewardInfo _battleInfo = LobbyStart.Find<DevilCastleRewardInfo>();
+			Assert.Equal("Devil castle Floor 1", LobbyStart.Text(_battleInfo._objectTitle));
+			_battleInfo.OnClickClose();
 			EngineHost.frameStep = 0.2f;
 			_ready.OnMainButtonsByStartClick();
 			LobbyStart.RunUntil(() => _session.Requests("castleStageClear").Count > 0, 60f);
@@ -431,7 +464,9 @@ public class ChallengeTests
 			// The result's bottom row names the target and its health.
 			EscortTargetGauge _gauge = LobbyStart.Find<ResultBottomObejct>()._objectEscortItem.GetComponent<EscortTargetGauge>();
 			Assert.Equal("Goblin Chief", _gauge._charName.text);
-			Assert.Equal(EscortBattleManager.GetTargetCurrentHealth() + "/" + (int)_target.GetTotalStat().GetMaxHealth(), _gauge._labelHealth.text);
+			// The health that the loss leaves: what its clear sent.
+			string _healthLeft = new JSONObject(_session.Requests("escortBattleClear")[0]).GetField("escort_target_hp").str;
+			Assert.Equal(_healthLeft + "/" + (int)_target.GetTotalStat().GetMaxHealth(), _gauge._labelHealth.text);
 			// The loss's buttons: retry and OK, no next stage.
 			EscortButtonList _buttons = LobbyStart.Find<ResultWindow>()._objectEscortButtonList.GetComponent<EscortButtonList>();
 			LobbyStart.RunUntil(() => _buttons._objectOk.activeInHierarchy, 30f);
@@ -440,6 +475,143 @@ public class ChallengeTests
 			ReturnToLobby();
 			Assert.Equal(2, EscortBattleManager.GetProgressStage());
 			Assert.Equal(_gold, UserDataManager.UserData.GetGold());
+		}
+	}
+
+	/// <summary>
+	/// The world boss window's reward list (the point rewards by grade, then the groups' tab), its boss info, whose boss
+	/// row and the lobby's boss help open the boss's card.
+	/// </summary>
+	[Fact]
+	public void WorldBoss_RewardListAndBossInfo_ReadTheTablesRewardsAndBosses()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenMode<WorldBossModeButtonLink>().OnClickEnterWorldBoss();
+			LobbyStart.RunUntil(() => _session.Requests("worldbossGroupList").Count > 0);
+			WorldBossModeWindow _window = LobbyStart.Find<WorldBossModeWindow>();
+			_window.OnClickRewardList();
+			EngineHost.RunFrames(5);
+			// The three point rewards, and the player's grade (0 of 500 points) with its rewards' counts.
+			Assert.Equal(new[] { "Gold", "Jewels", "Honor" }, LobbyStart.Find<WorldBossTotalRewardContain>()._objectRewardName.Select(LobbyStart.Text));
+			WorldBossTotalRewardGridItem _grade = Object.FindObjectsOfType<WorldBossTotalRewardGridItem>().Single(_row => _row._objectMyGradeFocus.activeSelf);
+			Assert.Equal(new[] { "1", "50", "100", "150" }, new[] { _grade._objectTotalScore }.Concat(_grade._objectRewardCountArray).Select(LobbyStart.Text));
+			_window._objectRewardListWindow.GetComponent<TabWindow>()._objectButtonList[1].SendMessage("OnPress", true);
+			EngineHost.RunFrames(5);
+			WorldBossGroupRewardGridItem[] _groups = Object.FindObjectsOfType<WorldBossGroupRewardGridItem>().OrderBy(_row => LobbyStart.Text(_row._objectGroupNumber)).ToArray();
+			Assert.Equal(new[] { "Group 1 Top group: 500 gold", "Group 2 Other groups: 200 gold All others" }, _groups.Select(_row => LobbyStart.Text(_row._objectGroupNumber) + " " + LobbyStart.Text(_row._objectRewardInfo)
+				+ (_row == _groups[1] ? " " + LobbyStart.Text(_row._objectTotalScore) : "")));
+			_window._objectRewardListWindow.GetComponent<ModalWindow>().OnClose();
+
+			_window.OnClickBossInfo();
+			EngineHost.RunFrames(5);
+			WorldBossInfoGridItem _boss = LobbyStart.Find<WorldBossInfoGridItem>();
+			Assert.Equal(new[] { "Goblin Chief", "Attack type" }, new[] { _boss._objectBossName, _boss._objectBossTypeName }.Select(LobbyStart.Text));
+			Assert.True(_boss._objectFocus.activeSelf);
+			Assert.Equal("A giant of the storms. Strike it with your strongest attackers.", LobbyStart.Text(LobbyStart.Find<WorldBossInfoWindow>()._objectInfo));
+			LobbyStart.Find<WorldBossInfoList>().OnClickStatInfo();
+			CharCardSimpleWindow _card = LobbyStart.Find<CharCardSimpleWindow>();
+			GameObject _bossName = _card._objectCharacterViewer.GetComponent<CharacterViewer>()._objectView.GetComponent<CharDisplay>()._objectWorldBossName;
+			Assert.Equal("Goblin Chief", LobbyStart.Text(_bossName));
+			_card.GetComponent<ModalWindow>().OnClose();
+			_window._objectBossInfoWindow.GetComponent<ModalWindow>().OnClose();
+			_bossName.GetComponent<UILabel>().text = "";
+			LobbyStart.Find<WorldBossLobbyInfo>().OnClickBossHelpTooltip();
+			Assert.Equal("Goblin Chief", LobbyStart.Text(_bossName));
+			_card.GetComponent<ModalWindow>().OnClose();
+
+			// The top user's and a ranking row's user info open their player cards.
+			LobbyStart.Find<WorldBossLobbyInfo>().OnClickWorldTopPointUserInfo();
+			LobbyStart.RunUntil(() => _session.Requests("selectOtherUserData").Count == 1 && Object.FindObjectOfType<PlayerInfoCardWindow>() != null);
+			Assert.Contains("\"user_index\":\"" + WorldBossManager.BossInfo.TopPointOwnerIndex + "\"", _session.Requests("selectOtherUserData")[0]);
+			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() == null);
+			_window.OnClickTopRanking();
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<WorldBossTopRankingGridItem>().Length == 2);
+			Object.FindObjectsOfType<WorldBossTopRankingGridItem>()[0].OnClickUserInfo();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() != null);
+		}
+	}
+
+	/// <summary>
+	/// The party raid's public tab: its quick join joins a party, whose window opens; there a member is banned after the
+	/// box's yes (the members asked again), his info opens his card and the damage help names the level's cut line. Then
+	/// the name typed in the tab's search finds that member's party.
+	/// </summary>
+	[Fact]
+	public void PartyRaid_JoinedByQuickJoin_AMemberBanned_AndFoundByAMembersName()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
+			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1);
+			PartyRaidPublicTabContain _public = LobbyStart.Find<PartyRaidPublicTabContain>();
+			// The setting window names its search's dungeon, level and member count (none chosen); the hunt info the dungeon's enemies.
+			_public.OnClickSetting();
+			PartyRaidSettingWindow _setting = LobbyStart.Find<PartyRaidSettingWindow>();
+			Assert.Equal(new[] { "All", "All", "All" }, new[] { _setting._objectDungeonName, _setting._objectDungeonLevelText, _setting._objectMemberCountText }.Select(LobbyStart.Text));
+			_setting.GetComponent<ModalWindow>().OnClose();
+			LobbyStart.Find<PartyRaidModeWindow>().OnClickRaidInfo();
+			EngineHost.RunFrames(5);
+			PartyRaidHuntInfoWindow _hunt = LobbyStart.Find<PartyRaidHuntInfoWindow>();
+			Assert.Equal(new[] { true, false, false }, _hunt._objectTabButtonArray.Select(_tab => _tab.activeSelf));
+			SimpleCharIconButton[] _enemies = _hunt.GetComponentsInChildren<SimpleCharIconButton>().Where(_icon => _icon._objectCharIcon.activeSelf).ToArray();
+			Assert.NotEmpty(_enemies);
+			_enemies[0].OnIconClick();
+			Assert.Equal("Goblin Chief", LobbyStart.Find<CharCardSimpleWindow>()._objectCharacterViewer.GetComponent<CharacterViewer>()._objectView.GetComponent<CharDisplay>()._labelName.text);
+			LobbyStart.Find<CharCardSimpleWindow>().GetComponent<ModalWindow>().OnClose();
+			_hunt.GetComponent<ModalWindow>().OnClose();
+			_public.OnClickQuickJoinParty();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PartyRaidPartyInfoWindow>() != null && _session.Requests("selectPartyRaidUserDataList").Count == 1);
+			Assert.Single(_session.Requests("quickJoinPartyRaid"));
+			Assert.Equal(102u, PartyRaidManager.CurrentPartyIndex);
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			Assert.Equal("You have joined the party.", _box._labelMent.text);
+			_box.OnOk();
+			PartyRaidMemberInfoItem _rival = null;
+			LobbyStart.RunUntil(() => (_rival = Object.FindObjectsOfType<PartyRaidMemberInfoItem>().FirstOrDefault(_item => _item._objectMemberInfo.activeSelf && LobbyStart.Text(_item._objectMemberName) == "Rival")) != null);
+
+			_rival.OnClickDamageHelp();
+			Assert.Equal("Deal at least 100 damage to earn the party's reward.", LobbyStart.Text(LobbyStart.Find<PartyRaidCutLineDamageTooltip>()._objectHelpText));
+			LobbyStart.Find<PartyRaidCutLineDamageTooltip>().OnClickClose();
+			_rival.OnClickUserInfo();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() != null);
+			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
+
+			EngineHost.RunFrames(30);
+			_rival.OnClickBanMember();
+			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
+			Assert.Equal("Remove Rival from the party?", _box._labelMent.text);
+			_box.OnOk();
+			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 2);
+			Assert.Contains("\"party_index\":\"102\",\"owner_index\":\"2\"", Assert.Single(_session.Requests("banPartyRaid")));
+
+			_public._input.value = "Rival";
+			_public.OnClickSearch();
+			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1 && PartyRaidManager.GetJoinablePartyInvenBasicList()[0].Index == 103);
+			Assert.Contains("\"user_id\":\"Rival\"", Assert.Single(_session.Requests("partyRaidUserNameSearch")));
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<PartyRaidPartyGridItem>().Any(_row => _row._objectEnable.activeSelf && LobbyStart.Text(_row._objectProgressRate) == "60%"));
+		}
+	}
+
+	/// <summary>An escort battle left by the pause's home (the back key on its ready screen): the escort's exception goes, and the lobby follows with time running again.</summary>
+	[Fact]
+	public void Escort_LeftByThePausesHome_SendsItsException_AndReachesTheLobby()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenMode<EscortMenuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<EscortInformationWindow>() != null);
+			LobbyStart.Find<EscortInformationWindow>().OnClickEscortBattleStart();
+			BattleReadyExtendWindow _ready = null;
+			LobbyStart.RunUntil(() => (_ready = Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy, 30f);
+			EngineHost.RunFrames(10);
+			BackButtonChecker.instance.OnBackClick();
+			LobbyStart.Find<GamePause>().OnHomeButtonClick();
+			LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
+			Assert.Single(_session.Requests("escortBattleException"));
+			Assert.Empty(_session.Requests("escortBattleClear"));
+			Assert.Equal(1f, Time.timeScale);
 		}
 	}
 }
