@@ -79,6 +79,8 @@ namespace Host
 			// The level-up window's effect (its NPC, npc1_6, is the prologue's).
 			Resource("Prefabs/Effect/levelup_eff");
 
+			RegisterBattleReady();
+
 			foreach (string _name in new[] { "Focus", "FocusUnion", "FocusResult", "AttackMark1", "AttackMark2", "AttackMarkLine",
 				"result_effect_battle_end", "result_effect_star_1", "result_effect_star_2", "result_effect_star_3", "result_effect_win", "result_effect_lose",
 				"result_particle_win", "result_particle_lose",

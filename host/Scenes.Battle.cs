@@ -83,7 +83,9 @@ namespace Host
 			Fill(Add<BattleReadyExtendBlackBack>(_readyWindowObject));
 			_readyWindow._objectDeckEffectList = AddChild<BattleReadyExtendPlayerDeckEffectList>(_readyWindowObject, "DeckEffectList", true).gameObject;
 			ReadyWindowLists(_readyWindow);
+			ReadyWindowParts(_readyWindow, _toolTip, _gameManager);
 			Fill(_readyWindow);
+			BattleWidgetParts(_main, _touch, _widgets, _gameManager, _readyWindowObject);
 
 			// The result window; its retry starts the stage again through a stage starter of this scene.
 			GameObject _resultWindow = Child(_uiRoot, "ResultWindow", false);

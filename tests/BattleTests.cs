@@ -3,6 +3,9 @@ using System.IO;
 using System.IO.Compression;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Host;
 using AssetBundles;
 using UnityEngine;
 using Xunit;
@@ -219,5 +222,99 @@ public class BattleTests : IDisposable
 		Assert.DoesNotContain(_owner.GetBuffList(), _parent => _parent.GetBuffBasic() == _buff);
 		Assert.Contains(_owner.GetBuffList(), _parent => _parent.GetBuffBasic() == _debuff);
 		Assert.Contains(_creator.GetBuffList(), _parent => _parent.GetBuffBasic() == _buff);
+	}
+}
+
+/// <summary>
+/// The battle scene's ready screen and battle through the player's taps, from the lobby's campaign stage: the set bonus,
+/// friend, sort and deck save windows, a hero's tooltip; the repeat count typed on the keypad, the speed button and a
+/// touched hero's tooltip in battle; the background battle's result.
+/// </summary>
+public class BattleReadyScreenTests
+{
+	/// <summary>The lobby's campaign button, the chapter's tile, its stage's battle button; the ready screen with its auto deck.</summary>
+	static BattleReadyExtendWindow ReadyScreen()
+	{
+		LobbyStart.Find<CampaignModeSeasonButtonLink>().OnClickModeButton();
+		CampaignModeTile _tile = null;
+		LobbyStart.RunUntil(() => (_tile = UnityEngine.Object.FindObjectOfType<CampaignModeTile>()) != null);
+		EngineHost.RunFrames(10);
+		_tile.OnClickChapter();
+		CampaignContain _contain = null;
+		LobbyStart.RunUntil(() => (_contain = UnityEngine.Object.FindObjectOfType<CampaignContain>()) != null && _contain._objectBattleButton.activeSelf);
+		_contain.OnStageBattleClick();
+		return LobbyStart.AutoDeckOnReadyScreen();
+	}
+
+	/// <summary>The levels of the heroes of the list's active character icons (each icon's unique index its inventory index), in the list's order.</summary>
+	static short[] ListedLevels(Component _list)
+	{
+		FieldInfo _unique = typeof(IconSelectTrigger).GetField("_uniqueIndex", BindingFlags.Instance | BindingFlags.NonPublic);
+		return _list.GetComponentsInChildren<IconSelectTrigger>().Select(_icon => CharInvenManager.GetCharInvenByIndex((uint)_unique.GetValue(_icon)).GetLevel()).ToArray();
+	}
+
+	/// <summary>
+	/// The set bonus button lists the set the owned heroes form (its count on the button); the friend button's list offers the
+	/// helper, whose tap and a free cell's touch put the helper's hero in the deck; a placed hero's touch shows its tooltip,
+	/// naming its stats and skill; the character list's sort button opens the sort window, whose level button sorts the list
+	/// by level, highest first, and again lowest first; the save button's window saves the deck (each hero as its index, cell and turn) into the chosen slot.
+	/// </summary>
+	[Fact]
+	public void TheReadyScreensButtonsListSetsSwapInAHelperSortTheListSaveTheDeckAndNameAHero()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			BattleReadyExtendWindow _ready = ReadyScreen();
+			_ready.OnMainButtonsBySetEffectClick();
+			BattleReadyExtendSetEffectItem _set = null;
+			LobbyStart.RunUntil(() => (_set = UnityEngine.Object.FindObjectOfType<BattleReadyExtendSetEffectItem>()) != null);
+			Assert.Equal("Vanguard", _set._labelName.text);
+			Assert.Equal("[ffd718]Available[-][ffffff]1", LobbyStart.Find<BattleReadyExtendSetEffectButton>()._labelCount.text);
+
+			_ready.OnMainButtonsByFriendClick();
+			BattleReadyExtendFriendGridItem _helper = null;
+			LobbyStart.RunUntil(() => (_helper = UnityEngine.Object.FindObjectsOfType<BattleReadyExtendFriendGridItem>().FirstOrDefault(_row => _row._objectFriendID.activeSelf && LobbyStart.Text(_row._objectFriendID) == "Helper")) != null);
+			LobbyStart.TapIcon(_helper, 0);
+			int _free = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().FindIndex(_c => _c.GetChar() == null);
+			LobbyStart.TouchCell(_free, false);
+			LobbyStart.TouchCell(_free, true);
+			BattleCharData _friend = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList()[_free];
+			Assert.True(_friend.IsBattleCharByFriend());
+			Assert.Equal(1041, _friend.GetChar()._code);
+			_ready.OnMainButtonsByFriendClick();
+
+			int _placed = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().FindIndex(_c => _c.GetChar() != null && !_c.IsBattleCharByFriend());
+			BattleCharData _hero = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList()[_placed];
+			LobbyStart.TouchCell(_placed, false);
+			BattleReadySlotToolTip _tip = LobbyStart.Find<BattleReadySlotToolTip>();
+			Assert.Equal(_hero.GetChar()._name, LobbyStart.Text(_tip._objectCharName));
+			Assert.Equal("card_icon_attack", _tip._objectStatIcons[0].GetComponent<UISprite>().spriteName);
+			Assert.Equal(((int)_hero.GetDamageValueByNotUnion()).ToString(), LobbyStart.Text(_tip._objectStatValues[0]));
+			Assert.Equal(((int)_hero.GetCurrentHealth()).ToString(), LobbyStart.Text(_tip._objectStatValues[1]));
+			Assert.Equal("4 turns Front", _tip._labelSkillCoolTimeCount.text + " " + _tip._labelSkillTarget.text);
+			LobbyStart.TouchCell(_placed, true);
+
+			BattleReadyExtendCharInven _list = LobbyStart.CharList(_ready);
+			_ready._objectCharChangeCharSortButton.GetComponent<BattleReadyExtendInvenSortButton>().OnPressButton();
+			BattleReadyExtendInvenSortItem _level = UnityEngine.Object.FindObjectsOfType<BattleReadyExtendInvenSortItem>().Single(_item => _item._sortType == CharSortType.CIST_BATTLE_LEVEL);
+			_level.OnPressButton();
+			EngineHost.RunFrames(2);
+			short[] _levels = ListedLevels(_list);
+			Assert.True(_levels.Length > 2 && _levels.First() > _levels.Last());
+			Assert.Equal(_levels.OrderByDescending(_l => _l), _levels);
+			Assert.Equal("Level ▲", _level._labelTitle.text);
+			_level.OnPressButton();
+			EngineHost.RunFrames(2);
+			Assert.Equal(_levels.OrderBy(_l => _l), ListedLevels(_list));
+			Assert.Equal("Level ▼", _level._labelTitle.text);
+
+			_ready.OnMainButtonsBySaveDeckClick();
+			CustomDeckSaveWindow _save = LobbyStart.Find<CustomDeckSaveWindow>();
+			_save.GetComponentsInChildren<CustomDeckSaveButton>()[1].OnSelectClick();
+			_save.OnSaveClick();
+			LobbyStart.RunUntil(() => _session.Requests("saveUserDeckList").Count == 1);
+			Assert.Contains("\"no\":\"2\"", _session.Requests("saveUserDeckList")[0]);
+			Assert.Equal(BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(false), CharDeckManager.GetCustomDeckBasicByKey(1).GetDeckListByString().Count(_c => _c == '*') / 3);
+		}
 	}
 }

@@ -1,0 +1,212 @@
+// The battle scene's ready window parts that its buttons open: the main buttons, the set bonus list, the friend list,
+// the list sort window and its buttons, the saved-deck save window, the hero tooltip and the state tip; and the battle's
+// widgets that a tap reaches: the speed button, a touched hero's tooltip and buff list.
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		/// <summary>The sort window's buttons: everything, each character type, then level and cost (their values as sort types).</summary>
+		static readonly CharSortType[] s_readySortTypes = { CharSortType.CIST_STAR, CharSortType.CIST_ATTACK, CharSortType.CIST_DEFENCE, CharSortType.CIST_MAGIC,
+			CharSortType.CIST_SUPPORT, CharSortType.CIST_BATTLE_LEVEL, CharSortType.CIST_BATTLE_COST };
+
+		/// <summary>
+		/// The ready window's parts that its buttons open, beside its lists (ReadyWindowLists): the set bonus list and the
+		/// friend list, each in its sliding panel beside its window; the sort buttons of the character and friend windows and
+		/// the sort window they open; the saved-deck save window; the main buttons; the hero tooltip and the state tip.
+		/// </summary>
+		static void ReadyWindowParts(BattleReadyExtendWindow _ready, BattleReadyExtendModeToolTip _toolTip, GameObject _gameManager)
+		{
+			GameObject _object = _ready.gameObject;
+			_ready._objectSetEffectWindow = Child(_object, "SetEffectWindow", false);
+			Add<ObjectMoveShowAndHide>(_ready._objectSetEffectWindow);
+			BattleReadyExtendSetEffect _setEffect = ReadyList<BattleReadyExtendSetEffect>(_object, "SetEffectPanel");
+			_setEffect._ownerWindow = _object;
+			_ready._objectSetEffectPanel = _setEffect._objectPanel;
+			_ready._objectSetEffectGrid = _setEffect.gameObject;
+
+			_ready._objectFriendChangeWindow = Child(_object, "FriendChangeWindow", false);
+			Add<ObjectMoveShowAndHide>(_ready._objectFriendChangeWindow);
+			BattleReadyExtendFriendInven _friends = ReadyList<BattleReadyExtendFriendInven>(_object, "FriendChangeInvenPanel");
+			_friends._ownerWindow = _object;
+			_ready._objectFriendChangeInvenPanel = _friends._objectPanel;
+			_ready._objectFriendChangeInvenGrid = _friends.gameObject;
+
+			_ready._objectCharChangeCharSortButton = SortButton(_ready._objectCharChangeWindow, _object, "OnCharChangeByCharSort", "OnCharChangeByCharSortCancel");
+			_ready._transformCharSortButton = _ready._objectCharChangeCharSortButton.transform;
+			_ready._objectFriendChangeFriendSortButton = SortButton(_ready._objectFriendChangeWindow, _object, "OnFriendChangeByFriendSort", "OnFriendChangeByFriendSortCancel");
+			_ready._transformFriendSortButton = _ready._objectFriendChangeFriendSortButton.transform;
+			_ready._objectInvenSortWindow = InvenSortWindow(_object);
+			_ready._transformInvenSortWindow = _ready._objectInvenSortWindow.transform;
+
+			_ready._objectCustomBatchSaveWindow = ReadyDeckSaveWindow(_object);
+			ReadyMainButtons(_ready);
+
+			// The hero tooltip (a placed, listed or friend's hero), which slides in and sorts its skill labels.
+			SlotToolTip(_toolTip._objectSkillTooltip, _gameManager, _object);
+			// The state tip: the help line of each state, on the tooltip's place.
+			BattleReadyExtendStateTip _stateTip = Fill(Add<BattleReadyExtendStateTip>(_toolTip._objectBattleReadyStateTip));
+			_stateTip._objectBattleReadyTip = _toolTip._objectBattleReadyTip;
+		}
+
+		/// <summary>A sort button of a change window: its press opens the sort window (_select), a second press closes it.</summary>
+		static GameObject SortButton(GameObject _window, GameObject _ready, string _select, string _unSelect)
+		{
+			BattleReadyExtendInvenSortButton _button = Add<BattleReadyExtendInvenSortButton>(Child(_window, "SortButton", true));
+			_button._objectBattleReadyExtendWindow = _ready;
+			_button._selectFunction = _select;
+			_button._unSelectFunction = _unSelect;
+			return Fill(_button).gameObject;
+		}
+
+		/// <summary>
+		/// The sort window, inactive, which slides in and out: a button for each sort type (s_readySortTypes), its background
+		/// taking its sprite and its title its text; the character list shows all seven, the friend list the first five (the
+		/// filters by type).
+		/// </summary>
+		static GameObject InvenSortWindow(GameObject _ready)
+		{
+			GameObject _object = Child(_ready, "InvenSortWindow", false);
+			Add<ObjectMoveShowAndHide>(_object);
+			BattleReadyExtendInvenSortWindow _window = Add<BattleReadyExtendInvenSortWindow>(_object);
+			_window._objectBattleReadyExtendWindow = _ready;
+			_window._invenCharCount = s_readySortTypes.Length;
+			_window._invenFriendCount = 5;
+			_window._objectButtonList = new GameObject[s_readySortTypes.Length];
+			string[] _titles = { "All", TypeNames[0], TypeNames[1], TypeNames[2], TypeNames[3] };
+			for (int i = 0; i < s_readySortTypes.Length; i++)
+			{
+				BattleReadyExtendInvenSortItem _item = AddChild<BattleReadyExtendInvenSortItem>(_object, "SortItem" + i, true);
+				_item._sortType = s_readySortTypes[i];
+				_item._objectEventTrigger = _object;
+				_item._eventFunction = "OnSelectButton";
+				_item._selectImage = "btn_sort_select";
+				_item._unSelectImage = "btn_sort_normal";
+				Sprites(_item._objectBackground);
+				_item._labelTitle.text = i < _titles.Length ? _titles[i] : string.Empty;
+				_window._objectButtonList[i] = _item.gameObject;
+			}
+			Fill(_window);
+			return _object;
+		}
+
+		/// <summary>The ready window's saved-deck save window, inactive, built as the lobby's (LobbyReadyWindow): its slots to choose and save into.</summary>
+		static GameObject ReadyDeckSaveWindow(GameObject _ready)
+		{
+			CustomDeckSaveWindow _save = AddChild<CustomDeckSaveWindow>(_ready, "CustomDeckSaveWindow", false);
+			_save._objectBattleReadyExtendWindow = _ready;
+			CustomDeckSaveInventory _inventory = AddChild<CustomDeckSaveInventory>(_save.gameObject, "ItemList", true);
+			for (int i = 0; i < CharDeckInfoData._customDeckSaveWindowScreenCount; ++i)
+			{
+				CustomDeckSaveButton _slot = AddChild<CustomDeckSaveButton>(_inventory.gameObject, "Slot" + i, false);
+				_slot._uiInputBox.label = Add<UILabel>(_slot._uiInputBox.gameObject);
+				_inventory._objectSlotList.Add(_slot.gameObject);
+			}
+			_save._objectItemList = _inventory.gameObject;
+			return _save.gameObject;
+		}
+
+		/// <summary>
+		/// The main buttons (BattleReadyExtendMainButtons, sliding in and out), inactive until the window shows them: the start
+		/// button (its cost and the movement owned), the character change (its count of characters placed), sequence, set bonus
+		/// (its count of sets), friend, saved deck and save buttons, each with its selected background; the auto deck and
+		/// repeat buttons; the other modes' save and revert buttons stay plain.
+		/// </summary>
+		static void ReadyMainButtons(BattleReadyExtendWindow _ready)
+		{
+			GameObject _object = Child(_ready.gameObject, "MainButtons", false);
+			Add<ObjectMoveShowAndHide>(_object);
+			BattleReadyExtendMainButtons _buttons = Add<BattleReadyExtendMainButtons>(_object);
+			BattleReadyExtendStartButton _start = Add<BattleReadyExtendStartButton>(Child(_object, "StartButton", true));
+			Fill(_start);
+			Sprites(_start._objectIcon);
+			Labels(_start._objectCount);
+			Fill(Add<BattleReadyExtendCurrencyEffect>(_start._objectCurrencyEffect));
+			Fill(Add<ChildLabelSort>(_start.gameObject));
+			_buttons._objectStartButton = _start.gameObject;
+			_ready._objectMainButtonsByStart = _start.gameObject;
+			_buttons._objectCharChange = AddChild<BattleReadyExtendCharChangeButton>(_object, "CharChangeButton", true).gameObject;
+			_buttons._objectSequence = Child(_object, "SequenceButton", true);
+			_buttons._objectSetEffect = Child(_object, "SetEffectButton", true);
+			_buttons._objectFriend = Child(_object, "FriendButton", true);
+			_buttons._objectCustomBatch = Child(_object, "CustomBatchButton", true);
+			_buttons._objectSaveDeck = Child(_object, "SaveDeckButton", true);
+			_buttons._objectSelectedButtons = new[] { _buttons._objectStartButton, _buttons._objectCharChange, _buttons._objectSequence, _buttons._objectSetEffect,
+				_buttons._objectFriend, _buttons._objectCustomBatch, _buttons._objectSaveDeck };
+			foreach (GameObject _button in _buttons._objectSelectedButtons)
+			{
+				BattleReadyExtendSelectButton _select = Fill(Add<BattleReadyExtendSelectButton>(_button));
+				_select._selectImage = "btn_select";
+				_select._unSelectImage = "btn_normal";
+				Sprites(_select._objectBackground);
+			}
+			BattleReadyExtendSetEffectButton _setEffect = Add<BattleReadyExtendSetEffectButton>(_buttons._objectSetEffect);
+			_setEffect._labelCount = Add<UILabel>(Child(_buttons._objectSetEffect, "_labelCount", true));
+			Fill(Add<BattleReadyExtendFriendButton>(_buttons._objectFriend));
+			_buttons._objectAutoDeckBatchButton = AddChild<BattleReadyExtendAutoDeckBatchButton>(_object, "AutoDeckBatchButton", true).gameObject;
+			_buttons._objectBattleRepeatButton = AddChild<BattleReadyExtendRepeatButton>(_object, "BattleRepeatButton", true).gameObject;
+			Fill(_buttons);
+			_buttons._transformButtons = System.Array.ConvertAll(new[] { _buttons._objectStartButton, _buttons._objectCharChange, _buttons._objectSequence,
+				_buttons._objectSetEffect, _buttons._objectFriend, _buttons._objectCustomBatch, _buttons._objectSaveDeck, _buttons._objectAutoDeckBatchButton,
+				_buttons._objectBattleRepeatButton }, _button => _button.transform);
+			_ready._objectMainButtons = _object;
+		}
+
+		/// <summary>
+		/// A hero's tooltip on _object (BattleReadySlotToolTip), which slides in (SetShow) and sorts its labels: the hero's icon
+		/// under its parent, the name and help taking their texts, the six stats' icons and values (attack or support, health,
+		/// defence, critical rate, critical damage, dodge), the skill's name, target and turns, the death mark and the buff icons'
+		/// parent; a tap outside closes it through the ready window or, in battle, the game manager.
+		/// </summary>
+		static BattleReadySlotToolTip SlotToolTip(GameObject _object, GameObject _gameManager, GameObject _ready)
+		{
+			Add<ObjectMoveShowAndHide>(_object);
+			Fill(Add<ChildLabelSort>(_object));
+			BattleReadySlotToolTip _tip = Add<BattleReadySlotToolTip>(_object);
+			_tip._objectGameManager = _gameManager;
+			_tip._objectBattleReadyExtendWindow = _ready;
+			_tip._objectStatIcons = new GameObject[6];
+			_tip._objectStatValues = new GameObject[6];
+			for (int i = 0; i < 6; i++)
+			{
+				_tip._objectStatIcons[i] = Child(_object, "StatIcon" + i, true);
+				_tip._objectStatValues[i] = Child(_object, "StatValue" + i, true);
+			}
+			Sprites(_tip._objectStatIcons);
+			Labels(_tip._objectStatValues);
+			Fill(_tip);
+			_tip._objectChannelChatItem = null;
+			Labels(_tip._objectCharName, _tip._objectCharHelp);
+			Sprites(_tip._objectCharImage);
+			return _tip;
+		}
+
+		/// <summary>
+		/// The battle's widgets that a tap reaches: the speed button (GameSpeedButton, its icon by speed: normal, fast, half),
+		/// which slides in once the battle starts; a touched hero's tooltip (SlotToolTip) and buff list (GameWidgetCharBuffList),
+		/// each inactive until a touch opens them.
+		/// </summary>
+		static void BattleWidgetParts(GameWidgetMain _main, GameGridTouchManager _touch, GameObject _widgets, GameObject _gameManager, GameObject _ready)
+		{
+			GameObject _speed = Child(_main.gameObject, "SpeedButton", false);
+			Add<ObjectMoveShowAndHide>(_speed);
+			GameSpeedButton _button = Add<GameSpeedButton>(_speed);
+			_button._objectGameWidgetMain = _main.gameObject;
+			_button._spriteItemName = new[] { "btn_speed_normal", "btn_speed_fast", "btn_speed_half" };
+			Fill(_button);
+			Sprites(_button._itemIcon);
+			_main._objectSpeedButton = _speed;
+
+			GameObject _tooltip = Child(_widgets, "BattleCharTooltip", false);
+			SlotToolTip(_tooltip, _gameManager, _ready);
+			_touch._objectBattleStartCharTooltip = _tooltip;
+			GameWidgetCharBuffList _buffs = Add<GameWidgetCharBuffList>(Child(_widgets, "BattleCharBuffList", false));
+			Add<ObjectMoveShowAndHide>(_buffs.gameObject);
+			_buffs._objectBattleCharDataToolTip = _tooltip;
+			_touch._objectBattleStartCharBuffList = Fill(_buffs).gameObject;
+			_touch._objectBattleStartWidgetMain = _main.gameObject;
+		}
+	}
+}
