@@ -90,7 +90,7 @@ namespace Host
 			// The result window; its retry starts the stage again through a stage starter of this scene.
 			GameObject _resultWindow = Child(_uiRoot, "ResultWindow", false);
 			ResultWindow _resultScript = Add<ResultWindow>(_resultWindow);
-			GameObject _largeTalk = Found(Child(_uiRoot, "LargeTalkWindow - Modal", false));
+			GameObject _largeTalk = Found(LargeTalkWindowObject(_uiRoot));
 			CampaignStageStarter _starter = Add<CampaignStageStarter>(Child(_uiRoot, "CampaignStageStarter", true));
 			_starter._objectMsgBox = _msgBox;
 			_starter._objectLargeTalkWindow = _largeTalk;
@@ -280,6 +280,7 @@ namespace Host
 			_setting._objectRepeatAlarm = _alarm;
 			_setting._objectBattleCharMaxLevelStopType = Children(_settingWindow, "MaxLevelStopType", 2);
 			Fill(_setting);
+			RepeatOptionButtons(_setting);
 			BattleRepeatAlarm _repeatAlarm = Add<BattleRepeatAlarm>(_alarm);
 			_repeatAlarm._objectResultWindow = _resultWindow;
 			_repeatAlarm._objectBattleRepeatSettingWindow = _settingWindow;

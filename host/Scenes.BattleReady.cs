@@ -1,6 +1,7 @@
 // The battle scene's ready window parts that its buttons open: the main buttons, the set bonus list, the friend list,
 // the list sort window and its buttons, the saved-deck save window, the hero tooltip and the state tip; and the battle's
-// widgets that a tap reaches: the speed button, a touched hero's tooltip and buff list.
+// widgets that a tap reaches: the speed button, a touched hero's tooltip and buff list; the large talk window; the repeat
+// settings' max-level options; the background battle window's reward list.
 using UnityEngine;
 using static Host.Kit;
 
@@ -181,6 +182,62 @@ namespace Host
 			Labels(_tip._objectCharName, _tip._objectCharHelp);
 			Sprites(_tip._objectCharImage);
 			return _tip;
+		}
+
+		/// <summary>
+		/// The large talk window ("LargeTalkWindow - Modal", found by name), inactive: LargeTalkWindow with its two speakers'
+		/// panels, the background taking its sprite, the speakers' name plates taking their texts, the line's label, the black
+		/// bars; its slides take time. Its fade-out's CloseObject goes to its ModalWindow, which closes it; the back key's
+		/// OnClose goes to the window's own (its next line), as the battle's script window's.
+		/// </summary>
+		static GameObject LargeTalkWindowObject(GameObject _parent)
+		{
+			GameObject _window = Child(_parent, "LargeTalkWindow - Modal", false);
+			LargeTalkWindow _talk = Add<LargeTalkWindow>(_window);
+			_talk._slideInDuration = 0.3f;
+			_talk._blackSidebarSlideInDuration = 0.3f;
+			_talk._npcSlideInDuration = 0.3f;
+			Fill(_talk);
+			Sprites(_talk._backGroundObject);
+			Labels(_talk._leftNameObject, _talk._rightNameObject);
+			Add<ModalWindow>(_window)._disableOnCloseFun = true;
+			return _window;
+		}
+
+		/// <summary>
+		/// The background battle window (found by name), inactive, with its result's reward list: BackgroundBattleRewardGrid on
+		/// its UIWrapContent (whose rows are its only children) in its panel.
+		/// </summary>
+		static GameObject BackgroundBattleWindowObject(GameObject _parent)
+		{
+			BackgroundBattleWindow _window = Add<BackgroundBattleWindow>(Child(_parent, "BackgroundBattleWindow", false));
+			GameObject _panel = Child(_window.gameObject, "ResultPanel", true);
+			Add<UIPanel>(_panel);
+			GameObject _grid = Child(_panel, "ResultGrid", false);
+			Add<UIWrapContent>(_grid);
+			Fill(Add<BackgroundBattleRewardGrid>(_grid))._objectPanel = _panel;
+			_window._objectResultGrid = _grid;
+			return Fill(_window).gameObject;
+		}
+
+		/// <summary>
+		/// The repeat settings' max-level options (the stop check, and its all-max and one-max types), active: each a
+		/// ButtonEnableByType that takes its state (SetButtonByType: locked, selected, unselected, read as the state's value),
+		/// its collider off while locked, its lock or check mark shown, its background coloured by state.
+		/// </summary>
+		static void RepeatOptionButtons(BattleRepeatSettingWindow _setting)
+		{
+			foreach (GameObject _option in new[] { _setting._objectBattleCharMaxLevelStopCheck, _setting._objectBattleCharMaxLevelStopType[0], _setting._objectBattleCharMaxLevelStopType[1] })
+			{
+				_option.SetActive(true);
+				ButtonEnableByType _button = Add<ButtonEnableByType>(_option);
+				_button._collider = Add<BoxCollider>(_option);
+				_button._objectIcons = new[] { Child(_option, "LockMark", false), Child(_option, "CheckMark", false), null };
+				_button._buttonBackColors = new[] { Color.gray, Color.white, Color.white };
+				_button._buttonLabelTopColors = new[] { Color.gray, Color.white, Color.white };
+				_button._buttonLabelBotColors = new[] { Color.gray, Color.white, Color.white };
+				Fill(_button);
+			}
 		}
 
 		/// <summary>

@@ -13,7 +13,7 @@ namespace Host
 		{
 			GameObject _root = Child(s_modals, "Campaign", true);
 			GameObject _msgBox = MessageBoxObject<MessageBox>(_root, "CampaignMessageBox");
-			GameObject _largeTalk = Found(Child(_root, "LargeTalkWindow - Modal", false));
+			GameObject _largeTalk = Found(LargeTalkWindowObject(_root));
 
 			CampaignStageStarter _starter = Add<CampaignStageStarter>(Child(_root, "CampaignStageStarter", true));
 			_starter._objectMsgBox = _msgBox;
@@ -51,6 +51,8 @@ namespace Host
 			Fill(_grid);
 			_contain._objectGrid = _grid.gameObject;
 			Fill(_contain);
+			// The caution of a level not yet open takes its text.
+			Labels(_contain._objectCoutionText);
 			_select._campaignModal = _modal;
 			_select._campaignContain = _modal;
 			// The difficulty tabs: each selects its level in the stage window.
@@ -87,7 +89,7 @@ namespace Host
 
 			// Repeat battles and background battles (found by name).
 			Found(AddChild<BattleRepeatWindow>(s_modals, "BattleRepeatWindow", false).gameObject);
-			Found(AddChild<BackgroundBattleWindow>(s_modals, "BackgroundBattleWindow", false).gameObject);
+			Found(BackgroundBattleWindowObject(s_modals));
 		}
 
 		/// <summary>_count inactive children named _name0.._name(n-1).</summary>

@@ -317,4 +317,59 @@ public class BattleReadyScreenTests
 			Assert.Equal(BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(false), CharDeckManager.GetCustomDeckBasicByKey(1).GetDeckListByString().Count(_c => _c == '*') / 3);
 		}
 	}
+
+	/// <summary>
+	/// The repeat settings show which max-level option is on (the one-max type's tap moves the check, the stop's tap locks
+	/// both types); a repeat count typed on the keypad and confirmed is the count the repeat starts with. In the battle, the
+	/// speed button's tap sets the next speed (fast) and the battle's clock; a touched hero's tooltip names it and its
+	/// health, with its buff list beside it.
+	/// </summary>
+	[Fact]
+	public void ARepeatCountTypedOnTheKeypadStartsTheRepeat_WhoseBattleTakesTheSpeedButtonAndShowsATouchedHero()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			BattleReadyExtendWindow _ready = ReadyScreen();
+			_ready.GetComponent<BattleReadyExtendBattleRepeat>().OnClickRepeatSettingButton();
+			BattleRepeatSettingWindow _setting = LobbyStart.Find<BattleRepeatSettingWindow>();
+			ButtonEnableByType[] _options = { _setting._objectBattleCharMaxLevelStopCheck.GetComponent<ButtonEnableByType>(),
+				_setting._objectBattleCharMaxLevelStopType[0].GetComponent<ButtonEnableByType>(), _setting._objectBattleCharMaxLevelStopType[1].GetComponent<ButtonEnableByType>() };
+			Assert.Equal(new[] { true, true, false }, _options.Select(_option => _option._objectIcons[(int)ButtonEnableStateType.BEST_SELECT].activeSelf));
+			_setting.OnClickOneMax();
+			Assert.Equal(new[] { true, false, true }, _options.Select(_option => _option._objectIcons[(int)ButtonEnableStateType.BEST_SELECT].activeSelf));
+			_setting.OnClickMaxLevelOption();
+			Assert.Equal(new[] { false, true, true }, _options.Select(_option => _option._objectIcons[(int)ButtonEnableStateType.BEST_LOCK].activeSelf));
+			Assert.False(_options[1]._collider.enabled);
+
+			_setting.OnClickKeyPadShow();
+			NumberKeyPadWindow _keyPad = LobbyStart.Find<NumberKeyPadWindow>();
+			_keyPad.GetComponentsInChildren<NumberKeyPadButton>().Single(_key => _key.name == "NumberKey3").OnClickNumberKey();
+			Assert.Equal("3", _setting._labelCurrentOptionCount.text);
+			_keyPad.OnClickConfim();
+			Assert.False(_keyPad.gameObject.activeSelf);
+			Assert.Equal("3", _setting._labelCurrentOptionCount.text);
+			_setting.OnClickBattleStart();
+			LobbyStart.RunUntil(() => BattlePlayManager.GetBattlePlayStateType() == BattlePlayStateType.BPST_BATTLE_PLAY, 30f);
+			Assert.Equal(3, BattleRepeatManager.GetRepeatOptionCount());
+
+			GameSpeedButton _speed = null;
+			LobbyStart.RunUntil(() => (_speed = UnityEngine.Object.FindObjectOfType<GameSpeedButton>()) != null);
+			_speed.SendMessage("OnClick");
+			Assert.Equal((int)GameSpeedValue.GSV_FAST, UserDataManager.UserBattleSetting.GetBattleSpeed());
+			Assert.Equal(2.2f, Time.timeScale);
+			Assert.Equal("btn_speed_fast", _speed._itemIcon.GetComponent<UISprite>().spriteName);
+
+			int _placed = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().FindIndex(_c => _c.GetChar() != null);
+			BattleCharData _hero = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList()[_placed];
+			BattleReadySlotToolTip _tip = null;
+			LobbyStart.RunUntil(() =>
+			{
+				LobbyStart.TouchCell(_placed, false);
+				return (_tip = UnityEngine.Object.FindObjectOfType<BattleReadySlotToolTip>()) != null;
+			}, 30f);
+			Assert.Equal(_hero.GetChar()._name, LobbyStart.Text(_tip._objectCharName));
+			Assert.Equal(((int)_hero.GetCurrentHealth()).ToString(), LobbyStart.Text(_tip._objectStatValues[1]));
+			Assert.NotNull(LobbyStart.Find<GameWidgetCharBuffList>());
+		}
+	}
 }
