@@ -1,8 +1,9 @@
 /// <summary>
-/// RGMT_ADD_USER_EXP is 0 and the members count up from it.
+/// A background battle's exp and gold rewards as reward types: BackgroundBattleManager.AddRepeatResult and the result
+/// list's rows read a reward's type as an ElementType, so each member is the element type it names (ET_EXP, ET_GOLD).
 /// </summary>
 public enum RandomGoodsModuleType
 {
-	RGMT_ADD_USER_EXP,
-	RGMT_ADD_USER_GOLD
+	RGMT_ADD_USER_EXP = 15,
+	RGMT_ADD_USER_GOLD = 7
 }

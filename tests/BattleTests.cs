@@ -372,4 +372,47 @@ public class BattleReadyScreenTests
 			Assert.NotNull(LobbyStart.Find<GameWidgetCharBuffList>());
 		}
 	}
+
+	/// <summary>
+	/// The rune stage's background battle: one battle typed on the keypad, started; once it has run, the special mode menu's
+	/// rune badge opens the window's result, which lists the battle's rewards (its exp and gold, and the stamina its end
+	/// refunded), each named with its count.
+	/// </summary>
+	[Fact]
+	public void ABackgroundBattlesResultListsItsRewards()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("SpecialModeButton").SendMessage("OnClick");
+			SpecialModeMenuButtonLink _link = null;
+			LobbyStart.RunUntil(() => (_link = UnityEngine.Object.FindObjectsOfType<SpecialModeMenuButtonLink>().FirstOrDefault(_l => _l.name == "SpecialModeLink" + SpecialModeType.SMT_RUNE)) != null);
+			_link.OnClick();
+			SpecialModeListItem _item = null;
+			LobbyStart.RunUntil(() => (_item = UnityEngine.Object.FindObjectsOfType<SpecialModeListItem>().FirstOrDefault(_i => _i._objectBattleButton.activeSelf)) != null);
+			_item.OnClickBattleRepeatSetting();
+			BackgroundBattleWindow _window = null;
+			LobbyStart.RunUntil(() => (_window = UnityEngine.Object.FindObjectOfType<BackgroundBattleWindow>()) != null);
+			_window.OnClickKeyPadShow();
+			NumberKeyPadWindow _keyPad = LobbyStart.Find<NumberKeyPadWindow>();
+			_keyPad.GetComponentsInChildren<NumberKeyPadButton>().Single(_key => _key.name == "NumberKey1").OnClickNumberKey();
+			_keyPad.OnClickConfim();
+			Assert.Equal("1", _window._labelControllerCount.text);
+			_window.RequestBackgroundBattleStart();
+			LobbyStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<MessageBox>().Any(_box => _box.name == "MessageBox"));
+			UnityEngine.Object.FindObjectsOfType<MessageBox>().First(_box => _box.name == "MessageBox").OnOk();
+			LobbyStart.RunUntil(() => _session.Requests("backgroundBattleCancel").Count > 0, 20f);
+			EngineHost.RunFrames(5);
+			// The special mode menu again: the rune link's badge of the finished run opens its result.
+			GameObject.Find("SpecialModeButton").SendMessage("OnClick");
+			BackgroundBattleStateInfo _badge = null;
+			LobbyStart.RunUntil(() => (_badge = UnityEngine.Object.FindObjectOfType<BackgroundBattleStateInfo>()) != null);
+			_badge.OnClickStateInfo();
+			BattleRepeatGridItem[] _rows = null;
+			LobbyStart.RunUntil(() => (_rows = _window._objectResultGrid.GetComponentsInChildren<BattleRepeatGridItem>()).Length > 0);
+
+			Assert.Contains("\"repeat_battle_count\":\"1\"", _session.Requests("backgroundBattleStart")[0]);
+			Assert.Single(_session.Requests("backgroundBattleTermResult"));
+			Assert.Equal(new[] { "EXP ×10", "Gold ×100", "Stamina ×0" }, _rows.Select(_row => _row._labelItemName.text + " " + _row._labelItemCount.text));
+		}
+	}
 }
