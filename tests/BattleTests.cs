@@ -415,4 +415,26 @@ public class BattleReadyScreenTests
 			Assert.Equal(new[] { "EXP ×10", "Gold ×100", "Stamina ×0" }, _rows.Select(_row => _row._labelItemName.text + " " + _row._labelItemCount.text));
 		}
 	}
+
+	/// <summary>The campaign stage window's hard tab, its first stage not yet reached: the caution says why, and no battle button shows.</summary>
+	[Fact]
+	public void ALockedCampaignLevelSaysWhy()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbyStart.Find<CampaignModeSeasonButtonLink>().OnClickModeButton();
+			CampaignModeTile _tile = null;
+			LobbyStart.RunUntil(() => (_tile = UnityEngine.Object.FindObjectOfType<CampaignModeTile>()) != null);
+			EngineHost.RunFrames(10);
+			_tile.OnClickChapter();
+			CampaignTabWindow _tabs = null;
+			LobbyStart.RunUntil(() => (_tabs = UnityEngine.Object.FindObjectOfType<CampaignTabWindow>()) != null);
+			_tabs._objectButtonList[(int)StageLevelValue.SLV_LEVEL2].SendMessage("OnPress", true);
+			CampaignContain _contain = LobbyStart.Find<CampaignContain>();
+
+			Assert.False(_contain._objectBattleButton.activeSelf);
+			Assert.True(_contain._objectCoutionText.activeSelf);
+			Assert.Equal("Clear the previous stage first.", LobbyStart.Text(_contain._objectCoutionText));
+		}
+	}
 }
