@@ -120,14 +120,8 @@ namespace Host
 			GameObject _object = Child(_ready.gameObject, "MainButtons", false);
 			Add<ObjectMoveShowAndHide>(_object);
 			BattleReadyExtendMainButtons _buttons = Add<BattleReadyExtendMainButtons>(_object);
-			BattleReadyExtendStartButton _start = Add<BattleReadyExtendStartButton>(Child(_object, "StartButton", true));
-			Fill(_start);
-			Sprites(_start._objectIcon);
-			Labels(_start._objectCount);
-			Fill(Add<BattleReadyExtendCurrencyEffect>(_start._objectCurrencyEffect));
-			Fill(Add<ChildLabelSort>(_start.gameObject));
-			_buttons._objectStartButton = _start.gameObject;
-			_ready._objectMainButtonsByStart = _start.gameObject;
+			_buttons._objectStartButton = ReadyStartButton(_object);
+			_ready._objectMainButtonsByStart = _buttons._objectStartButton;
 			_buttons._objectCharChange = AddChild<BattleReadyExtendCharChangeButton>(_object, "CharChangeButton", true).gameObject;
 			_buttons._objectSequence = Child(_object, "SequenceButton", true);
 			_buttons._objectSetEffect = Child(_object, "SetEffectButton", true);
@@ -153,6 +147,24 @@ namespace Host
 				_buttons._objectSetEffect, _buttons._objectFriend, _buttons._objectCustomBatch, _buttons._objectSaveDeck, _buttons._objectAutoDeckBatchButton,
 				_buttons._objectBattleRepeatButton }, _button => _button.transform);
 			_ready._objectMainButtons = _object;
+		}
+
+		/// <summary>
+		/// A start button (BattleReadyExtendStartButton) that shows the mode's cost and the movement owned, sorting its labels: its
+		/// cost icon and count, and the spend effect that rises from it at the start (its icon with no sprite yet, its labels
+		/// sorted).
+		/// </summary>
+		static GameObject ReadyStartButton(GameObject _parent)
+		{
+			BattleReadyExtendStartButton _start = Add<BattleReadyExtendStartButton>(Child(_parent, "StartButton", true));
+			Fill(_start);
+			Sprites(_start._objectIcon);
+			Labels(_start._objectCount);
+			Fill(Add<ChildLabelSort>(_start.gameObject));
+			BattleReadyExtendCurrencyEffect _effect = Fill(Add<BattleReadyExtendCurrencyEffect>(_start._objectCurrencyEffect));
+			_effect._spriteIcon.spriteName = string.Empty;
+			Fill(Add<ChildLabelSort>(_effect.gameObject));
+			return _start.gameObject;
 		}
 
 		/// <summary>
@@ -206,7 +218,7 @@ namespace Host
 
 		/// <summary>
 		/// The background battle window (found by name), inactive, with its result's reward list: BackgroundBattleRewardGrid on
-		/// its UIWrapContent (whose rows are its only children) in its panel.
+		/// its UIWrapContent (whose rows are its only children) in its panel; its count's buttons, start button and progress lines.
 		/// </summary>
 		static GameObject BackgroundBattleWindowObject(GameObject _parent)
 		{
@@ -217,13 +229,23 @@ namespace Host
 			Add<UIWrapContent>(_grid);
 			Fill(Add<BackgroundBattleRewardGrid>(_grid))._objectPanel = _panel;
 			_window._objectResultGrid = _grid;
-			return Fill(_window).gameObject;
+			Fill(_window);
+			// Its count's minus and plus buttons take their state, its start button shows the stage's cost, its progress
+			// lines take their texts.
+			LabelButton(_window._objectMinusButton);
+			LabelButton(_window._objectPlusButton);
+			BackgroundBattleStartButton _start = Fill(Add<BackgroundBattleStartButton>(_window._objectStartButton));
+			Sprites(_start._objectIcon);
+			Labels(_start._objectCount, _window._objectCurrentCountInfo, _window._objectCurrentRepeatCount);
+			Fill(Add<ChildLabelSort>(_start.gameObject));
+			return _window.gameObject;
 		}
 
 		/// <summary>
 		/// The repeat settings' max-level options (the stop check, and its all-max and one-max types), active: each a
 		/// ButtonEnableByType that takes its state (SetButtonByType: locked, selected, unselected, read as the state's value),
-		/// its collider off while locked, its lock or check mark shown, its background coloured by state.
+		/// its collider off while locked, its lock or check mark shown, its background coloured by state; the count's minus and
+		/// plus buttons and the battle button.
 		/// </summary>
 		static void RepeatOptionButtons(BattleRepeatSettingWindow _setting)
 		{
@@ -238,6 +260,11 @@ namespace Host
 				_button._buttonLabelBotColors = new[] { Color.gray, Color.white, Color.white };
 				Fill(_button);
 			}
+			// Its count's minus and plus buttons take their state, and its battle button shows the stage's cost.
+			LabelButton(_setting._objectMinusButton);
+			LabelButton(_setting._objectPlusButton);
+			_setting._objectBattleButton = ReadyStartButton(_setting.gameObject);
+			_setting._objectBattleButton.SetActive(false);
 		}
 
 		/// <summary>
