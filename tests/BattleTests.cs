@@ -246,6 +246,12 @@ public class BattleReadyScreenTests
 		return LobbyStart.AutoDeckOnReadyScreen();
 	}
 
+	/// <summary>The friend list's rows that show a friend or helper.</summary>
+	static BattleReadyExtendFriendGridItem[] FriendRows(BattleReadyExtendFriendInven _list)
+	{
+		return _list.GetComponentsInChildren<BattleReadyExtendFriendGridItem>().Where(_row => _row._objectFriendID.activeSelf).ToArray();
+	}
+
 	/// <summary>The levels of the heroes of the list's active character icons (each icon's unique index its inventory index), in the list's order.</summary>
 	static short[] ListedLevels(Component _list)
 	{
@@ -255,8 +261,8 @@ public class BattleReadyScreenTests
 
 	/// <summary>
 	/// The set bonus button lists the set the owned heroes form (its count on the button), the state tip saying what to do;
-	/// the friend button's list offers the helper, whose tap and a free cell's touch put the helper's hero in the deck; a
-	/// placed hero's touch shows its tooltip, naming its stats and skill; the character list's sort button opens the sort
+	/// the friend button's list offers the helper and the friend (his hero's wait shown), its sort window filters them by
+	/// type, and the helper's tap and a free cell's touch put the helper's hero in the deck; a placed hero's touch shows its tooltip, naming its stats and skill; the character list's sort button opens the sort
 	/// window, whose level button sorts the list by level, highest first, and again lowest first; the save button's window
 	/// saves the deck (each hero as its index, cell and turn) into the chosen slot.
 	/// </summary>
@@ -274,15 +280,30 @@ public class BattleReadyScreenTests
 			Assert.Equal("Tap a set to list the heroes that complete it.", LobbyStart.Find<BattleReadyExtendStateTip>()._labelHelp.text);
 
 			_ready.OnMainButtonsByFriendClick();
-			BattleReadyExtendFriendGridItem _helper = null;
-			LobbyStart.RunUntil(() => (_helper = UnityEngine.Object.FindObjectsOfType<BattleReadyExtendFriendGridItem>().FirstOrDefault(_row => _row._objectFriendID.activeSelf && LobbyStart.Text(_row._objectFriendID) == "Helper")) != null);
+			BattleReadyExtendFriendInven _friends = null;
+			LobbyStart.RunUntil(() => (_friends = UnityEngine.Object.FindObjectOfType<BattleReadyExtendFriendInven>()) != null && FriendRows(_friends).Length == 2);
+			// The helper first; the friend whose hero was used a moment ago shows the hour (less the seconds since) left until it
+			// can be used again.
+			BattleReadyExtendFriendGridItem _friend = FriendRows(_friends)[1];
+			string _friendName = LobbyStart.Text(_friend._objectFriendID);
+			Assert.Equal("Helper", LobbyStart.Text(FriendRows(_friends)[0]._objectFriendID));
+			Assert.True(_friend._objectCoolTime.activeSelf);
+			Assert.Matches("^(1h 0m|59m)$", _friend._labelCoolTime.text);
+			// The sort window's attack type leaves the friend's attacker, its all type both.
+			_ready._objectFriendChangeFriendSortButton.GetComponent<BattleReadyExtendInvenSortButton>().OnPressButton();
+			BattleReadyExtendInvenSortItem[] _sorts = UnityEngine.Object.FindObjectsOfType<BattleReadyExtendInvenSortItem>();
+			Assert.Equal(5, _sorts.Length);
+			_sorts.Single(_item => _item._sortType == CharSortType.CIST_ATTACK).OnPressButton();
+			Assert.Equal(_friendName, LobbyStart.Text(Assert.Single(FriendRows(_friends))._objectFriendID));
+			_sorts.Single(_item => _item._sortType == CharSortType.CIST_STAR).OnPressButton();
+			BattleReadyExtendFriendGridItem _helper = FriendRows(_friends)[0];
 			LobbyStart.TapIcon(_helper, 0);
 			int _free = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().FindIndex(_c => _c.GetChar() == null);
 			LobbyStart.TouchCell(_free, false);
 			LobbyStart.TouchCell(_free, true);
-			BattleCharData _friend = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList()[_free];
-			Assert.True(_friend.IsBattleCharByFriend());
-			Assert.Equal(1041, _friend.GetChar()._code);
+			BattleCharData _swapped = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList()[_free];
+			Assert.True(_swapped.IsBattleCharByFriend());
+			Assert.Equal(1041, _swapped.GetChar()._code);
 			_ready.OnMainButtonsByFriendClick();
 
 			int _placed = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().FindIndex(_c => _c.GetChar() != null && !_c.IsBattleCharByFriend());
