@@ -1,7 +1,7 @@
 // The battle scene's ready window parts that its buttons open: the main buttons, the set bonus list, the friend list,
 // the list sort window and its buttons, the saved-deck save window, the hero tooltip and the state tip; and the battle's
 // widgets that a tap reaches: the speed button, a touched hero's tooltip and buff list; the large talk window; the repeat
-// settings' max-level options; the background battle window's reward list.
+// settings' max-level options and buttons; the background battle window's reward list and buttons.
 using UnityEngine;
 using static Host.Kit;
 
@@ -48,8 +48,9 @@ namespace Host
 			// The hero tooltip (a placed, listed or friend's hero), which slides in and sorts its skill labels.
 			SlotToolTip(_toolTip._objectSkillTooltip, _gameManager, _object);
 			// The state tip: the help line of each state, on the tooltip's place.
-			BattleReadyExtendStateTip _stateTip = Fill(Add<BattleReadyExtendStateTip>(_toolTip._objectBattleReadyStateTip));
+			BattleReadyExtendStateTip _stateTip = Add<BattleReadyExtendStateTip>(_toolTip._objectBattleReadyStateTip);
 			_stateTip._objectBattleReadyTip = _toolTip._objectBattleReadyTip;
+			Fill(_stateTip);
 		}
 
 		/// <summary>A sort button of a change window: its press opens the sort window (_select), a second press closes it.</summary>
@@ -190,7 +191,6 @@ namespace Host
 			Sprites(_tip._objectStatIcons);
 			Labels(_tip._objectStatValues);
 			Fill(_tip);
-			_tip._objectChannelChatItem = null;
 			Labels(_tip._objectCharName, _tip._objectCharHelp);
 			Sprites(_tip._objectCharImage);
 			return _tip;
