@@ -14,8 +14,8 @@ namespace Host
 			CharSortType.CIST_SUPPORT, CharSortType.CIST_BATTLE_LEVEL, CharSortType.CIST_BATTLE_COST };
 
 		/// <summary>
-		/// The ready window's parts that its buttons open, beside its lists (ReadyWindowLists): the set bonus list and the
-		/// friend list, each in its sliding panel beside its window; the sort buttons of the character and friend windows and
+		/// The ready window's parts that its buttons open, beside its lists (ReadyWindowLists): the set bonus list (and its set's
+		/// tooltip) and the friend list, each in its sliding panel beside its window; the sort buttons of the character and friend windows and
 		/// the sort window they open; the saved-deck save window; the main buttons; the hero tooltip and the state tip.
 		/// </summary>
 		static void ReadyWindowParts(BattleReadyExtendWindow _ready, BattleReadyExtendModeToolTip _toolTip, GameObject _gameManager)
@@ -27,6 +27,8 @@ namespace Host
 			_setEffect._ownerWindow = _object;
 			_ready._objectSetEffectPanel = _setEffect._objectPanel;
 			_ready._objectSetEffectGrid = _setEffect.gameObject;
+			// The set's tooltip that a row's help opens (found by name): its name and what it gives.
+			Found(AddChild<DeckSetTooltip>(_object, "TeamSetEffectTooltip", false).gameObject);
 
 			_ready._objectFriendChangeWindow = Child(_object, "FriendChangeWindow", false);
 			Add<ObjectMoveShowAndHide>(_ready._objectFriendChangeWindow);

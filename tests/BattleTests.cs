@@ -260,11 +260,12 @@ public class BattleReadyScreenTests
 	}
 
 	/// <summary>
-	/// The set bonus button lists the set the owned heroes form (its count on the button), the state tip saying what to do;
-	/// the friend button's list offers the helper and the friend (his hero's wait shown), its sort window filters them by
-	/// type, and the helper's tap and a free cell's touch put the helper's hero in the deck; a placed hero's touch shows its tooltip, naming its stats and skill; the character list's sort button opens the sort
-	/// window, whose level button sorts the list by level, highest first, and again lowest first; the save button's window
-	/// saves the deck (each hero as its index, cell and turn) into the chosen slot.
+	/// The set bonus button lists the set the owned heroes form (its count on the button; its help names what it gives),
+	/// the state tip saying what to do; the friend button's list offers the helper and the friend (his hero's wait shown),
+	/// its sort window filters them by type, and the helper's tap and a free cell's touch put the helper's hero in the
+	/// deck; a placed hero's touch shows its tooltip, naming its stats and skill; the character list's sort button opens
+	/// the sort window, whose level button sorts the list by level, highest first, and again lowest first; the save
+	/// button's window saves the deck (each hero as its index, cell and turn) into the chosen slot.
 	/// </summary>
 	[Fact]
 	public void TheReadyScreensButtonsListSetsSwapInAHelperSortTheListSaveTheDeckAndNameAHero()
@@ -276,6 +277,10 @@ public class BattleReadyScreenTests
 			BattleReadyExtendSetEffectItem _set = null;
 			LobbyStart.RunUntil(() => (_set = UnityEngine.Object.FindObjectOfType<BattleReadyExtendSetEffectItem>()) != null);
 			Assert.Equal("Vanguard", _set._labelName.text);
+			_set.OnClickHelpTooltip();
+			DeckSetTooltip _setTip = LobbyStart.Find<DeckSetTooltip>();
+			Assert.Equal("Vanguard Damage up when both fight together.", _setTip._labelName.text + " " + _setTip._labelValue.text);
+			_setTip.OnClickClose();
 			Assert.Equal("[ffd718]Available[-][ffffff]1", LobbyStart.Find<BattleReadyExtendSetEffectButton>()._labelCount.text);
 			Assert.Equal("Tap a set to list the heroes that complete it.", LobbyStart.Find<BattleReadyExtendStateTip>()._labelHelp.text);
 
