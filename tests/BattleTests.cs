@@ -228,7 +228,7 @@ public class BattleTests : IDisposable
 /// <summary>
 /// The battle scene's ready screen and battle through the player's taps, from the lobby's campaign stage: the set bonus,
 /// friend, sort and deck save windows, a hero's tooltip; the repeat count typed on the keypad, the speed button and a
-/// touched hero's tooltip in battle; the background battle's result.
+/// touched hero's tooltip in battle; the background battle's result; a locked campaign level's caution.
 /// </summary>
 public class BattleReadyScreenTests
 {
@@ -428,8 +428,9 @@ public class BattleReadyScreenTests
 			_window.RequestBackgroundBattleStart();
 			LobbyStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<MessageBox>().Any(_box => _box.name == "MessageBox"));
 			UnityEngine.Object.FindObjectsOfType<MessageBox>().First(_box => _box.name == "MessageBox").OnOk();
-			LobbyStart.RunUntil(() => _session.Requests("backgroundBattleCancel").Count > 0, 20f);
-			EngineHost.RunFrames(5);
+			// Once its end's refund (the cancel's reply) is counted with the battle's rewards.
+			LobbyStart.RunUntil(() => _session.Requests("backgroundBattleCancel").Count > 0
+				&& BackgroundBattleManager.Instance.GetBackgroundBattleRepeatDataByMode((int)BattleModeType.BATTLE_MODE_RUNE_DUNGEON).GetRepeatResultList().Count == 3, 20f);
 			// The special mode menu again: the rune link's badge of the finished run opens its result.
 			GameObject.Find("SpecialModeButton").SendMessage("OnClick");
 			BackgroundBattleStateInfo _badge = null;
