@@ -29,20 +29,6 @@ namespace Host
 			_secession.AddComponent<ModalWindow>();
 			// The settings' voice list rows (a voice's name; a tap asks and reports the voice).
 			Kit.Fill(Resource("Prefabs/GameSettingGUI/VoiceGridItem").AddComponent<VoiceGridItem>());
-			// The number keypad (under "Modals"): its ten digit keys, each sending the window its digit.
-			GameObject _keyPad = Resource("Prefabs/NumberKeyPad/NumberKeyPad - Window");
-			NumberKeyPadWindow _keyPadWindow = _keyPad.AddComponent<NumberKeyPadWindow>();
-			_keyPadWindow._objectNumberButton = Kit.Child(_keyPad, "NumberButtons", false);
-			for (int i = 0; i < 10; i++)
-			{
-				NumberKeyPadButton _key = Kit.Child(_keyPadWindow._objectNumberButton, "Key" + i, true).AddComponent<NumberKeyPadButton>();
-				_key._ojbectWindow = _keyPad;
-				_key._keyNubmer = i;
-			}
-			Kit.Fill(_keyPadWindow);
-			// Its keys' layout (Sort, on each keyboard type).
-			Kit.Fill(_keyPadWindow._objectSort.AddComponent<ChildLabelSort>());
-			_keyPadWindow._objectSort.SetActive(true);
 			// The player card's win/loss counts by mode (BattleCountWindow, under "Modals"), closed by its modal window; wins green, losses red.
 			GameObject _battleCount = Resource("Prefabs/BattleCountWindow/BattleCountWindow");
 			BattleCountWindow _counts = Kit.Fill(_battleCount.AddComponent<BattleCountWindow>());

@@ -83,12 +83,14 @@ namespace Host
 			Fill(Add<BattleReadyExtendBlackBack>(_readyWindowObject));
 			_readyWindow._objectDeckEffectList = AddChild<BattleReadyExtendPlayerDeckEffectList>(_readyWindowObject, "DeckEffectList", true).gameObject;
 			ReadyWindowLists(_readyWindow);
+			ReadyWindowParts(_readyWindow, _toolTip, _gameManager);
 			Fill(_readyWindow);
+			BattleWidgetParts(_main, _touch, _widgets, _gameManager, _readyWindowObject);
 
 			// The result window; its retry starts the stage again through a stage starter of this scene.
 			GameObject _resultWindow = Child(_uiRoot, "ResultWindow", false);
 			ResultWindow _resultScript = Add<ResultWindow>(_resultWindow);
-			GameObject _largeTalk = Found(Child(_uiRoot, "LargeTalkWindow - Modal", false));
+			GameObject _largeTalk = Found(LargeTalkWindowObject(_uiRoot));
 			CampaignStageStarter _starter = Add<CampaignStageStarter>(Child(_uiRoot, "CampaignStageStarter", true));
 			_starter._objectMsgBox = _msgBox;
 			_starter._objectLargeTalkWindow = _largeTalk;
@@ -279,6 +281,7 @@ namespace Host
 			_setting._objectRepeatAlarm = _alarm;
 			_setting._objectBattleCharMaxLevelStopType = Children(_settingWindow, "MaxLevelStopType", 2);
 			Fill(_setting);
+			RepeatOptionButtons(_setting);
 			BattleRepeatAlarm _repeatAlarm = Add<BattleRepeatAlarm>(_alarm);
 			_repeatAlarm._objectResultWindow = _resultWindow;
 			_repeatAlarm._objectBattleRepeatSettingWindow = _settingWindow;

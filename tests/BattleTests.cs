@@ -3,6 +3,9 @@ using System.IO;
 using System.IO.Compression;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Host;
 using AssetBundles;
 using UnityEngine;
 using Xunit;
@@ -219,5 +222,248 @@ public class BattleTests : IDisposable
 		Assert.DoesNotContain(_owner.GetBuffList(), _parent => _parent.GetBuffBasic() == _buff);
 		Assert.Contains(_owner.GetBuffList(), _parent => _parent.GetBuffBasic() == _debuff);
 		Assert.Contains(_creator.GetBuffList(), _parent => _parent.GetBuffBasic() == _buff);
+	}
+}
+
+/// <summary>
+/// The battle scene's ready screen and battle through the player's taps, from the lobby's campaign stage: the set bonus,
+/// friend, sort and deck save windows, a hero's tooltip; the repeat count typed on the keypad, the speed button and a
+/// touched hero's tooltip in battle; the background battle's result; a locked campaign level's caution.
+/// </summary>
+public class BattleReadyScreenTests
+{
+	/// <summary>The lobby's campaign button, the chapter's tile, its stage's battle button; the ready screen with its auto deck.</summary>
+	static BattleReadyExtendWindow ReadyScreen()
+	{
+		LobbyStart.Find<CampaignModeSeasonButtonLink>().OnClickModeButton();
+		CampaignModeTile _tile = null;
+		LobbyStart.RunUntil(() => (_tile = UnityEngine.Object.FindObjectOfType<CampaignModeTile>()) != null);
+		EngineHost.RunFrames(10);
+		_tile.OnClickChapter();
+		CampaignContain _contain = null;
+		LobbyStart.RunUntil(() => (_contain = UnityEngine.Object.FindObjectOfType<CampaignContain>()) != null && _contain._objectBattleButton.activeSelf);
+		_contain.OnStageBattleClick();
+		return LobbyStart.AutoDeckOnReadyScreen();
+	}
+
+	/// <summary>The friend list's rows that show a friend or helper.</summary>
+	static BattleReadyExtendFriendGridItem[] FriendRows(BattleReadyExtendFriendInven _list)
+	{
+		return _list.GetComponentsInChildren<BattleReadyExtendFriendGridItem>().Where(_row => _row._objectFriendID.activeSelf).ToArray();
+	}
+
+	/// <summary>The levels of the heroes of the list's active character icons (each icon's unique index its inventory index), in the list's order.</summary>
+	static short[] ListedLevels(Component _list)
+	{
+		FieldInfo _unique = typeof(IconSelectTrigger).GetField("_uniqueIndex", BindingFlags.Instance | BindingFlags.NonPublic);
+		return _list.GetComponentsInChildren<IconSelectTrigger>().Select(_icon => CharInvenManager.GetCharInvenByIndex((uint)_unique.GetValue(_icon)).GetLevel()).ToArray();
+	}
+
+	/// <summary>
+	/// The set bonus button lists the set the owned heroes form (its count on the button; its help names what it gives),
+	/// the state tip saying what to do; the friend button's list offers the helper and the friend (his hero's wait shown),
+	/// its sort window filters them by type, and the helper's tap and a free cell's touch put the helper's hero in the
+	/// deck; a placed hero's touch shows its tooltip, naming its stats and skill; the character list's sort button opens
+	/// the sort window, whose level button sorts the list by level, highest first, and again lowest first; the save
+	/// button's window saves the deck (each hero as its index, cell and turn) into the chosen slot.
+	/// </summary>
+	[Fact]
+	public void TheReadyScreensButtonsListSetsSwapInAHelperSortTheListSaveTheDeckAndNameAHero()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			BattleReadyExtendWindow _ready = ReadyScreen();
+			_ready.OnMainButtonsBySetEffectClick();
+			BattleReadyExtendSetEffectItem _set = null;
+			LobbyStart.RunUntil(() => (_set = UnityEngine.Object.FindObjectOfType<BattleReadyExtendSetEffectItem>()) != null);
+			Assert.Equal("Vanguard", _set._labelName.text);
+			_set.OnClickHelpTooltip();
+			DeckSetTooltip _setTip = LobbyStart.Find<DeckSetTooltip>();
+			Assert.Equal("Vanguard Damage up when both fight together.", _setTip._labelName.text + " " + _setTip._labelValue.text);
+			_setTip.OnClickClose();
+			Assert.Equal("[ffd718]Available[-][ffffff]1", LobbyStart.Find<BattleReadyExtendSetEffectButton>()._labelCount.text);
+			Assert.Equal("Tap a set to list the heroes that complete it.", LobbyStart.Find<BattleReadyExtendStateTip>()._labelHelp.text);
+
+			_ready.OnMainButtonsByFriendClick();
+			BattleReadyExtendFriendInven _friends = null;
+			LobbyStart.RunUntil(() => (_friends = UnityEngine.Object.FindObjectOfType<BattleReadyExtendFriendInven>()) != null && FriendRows(_friends).Length == 2);
+			// The helper first; the friend whose hero was used a moment ago shows the hour (less the seconds since) left until it
+			// can be used again.
+			BattleReadyExtendFriendGridItem _friend = FriendRows(_friends)[1];
+			string _friendName = LobbyStart.Text(_friend._objectFriendID);
+			Assert.Equal("Helper", LobbyStart.Text(FriendRows(_friends)[0]._objectFriendID));
+			Assert.True(_friend._objectCoolTime.activeSelf);
+			Assert.Matches("^(1h 0m|59m)$", _friend._labelCoolTime.text);
+			// The sort window's attack type leaves the friend's attacker, its all type both.
+			_ready._objectFriendChangeFriendSortButton.GetComponent<BattleReadyExtendInvenSortButton>().OnPressButton();
+			BattleReadyExtendInvenSortItem[] _sorts = UnityEngine.Object.FindObjectsOfType<BattleReadyExtendInvenSortItem>();
+			Assert.Equal(5, _sorts.Length);
+			_sorts.Single(_item => _item._sortType == CharSortType.CIST_ATTACK).OnPressButton();
+			Assert.Equal(_friendName, LobbyStart.Text(Assert.Single(FriendRows(_friends))._objectFriendID));
+			_sorts.Single(_item => _item._sortType == CharSortType.CIST_STAR).OnPressButton();
+			BattleReadyExtendFriendGridItem _helper = FriendRows(_friends)[0];
+			LobbyStart.TapIcon(_helper, 0);
+			int _free = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().FindIndex(_c => _c.GetChar() == null);
+			LobbyStart.TouchCell(_free, false);
+			LobbyStart.TouchCell(_free, true);
+			BattleCharData _swapped = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList()[_free];
+			Assert.True(_swapped.IsBattleCharByFriend());
+			Assert.Equal(1041, _swapped.GetChar()._code);
+			_ready.OnMainButtonsByFriendClick();
+
+			int _placed = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().FindIndex(_c => _c.GetChar() != null && !_c.IsBattleCharByFriend());
+			BattleCharData _hero = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList()[_placed];
+			LobbyStart.TouchCell(_placed, false);
+			BattleReadySlotToolTip _tip = LobbyStart.Find<BattleReadySlotToolTip>();
+			Assert.Equal(_hero.GetChar()._name, LobbyStart.Text(_tip._objectCharName));
+			Assert.Equal("card_icon_attack", _tip._objectStatIcons[0].GetComponent<UISprite>().spriteName);
+			Assert.Equal(((int)_hero.GetDamageValueByNotUnion()).ToString(), LobbyStart.Text(_tip._objectStatValues[0]));
+			Assert.Equal(((int)_hero.GetCurrentHealth()).ToString(), LobbyStart.Text(_tip._objectStatValues[1]));
+			Assert.Equal("4 turns Front", _tip._labelSkillCoolTimeCount.text + " " + _tip._labelSkillTarget.text);
+			LobbyStart.TouchCell(_placed, true);
+
+			BattleReadyExtendCharInven _list = LobbyStart.CharList(_ready);
+			_ready._objectCharChangeCharSortButton.GetComponent<BattleReadyExtendInvenSortButton>().OnPressButton();
+			BattleReadyExtendInvenSortItem _level = UnityEngine.Object.FindObjectsOfType<BattleReadyExtendInvenSortItem>().Single(_item => _item._sortType == CharSortType.CIST_BATTLE_LEVEL);
+			_level.OnPressButton();
+			EngineHost.RunFrames(2);
+			short[] _levels = ListedLevels(_list);
+			Assert.True(_levels.Length > 2 && _levels.First() > _levels.Last());
+			Assert.Equal(_levels.OrderByDescending(_l => _l), _levels);
+			Assert.Equal("Level ▲", _level._labelTitle.text);
+			_level.OnPressButton();
+			EngineHost.RunFrames(2);
+			Assert.Equal(_levels.OrderBy(_l => _l), ListedLevels(_list));
+			Assert.Equal("Level ▼", _level._labelTitle.text);
+
+			_ready.OnMainButtonsBySaveDeckClick();
+			CustomDeckSaveWindow _save = LobbyStart.Find<CustomDeckSaveWindow>();
+			_save.GetComponentsInChildren<CustomDeckSaveButton>()[1].OnSelectClick();
+			_save.OnSaveClick();
+			LobbyStart.RunUntil(() => _session.Requests("saveUserDeckList").Count == 1);
+			Assert.Contains("\"no\":\"2\"", _session.Requests("saveUserDeckList")[0]);
+			Assert.Equal(BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(false), CharDeckManager.GetCustomDeckBasicByKey(1).GetDeckListByString().Count(_c => _c == '*') / 3);
+		}
+	}
+
+	/// <summary>
+	/// The repeat settings show which max-level option is on (the one-max type's tap moves the check, the stop's tap locks
+	/// both types); a repeat count typed on the keypad and confirmed is the count the repeat starts with. In the battle, the
+	/// speed button's tap sets the next speed (fast) and the battle's clock; a touched hero's tooltip names it and its
+	/// health, with its buff list beside it.
+	/// </summary>
+	[Fact]
+	public void ARepeatCountTypedOnTheKeypadStartsTheRepeat_WhoseBattleTakesTheSpeedButtonAndShowsATouchedHero()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			BattleReadyExtendWindow _ready = ReadyScreen();
+			_ready.GetComponent<BattleReadyExtendBattleRepeat>().OnClickRepeatSettingButton();
+			BattleRepeatSettingWindow _setting = LobbyStart.Find<BattleRepeatSettingWindow>();
+			ButtonEnableByType[] _options = { _setting._objectBattleCharMaxLevelStopCheck.GetComponent<ButtonEnableByType>(),
+				_setting._objectBattleCharMaxLevelStopType[0].GetComponent<ButtonEnableByType>(), _setting._objectBattleCharMaxLevelStopType[1].GetComponent<ButtonEnableByType>() };
+			Assert.Equal(new[] { true, true, false }, _options.Select(_option => _option._objectIcons[(int)ButtonEnableStateType.BEST_SELECT].activeSelf));
+			_setting.OnClickOneMax();
+			Assert.Equal(new[] { true, false, true }, _options.Select(_option => _option._objectIcons[(int)ButtonEnableStateType.BEST_SELECT].activeSelf));
+			_setting.OnClickMaxLevelOption();
+			Assert.Equal(new[] { false, true, true }, _options.Select(_option => _option._objectIcons[(int)ButtonEnableStateType.BEST_LOCK].activeSelf));
+			Assert.False(_options[1]._collider.enabled);
+
+			_setting.OnClickKeyPadShow();
+			NumberKeyPadWindow _keyPad = LobbyStart.Find<NumberKeyPadWindow>();
+			_keyPad.GetComponentsInChildren<NumberKeyPadButton>().Single(_key => _key.name == "NumberKey3").OnClickNumberKey();
+			Assert.Equal("3", _setting._labelCurrentOptionCount.text);
+			_keyPad.OnClickConfim();
+			Assert.False(_keyPad.gameObject.activeSelf);
+			Assert.Equal("3", _setting._labelCurrentOptionCount.text);
+			_setting.OnClickBattleStart();
+			LobbyStart.RunUntil(() => BattlePlayManager.GetBattlePlayStateType() == BattlePlayStateType.BPST_BATTLE_PLAY, 30f);
+			Assert.Equal(3, BattleRepeatManager.GetRepeatOptionCount());
+
+			GameSpeedButton _speed = null;
+			LobbyStart.RunUntil(() => (_speed = UnityEngine.Object.FindObjectOfType<GameSpeedButton>()) != null);
+			_speed.SendMessage("OnClick");
+			Assert.Equal((int)GameSpeedValue.GSV_FAST, UserDataManager.UserBattleSetting.GetBattleSpeed());
+			Assert.Equal(2.2f, Time.timeScale);
+			Assert.Equal("btn_speed_fast", _speed._itemIcon.GetComponent<UISprite>().spriteName);
+
+			int _placed = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().FindIndex(_c => _c.GetChar() != null);
+			BattleCharData _hero = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList()[_placed];
+			BattleReadySlotToolTip _tip = null;
+			LobbyStart.RunUntil(() =>
+			{
+				LobbyStart.TouchCell(_placed, false);
+				return (_tip = UnityEngine.Object.FindObjectOfType<BattleReadySlotToolTip>()) != null;
+			}, 30f);
+			Assert.Equal(_hero.GetChar()._name, LobbyStart.Text(_tip._objectCharName));
+			Assert.Equal(((int)_hero.GetCurrentHealth()).ToString(), LobbyStart.Text(_tip._objectStatValues[1]));
+			Assert.NotNull(LobbyStart.Find<GameWidgetCharBuffList>());
+		}
+	}
+
+	/// <summary>
+	/// The rune stage's background battle: one battle typed on the keypad, started; once it has run, the special mode menu's
+	/// rune badge opens the window's result, which lists the battle's rewards (its exp and gold, and the stamina its end
+	/// refunded), each named with its count.
+	/// </summary>
+	[Fact]
+	public void ABackgroundBattlesResultListsItsRewards()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("SpecialModeButton").SendMessage("OnClick");
+			SpecialModeMenuButtonLink _link = null;
+			LobbyStart.RunUntil(() => (_link = UnityEngine.Object.FindObjectsOfType<SpecialModeMenuButtonLink>().FirstOrDefault(_l => _l.name == "SpecialModeLink" + SpecialModeType.SMT_RUNE)) != null);
+			_link.OnClick();
+			SpecialModeListItem _item = null;
+			LobbyStart.RunUntil(() => (_item = UnityEngine.Object.FindObjectsOfType<SpecialModeListItem>().FirstOrDefault(_i => _i._objectBattleButton.activeSelf)) != null);
+			_item.OnClickBattleRepeatSetting();
+			BackgroundBattleWindow _window = null;
+			LobbyStart.RunUntil(() => (_window = UnityEngine.Object.FindObjectOfType<BackgroundBattleWindow>()) != null);
+			_window.OnClickKeyPadShow();
+			NumberKeyPadWindow _keyPad = LobbyStart.Find<NumberKeyPadWindow>();
+			_keyPad.GetComponentsInChildren<NumberKeyPadButton>().Single(_key => _key.name == "NumberKey1").OnClickNumberKey();
+			_keyPad.OnClickConfim();
+			Assert.Equal("1", _window._labelControllerCount.text);
+			_window.RequestBackgroundBattleStart();
+			LobbyStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<MessageBox>().Any(_box => _box.name == "MessageBox"));
+			UnityEngine.Object.FindObjectsOfType<MessageBox>().First(_box => _box.name == "MessageBox").OnOk();
+			// Once its end's refund (the cancel's reply) is counted with the battle's rewards.
+			LobbyStart.RunUntil(() => _session.Requests("backgroundBattleCancel").Count > 0
+				&& BackgroundBattleManager.Instance.GetBackgroundBattleRepeatDataByMode((int)BattleModeType.BATTLE_MODE_RUNE_DUNGEON).GetRepeatResultList().Count == 3, 20f);
+			// The special mode menu again: the rune link's badge of the finished run opens its result.
+			GameObject.Find("SpecialModeButton").SendMessage("OnClick");
+			BackgroundBattleStateInfo _badge = null;
+			LobbyStart.RunUntil(() => (_badge = UnityEngine.Object.FindObjectOfType<BackgroundBattleStateInfo>()) != null);
+			_badge.OnClickStateInfo();
+			BattleRepeatGridItem[] _rows = null;
+			LobbyStart.RunUntil(() => (_rows = _window._objectResultGrid.GetComponentsInChildren<BattleRepeatGridItem>()).Length > 0);
+
+			Assert.Contains("\"repeat_battle_count\":\"1\"", _session.Requests("backgroundBattleStart")[0]);
+			Assert.Single(_session.Requests("backgroundBattleTermResult"));
+			Assert.Equal(new[] { "EXP ×10", "Gold ×100", "Stamina ×0" }, _rows.Select(_row => _row._labelItemName.text + " " + _row._labelItemCount.text));
+		}
+	}
+
+	/// <summary>The campaign stage window's hard tab, its first stage not yet reached: the caution says why, and no battle button shows.</summary>
+	[Fact]
+	public void ALockedCampaignLevelSaysWhy()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbyStart.Find<CampaignModeSeasonButtonLink>().OnClickModeButton();
+			CampaignModeTile _tile = null;
+			LobbyStart.RunUntil(() => (_tile = UnityEngine.Object.FindObjectOfType<CampaignModeTile>()) != null);
+			EngineHost.RunFrames(10);
+			_tile.OnClickChapter();
+			CampaignTabWindow _tabs = null;
+			LobbyStart.RunUntil(() => (_tabs = UnityEngine.Object.FindObjectOfType<CampaignTabWindow>()) != null);
+			_tabs._objectButtonList[(int)StageLevelValue.SLV_LEVEL2].SendMessage("OnPress", true);
+			CampaignContain _contain = LobbyStart.Find<CampaignContain>();
+
+			Assert.False(_contain._objectBattleButton.activeSelf);
+			Assert.True(_contain._objectCoutionText.activeSelf);
+			Assert.Equal("Clear the previous stage first.", LobbyStart.Text(_contain._objectCoutionText));
+		}
 	}
 }

@@ -622,7 +622,7 @@ public class CommunityTests
 		NumberKeyPadWindow _keyPad = LobbyStart.Find<NumberKeyPadWindow>();
 		foreach (char _digit in _code)
 		{
-			System.Array.Find(_keyPad.GetComponentsInChildren<NumberKeyPadButton>(), _key => _key._keyNubmer == _digit - '0').OnClickNumberKey();
+			System.Array.Find(_keyPad.GetComponentsInChildren<NumberKeyPadButton>(), _key => _key.name == "NumberKey" + _digit).OnClickNumberKey();
 		}
 		_keyPad.OnClickConfim();
 	}
