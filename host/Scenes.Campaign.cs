@@ -38,36 +38,9 @@ namespace Host
 			s_uiMoveController._objectCampaignMap = _map.gameObject;
 
 			GameObject _modal = Child(_window, "CampaignModal", false);
-			// The stage window closes by the OnClose its tab window's close sends.
-			Add<ModalWindow>(_modal);
-			CampaignContain _contain = Add<CampaignContain>(_modal);
-			_contain._objectStageStarter = _starter.gameObject;
-			_contain._objectMessageBox = _msgBox;
-			_contain._objectLargeTalkWindow = _largeTalk;
-			_contain._objectWindowffect = Children(_modal, "WindowEffect", 3);
-			_contain._objectWindowLineffect = Children(_modal, "WindowLineEffect", 3);
-			CampaignItemList _grid = Add<CampaignItemList>(Child(_modal, "Grid", true));
-			_grid._ownerWindow = _modal;
-			Fill(_grid);
-			_contain._objectGrid = _grid.gameObject;
-			Fill(_contain);
-			// The caution of a level not yet open takes its text.
-			Labels(_contain._objectCoutionText);
+			CampaignTabWindow _tabs = StageWindow(_modal, _starter.gameObject, _msgBox, _largeTalk);
 			_select._campaignModal = _modal;
 			_select._campaignContain = _modal;
-			// The difficulty tabs: each selects its level in the stage window.
-			CampaignTabWindow _tabs = Add<CampaignTabWindow>(Child(_modal, "LevelTab", true));
-			_tabs._objectModal = _modal;
-			_tabs._objectMessageBox = _msgBox;
-			_tabs._objectButtonList = new GameObject[(int)StageLevelValue.SLV_LEVEL_MAX];
-			for (int i = 0; i < _tabs._objectButtonList.Length; i++)
-			{
-				CampaignTabButton _button = AddChild<CampaignTabButton>(_tabs.gameObject, "LevelButton" + i, true);
-				Add<BoxCollider>(_button.gameObject);
-				_button._uniqueIndex = (StageLevelValue)i;
-				_button._containObejct = _modal;
-				_tabs._objectButtonList[i] = _button.gameObject;
-			}
 			_select._chapterTabWindow = _tabs.gameObject;
 			// The window's season change: it offers the other season through UIMoveController (season 2 with its lock).
 			CampaignModeSeasonChangeButtonLink _change = AddChild<CampaignModeSeasonChangeButtonLink>(_window, "SeasonChangeButton", false);
@@ -101,6 +74,41 @@ namespace Host
 				_objects[i] = Child(_parent, _name + i, false);
 			}
 			return _objects;
+		}
+
+		/// <summary>
+		/// The campaign's stage window on _modal (closed by the OnClose its tab window's close sends): CampaignContain with its
+		/// stage grid (CampaignItemList), the caution of a level not yet open, and its difficulty tabs (CampaignTabWindow, each
+		/// selecting its level in the window); its battle button sends the stage to the stage starter. Returns the tab window.
+		/// </summary>
+		static CampaignTabWindow StageWindow(GameObject _modal, GameObject _starter, GameObject _msgBox, GameObject _largeTalk)
+		{
+			Add<ModalWindow>(_modal);
+			CampaignContain _contain = Add<CampaignContain>(_modal);
+			_contain._objectStageStarter = _starter;
+			_contain._objectMessageBox = _msgBox;
+			_contain._objectLargeTalkWindow = _largeTalk;
+			_contain._objectWindowffect = Children(_modal, "WindowEffect", 3);
+			_contain._objectWindowLineffect = Children(_modal, "WindowLineEffect", 3);
+			CampaignItemList _grid = Add<CampaignItemList>(Child(_modal, "Grid", true));
+			_grid._ownerWindow = _modal;
+			Fill(_grid);
+			_contain._objectGrid = _grid.gameObject;
+			Fill(_contain);
+			Labels(_contain._objectCoutionText);
+			CampaignTabWindow _tabs = Add<CampaignTabWindow>(Child(_modal, "LevelTab", true));
+			_tabs._objectModal = _modal;
+			_tabs._objectMessageBox = _msgBox;
+			_tabs._objectButtonList = new GameObject[(int)StageLevelValue.SLV_LEVEL_MAX];
+			for (int i = 0; i < _tabs._objectButtonList.Length; i++)
+			{
+				CampaignTabButton _button = AddChild<CampaignTabButton>(_tabs.gameObject, "LevelButton" + i, true);
+				Add<BoxCollider>(_button.gameObject);
+				_button._uniqueIndex = (StageLevelValue)i;
+				_button._containObejct = _modal;
+				_tabs._objectButtonList[i] = _button.gameObject;
+			}
+			return _tabs;
 		}
 	}
 }

@@ -59,37 +59,13 @@ namespace Host
 		}
 
 		/// <summary>
-		/// The campaign's stage window that the result's next stage and chapter select open, as the lobby's (a ModalWindow
-		/// with CampaignContain, its stage grid CampaignItemList and its difficulty tabs CampaignTabWindow); its battle button
-		/// sends the stage to the scene's stage starter.
+		/// The campaign's stage window that the result's next stage and chapter select open, as the lobby's (StageWindow);
+		/// its battle button sends the stage to the scene's stage starter.
 		/// </summary>
 		static void BuildResultStageWindow(ResultWindow _result, GameObject _uiRoot, GameObject _msgBox, GameObject _starter, GameObject _largeTalk)
 		{
 			GameObject _modal = Child(_uiRoot, "CampaignModal", false);
-			Add<ModalWindow>(_modal);
-			CampaignContain _contain = Add<CampaignContain>(_modal);
-			_contain._objectStageStarter = _starter;
-			_contain._objectMessageBox = _msgBox;
-			_contain._objectLargeTalkWindow = _largeTalk;
-			_contain._objectWindowffect = Children(_modal, "WindowEffect", 3);
-			_contain._objectWindowLineffect = Children(_modal, "WindowLineEffect", 3);
-			CampaignItemList _grid = Add<CampaignItemList>(Child(_modal, "Grid", true));
-			_grid._ownerWindow = _modal;
-			Fill(_grid);
-			_contain._objectGrid = _grid.gameObject;
-			Fill(_contain);
-			CampaignTabWindow _tabs = Add<CampaignTabWindow>(Child(_modal, "LevelTab", true));
-			_tabs._objectModal = _modal;
-			_tabs._objectMessageBox = _msgBox;
-			_tabs._objectButtonList = new GameObject[(int)StageLevelValue.SLV_LEVEL_MAX];
-			for (int i = 0; i < _tabs._objectButtonList.Length; i++)
-			{
-				CampaignTabButton _button = AddChild<CampaignTabButton>(_tabs.gameObject, "LevelButton" + i, true);
-				Add<BoxCollider>(_button.gameObject);
-				_button._uniqueIndex = (StageLevelValue)i;
-				_button._containObejct = _modal;
-				_tabs._objectButtonList[i] = _button.gameObject;
-			}
+			CampaignTabWindow _tabs = StageWindow(_modal, _starter, _msgBox, _largeTalk);
 			_result._objectChapterModal = _modal;
 			_result._objectChapterTabContian = _modal;
 			_result._objectChapterTabWindow = _tabs.gameObject;
