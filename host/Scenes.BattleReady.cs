@@ -96,7 +96,7 @@ namespace Host
 			return _object;
 		}
 
-		/// <summary>The ready window's saved-deck save window, inactive, built as the lobby's (LobbyReadyWindow): its slots to choose and save into.</summary>
+		/// <summary>A ready window's saved-deck save window (the lobby's and the battle scene's), inactive: its slots to choose and save into.</summary>
 		static GameObject ReadyDeckSaveWindow(GameObject _ready)
 		{
 			CustomDeckSaveWindow _save = AddChild<CustomDeckSaveWindow>(_ready, "CustomDeckSaveWindow", false);

@@ -81,17 +81,7 @@ namespace Host
 			_setList._objectBlueDeckEffectList = _blueList.gameObject;
 			_ready._objectDeckEffectList = _setList.gameObject;
 
-			CustomDeckSaveWindow _save = AddChild<CustomDeckSaveWindow>(_object, "CustomDeckSaveWindow", false);
-			_save._objectBattleReadyExtendWindow = _object;
-			CustomDeckSaveInventory _inventory = AddChild<CustomDeckSaveInventory>(_save.gameObject, "ItemList", true);
-			for (int i = 0; i < CharDeckInfoData._customDeckSaveWindowScreenCount; ++i)
-			{
-				CustomDeckSaveButton _slot = AddChild<CustomDeckSaveButton>(_inventory.gameObject, "Slot" + i, false);
-				_slot._uiInputBox.label = Add<UILabel>(_slot._uiInputBox.gameObject);
-				_inventory._objectSlotList.Add(_slot.gameObject);
-			}
-			_save._objectItemList = _inventory.gameObject;
-			_ready._objectCustomBatchSaveWindow = _save.gameObject;
+			_ready._objectCustomBatchSaveWindow = ReadyDeckSaveWindow(_object);
 			ReadyWindowLists(_ready);
 			// The deck checks' messages (the same character twice, the deck's count and cost) show in the lobby's message box.
 			_ready._objectMsgBox = Lobby("MessageBox");
