@@ -42,6 +42,8 @@ namespace Host
 			GuildBoardMyItem _myPost = Part<GuildBoardMyItem>(_post, "GuildBoardMyItem");
 			GuildBoardOtherItem _otherPost = Part<GuildBoardOtherItem>(_post, "GuildBoardOtherItem");
 			_post.AddComponent<GuildBoardGridItem>()._objectChatItem = new[] { Part<GuildBoardSystemItem>(_post, "GuildBoardSystemItem").gameObject, _myPost.gameObject, _otherPost.gameObject };
+			// Another member's post hands its icon's tap to its row.
+			_otherPost._objectPrent = _post;
 			foreach (GameObject _sort in new[] { _myPost._objectSort, _otherPost._objectSort, _otherPost._objectTitle })
 			{
 				Kit.Fill(_sort.AddComponent<ChildWidgetSort>()).gameObject.SetActive(true);
@@ -62,6 +64,8 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/GuildGUI/GuildBattleSeasonRewardItem").AddComponent<SmallGuildBattleSeasonRewardGridItem>());
 			// A guild level's benefits row (the level preview's).
 			Kit.Fill(Resource("Prefabs/GuildGUI/GuildLevelPrevItem").AddComponent<GuildLevelPrevItem>());
+			// A guild level's reward row (the my-guild view's reward list): its level takes its text, its claim's issue mark shows.
+			Kit.Labels(Kit.Fill(Resource("Prefabs/GuildGUI/RewardItem").AddComponent<GuildRewardItem>())._objectLabelCondition);
 			// A castle's defence log row: its point (the points lost) takes its text.
 			Kit.Labels(Kit.Fill(Resource("Prefabs/GuildGUI/GuildWarsCastleLogGridItem").AddComponent<GuildWarsCastleLogGridItem>())._objectPoint);
 			// A battle log row: a member's name (own and enemy colours), position, three attacks and total.

@@ -511,6 +511,18 @@ namespace Host
 			Fill(_members);
 			GuildAttendanceInfo _attendance = Fill(Add<GuildAttendanceInfo>(_my._objectAttendanceInfo));
 			_attendance._objectMyGuildContaion = _my.gameObject;
+			// The guild levels' reward list (GuildRewardGridList with its scroll) on its panel beside the view, switched with the
+			// view (GuildModalOnOff); a row's claim tells MyGuild to check today's reward again.
+			GameObject _rewardGrid = Child(_contain, "GuildRewardGridList", false);
+			GameObject _rewardPanel = ListPanel(_rewardGrid);
+			_rewardPanel.SetActive(false);
+			Add<GridListScroll>(_rewardGrid);
+			GuildRewardGridList _rewards = Add<GuildRewardGridList>(_rewardGrid);
+			_rewards._objectPanel = _rewardPanel;
+			_rewards._objectMyGuild = _my.gameObject;
+			GuildModalOnOff _onOff = Add<GuildModalOnOff>(_my.gameObject);
+			_onOff._objectModalPanel = _rewardPanel;
+			_onOff._objectRewardGrid = _rewardGrid;
 			Fill(Add<ChildWidgetSort>(_my._sortIntroductTitle));
 			Fill(Add<ChildWidgetSort>(_my._sortNoticeTitle));
 			foreach (GameObject _receiver in new[] { _my._objectGuildButtons, _my._objectGuildBaseInfoView, _my._objectAttendanceInfo, _my._sortIntroductTitle, _my._sortNoticeTitle })

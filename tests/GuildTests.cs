@@ -87,6 +87,15 @@ public class GuildTests
 			LobbyStart.RunUntil(() => _session.Requests("selectBoardSwipe").Count == 1 && GuildPostsManager.GetOwnerGuildBoardLastIndex() == 1);
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<GuildBoardMyItem>().Any(_post => _post._label.text == "Hello"));
 			Assert.Equal("Just now", Object.FindObjectsOfType<GuildBoardMyItem>().First(_post => _post._label.text == "Hello")._labelWriteSec.text);
+			// Another member's post: the tap on his nickname opens his player card.
+			GuildBoardOtherItem _other = null;
+			LobbyStart.RunUntil(() => (_other = Object.FindObjectsOfType<GuildBoardOtherItem>().FirstOrDefault(_post => _post._label.text == "Hi there")) != null);
+			Assert.Null(Object.FindObjectOfType<PlayerInfoCardWindow>());
+			_other.GetComponentInParent<GuildBoardGridItem>().OnClickNickName();
+			PlayerUserInfoContain _card = null;
+			LobbyStart.RunUntil(() => (_card = Object.FindObjectOfType<PlayerUserInfoContain>()) != null && _card._labelUserName.text != "");
+			Assert.Equal(_other._labelUserName.text, "[" + _card._labelUserName.text + "]");
+			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
 			LobbyStart.Find<GuildBoardWindow>().OnClose();
 			Named("GuildWindow - Modal").GetComponent<GuildWindow>().OnClose();
 			Assert.Null(Object.FindObjectOfType<GuildWindow>());
@@ -445,7 +454,7 @@ public class GuildTests
 	}
 
 	[Fact]
-	public void AMembersCommentIsSetAndTheMasterAcceptsAnApplicantAndMakesAMemberSubMaster()
+	public void AMembersCommentIsSetAndTheMasterAcceptsAnApplicantMakesAMemberSubMasterAndClaimsTheLevelReward()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
@@ -483,6 +492,19 @@ public class GuildTests
 			LobbyStart.RunUntil(() => LobbyStart.Text(_member._objectSubMasterChangeButton) == "Dismiss sub-master");
 			Assert.Contains("\"member_type\":\"" + (int)GuildMemberPosition.GMP_SUB_MASTER + "\"", _session.Requests("guildPositionChange").Single());
 			Assert.Equal(GuildMemberPosition.GMP_SUB_MASTER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(2).GetMemberType());
+
+			// The view's reward list shows the guild's levels; the row of the guild's level claims today's reward.
+			GuildRewardItem[] _levels = null;
+			LobbyStart.RunUntil(() => (_levels = Object.FindObjectsOfType<GuildRewardItem>()).Length == 2);
+			Assert.Equal(new[] { "1", "2" }, _levels.Select(_row => LobbyStart.Text(_row._objectLabelCondition)).OrderBy(_level => _level));
+			GuildRewardItem _today = _levels.Single(_row => _row._objectIssue.activeSelf);
+			Assert.Equal("1", LobbyStart.Text(_today._objectLabelCondition));
+			int _gold = UserDataManager.UserData.GetGold();
+			int _infos = _session.Requests("ownerGuildInfo").Count;
+			_today.OnClickGetReward();
+			LobbyStart.RunUntil(() => _session.Requests("guildTodayReward").Count == 1 && _session.Requests("ownerGuildInfo").Count > _infos);
+			Assert.Equal(_gold + 100, UserDataManager.UserData.GetGold());
+			Assert.False(_today._objectIssue.activeSelf);
 		}
 	}
 
