@@ -304,33 +304,18 @@ namespace Host
 
 			FindGuildContain _find = AddChild<FindGuildContain>(_main, "FindGuildContain", false);
 			_find._objectGuildWindow = _window;
-			GameObject _findPanel = ListPanel(_find._objectGrid);
-			Add<UIWrapContent>(_find._objectGrid);
-			FindGuildGridList _findList = Add<FindGuildGridList>(_find._objectGrid);
-			_findList._objectPanel = _findPanel;
-			_findList._objectcontain = _find.gameObject;
-			Fill(_findList);
+			TabList<FindGuildGridList>(_find._objectGrid, _find.gameObject);
 			// The search reads the typed name from the input's label.
 			_find._inputLabel.label = _find._guildName;
 			InvitationContain _invitation = AddChild<InvitationContain>(_main, "InvitationContain", false);
 			_invitation._objectGuildWindow = _window;
-			GameObject _invitationPanel = ListPanel(_invitation._objectGrid);
-			Add<UIWrapContent>(_invitation._objectGrid);
-			InvitationGridList _invitations = Add<InvitationGridList>(_invitation._objectGrid);
-			_invitations._objectPanel = _invitationPanel;
-			_invitations._objectcontain = _invitation.gameObject;
-			Fill(_invitations);
+			TabList<InvitationGridList>(_invitation._objectGrid, _invitation.gameObject);
 			GameObject _system = BuildGuildwarRankContain(_main, _window);
 			// The player's applications (a fifth tab, beside the invitations): their count and list, each cancelled by its row.
 			PendingContain _pending = AddChild<PendingContain>(_main, "PendingContain", false);
 			_pending._objectGuildWindow = _window;
 			Labels(_pending._objectGuildCount);
-			GameObject _pendingPanel = ListPanel(_pending._objectGrid);
-			Add<UIWrapContent>(_pending._objectGrid);
-			PendingGridList _applications = Add<PendingGridList>(_pending._objectGrid);
-			_applications._objectPanel = _pendingPanel;
-			_applications._objectcontain = _pending.gameObject;
-			Fill(_applications);
+			TabList<PendingGridList>(_pending._objectGrid, _pending.gameObject);
 
 			// The main tab (my guild, or a new guild without one) is always shown and titled by
 			// _labelMainTapTitle; the others are placed by GuildWindowMainMenuIndex.
@@ -561,6 +546,20 @@ namespace Host
 			// A post's nickname opens the writer's player card.
 			Add<ShowGamePlayerInfoCard>(_board.gameObject)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
 			Fill(Add<ChildWidgetSort>(_board._objectTitleSort));
+		}
+
+		/// <summary>
+		/// A guild tab's list on its contain's grid: in its scroll panel (ListPanel), a wrap content with the list T, whose rows
+		/// report to the contain (T's _objectcontain).
+		/// </summary>
+		static void TabList<T>(GameObject _grid, GameObject _contain) where T : Component
+		{
+			GameObject _panel = ListPanel(_grid);
+			Add<UIWrapContent>(_grid);
+			T _list = Add<T>(_grid);
+			typeof(T).GetField("_objectPanel").SetValue(_list, _panel);
+			typeof(T).GetField("_objectcontain").SetValue(_list, _contain);
+			Fill(_list);
 		}
 
 		/// <summary>A vertical list's scroll panel (the list's _objectPanel), standing where the list stood, with the list under it.</summary>
