@@ -62,9 +62,9 @@ public class PvpTests
 
 	/// <summary>
 	/// Scene 7's arena draft: in each of the player's turns, as many of its characters as the turn allows,
-	/// each on a free cell, then the turn's end; until the battle's start request is sent. Returns the draft's guide.
+	/// each on a free cell, then the turn's end; until the battle's start request is sent (the _starts-th). Returns the draft's guide.
 	/// </summary>
-	static ArenaBattleGuideContain PlayArenaDraft(Host.Program.Session _session, string _startEndpoint)
+	internal static ArenaBattleGuideContain PlayArenaDraft(Host.Program.Session _session, string _startEndpoint, int _starts = 1)
 	{
 		ArenaBattleGuideContain _guide = null;
 		LobbyStart.RunUntil(() =>
@@ -82,7 +82,7 @@ public class PvpTests
 					PlaceArenaChar();
 				}
 			}
-			return _session.Requests(_startEndpoint).Count > 0;
+			return _session.Requests(_startEndpoint).Count >= _starts;
 		}, 60f);
 		return _guide;
 	}

@@ -217,7 +217,7 @@ public class ResultTests
 	/// <summary>
 	/// An arena match played through its draft (in each of the player's turns its usable characters on free cells, then the
 	/// turn's end) to its result, which shows OK and re-match; re-match opens the matching window, which matches again and
-	/// loads the next battle.
+	/// loads the next battle, whose draft is played afresh to its result.
 	/// </summary>
 	[Fact]
 	public void AnArenaResultIsLeftByItsReMatch()
@@ -236,26 +236,7 @@ public class ResultTests
 			}, 30f);
 			GameObject.Find("MatchingButton").GetComponent<ArenaMatchingButton>().OnClickMatchingStart();
 			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW);
-			LobbyStart.RunUntil(() =>
-			{
-				ArenaBattleManager _manager = ArenaBattleManager.instance;
-				ArenaBattleGuideContain _guide = Object.FindObjectOfType<ArenaBattleGuideContain>();
-				if (_manager != null && _guide != null && _manager.IsMyTurn() && !_manager.IsDeckSaveRequest)
-				{
-					if (_guide._objectTurnEndButton.activeSelf)
-					{
-						_guide.OnClickTurnEnd();
-					}
-					else if (_manager.GetBattleCharNewBatchCountByOwner() < _manager.GetStateTurnMaxCharCount())
-					{
-						System.Collections.Generic.List<BattleCharData> _deck = BattlePlayManager.GetOwnerBattleCharList();
-						uint _index = ArenaManager.GetUsableCharList().First(_i => _deck.All(_c => _c.GetBattleInvenIndex() != _i));
-						TeamType _owner = BattlePlayManager.GetOwnerTeam();
-						LobbyStart.PlaceOnCell(Object.FindObjectsOfType<ArenaBattleUsableCharContain>().Single(_c => _c._teamType == _owner), _index, _deck.FindIndex(_c => _c.GetChar() == null), _owner);
-					}
-				}
-				return _session.Requests("arenaBattleStart").Count > 0;
-			}, 60f);
+			PvpTests.PlayArenaDraft(_session, "arenaBattleStart");
 			GameObject[] _buttons = Buttons(_r => _r._objectArenaModeButtonList);
 			Assert.Single(_session.Requests("arenaBattleClear"));
 			Assert.Equal(new[] { "Ok", "ReMatch" }, _buttons.Select(_button => _button.name));
@@ -265,6 +246,12 @@ public class ResultTests
 			LobbyStart.RunUntil(() => _session.Requests("arenaMatch").Count == 2);
 			LobbyStart.RunUntil(() => _result == null, 30f);
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_ARENA, BattlePlayManager.GetBattleModeType());
+			// The re-match's room starts afresh: its draft places the player's heroes again, and its battle ends in a result.
+			PvpTests.PlayArenaDraft(_session, "arenaBattleStart", 2);
+			Assert.Equal(6, _session.Requests("arenaMatchDeckSetting").Count);
+			Assert.Equal(ArenaManager.GetUsableCharList().Count, BattlePlayManager.GetOwnerBattleCharList().Count(_c => _c.GetChar() != null));
+			LobbyStart.RunUntil(() => _session.Requests("arenaBattleClear").Count == 2, 120f);
+			Assert.Equal(new[] { "Ok", "ReMatch" }, Buttons(_r => _r._objectArenaModeButtonList).Select(_button => _button.name));
 		}
 	}
 }

@@ -7,8 +7,10 @@
 // and 5, blue in 2, 4 and 6, and a player ends its step by pinging the next state; after step 6 comes
 // the battle (state 8). The teams are those of the game server's match reply (its "owner_team" for the
 // player, the other team for its "enemy_index"); a side no client holds passes its step at the ping after
-// the room announced it. An observer's ping ("t" 1) gets the room's state as "t" 10, with the placements
-// of the side on turn. An emoticon ("t" 9) goes to the client whose user index is its "u". No game rules.
+// the room announced it. A player's first ping (state 0) in a room past its draft starts the room afresh
+// (the game server's next match in the same room index). An observer's ping ("t" 1) gets the room's
+// state as "t" 10, with the placements of the side on turn. An emoticon ("t" 9) goes to the client
+// whose user index is its "u". No game rules.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -101,6 +103,11 @@ namespace ArenaServer
 				{
 					_room = new Room();
 					_rooms.Add(_roomIndex, _room);
+				}
+				if (_type == "0" && _room._state > STATE_STEP6 && Field(_packet, "s") == STATE_INIT.ToString())
+				{
+					_room = new Room();
+					_rooms[_roomIndex] = _room;
 				}
 				if (_type == "9")
 				{
