@@ -117,6 +117,9 @@ namespace Host
 				GameObject _prefab = Bundle(_emoticon);
 				_prefab.AddComponent<ArenaEmoticonAnimationPlay>()._animation = _prefab.AddComponent<Animation>();
 			}
+			// A watched tournament match's end: its banner and the tournament table's result NPC.
+			Bundle("result_effect_arena_observer_battle_end");
+			Bundle("npc54_6");
 
 			GameObject _row = Resource("Prefabs/TopRankingUI/TopRankingGridItem");
 			TopRankingGridItem _item = _row.AddComponent<TopRankingGridItem>();

@@ -840,6 +840,56 @@ public class PvpTests
 	}
 
 	/// <summary>
+	/// A live tournament match of two other players (reply overlay "liveMatch": group 1's match at its step, the player
+	/// allowed to watch): its detail shows the watch button with the watchers' count; the watch enters the waiting room as
+	/// a watcher, whose timer's end sends arenaTournamentMatchObserver and loads the battle in the observer mode, with both
+	/// players' names and decks; the draft and the battle run to their end, and the watcher is back at the tournament.
+	/// </summary>
+	[Fact]
+	public void ALiveTournamentMatchIsWatchedToItsEnd()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start("liveMatch"))
+		{
+			Open<ArenaMenuButtonLink>().OnClick();
+			ArenaTournamentMatchInfoItem _match = null;
+			LobbyStart.RunUntil(() => (_match = Object.FindObjectsOfType<ArenaTournamentMatchInfoItem>().FirstOrDefault(_i => _i._objectPlayerName1.activeSelf && _i._objectPlayerName2.activeSelf)) != null);
+			_match.OnClickMatchInfo();
+			ArenaTournamentObserverButton _watch = LobbyStart.Find<ArenaTournamentMatchDetailInfoWindow>()._objectObserverButton.GetComponent<ArenaTournamentObserverButton>();
+			LobbyStart.RunUntil(() => _watch.gameObject.activeInHierarchy && LobbyStart.Text(_watch._objectStateText).StartsWith("Spectators"));
+			Assert.Matches(@"^Spectators \d+/8$", LobbyStart.Text(_watch._objectStateText));
+			Assert.Contains("\"owner_index_list\":\"2*3\"", _session.Requests("arenaTournamentMatchWaitRoomObserverCount").Single());
+
+			_watch.OnClickObserverEnter();
+			ArenaTournamentWaitingRoomWindow _room = null;
+			LobbyStart.RunUntil(() => (_room = Object.FindObjectOfType<ArenaTournamentWaitingRoomWindow>()) != null);
+			Assert.Contains("\"flag\":\"1\"", _session.Requests("arenaTournamentMatchWaitRoomObserverEnter")[0]);
+			Assert.Equal(new[] { "rival", "champion" }, new[] { _room._objectOwnerPlayerContain, _room._objectEnemyPlayerContain }.Select(_c => LobbyStart.Text(_c.GetComponent<ArenaTournamentWaitingRoomPlayerContain>()._objectPlayerName)));
+
+			// The room's timer ends: the watch's match loads the battle as its observer, both players named on their sides.
+			LobbyStart.RunUntil(BattleLoading, 30f);
+			Assert.Contains("\"owner_index_list\":\"2*3\"", _session.Requests("arenaTournamentMatchObserver")[0]);
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_ARENA_TOURNAMENT_OBSERVER, BattlePlayManager.GetBattleModeType());
+			// The draft's six steps end, each side's placements read at its step's end.
+			LobbyStart.RunUntil(() => ArenaBattleManager.instance != null && ArenaBattleManager.instance.GetState() >= ArenaRoomState.ARS_START && _session.Requests("arenaMatchAllUserDeckData").Count == 6, 60f);
+			EngineHost.RunFrames(10);
+			GameWidgetMain _widget = LobbyStart.Find<GameWidgetMain>();
+			Assert.Equal(new[] { "rival", "champion" }, new[] { _widget._labelBlueID.text, _widget._labelRedID.text });
+			// Each side's placed heroes are its player's deck, as the match named it.
+			foreach (ArenaObserverUserInfo _player in new[] { ArenaObserverManager.BlueUserInfo, ArenaObserverManager.RedUserInfo })
+			{
+				Assert.Equal(_player.GetUsableCharList().Select(_c => _c._code), BattlePlayManager.GetPlayData(_player.TeamType).GetBattleCharDataList().Where(_c => _c.GetChar() != null).Select(_c => _c.GetChar()._code));
+			}
+
+			// The battle's end: the result names its winner, and its OK takes the watcher back to the tournament.
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null && Object.FindObjectOfType<ResultWindow>()._objectBigOk.activeSelf, 120f);
+			string _winner = BattlePlayManager.GetWinTeam() == ResultType.RESULT_BLUE_WIN ? "rival" : "champion";
+			Assert.Equal(_winner + " won!", LobbyStart.Find<ResultBottomObejct>()._labelBottomTitle.text);
+			LobbyStart.Find<ResultWindow>().OnClickOk();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ArenaTournamentWindow>() != null, 60f);
+		}
+	}
+
+	/// <summary>
 	/// The duel window's opening: the week result shows the week's tier and title, then a tap a reward (its card's line) until
 	/// it closes; the history lists the battles (selectDuelBattleHistory), the defences' tab the attacker, the attacks' tab
 	/// the defender, each with its result; the refresh asks them again and lists them once.

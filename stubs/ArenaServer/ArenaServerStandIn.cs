@@ -8,9 +8,10 @@
 // the battle (state 8). The teams are those of the game server's match reply (its "owner_team" for the
 // player, the other team for its "enemy_index"); a side no client holds passes its step at the ping after
 // the room announced it. A player's first ping (state 0) in a room past its draft starts the room afresh
-// (the game server's next match in the same room index). An observer's ping ("t" 1) gets the room's
-// state as "t" 10, with the placements of the side on turn. An emoticon ("t" 9) goes to the client
-// whose user index is its "u". No game rules.
+// (the game server's next match in the same room index). An observer's ping ("t" 1) passes the steps
+// of the sides no client holds as a player's does (a watched match of two other players: both sides) and
+// gets the room's state as "t" 10, with the placements of the side on turn. An emoticon ("t" 9) goes to
+// the client whose user index is its "u". No game rules.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -122,6 +123,7 @@ namespace ArenaServer
 				}
 				if (_type == "1")
 				{
+					PassStep(_room);
 					Send(StateReply("10", _roomIndex, _room, StepTeam(_room._state)), _from);
 					return;
 				}
@@ -133,24 +135,33 @@ namespace ArenaServer
 				int _senderTeam = TeamOf(_sender._userIndex);
 				_room._seats[_senderTeam] = _sender;
 				int _senderState = int.Parse(Field(_packet, "s"));
-				if (_room._state == STATE_INIT)
-				{
-					SetState(_room, STATE_STEP1);
-				}
-				else if (_senderState == _room._state + 1 && _room._state <= STATE_STEP6 && StepTeam(_room._state) == _senderTeam)
+				if (_senderState == _room._state + 1 && _room._state >= STATE_STEP1 && _room._state <= STATE_STEP6 && StepTeam(_room._state) == _senderTeam)
 				{
 					SetState(_room, _senderState);
 				}
-				else if (_room._state <= STATE_STEP6 && _room._announcedState == _room._state && _room._seats.ContainsKey(StepTeam(_room._state)) == false)
-				{
-					SetState(_room, _room._state + 1);
-				}
-				_room._announcedState = _room._state;
+				PassStep(_room);
 				foreach (KeyValuePair<int, Seat> _seat in _room._seats)
 				{
 					Send(StateReply("1", _roomIndex, _room, TEAM_BLUE + TEAM_RED - _seat.Key), _seat.Value._endPoint);
 				}
 			}
+		}
+
+		/// <summary>
+		/// A ping's turn of the room: its first ping starts step 1, and a step of a side no client holds passes at the ping
+		/// after the room announced it.
+		/// </summary>
+		private void PassStep(Room _room)
+		{
+			if (_room._state == STATE_INIT)
+			{
+				SetState(_room, STATE_STEP1);
+			}
+			else if (_room._state <= STATE_STEP6 && _room._announcedState == _room._state && _room._seats.ContainsKey(StepTeam(_room._state)) == false)
+			{
+				SetState(_room, _room._state + 1);
+			}
+			_room._announcedState = _room._state;
 		}
 
 		/// <summary>
