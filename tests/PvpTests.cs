@@ -864,6 +864,8 @@ public class PvpTests
 			LobbyStart.RunUntil(() => (_room = Object.FindObjectOfType<ArenaTournamentWaitingRoomWindow>()) != null);
 			Assert.Contains("\"flag\":\"1\"", _session.Requests("arenaTournamentMatchWaitRoomObserverEnter")[0]);
 			Assert.Equal(new[] { "rival", "champion" }, new[] { _room._objectOwnerPlayerContain, _room._objectEnemyPlayerContain }.Select(_c => LobbyStart.Text(_c.GetComponent<ArenaTournamentWaitingRoomPlayerContain>()._objectPlayerName)));
+			// Each player's contain shows his last deck (the entry's), a hero an icon.
+			Assert.All(new[] { _room._objectOwnerPlayerContain, _room._objectEnemyPlayerContain }, _c => Assert.Contains(_c.GetComponentsInChildren<ArenaUsableCharIcon>(), _i => !_i._objectEmpty.activeSelf));
 
 			// The room's timer ends: the watch's match loads the battle as its observer, both players named on their sides.
 			LobbyStart.RunUntil(BattleLoading, 30f);
