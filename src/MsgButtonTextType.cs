@@ -1,8 +1,9 @@
 /// <summary>
-/// MBTD_YES is 0 and the members count up from it.
+/// The text codes of a message box's buttons: the same codes that DuelModeWindow passes for its
+/// "save the changed deck?" box (2330, 2331).
 /// </summary>
 public enum MsgButtonTextType
 {
-	MBTD_YES,
-	MBTD_NO
+	MBTD_YES = 2330,
+	MBTD_NO = 2331
 }
