@@ -81,6 +81,7 @@ public class ChallengeTests
 			WorldBossCharPointDetailItem[] _details = Object.FindObjectsOfType<WorldBossCharPointDetailItem>();
 			Assert.Equal(BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true), _details.Length);
 			Assert.All(_details, _item => Assert.NotEqual("", LobbyStart.Text(_item._objectCharName)));
+			Assert.Equal("Each hero's points are its default points plus the points it earned in this battle.", LobbyStart.Text(LobbyStart.Find<WorldBossCharPointDetailWindow>()._objectDescText));
 			LobbyStart.RunUntil(() => WorldBossManager.BossInfo.CurrentHealth == 39200);
 			Assert.Equal(_points + 800, WorldBossManager.UserInfo.TotalPoint);
 

@@ -222,6 +222,9 @@ public class CommunityTests
 			GameObject.Find("FriendButton").SendMessage("OnClick");
 			LobbyStart.RunUntil(() => Row("MyFriendListContain") != null);
 			Assert.Single(System.Array.FindAll(GameObject.Find("MyFriendListContain").GetComponentsInChildren<FriendListItem>(), _item => _item.gameObject.activeInHierarchy));
+			// The row's three buttons read what they do: remove, gift, his card.
+			FriendListItem _row = Row("MyFriendListContain");
+			Assert.Equal(new[] { "Remove", "Gift", "Info" }, new[] { _row._buttonLabel1.text, _row._buttonLabel2.text, _row._buttonLabel3.text });
 			Row("MyFriendListContain").Button2OnClick();
 			LobbyStart.RunUntil(() => FriendManager.GetMyFriendByIndex(1).GetGiftSeconds() < FriendInfoData.Data._friendGiftTime);
 			Assert.Contains("\"inven_index\":\"1\"", _session.Requests("friendshipPresent")[0]);

@@ -58,8 +58,10 @@ public class DeckTests
 
 			_ready.OnMainButtonsBySaveDeckClick();
 			CustomDeckSaveWindow _save = LobbyStart.Find<CustomDeckSaveWindow>();
+			Assert.Equal("Save deck (10/12 slots)", _save._labelTitle.text);
 			_save.GetComponentsInChildren<CustomDeckSaveButton>()[1].OnSelectClick();
 			_save.OnSaveClick();
+			Assert.EndsWith("] The deck has been saved.", _box._labelMent.text);
 			LobbyStart.RunUntil(() => _session.Requests("saveUserDeckList").Count == 1);
 			Assert.Contains("\"no\":\"2\"", _session.Requests("saveUserDeckList")[0]);
 			Assert.Equal("4*0*1*3*1*2*2*3*3*1*4*4*", CharDeckManager.GetCustomDeckBasicByKey(1).GetDeckListByString());
@@ -78,6 +80,22 @@ public class DeckTests
 			LobbyStart.RunUntil(() => (_batch = UnityEngine.Object.FindObjectOfType<DeckBatchManager>()) != null && _session.Requests("userNewStarDuelData").Count == 2);
 			Assert.True(_batch._objectNewStarDuelMap.activeSelf);
 			Assert.False(_batch._objectDuelMap.activeSelf);
+			// Its deck changed in the deck setting (the deck-out), the way back to the main asks to save it: Yes and No.
+			NewStarDuelWindow _window = LobbyStart.Find<NewStarDuelWindow>();
+			_window.OnClickDeckSetting();
+			BattleReadyExtendWindow _ready = null;
+			LobbyStart.RunUntil(() => (_ready = UnityEngine.Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy);
+			LobbyStart.CharList(_ready);
+			LobbyStart.Find<BattleReadyExtendDeckOutButton>().OnPressButton();
+			int _cell = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().FindIndex(_c => _c.GetChar() != null);
+			LobbyStart.TouchCell(_cell, false);
+			LobbyStart.TouchCell(_cell, true);
+			EngineHost.RunFrames(2);
+			_window.OnClickDuelMain();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
+			Assert.Equal("The deck has changed. Save it?", _box._labelMent.text);
+			Assert.Equal(new[] { "Yes", "No" }, new[] { LobbyStart.Text(_box._buttonOK), LobbyStart.Text(_box._buttonX) });
 		}
 	}
 }

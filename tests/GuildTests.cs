@@ -56,6 +56,8 @@ public class GuildTests
 			GuildItemUserInfo[] _rows = Object.FindObjectsOfType<GuildItemUserInfo>();
 			Assert.Equal(new[] { "Member", "local" }, _rows.Select(_row => _row._labelname.text).OrderBy(_name => _name, System.StringComparer.Ordinal));
 			Assert.Equal("Master", _rows.Single(_row => _row._labelname.text == "local")._labelMemberType.text);
+			// A member's button shows his card and the player's own row's checks him in: each reads so.
+			Assert.Equal(new[] { "Info", "Check in" }, new[] { "Member", "local" }.Select(_name => LobbyStart.Text(_rows.Single(_row => _row._labelname.text == _name).GetComponentInParent<MemberGridItem>()._objectButton)));
 			int _cards = _session.Requests("selectOtherUserData").Count;
 			_rows.Single(_row => _row._labelname.text == "Member").GetComponentInParent<MemberGridItem>().OnClickMemberButton();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() != null && _session.Requests("selectOtherUserData").Count > _cards);
