@@ -93,6 +93,48 @@ namespace Host
 			return _display;
 		}
 
+		/// <summary>
+		/// Gives the empty entries of the arrays that a script's code sizes itself (new GameObject[2], new UILabel[2], ...) plain
+		/// values, as Fill gives its unset fields (a child named after the field and the entry's place), then fills the script.
+		/// </summary>
+		public static T FillArrays<T>(T _script) where T : Component
+		{
+			foreach (FieldInfo _field in _script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				if (_field.FieldType.IsArray && _field.GetValue(_script) is Array _array)
+				{
+					for (int i = 0; i < _array.Length; ++i)
+					{
+						if (_array.GetValue(i) == null)
+						{
+							_array.SetValue(PlainValue(_script.gameObject, _field.Name + i, _field.FieldType.GetElementType()), i);
+						}
+					}
+				}
+			}
+			return Fill(_script);
+		}
+
+		/// <summary>
+		/// A rune's grade icon (EquipMainGradeIcon): its image and grade name by grade (1-7, read as grade - 1): the sprite
+		/// "GUI1*rune_grade" and the grade, the name text 79401-79407.
+		/// </summary>
+		public static EquipMainGradeIcon RuneGradeIcon(GameObject _object)
+		{
+			EquipMainGradeIcon _icon = Fill(Add<EquipMainGradeIcon>(_object));
+			Sprites(_icon._objectIcon);
+			_icon._spritePathGrade = new string[7];
+			_icon._localCodeGrade = new int[7];
+			_icon._colorGrade = new Color[7];
+			for (int i = 0; i < 7; ++i)
+			{
+				_icon._spritePathGrade[i] = "GUI1*rune_grade" + (i + 1);
+				_icon._localCodeGrade[i] = 79401 + i;
+				_icon._colorGrade[i] = Color.white;
+			}
+			return _icon;
+		}
+
 		/// <summary>A child of _parent carrying T (filled), active or not.</summary>
 		public static T AddChild<T>(GameObject _parent, string _name, bool _active) where T : Component
 		{

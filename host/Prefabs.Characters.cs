@@ -43,6 +43,17 @@ namespace Host
 			Bundle("npc_none");
 			GameObject _levelupTarget = Resource("Prefabs/CharUpgrade/CharLevelupTargetGridItem");
 			Kit.Fill(_levelupTarget.AddComponent<CharLevelupTargetGridItem>())._objectStuffIconArray = Icons(_levelupTarget, 10);
+			// Its gauge: the level the materials reach, its exp rate and bar, and the stats after (attack or support, max HP) with
+			// their gains, each row's labels sorted.
+			LevelUpGauge _levelupGauge = Kit.Fill(_levelupTarget.GetComponent<CharLevelupTargetGridItem>()._objectLevelUpGauge.AddComponent<LevelUpGauge>());
+			_levelupGauge.gameObject.SetActive(true);
+			Kit.Labels(_levelupGauge._objectLevel, _levelupGauge._objectExpRate);
+			_levelupGauge._objectCharacterGrowStatInfo.SetActive(true);
+			CharacterGrowStatInfo _growStat = Kit.Fill(_levelupGauge._objectCharacterGrowStatInfo.AddComponent<CharacterGrowStatInfo>());
+			Kit.Labels(_growStat._objectAfterValue1, _growStat._objectAfterValue2, _growStat._objectIncreaseValue1, _growStat._objectIncreaseValue2);
+			Kit.Sprites(_growStat._objectStatIcon1, _growStat._objectStatIcon2);
+			Kit.Fill(_growStat._objectSort1.AddComponent<ChildLabelSort>())._sortObject = new[] { _growStat._objectAfterValue1.GetComponent<UILabel>(), _growStat._objectIncreaseValue1.GetComponent<UILabel>() };
+			Kit.Fill(_growStat._objectSort2.AddComponent<ChildLabelSort>())._sortObject = new[] { _growStat._objectAfterValue2.GetComponent<UILabel>(), _growStat._objectIncreaseValue2.GetComponent<UILabel>() };
 			// Its tap, as the character icons': the card's soul item slots take it. Its image, slot background and max-level
 			// overlay take their images.
 			GameObject _soulItemIcon = Resource("Prefabs/Icon/SoulItemIcon");
@@ -57,7 +68,17 @@ namespace Host
 			Kit.Fill(_legendButton._objectBuyButton.AddComponent<ChildLabelSort>());
 			// The dictionary's character reward row.
 			Kit.Fill(Resource("Prefabs/DictionaryGUI/DictionaryCharRewardGridItem").AddComponent<DictionaryCharRewardGridItem>());
-			Resource("Prefabs/Icon/EquipIcon");
+			// The rune icon: its tap sends its row's OnSelectTrigger with its unique index (a viewer's rune slot opens the rune's
+			// card or tooltip); its images take the rune's, its level its text, its background the grade's (by grade 1-7).
+			GameObject _equipIconPrefab = Resource("Prefabs/Icon/EquipIcon");
+			_equipIconPrefab.AddComponent<IconSelectTrigger>();
+			EquipIcon _equipIcon = Kit.Fill(_equipIconPrefab.AddComponent<EquipIcon>());
+			Kit.Sprites(_equipIcon._objectIcon1, _equipIcon._objectIcon2);
+			Kit.Labels(_equipIcon._objectLevel);
+			EquipBackground _equipBackground = Kit.Fill(_equipIcon._objectBackground.AddComponent<EquipBackground>());
+			Kit.Sprites(_equipBackground._objectBackground);
+			_equipBackground._spritePathGrade = System.Array.ConvertAll(new string[7], _path => "GUI1*rune_bg");
+			_equipIcon._objectBackground.SetActive(true);
 			// Level up's effect: a result icon (GrowEffectLevelupCharItem) under each of its parents, one for each of the target list's four rows;
 			// its level, stat title, stat values, percents and gains take their texts.
 			GameObject _levelupEffectPrefab = Resource("Prefabs/Effect/GrowEffectLevelup");

@@ -95,6 +95,17 @@ namespace Host
 			Labels(Fill(Add<CharAbilltyInfo>(_abillty._objectAbilltyInfo))._objectCharExpRate);
 			Fill(Add<ChildLabelSort>(Fill(Add<CharAbilltySkillInfo>(_abillty._objectSkillInfo))._objectSort));
 			CharCostumeInfo _costumeInfo = Fill(Add<CharCostumeInfo>(_abillty._objectCharCostumeInfo));
+			// Its evolution and awakening panels: the stars now and next (or the completed text), the evolve and awaken buttons
+			// (their taps the card's), the awakened form's icon (its tap opens the hero card).
+			CharAbilltyEvolutionInfo _evolutionInfo = Fill(Add<CharAbilltyEvolutionInfo>(_abillty._objectEvolutionInfo));
+			Labels(_evolutionInfo._objectComplete);
+			Add<UIButton>(_evolutionInfo._objectButton).onClick.Add(new EventDelegate(_card, "OnEvolutionClick"));
+			CharAilltyAwakenInfo _awakenInfo = Fill(Add<CharAilltyAwakenInfo>(_abillty._objectAwakenInfo));
+			Labels(_awakenInfo._objectComplete);
+			Add<UIButton>(_awakenInfo._objectButton).onClick.Add(new EventDelegate(_card, "OnAwakenClick"));
+			CharDisplayIconItem _awakenIcon = Fill(Add<CharDisplayIconItem>(_awakenInfo._objectIconAwaken));
+			Sprites(_awakenIcon._objectCharIcon);
+			Add<UIButton>(_awakenIcon.gameObject).onClick.Add(new EventDelegate(_awakenIcon, "OnClickSetCharIcon"));
 			// Its soul item panel: three slots, each with its icon's parent, state, name and level; an icon's tap (the
 			// SoulItemIcon's IconSelectTrigger) sends the card OnSoulItemClick with the slot. The slots, the soul item button
 			// and the set label stand in its _objectSoulItemInfo, which a character with no soul items swaps for the "none" panel.

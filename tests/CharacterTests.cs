@@ -189,6 +189,12 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => Shows<CharGridItem>(6) != null);
 			Cell<CharGridItem>(6).OnClickCharIcon();
 			Cell<CharGridItem>(5).OnClickCharIcon();
+			// The row's gauge reads the level the two materials reach and the exp into it, and the stats after with their gains.
+			LevelUpGauge _gauge = LobbyStart.Find<LevelUpGauge>();
+			Assert.Equal("9", LobbyStart.Text(_gauge._objectLevel));
+			Assert.Equal("55.5%", LobbyStart.Text(_gauge._objectExpRate));
+			CharacterGrowStatInfo _stats = _gauge.GetComponentInChildren<CharacterGrowStatInfo>();
+			Assert.StartsWith("(▲", LobbyStart.Text(_stats._objectIncreaseValue2));
 			int _gold = UserDataManager.UserData.GetGold();
 			_levelUp.OnClickLevelup();
 			Yes();
@@ -668,7 +674,11 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			OpenCharacterCard(5u).OnEvolutionClick();
+			// The card's evolution panel reads the stars now and next (silver 3, 4); its evolve button's tap opens the evolution.
+			CharAbilltyEvolutionInfo _evolutionInfo = OpenCharacterCard(5u).GetComponentInChildren<CharAbilltyEvolutionInfo>();
+			Assert.Equal("icon_star_silver3", _evolutionInfo._spriteCurrentStar.spriteName);
+			Assert.Equal("icon_star_silver4", _evolutionInfo._spriteNextStar.spriteName);
+			_evolutionInfo._objectButton.SendMessage("OnClick");
 			CharEvolutionContain _evolution = LobbyStart.Find<CharEvolutionContain>();
 			Assert.True(_evolution.gameObject.activeInHierarchy);
 			int _gold = UserDataManager.UserData.GetGold();
@@ -688,6 +698,9 @@ public class CharacterTests
 			CharCardModalWindow _card = Window("CharCardWindow").GetComponent<CharCardModalWindow>();
 			CharBasic _evolved = CharInvenManager.GetCharInvenByIndex(5).GetCharBasic();
 			Assert.Equal("icon_star_gold" + _evolved._star, _card.GetComponentInChildren<CharDetailViewer>()._spriteStar.spriteName);
+			// The evolved (special) character has no next form: its panel reads evolution complete.
+			Assert.Equal("Evolution complete", LobbyStart.Text(_evolutionInfo._objectComplete));
+			Assert.False(_evolutionInfo._objectIconContain.activeSelf);
 			_card.GetComponent<ModalWindow>().OnClose();
 			Assert.Equal("icon_star_gold" + _evolved._star, Cell<CharInventoryGridItem>(5).GetComponentInChildren<IconStar>()._spriteStar.spriteName);
 		}
