@@ -96,11 +96,17 @@ namespace Host
 		/// <summary>
 		/// Gives the empty entries of the arrays that a script's code sizes itself (new GameObject[2], new UILabel[2], ...) plain
 		/// values, as Fill gives its unset fields (a child named after the field and the entry's place), then fills the script.
+		/// A GameObject entry is an inactive child, as Fill's; the script's code shows the rows it uses.
 		/// </summary>
-		public static T FillArrays<T>(T _script) where T : Component
+		public static T FillArrays<T>(T _script, int _length = 0) where T : Component
 		{
 			foreach (FieldInfo _field in _script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 			{
+				// With a _length, the arrays it leaves unsized (a saved prefab's rows) take that many entries.
+				if (_length > 0 && _field.FieldType.IsArray && !(_field.GetValue(_script) is Array _sized && _sized.Length > 0))
+				{
+					_field.SetValue(_script, Array.CreateInstance(_field.FieldType.GetElementType(), _length));
+				}
 				if (_field.FieldType.IsArray && _field.GetValue(_script) is Array _array)
 				{
 					for (int i = 0; i < _array.Length; ++i)
@@ -133,6 +139,50 @@ namespace Host
 				_icon._colorGrade[i] = Color.white;
 			}
 			return _icon;
+		}
+
+		/// <summary>
+		/// A rune's random option grade icon (EquipSubGradeSimpleIcon): its image by option grade (0-10), or the lock with its
+		/// unlock level.
+		/// </summary>
+		public static EquipSubGradeSimpleIcon RuneSubGradeIcon(GameObject _object)
+		{
+			EquipSubGradeSimpleIcon _icon = Fill(Add<EquipSubGradeSimpleIcon>(_object));
+			Sprites(_icon._objectIcon);
+			Labels(_icon._objectLockText);
+			_icon._spritePathGrade = Array.ConvertAll(new string[11], _path => "GUI1*rune_option_grade");
+			return _icon;
+		}
+
+		/// <summary>
+		/// A rune's stats (EquipmentStat: the viewer's and the tooltip's): its two main options and up to three sub lines (rows
+		/// of five), its grade icon and its three random option grades, the main rows' labels sorted.
+		/// </summary>
+		public static EquipmentStat RuneStat(GameObject _object)
+		{
+			EquipmentStat _stat = FillArrays(Add<EquipmentStat>(_object));
+			Fill(Add<ChildLabelSort>(_stat._objectMainSort));
+			_stat._objectMainGradeIcon = RuneGradeIcon(_stat._objectMainGradeIcon).gameObject;
+			Array.ForEach(_stat._objectRandomOption, _option => RuneSubGradeIcon(_option));
+			_object.SetActive(true);
+			return _stat;
+		}
+
+		/// <summary>A soul item's stats (SoulItemStat: the viewer's and the tooltip's): its two stat rows, sorted.</summary>
+		public static SoulItemStat SoulItemStat(GameObject _object)
+		{
+			SoulItemStat _stat = FillArrays(Add<SoulItemStat>(_object));
+			Fill(Add<ChildLabelSort>(_stat._objectMainSort));
+			_object.SetActive(true);
+			return _stat;
+		}
+
+		/// <summary>A soul item's info (SoulItemInfo: the rows' and the viewer's): level, name, character and exp rate, sorted.</summary>
+		public static SoulItemInfo SoulItemInfo(GameObject _object)
+		{
+			SoulItemInfo _info = Fill(Add<SoulItemInfo>(_object));
+			Fill(Add<ChildLabelSort>(_object));
+			return _info;
 		}
 
 		/// <summary>A child of _parent carrying T (filled), active or not.</summary>

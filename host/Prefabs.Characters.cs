@@ -20,6 +20,11 @@ namespace Host
 
 			GameObject _soulItemViewer = Resource("Prefabs/ViewerGUI/SoulItemViewer");
 			SoulItemViewer _soulViewer = Kit.Fill(_soulItemViewer.AddComponent<SoulItemViewer>());
+			// Its info (level, name, character, exp), stats and slot type.
+			Kit.SoulItemInfo(_soulViewer._objectSoulItemInfo).gameObject.SetActive(true);
+			Kit.SoulItemStat(_soulViewer._objectStat);
+			Kit.Fill(_soulViewer._objectTypeInfo.AddComponent<SoulItemTypeInfo>());
+			_soulViewer._objectTypeInfo.SetActive(true);
 			SoulItemViewerSmallMenu _soulMenu = Part<SoulItemViewerSmallMenu>(_soulItemViewer, "SoulItemSmallMenu");
 			// The menus find their message box in the scene when it is unset.
 			_soulMenu._objectChangeStatMessageBox = null;
@@ -33,6 +38,7 @@ namespace Host
 			GameObject _equipViewer = Resource("Prefabs/ViewerGUI/EquipmentViewer");
 			EquipmentViewer _viewer = Kit.Fill(_equipViewer.AddComponent<EquipmentViewer>());
 			_viewer._stringWindowLine = new[] { string.Empty };
+			Kit.RuneStat(_viewer._objectStat);
 			CharEquipmentSmallMenu _equipMenu = Part<CharEquipmentSmallMenu>(_equipViewer, "EquipmentSmallMenu");
 			_equipMenu._objectEquipmentChangeStatMessageBox = null;
 			_viewer._objectEquipmentSmallMenu = _equipMenu.gameObject;
@@ -159,12 +165,20 @@ namespace Host
 
 			// Pooled grid rows: the inventories take each row's GridItemListOut, its cells the player's taps.
 			// Each rune cell: one row for each of the three random option slots (the sub code's digits).
-			Row<EquipGridItem>("Prefabs/CharEquipmentWindow/EquipGridItem_x4", 4, _cell => _cell._objectRanOptionList = Icons(_cell.gameObject, 3));
+			Row<EquipGridItem>("Prefabs/CharEquipmentWindow/EquipGridItem_x4", 4, _cell =>
+			{
+				_cell._objectRanOptionList = Icons(_cell.gameObject, 3);
+				_cell._objectMainGradeIcon = Kit.RuneGradeIcon(Kit.Child(_cell.gameObject, "MainGradeIcon", false)).gameObject;
+			});
 			Row<EquipmentGrowGridItem>("Prefabs/CharEquipmentWindow/EquipGridItem_x3", 3, null);
-			Row<EquipGrowthupGridItem>("Prefabs/CharEquipmentWindow/EquipGrowthupGridItem_x4", 4, _cell => _cell._objectRanOptionList = Icons(_cell.gameObject, 3));
+			Row<EquipGrowthupGridItem>("Prefabs/CharEquipmentWindow/EquipGrowthupGridItem_x4", 4, _cell =>
+			{
+				_cell._objectRanOptionList = Icons(_cell.gameObject, 3);
+				_cell._objectMainGradeIcon = Kit.RuneGradeIcon(Kit.Child(_cell.gameObject, "MainGradeIcon", false)).gameObject;
+			});
 			Row<CharGridItem>("Prefabs/ManagerGUI/CharGridItem_x3", 3, null);
 			// The soul item window's rows (SoulItemInventory) and the soul item grow window's material rows (SoulItemGrowInventory).
-			Row<SoulItemGridItem>("Prefabs/ManagerGUI/SoulItemInvenGridItem_x3", 3, null);
+			Row<SoulItemGridItem>("Prefabs/ManagerGUI/SoulItemInvenGridItem_x3", 3, _cell => _cell._objectSoulItemInfo = Kit.SoulItemInfo(Kit.Child(_cell.gameObject, "SoulItemInfo", false)).gameObject);
 			Row<SoulItemGrowGridItem>("Prefabs/ManagerGUI/SoulItemGridItem_x3", 3, null);
 			// The character inventory's rows of six (its simple and detailed views); name colours by star (1-7), read as star - 1; the name takes its text.
 			Row<CharInventoryGridItem>("Prefabs/ManagerGUI/CharInventoryGridItem_x6", 6, _cell =>
@@ -187,11 +201,28 @@ namespace Host
 					GameObject _slot = new GameObject("RuneSlot" + i);
 					_slot.transform.SetParent(_cell.transform, false);
 					CharInventoryRuneSlotInfo _slotInfo = _slot.AddComponent<CharInventoryRuneSlotInfo>();
+					// Each option row's icon and text (coloured as a main or a sub option); each sub grade icon by option grade (3-6;
+					// 10 and -1 a locked slot, its unlock level the lock's text); the rune's grade icon.
 					_slotInfo._objectRuneOptionInfoArray = Icons(_slot, 3);
+					foreach (GameObject _option in _slotInfo._objectRuneOptionInfoArray)
+					{
+						CharInventoryRuneOptionInfo _optionInfo = Kit.Fill(_option.AddComponent<CharInventoryRuneOptionInfo>());
+						Kit.Sprites(_optionInfo._objectOptionIcon);
+						Kit.Labels(_optionInfo._objectOptionText);
+					}
 					_slotInfo._objectRuneSubGradeSimpleIconArray = Icons(_slot, 3);
+					System.Array.ForEach(_slotInfo._objectRuneSubGradeSimpleIconArray, _grade => Kit.RuneSubGradeIcon(_grade));
+					_slotInfo._objectRuneMainGradeIcon = Kit.RuneGradeIcon(Kit.Child(_slot, "RuneMainGradeIcon", true)).gameObject;
 					_cell._objectRuneSlotInfoArray[i] = Kit.Fill(_slotInfo).gameObject;
 				}
+				// Its soul item slots (1-3): each one's icon and level ("Lv." or max, and the level).
 				_cell._objectSoulItemInfoArray = Icons(_cell.gameObject, 3);
+				for (int i = 0; i < 3; ++i)
+				{
+					CharInventorySoulItemInfo _soulItem = _cell._objectSoulItemInfoArray[i].AddComponent<CharInventorySoulItemInfo>();
+					_soulItem._slotState = (SoulItemSlotState)(i + 1);
+					Kit.Labels(Kit.Fill(_soulItem)._objectLevel);
+				}
 				Kit.Labels(Kit.Fill(_cell)._objectCharName);
 			});
 			foreach (string _row in new[] { "Prefabs/CharEquipmentWindow/EquipEnchantGridItem_x6", "Prefabs/SoulItemWindow/SoulItemLevelupGridItem_x4" })

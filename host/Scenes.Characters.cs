@@ -13,6 +13,7 @@ namespace Host
 	{
 		static partial void BuildLobbyCharacters()
 		{
+			ValueTooltips();
 			GameObject _messageBox = s_findList.Find(_o => _o.name == "MessageBox");
 			GameObject _changeStatBox = Found(MessageBoxObject<EquipmentChangeStatMessgaeBox>(s_modals, "EquipmentChangeStatMessageBox"));
 			EquipmentChangeStatMessgaeBox _changeStat = _changeStatBox.GetComponent<EquipmentChangeStatMessgaeBox>();
@@ -343,6 +344,7 @@ namespace Host
 			EquipmentOptionSmeltingContain _optionSmelting = AddChild<EquipmentOptionSmeltingContain>(_smelting.gameObject, "OptionSmeltingContain", false);
 			_optionSmelting._objectParent = _smelting.gameObject;
 			_smelting._objectContain = new[] { _smeltingContain.gameObject, _optionSmelting.gameObject };
+			RuneValues(_upgrade, _smelting);
 			// Their result effects, as the upgrade window's: each plays its smelting's effect, then shows its OK, which closes it.
 			Fill(Add<EquipmentSmeltingResultEffect>(_smeltingContain._objectResultEff));
 			Fill(Add<EquipmentOptionSmeltingResultEffect>(_optionSmelting._objectResultEff));

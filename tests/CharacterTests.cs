@@ -329,7 +329,12 @@ public class CharacterTests
 			_equipment.SendMessage("OnClose");
 			Assert.False(_equipment.gameObject.activeSelf);
 			LobbyStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<CharInventoryRuneSlotInfo>().Any(_slot => Shown(_slot) == 2 && _slot._objectRuneInfo.activeSelf));
-			UnityEngine.Object.FindObjectsOfType<CharInventoryRuneSlotInfo>().First(_slot => Shown(_slot) == 2 && _slot._objectRuneInfo.activeSelf).OnClickRuneInfo();
+			CharInventoryRuneSlotInfo _slot = UnityEngine.Object.FindObjectsOfType<CharInventoryRuneSlotInfo>().First(_slot => Shown(_slot) == 2 && _slot._objectRuneInfo.activeSelf);
+			// The slot reads the rune's grade and its option lines.
+			Assert.Equal("Grade 1", _slot._objectRuneMainGradeIcon.GetComponent<EquipMainGradeIcon>()._labelGradeText.text);
+			Assert.Equal("20", LobbyStart.Text(_slot._objectRuneOptionInfoArray[0].GetComponent<CharInventoryRuneOptionInfo>()._objectOptionText));
+			Assert.Equal(new[] { true, false, false }, _slot._objectRuneOptionInfoArray.Select(_row => _row.activeSelf));
+			_slot.OnClickRuneInfo();
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickDetachEquip();
 			// The take-off box names its cost and the rune.
 			Assert.Equal("Unequipping costs 10 gold. Unequip " + EquipmentInfoData.GetEquipmentByCode(101001)._mainBasic._name + "?", Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>()._labelList[0]._labelTitle.text);
@@ -422,6 +427,11 @@ public class CharacterTests
 			{
 				LobbyStart.RunUntil(() => Shows<SoulItemGridItem>(_index) != null);
 				Cell<SoulItemGridItem>(_index).OnClickSoulItemIcon();
+				// Its card reads its level, name, character and exp, and its stats.
+				SoulItemViewer _viewer = LobbyStart.Find<SoulItemViewer>();
+				SoulItemInfo _info = _viewer._objectSoulItemInfo.GetComponent<SoulItemInfo>();
+				Assert.Equal("Lv.1|Soul Sword|Knight|(0%)", _info._labelLevel.text + "|" + _info._labelSoulItemType.text + "|" + _info._labelCharName.text + "|" + _info._labelExp.text);
+				Assert.Equal("10", _viewer._objectStat.GetComponent<SoulItemStat>()._labelValue[0].text);
 				Assert.Equal("Equip", LobbyStart.Find<SoulItemViewerSmallMenu>()._labelEquipedButton.text);
 				LobbyStart.Find<SoulItemViewerSmallMenu>().OnClickEquipped();
 				// The slot select window: the soul item's own slot (1) reads Equip and takes the tap; the others are greyed and take none.
@@ -583,6 +593,12 @@ public class CharacterTests
 			Window("EquipmentWindow").GetComponent<TabWindow>()._objectButtonList[0].SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => Shows<EquipGridItem>(40) != null);
 			Cell<EquipGridItem>(40).OnClickEquipIcon();
+			// The rune's card reads its stats: its main option, grade and random option slots (the first open, two locked).
+			EquipmentStat _stat = LobbyStart.Find<EquipmentViewer>()._objectStat.GetComponent<EquipmentStat>();
+			Assert.Equal("15", _stat._labelValue[0].text);
+			Assert.Equal("Attack", _stat._labelMainStatName1.text);
+			Assert.Equal("+9", LobbyStart.Text(_stat._objectRandomOption[2].GetComponent<EquipSubGradeSimpleIcon>()._objectLockText));
+			Assert.Equal("Grade 1", _stat._objectMainGradeIcon.GetComponent<EquipMainGradeIcon>()._labelGradeText.text);
 			CharEquipmentSmallMenu _menu = LobbyStart.Find<CharEquipmentSmallMenu>();
 			Assert.Equal("Equip", _menu._labelEquipedButton.text);
 			_menu.OnClickUpgrade();
@@ -593,6 +609,13 @@ public class CharacterTests
 			_upgrade.OnClickUpgradeClose();
 			Assert.False(_upgrade.gameObject.activeSelf);
 			_menu.OnClickUpgrade();
+			// The window reads the rune's grade and its main option now and after the upgrade, with the gain.
+			EquipUpgradeMainOption _mainOption = _upgrade._objectMainOption.GetComponent<EquipUpgradeMainOption>();
+			Assert.Equal("Grade 1", _upgrade._objectRuneGradeMainIcon.GetComponent<EquipMainGradeIcon>()._labelGradeText.text);
+			Assert.Equal("Attack", _mainOption._labelCurrentName[0].text);
+			Assert.Equal("15", _mainOption._labelCurrentValue[0].text);
+			Assert.Equal(" 25", _mainOption._labelNextMaxValue[0].text);
+			Assert.Equal("(▲10)", _mainOption._labelUpgradeValue[0].text);
 			int _gold = UserDataManager.UserData.GetGold();
 			_upgrade.OnClickUpGrade();
 			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(40).GetCode() == 101001);
