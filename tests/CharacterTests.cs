@@ -459,6 +459,17 @@ public class CharacterTests
 			Assert.Contains("\"soul_item_inven_index\":\"2\"", _session.Requests("charSoulItemMount").Last());
 			Assert.Equal(0u, SoulItemInvenManager.GetTotalSoulItemInvenByIndex(1).GetUsingCharIndex());
 			Assert.Equal(2u, SoulItemInvenManager.GetSoulItemInvenByUseing(5, CharInvenManager.GetCharInvenByIndex(5).GetSoulItem1().GetFullCode()).GetIndex());
+			// The window's character viewer: the worn soul item's slot opens its tooltip (name, level, character, stats), closed by its close.
+			CharacterViewer _charViewer = Window("SoulItemWindow").GetComponentsInChildren<CharacterViewer>(true).Single();
+			LobbyStart.RunUntil(() => _charViewer.gameObject.activeInHierarchy);
+			LobbyStart.TapIcon(_charViewer, 2u);
+			SoulItemTooltip _tooltip = Window("SoulItemTooltip").GetComponent<SoulItemTooltip>();
+			Assert.True(_tooltip.gameObject.activeSelf);
+			Assert.Equal("Soul Sword", _tooltip._labelSoulItemName.text);
+			Assert.Equal("Lv.1", _tooltip._labelSoulItemLevel.text);
+			Assert.Equal("Knight", _tooltip._labelSoulItemCharName.text);
+			Assert.Equal("10", _tooltip._objectStat.GetComponent<SoulItemStat>()._labelValue[0].text);
+			_tooltip.OnClose();
 			// The soul item window's close tap; the card's first soul item slot opens the worn one's card, whose unequip empties it.
 			Window("SoulItemWindow").SendMessage("OnClose");
 			LobbyStart.TapIcon(LobbyStart.Find<CharAbilltySoulItemInfo>(), 1u);
