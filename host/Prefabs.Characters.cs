@@ -108,11 +108,17 @@ namespace Host
 			// Grade up's target row: the current and the next grade (icons 0, 1) and ten material slots.
 			GameObject _growthupTarget = Resource("Prefabs/CharEquipmentWindow/EquipGrowthupTargetGridItem");
 			EquipGrowthupTargetGridItem _growthupItem = Kit.Fill(_growthupTarget.AddComponent<EquipGrowthupTargetGridItem>());
-			_growthupItem._objectGradeIcon = Icons(_growthupTarget, 2);
+			_growthupItem._objectGradeIcon = System.Array.ConvertAll(Icons(_growthupTarget, 2), _icon => Kit.RuneGradeIcon(_icon).gameObject);
 			_growthupItem._transformTargetEquipIcon = new[] { Icons(_growthupTarget, 1)[0].transform, Icons(_growthupTarget, 1)[0].transform };
 			_growthupItem._objectStuffIconArray = Icons(_growthupTarget, 10);
 			// Rune backgrounds by grade (1-7, read as grade - 1).
-			Kit.Fill(Resource("Prefabs/Effect/EquipmentGrowEffectGrowthup").AddComponent<EquipmentGrowEffectGrowthup>())._spritePathGrade = new string[7];
+			EquipmentGrowEffectGrowthup _growthupEffect = Kit.Fill(Resource("Prefabs/Effect/EquipmentGrowEffectGrowthup").AddComponent<EquipmentGrowEffectGrowthup>());
+			_growthupEffect._spritePathGrade = new string[7];
+			// Its rune's grade and main values (two main option rows, the sub line), before and after.
+			Kit.RuneGradeIcon(_growthupEffect._objectGradeIcon);
+			EquipMainValue _mainValue = Kit.FillArrays(_growthupEffect._objectMainValue.AddComponent<EquipMainValue>());
+			Kit.Sprites(_mainValue._objectMainIcon);
+			Kit.Labels(_mainValue._objectSub);
 			// Rune upgrade's effect (a success's or a failure's, by its animation): the icon, option, value and gain slots of
 			// the two main options, a row and an animation for each of the three random option slots.
 			GameObject _upgradeEffectPrefab = Resource("Prefabs/Effect/EquipmenUpgrade_eff");

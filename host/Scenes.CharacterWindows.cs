@@ -133,6 +133,8 @@ namespace Host
 				_bar._resourcePosition4Piece = new Vector3[4];
 				Fill(Add<ChildLabelSort>(_bar.gameObject));
 				Fill(_bar);
+				// A material's press shows its tooltip (its name and help), its release hides it.
+				Fill(Add<CharacterGrowToolTip>(_bar.gameObject));
 			}
 
 			// Skill up's result (found by name): a result row (GrowEffectSkillUpCharItem) under each of its four parents.

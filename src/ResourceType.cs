@@ -6,5 +6,5 @@ public enum ResourceType
 	RT_ITEM = (int)ResourcesType.RT_NORMAL,
 	RT_PROFILE_FRAME = (int)ResourcesType.RT_LEADERFRAME,
 	RT_UPGRADE_RUNE = (int)ResourcesType.RT_RUNE_PROMOTE,
-	RT_SIMPLE_SUMMONS_TICKET = (int)ResourcesType.CHARACTER_TICKET
+	RT_SIMPLE_SUMMONS_TICKET = (int)ResourcesType.RT_RUNE_PROMOTE
 }

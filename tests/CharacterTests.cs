@@ -548,6 +548,13 @@ public class CharacterTests
 			Assert.Null(EquipInvenManager.GetEquipInvenByIndex(1));
 			Assert.True(_stuff.All(_index => EquipInvenManager.GetEquipInvenByIndex(_index) == null));
 			Assert.Equal(_gold - 100, UserDataManager.UserData.GetGold());
+			// Its effect reads the rune's grade and main option value.
+			EquipmentGrowEffectGrowthup _effect = LobbyStart.Find<EquipmentGrowEffectGrowthup>();
+			EquipMainValue _mainValue = _effect._objectMainValue.GetComponent<EquipMainValue>();
+			LobbyStart.RunUntil(() => _mainValue._labelMainValue[0].text != string.Empty);
+			Assert.Equal("Attack", _mainValue._labelMainName[0].text);
+			Assert.Equal("20", _mainValue._labelMainValue[0].text);
+			Assert.Equal("Grade 1", _effect._objectGradeIcon.GetComponent<EquipMainGradeIcon>()._labelGradeText.text);
 			// The grow window closes by its own close tap.
 			GameObject _growWindow = Window("EquipmentGrowWindow - Modal");
 			_growWindow.GetComponent<GrowthWindow>().OnClose();
@@ -748,6 +755,13 @@ public class CharacterTests
 			OpenCharacterCard(30u).OnAwakenClick();
 			CharEvolutionContain _awaken = LobbyStart.Find<CharEvolutionContain>();
 			Assert.Equal(GrowthWindowType.GWT_AWAKEN, _awaken._containType);
+			// The cost bar's material (Iron Ore): its press shows its tooltip, its name and help; its release hides it.
+			_awaken._objectCurrency.GetComponentsInChildren<GrowthResourceIcon>().First(_icon => _icon.gameObject.activeSelf).OnOpenTooltip();
+			CharacterGrowToolTip _tooltip = _awaken._objectCurrency.GetComponent<CharacterGrowToolTip>();
+			Assert.Equal("[ffffff]Iron Ore[-]", _tooltip._titleLabel.text);
+			Assert.Equal("Refines runes' options.", _tooltip._descriptionLabel.text);
+			_awaken._objectCurrency.GetComponentsInChildren<GrowthResourceIcon>().First(_icon => _icon.gameObject.activeSelf).OnCloseTooltip();
+			Assert.False(_tooltip._toolTipObject.activeSelf);
 			int _gold = UserDataManager.UserData.GetGold();
 			int _material = ItemInvenManager.GetItemInvenByCode(1).GetCount();
 			_awaken.OnGrowthUpClick();
