@@ -1,6 +1,6 @@
 // The values the rune and soul item screens show that their windows hand on: the upgrade's main options now and after and
 // the potions left, the smelting's options, the windows' grade icons, and the rune and soul item tooltips that a viewer's
-// slot tap opens (FindObjectManager finds them by name).
+// slot tap opens (FindObjectManager finds them by name), and the books' "new" badges.
 using UnityEngine;
 using static Host.Kit;
 
@@ -25,6 +25,15 @@ namespace Host
 			Labels(_option._objectSub);
 			Fill(Add<ChildLabelSort>(_option.gameObject));
 			RuneGradeIcon(_smelting._objectRuneGradeMainIcon).gameObject.SetActive(true);
+		}
+
+		/// <summary>A book's "new" badge (DictionaryNewIcon): its title's image and text.</summary>
+		static GameObject NewIcon(GameObject _badge)
+		{
+			DictionaryNewIcon _icon = Fill(Add<DictionaryNewIcon>(_badge));
+			Sprites(_icon._NewCharicon);
+			Labels(_icon._NewCharlabel);
+			return _badge;
 		}
 
 		/// <summary>The rune and soul item tooltips of the scene being built (each closed by its own close, as a window's back key).</summary>

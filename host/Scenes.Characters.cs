@@ -386,6 +386,7 @@ namespace Host
 					_cardItem._colorNormalChar = NameColors(NameNormal);
 					_cardItem._colorAwakeChar = NameColors(NameAwake);
 					_cardItem._colorAwakenCompletChar = NameColors(NameAwakenComplete);
+					_cardItem._objectNewChar = NewIcon(Child(_cardItem.gameObject, "NewChar", false));
 					Labels(Fill(_cardItem)._objectCharName);
 					_row._objectGridItemIconList.Add(_cardItem.gameObject);
 				}
@@ -401,7 +402,7 @@ namespace Host
 				_sort._objectEventTrigger = _charSet.gameObject;
 				_sort._sortTypeIndex = i;
 				_charSet._objectSortButtonList[i] = Fill(_sort).gameObject;
-				_charSet._NewCharIconList[i] = Child(_charSet.gameObject, "NewCharIcon" + i, false);
+				_charSet._NewCharIconList[i] = NewIcon(Child(_charSet.gameObject, "NewCharIcon" + i, false));
 				_charSet._objectIssueIconList[i] = Child(_charSet.gameObject, "IssueIcon" + i, false);
 			}
 			DictionaryCharRewardWindow _reward = Add<DictionaryCharRewardWindow>(Child(_dictionary, "DictionaryCharRewardWindow", false));
@@ -441,7 +442,7 @@ namespace Host
 			GridItemSortButton _soulItemSort = Add<GridItemSortButton>(Child(_soulItemSet.gameObject, "SortButton0", false));
 			_soulItemSort._objectEventTrigger = _soulItemSet.gameObject;
 			_soulItemSet._objectSortButtonList = new[] { Fill(_soulItemSort).gameObject };
-			_soulItemSet._NewCharIconList = new[] { Child(_soulItemSet.gameObject, "NewCharIcon0", false) };
+			_soulItemSet._NewCharIconList = new[] { NewIcon(Child(_soulItemSet.gameObject, "NewCharIcon0", false)) };
 			Fill(_soulItemSet);
 			AddTabWindow(_dictionary, _charSet.gameObject, _soulItemSet.gameObject);
 			CharacterCardWindows(_card, _viewerCard, _grow, _modalManager, _messageBox);

@@ -692,6 +692,10 @@ public class CharacterTests
 				.Select(_card => ((CharBasic)_shown.GetValue(_card)).GetUniqueCode()).OrderBy(_code => _code));
 			Assert.Equal(new[] { "Guardian", "Knight" }, UnityEngine.Object.FindObjectsOfType<DictionaryCharGridItem>().Where(_card => _card.gameObject.activeInHierarchy && _shown.GetValue(_card) != null)
 				.Select(_card => LobbyStart.Text(_card._objectCharName)).OrderBy(_name => _name));
+			// Both are of the new title (1): each card's badge and the filter's sort button's read "New".
+			Assert.All(UnityEngine.Object.FindObjectsOfType<DictionaryCharGridItem>().Where(_card => _card.gameObject.activeInHierarchy && _shown.GetValue(_card) != null),
+				_card => Assert.Equal("New", LobbyStart.Text(_card._objectNewChar.GetComponent<DictionaryNewIcon>()._NewCharlabel)));
+			Assert.Equal("New", LobbyStart.Text(LobbyStart.Find<CharSetContain>()._NewCharIconList[1].GetComponent<DictionaryNewIcon>()._NewCharlabel));
 			UnityEngine.Object.FindObjectsOfType<DictionaryCharCollectionButton>().Single(_button => _button.gameObject.activeInHierarchy
 				&& ((CharBasic)_shown.GetValue(_button._objectOwner.GetComponent<DictionaryCharGridItem>())).GetUniqueCode() == 101).OnClickDictionaryReward();
 			int _resources = ItemInvenManager.GetItemInvenByCode(1).GetCount();
