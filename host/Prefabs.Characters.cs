@@ -20,6 +20,11 @@ namespace Host
 
 			GameObject _soulItemViewer = Resource("Prefabs/ViewerGUI/SoulItemViewer");
 			SoulItemViewer _soulViewer = Kit.Fill(_soulItemViewer.AddComponent<SoulItemViewer>());
+			// Its info (level, name, character, exp), stats and slot type.
+			Kit.SoulItemInfo(_soulViewer._objectSoulItemInfo).gameObject.SetActive(true);
+			Kit.SoulItemStat(_soulViewer._objectStat);
+			Kit.Fill(_soulViewer._objectTypeInfo.AddComponent<SoulItemTypeInfo>());
+			_soulViewer._objectTypeInfo.SetActive(true);
 			SoulItemViewerSmallMenu _soulMenu = Part<SoulItemViewerSmallMenu>(_soulItemViewer, "SoulItemSmallMenu");
 			// The menus find their message box in the scene when it is unset.
 			_soulMenu._objectChangeStatMessageBox = null;
@@ -33,6 +38,7 @@ namespace Host
 			GameObject _equipViewer = Resource("Prefabs/ViewerGUI/EquipmentViewer");
 			EquipmentViewer _viewer = Kit.Fill(_equipViewer.AddComponent<EquipmentViewer>());
 			_viewer._stringWindowLine = new[] { string.Empty };
+			Kit.RuneStat(_viewer._objectStat);
 			CharEquipmentSmallMenu _equipMenu = Part<CharEquipmentSmallMenu>(_equipViewer, "EquipmentSmallMenu");
 			_equipMenu._objectEquipmentChangeStatMessageBox = null;
 			_viewer._objectEquipmentSmallMenu = _equipMenu.gameObject;
@@ -43,6 +49,17 @@ namespace Host
 			Bundle("npc_none");
 			GameObject _levelupTarget = Resource("Prefabs/CharUpgrade/CharLevelupTargetGridItem");
 			Kit.Fill(_levelupTarget.AddComponent<CharLevelupTargetGridItem>())._objectStuffIconArray = Icons(_levelupTarget, 10);
+			// Its gauge: the level the materials reach, its exp rate and bar, and the stats after (attack or support, max HP) with
+			// their gains, each row's labels sorted.
+			LevelUpGauge _levelupGauge = Kit.Fill(_levelupTarget.GetComponent<CharLevelupTargetGridItem>()._objectLevelUpGauge.AddComponent<LevelUpGauge>());
+			_levelupGauge.gameObject.SetActive(true);
+			Kit.Labels(_levelupGauge._objectLevel, _levelupGauge._objectExpRate);
+			_levelupGauge._objectCharacterGrowStatInfo.SetActive(true);
+			CharacterGrowStatInfo _growStat = Kit.Fill(_levelupGauge._objectCharacterGrowStatInfo.AddComponent<CharacterGrowStatInfo>());
+			Kit.Labels(_growStat._objectAfterValue1, _growStat._objectAfterValue2, _growStat._objectIncreaseValue1, _growStat._objectIncreaseValue2);
+			Kit.Sprites(_growStat._objectStatIcon1, _growStat._objectStatIcon2);
+			Kit.Fill(_growStat._objectSort1.AddComponent<ChildLabelSort>())._sortObject = new[] { _growStat._objectAfterValue1.GetComponent<UILabel>(), _growStat._objectIncreaseValue1.GetComponent<UILabel>() };
+			Kit.Fill(_growStat._objectSort2.AddComponent<ChildLabelSort>())._sortObject = new[] { _growStat._objectAfterValue2.GetComponent<UILabel>(), _growStat._objectIncreaseValue2.GetComponent<UILabel>() };
 			// Its tap, as the character icons': the card's soul item slots take it. Its image, slot background and max-level
 			// overlay take their images.
 			GameObject _soulItemIcon = Resource("Prefabs/Icon/SoulItemIcon");
@@ -57,7 +74,17 @@ namespace Host
 			Kit.Fill(_legendButton._objectBuyButton.AddComponent<ChildLabelSort>());
 			// The dictionary's character reward row.
 			Kit.Fill(Resource("Prefabs/DictionaryGUI/DictionaryCharRewardGridItem").AddComponent<DictionaryCharRewardGridItem>());
-			Resource("Prefabs/Icon/EquipIcon");
+			// The rune icon: its tap sends its row's OnSelectTrigger with its unique index (a viewer's rune slot opens the rune's
+			// card or tooltip); its images take the rune's, its level its text, its background the grade's (by grade 1-7).
+			GameObject _equipIconPrefab = Resource("Prefabs/Icon/EquipIcon");
+			_equipIconPrefab.AddComponent<IconSelectTrigger>();
+			EquipIcon _equipIcon = Kit.Fill(_equipIconPrefab.AddComponent<EquipIcon>());
+			Kit.Sprites(_equipIcon._objectIcon1, _equipIcon._objectIcon2);
+			Kit.Labels(_equipIcon._objectLevel);
+			EquipBackground _equipBackground = Kit.Fill(_equipIcon._objectBackground.AddComponent<EquipBackground>());
+			Kit.Sprites(_equipBackground._objectBackground);
+			_equipBackground._spritePathGrade = System.Array.ConvertAll(new string[7], _path => "GUI1*rune_bg");
+			_equipIcon._objectBackground.SetActive(true);
 			// Level up's effect: a result icon (GrowEffectLevelupCharItem) under each of its parents, one for each of the target list's four rows;
 			// its level, stat title, stat values, percents and gains take their texts.
 			GameObject _levelupEffectPrefab = Resource("Prefabs/Effect/GrowEffectLevelup");
@@ -81,11 +108,17 @@ namespace Host
 			// Grade up's target row: the current and the next grade (icons 0, 1) and ten material slots.
 			GameObject _growthupTarget = Resource("Prefabs/CharEquipmentWindow/EquipGrowthupTargetGridItem");
 			EquipGrowthupTargetGridItem _growthupItem = Kit.Fill(_growthupTarget.AddComponent<EquipGrowthupTargetGridItem>());
-			_growthupItem._objectGradeIcon = Icons(_growthupTarget, 2);
+			_growthupItem._objectGradeIcon = System.Array.ConvertAll(Icons(_growthupTarget, 2), _icon => Kit.RuneGradeIcon(_icon).gameObject);
 			_growthupItem._transformTargetEquipIcon = new[] { Icons(_growthupTarget, 1)[0].transform, Icons(_growthupTarget, 1)[0].transform };
 			_growthupItem._objectStuffIconArray = Icons(_growthupTarget, 10);
 			// Rune backgrounds by grade (1-7, read as grade - 1).
-			Kit.Fill(Resource("Prefabs/Effect/EquipmentGrowEffectGrowthup").AddComponent<EquipmentGrowEffectGrowthup>())._spritePathGrade = new string[7];
+			EquipmentGrowEffectGrowthup _growthupEffect = Kit.Fill(Resource("Prefabs/Effect/EquipmentGrowEffectGrowthup").AddComponent<EquipmentGrowEffectGrowthup>());
+			_growthupEffect._spritePathGrade = new string[7];
+			// Its rune's grade and main values (two main option rows, the sub line), before and after.
+			Kit.RuneGradeIcon(_growthupEffect._objectGradeIcon);
+			EquipMainValue _mainValue = Kit.FillArrays(_growthupEffect._objectMainValue.AddComponent<EquipMainValue>());
+			Kit.Sprites(_mainValue._objectMainIcon);
+			Kit.Labels(_mainValue._objectSub);
 			// Rune upgrade's effect (a success's or a failure's, by its animation): the icon, option, value and gain slots of
 			// the two main options, a row and an animation for each of the three random option slots.
 			GameObject _upgradeEffectPrefab = Resource("Prefabs/Effect/EquipmenUpgrade_eff");
@@ -138,12 +171,20 @@ namespace Host
 
 			// Pooled grid rows: the inventories take each row's GridItemListOut, its cells the player's taps.
 			// Each rune cell: one row for each of the three random option slots (the sub code's digits).
-			Row<EquipGridItem>("Prefabs/CharEquipmentWindow/EquipGridItem_x4", 4, _cell => _cell._objectRanOptionList = Icons(_cell.gameObject, 3));
+			Row<EquipGridItem>("Prefabs/CharEquipmentWindow/EquipGridItem_x4", 4, _cell =>
+			{
+				_cell._objectRanOptionList = Icons(_cell.gameObject, 3);
+				_cell._objectMainGradeIcon = Kit.RuneGradeIcon(Kit.Child(_cell.gameObject, "MainGradeIcon", false)).gameObject;
+			});
 			Row<EquipmentGrowGridItem>("Prefabs/CharEquipmentWindow/EquipGridItem_x3", 3, null);
-			Row<EquipGrowthupGridItem>("Prefabs/CharEquipmentWindow/EquipGrowthupGridItem_x4", 4, _cell => _cell._objectRanOptionList = Icons(_cell.gameObject, 3));
+			Row<EquipGrowthupGridItem>("Prefabs/CharEquipmentWindow/EquipGrowthupGridItem_x4", 4, _cell =>
+			{
+				_cell._objectRanOptionList = Icons(_cell.gameObject, 3);
+				_cell._objectMainGradeIcon = Kit.RuneGradeIcon(Kit.Child(_cell.gameObject, "MainGradeIcon", false)).gameObject;
+			});
 			Row<CharGridItem>("Prefabs/ManagerGUI/CharGridItem_x3", 3, null);
 			// The soul item window's rows (SoulItemInventory) and the soul item grow window's material rows (SoulItemGrowInventory).
-			Row<SoulItemGridItem>("Prefabs/ManagerGUI/SoulItemInvenGridItem_x3", 3, null);
+			Row<SoulItemGridItem>("Prefabs/ManagerGUI/SoulItemInvenGridItem_x3", 3, _cell => _cell._objectSoulItemInfo = Kit.SoulItemInfo(Kit.Child(_cell.gameObject, "SoulItemInfo", false)).gameObject);
 			Row<SoulItemGrowGridItem>("Prefabs/ManagerGUI/SoulItemGridItem_x3", 3, null);
 			// The character inventory's rows of six (its simple and detailed views); name colours by star (1-7), read as star - 1; the name takes its text.
 			Row<CharInventoryGridItem>("Prefabs/ManagerGUI/CharInventoryGridItem_x6", 6, _cell =>
@@ -166,11 +207,28 @@ namespace Host
 					GameObject _slot = new GameObject("RuneSlot" + i);
 					_slot.transform.SetParent(_cell.transform, false);
 					CharInventoryRuneSlotInfo _slotInfo = _slot.AddComponent<CharInventoryRuneSlotInfo>();
+					// Each option row's icon and text (coloured as a main or a sub option); each sub grade icon by option grade (3-6;
+					// 10 and -1 a locked slot, its unlock level the lock's text); the rune's grade icon.
 					_slotInfo._objectRuneOptionInfoArray = Icons(_slot, 3);
+					foreach (GameObject _option in _slotInfo._objectRuneOptionInfoArray)
+					{
+						CharInventoryRuneOptionInfo _optionInfo = Kit.Fill(_option.AddComponent<CharInventoryRuneOptionInfo>());
+						Kit.Sprites(_optionInfo._objectOptionIcon);
+						Kit.Labels(_optionInfo._objectOptionText);
+					}
 					_slotInfo._objectRuneSubGradeSimpleIconArray = Icons(_slot, 3);
+					System.Array.ForEach(_slotInfo._objectRuneSubGradeSimpleIconArray, _grade => Kit.RuneSubGradeIcon(_grade));
+					_slotInfo._objectRuneMainGradeIcon = Kit.RuneGradeIcon(Kit.Child(_slot, "RuneMainGradeIcon", true)).gameObject;
 					_cell._objectRuneSlotInfoArray[i] = Kit.Fill(_slotInfo).gameObject;
 				}
+				// Its soul item slots (1-3): each one's icon and level ("Lv." or max, and the level).
 				_cell._objectSoulItemInfoArray = Icons(_cell.gameObject, 3);
+				for (int i = 0; i < 3; ++i)
+				{
+					CharInventorySoulItemInfo _soulItem = _cell._objectSoulItemInfoArray[i].AddComponent<CharInventorySoulItemInfo>();
+					_soulItem._slotState = (SoulItemSlotState)(i + 1);
+					Kit.Labels(Kit.Fill(_soulItem)._objectLevel);
+				}
 				Kit.Labels(Kit.Fill(_cell)._objectCharName);
 			});
 			foreach (string _row in new[] { "Prefabs/CharEquipmentWindow/EquipEnchantGridItem_x6", "Prefabs/SoulItemWindow/SoulItemLevelupGridItem_x4" })

@@ -13,6 +13,7 @@ namespace Host
 	{
 		static partial void BuildLobbyCharacters()
 		{
+			ValueTooltips();
 			GameObject _messageBox = s_findList.Find(_o => _o.name == "MessageBox");
 			GameObject _changeStatBox = Found(MessageBoxObject<EquipmentChangeStatMessgaeBox>(s_modals, "EquipmentChangeStatMessageBox"));
 			EquipmentChangeStatMessgaeBox _changeStat = _changeStatBox.GetComponent<EquipmentChangeStatMessgaeBox>();
@@ -95,6 +96,17 @@ namespace Host
 			Labels(Fill(Add<CharAbilltyInfo>(_abillty._objectAbilltyInfo))._objectCharExpRate);
 			Fill(Add<ChildLabelSort>(Fill(Add<CharAbilltySkillInfo>(_abillty._objectSkillInfo))._objectSort));
 			CharCostumeInfo _costumeInfo = Fill(Add<CharCostumeInfo>(_abillty._objectCharCostumeInfo));
+			// Its evolution and awakening panels: the stars now and next (or the completed text), the evolve and awaken buttons
+			// (their taps the card's), the awakened form's icon (its tap opens the hero card).
+			CharAbilltyEvolutionInfo _evolutionInfo = Fill(Add<CharAbilltyEvolutionInfo>(_abillty._objectEvolutionInfo));
+			Labels(_evolutionInfo._objectComplete);
+			Add<UIButton>(_evolutionInfo._objectButton).onClick.Add(new EventDelegate(_card, "OnEvolutionClick"));
+			CharAilltyAwakenInfo _awakenInfo = Fill(Add<CharAilltyAwakenInfo>(_abillty._objectAwakenInfo));
+			Labels(_awakenInfo._objectComplete);
+			Add<UIButton>(_awakenInfo._objectButton).onClick.Add(new EventDelegate(_card, "OnAwakenClick"));
+			CharDisplayIconItem _awakenIcon = Fill(Add<CharDisplayIconItem>(_awakenInfo._objectIconAwaken));
+			Sprites(_awakenIcon._objectCharIcon);
+			Add<UIButton>(_awakenIcon.gameObject).onClick.Add(new EventDelegate(_awakenIcon, "OnClickSetCharIcon"));
 			// Its soul item panel: three slots, each with its icon's parent, state, name and level; an icon's tap (the
 			// SoulItemIcon's IconSelectTrigger) sends the card OnSoulItemClick with the slot. The slots, the soul item button
 			// and the set label stand in its _objectSoulItemInfo, which a character with no soul items swaps for the "none" panel.
@@ -332,6 +344,7 @@ namespace Host
 			EquipmentOptionSmeltingContain _optionSmelting = AddChild<EquipmentOptionSmeltingContain>(_smelting.gameObject, "OptionSmeltingContain", false);
 			_optionSmelting._objectParent = _smelting.gameObject;
 			_smelting._objectContain = new[] { _smeltingContain.gameObject, _optionSmelting.gameObject };
+			RuneValues(_upgrade, _smelting);
 			// Their result effects, as the upgrade window's: each plays its smelting's effect, then shows its OK, which closes it.
 			Fill(Add<EquipmentSmeltingResultEffect>(_smeltingContain._objectResultEff));
 			Fill(Add<EquipmentOptionSmeltingResultEffect>(_optionSmelting._objectResultEff));
@@ -373,6 +386,7 @@ namespace Host
 					_cardItem._colorNormalChar = NameColors(NameNormal);
 					_cardItem._colorAwakeChar = NameColors(NameAwake);
 					_cardItem._colorAwakenCompletChar = NameColors(NameAwakenComplete);
+					_cardItem._objectNewChar = NewIcon(Child(_cardItem.gameObject, "NewChar", false));
 					Labels(Fill(_cardItem)._objectCharName);
 					_row._objectGridItemIconList.Add(_cardItem.gameObject);
 				}
@@ -388,7 +402,7 @@ namespace Host
 				_sort._objectEventTrigger = _charSet.gameObject;
 				_sort._sortTypeIndex = i;
 				_charSet._objectSortButtonList[i] = Fill(_sort).gameObject;
-				_charSet._NewCharIconList[i] = Child(_charSet.gameObject, "NewCharIcon" + i, false);
+				_charSet._NewCharIconList[i] = NewIcon(Child(_charSet.gameObject, "NewCharIcon" + i, false));
 				_charSet._objectIssueIconList[i] = Child(_charSet.gameObject, "IssueIcon" + i, false);
 			}
 			DictionaryCharRewardWindow _reward = Add<DictionaryCharRewardWindow>(Child(_dictionary, "DictionaryCharRewardWindow", false));
@@ -428,7 +442,7 @@ namespace Host
 			GridItemSortButton _soulItemSort = Add<GridItemSortButton>(Child(_soulItemSet.gameObject, "SortButton0", false));
 			_soulItemSort._objectEventTrigger = _soulItemSet.gameObject;
 			_soulItemSet._objectSortButtonList = new[] { Fill(_soulItemSort).gameObject };
-			_soulItemSet._NewCharIconList = new[] { Child(_soulItemSet.gameObject, "NewCharIcon0", false) };
+			_soulItemSet._NewCharIconList = new[] { NewIcon(Child(_soulItemSet.gameObject, "NewCharIcon0", false)) };
 			Fill(_soulItemSet);
 			AddTabWindow(_dictionary, _charSet.gameObject, _soulItemSet.gameObject);
 			CharacterCardWindows(_card, _viewerCard, _grow, _modalManager, _messageBox);

@@ -189,6 +189,12 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => Shows<CharGridItem>(6) != null);
 			Cell<CharGridItem>(6).OnClickCharIcon();
 			Cell<CharGridItem>(5).OnClickCharIcon();
+			// The row's gauge reads the level the two materials reach and the exp into it, and the stats after with their gains.
+			LevelUpGauge _gauge = LobbyStart.Find<LevelUpGauge>();
+			Assert.Equal("9", LobbyStart.Text(_gauge._objectLevel));
+			Assert.Equal("55.5%", LobbyStart.Text(_gauge._objectExpRate));
+			CharacterGrowStatInfo _stats = _gauge.GetComponentInChildren<CharacterGrowStatInfo>();
+			Assert.StartsWith("(▲", LobbyStart.Text(_stats._objectIncreaseValue2));
 			int _gold = UserDataManager.UserData.GetGold();
 			_levelUp.OnClickLevelup();
 			Yes();
@@ -323,7 +329,12 @@ public class CharacterTests
 			_equipment.SendMessage("OnClose");
 			Assert.False(_equipment.gameObject.activeSelf);
 			LobbyStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<CharInventoryRuneSlotInfo>().Any(_slot => Shown(_slot) == 2 && _slot._objectRuneInfo.activeSelf));
-			UnityEngine.Object.FindObjectsOfType<CharInventoryRuneSlotInfo>().First(_slot => Shown(_slot) == 2 && _slot._objectRuneInfo.activeSelf).OnClickRuneInfo();
+			CharInventoryRuneSlotInfo _slot = UnityEngine.Object.FindObjectsOfType<CharInventoryRuneSlotInfo>().First(_slot => Shown(_slot) == 2 && _slot._objectRuneInfo.activeSelf);
+			// The slot reads the rune's grade and its option lines.
+			Assert.Equal("Grade 1", _slot._objectRuneMainGradeIcon.GetComponent<EquipMainGradeIcon>()._labelGradeText.text);
+			Assert.Equal("20", LobbyStart.Text(_slot._objectRuneOptionInfoArray[0].GetComponent<CharInventoryRuneOptionInfo>()._objectOptionText));
+			Assert.Equal(new[] { true, false, false }, _slot._objectRuneOptionInfoArray.Select(_row => _row.activeSelf));
+			_slot.OnClickRuneInfo();
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickDetachEquip();
 			// The take-off box names its cost and the rune.
 			Assert.Equal("Unequipping costs 10 gold. Unequip " + EquipmentInfoData.GetEquipmentByCode(101001)._mainBasic._name + "?", Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>()._labelList[0]._labelTitle.text);
@@ -416,6 +427,11 @@ public class CharacterTests
 			{
 				LobbyStart.RunUntil(() => Shows<SoulItemGridItem>(_index) != null);
 				Cell<SoulItemGridItem>(_index).OnClickSoulItemIcon();
+				// Its card reads its level, name, character and exp, and its stats.
+				SoulItemViewer _viewer = LobbyStart.Find<SoulItemViewer>();
+				SoulItemInfo _info = _viewer._objectSoulItemInfo.GetComponent<SoulItemInfo>();
+				Assert.Equal("Lv.1|Soul Sword|Knight|(0%)", _info._labelLevel.text + "|" + _info._labelSoulItemType.text + "|" + _info._labelCharName.text + "|" + _info._labelExp.text);
+				Assert.Equal("10", _viewer._objectStat.GetComponent<SoulItemStat>()._labelValue[0].text);
 				Assert.Equal("Equip", LobbyStart.Find<SoulItemViewerSmallMenu>()._labelEquipedButton.text);
 				LobbyStart.Find<SoulItemViewerSmallMenu>().OnClickEquipped();
 				// The slot select window: the soul item's own slot (1) reads Equip and takes the tap; the others are greyed and take none.
@@ -443,6 +459,17 @@ public class CharacterTests
 			Assert.Contains("\"soul_item_inven_index\":\"2\"", _session.Requests("charSoulItemMount").Last());
 			Assert.Equal(0u, SoulItemInvenManager.GetTotalSoulItemInvenByIndex(1).GetUsingCharIndex());
 			Assert.Equal(2u, SoulItemInvenManager.GetSoulItemInvenByUseing(5, CharInvenManager.GetCharInvenByIndex(5).GetSoulItem1().GetFullCode()).GetIndex());
+			// The window's character viewer: the worn soul item's slot opens its tooltip (name, level, character, stats), closed by its close.
+			CharacterViewer _charViewer = Window("SoulItemWindow").GetComponentsInChildren<CharacterViewer>(true).Single();
+			LobbyStart.RunUntil(() => _charViewer.gameObject.activeInHierarchy);
+			LobbyStart.TapIcon(_charViewer, 2u);
+			SoulItemTooltip _tooltip = Window("SoulItemTooltip").GetComponent<SoulItemTooltip>();
+			Assert.True(_tooltip.gameObject.activeSelf);
+			Assert.Equal("Soul Sword", _tooltip._labelSoulItemName.text);
+			Assert.Equal("Lv.1", _tooltip._labelSoulItemLevel.text);
+			Assert.Equal("Knight", _tooltip._labelSoulItemCharName.text);
+			Assert.Equal("10", _tooltip._objectStat.GetComponent<SoulItemStat>()._labelValue[0].text);
+			_tooltip.OnClose();
 			// The soul item window's close tap; the card's first soul item slot opens the worn one's card, whose unequip empties it.
 			Window("SoulItemWindow").SendMessage("OnClose");
 			LobbyStart.TapIcon(LobbyStart.Find<CharAbilltySoulItemInfo>(), 1u);
@@ -521,6 +548,13 @@ public class CharacterTests
 			Assert.Null(EquipInvenManager.GetEquipInvenByIndex(1));
 			Assert.True(_stuff.All(_index => EquipInvenManager.GetEquipInvenByIndex(_index) == null));
 			Assert.Equal(_gold - 100, UserDataManager.UserData.GetGold());
+			// Its effect reads the rune's grade and main option value.
+			EquipmentGrowEffectGrowthup _effect = LobbyStart.Find<EquipmentGrowEffectGrowthup>();
+			EquipMainValue _mainValue = _effect._objectMainValue.GetComponent<EquipMainValue>();
+			LobbyStart.RunUntil(() => _mainValue._labelMainValue[0].text != string.Empty);
+			Assert.Equal("Attack", _mainValue._labelMainName[0].text);
+			Assert.Equal("20", _mainValue._labelMainValue[0].text);
+			Assert.Equal("Grade 1", _effect._objectGradeIcon.GetComponent<EquipMainGradeIcon>()._labelGradeText.text);
 			// The grow window closes by its own close tap.
 			GameObject _growWindow = Window("EquipmentGrowWindow - Modal");
 			_growWindow.GetComponent<GrowthWindow>().OnClose();
@@ -577,6 +611,12 @@ public class CharacterTests
 			Window("EquipmentWindow").GetComponent<TabWindow>()._objectButtonList[0].SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => Shows<EquipGridItem>(40) != null);
 			Cell<EquipGridItem>(40).OnClickEquipIcon();
+			// The rune's card reads its stats: its main option, grade and random option slots (the first open, two locked).
+			EquipmentStat _stat = LobbyStart.Find<EquipmentViewer>()._objectStat.GetComponent<EquipmentStat>();
+			Assert.Equal("15", _stat._labelValue[0].text);
+			Assert.Equal("Attack", _stat._labelMainStatName1.text);
+			Assert.Equal("+9", LobbyStart.Text(_stat._objectRandomOption[2].GetComponent<EquipSubGradeSimpleIcon>()._objectLockText));
+			Assert.Equal("Grade 1", _stat._objectMainGradeIcon.GetComponent<EquipMainGradeIcon>()._labelGradeText.text);
 			CharEquipmentSmallMenu _menu = LobbyStart.Find<CharEquipmentSmallMenu>();
 			Assert.Equal("Equip", _menu._labelEquipedButton.text);
 			_menu.OnClickUpgrade();
@@ -587,6 +627,13 @@ public class CharacterTests
 			_upgrade.OnClickUpgradeClose();
 			Assert.False(_upgrade.gameObject.activeSelf);
 			_menu.OnClickUpgrade();
+			// The window reads the rune's grade and its main option now and after the upgrade, with the gain.
+			EquipUpgradeMainOption _mainOption = _upgrade._objectMainOption.GetComponent<EquipUpgradeMainOption>();
+			Assert.Equal("Grade 1", _upgrade._objectRuneGradeMainIcon.GetComponent<EquipMainGradeIcon>()._labelGradeText.text);
+			Assert.Equal("Attack", _mainOption._labelCurrentName[0].text);
+			Assert.Equal("15", _mainOption._labelCurrentValue[0].text);
+			Assert.Equal(" 25", _mainOption._labelNextMaxValue[0].text);
+			Assert.Equal("(▲10)", _mainOption._labelUpgradeValue[0].text);
 			int _gold = UserDataManager.UserData.GetGold();
 			_upgrade.OnClickUpGrade();
 			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(40).GetCode() == 101001);
@@ -645,6 +692,10 @@ public class CharacterTests
 				.Select(_card => ((CharBasic)_shown.GetValue(_card)).GetUniqueCode()).OrderBy(_code => _code));
 			Assert.Equal(new[] { "Guardian", "Knight" }, UnityEngine.Object.FindObjectsOfType<DictionaryCharGridItem>().Where(_card => _card.gameObject.activeInHierarchy && _shown.GetValue(_card) != null)
 				.Select(_card => LobbyStart.Text(_card._objectCharName)).OrderBy(_name => _name));
+			// Both are of the new title (1): each card's badge and the filter's sort button's read "New".
+			Assert.All(UnityEngine.Object.FindObjectsOfType<DictionaryCharGridItem>().Where(_card => _card.gameObject.activeInHierarchy && _shown.GetValue(_card) != null),
+				_card => Assert.Equal("New", LobbyStart.Text(_card._objectNewChar.GetComponent<DictionaryNewIcon>()._NewCharlabel)));
+			Assert.Equal("New", LobbyStart.Text(LobbyStart.Find<CharSetContain>()._NewCharIconList[1].GetComponent<DictionaryNewIcon>()._NewCharlabel));
 			UnityEngine.Object.FindObjectsOfType<DictionaryCharCollectionButton>().Single(_button => _button.gameObject.activeInHierarchy
 				&& ((CharBasic)_shown.GetValue(_button._objectOwner.GetComponent<DictionaryCharGridItem>())).GetUniqueCode() == 101).OnClickDictionaryReward();
 			int _resources = ItemInvenManager.GetItemInvenByCode(1).GetCount();
@@ -668,7 +719,11 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			OpenCharacterCard(5u).OnEvolutionClick();
+			// The card's evolution panel reads the stars now and next (silver 3, 4); its evolve button's tap opens the evolution.
+			CharAbilltyEvolutionInfo _evolutionInfo = OpenCharacterCard(5u).GetComponentInChildren<CharAbilltyEvolutionInfo>();
+			Assert.Equal("icon_star_silver3", _evolutionInfo._spriteCurrentStar.spriteName);
+			Assert.Equal("icon_star_silver4", _evolutionInfo._spriteNextStar.spriteName);
+			_evolutionInfo._objectButton.SendMessage("OnClick");
 			CharEvolutionContain _evolution = LobbyStart.Find<CharEvolutionContain>();
 			Assert.True(_evolution.gameObject.activeInHierarchy);
 			int _gold = UserDataManager.UserData.GetGold();
@@ -688,6 +743,9 @@ public class CharacterTests
 			CharCardModalWindow _card = Window("CharCardWindow").GetComponent<CharCardModalWindow>();
 			CharBasic _evolved = CharInvenManager.GetCharInvenByIndex(5).GetCharBasic();
 			Assert.Equal("icon_star_gold" + _evolved._star, _card.GetComponentInChildren<CharDetailViewer>()._spriteStar.spriteName);
+			// The evolved (special) character has no next form: its panel reads evolution complete.
+			Assert.Equal("Evolution complete", LobbyStart.Text(_evolutionInfo._objectComplete));
+			Assert.False(_evolutionInfo._objectIconContain.activeSelf);
 			_card.GetComponent<ModalWindow>().OnClose();
 			Assert.Equal("icon_star_gold" + _evolved._star, Cell<CharInventoryGridItem>(5).GetComponentInChildren<IconStar>()._spriteStar.spriteName);
 		}
@@ -701,6 +759,13 @@ public class CharacterTests
 			OpenCharacterCard(30u).OnAwakenClick();
 			CharEvolutionContain _awaken = LobbyStart.Find<CharEvolutionContain>();
 			Assert.Equal(GrowthWindowType.GWT_AWAKEN, _awaken._containType);
+			// The cost bar's material (Iron Ore): its press shows its tooltip, its name and help; its release hides it.
+			_awaken._objectCurrency.GetComponentsInChildren<GrowthResourceIcon>().First(_icon => _icon.gameObject.activeSelf).OnOpenTooltip();
+			CharacterGrowToolTip _tooltip = _awaken._objectCurrency.GetComponent<CharacterGrowToolTip>();
+			Assert.Equal("[ffffff]Iron Ore[-]", _tooltip._titleLabel.text);
+			Assert.Equal("Refines runes' options.", _tooltip._descriptionLabel.text);
+			_awaken._objectCurrency.GetComponentsInChildren<GrowthResourceIcon>().First(_icon => _icon.gameObject.activeSelf).OnCloseTooltip();
+			Assert.False(_tooltip._toolTipObject.activeSelf);
 			int _gold = UserDataManager.UserData.GetGold();
 			int _material = ItemInvenManager.GetItemInvenByCode(1).GetCount();
 			_awaken.OnGrowthUpClick();
