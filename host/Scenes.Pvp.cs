@@ -220,7 +220,7 @@ namespace Host
 		static GameObject CheerGetReward(GameObject _arena, GameObject _cheerStatus)
 		{
 			ArenaTournamentCheerGetReward _reward = Add<ArenaTournamentCheerGetReward>(Child(_arena, "ArenaTournamentCheerGetReward", false));
-			Fill(Add<ShowGamePlayerInfoCard>(_reward.gameObject));
+			PlayerCard(_reward.gameObject);
 			_reward._objectTournamentCheerStatusWindow = _cheerStatus;
 			Fill(_reward);
 			Add<QusetNpcController>(_reward._objectNpc);
@@ -319,7 +319,7 @@ namespace Host
 		{
 			GameObject _window = Modal(Child(_root, "ArenaTournamentMatchDetailInfoWindow", false));
 			ArenaTournamentMatchDetailInfoWindow _detail = Add<ArenaTournamentMatchDetailInfoWindow>(_window);
-			Fill(Add<ShowGamePlayerInfoCard>(_window));
+			PlayerCard(_window);
 			_detail._objectPlayerDetailInfo1 = PlayerDetailInfo(_window, "PlayerDetailInfo1", _tournament.gameObject);
 			_detail._objectPlayerDetailInfo2 = PlayerDetailInfo(_window, "PlayerDetailInfo2", _tournament.gameObject);
 			_detail._objectGroupItemList = _tournament._objectGroupItemList;

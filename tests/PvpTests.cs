@@ -628,6 +628,15 @@ public class PvpTests
 			_matches[0].OnClickMatchInfo();
 			ArenaTournamentMatchDetailInfoWindow _detail = LobbyStart.Find<ArenaTournamentMatchDetailInfoWindow>();
 			Assert.Equal(new[] { "rival", "champion" }, new[] { _detail._objectPlayerDetailInfo1, _detail._objectPlayerDetailInfo2 }.Select(_d => LobbyStart.Text(_d.GetComponent<ArenaTournamentPlayerDetailInfo>()._objectPlayerName)));
+			// Once his details are in (his duel tier), the champion's info opens his card: his name and level.
+			ArenaTournamentPlayerDetailInfo _champion = _detail._objectPlayerDetailInfo2.GetComponent<ArenaTournamentPlayerDetailInfo>();
+			LobbyStart.RunUntil(() => LobbyStart.Text(_champion._objectDuelTierName) is string _tier && _tier.Length > 0 && _tier != "-");
+			_champion.OnClickInfo();
+			PlayerUserInfoContain _card = null;
+			LobbyStart.RunUntil(() => (_card = Object.FindObjectOfType<PlayerUserInfoContain>()) != null && _card._labelUserName.text == "champion");
+			Assert.Contains("\"user_index\":\"3\"", _session.Requests("selectOtherUserData").Last());
+			Assert.EndsWith("12", _card._labelUserLevel.text);
+			CloseByItsOwnTap(LobbyStart.Find<PlayerInfoCardWindow>().gameObject);
 			CloseByItsOwnTap(_detail.gameObject);
 
 			// The group cells run sideways, nine apart, each titled (a group's with its cheered player); the second picks group 2.
@@ -803,6 +812,13 @@ public class PvpTests
 			Assert.Single(_session.Requests("arenaRankingTopList"));
 			Assert.Equal("Tournament champions", LobbyStart.Text(_top1st._objectTitle));
 			Assert.Equal(new[] { "champion", "rival" }, ModeTopRankingManager.GetModeTop1stRankingDictionary((int)TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT).Select(_r => _r._name));
+			CloseByItsOwnTap(_top1st.gameObject);
+			// The arena's last season (arenaRankingListBySeason): its third row reads the bracket its player reached.
+			_ranking = LobbyStart.Find<TopRankingWindow>();
+			Object.FindObjectsOfType<TopRankingSeasonGridItem>().Single(_c => _c._labelTitle.text == "Last season").OnClickSeasonGridItem();
+			// (The window's rows are the new-star season's until the arena's come: the same players, the third's rank "3".)
+			LobbyStart.RunUntil(() => _ranking._objectRankingGrid.GetComponentsInChildren<TopRankingGridItem>().Where(_r => LobbyStart.Text(_r._objectName) == "local").Select(_r => LobbyStart.Text(_r._objectRankItem.GetComponent<TopRankingGridItemRank>()._objectRank)).SequenceEqual(new[] { "Top 4" }));
+			Assert.Contains("\"season\":\"1\"", _session.Requests("arenaRankingListBySeason").Single());
 		}
 	}
 
@@ -898,6 +914,11 @@ public class PvpTests
 			Assert.True(UserDataManager.UserData.GetGold() > _gold);
 			LobbyStart.RunUntil(() => _reward._objectChampionName.activeSelf && LobbyStart.Text(_reward._objectChampionName) == "rival");
 			Assert.Empty(_session.Requests("arenaReward"));
+			// The champion's tap opens his card, which names him.
+			_reward.OnClickChampionUserInfo();
+			PlayerUserInfoContain _card = null;
+			LobbyStart.RunUntil(() => (_card = Object.FindObjectOfType<PlayerUserInfoContain>()) != null && _card._labelUserName.text == "rival");
+			CloseByItsOwnTap(LobbyStart.Find<PlayerInfoCardWindow>().gameObject);
 			// Its close shows a card a reward; each card's close shows the next, the last lets the opening go on.
 			_reward.OnClickClose();
 			LobbyStart.RunUntil(() =>
