@@ -144,7 +144,9 @@ namespace Host
 		{
 			GuildWarObjectManager _manager = AddChild<GuildWarObjectManager>(s_modals, "GuildWarObjectManager", false);
 			GuildWarsCastleInfo _castleInfo = AddChild<GuildWarsCastleInfo>(_manager._objectGuildwarMapWindow, "GuildWarsCastleInfo", false);
-			Fill(Add<GuildWarsCastleInfoMyTeam>(_castleInfo._objectMyTeam));
+			GuildWarsCastleInfoMyTeam _myTeam = Fill(Add<GuildWarsCastleInfoMyTeam>(_castleInfo._objectMyTeam));
+			Activate(Fill(Add<ChildWidgetSort>(_myTeam._objectSort)));
+			CastleLog(_myTeam._objectLogList);
 			CastleEnemyTeam(_castleInfo._objectEnemyTeam);
 			GuildwarMapWindow _map = Add<GuildwarMapWindow>(_manager._objectGuildwarMapWindow);
 			_map._objectCastleInfo = _castleInfo.gameObject;
@@ -156,7 +158,7 @@ namespace Host
 			_map._objectMatchEffect = AddChild<GuildwarMatchEffect>(_map.gameObject, "GuildwarMatchEffect", false).gameObject;
 			Fill(_map);
 			// The castle owner's formation: the player card's guild war tab.
-			Add<ShowGamePlayerInfoCard>(_map.gameObject)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
+			PlayerCard(_map.gameObject);
 
 			// The back key's entry; the manager's own OnClose answers the close (back to the lobby panel while the defence deck is set).
 			Fill(Add<BackButtonSetter>(_manager.gameObject))._disableOnCloseFun = true;
@@ -179,7 +181,7 @@ namespace Host
 
 		/// <summary>
 		/// An enemy castle's panel (the map's castle info, the ready window's castle tooltip): its base, two-star and three-star
-		/// points, and its defence log (GuildWarsCastleLogItemList's rows, its empty mark beside them).
+		/// points, and its defence log.
 		/// </summary>
 		static void CastleEnemyTeam(GameObject _object)
 		{
@@ -191,9 +193,15 @@ namespace Host
 			}
 			Activate(Fill(Add<ChildWidgetSort>(_enemyTeam._objectSort)));
 			Fill(Add<ButtonEnable>(_enemyTeam._objectBattleButton));
-			GameObject _panel = ListPanel(_enemyTeam._objectLogList);
-			Add<UIWrapContent>(_enemyTeam._objectLogList);
-			Fill(Add<GuildWarsCastleLogItemList>(_enemyTeam._objectLogList))._objectPanel = _panel;
+			CastleLog(_enemyTeam._objectLogList);
+		}
+
+		/// <summary>A castle panel's defence log: GuildWarsCastleLogItemList's rows, its panel beside them.</summary>
+		static void CastleLog(GameObject _logList)
+		{
+			GameObject _panel = ListPanel(_logList);
+			Add<UIWrapContent>(_logList);
+			Fill(Add<GuildWarsCastleLogItemList>(_logList))._objectPanel = _panel;
 		}
 
 		/// <summary>
@@ -203,7 +211,7 @@ namespace Host
 		static GameObject BuildGuildWarBattleLog()
 		{
 			GuildWarsBattleLogWindow _log = Add<GuildWarsBattleLogWindow>(Modal(Child(s_modals, "GuildWarsBattleLogWindow", false)));
-			Add<ShowGamePlayerInfoCard>(_log.gameObject)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
+			PlayerCard(_log.gameObject);
 			GameObject _myTeam = BattleLogContain<GuildWarsBattleLogMyTeamContain>(_log.gameObject);
 			GameObject _enemyTeam = BattleLogContain<GuildWarsBattleLogEnemyTeamContain>(_log.gameObject);
 			AddTabWindow(_log.gameObject, _myTeam, _enemyTeam);
@@ -276,7 +284,7 @@ namespace Host
 			GuildBattleSerchingEffect _serching = AddChild<GuildBattleSerchingEffect>(_lobby, "GuildBattleSerchingEffect", false);
 			_serching._objectParent = _lobby;
 			_window._objectSerchingEffect = _serching.gameObject;
-			Add<ShowGamePlayerInfoCard>(_lobby)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
+			PlayerCard(_lobby);
 		}
 
 		/// <summary>"GuildWindow - Modal": the main window's tab window (my guild, find, invitation) and its panels.</summary>
@@ -286,7 +294,7 @@ namespace Host
 			GuildWindow _guild = Fill(Add<GuildWindow>(_window));
 			Fill(Add<ShowGuildInfoModal>(_window))._objectGuildInfoModal = BuildGuildInfoModal(_window);
 			// GuildContain hands a member row's card tap on to the window.
-			Add<ShowGamePlayerInfoCard>(_window)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
+			PlayerCard(_window);
 			Add<ShowGuildManagerWindow>(_window)._objectGuildManagerModal = BuildGuildManagerWindow(_window);
 			BuildGuildMasterChange(_window);
 
@@ -304,18 +312,18 @@ namespace Host
 
 			FindGuildContain _find = AddChild<FindGuildContain>(_main, "FindGuildContain", false);
 			_find._objectGuildWindow = _window;
-			TabList<FindGuildGridList>(_find._objectGrid, _find.gameObject);
+			TabList<FindGuildGridList>(_find._objectGrid, "_objectcontain", _find.gameObject);
 			// The search reads the typed name from the input's label.
 			_find._inputLabel.label = _find._guildName;
 			InvitationContain _invitation = AddChild<InvitationContain>(_main, "InvitationContain", false);
 			_invitation._objectGuildWindow = _window;
-			TabList<InvitationGridList>(_invitation._objectGrid, _invitation.gameObject);
+			TabList<InvitationGridList>(_invitation._objectGrid, "_objectcontain", _invitation.gameObject);
 			GameObject _system = BuildGuildwarRankContain(_main, _window);
 			// The player's applications (a fifth tab, beside the invitations): their count and list, each cancelled by its row.
 			PendingContain _pending = AddChild<PendingContain>(_main, "PendingContain", false);
 			_pending._objectGuildWindow = _window;
 			Labels(_pending._objectGuildCount);
-			TabList<PendingGridList>(_pending._objectGrid, _pending.gameObject);
+			TabList<PendingGridList>(_pending._objectGrid, "_objectcontain", _pending.gameObject);
 
 			// The main tab (my guild, or a new guild without one) is always shown and titled by
 			// _labelMainTapTitle; the others are placed by GuildWindowMainMenuIndex.
@@ -355,7 +363,7 @@ namespace Host
 		{
 			GuildMemberManagerWindow _manager = Add<GuildMemberManagerWindow>(Child(s_modals, "GuildMemberManagerWindow", false));
 			_manager._objectGuildWindow = _guildWindow;
-			Add<ShowGamePlayerInfoCard>(_manager.gameObject)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
+			PlayerCard(_manager.gameObject);
 			_manager._objectTabWindow = Child(_manager.gameObject, "TabWindow", true);
 			GameObject _members = ManagementContain<GuildMenagementGridList>(_manager, ManagementType.MT_MEMBER);
 			GameObject _waiting = ManagementContain<GuildWaitingMemberGridList>(_manager, ManagementType.MT_WAITMEMBER);
@@ -372,7 +380,7 @@ namespace Host
 			ShowGuildMasterChangeModal _show = Add<ShowGuildMasterChangeModal>(_guildWindow);
 			GuildMasterChangeModal _change = Add<GuildMasterChangeModal>(Modal(Child(s_modals, "GuildMasterChangeModal", false)));
 			_change._objectGuildWindow = _guildWindow;
-			Add<ShowGamePlayerInfoCard>(_change.gameObject)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
+			PlayerCard(_change.gameObject);
 			_change._objectGrid = Child(_change.gameObject, "Grid", false);
 			GameObject _panel = ListPanel(_change._objectGrid);
 			Add<UIWrapContent>(_change._objectGrid);
@@ -382,7 +390,7 @@ namespace Host
 			Fill(_members);
 			_show._objectGuildMasterChangeModal = _change.gameObject;
 			GuildMasterDismissionModal _dismission = Add<GuildMasterDismissionModal>(Modal(Child(s_modals, "GuildMasterDismissionModal", false)));
-			Add<ShowGamePlayerInfoCard>(_dismission.gameObject)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
+			PlayerCard(_dismission.gameObject);
 			_show._objectGuildMasterDismissionModal = Fill(_dismission).gameObject;
 		}
 
@@ -415,9 +423,9 @@ namespace Host
 			_guilds._objectMyGuildItem = Child(_guilds.gameObject, "MyGuildItem", false);
 			Fill(Add<SmallGuildRankingGridListItem>(_guilds._objectMyGuildItem));
 			Fill(Add<ChildWidgetSort>(_guilds._objectMyGuildItem));
-			_guilds._objectGrid = SmallList<SmallGuildRankingGridList>(_guilds.gameObject, _window);
+			_guilds._objectGrid = TabList<SmallGuildRankingGridList>(Child(_guilds.gameObject, "SmallGuildRankingGridList", false), "_objectGuildWindow", _window);
 			SmallGuildMemberPointRankContain _points = Add<SmallGuildMemberPointRankContain>(Child(_rank.gameObject, "SmallGuildMemberPointRankContain", false));
-			_points._objectGrid = SmallList<SmallGuildMemberPointRankGridList>(_points.gameObject, _window);
+			_points._objectGrid = TabList<SmallGuildMemberPointRankGridList>(Child(_points.gameObject, "SmallGuildMemberPointRankGridList", false), "_objectGuildWindow", _window);
 			_rank._objectGuildwarRankSmallTabWindow = SmallTabWindow(_rank.gameObject, "RankSmallTabWindow", _guilds.gameObject, _points.gameObject);
 
 			// The battle reward's three boxes (win, lose, draw), each under its parent with its label.
@@ -428,7 +436,7 @@ namespace Host
 				_battleReward._labels[i] = Add<UILabel>(Child(_battleReward.gameObject, "Label" + i, true));
 			}
 			SmallGuildBattleSeasonRewardContain _seasonReward = Add<SmallGuildBattleSeasonRewardContain>(Child(_rank.gameObject, "SmallGuildBattleSeasonRewardContain", false));
-			_seasonReward._objectGrid = SmallList<SmallGuildBattleSeasonRewardGridList>(_seasonReward.gameObject, null);
+			_seasonReward._objectGrid = TabList<SmallGuildBattleSeasonRewardGridList>(Child(_seasonReward.gameObject, "SmallGuildBattleSeasonRewardGridList", false), "_objectGuildWindow", null);
 			_rank._objectGuildwarRewardSmallTabWindow = SmallTabWindow(_rank.gameObject, "RewardSmallTabWindow", _battleReward.gameObject, _seasonReward.gameObject);
 			Fill(Add<ChildWidgetSort>(Fill(_rank)._objectDateInfoSort));
 			return _rank.gameObject;
@@ -445,23 +453,6 @@ namespace Host
 			AddTabWindow(_tabs, _contains);
 			Add<GrowTabWindowSelecter>(_tabs)._objectTabWindow = _tabs;
 			return _tabs;
-		}
-
-		/// <summary>A small tab's list (inactive until its tab shows it), its panel beside it; its rows' taps go to the guild window.</summary>
-		static GameObject SmallList<T>(GameObject _contain, GameObject _window) where T : Component
-		{
-			GameObject _list = Child(_contain, typeof(T).Name, false);
-			GameObject _panel = ListPanel(_list);
-			Add<UIWrapContent>(_list);
-			T _script = Add<T>(_list);
-			typeof(T).GetField("_objectPanel").SetValue(_script, _panel);
-			System.Reflection.FieldInfo _owner = typeof(T).GetField("_objectGuildWindow");
-			if (_owner != null)
-			{
-				_owner.SetValue(_script, _window);
-			}
-			Fill(_script);
-			return _list;
 		}
 
 		/// <summary>The other guild's info modal (its base info, member list and join button), opened by a found guild's row.</summary>
@@ -544,22 +535,24 @@ namespace Host
 			Fill(_posts);
 			Fill(Add<GuildIcon>(_board._objectIcon));
 			// A post's nickname opens the writer's player card.
-			Add<ShowGamePlayerInfoCard>(_board.gameObject)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
+			PlayerCard(_board.gameObject);
 			Fill(Add<ChildWidgetSort>(_board._objectTitleSort));
 		}
 
 		/// <summary>
-		/// A guild tab's list on its contain's grid: in its scroll panel (ListPanel), a wrap content with the list T, whose rows
-		/// report to the contain (T's _objectcontain).
+		/// A guild list T on its grid object (a small tab's inactive until its tab shows it): in its scroll panel (ListPanel), a
+		/// wrap content with T, whose owner field _ownerField, where T has it, takes _owner (the tab's contain its rows report
+		/// to, or the guild window their taps go to).
 		/// </summary>
-		static void TabList<T>(GameObject _grid, GameObject _contain) where T : Component
+		static GameObject TabList<T>(GameObject _grid, string _ownerField, GameObject _owner) where T : Component
 		{
 			GameObject _panel = ListPanel(_grid);
 			Add<UIWrapContent>(_grid);
 			T _list = Add<T>(_grid);
 			typeof(T).GetField("_objectPanel").SetValue(_list, _panel);
-			typeof(T).GetField("_objectcontain").SetValue(_list, _contain);
+			typeof(T).GetField(_ownerField)?.SetValue(_list, _owner);
 			Fill(_list);
+			return _grid;
 		}
 
 		/// <summary>A vertical list's scroll panel (the list's _objectPanel), standing where the list stood, with the list under it.</summary>

@@ -232,6 +232,13 @@ public class GuildTests
 			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW);
 			Assert.Contains("\"enemy_index\":\"2\"", _session.Requests("requestGuildwarBattleJoin").Single());
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_GUILDWARS, BattlePlayManager.GetBattleModeType());
+			// The ready screen's refresh asks the castle's log again (the player's lost attack): its points stay 10, and it is still attacked.
+			GuildwarBattleReadyExtendPointInfo _point = null;
+			LobbyStart.RunUntil(() => (_point = Object.FindObjectOfType<GuildwarBattleReadyExtendPointInfo>()) != null, 30f);
+			_point.RefreshOnClick();
+			LobbyStart.RunUntil(() => _session.Requests("requestGuildwarObjectBattleHistory").Count == 1);
+			EngineHost.RunFrames(10);
+			Assert.Equal("10", _point._labelPoint.text);
 			int _gold = UserDataManager.UserData.GetGold();
 			PlayBattle(_session, "requestGuildwarBattleEnd");
 			Assert.Single(_session.Requests("requestGuildwarBattleStart"));
@@ -477,8 +484,8 @@ public class GuildTests
 			// An applicant waits: the join requests' tab opens first.
 			Row<ManagementItem>("Applicant").OnClickButton1();
 			LobbyStart.RunUntil(() => GuildManager.GetMyGuildHomeInfo().GetMemberBasicList().Count == 3);
-			Assert.Contains("\"user_index\":\"3\"", _session.Requests("guildRegisterAgree").Single());
-			Assert.Equal(GuildMemberPosition.GMP_MEMBER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(3).GetMemberType());
+			Assert.Contains("\"user_index\":\"9006\"", _session.Requests("guildRegisterAgree").Single());
+			Assert.Equal(GuildMemberPosition.GMP_MEMBER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(9006).GetMemberType());
 			ManagementContain _waiting = Object.FindObjectOfType<ManagementContain>();
 			Assert.Equal("Join requests 0", _waiting._labelTitle.text);
 
@@ -538,7 +545,7 @@ public class GuildTests
 	}
 
 	[Fact]
-	public void GuildWarBattleLogShowsThePlayersAttackAndTheEnemyCastlesLogItsLoss()
+	public void GuildWarBattleLogShowsThePlayersAttackAndEachCastlesLogItsDefence()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
@@ -552,7 +559,7 @@ public class GuildTests
 			GuildWarsBattleLogGridItem _row = null;
 			LobbyStart.RunUntil(() => (_row = Object.FindObjectOfType<GuildWarsBattleLogGridItem>()) != null);
 			Assert.Contains("\"enemy_guild_index\":\"2\"", _session.Requests("requestGuildwarBattleHistory").Single());
-			Assert.Equal("+10", LobbyStart.Text(_row._objectTotalScore));
+			Assert.Equal("+0", LobbyStart.Text(_row._objectTotalScore));
 			GuildWarsBattleLogAttackInfo _attack = _row._objectAttackInfos[0].GetComponent<GuildWarsBattleLogAttackInfo>();
 			Assert.Equal("1.rival", _attack._labelText.text);
 			Assert.Equal("No attack", _row._objectAttackInfos[1].GetComponent<GuildWarsBattleLogAttackInfo>()._labelText.text);
@@ -564,7 +571,13 @@ public class GuildTests
 			GuildWarsCastleLogGridItem _castleLog = null;
 			LobbyStart.RunUntil(() => (_castleLog = Object.FindObjectOfType<GuildWarsCastleLogGridItem>()) != null);
 			Assert.Equal("local", _castleLog._labelname.text);
-			Assert.EndsWith("-10", LobbyStart.Text(_castleLog._objectPoint));
+			Assert.True(_castleLog._objectDefenceSuccess.activeSelf);
+			// The player's own castle logs the rival's attack, which it held.
+			Object.FindObjectsOfType<GuildWarsCastle>().Single(_castle => !_castle.GetComponentInChildren<GuildwarObjectAnimationPlay>().name.StartsWith("GuildWarsCastleEnemy")).OnClickShowInfo();
+			GuildWarsCastleInfoMyTeam _myTeam = null;
+			LobbyStart.RunUntil(() => (_myTeam = Object.FindObjectOfType<GuildWarsCastleInfoMyTeam>()) != null && (_castleLog = _myTeam.GetComponentInChildren<GuildWarsCastleLogGridItem>()) != null);
+			Assert.Equal("rival", _castleLog._labelname.text);
+			Assert.True(_castleLog._objectDefenceSuccess.activeSelf);
 		}
 	}
 }
