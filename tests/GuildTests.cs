@@ -96,7 +96,17 @@ public class GuildTests
 			LobbyStart.RunUntil(() => (_card = Object.FindObjectOfType<PlayerUserInfoContain>()) != null && _card._labelUserName.text != "");
 			Assert.Equal(_other._labelUserName.text, "[" + _card._labelUserName.text + "]");
 			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
-			LobbyStart.Find<GuildBoardWindow>().OnClose();
+			// A new post (writeBoard: a number no other post has) joins the board's posts beside the other member's, which still shows
+			// (the list keeps its last read place: the new post is further down).
+			GuildBoardWindow _board = LobbyStart.Find<GuildBoardWindow>();
+			_board._inputScript.value = "Good luck";
+			_board.OnSubmit();
+			GuildPostsListData _posts = (GuildPostsListData)typeof(GuildBoardWindow).GetField("_reviewPostsData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(_board);
+			LobbyStart.RunUntil(() => _posts.GetReviewPostsBasicList().Count == 3);
+			Assert.Equal(new[] { "Good luck", "Hi there", "Hello" }, _posts.GetReviewPostsBasicList().Select(_post => _post.GetDocument()));
+			EngineHost.RunFrames(5);
+			Assert.Contains(Object.FindObjectsOfType<GuildBoardOtherItem>(), _post => _post._label.text == "Hi there");
+			_board.OnClose();
 			Named("GuildWindow - Modal").GetComponent<GuildWindow>().OnClose();
 			Assert.Null(Object.FindObjectOfType<GuildWindow>());
 		}
