@@ -671,7 +671,17 @@ public class CommunityTests
 			Assert.True(GuildManager.IsAlreadyInvitation(9005));
 
 			PlayerInfoOtherUserChatBlock _block = _info._objectOtherUserInfo.GetComponent<PlayerInfoOtherUserChatBlock>();
-			Assert.Equal("Add friend", LobbyStart.Text(_info._objectOtherUserInfo.GetComponent<PlayerInfoOtherUserFriend>()._objectButton));
+			// His friend button asks him (friendAcceptRequest, filed as his); a second ask is refused as already sent.
+			PlayerInfoOtherUserFriend _friend = _info._objectOtherUserInfo.GetComponent<PlayerInfoOtherUserFriend>();
+			Assert.Equal("Add friend", LobbyStart.Text(_friend._objectButton));
+			_friend.OnClickFriend();
+			LobbyStart.RunUntil(() => _session.Requests("friendAcceptRequest").Count == 1 && _box._labelMent.text == "Friend request sent.");
+			Assert.Contains("\"friend_index\":\"9005\"", _session.Requests("friendAcceptRequest")[0]);
+			_box.OnOk();
+			_friend.OnClickFriend();
+			Assert.Equal("A friend request has already been sent.", _box._labelMent.text);
+			_box.OnOk();
+			Assert.Single(_session.Requests("friendAcceptRequest"));
 			_block.OnClickChatBlock();
 			Assert.True(ChannelManager.instance.IsChatBlockUser(9005));
 			Assert.Equal("You have blocked Loner's chat.", _box._labelMent.text);
