@@ -226,8 +226,10 @@ namespace Host
 			_skillUpResult._colorAwakeChar = Kit.NameColors(Kit.NameAwake);
 			_skillUpResult._colorAwakenCompletChar = Kit.NameColors(Kit.NameAwakenComplete);
 			Kit.Labels(Kit.Fill(_skillUpResult)._objectCharName);
-			// Character 101's illustration (its design's right-facing NPC).
+			// Character 101's illustration (its design's NPC, right-facing too), and the tournament waiting room's figure of
+			// a player not yet entered (the NPC's last character 5).
 			Bundle("npc101_1");
+			Bundle("npc101_5");
 		}
 
 		/// <summary>A pooled grid row: its GridItemListOut lists _count cells, each a child carrying T (set up by _setup, then filled).</summary>

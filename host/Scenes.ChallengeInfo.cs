@@ -13,10 +13,7 @@ namespace Host
 		/// </summary>
 		static T PanelList<T>(GameObject _parent, string _name) where T : Component
 		{
-			GameObject _panel = Child(_parent, _name + "Panel", true);
-			Add<UIPanel>(_panel);
-			Add<UIScrollView>(_panel).movement = UIScrollView.Movement.Vertical;
-			Add<ScrollPanelInit>(_panel);
+			GameObject _panel = ScrollPanel(_parent, _name + "Panel", UIScrollView.Movement.Vertical);
 			GameObject _object = Child(_panel, _name, true);
 			Add<UIWrapContent>(_object);
 			T _list = Add<T>(_object);

@@ -240,7 +240,7 @@ namespace Host
 			_inven.SetValue(_script, _grid.gameObject);
 			Fill(_script);
 			// A row's card button asks the grid's object for the player's card.
-			Add<ShowGamePlayerInfoCard>(_grid.gameObject)._objectPlayerInfoCardWindow = Lobby("PlayerInfoCardWindow");
+			PlayerCard(_grid.gameObject);
 			FindFriendContain _find = _script as FindFriendContain;
 			if (_find != null)
 			{
