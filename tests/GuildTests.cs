@@ -422,6 +422,50 @@ public class GuildTests
 		}
 	}
 
+	/// <summary>
+	/// The guild war lobby's defence deck (reply overlay "guildwarAlreadyMatched": not matched, and an application refused as
+	/// already matched): the ready screen in its deck setting saves the deck (requestSetGuildwarDeckList) and goes back to the
+	/// lobby; the refused application reloads the war's state, now matched, and a save is then refused without a request.
+	/// </summary>
+	[Fact]
+	public void TheGuildWarDefenceDeckIsSavedOutsideAMatchAndRefusedInOne()
+	{
+		using (Program.Session _session = LobbyStart.Start("guildwarAlreadyMatched"))
+		{
+			OpenPvpMenu();
+			LobbyStart.Find<GuildBattleButtonLink>().OnClick();
+			GuildBattleLobbyStateChanger _changer = null;
+			LobbyStart.RunUntil(() => (_changer = Object.FindObjectOfType<GuildBattleLobbyStateChanger>()) != null && Object.FindObjectsOfType<GuildBattleLobbyMemberGridItem>().Length > 0);
+			_changer.OnClickGuildWarDefenceDeck();
+			BattleReadyExtendWindow _ready = null;
+			LobbyStart.RunUntil(() => (_ready = Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy);
+			Assert.True(BattlePlayManager.IsGuildDeckSetting());
+			_ready.OnGuildwarDefenceDeckSave();
+			LobbyStart.RunUntil(() => _session.Requests("requestSetGuildwarDeckList").Count == 1 && !CharDeckManager.IsDeckChange());
+			string _saved = _session.Requests("requestSetGuildwarDeckList")[0];
+			Assert.Contains("\"guild_index\":\"" + GuildManager.GetGuildMyInfoPlayerPrefs().GetGuildIndex() + "\"", _saved);
+			// The saved deck (the screen's placed heroes) is the player's guild war deck now.
+			System.Collections.Generic.List<CharDeckBasic> _deck = CharDeckManager.GetGuildwarDeck().Where(_c => _c.GetInvenIndex() != 0).ToList();
+			Assert.NotEmpty(_deck);
+			Assert.All(_deck, _c => Assert.Contains(_c.GetInvenIndex() + "*", _saved));
+			_changer.OnClickGuildLobby();
+			GuildwarLobbyWindow _lobby = null;
+			LobbyStart.RunUntil(() => (_lobby = Object.FindObjectOfType<GuildwarLobbyWindow>()) != null && LobbyStart.Find<GuildwarLobbyMatchingState>()._objectJoinButton.activeInHierarchy);
+
+			_lobby.OnClickJoin();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy && GuildWarManager.GetGuildWarMatchType() == GuildWarMatchType.GWMT_MATCH);
+			Assert.Equal("The guild war match has already been made.", _box._labelMent.text);
+			_box.OnOk();
+			_changer.OnClickGuildWarDefenceDeck();
+			LobbyStart.RunUntil(() => _ready._objectMainButtons.activeInHierarchy && BattlePlayManager.IsGuildDeckSetting());
+			_ready.OnGuildwarDefenceDeckSave();
+			Assert.True(_box.gameObject.activeInHierarchy);
+			EngineHost.RunFrames(10);
+			Assert.Single(_session.Requests("requestSetGuildwarDeckList"));
+		}
+	}
+
 	[Fact]
 	public void WithdrawingAnApplicationSendsTheOwnersCancelFlag()
 	{
