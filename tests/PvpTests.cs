@@ -839,6 +839,8 @@ public class PvpTests
 			Assert.Contains("\"flag\":\"1\"", _session.Requests("arenaTournamentMatchWaitRoomEnter")[0]);
 			// Each player's contain names him once his card's data is in.
 			LobbyStart.RunUntil(() => new[] { _room._objectOwnerPlayerContain, _room._objectEnemyPlayerContain }.Select(_c => LobbyStart.Text(_c.GetComponent<ArenaTournamentWaitingRoomPlayerContain>()._objectPlayerName)).SequenceEqual(new[] { "local", "rival" }));
+			// Each shows his leader's figure (the leader's design NPC).
+			Assert.All(new[] { _room._objectOwnerPlayerContain, _room._objectEnemyPlayerContain }, _c => Assert.Contains(_c.GetComponent<ArenaTournamentWaitingRoomPlayerContain>()._objectNpc.GetComponentsInChildren<Transform>(), _t => _t.name.StartsWith("npc101_")));
 			_room._objectMatchInfoItem.GetComponent<ArenaTournamentMatchInfoItem>().OnClickMatchInfo();
 			ArenaTournamentMatchDetailInfoWindow _detail = LobbyStart.Find<ArenaTournamentMatchDetailInfoWindow>();
 			Assert.Equal(new[] { "local", "rival" }, new[] { _detail._objectPlayerDetailInfo1, _detail._objectPlayerDetailInfo2 }.Select(_d => LobbyStart.Text(_d.GetComponent<ArenaTournamentPlayerDetailInfo>()._objectPlayerName)));
@@ -883,7 +885,7 @@ public class PvpTests
 			TabWindow _tabs = _window._objectDuelHistoryTabWindow.GetComponent<TabWindow>();
 			DuelHistoryGridItem[] _rows = null;
 			LobbyStart.RunUntil(() => (_rows = _window._objectDuelHistory.GetComponentsInChildren<DuelHistoryGridItem>()).Length == 1);
-			Assert.Equal(new[] { "champion", "Defeat" }, new[] { _rows[0]._labelUserName.text, _rows[0]._labelBattleResult.text });
+			Assert.Equal(new[] { "champion", "Defeat", "Rating-15" }, new[] { _rows[0]._labelUserName.text, _rows[0]._labelBattleResult.text, _rows[0]._labelIncreaceValue.text });
 			_tabs._objectButtonList[1].SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => (_rows = _window._objectDuelHistory.GetComponentsInChildren<DuelHistoryGridItem>()).Length == 1 && _rows[0]._labelUserName.text == "rival");
 			Assert.Equal("Victory", _rows[0]._labelBattleResult.text);
