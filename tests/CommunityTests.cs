@@ -695,6 +695,8 @@ public class CommunityTests
 			LobbyStart.RunUntil(() => LobbyStart.Text(_guild._objectButton) == "Another");
 			_guild.OnClickGuildButton();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<GuildInfoModal>() != null && _session.Requests("guildInfoRequest").Exists(_body => _body.Contains("\"guild_index\":\"4\"")));
+			// It lists its members: the friend among them, not the player.
+			LobbyStart.RunUntil(() => LobbyStart.Find<GuildInfoModal>().GetComponentsInChildren<GuildItemUserInfo>().Select(_row => _row._labelname.text).OrderBy(_name => _name, System.StringComparer.Ordinal).SequenceEqual(new[] { "Founder", "rival" }));
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
