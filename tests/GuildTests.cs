@@ -98,7 +98,17 @@ public class GuildTests
 			LobbyStart.RunUntil(() => (_card = Object.FindObjectOfType<PlayerUserInfoContain>()) != null && _card._labelUserName.text != "");
 			Assert.Equal(_other._labelUserName.text, "[" + _card._labelUserName.text + "]");
 			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
-			LobbyStart.Find<GuildBoardWindow>().OnClose();
+			// A new post (writeBoard: a number no other post has) joins the board's posts beside the other member's, which still shows
+			// (the list keeps its last read place: the new post is further down).
+			GuildBoardWindow _board = LobbyStart.Find<GuildBoardWindow>();
+			_board._inputScript.value = "Good luck";
+			_board.OnSubmit();
+			GuildPostsListData _posts = (GuildPostsListData)typeof(GuildBoardWindow).GetField("_reviewPostsData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(_board);
+			LobbyStart.RunUntil(() => _posts.GetReviewPostsBasicList().Count == 3);
+			Assert.Equal(new[] { "Good luck", "Hi there", "Hello" }, _posts.GetReviewPostsBasicList().Select(_post => _post.GetDocument()));
+			EngineHost.RunFrames(5);
+			Assert.Contains(Object.FindObjectsOfType<GuildBoardOtherItem>(), _post => _post._label.text == "Hi there");
+			_board.OnClose();
 			Named("GuildWindow - Modal").GetComponent<GuildWindow>().OnClose();
 			Assert.Null(Object.FindObjectOfType<GuildWindow>());
 		}
@@ -234,6 +244,13 @@ public class GuildTests
 			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW);
 			Assert.Contains("\"enemy_index\":\"2\"", _session.Requests("requestGuildwarBattleJoin").Single());
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_GUILDWARS, BattlePlayManager.GetBattleModeType());
+			// The ready screen's refresh asks the castle's log again (the player's lost attack): its points stay 10, and it is still attacked.
+			GuildwarBattleReadyExtendPointInfo _point = null;
+			LobbyStart.RunUntil(() => (_point = Object.FindObjectOfType<GuildwarBattleReadyExtendPointInfo>()) != null, 30f);
+			_point.RefreshOnClick();
+			LobbyStart.RunUntil(() => _session.Requests("requestGuildwarObjectBattleHistory").Count == 1);
+			EngineHost.RunFrames(10);
+			Assert.Equal("10", _point._labelPoint.text);
 			int _gold = UserDataManager.UserData.GetGold();
 			PlayBattle(_session, "requestGuildwarBattleEnd");
 			Assert.Single(_session.Requests("requestGuildwarBattleStart"));
@@ -407,6 +424,50 @@ public class GuildTests
 		}
 	}
 
+	/// <summary>
+	/// The guild war lobby's defence deck (reply overlay "guildwarAlreadyMatched": not matched, and an application refused as
+	/// already matched): the ready screen in its deck setting saves the deck (requestSetGuildwarDeckList) and goes back to the
+	/// lobby; the refused application reloads the war's state, now matched, and a save is then refused without a request.
+	/// </summary>
+	[Fact]
+	public void TheGuildWarDefenceDeckIsSavedOutsideAMatchAndRefusedInOne()
+	{
+		using (Program.Session _session = LobbyStart.Start("guildwarAlreadyMatched"))
+		{
+			OpenPvpMenu();
+			LobbyStart.Find<GuildBattleButtonLink>().OnClick();
+			GuildBattleLobbyStateChanger _changer = null;
+			LobbyStart.RunUntil(() => (_changer = Object.FindObjectOfType<GuildBattleLobbyStateChanger>()) != null && Object.FindObjectsOfType<GuildBattleLobbyMemberGridItem>().Length > 0);
+			_changer.OnClickGuildWarDefenceDeck();
+			BattleReadyExtendWindow _ready = null;
+			LobbyStart.RunUntil(() => (_ready = Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy);
+			Assert.True(BattlePlayManager.IsGuildDeckSetting());
+			_ready.OnGuildwarDefenceDeckSave();
+			LobbyStart.RunUntil(() => _session.Requests("requestSetGuildwarDeckList").Count == 1 && !CharDeckManager.IsDeckChange());
+			string _saved = _session.Requests("requestSetGuildwarDeckList")[0];
+			Assert.Contains("\"guild_index\":\"" + GuildManager.GetGuildMyInfoPlayerPrefs().GetGuildIndex() + "\"", _saved);
+			// The saved deck (the screen's placed heroes) is the player's guild war deck now.
+			System.Collections.Generic.List<CharDeckBasic> _deck = CharDeckManager.GetGuildwarDeck().Where(_c => _c.GetInvenIndex() != 0).ToList();
+			Assert.NotEmpty(_deck);
+			Assert.All(_deck, _c => Assert.Contains(_c.GetInvenIndex() + "*", _saved));
+			_changer.OnClickGuildLobby();
+			GuildwarLobbyWindow _lobby = null;
+			LobbyStart.RunUntil(() => (_lobby = Object.FindObjectOfType<GuildwarLobbyWindow>()) != null && LobbyStart.Find<GuildwarLobbyMatchingState>()._objectJoinButton.activeInHierarchy);
+
+			_lobby.OnClickJoin();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy && GuildWarManager.GetGuildWarMatchType() == GuildWarMatchType.GWMT_MATCH);
+			Assert.Equal("The guild war match has already been made.", _box._labelMent.text);
+			_box.OnOk();
+			_changer.OnClickGuildWarDefenceDeck();
+			LobbyStart.RunUntil(() => _ready._objectMainButtons.activeInHierarchy && BattlePlayManager.IsGuildDeckSetting());
+			_ready.OnGuildwarDefenceDeckSave();
+			Assert.True(_box.gameObject.activeInHierarchy);
+			EngineHost.RunFrames(10);
+			Assert.Single(_session.Requests("requestSetGuildwarDeckList"));
+		}
+	}
+
 	[Fact]
 	public void WithdrawingAnApplicationSendsTheOwnersCancelFlag()
 	{
@@ -479,8 +540,8 @@ public class GuildTests
 			// An applicant waits: the join requests' tab opens first.
 			Row<ManagementItem>("Applicant").OnClickButton1();
 			LobbyStart.RunUntil(() => GuildManager.GetMyGuildHomeInfo().GetMemberBasicList().Count == 3);
-			Assert.Contains("\"user_index\":\"3\"", _session.Requests("guildRegisterAgree").Single());
-			Assert.Equal(GuildMemberPosition.GMP_MEMBER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(3).GetMemberType());
+			Assert.Contains("\"user_index\":\"9006\"", _session.Requests("guildRegisterAgree").Single());
+			Assert.Equal(GuildMemberPosition.GMP_MEMBER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(9006).GetMemberType());
 			ManagementContain _waiting = Object.FindObjectOfType<ManagementContain>();
 			Assert.Equal("Join requests 0", _waiting._labelTitle.text);
 
@@ -540,7 +601,7 @@ public class GuildTests
 	}
 
 	[Fact]
-	public void GuildWarBattleLogShowsThePlayersAttackAndTheEnemyCastlesLogItsLoss()
+	public void GuildWarBattleLogShowsThePlayersAttackAndEachCastlesLogItsDefence()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
@@ -554,7 +615,7 @@ public class GuildTests
 			GuildWarsBattleLogGridItem _row = null;
 			LobbyStart.RunUntil(() => (_row = Object.FindObjectOfType<GuildWarsBattleLogGridItem>()) != null);
 			Assert.Contains("\"enemy_guild_index\":\"2\"", _session.Requests("requestGuildwarBattleHistory").Single());
-			Assert.Equal("+10", LobbyStart.Text(_row._objectTotalScore));
+			Assert.Equal("+0", LobbyStart.Text(_row._objectTotalScore));
 			GuildWarsBattleLogAttackInfo _attack = _row._objectAttackInfos[0].GetComponent<GuildWarsBattleLogAttackInfo>();
 			Assert.Equal("1.rival", _attack._labelText.text);
 			Assert.Equal("No attack", _row._objectAttackInfos[1].GetComponent<GuildWarsBattleLogAttackInfo>()._labelText.text);
@@ -566,7 +627,13 @@ public class GuildTests
 			GuildWarsCastleLogGridItem _castleLog = null;
 			LobbyStart.RunUntil(() => (_castleLog = Object.FindObjectOfType<GuildWarsCastleLogGridItem>()) != null);
 			Assert.Equal("local", _castleLog._labelname.text);
-			Assert.EndsWith("-10", LobbyStart.Text(_castleLog._objectPoint));
+			Assert.True(_castleLog._objectDefenceSuccess.activeSelf);
+			// The player's own castle logs the rival's attack, which it held.
+			Object.FindObjectsOfType<GuildWarsCastle>().Single(_castle => !_castle.GetComponentInChildren<GuildwarObjectAnimationPlay>().name.StartsWith("GuildWarsCastleEnemy")).OnClickShowInfo();
+			GuildWarsCastleInfoMyTeam _myTeam = null;
+			LobbyStart.RunUntil(() => (_myTeam = Object.FindObjectOfType<GuildWarsCastleInfoMyTeam>()) != null && (_castleLog = _myTeam.GetComponentInChildren<GuildWarsCastleLogGridItem>()) != null);
+			Assert.Equal("rival", _castleLog._labelname.text);
+			Assert.True(_castleLog._objectDefenceSuccess.activeSelf);
 		}
 	}
 }
