@@ -76,8 +76,6 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/Effect/GrowEffectWakeup").AddComponent<GrowEffectWakeup>());
 			GameObject _transmissionEffectPrefab = Resource("Prefabs/Effect/GrowEffectSkillTransmission");
 			Kit.Fill(_transmissionEffectPrefab.AddComponent<GrowEffectSkillTransmission>())._iconParent = System.Array.ConvertAll(Icons(_transmissionEffectPrefab, 5), _icon => _icon.transform);
-			Resource("Prefabs/Icon/CharSkillRangeIcon");
-			Resource("Prefabs/Icon/BuffIcon");
 			// Grade up's target row: the current and the next grade (icons 0, 1) and ten material slots.
 			GameObject _growthupTarget = Resource("Prefabs/CharEquipmentWindow/EquipGrowthupTargetGridItem");
 			EquipGrowthupTargetGridItem _growthupItem = Kit.Fill(_growthupTarget.AddComponent<EquipGrowthupTargetGridItem>());

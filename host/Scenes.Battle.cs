@@ -163,6 +163,7 @@ namespace Host
 			BuildBattleChallenge(_gameManager);
 			BuildBattleGuild(_gameManager);
 			BuildBattleSpecial(_gameManager);
+			BuildBattleWidgets(_gameManager);
 
 			// The quest helper that the result step asks once a result is shown (MainQuestHelper.instance; it knows level 7).
 			Activate(Fill(Add<MainQuestHelper>(Root("MainQuestHelper"))));

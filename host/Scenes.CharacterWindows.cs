@@ -65,10 +65,25 @@ namespace Host
 			_help._objectHelpWindow = new[] { Child(_help.gameObject, "StatHelp", false), Child(_help.gameObject, "SkillHelp", false) };
 			_card._objectAbilltyHelpWindow = _help.gameObject;
 
-			// The posts (found by name): the board's title, icon and info, its two tabs (all posts, the player's own), the
-			// input, and the pooled list of posts (ReviewGrideInventory and its scroll) under its scroll panel.
-			ReviewWindow _review = Add<ReviewWindow>(Child(s_modals, "ReviewWindow", false));
-			Add<ModalWindow>(_review.gameObject)._parent = _modalManager;
+			ReviewWindowObject(s_modals, _messageBox).GetComponent<ModalWindow>()._parent = _modalManager;
+
+			// The next and previous character buttons, under their parent: each takes its state, and a disabled one no tap.
+			foreach (GameObject _button in new[] { _card._objectInvenSelectPrev, _card._objectInvenSelectNext })
+			{
+				_button.transform.SetParent(_card._objectInvenSelectButtonParent.transform, false);
+				LabelButton(_button)._collider = Add<BoxCollider>(_button);
+			}
+		}
+
+		/// <summary>
+		/// The posts (found by name): the board's title, icon and info, its two tabs (all posts, the player's own), the
+		/// input, and the pooled list of posts (ReviewGrideInventory and its scroll) under its scroll panel: the lobby's (the
+		/// card's, under its modal manager) and the battle's (the ready screen's and the result's post buttons).
+		/// </summary>
+		static GameObject ReviewWindowObject(GameObject _parent, GameObject _messageBox)
+		{
+			ReviewWindow _review = Add<ReviewWindow>(Child(_parent, "ReviewWindow", false));
+			Add<ModalWindow>(_review.gameObject);
 			_review._objectMsgBox = _messageBox;
 			GameObject _reviewPanel = ScrollPanel(_review.gameObject, "Panel", UIScrollView.Movement.Vertical);
 			ReviewGrideInventory _posts = Add<ReviewGrideInventory>(Child(_reviewPanel, "ReviewGrid", true));
@@ -87,14 +102,7 @@ namespace Host
 			Sprites(_review._objectIcon);
 			Labels(_review._objectReviewInfo);
 			_review._objectReviewInfo.SetActive(false);
-			Found(_review.gameObject);
-
-			// The next and previous character buttons, under their parent: each takes its state, and a disabled one no tap.
-			foreach (GameObject _button in new[] { _card._objectInvenSelectPrev, _card._objectInvenSelectNext })
-			{
-				_button.transform.SetParent(_card._objectInvenSelectButtonParent.transform, false);
-				LabelButton(_button)._collider = Add<BoxCollider>(_button);
-			}
+			return Found(_review.gameObject);
 		}
 
 		/// <summary>The growth window's select windows, its character card, the evolution and awakening's cost bars, skill up's result.</summary>

@@ -39,6 +39,8 @@ namespace Host
 		static partial void BuildBattleChallenge(GameObject _gameManager);
 		static partial void BuildBattleGuild(GameObject _gameManager);
 		static partial void BuildBattleSpecial(GameObject _gameManager);
+		static partial void BuildBattleWidgets(GameObject _gameManager);
+		static partial void BuildLobbyWidgets();
 		static partial void RegisterProlog();
 
 		public static void Register()
@@ -236,6 +238,7 @@ namespace Host
 			BuildLobbyCommunity();
 			BuildLobbySpecial();
 			BuildLobbyDeck();
+			BuildLobbyWidgets();
 
 			_findManager._objectFindList = s_findList.ToArray();
 			Activate(_findManager);

@@ -347,6 +347,41 @@ public class BattleReadyScreenTests
 	}
 
 	/// <summary>
+	/// The campaign ready screen's widget buttons: the posts button lists the stage's review posts; the skill ban button
+	/// lists the buff that the campaign bans (the knight's), whose tap shows its tooltip; the hide button moves the widgets
+	/// out, and the restore button that shows meanwhile brings them back.
+	/// </summary>
+	[Fact]
+	public void TheReadyScreensPostsBanListAndHideButtonsOpenAndRestore()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			ReadyScreen();
+			LobbyStart.Find<GameWidgetReviewPostButton>().OnClickReviewPosts();
+			LobbyStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<ReviewGridItem>().Length == 2);
+			Assert.Contains("\"board_main\":\"15\",\"board_sub\":\"2\"", _session.Requests("selectBoard").Single());
+			Assert.Equal(new[] { "Level its skill first.", "Strong from the start." }, UnityEngine.Object.FindObjectsOfType<ReviewGridItem>().Select(_row => _row._labelDocument.text).OrderBy(_text => _text));
+			LobbyStart.Find<ReviewWindow>().GetComponent<ModalWindow>().OnClose();
+
+			LobbyStart.Find<SkillBanListWindowButton>().OnSkillBanListClick();
+			LobbyStart.TapIcon(LobbyStart.Find<SkillBanSimpleGrid>(), 0);
+			SkillBuffTooltip _tooltip = LobbyStart.Find<SkillBuffTooltip>();
+			Assert.Equal("Knight's Resolve: Self, Until the battle ends. Steels the knight for the rest of the battle.",
+				_tooltip._labelBuffName.text + ": " + _tooltip._labelTargetInfo.text + ", " + _tooltip._labelTurn.text + ". " + _tooltip._labelBuffInfo.text);
+			Assert.Equal("1 effects", _tooltip._labelBuffSubTitle.text);
+			_tooltip.GetComponent<ModalWindow>().OnClose();
+
+			GameWidgetMain _main = LobbyStart.Find<GameWidgetMain>();
+			float _x = _main.transform.parent.localPosition.x;
+			_main.OnClickDisableButton();
+			Assert.Equal(50000f, _main.transform.parent.localPosition.x);
+			LobbyStart.Find<UIDisableButton>().OnClickDisableButton();
+			Assert.Equal(_x, _main.transform.parent.localPosition.x);
+			Assert.Null(UnityEngine.Object.FindObjectOfType<UIDisableButton>());
+		}
+	}
+
+	/// <summary>
 	/// The repeat settings show which max-level option is on (the one-max type's tap moves the check, the stop's tap locks
 	/// both types); a repeat count typed on the keypad and confirmed is the count the repeat starts with. In the battle, the
 	/// speed button's tap sets the next speed (fast) and the battle's clock; a touched hero's tooltip names it and its
