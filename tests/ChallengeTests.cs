@@ -130,6 +130,59 @@ public class ChallengeTests
 		}
 	}
 
+	/// <summary>
+	/// A devil castle clear's result: its score row shows the clear's score, and its info opens the score's breakdown (the
+	/// damage a turn, the special terms that the clear sent met, the total), which closes.
+	/// </summary>
+	[Fact]
+	public void DevilCastle_ResultsScoreRowOpensTheScoresBreakdown()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenMode<DevilCastleModeButtonLink>().OnClickEnterCastle();
+			LobbyStart.RunUntil(() => FloorRow(1) != null);
+			LobbyStart.Find<DevilCastleRewardInfo>().OnClickEnterCastle();
+			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_DEVIL_CASTLE);
+			PlayBattle(_session, "castleStageClear");
+			DevilCastleResultScoreIcon _score = null;
+			LobbyStart.RunUntil(() => (_score = Object.FindObjectOfType<DevilCastleResultScoreIcon>()) != null, 30f);
+			// The row shows the clear's score as the reply gives it; the breakdown's total, the score that the clear computed and sent.
+			Assert.Equal("1500", LobbyStart.Text(_score._objectScore));
+			_score.OnClickInfo();
+			DevilCastleBattleResultTooltip _tooltip = LobbyStart.Find<DevilCastleBattleResultTooltip>();
+			Assert.Equal(new JSONObject(_session.Requests("castleStageClear")[0]).GetField("castle_clear_point").str, LobbyStart.Text(_tooltip._objectTotalScore));
+			Assert.Equal((int.Parse(LobbyStart.Text(_tooltip._objectTotalDamage)) / int.Parse(LobbyStart.Text(_tooltip._objectUsedTurns))).ToString(), LobbyStart.Text(_tooltip._objectAScore));
+			int _termsMet = System.Text.RegularExpressions.Regex.Matches(_session.Requests("castleStageClear")[0], "special_condition.\":\"1\"").Count;
+			Assert.Equal(_termsMet + " special terms met", LobbyStart.Text(_tooltip._objectSpecialTermsCount));
+			_tooltip.OnClickClose();
+			Assert.Null(Object.FindObjectOfType<DevilCastleBattleResultTooltip>());
+		}
+	}
+
+	/// <summary>
+	/// A world boss battle's result: its point icon shows the battle's points (the default and the play points), and its tap
+	/// opens the battle's point detail, a row a character of the deck.
+	/// </summary>
+	[Fact]
+	public void WorldBoss_ResultsPointIconOpensThePointDetail()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenMode<WorldBossModeButtonLink>().OnClickEnterWorldBoss();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<WorldBossModeWindow>() != null && _session.Requests("worldbossGroupList").Count > 0);
+			LobbyStart.Find<WorldBossModeWindow>().OnClickBattleEnter();
+			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_WORLD_BOSS);
+			PlayBattle(_session, "worldbossBattleClear");
+			WorldBossResultPointIcon _point = null;
+			LobbyStart.RunUntil(() => (_point = Object.FindObjectOfType<WorldBossResultPointIcon>()) != null, 30f);
+			Assert.Equal((WorldBossManager.DefaultPoint + WorldBossManager.PlayPoint).ToString(), LobbyStart.Text(_point._objectTotalPoint));
+			Assert.NotEqual("0", LobbyStart.Text(_point._objectTotalPoint));
+			_point.OnClickPointDetailWindow();
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<WorldBossCharPointDetailItem>().Length == BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+			Assert.True(LobbyStart.Find<WorldBossCharPointDetailWindow>().gameObject.activeInHierarchy);
+		}
+	}
+
 	/// <summary>The castle's row that shows that floor (rows stand a row's size apart, floor 1 at the bottom).</summary>
 	static DevilCastleGridItem FloorRow(int _floor)
 	{
