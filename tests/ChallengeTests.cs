@@ -183,6 +183,36 @@ public class ChallengeTests
 		}
 	}
 
+	/// <summary>
+	/// The party raid's ready screen: its refresh asks for the party's state, then counts its cool time down on its label,
+	/// and a tap meanwhile is refused.
+	/// </summary>
+	[Fact]
+	public void PartyRaid_ReadyScreensRefreshAsksForThePartyAndWaitsItsCoolTime()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
+			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1);
+			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickCreateParty();
+			LobbyStart.Find<PartyRaidCreateWindow>().OnClickCreate();
+			PartyRaidPartyInfoButtonContainer _buttons = null;
+			LobbyStart.RunUntil(() => (_buttons = Object.FindObjectOfType<PartyRaidPartyInfoButtonContainer>()) != null && _buttons._objectBattleEnterButton.activeSelf);
+			_buttons.OnClickBattleEnter();
+			BattleReadyExtendPartyRaidRefresh _refresh = null;
+			LobbyStart.RunUntil(() => (_refresh = Object.FindObjectOfType<BattleReadyExtendPartyRaidRefresh>()) != null, 30f);
+
+			_refresh.OnClickPartyRaidRefresh();
+			LobbyStart.RunUntil(() => LobbyStart.Text(_refresh._objectRefreshButtonText) == "5s");
+			Assert.Contains("\"party_index\":\"101\"", _session.Requests("partyRaidRefresh").Single());
+			_refresh.OnClickPartyRaidRefresh();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
+			Assert.Equal("Please wait a moment and try again.", _box._labelMent.text);
+			Assert.Single(_session.Requests("partyRaidRefresh"));
+		}
+	}
+
 	/// <summary>The castle's row that shows that floor (rows stand a row's size apart, floor 1 at the bottom).</summary>
 	static DevilCastleGridItem FloorRow(int _floor)
 	{
