@@ -178,6 +178,27 @@ public class CharacterTests
 		}
 	}
 
+	/// <summary>
+	/// The card's skill panel of the knight whose skill adds a buff (character 30): the buff icon's tap shows the buff's
+	/// tooltip, and the skill's range icon's tap its range (its turns, targets and the cells it hits).
+	/// </summary>
+	[Fact]
+	public void CharacterCardsBuffAndRangeIconsOpenTheirTooltips()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			CharAbilltySkillInfo _skill = OpenCharacterCard(30).GetComponentInChildren<CharAbilltySkillInfo>();
+			LobbyStart.TapIcon(_skill, 4);
+			SkillBuffTooltip _buff = LobbyStart.Find<SkillBuffTooltip>();
+			Assert.Equal(new[] { "Knight's Resolve", "Buff", "On skill use", "Steels the knight for the rest of the battle." },
+				new[] { _buff._labelBuffTitle, _buff._labelSkillType, _buff._labelApplyTime, _buff._labelBuffInfo }.Select(_label => _label.text));
+			_buff.GetComponent<ModalWindow>().OnClose();
+
+			_skill.GetComponentInChildren<SkillRangeUI>().OnClickRangeIcon();
+			Assert.Equal("4 turns: front enemy\n101 enemies hit", LobbyStart.Find<SkillRangeTooltip>()._labelRangeInfo.text);
+		}
+	}
+
 	[Fact]
 	public void CharacterLevelUpTakesTwoMaterialsPickedFromTheList()
 	{
