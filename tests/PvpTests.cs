@@ -309,6 +309,21 @@ public class PvpTests
 		}
 	}
 
+	/// <summary>The duel window's shop button opens the shop on the duels' tab (the duel table's honor shop tab type, the shop's first tab).</summary>
+	[Fact]
+	public void TheDuelWindowsShopButtonOpensTheShopOnItsDuelTab()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		{
+			Open<DuelManuButtonLink>().OnClick();
+			DuelModeWindow _window = null;
+			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<DuelModeWindow>()) != null && _window._objectShopButton.activeInHierarchy);
+			_window._objectShopButton.SendMessage("OnClick");
+			TabWindow _tabs = LobbyStart.Find<ShopWindow>().GetComponent<TabWindow>();
+			Assert.Equal(new[] { true, false, false }, _tabs._objectContainList.Select(_contain => _contain.activeSelf));
+		}
+	}
+
 	/// <summary>
 	/// The new-star duel with no deck (reply overlay "emptyDuelDecks"): its newbie window shows (its guide's name and
 	/// line read) and its start button takes no tap; the duel, whose deck is empty too, shows its own newbie window.
@@ -441,7 +456,7 @@ public class PvpTests
 	/// The arena window's panels: the rank, rating and daily wins read; the reward list window shows a row a tier
 	/// (named) and closes by its own close; the registered characters' select window (rows of four, named) takes a
 	/// tap on a registered character (out, counted), and its register saves the rest (arenaUsableCharSave), which the
-	/// registered-character panel then shows; the AI modal closes by its own close.
+	/// registered-character panel then shows, and whose help button shows their help; the AI modal closes by its own close.
 	/// </summary>
 	[Fact]
 	public void TheArenaWindowListsItsRewardsAndSavesItsRegisteredCharacters()
@@ -483,6 +498,12 @@ public class PvpTests
 			Assert.Equal(3, _saved.Count);
 			Assert.Contains("\"char_inven_index_list\":\"" + string.Concat(_saved.Select(_i => _i + "*")) + "\"", _session.Requests("arenaUsableCharSave").Single());
 			Assert.Equal(3, Object.FindObjectsOfType<ArenaUsableCharIcon>().Count(_i => !_i._objectEmpty.activeSelf));
+			// The registered characters' help button shows their help, which closes.
+			GameObject.Find("UsableCharTooltipButton").SendMessage("OnClick");
+			ArenaUsableCharTooltip _help = LobbyStart.Find<ArenaUsableCharTooltip>();
+			Assert.Equal("Only your registered characters fight in arena matches: register 4 to 15 of them.", LobbyStart.Text(_help._objectHelpText));
+			_help.OnClickClose();
+			Assert.Null(Object.FindObjectOfType<ArenaUsableCharTooltip>());
 
 			// The AI modal (the training button's) closes by its own close, and lists its AIs again when reopened.
 			LobbyStart.Find<ArenaInfoContain>().OnClickTraining();
