@@ -1,7 +1,7 @@
 // Scene 7's widgets that the ready screen and the result show beside each mode's own: the posts button (the stage's
 // review posts), the hide-interface button's list and restore button, the skill ban list, the buff and skill range
 // tooltips (found by name, the lobby's too), the party raid's refresh, the stage tutorial's question button and window,
-// and the result's devil castle score row and world boss point icon.
+// the tournament's alarm, and the result's devil castle score row and world boss point icon.
 using UnityEngine;
 using static Host.Kit;
 
@@ -49,6 +49,9 @@ namespace Host
 
 			// The stage tutorial's question button on the ready screen, and the tutorial window it opens.
 			Add<BattleReadyExtendQuestionButton>(Child(_readyWindow, "QuestionButton", true))._objectNewbiewTuto = StageTutorialWindow(_uiRoot);
+
+			// The tournament's alarm: while the player's match is ready, its tap leads back to the lobby's tournament.
+			TournamentAlarm(_uiRoot);
 
 			// The devil castle's score row among the result's rewards, whose info opens the score's breakdown.
 			DevilCastleResultScoreIcon _score = Part<DevilCastleResultScoreIcon>(_reward._objectDevilCastleScoreIcon);

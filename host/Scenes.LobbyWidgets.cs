@@ -30,12 +30,7 @@ namespace Host
 			// and small timers each slide in and count down); the bracket's refresh button asks for its group's matches again.
 			GameObject _tournament = s_uiMoveController.transform.parent.GetComponent<LobbyCreator>()._objectMainWindowList[(int)LobbyWindowType.LWT_ARENA_TOURNAMENT - 1];
 			Slot(UIMoveTargetWindowsType.UTWT_ARENA_TOURNAMENT, _tournament);
-			ArenaTournamentAlarm _alarm = Add<ArenaTournamentAlarm>(Child(_uiRoot, "ArenaTournamentAlarm", true));
-			_alarm._objectUiMoveController = s_uiMoveController.gameObject;
-			_alarm._largeAlarmSeconds = 3f;
-			_alarm._objectLargeAlarmTimer = AlarmTimer(_alarm.gameObject, "LargeAlarmTimer");
-			_alarm._objectSmallAlarmTimer = AlarmTimer(_alarm.gameObject, "SmallAlarmTimer");
-			Fill(_alarm);
+			TournamentAlarm(_uiRoot)._objectUiMoveController = s_uiMoveController.gameObject;
 			GameObject _matchInfo = _tournament.GetComponent<ArenaTournamentWindow>()._objectMatchInfoContain;
 			ArenaTournamentRefreshButton _refresh = Add<ArenaTournamentRefreshButton>(Child(_matchInfo, "RefreshButton", true));
 			_refresh._objectEventTrigger = _matchInfo;
@@ -59,6 +54,19 @@ namespace Host
 			_link._isTab = true;
 			_link._objectTabWindow = _shop;
 			Fill(_link);
+		}
+
+		/// <summary>
+		/// The tournament's alarm (the lobby's and the battle's), shown while the player's match is ready: its large timer for
+		/// three seconds, then its small one.
+		/// </summary>
+		static ArenaTournamentAlarm TournamentAlarm(GameObject _uiRoot)
+		{
+			ArenaTournamentAlarm _alarm = Add<ArenaTournamentAlarm>(Child(_uiRoot, "ArenaTournamentAlarm", true));
+			_alarm._largeAlarmSeconds = 3f;
+			_alarm._objectLargeAlarmTimer = AlarmTimer(_alarm.gameObject, "LargeAlarmTimer");
+			_alarm._objectSmallAlarmTimer = AlarmTimer(_alarm.gameObject, "SmallAlarmTimer");
+			return Fill(_alarm);
 		}
 
 		/// <summary>A tournament alarm's timer (ArenaTournamentAlarmTimer, its remaining time's label), sliding in and out.</summary>

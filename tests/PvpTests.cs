@@ -623,8 +623,8 @@ public class PvpTests
 	/// <summary>
 	/// The tournament's open week (reply overlay "tournament": the entry week over): the arena link opens the
 	/// tournament window, which takes the tournament and cheer info; its group list selects the first group,
-	/// whose entry list (arenaTournamentEntryInfoList) fills the bracket's first match; its cheer button opens the cheer
-	/// status window.
+	/// whose entry list (arenaTournamentEntryInfoList) fills the bracket's first match, and whose refresh asks for it again;
+	/// its cheer button opens the cheer status window.
 	/// </summary>
 	[Fact]
 	public void TheTournamentWindowShowsTheSelectedGroupsBracket()
@@ -645,6 +645,14 @@ public class PvpTests
 			LobbyStart.RunUntil(() => (_matches = Object.FindObjectsOfType<ArenaTournamentMatchInfoItem>().Where(_i => _i._objectPlayerName1.activeSelf && _i._objectPlayerName2.activeSelf).ToArray()).Length == 1);
 			Assert.Equal(new[] { _group.GetPlayerInfo(1).Name, _group.GetPlayerInfo(2).Name }, new[] { LobbyStart.Text(_matches[0]._objectPlayerName1), LobbyStart.Text(_matches[0]._objectPlayerName2) });
 			Reads(LobbyStart.Find<ArenaTournamentMatchInfoContain>()._objectGroupTitle, _matches[0]._objectPlayerRank1, _matches[0]._objectPlayerRank2);
+			// The bracket's refresh asks for the group's matches again, then waits its cool time (15 seconds), greyed.
+			ArenaTournamentRefreshButton _refresh = LobbyStart.Find<ArenaTournamentRefreshButton>();
+			Assert.Equal("Refresh", LobbyStart.Text(_refresh._objectButtonText));
+			_refresh.OnClickMatchInfoRefresh();
+			LobbyStart.RunUntil(() => _session.Requests("arenaTournamentEntryInfoList").Count == 2);
+			Assert.Contains("\"group_index\":\"1\"", _session.Requests("arenaTournamentEntryInfoList")[1]);
+			Assert.Equal("15s", LobbyStart.Text(_refresh._objectButtonText));
+			Assert.False(_refresh.GetComponent<BoxCollider>().enabled);
 			// The match's tap opens its detail, which names both players.
 			_matches[0].OnClickMatchInfo();
 			ArenaTournamentMatchDetailInfoWindow _detail = LobbyStart.Find<ArenaTournamentMatchDetailInfoWindow>();
@@ -825,6 +833,57 @@ public class PvpTests
 			Assert.Equal("Tournament champions", LobbyStart.Text(_top1st._objectTitle));
 			Assert.Equal(new[] { "champion", "rival" }, ModeTopRankingManager.GetModeTop1stRankingDictionary((int)TopRankingModeType.TRMT_RANK_ARENA_TOURNAMENT).Select(_r => _r._name));
 		}
+	}
+
+	/// <summary>
+	/// The tournament's alarm while the player's match is ready (reply overlay "matchWaiting": ten minutes left): once the
+	/// tournament's entry has told the game so and its waiting room is left, the campaign's ready screen shows the alarm,
+	/// whose tap asks to go and leads back to the lobby's tournament (its waiting room); left again, the lobby shows the
+	/// alarm too, whose tap moves to the tournament window.
+	/// </summary>
+	[Fact]
+	public void TheTournamentAlarmLeadsFromABattleAndFromTheLobbyToTheTournament()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start("matchWaiting"))
+		{
+			Open<ArenaMenuButtonLink>().OnClick();
+			LeaveWaitingRoom(_session, 1);
+			LobbyStart.Find<CampaignModeSeasonButtonLink>().OnClickModeButton();
+			CampaignModeTile _tile = null;
+			LobbyStart.RunUntil(() => (_tile = Object.FindObjectOfType<CampaignModeTile>()) != null);
+			EngineHost.RunFrames(10);
+			_tile.OnClickChapter();
+			CampaignContain _contain = null;
+			LobbyStart.RunUntil(() => (_contain = Object.FindObjectOfType<CampaignContain>()) != null && _contain._objectBattleButton.activeSelf);
+			_contain.OnStageBattleClick();
+			LobbyStart.RunUntil(() => BattleLoading() && Object.FindObjectOfType<BattleReadyExtendWindow>() != null, 30f);
+			ArenaTournamentAlarm _alarm = LobbyStart.Find<ArenaTournamentAlarm>();
+			LobbyStart.RunUntil(() => _alarm._objectLargeAlarmTimer.activeSelf);
+
+			_alarm.OnClickMoveTournament();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
+			Assert.Equal("Go to the tournament?", _box._labelMent.text);
+			_box.OnOk();
+			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
+			LeaveWaitingRoom(_session, 2);
+
+			_alarm = LobbyStart.Find<ArenaTournamentAlarm>();
+			LobbyStart.RunUntil(() => _alarm._objectLargeAlarmTimer.activeSelf);
+			_alarm.OnClickMoveTournament();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ArenaTournamentWindow>() != null && _session.Requests("arenaTournamentMatchWaitRoomEnter").Count(_r => _r.Contains("\"flag\":\"1\"")) == 3, 30f);
+		}
+	}
+
+	/// <summary>The tournament's waiting room once it shows (the _count-th time), then its close, whose question's yes leaves it for the lobby.</summary>
+	static void LeaveWaitingRoom(Host.Program.Session _session, int _count)
+	{
+		ArenaTournamentWaitingRoomWindow _room = null;
+		LobbyStart.RunUntil(() => (_room = Object.FindObjectOfType<ArenaTournamentWaitingRoomWindow>()) != null && _session.Requests("arenaTournamentMatchWaitRoomEnter").Count == 2 * _count - 1, 30f);
+		_room.SendMessage("OnClose");
+		FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
+		LobbyStart.RunUntil(() => !_room.gameObject.activeSelf);
+		Assert.Null(Object.FindObjectOfType<ArenaTournamentWindow>());
 	}
 
 	/// <summary>
