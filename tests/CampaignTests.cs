@@ -287,6 +287,37 @@ public class CampaignTests
 		}
 	}
 
+	/// <summary>
+	/// Season 2's stage 2 (reply overlay "campaignSeason2Stage2": stage 1 cleared) has a tutorial: its ready screen shows it at
+	/// once, a step a tap (the first shows the line whole, the next goes on), and it closes after its last step; the ready
+	/// screen's question button shows it again from its first step.
+	/// </summary>
+	[Fact]
+	public void AStagesTutorialShowsOnItsFirstReadyScreenAndItsQuestionButtonShowsItAgain()
+	{
+		using (Program.Session _session = LobbyStart.Start("campaignSeason2Stage2"))
+		{
+			OpenCampaign().OnClickModeButton();
+			LobbyStart.RunUntil(() => UserCampaignManager.GetLastSelectModeSeason() == 1);
+			PlayChapterStage();
+			NewbieTutorialManager _tutorial = null;
+			LobbyStart.RunUntil(() => (_tutorial = Object.FindObjectOfType<NewbieTutorialManager>()) != null, 30f);
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_CAMPAIGN_SEASON2, BattlePlayManager.GetBattleModeType());
+			Assert.Equal(2, BattlePlayManager.GetCampaignModeBattleBasic()._index);
+			Assert.Equal("Guide: This stage's enemies stand in two rows, " + UserDataManager.UserData.GetID() + ".", _tutorial._labelNpcName.text + ": " + _tutorial._labelScriptText.text);
+			_tutorial.OnNextStepButton();
+			_tutorial.OnNextStepButton();
+			Assert.Equal("Place your strongest heroes in front to face them.", _tutorial._labelScriptText.text);
+			_tutorial.OnNextStepButton();
+			_tutorial.OnNextStepButton();
+			Assert.False(_tutorial.gameObject.activeSelf);
+
+			LobbyStart.Find<BattleReadyExtendQuestionButton>().OnClickQuestion();
+			Assert.True(_tutorial.gameObject.activeSelf);
+			Assert.Equal("This stage's enemies stand in two rows, " + UserDataManager.UserData.GetID() + ".", _tutorial._labelScriptText.text);
+		}
+	}
+
 	[Fact]
 	public void RepeatBattleRunsTheStageAgainByItself()
 	{
