@@ -585,6 +585,40 @@ public class PvpTests
 	}
 
 	/// <summary>
+	/// A friendly match invite from another player (his chat client's relay, as the game sends one: his name, then his index
+	/// and eight zeros), once the arena has listed the player's registered characters: the lobby's event alarm names him;
+	/// its accept asks, and the yes opens the matching window, which accepts the match with him and loads its battle.
+	/// </summary>
+	[Fact]
+	public void AFriendlyMatchInviteFromTheChatIsAcceptedToItsBattle()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		using (System.Net.Sockets.UdpClient _other = new System.Net.Sockets.UdpClient(new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, 0)))
+		{
+			Open<ArenaMenuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => _session.Requests("arenaReward").Count == 1 && _session.Requests("arenaUsableCharSelect").Count == 1);
+			_other.Client.ReceiveTimeout = 5000;
+			CommunityTests.Send(_other, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"Rival\",\"g\":\"0\"}");
+			CommunityTests.Receive(_other);
+			CommunityTests.Send(_other, "{\"t\":\"5\",\"u\":\"2\",\"tu\":\"" + UserDataManager.UserData.GetUserIndex() + "\",\"st\":\"" + (int)ChannelRelayType.CRT_ARENA_INVITE + "\",\"s\":\"Rival@2*0*0*0*0*0*0*0*0\"}");
+			// Relays are taken after ChatInfoData's relay wait (a minute).
+			EngineHost.frameStep = 1f;
+			LobbyEventAlarm _alarm = LobbyStart.Find<LobbyEventAlarm>();
+			LobbyStart.RunUntil(() => LobbyStart.Text(_alarm._objectMessage) == "Rival invites you to a friendly match.", 30f);
+			EngineHost.frameStep = 1f / 30f;
+
+			_alarm.OnClickAccept();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
+			Assert.Equal("Rival invites you to a friendly match. Accept?", _box._labelMent.text);
+			_box.OnOk();
+			LobbyStart.RunUntil(BattleLoading);
+			Assert.Contains("\"target_owner_index\":\"2\"", _session.Requests("arenaFriendlyMatch").Single());
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_ARENA_FRIENDLY, BattlePlayManager.GetBattleModeType());
+		}
+	}
+
+	/// <summary>
 	/// The arena's battle history: the window lists the last phase's matches (arenaPrevPhaseBattleHistory)
 	/// with their view counts (arenaBattleHistoryViewCount); a row's detail window asks for the match's
 	/// replay data (arenaBattleHistoryData) and loads the replay's battle, whose end names the winner and the loser.
