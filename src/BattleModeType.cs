@@ -4,7 +4,9 @@
 /// MissionSuccessCondition numbers of their wins) by these mode numbers. BMT_CAMPAIGN is the campaign's (season 1)
 /// mode, as GamePause compares the battle's mode with it; BATTLE_MODE_DUEL and the members after it keep the
 /// numbers of their places. BMT_CHAR is 0: a character's board is opened with main code 0 (CharCardModalWindow,
-/// CharEventMissionWindow); BMT_SUB keeps the number of its place.
+/// CharEventMissionWindow); the battle's boards are opened with the battle's mode as main code (GameWidgetReviewPostButton,
+/// ResultStageReviewPostsButton), so BMT_RUNE, BMT_GROTH, BMT_DEVIL_CASTLE, BMT_WORLD_BOSS and BMT_RAID are those modes;
+/// BMT_LORD, BMT_SUB and BMT_GUILD_WAR keep the numbers of their places.
 /// </summary>
 public enum BattleModeType
 {
@@ -66,14 +68,14 @@ public enum BattleModeType
 	BATTLE_MODE_ARGUS_40,
 	BATTLE_MODE_ARENA_TOURNAMENT_16,
 	BATTLE_MODE_ARENA_TOURNAMENT_32,
-	BMT_RUNE,
-	BMT_GROTH,
-	BMT_LORD,
-	BMT_DEVIL_CASTLE,
-	BMT_WORLD_BOSS,
+	BMT_RUNE = BATTLE_MODE_RUNE_DUNGEON,
+	BMT_GROTH = BATTLE_MODE_GROWTH_DUNGEON,
+	BMT_LORD = BATTLE_MODE_ARENA_TOURNAMENT_32 + 3,
+	BMT_DEVIL_CASTLE = BATTLE_MODE_DEVIL_CASTLE,
+	BMT_WORLD_BOSS = BATTLE_MODE_WORLD_BOSS,
 	BMT_CHAR = BATTLE_MODE_NONE,
-	BMT_SUB = BMT_WORLD_BOSS + 2,
-	BMT_RAID,
-	BMT_GUILD_WAR,
+	BMT_SUB = BMT_LORD + 4,
+	BMT_RAID = BATTLE_MODE_PARTY_RAID,
+	BMT_GUILD_WAR = BMT_SUB + 2,
 	MAX_BATTLE_MODE
 }

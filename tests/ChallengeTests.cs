@@ -132,7 +132,8 @@ public class ChallengeTests
 
 	/// <summary>
 	/// A devil castle clear's result: its score row shows the clear's score, and its info opens the score's breakdown (the
-	/// damage a turn, the special terms that the clear sent met, the total), which closes.
+	/// damage a turn, the special terms that the clear sent met, the total), which closes; its posts button lists the
+	/// floor's posts.
 	/// </summary>
 	[Fact]
 	public void DevilCastle_ResultsScoreRowOpensTheScoresBreakdown()
@@ -156,6 +157,11 @@ public class ChallengeTests
 			Assert.Equal(_termsMet + " special terms met", LobbyStart.Text(_tooltip._objectSpecialTermsCount));
 			_tooltip.OnClickClose();
 			Assert.Null(Object.FindObjectOfType<DevilCastleBattleResultTooltip>());
+			// The result's posts button lists the floor's posts.
+			LobbyStart.Find<ResultStageReviewPostsButton>().OnClickReviewPosts();
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<ReviewGridItem>().Length == 2);
+			Assert.Equal("Devil castle - Floor 1", LobbyStart.Find<ReviewWindow>()._labelTitle.text);
+			Assert.Contains("\"board_main\":\"17\",\"board_sub\":\"1\"", _session.Requests("selectBoard").Single());
 		}
 	}
 
