@@ -164,6 +164,7 @@ namespace Host
 			BuildBattleGuild(_gameManager);
 			BuildBattleSpecial(_gameManager);
 			ValueTooltips();
+			BuildBattleWidgets(_gameManager);
 
 			// The quest helper that the result step asks once a result is shown (MainQuestHelper.instance; it knows level 7).
 			Activate(Fill(Add<MainQuestHelper>(Root("MainQuestHelper"))));

@@ -309,6 +309,21 @@ public class PvpTests
 		}
 	}
 
+	/// <summary>The duel window's shop button opens the shop on the duels' tab (the duel table's honor shop tab type, the shop's first tab).</summary>
+	[Fact]
+	public void TheDuelWindowsShopButtonOpensTheShopOnItsDuelTab()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		{
+			Open<DuelManuButtonLink>().OnClick();
+			DuelModeWindow _window = null;
+			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<DuelModeWindow>()) != null && _window._objectShopButton.activeInHierarchy);
+			_window._objectShopButton.SendMessage("OnClick");
+			TabWindow _tabs = LobbyStart.Find<ShopWindow>().GetComponent<TabWindow>();
+			Assert.Equal(new[] { true, false, false }, _tabs._objectContainList.Select(_contain => _contain.activeSelf));
+		}
+	}
+
 	/// <summary>
 	/// The new-star duel with no deck (reply overlay "emptyDuelDecks"): its newbie window shows (its guide's name and
 	/// line read) and its start button takes no tap; the duel, whose deck is empty too, shows its own newbie window.
@@ -441,7 +456,7 @@ public class PvpTests
 	/// The arena window's panels: the rank, rating and daily wins read; the reward list window shows a row a tier
 	/// (named) and closes by its own close; the registered characters' select window (rows of four, named) takes a
 	/// tap on a registered character (out, counted), and its register saves the rest (arenaUsableCharSave), which the
-	/// registered-character panel then shows; the AI modal closes by its own close.
+	/// registered-character panel then shows, and whose help button shows their help; the AI modal closes by its own close.
 	/// </summary>
 	[Fact]
 	public void TheArenaWindowListsItsRewardsAndSavesItsRegisteredCharacters()
@@ -483,6 +498,12 @@ public class PvpTests
 			Assert.Equal(3, _saved.Count);
 			Assert.Contains("\"char_inven_index_list\":\"" + string.Concat(_saved.Select(_i => _i + "*")) + "\"", _session.Requests("arenaUsableCharSave").Single());
 			Assert.Equal(3, Object.FindObjectsOfType<ArenaUsableCharIcon>().Count(_i => !_i._objectEmpty.activeSelf));
+			// The registered characters' help button shows their help, which closes.
+			GameObject.Find("UsableCharTooltipButton").SendMessage("OnClick");
+			ArenaUsableCharTooltip _help = LobbyStart.Find<ArenaUsableCharTooltip>();
+			Assert.Equal("Only your registered characters fight in arena matches: register 4 to 15 of them.", LobbyStart.Text(_help._objectHelpText));
+			_help.OnClickClose();
+			Assert.Null(Object.FindObjectOfType<ArenaUsableCharTooltip>());
 
 			// The AI modal (the training button's) closes by its own close, and lists its AIs again when reopened.
 			LobbyStart.Find<ArenaInfoContain>().OnClickTraining();
@@ -564,6 +585,40 @@ public class PvpTests
 	}
 
 	/// <summary>
+	/// A friendly match invite from another player (his chat client's relay, as the game sends one: his name, then his index
+	/// and eight zeros), once the arena has listed the player's registered characters: the lobby's event alarm names him;
+	/// its accept asks, and the yes opens the matching window, which accepts the match with him and loads its battle.
+	/// </summary>
+	[Fact]
+	public void AFriendlyMatchInviteFromTheChatIsAcceptedToItsBattle()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		using (System.Net.Sockets.UdpClient _other = new System.Net.Sockets.UdpClient(new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, 0)))
+		{
+			Open<ArenaMenuButtonLink>().OnClick();
+			LobbyStart.RunUntil(() => _session.Requests("arenaReward").Count == 1 && _session.Requests("arenaUsableCharSelect").Count == 1);
+			_other.Client.ReceiveTimeout = 5000;
+			CommunityTests.Send(_other, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"Rival\",\"g\":\"0\"}");
+			CommunityTests.Receive(_other);
+			CommunityTests.Send(_other, "{\"t\":\"5\",\"u\":\"2\",\"tu\":\"" + UserDataManager.UserData.GetUserIndex() + "\",\"st\":\"" + (int)ChannelRelayType.CRT_ARENA_INVITE + "\",\"s\":\"Rival@2*0*0*0*0*0*0*0*0\"}");
+			// Relays are taken after ChatInfoData's relay wait (a minute).
+			EngineHost.frameStep = 1f;
+			LobbyEventAlarm _alarm = LobbyStart.Find<LobbyEventAlarm>();
+			LobbyStart.RunUntil(() => LobbyStart.Text(_alarm._objectMessage) == "Rival invites you to a friendly match.", 30f);
+			EngineHost.frameStep = 1f / 30f;
+
+			_alarm.OnClickAccept();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
+			Assert.Equal("Rival invites you to a friendly match. Accept?", _box._labelMent.text);
+			_box.OnOk();
+			LobbyStart.RunUntil(BattleLoading);
+			Assert.Contains("\"target_owner_index\":\"2\"", _session.Requests("arenaFriendlyMatch").Single());
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_ARENA_FRIENDLY, BattlePlayManager.GetBattleModeType());
+		}
+	}
+
+	/// <summary>
 	/// The arena's battle history: the window lists the last phase's matches (arenaPrevPhaseBattleHistory)
 	/// with their view counts (arenaBattleHistoryViewCount); a row's detail window asks for the match's
 	/// replay data (arenaBattleHistoryData) and loads the replay's battle, whose end names the winner and the loser.
@@ -602,8 +657,8 @@ public class PvpTests
 	/// <summary>
 	/// The tournament's open week (reply overlay "tournament": the entry week over): the arena link opens the
 	/// tournament window, which takes the tournament and cheer info; its group list selects the first group,
-	/// whose entry list (arenaTournamentEntryInfoList) fills the bracket's first match; its cheer button opens the cheer
-	/// status window.
+	/// whose entry list (arenaTournamentEntryInfoList) fills the bracket's first match, and whose refresh asks for it again;
+	/// its cheer button opens the cheer status window.
 	/// </summary>
 	[Fact]
 	public void TheTournamentWindowShowsTheSelectedGroupsBracket()
@@ -624,6 +679,14 @@ public class PvpTests
 			LobbyStart.RunUntil(() => (_matches = Object.FindObjectsOfType<ArenaTournamentMatchInfoItem>().Where(_i => _i._objectPlayerName1.activeSelf && _i._objectPlayerName2.activeSelf).ToArray()).Length == 1);
 			Assert.Equal(new[] { _group.GetPlayerInfo(1).Name, _group.GetPlayerInfo(2).Name }, new[] { LobbyStart.Text(_matches[0]._objectPlayerName1), LobbyStart.Text(_matches[0]._objectPlayerName2) });
 			Reads(LobbyStart.Find<ArenaTournamentMatchInfoContain>()._objectGroupTitle, _matches[0]._objectPlayerRank1, _matches[0]._objectPlayerRank2);
+			// The bracket's refresh asks for the group's matches again, then waits its cool time (15 seconds), greyed.
+			ArenaTournamentRefreshButton _refresh = LobbyStart.Find<ArenaTournamentRefreshButton>();
+			Assert.Equal("Refresh", LobbyStart.Text(_refresh._objectButtonText));
+			_refresh.OnClickMatchInfoRefresh();
+			LobbyStart.RunUntil(() => _session.Requests("arenaTournamentEntryInfoList").Count == 2);
+			Assert.Contains("\"group_index\":\"1\"", _session.Requests("arenaTournamentEntryInfoList")[1]);
+			Assert.Equal("15s", LobbyStart.Text(_refresh._objectButtonText));
+			Assert.False(_refresh.GetComponent<BoxCollider>().enabled);
 			// The match's tap opens its detail, which names both players.
 			_matches[0].OnClickMatchInfo();
 			ArenaTournamentMatchDetailInfoWindow _detail = LobbyStart.Find<ArenaTournamentMatchDetailInfoWindow>();
@@ -820,6 +883,57 @@ public class PvpTests
 			LobbyStart.RunUntil(() => _ranking._objectRankingGrid.GetComponentsInChildren<TopRankingGridItem>().Where(_r => LobbyStart.Text(_r._objectName) == "local").Select(_r => LobbyStart.Text(_r._objectRankItem.GetComponent<TopRankingGridItemRank>()._objectRank)).SequenceEqual(new[] { "Top 4" }));
 			Assert.Contains("\"season\":\"1\"", _session.Requests("arenaRankingListBySeason").Single());
 		}
+	}
+
+	/// <summary>
+	/// The tournament's alarm while the player's match is ready (reply overlay "matchWaiting": ten minutes left): once the
+	/// tournament's entry has told the game so and its waiting room is left, the campaign's ready screen shows the alarm,
+	/// whose tap asks to go and leads back to the lobby's tournament (its waiting room); left again, the lobby shows the
+	/// alarm too, whose tap moves to the tournament window.
+	/// </summary>
+	[Fact]
+	public void TheTournamentAlarmLeadsFromABattleAndFromTheLobbyToTheTournament()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start("matchWaiting"))
+		{
+			Open<ArenaMenuButtonLink>().OnClick();
+			LeaveWaitingRoom(_session, 1);
+			LobbyStart.Find<CampaignModeSeasonButtonLink>().OnClickModeButton();
+			CampaignModeTile _tile = null;
+			LobbyStart.RunUntil(() => (_tile = Object.FindObjectOfType<CampaignModeTile>()) != null);
+			EngineHost.RunFrames(10);
+			_tile.OnClickChapter();
+			CampaignContain _contain = null;
+			LobbyStart.RunUntil(() => (_contain = Object.FindObjectOfType<CampaignContain>()) != null && _contain._objectBattleButton.activeSelf);
+			_contain.OnStageBattleClick();
+			LobbyStart.RunUntil(() => BattleLoading() && Object.FindObjectOfType<BattleReadyExtendWindow>() != null, 30f);
+			ArenaTournamentAlarm _alarm = LobbyStart.Find<ArenaTournamentAlarm>();
+			LobbyStart.RunUntil(() => _alarm._objectLargeAlarmTimer.activeSelf);
+
+			_alarm.OnClickMoveTournament();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
+			Assert.Equal("Go to the tournament?", _box._labelMent.text);
+			_box.OnOk();
+			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
+			LeaveWaitingRoom(_session, 2);
+
+			_alarm = LobbyStart.Find<ArenaTournamentAlarm>();
+			LobbyStart.RunUntil(() => _alarm._objectLargeAlarmTimer.activeSelf);
+			_alarm.OnClickMoveTournament();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ArenaTournamentWindow>() != null && _session.Requests("arenaTournamentMatchWaitRoomEnter").Count(_r => _r.Contains("\"flag\":\"1\"")) == 3, 30f);
+		}
+	}
+
+	/// <summary>The tournament's waiting room once it shows (the _count-th time), then its close, whose question's yes leaves it for the lobby.</summary>
+	static void LeaveWaitingRoom(Host.Program.Session _session, int _count)
+	{
+		ArenaTournamentWaitingRoomWindow _room = null;
+		LobbyStart.RunUntil(() => (_room = Object.FindObjectOfType<ArenaTournamentWaitingRoomWindow>()) != null && _session.Requests("arenaTournamentMatchWaitRoomEnter").Count == 2 * _count - 1, 30f);
+		_room.SendMessage("OnClose");
+		FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
+		LobbyStart.RunUntil(() => !_room.gameObject.activeSelf);
+		Assert.Null(Object.FindObjectOfType<ArenaTournamentWindow>());
 	}
 
 	/// <summary>
