@@ -147,6 +147,8 @@ namespace Host
 			_levelUpTargets._objectLevelupContain = _levelUp.gameObject;
 			_levelUpTargets._objectMainWindow = _grow.gameObject;
 			_levelUpTargets._objectGrowInventory = _growInventory.gameObject;
+			// Its rows' taps (a target selected, a material's or the target's info) go to the list itself, as each target list's.
+			_levelUpTargets._objectParent = _levelUpTargets.gameObject;
 			_levelUpTargets._objectGrowEffectWindow = _growEffect.gameObject;
 			_levelUp._objectTargetItemList = _levelUpTargets.gameObject;
 
@@ -159,6 +161,7 @@ namespace Host
 			_skillUpTargets._objectSkillupContain = _skillUp.gameObject;
 			_skillUpTargets._objectMainWindow = _grow.gameObject;
 			_skillUpTargets._objectGrowInventory = _growInventory.gameObject;
+			_skillUpTargets._objectParent = _skillUpTargets.gameObject;
 			_skillUpTargets._objectGrowEffectWindow = _growEffect.gameObject;
 			_skillUp._objectTargetItemList = _skillUpTargets.gameObject;
 
@@ -170,6 +173,7 @@ namespace Host
 			_synthesisTargets._objectSynthesisContain = _synthesis.gameObject;
 			_synthesisTargets._objectMainWindow = _grow.gameObject;
 			_synthesisTargets._objectGrowInventory = _growInventory.gameObject;
+			_synthesisTargets._objectParent = _synthesisTargets.gameObject;
 			_synthesis._objectTargetItemList = _synthesisTargets.gameObject;
 
 			CharSkillTransmissionContaion _transmission = AddChild<CharSkillTransmissionContaion>(_grow.gameObject, "SkillTransmissionContain", false);

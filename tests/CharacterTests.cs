@@ -768,6 +768,11 @@ public class CharacterTests
 			// A material the game accepts: another copy of the same character (8), by its cell.
 			LobbyStart.RunUntil(() => Shows<CharGridItem>(8) != null);
 			Cell<CharGridItem>(8).OnClickCharIcon();
+			// The target row's info opens its card.
+			Cell<CharSkillUpTargetGridItem>(1).OnClickTargetCharInfo();
+			GameObject _simpleCard = Window("CharCardSimpleWindow");
+			Assert.Equal(CharInvenManager.GetCharInvenByIndex(1).GetCharBasic()._name, _simpleCard.GetComponentInChildren<CharDisplay>()._labelName.text);
+			_simpleCard.GetComponent<ModalWindow>().OnClose();
 			int _gold = UserDataManager.UserData.GetGold();
 			_skillUp.OnSkillLevelUpClick();
 			Yes();
@@ -949,6 +954,28 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => Rows<CharLevelupTargetGridItem>().Length == 2);
 			Assert.Equal(new uint[] { 2, 3 }, Rows<CharLevelupTargetGridItem>().Select(Shown));
 			Assert.False(_select.gameObject.activeSelf);
+			// Each target takes the materials picked while its row is the selected one: 6 for the first, 8 after the second's
+			// tap (100 exp each); its info tap opens its card. One level up grows both.
+			LobbyStart.RunUntil(() => Shows<CharGridItem>(8) != null);
+			Cell<CharGridItem>(6).OnClickCharIcon();
+			Cell<CharLevelupTargetGridItem>(3).OnSelectItem();
+			Cell<CharGridItem>(8).OnClickCharIcon();
+			Cell<CharLevelupTargetGridItem>(3).OnClickTargetCharInfo();
+			GameObject _simpleCard = Window("CharCardSimpleWindow");
+			Assert.True(_simpleCard.activeInHierarchy);
+			Assert.Equal("Mage", _simpleCard.GetComponentInChildren<CharDisplay>()._labelName.text);
+			_simpleCard.GetComponent<ModalWindow>().OnClose();
+			_levelUp.OnClickLevelup();
+			Yes();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(8) == null);
+			string _request = _session.Requests("charLevelUp").Single();
+			Assert.Contains("{\"inven_index\":\"2\",\"max_level\":\"0\",\"0\":{\"inven_index\":\"6\"},\"list_count\":\"1\"}", _request);
+			Assert.Contains("{\"inven_index\":\"3\",\"max_level\":\"0\",\"0\":{\"inven_index\":\"8\"},\"list_count\":\"1\"}", _request);
+			Assert.Equal(100, CharInvenManager.GetCharInvenByIndex(2).GetExpert());
+			Assert.Equal(2, CharInvenManager.GetCharInvenByIndex(3).GetLevel());
+			GrowEffectLevelup _effect = LobbyStart.Find<GrowEffectLevelup>();
+			LobbyStart.RunUntil(() => _effect._objectButtonClose.activeSelf, 30f);
+			_effect.OnClose();
 			_levelUp._objectMainModalWindow.GetComponent<ModalWindow>().OnClose();
 			_card.GetComponent<ModalWindow>().OnClose();
 
@@ -960,7 +987,6 @@ public class CharacterTests
 			Assert.Equal("5,000", _bar._labelActionButtonGold.text);
 			// Its next view: the evolved character's card, at level 1.
 			LobbyStart.Find<CharEvolutionContain>().OnSelectNextCharaterInfoView();
-			GameObject _simpleCard = Window("CharCardSimpleWindow");
 			Assert.True(_simpleCard.activeInHierarchy);
 			Assert.Equal(CharInfoData.GetCharBasicByCode(1012)._name, _simpleCard.GetComponentInChildren<CharDisplay>()._labelName.text);
 			Assert.Equal("Lv.1", _simpleCard.GetComponentInChildren<CharSimpleAbilltyInfo>()._labelCharCurrentLevel.text);
