@@ -373,6 +373,8 @@ namespace Host
 					DictionaryCharStoryButton _story = Add<DictionaryCharStoryButton>(Child(_cardItem.gameObject, "StoryButton", true));
 					_story._objectOwner = _cardItem.gameObject;
 					_cardItem._objectStoryButton = Fill(_story).gameObject;
+					// As the card's illustration button: greyed, and no tap, for a character with no illustration.
+					LabelButton(_story.gameObject)._collider = Add<BoxCollider>(_story.gameObject);
 					// Name colours by star (1-7), read as star - 1; the name takes its text.
 					_cardItem._colorNormalChar = NameColors(NameNormal);
 					_cardItem._colorAwakeChar = NameColors(NameAwake);

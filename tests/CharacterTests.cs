@@ -918,14 +918,19 @@ public class CharacterTests
 			Assert.EndsWith("is now your leader.", Window("MessageBox").GetComponent<MessageBox>()._labelMent.text);
 			_card.GetComponent<ModalWindow>().OnClose();
 
-			// The character book's story button of character 101 opens the same illustration.
+			// The character book's story button of character 101 opens the same illustration; character 102's, who has none, is
+			// greyed and takes no tap.
 			LobbyButtonTabLink _link = UnityEngine.Object.FindObjectsOfType<LobbyButtonTabLink>().Single(_l => _l.name == "DictionaryButton");
 			_link.SendMessage("OnClick");
 			LobbyStart.RunUntil(() => _link._objectTabWindow.activeInHierarchy);
 			LobbyStart.Find<CharSetContain>()._objectSortButtonList[1].GetComponent<GridItemSortButton>().OnClickButton();
 			FieldInfo _shown = typeof(DictionaryCharGridItem).GetField("_charBasic", BindingFlags.Instance | BindingFlags.NonPublic);
-			UnityEngine.Object.FindObjectsOfType<DictionaryCharStoryButton>().Single(_button => _button.gameObject.activeInHierarchy
-				&& ((CharBasic)_shown.GetValue(_button._objectOwner.GetComponent<DictionaryCharGridItem>()))?.GetUniqueCode() == 101).OnClickStory();
+			System.Func<int, DictionaryCharStoryButton> _storyButton = _code => UnityEngine.Object.FindObjectsOfType<DictionaryCharStoryButton>().Single(_button => _button.gameObject.activeInHierarchy
+				&& ((CharBasic)_shown.GetValue(_button._objectOwner.GetComponent<DictionaryCharGridItem>()))?.GetUniqueCode() == _code);
+			Assert.False(_storyButton(102).GetComponent<BoxCollider>().enabled);
+			Assert.True(_storyButton(102)._objectShadow.activeSelf);
+			Assert.True(_storyButton(101).GetComponent<BoxCollider>().enabled);
+			_storyButton(101).OnClickStory();
 			Assert.True(_illustration.gameObject.activeSelf);
 			Assert.Equal("Knight", LobbyStart.Text(_illustration._objectCharName));
 		}
