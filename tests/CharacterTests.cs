@@ -628,6 +628,12 @@ public class CharacterTests
 		}
 	}
 
+	/// <summary>The dictionary reward window's one row whose reward can be claimed (its issue icon on).</summary>
+	static DictionaryCharRewardGridItem ClaimableDictionaryReward()
+	{
+		return Rows<DictionaryCharRewardGridItem>().Single(_row => _row._objectIssueIcon.activeSelf);
+	}
+
 	[Fact]
 	public void DictionaryRewardGivesTheRewardAndRecordsItsState()
 	{
@@ -645,13 +651,14 @@ public class CharacterTests
 				.Select(_card => ((CharBasic)_shown.GetValue(_card)).GetUniqueCode()).OrderBy(_code => _code));
 			Assert.Equal(new[] { "Guardian", "Knight" }, UnityEngine.Object.FindObjectsOfType<DictionaryCharGridItem>().Where(_card => _card.gameObject.activeInHierarchy && _shown.GetValue(_card) != null)
 				.Select(_card => LobbyStart.Text(_card._objectCharName)).OrderBy(_name => _name));
+			// Character 102's first reward (its collection state 0) is claimable: its row's tap claims it.
 			UnityEngine.Object.FindObjectsOfType<DictionaryCharCollectionButton>().Single(_button => _button.gameObject.activeInHierarchy
-				&& ((CharBasic)_shown.GetValue(_button._objectOwner.GetComponent<DictionaryCharGridItem>())).GetUniqueCode() == 101).OnClickDictionaryReward();
+				&& ((CharBasic)_shown.GetValue(_button._objectOwner.GetComponent<DictionaryCharGridItem>())).GetUniqueCode() == 102).OnClickDictionaryReward();
 			int _resources = ItemInvenManager.GetItemInvenByCode(1).GetCount();
-			LobbyStart.Find<DictionaryCharRewardGridItem>().OnClickGetReward();
-			LobbyStart.RunUntil(() => CharInvenManager.GetCollectionCharRewardState(101) == 1);
+			ClaimableDictionaryReward().OnClickGetReward();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCollectionCharRewardState(102) == 1);
 
-			Assert.Contains("\"char_unique_code\":\"101\"", _session.Requests("rewardCharCollection").Single());
+			Assert.Contains("\"char_unique_code\":\"102\",\"collection_state\":\"0\"", _session.Requests("rewardCharCollection").Single());
 			Assert.Equal(_resources + 100, ItemInvenManager.GetItemInvenByCode(1).GetCount());
 			Assert.True(Window("GetRewardNoticePopup").activeSelf);
 			// The soul item book's tab (1) fills its grid with the character's cell.
@@ -690,6 +697,22 @@ public class CharacterTests
 			Assert.Equal("icon_star_gold" + _evolved._star, _card.GetComponentInChildren<CharDetailViewer>()._spriteStar.spriteName);
 			_card.GetComponent<ModalWindow>().OnClose();
 			Assert.Equal("icon_star_gold" + _evolved._star, Cell<CharInventoryGridItem>(5).GetComponentInChildren<IconStar>()._spriteStar.spriteName);
+			// The evolution moves character 101's collection state on (1 to 2): the book's reward of its evolution is claimed.
+			Assert.Contains("\"inven_index\":\"5\",\"collection_state\":\"2\"", _session.Requests("updateCharCollection").Single());
+			LobbyStart.RunUntil(() => CharInvenManager.GetCollectionCharRewardState(101) == 2);
+			LobbyButtonTabLink _link = UnityEngine.Object.FindObjectsOfType<LobbyButtonTabLink>().Single(_l => _l.name == "DictionaryButton");
+			_link.SendMessage("OnClick");
+			LobbyStart.RunUntil(() => _link._objectTabWindow.activeInHierarchy);
+			LobbyStart.Find<CharSetContain>()._objectSortButtonList[1].GetComponent<GridItemSortButton>().OnClickButton();
+			FieldInfo _shown = typeof(DictionaryCharGridItem).GetField("_charBasic", BindingFlags.Instance | BindingFlags.NonPublic);
+			UnityEngine.Object.FindObjectsOfType<DictionaryCharCollectionButton>().Single(_button => _button.gameObject.activeInHierarchy
+				&& ((CharBasic)_shown.GetValue(_button._objectOwner.GetComponent<DictionaryCharGridItem>()))?.GetUniqueCode() == 101).OnClickDictionaryReward();
+			int _jewels = UserDataManager.UserData.GetJewelry();
+			ClaimableDictionaryReward().OnClickGetReward();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCollectionCharRewardState(101) == 3);
+			Assert.Contains("\"char_unique_code\":\"101\",\"collection_state\":\"2\"", _session.Requests("rewardCharCollection").Single());
+			Assert.Equal(_jewels + 50, UserDataManager.UserData.GetJewelry());
+			Assert.False(Rows<DictionaryCharRewardGridItem>().Any(_row => _row._objectIssueIcon.activeSelf));
 		}
 	}
 
