@@ -20,6 +20,10 @@ namespace Host
 
 			GameObject _soulItemViewer = Resource("Prefabs/ViewerGUI/SoulItemViewer");
 			SoulItemViewer _soulViewer = Kit.Fill(_soulItemViewer.AddComponent<SoulItemViewer>());
+			// Its info: the soul item's level, name and character (the level sorted beside the name).
+			Kit.Fill(_soulViewer._objectSoulItemInfo.AddComponent<SoulItemInfo>());
+			Kit.Fill(_soulViewer._objectSoulItemInfo.AddComponent<ChildLabelSort>());
+			_soulViewer._objectSoulItemInfo.SetActive(true);
 			SoulItemViewerSmallMenu _soulMenu = Part<SoulItemViewerSmallMenu>(_soulItemViewer, "SoulItemSmallMenu");
 			// The menus find their message box in the scene when it is unset.
 			_soulMenu._objectChangeStatMessageBox = null;

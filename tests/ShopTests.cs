@@ -325,6 +325,16 @@ public class ShopTests
 			Assert.Equal("Knight", _effect._labelCharName[0].text);
 			Assert.Equal(_gold - 1000, UserDataManager.UserData.GetGold());
 			Assert.Equal(1010101, SoulItemInvenManager.GetTotalSoulItemInvenByIndex(3).GetFullCode());
+			// Its result list's row opens the soul item's card.
+			Assert.True(_effect._objectResultButton.activeSelf);
+			_effect.OnClickResult();
+			Object.FindObjectsOfType<SoulItemBuyResultItem>().First(_row => _row.gameObject.activeInHierarchy && _row._objectItemName.activeSelf).OnClickResultSoulItemGridItem();
+			SoulItemInfo _info = null;
+			LobbyStart.RunUntil(() => (_info = Object.FindObjectOfType<SoulItemInfo>()) != null);
+			Assert.Equal("Soul Sword", _info._labelSoulItemType.text);
+			Assert.Equal("Knight", _info._labelCharName.text);
+			LobbyStart.Find<ViewerCardWindow>().OnClose();
+			Close(_effect._objectAllReciveResult);
 			_effect.OnMoreBuyClick();
 			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
 			_box.OnOk();
