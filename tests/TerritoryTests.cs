@@ -187,6 +187,10 @@ public class TerritoryTests
 			int _open = TerritorialManager.ShopOpenSlot + _table._defaultOpen;
 			Assert.Equal(_rows().Select((_r, _i) => _i == _open), _rows().Select(_r => _r._objectTerritoryLockReleaseButton.activeSelf));
 			Assert.Equal(_table._refreshCount.ToString(), LobbyStart.Text(_shop._objectRefreshButton.GetComponent<TerritoryShopRefreshButton>()._objectRefreshCount));
+			// Each goods reads its price in the territory resource, which the shop's currency row holds.
+			Assert.Equal(_rows().Select(_r => ((GoodsDataBasic)_goods.GetValue(_r))._buyCount.ToString()), _rows().Select(_r => _r._labelPriceValue.text));
+			MyInfoCurrency _held = _shop.GetComponentsInChildren<MyInfoCurrency>().Single();
+			LobbyStart.RunUntil(() => _held._labelCurrency.text == Resources().ToString("n0"));
 
 			// The refresh, for the table's price in gold, once confirmed.
 			int _gold = UserDataManager.UserData.GetGold();
@@ -211,6 +215,7 @@ public class TerritoryTests
 			LobbyStart.RunUntil(() => TerritorialManager.IsBuyShopItem(_bought._index));
 			Assert.Contains("\"goods_index\":\"" + _bought._index + "\"", _session.Requests("territoryShopBuy").Single());
 			Assert.Equal(_resources - _bought._buyCount, Resources());
+			LobbyStart.RunUntil(() => _held._labelCurrency.text == Resources().ToString("n0"), 3f);
 			_shop.GetComponent<ModalWindow>().OnClose();
 			LobbyStart.RunUntil(() => !_shop.gameObject.activeSelf);
 		}
