@@ -251,6 +251,7 @@ namespace Host
 			// Its close tap (its ModalWindow's OnClose) closes it.
 			ShopModal(_soulItemShop.gameObject);
 			_soulItemShop._objectMainInfo = s_uiMoveController.transform.parent.GetComponent<LobbyCreator>()._objectMainInfo;
+			LobbyBarWindow(_soulItemShop.gameObject, BackgroundType.BG_SOULITEM_SHOP);
 			// Its goods tabs: a tab button for each tab the goods table names (three at most here), its tap answered by the shop.
 			SoulItemShopTabButtonList _soulItemTabs = AddChild<SoulItemShopTabButtonList>(_soulItemShop.gameObject, "TabButtonList", false);
 			_soulItemTabs._objectTabButtonList = new GameObject[3];

@@ -130,6 +130,31 @@ namespace Host
 			Add<ModalWindow>(_window)._parent = s_modals.GetComponent<ManagerModals>() ?? Add<ManagerModals>(s_modals);
 		}
 
+		/// <summary>
+		/// A shop that sets the lobby's top bar (its currencies) as its background type: a BackButtonSetter that tells the
+		/// lobby's window manager (made once, as the saved lobby's) of its opening and closing; the last window's closing
+		/// puts the lobby's bar back (gold, jewels and stamina).
+		/// </summary>
+		static void LobbyBarWindow(GameObject _window, BackgroundType _type)
+		{
+			GameObject _uiRoot = s_modals.transform.parent.gameObject;
+			Transform _found = _uiRoot.transform.Find("WindowManager");
+			WindowManager _manager = _found != null ? _found.GetComponent<WindowManager>() : Add<WindowManager>(Child(_uiRoot, "WindowManager", true));
+			if (_found == null)
+			{
+				LobbyCreator _creator = s_uiMoveController.transform.parent.GetComponent<LobbyCreator>();
+				_manager._objectMainInfo = _creator._objectMainInfo;
+				_manager._objectLobbyCreator = _creator.gameObject;
+				// Its backgrounds by type (none here: LobbyBackground reads 24 slots).
+				_manager._objectBackground = Child(_manager.gameObject, "LobbyBackground", true);
+				Add<LobbyBackground>(_manager._objectBackground)._objectBackground = new GameObject[24];
+				_manager._objectWindowInActiveList = new GameObject[0];
+			}
+			BackButtonSetter _setter = Add<BackButtonSetter>(_window);
+			_setter._windowValue = new WindowManagerValue { _bgType = _type, _gameObject = _window, _scaleEvent = false };
+			_setter._objectWindowManager = _manager.gameObject;
+		}
+
 		/// <summary>The recovery reward window, which the settings window's recovery button opens (its _objectRecoveryRewardWindow).</summary>
 		static GameObject s_recoveryRewardWindow;
 

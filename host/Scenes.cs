@@ -201,6 +201,8 @@ namespace Host
 			MainInfo _info = Add<MainInfo>(_infoRoot);
 			_info._objectLobbyArarm = Child(_infoRoot, "LobbyArarm", false);
 			_info._objectMissionButtonCount = Child(_infoRoot, "MissionButtonCount", false);
+			// Its other parts (the back button, the title that takes its text, ...), which a window's background type sets.
+			Labels(Fill(_info)._objectWindowTitle);
 
 			GameObject _questRoot = Root("MainQuestHelper");
 			MainQuestHelper _quest = Add<MainQuestHelper>(_questRoot);

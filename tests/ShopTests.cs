@@ -298,13 +298,18 @@ public class ShopTests
 	/// <summary>
 	/// The shop menu's soul item shop: its soul item goods (402) bought with gold names the soul item and its character on
 	/// the buy effect and adds it; the effect's buy-again buys it once more; a legend goods' select window buys the soul
-	/// item it offers; the shop's close closes it.
+	/// item it offers; the shop's close closes it. The lobby's top bar shows the shop's title and currency while it is open,
+	/// and its own currencies again once it closes.
 	/// </summary>
 	[Fact]
 	public void ASoulItemBoughtFromTheShopMenuIsNamedAndBoughtAgain()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
+			// The lobby's top bar: jewels, gold and the movement; in the shop, the gold its goods cost.
+			System.Func<string[]> _bar = () => LobbyStart.Find<MainInfo>().GetComponentsInChildren<MyInfoCurrency>().Where(_c => _c.gameObject.activeSelf).Select(_c => _c._labelCurrency.text).ToArray();
+			string _movement = _bar()[2];
+			Assert.Equal(new[] { UserDataManager.UserData.GetJewelry().ToString(), UserDataManager.UserData.GetGold().ToString("n0"), _movement }, _bar());
 			ShopMenu().OnClickSoulItemShop();
 			SoulItemShopWindow _shop = null;
 			LobbyStart.RunUntil(() => (_shop = Object.FindObjectOfType<SoulItemShopWindow>()) != null);
@@ -312,6 +317,8 @@ public class ShopTests
 			SoulItemShopTabButton _tab = null;
 			LobbyStart.RunUntil(() => (_tab = Object.FindObjectsOfType<SoulItemShopTabButton>().FirstOrDefault(_t => _t.gameObject.activeInHierarchy && _t._goodsTabIndex == 1)) != null);
 			_tab.OnClickGoodsTab();
+			Assert.Equal(new[] { _gold.ToString("n0") }, _bar());
+			Assert.Equal("Soul Item Shop", LobbyStart.Text(LobbyStart.Find<MainInfo>()._objectWindowTitle));
 			FieldInfo _goods = typeof(RandomBoxIcon).GetField("_goodsDataBasic", BindingFlags.Instance | BindingFlags.NonPublic);
 			RandomBoxIcon _icon = null;
 			LobbyStart.RunUntil(() => (_icon = Object.FindObjectsOfType<RandomBoxIcon>().FirstOrDefault(_i => _i.gameObject.activeInHierarchy && (_goods.GetValue(_i) as GoodsDataBasic)?._index == 402)) != null);
@@ -354,6 +361,9 @@ public class ShopTests
 			Assert.Contains("\"goods_index\":\"405\"", _session.Requests("soulItemShopBuy")[2]);
 			LobbyStart.RunUntil(() => SoulItemInvenManager.GetTotalSoulItemInvenByIndex(4) != null && _effect.gameObject.activeInHierarchy);
 			Close(_shop.gameObject);
+			// The lobby's bar is back.
+			LobbyStart.RunUntil(() => _bar().Length == 3);
+			Assert.Equal(new[] { UserDataManager.UserData.GetJewelry().ToString(), UserDataManager.UserData.GetGold().ToString("n0"), _movement }, _bar());
 		}
 	}
 
