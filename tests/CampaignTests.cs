@@ -107,6 +107,25 @@ public class CampaignTests
 			// The stars the battle earned, as sent.
 			Assert.InRange(_stars, 1, 3);
 			Assert.Contains("\"campaign_stars\":\"" + _stars + "\"", _session.Requests("userCampaignStageClear")[0]);
+
+			// The win counts the going missions of any stage's clear up: the day's daily mission (the new day's entry, inserted
+			// at the lobby's entry at 1 of 2) and the achievement (0 of 1), both done now; the mission window claims their rewards.
+			Assert.Contains("{\"code\":\"1087\",\"value\":\"1\"}", _session.Requests("missionInvenInsert").Single());
+			Assert.Contains(_session.Requests("missionInvenUpdate"), _request => _request.Contains("\"code\":\"1087\",\"value\":\"2\""));
+			Assert.Contains(_session.Requests("missionInvenUpdate"), _request => _request.Contains("\"code\":\"2087\",\"value\":\"1\""));
+			int _gold = UserDataManager.UserData.GetGold();
+			int _jewels = UserDataManager.UserData.GetJewelry();
+			MissionWindow _missions = ShopTests.OpenMissionsOn(MissionTerm.MISSION_TERM_DAILY);
+			Assert.Equal(MissionInvenState.MIS_CLEAR, MissionManager.GetMissionBasicByCode(1087).GetMissionInvenState());
+			ShopTests.MissionRow(1087).OnBtnReward();
+			// Its 300 gold, and the daily mileage's 1000, which the daily tab claims as it finds the mileage full.
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold + 300 + 1000);
+			Assert.Contains("\"inven_index\":\"87\"", _session.Requests("missionReward").Single());
+			_missions.GetComponentsInChildren<TabButton>().Single(_tab => _tab._uniqueIndex == (int)MissionTerm.MISSION_TERM_ACHIEVEVEMNT).SendMessage("OnPress", true);
+			ShopTests.MissionRow(2087).OnBtnReward();
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetJewelry() == _jewels + 30);
+			Assert.Contains("\"inven_index\":\"88\"", _session.Requests("missionReward")[1]);
+			Assert.Equal(MissionInvenState.MIS_GOTREWARD, MissionManager.GetMissionBasicByCode(2087).GetMissionInvenState());
 		}
 	}
 

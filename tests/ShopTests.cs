@@ -102,7 +102,7 @@ public class ShopTests
 	}
 
 	/// <summary>The shown mission row with that code.</summary>
-	static MissionGridItem MissionRow(int _code)
+	internal static MissionGridItem MissionRow(int _code)
 	{
 		FieldInfo _inven = typeof(MissionGridItem).GetField("_missionInven", BindingFlags.Instance | BindingFlags.NonPublic);
 		MissionGridItem _item = null;
@@ -111,7 +111,7 @@ public class ShopTests
 	}
 
 	/// <summary>The lobby's mission button is tapped: the mission window opens, on the tab of the term given selected.</summary>
-	static MissionWindow OpenMissionsOn(MissionTerm _term)
+	internal static MissionWindow OpenMissionsOn(MissionTerm _term)
 	{
 		LobbyStart.Find<LobbyButtonMission>().SendMessage("OnClick");
 		MissionWindow _window = LobbyStart.Find<MissionWindow>();
