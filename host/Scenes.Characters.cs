@@ -159,6 +159,8 @@ namespace Host
 			_levelUpTargets._objectLevelupContain = _levelUp.gameObject;
 			_levelUpTargets._objectMainWindow = _grow.gameObject;
 			_levelUpTargets._objectGrowInventory = _growInventory.gameObject;
+			// Its rows' taps (a target selected, a material's or the target's info) go to the list itself, as each target list's.
+			_levelUpTargets._objectParent = _levelUpTargets.gameObject;
 			_levelUpTargets._objectGrowEffectWindow = _growEffect.gameObject;
 			_levelUp._objectTargetItemList = _levelUpTargets.gameObject;
 
@@ -171,6 +173,7 @@ namespace Host
 			_skillUpTargets._objectSkillupContain = _skillUp.gameObject;
 			_skillUpTargets._objectMainWindow = _grow.gameObject;
 			_skillUpTargets._objectGrowInventory = _growInventory.gameObject;
+			_skillUpTargets._objectParent = _skillUpTargets.gameObject;
 			_skillUpTargets._objectGrowEffectWindow = _growEffect.gameObject;
 			_skillUp._objectTargetItemList = _skillUpTargets.gameObject;
 
@@ -182,6 +185,7 @@ namespace Host
 			_synthesisTargets._objectSynthesisContain = _synthesis.gameObject;
 			_synthesisTargets._objectMainWindow = _grow.gameObject;
 			_synthesisTargets._objectGrowInventory = _growInventory.gameObject;
+			_synthesisTargets._objectParent = _synthesisTargets.gameObject;
 			_synthesis._objectTargetItemList = _synthesisTargets.gameObject;
 
 			CharSkillTransmissionContaion _transmission = AddChild<CharSkillTransmissionContaion>(_grow.gameObject, "SkillTransmissionContain", false);
@@ -259,6 +263,7 @@ namespace Host
 			// Its close tap (its ModalWindow's OnClose) closes it.
 			ShopModal(_soulItemShop.gameObject);
 			_soulItemShop._objectMainInfo = s_uiMoveController.transform.parent.GetComponent<LobbyCreator>()._objectMainInfo;
+			LobbyBarWindow(_soulItemShop.gameObject, BackgroundType.BG_SOULITEM_SHOP);
 			// Its goods tabs: a tab button for each tab the goods table names (three at most here), its tap answered by the shop.
 			SoulItemShopTabButtonList _soulItemTabs = AddChild<SoulItemShopTabButtonList>(_soulItemShop.gameObject, "TabButtonList", false);
 			_soulItemTabs._objectTabButtonList = new GameObject[3];
@@ -382,6 +387,8 @@ namespace Host
 					DictionaryCharStoryButton _story = Add<DictionaryCharStoryButton>(Child(_cardItem.gameObject, "StoryButton", true));
 					_story._objectOwner = _cardItem.gameObject;
 					_cardItem._objectStoryButton = Fill(_story).gameObject;
+					// As the card's illustration button: greyed, and no tap, for a character with no illustration.
+					LabelButton(_story.gameObject)._collider = Add<BoxCollider>(_story.gameObject);
 					// Name colours by star (1-7), read as star - 1; the name takes its text.
 					_cardItem._colorNormalChar = NameColors(NameNormal);
 					_cardItem._colorAwakeChar = NameColors(NameAwake);

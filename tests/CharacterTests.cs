@@ -696,6 +696,12 @@ public class CharacterTests
 		}
 	}
 
+	/// <summary>The dictionary reward window's one row whose reward can be claimed (its issue icon on).</summary>
+	static DictionaryCharRewardGridItem ClaimableDictionaryReward()
+	{
+		return Rows<DictionaryCharRewardGridItem>().Single(_row => _row._objectIssueIcon.activeSelf);
+	}
+
 	[Fact]
 	public void DictionaryRewardGivesTheRewardAndRecordsItsState()
 	{
@@ -717,13 +723,14 @@ public class CharacterTests
 			Assert.All(UnityEngine.Object.FindObjectsOfType<DictionaryCharGridItem>().Where(_card => _card.gameObject.activeInHierarchy && _shown.GetValue(_card) != null),
 				_card => Assert.Equal("New", LobbyStart.Text(_card._objectNewChar.GetComponent<DictionaryNewIcon>()._NewCharlabel)));
 			Assert.Equal("New", LobbyStart.Text(LobbyStart.Find<CharSetContain>()._NewCharIconList[1].GetComponent<DictionaryNewIcon>()._NewCharlabel));
+			// Character 102's first reward (its collection state 0) is claimable: its row's tap claims it.
 			UnityEngine.Object.FindObjectsOfType<DictionaryCharCollectionButton>().Single(_button => _button.gameObject.activeInHierarchy
-				&& ((CharBasic)_shown.GetValue(_button._objectOwner.GetComponent<DictionaryCharGridItem>())).GetUniqueCode() == 101).OnClickDictionaryReward();
+				&& ((CharBasic)_shown.GetValue(_button._objectOwner.GetComponent<DictionaryCharGridItem>())).GetUniqueCode() == 102).OnClickDictionaryReward();
 			int _resources = ItemInvenManager.GetItemInvenByCode(1).GetCount();
-			LobbyStart.Find<DictionaryCharRewardGridItem>().OnClickGetReward();
-			LobbyStart.RunUntil(() => CharInvenManager.GetCollectionCharRewardState(101) == 1);
+			ClaimableDictionaryReward().OnClickGetReward();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCollectionCharRewardState(102) == 1);
 
-			Assert.Contains("\"char_unique_code\":\"101\"", _session.Requests("rewardCharCollection").Single());
+			Assert.Contains("\"char_unique_code\":\"102\",\"collection_state\":\"0\"", _session.Requests("rewardCharCollection").Single());
 			Assert.Equal(_resources + 100, ItemInvenManager.GetItemInvenByCode(1).GetCount());
 			Assert.True(Window("GetRewardNoticePopup").activeSelf);
 			// The soul item book's tab (1) fills its grid with the character's cell.
@@ -769,6 +776,22 @@ public class CharacterTests
 			Assert.False(_evolutionInfo._objectIconContain.activeSelf);
 			_card.GetComponent<ModalWindow>().OnClose();
 			Assert.Equal("icon_star_gold" + _evolved._star, Cell<CharInventoryGridItem>(5).GetComponentInChildren<IconStar>()._spriteStar.spriteName);
+			// The evolution moves character 101's collection state on (1 to 2): the book's reward of its evolution is claimed.
+			Assert.Contains("\"inven_index\":\"5\",\"collection_state\":\"2\"", _session.Requests("updateCharCollection").Single());
+			LobbyStart.RunUntil(() => CharInvenManager.GetCollectionCharRewardState(101) == 2);
+			LobbyButtonTabLink _link = UnityEngine.Object.FindObjectsOfType<LobbyButtonTabLink>().Single(_l => _l.name == "DictionaryButton");
+			_link.SendMessage("OnClick");
+			LobbyStart.RunUntil(() => _link._objectTabWindow.activeInHierarchy);
+			LobbyStart.Find<CharSetContain>()._objectSortButtonList[1].GetComponent<GridItemSortButton>().OnClickButton();
+			FieldInfo _shown = typeof(DictionaryCharGridItem).GetField("_charBasic", BindingFlags.Instance | BindingFlags.NonPublic);
+			UnityEngine.Object.FindObjectsOfType<DictionaryCharCollectionButton>().Single(_button => _button.gameObject.activeInHierarchy
+				&& ((CharBasic)_shown.GetValue(_button._objectOwner.GetComponent<DictionaryCharGridItem>()))?.GetUniqueCode() == 101).OnClickDictionaryReward();
+			int _jewels = UserDataManager.UserData.GetJewelry();
+			ClaimableDictionaryReward().OnClickGetReward();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCollectionCharRewardState(101) == 3);
+			Assert.Contains("\"char_unique_code\":\"101\",\"collection_state\":\"2\"", _session.Requests("rewardCharCollection").Single());
+			Assert.Equal(_jewels + 50, UserDataManager.UserData.GetJewelry());
+			Assert.False(Rows<DictionaryCharRewardGridItem>().Any(_row => _row._objectIssueIcon.activeSelf));
 		}
 	}
 
@@ -854,6 +877,11 @@ public class CharacterTests
 			// A material the game accepts: another copy of the same character (8), by its cell.
 			LobbyStart.RunUntil(() => Shows<CharGridItem>(8) != null);
 			Cell<CharGridItem>(8).OnClickCharIcon();
+			// The target row's info opens its card.
+			Cell<CharSkillUpTargetGridItem>(1).OnClickTargetCharInfo();
+			GameObject _simpleCard = Window("CharCardSimpleWindow");
+			Assert.Equal(CharInvenManager.GetCharInvenByIndex(1).GetCharBasic()._name, _simpleCard.GetComponentInChildren<CharDisplay>()._labelName.text);
+			_simpleCard.GetComponent<ModalWindow>().OnClose();
 			int _gold = UserDataManager.UserData.GetGold();
 			_skillUp.OnSkillLevelUpClick();
 			Yes();
@@ -999,14 +1027,19 @@ public class CharacterTests
 			Assert.EndsWith("is now your leader.", Window("MessageBox").GetComponent<MessageBox>()._labelMent.text);
 			_card.GetComponent<ModalWindow>().OnClose();
 
-			// The character book's story button of character 101 opens the same illustration.
+			// The character book's story button of character 101 opens the same illustration; character 102's, who has none, is
+			// greyed and takes no tap.
 			LobbyButtonTabLink _link = UnityEngine.Object.FindObjectsOfType<LobbyButtonTabLink>().Single(_l => _l.name == "DictionaryButton");
 			_link.SendMessage("OnClick");
 			LobbyStart.RunUntil(() => _link._objectTabWindow.activeInHierarchy);
 			LobbyStart.Find<CharSetContain>()._objectSortButtonList[1].GetComponent<GridItemSortButton>().OnClickButton();
 			FieldInfo _shown = typeof(DictionaryCharGridItem).GetField("_charBasic", BindingFlags.Instance | BindingFlags.NonPublic);
-			UnityEngine.Object.FindObjectsOfType<DictionaryCharStoryButton>().Single(_button => _button.gameObject.activeInHierarchy
-				&& ((CharBasic)_shown.GetValue(_button._objectOwner.GetComponent<DictionaryCharGridItem>()))?.GetUniqueCode() == 101).OnClickStory();
+			System.Func<int, DictionaryCharStoryButton> _storyButton = _code => UnityEngine.Object.FindObjectsOfType<DictionaryCharStoryButton>().Single(_button => _button.gameObject.activeInHierarchy
+				&& ((CharBasic)_shown.GetValue(_button._objectOwner.GetComponent<DictionaryCharGridItem>()))?.GetUniqueCode() == _code);
+			Assert.False(_storyButton(102).GetComponent<BoxCollider>().enabled);
+			Assert.True(_storyButton(102)._objectShadow.activeSelf);
+			Assert.True(_storyButton(101).GetComponent<BoxCollider>().enabled);
+			_storyButton(101).OnClickStory();
 			Assert.True(_illustration.gameObject.activeSelf);
 			Assert.Equal("Knight", LobbyStart.Text(_illustration._objectCharName));
 		}
@@ -1035,6 +1068,28 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => Rows<CharLevelupTargetGridItem>().Length == 2);
 			Assert.Equal(new uint[] { 2, 3 }, Rows<CharLevelupTargetGridItem>().Select(Shown));
 			Assert.False(_select.gameObject.activeSelf);
+			// Each target takes the materials picked while its row is the selected one: 6 for the first, 8 after the second's
+			// tap (100 exp each); its info tap opens its card. One level up grows both.
+			LobbyStart.RunUntil(() => Shows<CharGridItem>(8) != null);
+			Cell<CharGridItem>(6).OnClickCharIcon();
+			Cell<CharLevelupTargetGridItem>(3).OnSelectItem();
+			Cell<CharGridItem>(8).OnClickCharIcon();
+			Cell<CharLevelupTargetGridItem>(3).OnClickTargetCharInfo();
+			GameObject _simpleCard = Window("CharCardSimpleWindow");
+			Assert.True(_simpleCard.activeInHierarchy);
+			Assert.Equal("Mage", _simpleCard.GetComponentInChildren<CharDisplay>()._labelName.text);
+			_simpleCard.GetComponent<ModalWindow>().OnClose();
+			_levelUp.OnClickLevelup();
+			Yes();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(8) == null);
+			string _request = _session.Requests("charLevelUp").Single();
+			Assert.Contains("{\"inven_index\":\"2\",\"max_level\":\"0\",\"0\":{\"inven_index\":\"6\"},\"list_count\":\"1\"}", _request);
+			Assert.Contains("{\"inven_index\":\"3\",\"max_level\":\"0\",\"0\":{\"inven_index\":\"8\"},\"list_count\":\"1\"}", _request);
+			Assert.Equal(100, CharInvenManager.GetCharInvenByIndex(2).GetExpert());
+			Assert.Equal(2, CharInvenManager.GetCharInvenByIndex(3).GetLevel());
+			GrowEffectLevelup _effect = LobbyStart.Find<GrowEffectLevelup>();
+			LobbyStart.RunUntil(() => _effect._objectButtonClose.activeSelf, 30f);
+			_effect.OnClose();
 			_levelUp._objectMainModalWindow.GetComponent<ModalWindow>().OnClose();
 			_card.GetComponent<ModalWindow>().OnClose();
 
@@ -1046,7 +1101,6 @@ public class CharacterTests
 			Assert.Equal("5,000", _bar._labelActionButtonGold.text);
 			// Its next view: the evolved character's card, at level 1.
 			LobbyStart.Find<CharEvolutionContain>().OnSelectNextCharaterInfoView();
-			GameObject _simpleCard = Window("CharCardSimpleWindow");
 			Assert.True(_simpleCard.activeInHierarchy);
 			Assert.Equal(CharInfoData.GetCharBasicByCode(1012)._name, _simpleCard.GetComponentInChildren<CharDisplay>()._labelName.text);
 			Assert.Equal("Lv.1", _simpleCard.GetComponentInChildren<CharSimpleAbilltyInfo>()._labelCharCurrentLevel.text);
