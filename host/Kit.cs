@@ -168,6 +168,23 @@ namespace Host
 			return _stat;
 		}
 
+		/// <summary>
+		/// A number drawn in digit sprites (tk2dSpriteNumber: a battle piece's cost and turn order): _digits sprites, each taking
+		/// the sprite "num" and its digit.
+		/// </summary>
+		public static tk2dSpriteNumber SpriteNumber(GameObject _object, int _digits)
+		{
+			tk2dSpriteNumber _number = Add<tk2dSpriteNumber>(_object);
+			_number._textureName = "num";
+			_number._numberList = new GameObject[_digits];
+			for (int i = 0; i < _digits; ++i)
+			{
+				_number._numberList[i] = Child(_object, "Digit" + i, false);
+				Sprites(_number._numberList[i]);
+			}
+			return Fill(_number);
+		}
+
 		/// <summary>A soul item's stats (SoulItemStat: the viewer's and the tooltip's): its two stat rows, sorted.</summary>
 		public static SoulItemStat SoulItemStat(GameObject _object)
 		{

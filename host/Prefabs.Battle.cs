@@ -33,8 +33,9 @@ namespace Host
 			Kit.Fill(_char.AddComponent<BattleCharHealth>());
 			Kit.Fill(_char.AddComponent<BattleCharEffect>());
 			Kit.Fill(_char.AddComponent<BattleCharDie>());
-			Kit.Fill(_char.AddComponent<BattleCharCost>());
-			Kit.Fill(_char.AddComponent<BattleCharSequence>());
+			// Its cost and turn order, each in digit sprites.
+			Kit.SpriteNumber(Kit.Fill(_char.AddComponent<BattleCharCost>())._objectCost, 2);
+			Kit.SpriteNumber(Kit.Fill(_char.AddComponent<BattleCharSequence>())._objectNumber, 2);
 			Kit.Fill(_char.AddComponent<BattleCharSelecting>());
 			Kit.Fill(_char.AddComponent<BattleCharColor>());
 			Kit.Fill(_char.AddComponent<BattleCharDepthZero>());
@@ -48,7 +49,7 @@ namespace Host
 			Kit.Fill(_char.AddComponent<BattleCharBuff>());
 			Kit.Fill(_char.AddComponent<BattleGridTouch>());
 
-			Kit.Fill(Resource("Prefabs/Play/BattleCharDragItem").AddComponent<BattleCharDragItem>());
+			Kit.SpriteNumber(Kit.Fill(Resource("Prefabs/Play/BattleCharDragItem").AddComponent<BattleCharDragItem>())._objectSequenceNumber, 2);
 			// A hero's idle art that the drag item of a press loads, where the hero's design row names none.
 			Bundle("none");
 			GameObject _icon = Resource("Prefabs/Play/GameWidgetCharIcon");

@@ -55,6 +55,9 @@ namespace Host
 			GameWidgetMain _main = Add<GameWidgetMain>(Child(_widgets, "GameWidgetMain", true));
 			_main._objectPauseWindow = BuildPauseWindow(_uiRoot, _msgBox);
 			GameObject _widgetMain = Fill(_main).gameObject;
+			_turn._objectWidgetSkill = Child(_widgets, "GameWidgetSkill", true);
+			_turn._objectWidgetUnion = Child(_widgets, "GameWidgetUnion", false);
+			BattleValues(_main, _turn);
 			// The turn order strip: inactive until the turns start it (the world boss battle has none).
 			GameObject _widgetCharGrid = AddChild<GameWidgetCharGrid>(_widgets, "GameWidgetCharGrid", false).gameObject;
 			GameObject _widgetRound = AddChild<GameWidgetRound>(_widgets, "GameWidgetRound", true).gameObject;

@@ -89,6 +89,14 @@ public class CampaignTests
 			Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
 			EngineHost.frameStep = 0.2f;
 			_ready.OnMainButtonsByStartClick();
+			// The stars' counters read the stage's limits, the deaths' and the turns'; the skill banner names the first skill used.
+			GameWidgetMainStar _starCounters = null;
+			LobbyStart.RunUntil(() => (_starCounters = Object.FindObjectOfType<GameWidgetMainStar>()) != null && BattlePlayManager.GetBattlePlayStateType() == BattlePlayStateType.BPST_BATTLE_PLAY, 30f);
+			Assert.Equal("3", _starCounters._labelCountForward[1].text);
+			Assert.Equal("20", _starCounters._labelCountForward[2].text);
+			GameWidgetSkillHelp _banner = Object.FindObjectOfType<GameWidgetSkill>()._objectSkillUse.GetComponent<GameWidgetSkillHelp>();
+			LobbyStart.RunUntil(() => _banner._labelTitle.text != string.Empty, 60f);
+			Assert.Equal("Goblin Chief Strike", _banner._labelTitle.text);
 			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count > 0, 60f);
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
 			EngineHost.RunFrames(30);

@@ -204,6 +204,10 @@ public class PvpTests
 
 			// The duel's pause can't leave the battle: its home and return are hidden, and its unpause lets it go on.
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattlePlayStateType() == BattlePlayStateType.BPST_BATTLE_PLAY, 30f);
+			// The match title names both sides with their ratings and tiers.
+			GameWidgetDuelMatchTitle _matchTitle = LobbyStart.Find<GameWidgetDuelMatchTitle>();
+			Assert.Equal(new[] { "local", "Rating 1200", "rival", "Rating 1250" }, new[] { _matchTitle._labelBlueID.text, _matchTitle._labelBlueRating.text, _matchTitle._labelRedID.text, _matchTitle._labelRedRating.text });
+			Assert.Equal("tier_bronze", _matchTitle._objectBlueTierIcon.GetComponent<UISprite>().spriteName);
 			LobbyStart.Find<GameWidgetMain>().OnPauseButtonClick();
 			GamePause _pause = LobbyStart.Find<GamePause>();
 			Assert.False(_pause._objectHomeButton.activeSelf);
