@@ -201,6 +201,7 @@ namespace Host
 			MainInfo _info = Add<MainInfo>(_infoRoot);
 			_info._objectLobbyArarm = Child(_infoRoot, "LobbyArarm", false);
 			_info._objectMissionButtonCount = Child(_infoRoot, "MissionButtonCount", false);
+			LobbyValues(_info, _uiRoot);
 
 			GameObject _questRoot = Root("MainQuestHelper");
 			MainQuestHelper _quest = Add<MainQuestHelper>(_questRoot);

@@ -64,4 +64,24 @@ public class LobbyTests
 			Assert.StartsWith("Focus", _focus.name);
 		}
 	}
+	/// <summary>
+	/// The lobby's own info: the player's level and ID, its tap's tooltip (the level's costs and the exp to go), and the day's
+	/// main mission's count on the mission button.
+	/// </summary>
+	[Fact]
+	public void TheLobbyShowsThePlayersInfoAndTheDaysMissionCount()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			MyInfoUserData _myInfo = LobbyStart.Find<MyInfoUserData>();
+			LobbyStart.RunUntil(() => _myInfo._labelUserID.text != string.Empty);
+			Assert.Equal("local", _myInfo._labelUserID.text);
+			Assert.Equal("1", _myInfo._labelUserLevel.text);
+			Assert.Equal("Guild", _myInfo._labelGuild.text);
+			_myInfo.SendMessage("OnClick");
+			MyInfoTooltip _tooltip = _myInfo.GetComponentInChildren<MyInfoTooltip>();
+			Assert.Equal("XX", _tooltip._labelTitle.text + "|" + string.Join(",", System.Array.ConvertAll(_tooltip._labelValueName, _l => _l.text)) + "|" + string.Join(",", System.Array.ConvertAll(_tooltip._labelValueNumber, _l => _l.text)));
+			Assert.Equal("XX", LobbyStart.Find<MissionMainButtonCount>()._labelmissionCount.text);
+		}
+	}
 }
