@@ -80,8 +80,10 @@ public class LobbyTests
 			Assert.Equal("Guild", _myInfo._labelGuild.text);
 			_myInfo.SendMessage("OnClick");
 			MyInfoTooltip _tooltip = _myInfo.GetComponentInChildren<MyInfoTooltip>();
-			Assert.Equal("XX", _tooltip._labelTitle.text + "|" + string.Join(",", System.Array.ConvertAll(_tooltip._labelValueName, _l => _l.text)) + "|" + string.Join(",", System.Array.ConvertAll(_tooltip._labelValueNumber, _l => _l.text)));
-			Assert.Equal("XX", LobbyStart.Find<MissionMainButtonCount>()._labelmissionCount.text);
+			Assert.Equal("Lv.1", _tooltip._labelTitle.text);
+			Assert.Equal(new[] { "Deck cost", "Next level's deck cost", "EXP to the next level" }, System.Array.ConvertAll(_tooltip._labelValueName, _label => _label.text));
+			Assert.Equal(new[] { "25", "30", "100" }, System.Array.ConvertAll(_tooltip._labelValueNumber, _label => _label.text));
+			Assert.Equal("1/1", LobbyStart.Find<MissionMainButtonCount>()._labelmissionCount.text);
 		}
 	}
 }
