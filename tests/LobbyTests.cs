@@ -64,4 +64,26 @@ public class LobbyTests
 			Assert.StartsWith("Focus", _focus.name);
 		}
 	}
+	/// <summary>
+	/// The lobby's own info: the player's level and ID, its tap's tooltip (the level's costs and the exp to go), and the day's
+	/// main mission's count on the mission button.
+	/// </summary>
+	[Fact]
+	public void TheLobbyShowsThePlayersInfoAndTheDaysMissionCount()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			MyInfoUserData _myInfo = LobbyStart.Find<MyInfoUserData>();
+			LobbyStart.RunUntil(() => _myInfo._labelUserID.text != string.Empty);
+			Assert.Equal("local", _myInfo._labelUserID.text);
+			Assert.Equal("1", _myInfo._labelUserLevel.text);
+			Assert.Equal("Guild", _myInfo._labelGuild.text);
+			_myInfo.SendMessage("OnClick");
+			MyInfoTooltip _tooltip = _myInfo.GetComponentInChildren<MyInfoTooltip>();
+			Assert.Equal("Lv.1", _tooltip._labelTitle.text);
+			Assert.Equal(new[] { "Deck cost", "Next level's deck cost", "EXP to the next level" }, System.Array.ConvertAll(_tooltip._labelValueName, _label => _label.text));
+			Assert.Equal(new[] { "25", "30", "100" }, System.Array.ConvertAll(_tooltip._labelValueNumber, _label => _label.text));
+			Assert.Equal("1/1", LobbyStart.Find<MissionMainButtonCount>()._labelmissionCount.text);
+		}
+	}
 }
