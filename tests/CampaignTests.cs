@@ -121,6 +121,11 @@ public class CampaignTests
 			Assert.Contains("{\"code\":\"1087\",\"value\":\"1\"}", _session.Requests("missionInvenInsert").Single());
 			Assert.Contains(_session.Requests("missionInvenUpdate"), _request => _request.Contains("\"code\":\"1087\",\"value\":\"2\""));
 			Assert.Contains(_session.Requests("missionInvenUpdate"), _request => _request.Contains("\"code\":\"2087\",\"value\":\"1\""));
+			// The lobby's event banner shows a mission the win cleared, by its name and count.
+			EventAlarm _alarm = LobbyStart.Find<EventAlarm>();
+			LobbyStart.RunUntil(() => _alarm._labelText.text != string.Empty, 30f);
+			Assert.Equal("Mission complete!", _alarm._labelTitle.text);
+			Assert.Equal("Campaign battles 2/2", _alarm._labelText.text);
 			int _gold = UserDataManager.UserData.GetGold();
 			int _jewels = UserDataManager.UserData.GetJewelry();
 			MissionWindow _missions = ShopTests.OpenMissionsOn(MissionTerm.MISSION_TERM_DAILY);
