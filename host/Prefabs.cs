@@ -62,6 +62,7 @@ namespace Host
 			RegisterCommunity();
 			RegisterSpecial();
 			RegisterDeck();
+			RegisterGuide();
 		}
 
 		static partial void RegisterLobby();

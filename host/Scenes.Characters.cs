@@ -71,6 +71,8 @@ namespace Host
 			_countSort._sortOffset = new float[1];
 			SellFooter(_charInventory._objectSellUI);
 			_charInventory._objectMessageBox = _messageBox;
+			// Its lock and favourite modes' panel, whose info text names the mode.
+			Labels(Fill(Add<CharInventoryManagementModeContain>(_charInventory._objectManagementModeContain))._objectInfoText);
 			// The lobby's leader portrait: its tap opens the character inventory.
 			LobbyButtonLeaderChar _leader = Add<LobbyButtonLeaderChar>(Child(_lobbyRoot, "LeaderCharButton", false));
 			_leader._objectSprite = AddChild<UISprite>(_leader.gameObject, "Sprite", true).gameObject;

@@ -90,6 +90,8 @@ namespace Host
 			_grid._objectPanel = _list.transform.parent.gameObject;
 			_grid._objectcontain = _contain.gameObject;
 			_contain._objectLogGridItemList = Fill(_grid).gameObject;
+			_contain._objectGuideWindow = GuideWindow(_uiRoot, null);
+			Add<ModalWindow>(_contain._objectGuideWindow);
 			Fill(_contain);
 			foreach (GameObject _title in new[] { _contain._objectBlueTitle, _contain._objectRedTitle })
 			{

@@ -236,6 +236,7 @@ namespace Host
 			BuildLobbyCommunity();
 			BuildLobbySpecial();
 			BuildLobbyDeck();
+			BuildLobbyGuide();
 
 			_findManager._objectFindList = s_findList.ToArray();
 			Activate(_findManager);

@@ -244,7 +244,9 @@ public class CharacterTests
 			Assert.True(CharInvenManager.GetCharInvenByIndex(3).IsFavorite());
 			TapCell(2, 0);
 			Assert.False(CharInvenManager.GetCharInvenByIndex(3).IsFavorite());
+			Assert.Equal("Tap characters to mark or unmark them as favourites.", LobbyStart.Text(_inventory._objectManagementModeContain.GetComponent<CharInventoryManagementModeContain>()._objectInfoText));
 			_inventory.OnClickLockMode();
+			Assert.Equal("Tap characters to lock or unlock them.", LobbyStart.Text(_inventory._objectManagementModeContain.GetComponent<CharInventoryManagementModeContain>()._objectInfoText));
 			TapCell(3, INVENTORY_CHARSTATE.ICS_LOCK);
 			Assert.True(CharInvenManager.GetCharInvenByIndex(3).IsLock());
 			Assert.False(CharInvenManager.GetCharInvenByIndex(3).IsFavorite());
@@ -256,6 +258,7 @@ public class CharacterTests
 
 			// Back in the plain view, the locked character's icon shows its lock, and its stars.
 			_inventory.OnModeCancel();
+			Assert.False(_inventory._objectManagementModeContain.activeSelf);
 			GameObject _icon = Cell<CharInventoryGridItem>(3).GetComponentInChildren<IconState>().gameObject;
 			Assert.True(_icon.GetComponent<IconState>()._objectLock.activeSelf);
 			Assert.Equal("icon_star_silver" + CharInvenManager.GetCharInvenByIndex(3).GetCharBasic()._star, _icon.GetComponent<IconStar>()._spriteStar.spriteName);

@@ -64,4 +64,32 @@ public class LobbyTests
 			Assert.StartsWith("Focus", _focus.name);
 		}
 	}
+
+	/// <summary>A new player's newbie tip opens the guide on its tab; the tabs and the rows' taps select the topics.</summary>
+	[Fact]
+	public void NewbieTipOpensTheGuideOnItsTabWhoseTabsAndRowsSelectTopics()
+	{
+		using (Program.Session _session = LobbyStart.Start("campaignNew"))
+		{
+			LobbyStart.Find<GuideNewbieHoneyTipButton>().SendMessage("OnClick");
+			GuideWindow _guide = LobbyStart.Find<GuideWindow>();
+			LobbyStart.RunUntil(() => _guide._labelTitle.text == "Hero power");
+			Assert.Equal("Level up, evolve and awaken your heroes to raise their power.", _guide._labelInfo.text);
+			_guide.OnClickNextButton();
+			Assert.Equal("Runes", _guide._labelTitle.text);
+			Assert.Equal(Color.white, _guide._objectNextGuideButton.GetComponent<UILabel>().gradientTop);
+
+			// The adventure tab lists its two topics; the second row's tap selects it, the last (no next).
+			_guide._tabButtonList[0].SendMessage("OnClick");
+			LobbyStart.RunUntil(() => _guide._labelTitle.text == "Campaign");
+			GuideListGridItem[] _rows = _guide._objectGrid.GetComponentsInChildren<GuideListGridItem>();
+			Assert.Equal(new[] { "Campaign", "Duels" }, System.Array.ConvertAll(_rows, _row => _row._labelTitle.text));
+			_rows[1].OnClickButton();
+			Assert.Equal("Duels", _guide._labelTitle.text);
+			Assert.Equal("Duel other players' decks to climb the tiers.", _guide._labelInfo.text);
+			Assert.Equal(Color.gray, _guide._objectNextGuideButton.GetComponent<UILabel>().gradientTop);
+			_guide.GetComponent<ModalWindow>().OnClose();
+			Assert.False(_guide.gameObject.activeSelf);
+		}
+	}
 }
