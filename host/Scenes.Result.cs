@@ -46,6 +46,23 @@ namespace Host
 
 			BuildResultStageWindow(_result, _uiRoot, _msgBox, _starter, _largeTalk);
 			BuildBattleLogWindow(_uiRoot);
+			Found(NewChapterMessageBoxObject(_uiRoot));
+		}
+
+		/// <summary>
+		/// "NewChapterMessageBox" (found by name), the box that a campaign win's result steps show for a new chapter, hard chapter
+		/// or season (its colours by StageLevelValue: normal, hard, the third level, a new season; its icons by season).
+		/// </summary>
+		static GameObject NewChapterMessageBoxObject(GameObject _uiRoot)
+		{
+			GameObject _box = MessageBoxObject<NewChapterMessageBox>(_uiRoot, "NewChapterMessageBox");
+			NewChapterMessageBox _script = _box.GetComponent<NewChapterMessageBox>();
+			_script._colorEffect = new[] { Color.white, new Color(1f, 0.3f, 0.3f), new Color(0.7f, 0.4f, 1f), new Color(1f, 0.8f, 0.2f) };
+			_script._colorLabelTop = _script._colorEffect;
+			_script._colorLabelBot = _script._colorEffect;
+			_script._iconPath = new[] { "GUI1*icon_season1", "GUI1*icon_season2" };
+			Sprites(_script._objectIcon);
+			return _box;
 		}
 
 		/// <summary>A result button: inactive, its sprite (whose width lays the list out) and its tap on the result window's handler.</summary>

@@ -261,7 +261,7 @@ public class CampaignTests
 		}
 	}
 
-	/// <summary>The campaign window's season change leads to season 2 (open after season 1's stage 2), whose stage 1 plays.</summary>
+	/// <summary>The campaign window's season change leads to season 2 (open after season 1's stage 2), whose stage 1 plays and opens its chapter 2.</summary>
 	[Fact]
 	public void TheSeasonChangeLeadsToSeason2WhoseStagePlays()
 	{
@@ -280,6 +280,18 @@ public class CampaignTests
 			PlayChapterStage();
 			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
 			LobbyStart.RunUntil(() => _session.Requests("userCampaignSeason2StageClear").Count > 0, 60f);
+			// Its clear opens chapter 2: the result's steps show the new chapter's box, and wait until it is closed.
+			NewChapterMessageBox _newChapter = null;
+			LobbyStart.RunUntil(() => (_newChapter = Object.FindObjectOfType<NewChapterMessageBox>()) != null, 30f);
+			Assert.Equal("A new chapter has opened.", _newChapter._labelMent.text);
+			Assert.Equal("Season 2 Chapter 2", _newChapter._labelChapterNum.text);
+			Assert.Equal("The Ashen Pass", _newChapter._labelChapterName.text);
+			Assert.Equal("icon_season2", _newChapter._objectIcon.GetComponent<UISprite>().spriteName);
+			ResultWindow _result = LobbyStart.Find<ResultWindow>();
+			EngineHost.RunFrames(30);
+			Assert.False(_result._objectCampaignButtonList.activeSelf);
+			_newChapter.OnClose();
+			LobbyStart.RunUntil(() => !_newChapter.gameObject.activeSelf && _result._objectCampaignButtonList.activeSelf);
 
 			Assert.Contains("\"campaign_number\":\"1\"", _session.Requests("userCampaignSeason2StageStart")[0]);
 			Assert.Contains("\"battle_result\":\"1\"", _session.Requests("userCampaignSeason2StageClear")[0]);
