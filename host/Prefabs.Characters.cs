@@ -228,6 +228,11 @@ namespace Host
 			Kit.Labels(Kit.Fill(_skillUpResult)._objectCharName);
 			// Character 101's illustration (its design's right-facing NPC).
 			Bundle("npc101_1");
+			// The illustration's sub-story row: its title takes its text, its show button its state (SetWidgetColor).
+			IllustrationSubStoryGridItem _subStory = Kit.Fill(Resource("Prefabs/IllustartionWindow/IllustrationSubStoryGridItem").AddComponent<IllustrationSubStoryGridItem>());
+			_subStory._charIconScale = Vector3.one;
+			Kit.Labels(_subStory._objectTitle);
+			Kit.LabelButton(_subStory._objectShowButton);
 		}
 
 		/// <summary>A pooled grid row: its GridItemListOut lists _count cells, each a child carrying T (set up by _setup, then filled).</summary>

@@ -236,7 +236,8 @@ namespace Host
 
 		/// <summary>
 		/// The illustration (the card's and the character book's): the character's name and illustration (its NPC), the voice
-		/// button, and its story tab (IllustrationMainStoryContain, selected by SelectTabIndex 0) with the character's text.
+		/// button, and its story tab (IllustrationMainStoryContain, selected by SelectTabIndex 0) with the character's text, and
+		/// its sub-story tab.
 		/// </summary>
 		static void IllustrationWindows(CharCardModalWindow _card, CharSetContain _charSet, ManagerModals _modalManager)
 		{
@@ -256,11 +257,30 @@ namespace Host
 			Labels(Fill(_story)._objectCharText);
 			_story._objectCharText.SetActive(false);
 			Add<GrowTabWindowSelecter>(_illustration.gameObject)._objectTabWindow = _illustration.gameObject;
-			AddTabWindow(_illustration.gameObject, _story.gameObject);
+			AddTabWindow(_illustration.gameObject, _story.gameObject, IllustrationSubStories(_illustration, _card));
 			_card._objectIllustrationWindow = _illustration.gameObject;
 			// The card's illustration button takes its state: greyed, and no tap, for a character with no illustration.
 			LabelButton(_card._objectIllustrationButton)._collider = Add<BoxCollider>(_card._objectIllustrationButton);
 			_charSet._objectIllustrationWindow = _illustration.gameObject;
+		}
+
+		/// <summary>
+		/// The illustration's sub-story tab (IllustrationSubStoryContain): the character's sub-story list (rows of
+		/// IllustrationSubStoryGridItem, whose show button opens the story in the lobby's large talk window and whose heroes'
+		/// icons open the card) in its scroll panel, or its empty message.
+		/// </summary>
+		static GameObject IllustrationSubStories(IllustrationWindow _illustration, CharCardModalWindow _card)
+		{
+			IllustrationSubStoryContain _contain = Add<IllustrationSubStoryContain>(Child(_illustration.gameObject, "SubStoryContain", true));
+			GameObject _list = Child(ScrollPanel(_contain.gameObject, "Panel", UIScrollView.Movement.Vertical), "SubStoryItemList", false);
+			Add<UIWrapContent>(_list);
+			IllustrationSubStoryItemList _stories = Add<IllustrationSubStoryItemList>(_list);
+			_stories._objectPanel = _list.transform.parent.gameObject;
+			_stories._objectLargeTalkWindow = s_findList.Find(_object => _object.name == "LargeTalkWindow - Modal");
+			_stories._objectCardWindow = _card.gameObject;
+			_stories._objectIssueIcon = _illustration._objectSubStoryIssueIcon;
+			_contain._objectItemList = Fill(_stories).gameObject;
+			return Fill(_contain).gameObject;
 		}
 	}
 }

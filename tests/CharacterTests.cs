@@ -877,6 +877,12 @@ public class CharacterTests
 			Assert.Equal("Knight", LobbyStart.Text(_illustration._objectCharName));
 			Assert.StartsWith("npc101_1", _illustration._objectNpcPrefab.transform.GetChild(0).name);
 			Assert.Equal("A knight sworn to guard the frontier.", LobbyStart.Text(_illustration.GetComponentInChildren<IllustrationMainStoryContain>()._objectCharText));
+			// Its sub-story tab lists the knight's story, with its two heroes' icons.
+			_illustration.GetComponent<TabWindow>()._objectButtonList[1].SendMessage("OnPress", true);
+			IllustrationSubStoryGridItem _story = Rows<IllustrationSubStoryGridItem>().Single();
+			Assert.Equal("The Knight's Oath", LobbyStart.Text(_story._objectTitle));
+			Assert.Equal(2, _story.GetComponentsInChildren<IconSelectTrigger>().Length);
+			Assert.False(_illustration.GetComponentInChildren<IllustrationSubStoryContain>()._objectEmptyMessage.activeSelf);
 			_illustration.OnCloseWindow();
 			Assert.False(_illustration.gameObject.activeSelf);
 
