@@ -63,6 +63,7 @@ namespace Host
 			RegisterSpecial();
 			RegisterDeck();
 			RegisterGuide();
+			RegisterMissions();
 		}
 
 		static partial void RegisterLobby();

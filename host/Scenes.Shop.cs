@@ -332,6 +332,7 @@ namespace Host
 			_window._objectUiMoveController = s_uiMoveController.gameObject;
 			_window._objectDailyMissionWindow = Fill(Add<DailyMissionWindow>(Child(_mission, "DailyMissionWindow", true))).gameObject;
 			Fill(_window);
+			BuildMissionRewardInfo(_window);
 			GameObject _daily = MissionList<MissionInventory>(_mission, "MissionInventory");
 			GameObject _week = MissionList<WeekMissionInventory>(_mission, "WeekMissionInventory");
 			GameObject _achievement = MissionList<MissionInventory>(_mission, "AchievementInventory");

@@ -166,6 +166,44 @@ public class ShopTests
 	}
 
 	/// <summary>
+	/// The daily tab's mileage reward list opens its info popup (the day's first reward, the gold pouch for 300 mileage); the
+	/// week tab shows today's boost (none before a battle's clear names the week: the rest day), its days' list (today's
+	/// marked) and their info popup.
+	/// </summary>
+	[Fact]
+	public void TheMissionsRewardInfoPopupsShowTheDailyRewardsAndTheWeekDays()
+	{
+		using (Program.Session _session = LobbyStart.Start("attendanceChecked"))
+		{
+			MissionWindow _window = OpenMissionsOn(MissionTerm.MISSION_TERM_DAILY);
+			DailyMissionWindow _daily = _window._objectDailyMissionWindow.GetComponent<DailyMissionWindow>();
+			LobbyStart.RunUntil(() => _daily._objectEventRewardList.activeSelf);
+			Assert.False(_daily._objectRotationRewardList.activeSelf);
+			_daily._objectEventRewardList.GetComponent<DailyMissionRewardInfoList>().OnClickInfoPopup();
+			DailyMissionRewardInfoPopup _dailyInfo = LobbyStart.Find<DailyMissionRewardInfoPopup>();
+			Assert.Equal("Complete the daily missions to receive rewards.", LobbyStart.Text(_dailyInfo._objectInfoText));
+			DailyMissionRewardInfoPopupItem _reward = _dailyInfo.GetComponentInChildren<DailyMissionRewardInfoPopupItem>();
+			Assert.Equal(new[] { "Reward 1", "Gold pouch", "300" }, new[] { _reward._objectOrder, _reward._objectRewardName, _reward._objectMileageCount }.Select(LobbyStart.Text));
+			_dailyInfo.OnClickClose();
+			Assert.False(_dailyInfo.gameObject.activeSelf);
+
+			_window.GetComponentsInChildren<TabButton>().Single(_tab => _tab._uniqueIndex == (int)MissionTerm.MISSION_TERM_WEEK).SendMessage("OnPress", true);
+			WeekMissionWindow _week = _window._objectWeekMissionWindow.GetComponent<WeekMissionWindow>();
+			LobbyStart.RunUntil(() => _week._objectGridItem.activeSelf);
+			Assert.Equal("Rest Day", LobbyStart.Text(_week._objectTitle));
+			Assert.Equal("No boost today: the week's missions count as on any day.", LobbyStart.Text(_week._objectGridItem));
+			// The days in the table's order (0-3), today's (the attendance's week day 1) marked.
+			WeekMissionInfoItem[] _days = _week._objectEventRewardList.GetComponentsInChildren<WeekMissionInfoItem>();
+			Assert.Equal(new[] { false, true, false, false }, _days.Select(_day => _day._objectFocus.activeSelf));
+			_week._objectEventRewardList.GetComponent<WeekMissionRewardInfoList>().OnClickInfoPopup();
+			WeekMissionInfoPopup _weekInfo = LobbyStart.Find<WeekMissionInfoPopup>();
+			Assert.Equal(new[] { "Rest Day", "Territory Day", "Duel Day", "Rune Day" }, _weekInfo.GetComponentsInChildren<WeekMissionInfoPopupItem>().Select(_day => LobbyStart.Text(_day._objectTitle)));
+			_weekInfo.OnClickClose();
+			Assert.False(_weekInfo.gameObject.activeSelf);
+		}
+	}
+
+	/// <summary>
 	/// The lobby's entry checks attendance: the day's reward is added and the attendance window shows it; after the
 	/// reward card, the week's seven days show (the first checked), its week tab is pressed and a day's icon shows its
 	/// reward card; its close closes it, and the lobby's attendance button shows it again, checked.
