@@ -64,6 +64,7 @@ namespace Host
 			RegisterDeck();
 			RegisterGuide();
 			RegisterMissions();
+			RegisterPvpRewards();
 		}
 
 		static partial void RegisterLobby();

@@ -153,10 +153,7 @@ namespace Host
 			_reward._objectIssue = Child(_reward.gameObject, "Issue", false);
 			Fill(Add<ButtonEnable>(_reward.gameObject));
 			_status._objectCheerCompleteRewardButton = _reward.gameObject;
-			ArenaTournamentPrevCheerRewardInfo _prev = AddChild<ArenaTournamentPrevCheerRewardInfo>(_window, "PrevCheerRewardInfo", true);
-			Fill(Add<ChildLabelSort>(_prev._objectInfo));
-			Labels(_prev._objectGoldCount, _prev._objectJewelryCount, _prev._objectRightInfo);
-			_status._objectPrevCheerRewardInfo = _prev.gameObject;
+			_status._objectPrevCheerRewardInfo = PrevCheerRewardInfo(_window);
 			// Its help tooltip (the help button's) with the line its saved label holds; its close.
 			ArenaTournamentCheerHelpTooltip _help = AddChild<ArenaTournamentCheerHelpTooltip>(_window, "HelpTooltip", false);
 			Add<UILabel>(Child(_help.gameObject, "HelpText", true)).text = "Cheer one player in each group and a champion. When your players win, you share the cheer reward.";
@@ -304,7 +301,7 @@ namespace Host
 			Labels(_advance._objectTitle, _advance._objectTitleUnder);
 			_tournament._objectUpperRoundAdvanceWindow = _advance.gameObject;
 			_tournament._objectTournamentWaitingRoomWindow = WaitingRoomWindow(_root, _tournament);
-			_tournament._objectRewardListWindow = RewardListWindow(_window);
+			_tournament._objectRewardListWindow = TournamentRewardWindow(_root);
 			_tournament._objectFriendlyMatchListWindow = Child(_window, "FriendlyMatchListWindow", false);
 			FriendlyMatch(_window, _tournament._objectFriendlyMatchListWindow, true);
 			return Fill(_tournament);

@@ -293,7 +293,7 @@ public class ArenaTournamentBattleRewardGridItem : MonoBehaviour
             case ElementType.ET_NEWSTAR_DUELSWORD:
             case ElementType.ET_MONSTER_HORN:
                 // All currency-like rewards share the CurrencyIcon pool at the ET_JEWELRY index.
-                _resultObject = GetIcon((int)ElementType.ET_JEWELRY);
+                _resultObject = GetIcon((int)ElementType.ET_GOLD);
 	            _resultObject.SendMessage("SetCurrencyIcon", new CurrencyIconData(_goods._type, _goods._count));
 	            _resultObject.SendMessage("SetItemCount", _goods._count);
 		        _resultObject.SendMessage("SetEventTrigger", gameObject);

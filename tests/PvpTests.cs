@@ -658,14 +658,29 @@ public class PvpTests
 			Assert.False(_help.gameObject.activeSelf);
 			_status.OnClickClose();
 
-			// The tournament's reward list shows a row a tier and closes by its own close; its friendly list, with the four
-			// registered characters, shows the player's friend.
+			// The tournament's reward list: its battle tab shows the champion's and the runner-up's rewards (the final's win and
+			// loss) above the rounds'; its cheer tab a row a number of right cheers (the reward shared by the 10 cheers' users)
+			// and no last cheer reward; it closes by its own close. Its friendly list, with the four registered characters, shows
+			// the player's friend.
 			ArenaTournamentWindow _tournament = LobbyStart.Find<ArenaTournamentWindow>();
 			_tournament.OnClickRewardList();
-			ArenaRewardListWindow _rewards = _tournament._objectRewardListWindow.GetComponent<ArenaRewardListWindow>();
-			LobbyStart.RunUntil(() => _rewards.GetComponentsInChildren<ArenaRankingRewardItem>().Length == ArenaBattleInfoData.GetTierBasicList().Count);
-			_rewards.OnClickClose();
-			Assert.False(_rewards.gameObject.activeSelf);
+			GameObject _rewards = _tournament._objectRewardListWindow;
+			TabWindow _rewardTabs = _rewards.GetComponent<TabWindow>();
+			_rewardTabs._objectButtonList[0].SendMessage("OnPress", true);
+			ArenaTournamentBattleRewardGridItem[] _rounds = null;
+			LobbyStart.RunUntil(() => (_rounds = _rewards.GetComponentsInChildren<ArenaTournamentBattleRewardGridItem>()).Length == 7 && LobbyStart.Text(_rounds[0]._objectTitle) != "");
+			_rounds = _rounds.OrderByDescending(_row => _row.transform.localPosition.y).ToArray();
+			Assert.Equal(new[] { "Winner", "Runner-up" }, _rounds.Take(2).Select(_row => LobbyStart.Text(_row._objectTitle)));
+			Assert.Equal(new[] { true, false }, _rounds.Take(2).Select(_row => _row._objectChampionIcon.activeSelf));
+			Assert.Equal(new[] { "1,000", "500", "700" }, _rounds.Take(3).Select(_row => LobbyStart.Text(_row.GetComponentInChildren<CurrencyIcon>()._objectCount)));
+			_rewardTabs._objectButtonList[1].SendMessage("OnPress", true);
+			ArenaTournamentCheerRewardGridItem _cheerReward = null;
+			LobbyStart.RunUntil(() => (_cheerReward = _rewards.GetComponentInChildren<ArenaTournamentCheerRewardGridItem>()) != null);
+			Assert.Equal("1 right cheers", LobbyStart.Text(_cheerReward._objectTitle));
+			Assert.Equal(new[] { "15,000", "150" }, _cheerReward.GetComponentsInChildren<CurrencyIcon>().Select(_icon => LobbyStart.Text(_icon._objectCount)));
+			Assert.Null(_rewards.GetComponentInChildren<ArenaTournamentBattleRewardGridItem>());
+			Assert.True(_rewards.GetComponentInChildren<ArenaTournamentPrevCheerRewardInfo>()._objectEmptyMessage.activeSelf);
+			CloseByItsOwnTap(_rewards);
 			_tournament.GetComponentInChildren<ArenaFriendlyMatchingButton>().OnClickFriendlyMatching();
 			ArenaFriendlyMatchGridItem _friend = null;
 			LobbyStart.RunUntil(() => (_friend = _tournament._objectFriendlyMatchListWindow.GetComponentInChildren<ArenaFriendlyMatchGridItem>()) != null);
