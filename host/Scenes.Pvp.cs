@@ -539,6 +539,7 @@ namespace Host
 			Add<UIWrapContent>(_grid);
 			DuelHistoryGrid _history = Add<DuelHistoryGrid>(_grid);
 			_history._objectPanel = _panel;
+			_history._objectHistoryDeckWindow = HistoryDeckWindow(_parent);
 			Fill(_history);
 			WeekOddsWidget _odds = AddChild<WeekOddsWidget>(_window, "WeekOddsWidget", true);
 			DuelHistoryContaionType[] _types = { DuelHistoryContaionType.DHCT_DEF_HISTORY, DuelHistoryContaionType.DHCT_ATT_HISTORY };

@@ -895,6 +895,44 @@ public class PvpTests
 	}
 
 	/// <summary>
+	/// The duel history's review of the defence lost to "champion" (battle 12) asks for its decks (selectBattleHistory) and opens
+	/// the history deck window: both players, the loss and its rating change, both decks; its replay plays the recorded battle
+	/// to the history's end banner.
+	/// </summary>
+	[Fact]
+	public void TheDuelHistorysReviewShowsBothDecksAndReplaysTheBattle()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		{
+			Open<DuelManuButtonLink>().OnClick();
+			DuelWeekResultWindow _week = null;
+			LobbyStart.RunUntil(() => (_week = Object.FindObjectOfType<DuelWeekResultWindow>()) != null && _week._objectWeekResultEffect.activeSelf);
+			LobbyStart.RunUntil(() =>
+			{
+				_week.OnClick();
+				return !_week.gameObject.activeSelf;
+			}, 30f);
+			DuelModeWindow _window = LobbyStart.Find<DuelModeWindow>();
+			DuelHistoryGridItem _row = null;
+			LobbyStart.RunUntil(() => (_row = _window._objectDuelHistory.GetComponentInChildren<DuelHistoryGridItem>()) != null);
+			_row.OnClickReview();
+			DuelBattleHistoryDeckWindow _deck = null;
+			LobbyStart.RunUntil(() => (_deck = Object.FindObjectOfType<DuelBattleHistoryDeckWindow>()) != null);
+			Assert.Contains("\"battle_index\":\"12\"", _session.Requests("selectBattleHistory").Single());
+			Assert.Equal(new[] { "champion", "1300", "local", "1200" }, new[] { _deck._labelBlueName, _deck._labeBlueRating, _deck._labelRedName, _deck._labeRedRating }.Select(_label => _label.text));
+			Assert.Equal(new[] { "Defeat", "Rating-15" }, new[] { _deck._labelBattleResult.text, _deck._labelIncreaceValue.text });
+			Assert.Equal("bg_lose", _deck._spriteBattleResult.spriteName);
+			Assert.Equal(2, _deck._objectBludeDeck.GetComponentsInChildren<IconSequence>().Count(_icon => _icon._objectSequenceLabel.activeSelf));
+			Assert.Equal(2, _deck._objectRedDeck.GetComponentsInChildren<IconSequence>().Count(_icon => _icon._objectSequenceLabel.activeSelf));
+
+			_deck.OnClickHitoryReplay();
+			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW && BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_DUEL_HISTORY, 30f);
+			EngineHost.frameStep = 0.2f;
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<HistoryBattleEnd>() != null, 120f);
+		}
+	}
+
+	/// <summary>
 	/// A cheer reward due (reply overlay "cheerReward"): the arena window's opening asks for it (arenaTournamentCheerReward, the
 	/// week's type 2), pays its gold and jewels and shows them, an icon each, with the season's champion; its close lets the
 	/// opening go on to the week's reward (arenaReward).
