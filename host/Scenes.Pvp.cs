@@ -736,6 +736,7 @@ namespace Host
 			Labels(_guide._objectEnemyTurnProgress, _guide._objectProgressGuideText);
 			_widgetArena._objectBattleCharContain = ArenaCharContain(_widgetArena.gameObject, _readyWindow);
 			_widgetArena._objectBattleSequenceContain = AddChild<ArenaBattleSequenceContain>(_widgetArena.gameObject, "BattleSequenceContain", true).gameObject;
+			_widgetArena._objectArenaEnemyGiveUpWindow = EnemyGiveUpWindow(_widgetArena.gameObject, _gameManager);
 			_arena._objectGameWidgetArena = Fill(_widgetArena).gameObject;
 			// The give-up button (its tap: OnClickGiveUp) shows in the draft, as the emoticon button does.
 			_widgetArena._objectGiveUpButton.SetActive(true);

@@ -1,4 +1,4 @@
-// The duels' battle history deck window, which a history row's review opens.
+// The duels' battle history deck window, which a history row's review opens, and the arena battle's enemy give-up window.
 using UnityEngine;
 using static Host.Kit;
 
@@ -21,6 +21,21 @@ namespace Host
 			_deckWindow._objectRedDeck.GetComponent<DuelHistoryDeckGrid>()._battleTeamType = TeamType.TEAM_RED;
 			Fill(_deckWindow);
 			return _window;
+		}
+
+		/// <summary>
+		/// The arena battle's enemy give-up window (GameWidgetArena._objectArenaEnemyGiveUpWindow), which a reply saying that the
+		/// opponent left opens: its message takes its text; after a second it sends the mode's give-up clear, whose result the
+		/// battle's GameResultManager (on "_GameManager") shows.
+		/// </summary>
+		static GameObject EnemyGiveUpWindow(GameObject _widgetArena, GameObject _gameManager)
+		{
+			ArenaEnemyGiveUpWindow _window = Add<ArenaEnemyGiveUpWindow>(Child(_widgetArena, "ArenaEnemyGiveUpWindow", false));
+			_window._objectGameWidgetArena = _widgetArena;
+			_window._objectGameResultManager = _gameManager;
+			_window._inActiveSeconds = 1f;
+			Labels(Fill(_window)._objectMessage);
+			return _window.gameObject;
 		}
 	}
 }

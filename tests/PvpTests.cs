@@ -169,6 +169,41 @@ public class PvpTests
 		}
 	}
 
+	/// <summary>
+	/// An arena match whose opponent left before the battle (reply overlay "enemyGaveUp": the battle's start answers the give-up):
+	/// the give-up window says so, then sends the give-up clear (arenaGiveUpNoneBattleClear), whose win the result shows.
+	/// </summary>
+	[Fact]
+	public void AnArenaBattleWhoseOpponentLeftIsWonByItsGiveUpClear()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start("enemyGaveUp"))
+		{
+			Open<ArenaMenuButtonLink>().OnClick();
+			ArenaWindow _window = null;
+			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<ArenaWindow>()) != null && _window._objectWeekResultWindow.activeSelf);
+			ArenaWeekResultWindow _weekResult = _window._objectWeekResultWindow.GetComponent<ArenaWeekResultWindow>();
+			LobbyStart.RunUntil(() =>
+			{
+				_weekResult.OnClick();
+				return !_weekResult.gameObject.activeSelf;
+			}, 30f);
+			GameObject.Find("MatchingButton").GetComponent<ArenaMatchingButton>().OnClickMatchingStart();
+			LobbyStart.RunUntil(BattleLoading);
+			PlayArenaDraft(_session, "arenaBattleStart");
+			ArenaEnemyGiveUpWindow _giveUp = null;
+			LobbyStart.RunUntil(() => (_giveUp = Object.FindObjectOfType<ArenaEnemyGiveUpWindow>()) != null);
+			Assert.Equal("Your opponent has left the match.", LobbyStart.Text(_giveUp._objectMessage));
+			LobbyStart.RunUntil(() => _session.Requests("arenaGiveUpNoneBattleClear").Count == 1 && !_giveUp.gameObject.activeSelf);
+			Assert.Contains("\"room_index\":\"1\"", _session.Requests("arenaGiveUpNoneBattleClear")[0]);
+			Assert.Empty(_session.Requests("arenaBattleClear"));
+			Assert.Equal(1030, ArenaManager.GetArenaRating());
+			ResultWindow _result = null;
+			LobbyStart.RunUntil(() => (_result = Object.FindObjectOfType<ResultWindow>()) != null && _result._objectArenaModeButtonList.activeSelf, 30f);
+			Assert.Equal(30, ArenaManager.GetIncreaseRating());
+			BackToLobby();
+		}
+	}
+
 	[Fact]
 	public void TheDuelStartsItsBattleWithTheServersEnemy()
 	{
