@@ -74,6 +74,8 @@ namespace Host
 			GameObject _skillUpEffectPrefab = Resource("Prefabs/Effect/GrowEffectSkillup");
 			Kit.Fill(_skillUpEffectPrefab.AddComponent<GrowEffectSkillup>())._iconParent = System.Array.ConvertAll(Icons(_skillUpEffectPrefab, 5), _icon => _icon.transform);
 			Kit.Fill(Resource("Prefabs/Effect/GrowEffectWakeup").AddComponent<GrowEffectWakeup>());
+			// Combination's effect: the new character's card, then its close button.
+			Kit.Fill(Resource("Prefabs/Effect/GrowEffectCombination").AddComponent<CombinationEffect>());
 			GameObject _transmissionEffectPrefab = Resource("Prefabs/Effect/GrowEffectSkillTransmission");
 			Kit.Fill(_transmissionEffectPrefab.AddComponent<GrowEffectSkillTransmission>())._iconParent = System.Array.ConvertAll(Icons(_transmissionEffectPrefab, 5), _icon => _icon.transform);
 			Resource("Prefabs/Icon/CharSkillRangeIcon");

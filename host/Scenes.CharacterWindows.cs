@@ -117,22 +117,7 @@ namespace Host
 			foreach (GrowthWindowType _type in new[] { GrowthWindowType.GWT_EVOLUTION, GrowthWindowType.GWT_AWAKEN })
 			{
 				CharEvolutionContain _evolution = _grow._objectContainList[(int)_type].GetComponent<CharEvolutionContain>();
-				CharacterGrowCurrencyBar _bar = Add<CharacterGrowCurrencyBar>(_evolution._objectCurrency);
-				_bar._objectResourceIcon = new GameObject[4];
-				_bar._transformResourceIcon = new Transform[4];
-				for (int i = 0; i < 4; ++i)
-				{
-					GrowthResourceIcon _icon = Add<GrowthResourceIcon>(Child(_bar.gameObject, "ResourceIcon" + i, false));
-					_icon._objectGrowCurrency = _bar.gameObject;
-					_bar._objectResourceIcon[i] = Fill(_icon).gameObject;
-					_bar._transformResourceIcon[i] = _icon.transform;
-				}
-				_bar._resourcePosition1Piece = new Vector3[4];
-				_bar._resourcePosition2Piece = new Vector3[4];
-				_bar._resourcePosition3Piece = new Vector3[4];
-				_bar._resourcePosition4Piece = new Vector3[4];
-				Fill(Add<ChildLabelSort>(_bar.gameObject));
-				Fill(_bar);
+				GrowCurrencyBar(_evolution._objectCurrency);
 			}
 
 			// Skill up's result (found by name): a result row (GrowEffectSkillUpCharItem) under each of its four parents.
@@ -144,6 +129,30 @@ namespace Host
 			}
 			Found(_result.gameObject);
 			Fill(Add<ModalWindow>(_result.gameObject));
+		}
+
+		/// <summary>
+		/// A growth cost bar (CharacterGrowCurrencyBar) on _object: the gold and title labels (sorted), and four material icons with
+		/// their places for one to four materials; its action button's tap sends its trigger its event function.
+		/// </summary>
+		static CharacterGrowCurrencyBar GrowCurrencyBar(GameObject _object)
+		{
+			CharacterGrowCurrencyBar _bar = Add<CharacterGrowCurrencyBar>(_object);
+			_bar._objectResourceIcon = new GameObject[4];
+			_bar._transformResourceIcon = new Transform[4];
+			for (int i = 0; i < 4; ++i)
+			{
+				GrowthResourceIcon _icon = Add<GrowthResourceIcon>(Child(_bar.gameObject, "ResourceIcon" + i, false));
+				_icon._objectGrowCurrency = _bar.gameObject;
+				_bar._objectResourceIcon[i] = Fill(_icon).gameObject;
+				_bar._transformResourceIcon[i] = _icon.transform;
+			}
+			_bar._resourcePosition1Piece = new Vector3[4];
+			_bar._resourcePosition2Piece = new Vector3[4];
+			_bar._resourcePosition3Piece = new Vector3[4];
+			_bar._resourcePosition4Piece = new Vector3[4];
+			Fill(Add<ChildLabelSort>(_bar.gameObject));
+			return Fill(_bar);
 		}
 
 		/// <summary>A growth target select window (W) over its pooled list (L) of rows of four, under _parent.</summary>

@@ -136,7 +136,8 @@ namespace Host
 			GrowEffectWindow _growEffect = AddChild<GrowEffectWindow>(s_modals, "CharGrowEffectWindow", false);
 			_growEffect._objectGrowWindow = _grow.gameObject;
 			// Evolution and awakening (2, 3) send one character's code: both show its before and after, in the one effect.
-			_growEffect._effectPrefabsName = new[] { "GrowEffectLevelup", "GrowEffectSkillup", "GrowEffectWakeup", "GrowEffectWakeup", string.Empty, "GrowEffectSkillup", "GrowEffectSkillTransmission" };
+			_growEffect._effectPrefabsName = new[] { "GrowEffectLevelup", "GrowEffectSkillup", "GrowEffectWakeup", "GrowEffectWakeup", "GrowEffectCombination", "GrowEffectSkillup", "GrowEffectSkillTransmission" };
+			_growEffect._objectCombinationWindow = CombinationWindow(_charInventory, _growEffect.gameObject, _modalManager);
 
 			CharGrowInventory _growInventory = Grid<CharGrowInventory>(_grow.gameObject, "CharGrowInventory", false);
 

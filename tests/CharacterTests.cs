@@ -294,6 +294,45 @@ public class CharacterTests
 		}
 	}
 
+	/// <summary>
+	/// The inventory's piece combination button opens the combination window on its tab, which lists the piece recipe (hero
+	/// 1041 from ten of resource 1); its cell's tap picks it, the cost bar's button asks, and the yes sends charCombination,
+	/// which adds the new hero, takes the gold and the pieces, and shows its effect, whose close brings the list back.
+	/// </summary>
+	[Fact]
+	public void APieceCombinationMakesItsHeroFromThePieces()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbyStart.Find<LobbyButtonLeaderChar>().SendMessage("OnClick");
+			CharInventoryWindow _inventory = LobbyStart.Find<CharInventoryWindow>();
+			LobbyStart.RunUntil(() => _inventory._objectPieceCombinationButton.activeInHierarchy);
+			_inventory._objectPieceCombinationButton.SendMessage("OnClick");
+			CharCombinationContain _combination = LobbyStart.Find<CharCombinationContain>();
+			Assert.Equal(1, _combination.GetCurrentSelectCombinationType());
+			Assert.Equal("Piece combination", _combination._labelHighTitle.text);
+			FieldInfo _recipe = typeof(CharGridItem).GetField("_combinationBasic", BindingFlags.Instance | BindingFlags.NonPublic);
+			CharGridItem _cell = null;
+			LobbyStart.RunUntil(() => (_cell = _combination._objectInventory.GetComponentsInChildren<CharGridItem>().FirstOrDefault(_c => (_recipe.GetValue(_c) as CombinationBasic)?._index == 1)) != null);
+			_cell.OnClickCharIcon();
+			int _gold = UserDataManager.UserData.GetGold();
+			int _pieces = ItemInvenManager.GetItemInvenByCode(1, 1).GetCount();
+			_combination._objectCurrency.GetComponent<CharacterGrowCurrencyBar>().OnClickActionButton();
+			Assert.Equal("Do you want to combine?", Yes());
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(201) != null);
+			Assert.Contains("\"combination_index\":\"1\",\"list_count\":\"0\"", _session.Requests("charCombination").Single());
+			Assert.Equal(1041, CharInvenManager.GetCharInvenByIndex(201).GetCode());
+			Assert.Equal(_gold - 10000, UserDataManager.UserData.GetGold());
+			Assert.Equal(_pieces - 10, ItemInvenManager.GetItemInvenByCode(1, 1).GetCount());
+			CombinationEffect _effect = null;
+			LobbyStart.RunUntil(() => (_effect = Object.FindObjectOfType<CombinationEffect>()) != null && _effect._objectButtonClose.activeSelf, 10f);
+			_effect.OnClose();
+			LobbyStart.RunUntil(() => !_effect.gameObject.activeInHierarchy && _combination._objectTitle1.activeSelf);
+			_combination.GetComponent<ModalWindow>().OnClose();
+			Assert.False(_combination.gameObject.activeSelf);
+		}
+	}
+
 	[Fact]
 	public void RuneEquippedFromTheEquipmentInventoryAndTakenOff()
 	{
