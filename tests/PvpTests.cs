@@ -932,7 +932,7 @@ public class PvpTests
 	/// <summary>
 	/// The duel history's review of the defence lost to "champion" (battle 12) asks for its decks (selectBattleHistory) and opens
 	/// the history deck window: both players, the loss and its rating change, both decks; its replay plays the recorded battle
-	/// to the history's end banner.
+	/// to the history's end banner, whose battle log's "how to get stronger" opens the battle guide.
 	/// </summary>
 	[Fact]
 	public void TheDuelHistorysReviewShowsBothDecksAndReplaysTheBattle()
@@ -963,7 +963,14 @@ public class PvpTests
 			_deck.OnClickHitoryReplay();
 			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW && BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_DUEL_HISTORY, 30f);
 			EngineHost.frameStep = 0.2f;
-			LobbyStart.RunUntil(() => Object.FindObjectOfType<HistoryBattleEnd>() != null, 120f);
+			HistoryBattleEnd _end = null;
+			LobbyStart.RunUntil(() => (_end = Object.FindObjectOfType<HistoryBattleEnd>()) != null, 120f);
+			// Its battle log's "how to get stronger" opens the battle guide on its first tab, its first topic selected.
+			_end.OnclickBattleLogView();
+			LobbyStart.Find<BattleLogMainContain>().OnClickHowToStronger();
+			GuideWindow _guide = LobbyStart.Find<GuideWindow>();
+			LobbyStart.RunUntil(() => _guide._labelTitle.text == "Campaign");
+			Assert.Equal(new[] { "Campaign", "Duels" }, _guide._objectGrid.GetComponentsInChildren<GuideListGridItem>().Select(_row => _row._labelTitle.text));
 		}
 	}
 
