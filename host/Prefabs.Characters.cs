@@ -101,6 +101,8 @@ namespace Host
 			GameObject _skillUpEffectPrefab = Resource("Prefabs/Effect/GrowEffectSkillup");
 			Kit.Fill(_skillUpEffectPrefab.AddComponent<GrowEffectSkillup>())._iconParent = System.Array.ConvertAll(Icons(_skillUpEffectPrefab, 5), _icon => _icon.transform);
 			Kit.Fill(Resource("Prefabs/Effect/GrowEffectWakeup").AddComponent<GrowEffectWakeup>());
+			// Combination's effect: the new character's card, then its close button.
+			Kit.Fill(Resource("Prefabs/Effect/GrowEffectCombination").AddComponent<CombinationEffect>());
 			GameObject _transmissionEffectPrefab = Resource("Prefabs/Effect/GrowEffectSkillTransmission");
 			Kit.Fill(_transmissionEffectPrefab.AddComponent<GrowEffectSkillTransmission>())._iconParent = System.Array.ConvertAll(Icons(_transmissionEffectPrefab, 5), _icon => _icon.transform);
 			// Grade up's target row: the current and the next grade (icons 0, 1) and ten material slots.
@@ -286,6 +288,11 @@ namespace Host
 			// a player not yet entered (the NPC's last character 5).
 			Bundle("npc101_1");
 			Bundle("npc101_5");
+			// The illustration's sub-story row: its title takes its text, its show button its state (SetWidgetColor).
+			IllustrationSubStoryGridItem _subStory = Kit.Fill(Resource("Prefabs/IllustartionWindow/IllustrationSubStoryGridItem").AddComponent<IllustrationSubStoryGridItem>());
+			_subStory._charIconScale = Vector3.one;
+			Kit.Labels(_subStory._objectTitle);
+			Kit.LabelButton(_subStory._objectShowButton);
 		}
 
 		/// <summary>A pooled grid row: its GridItemListOut lists _count cells, each a child carrying T (set up by _setup, then filled).</summary>

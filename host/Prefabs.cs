@@ -63,6 +63,9 @@ namespace Host
 			RegisterSpecial();
 			RegisterDeck();
 			RegisterWidgets();
+			RegisterGuide();
+			RegisterMissions();
+			RegisterPvpRewards();
 		}
 
 		static partial void RegisterLobby();

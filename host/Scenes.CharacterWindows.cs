@@ -125,24 +125,7 @@ namespace Host
 			foreach (GrowthWindowType _type in new[] { GrowthWindowType.GWT_EVOLUTION, GrowthWindowType.GWT_AWAKEN })
 			{
 				CharEvolutionContain _evolution = _grow._objectContainList[(int)_type].GetComponent<CharEvolutionContain>();
-				CharacterGrowCurrencyBar _bar = Add<CharacterGrowCurrencyBar>(_evolution._objectCurrency);
-				_bar._objectResourceIcon = new GameObject[4];
-				_bar._transformResourceIcon = new Transform[4];
-				for (int i = 0; i < 4; ++i)
-				{
-					GrowthResourceIcon _icon = Add<GrowthResourceIcon>(Child(_bar.gameObject, "ResourceIcon" + i, false));
-					_icon._objectGrowCurrency = _bar.gameObject;
-					_bar._objectResourceIcon[i] = Fill(_icon).gameObject;
-					_bar._transformResourceIcon[i] = _icon.transform;
-				}
-				_bar._resourcePosition1Piece = new Vector3[4];
-				_bar._resourcePosition2Piece = new Vector3[4];
-				_bar._resourcePosition3Piece = new Vector3[4];
-				_bar._resourcePosition4Piece = new Vector3[4];
-				Fill(Add<ChildLabelSort>(_bar.gameObject));
-				Fill(_bar);
-				// A material's press shows its tooltip (its name and help), its release hides it.
-				Fill(Add<CharacterGrowToolTip>(_bar.gameObject));
+				GrowCurrencyBar(_evolution._objectCurrency);
 			}
 
 			// Skill up's result (found by name): a result row (GrowEffectSkillUpCharItem) under each of its four parents.
@@ -154,6 +137,32 @@ namespace Host
 			}
 			Found(_result.gameObject);
 			Fill(Add<ModalWindow>(_result.gameObject));
+		}
+
+		/// <summary>
+		/// A growth cost bar (CharacterGrowCurrencyBar) on _object: the gold and title labels (sorted), and four material icons with
+		/// their places for one to four materials; its action button's tap sends its trigger its event function.
+		/// </summary>
+		static CharacterGrowCurrencyBar GrowCurrencyBar(GameObject _object)
+		{
+			CharacterGrowCurrencyBar _bar = Add<CharacterGrowCurrencyBar>(_object);
+			_bar._objectResourceIcon = new GameObject[4];
+			_bar._transformResourceIcon = new Transform[4];
+			for (int i = 0; i < 4; ++i)
+			{
+				GrowthResourceIcon _icon = Add<GrowthResourceIcon>(Child(_bar.gameObject, "ResourceIcon" + i, false));
+				_icon._objectGrowCurrency = _bar.gameObject;
+				_bar._objectResourceIcon[i] = Fill(_icon).gameObject;
+				_bar._transformResourceIcon[i] = _icon.transform;
+			}
+			_bar._resourcePosition1Piece = new Vector3[4];
+			_bar._resourcePosition2Piece = new Vector3[4];
+			_bar._resourcePosition3Piece = new Vector3[4];
+			_bar._resourcePosition4Piece = new Vector3[4];
+			Fill(Add<ChildLabelSort>(_bar.gameObject));
+			// A material's press shows its tooltip (its name and help), its release hides it.
+			Fill(Add<CharacterGrowToolTip>(_bar.gameObject));
+			return Fill(_bar);
 		}
 
 		/// <summary>A growth target select window (W) over its pooled list (L) of rows of four, under _parent.</summary>
@@ -246,7 +255,8 @@ namespace Host
 
 		/// <summary>
 		/// The illustration (the card's and the character book's): the character's name and illustration (its NPC), the voice
-		/// button, and its story tab (IllustrationMainStoryContain, selected by SelectTabIndex 0) with the character's text.
+		/// button, and its story tab (IllustrationMainStoryContain, selected by SelectTabIndex 0) with the character's text, and
+		/// its sub-story tab.
 		/// </summary>
 		static void IllustrationWindows(CharCardModalWindow _card, CharSetContain _charSet, ManagerModals _modalManager)
 		{
@@ -266,11 +276,30 @@ namespace Host
 			Labels(Fill(_story)._objectCharText);
 			_story._objectCharText.SetActive(false);
 			Add<GrowTabWindowSelecter>(_illustration.gameObject)._objectTabWindow = _illustration.gameObject;
-			AddTabWindow(_illustration.gameObject, _story.gameObject);
+			AddTabWindow(_illustration.gameObject, _story.gameObject, IllustrationSubStories(_illustration, _card));
 			_card._objectIllustrationWindow = _illustration.gameObject;
 			// The card's illustration button takes its state: greyed, and no tap, for a character with no illustration.
 			LabelButton(_card._objectIllustrationButton)._collider = Add<BoxCollider>(_card._objectIllustrationButton);
 			_charSet._objectIllustrationWindow = _illustration.gameObject;
+		}
+
+		/// <summary>
+		/// The illustration's sub-story tab (IllustrationSubStoryContain): the character's sub-story list (rows of
+		/// IllustrationSubStoryGridItem, whose show button opens the story in the lobby's large talk window and whose heroes'
+		/// icons open the card) in its scroll panel, or its empty message.
+		/// </summary>
+		static GameObject IllustrationSubStories(IllustrationWindow _illustration, CharCardModalWindow _card)
+		{
+			IllustrationSubStoryContain _contain = Add<IllustrationSubStoryContain>(Child(_illustration.gameObject, "SubStoryContain", true));
+			GameObject _list = Child(ScrollPanel(_contain.gameObject, "Panel", UIScrollView.Movement.Vertical), "SubStoryItemList", false);
+			Add<UIWrapContent>(_list);
+			IllustrationSubStoryItemList _stories = Add<IllustrationSubStoryItemList>(_list);
+			_stories._objectPanel = _list.transform.parent.gameObject;
+			_stories._objectLargeTalkWindow = s_findList.Find(_object => _object.name == "LargeTalkWindow - Modal");
+			_stories._objectCardWindow = _card.gameObject;
+			_stories._objectIssueIcon = _illustration._objectSubStoryIssueIcon;
+			_contain._objectItemList = Fill(_stories).gameObject;
+			return Fill(_contain).gameObject;
 		}
 	}
 }

@@ -72,6 +72,8 @@ namespace Host
 			_countSort._sortOffset = new float[1];
 			SellFooter(_charInventory._objectSellUI);
 			_charInventory._objectMessageBox = _messageBox;
+			// Its lock and favourite modes' panel, whose info text names the mode.
+			Labels(Fill(Add<CharInventoryManagementModeContain>(_charInventory._objectManagementModeContain))._objectInfoText);
 			// The lobby's leader portrait: its tap opens the character inventory.
 			LobbyButtonLeaderChar _leader = Add<LobbyButtonLeaderChar>(Child(_lobbyRoot, "LeaderCharButton", false));
 			_leader._objectSprite = AddChild<UISprite>(_leader.gameObject, "Sprite", true).gameObject;
@@ -146,7 +148,8 @@ namespace Host
 			GrowEffectWindow _growEffect = AddChild<GrowEffectWindow>(s_modals, "CharGrowEffectWindow", false);
 			_growEffect._objectGrowWindow = _grow.gameObject;
 			// Evolution and awakening (2, 3) send one character's code: both show its before and after, in the one effect.
-			_growEffect._effectPrefabsName = new[] { "GrowEffectLevelup", "GrowEffectSkillup", "GrowEffectWakeup", "GrowEffectWakeup", string.Empty, "GrowEffectSkillup", "GrowEffectSkillTransmission" };
+			_growEffect._effectPrefabsName = new[] { "GrowEffectLevelup", "GrowEffectSkillup", "GrowEffectWakeup", "GrowEffectWakeup", "GrowEffectCombination", "GrowEffectSkillup", "GrowEffectSkillTransmission" };
+			_growEffect._objectCombinationWindow = CombinationWindow(_charInventory, _growEffect.gameObject, _modalManager);
 
 			CharGrowInventory _growInventory = Grid<CharGrowInventory>(_grow.gameObject, "CharGrowInventory", false);
 

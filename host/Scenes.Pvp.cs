@@ -153,10 +153,7 @@ namespace Host
 			_reward._objectIssue = Child(_reward.gameObject, "Issue", false);
 			Fill(Add<ButtonEnable>(_reward.gameObject));
 			_status._objectCheerCompleteRewardButton = _reward.gameObject;
-			ArenaTournamentPrevCheerRewardInfo _prev = AddChild<ArenaTournamentPrevCheerRewardInfo>(_window, "PrevCheerRewardInfo", true);
-			Fill(Add<ChildLabelSort>(_prev._objectInfo));
-			Labels(_prev._objectGoldCount, _prev._objectJewelryCount, _prev._objectRightInfo);
-			_status._objectPrevCheerRewardInfo = _prev.gameObject;
+			_status._objectPrevCheerRewardInfo = PrevCheerRewardInfo(_window);
 			// Its help tooltip (the help button's) with the line its saved label holds; its close.
 			ArenaTournamentCheerHelpTooltip _help = AddChild<ArenaTournamentCheerHelpTooltip>(_window, "HelpTooltip", false);
 			Add<UILabel>(Child(_help.gameObject, "HelpText", true)).text = "Cheer one player in each group and a champion. When your players win, you share the cheer reward.";
@@ -304,7 +301,7 @@ namespace Host
 			Labels(_advance._objectTitle, _advance._objectTitleUnder);
 			_tournament._objectUpperRoundAdvanceWindow = _advance.gameObject;
 			_tournament._objectTournamentWaitingRoomWindow = WaitingRoomWindow(_root, _tournament);
-			_tournament._objectRewardListWindow = RewardListWindow(_window);
+			_tournament._objectRewardListWindow = TournamentRewardWindow(_root);
 			_tournament._objectFriendlyMatchListWindow = Child(_window, "FriendlyMatchListWindow", false);
 			FriendlyMatch(_window, _tournament._objectFriendlyMatchListWindow, true);
 			return Fill(_tournament);
@@ -542,6 +539,7 @@ namespace Host
 			Add<UIWrapContent>(_grid);
 			DuelHistoryGrid _history = Add<DuelHistoryGrid>(_grid);
 			_history._objectPanel = _panel;
+			_history._objectHistoryDeckWindow = HistoryDeckWindow(_parent);
 			Fill(_history);
 			WeekOddsWidget _odds = AddChild<WeekOddsWidget>(_window, "WeekOddsWidget", true);
 			DuelHistoryContaionType[] _types = { DuelHistoryContaionType.DHCT_DEF_HISTORY, DuelHistoryContaionType.DHCT_ATT_HISTORY };
@@ -738,6 +736,7 @@ namespace Host
 			Labels(_guide._objectEnemyTurnProgress, _guide._objectProgressGuideText);
 			_widgetArena._objectBattleCharContain = ArenaCharContain(_widgetArena.gameObject, _readyWindow);
 			_widgetArena._objectBattleSequenceContain = AddChild<ArenaBattleSequenceContain>(_widgetArena.gameObject, "BattleSequenceContain", true).gameObject;
+			_widgetArena._objectArenaEnemyGiveUpWindow = EnemyGiveUpWindow(_widgetArena.gameObject, _gameManager);
 			_arena._objectGameWidgetArena = Fill(_widgetArena).gameObject;
 			// The give-up button (its tap: OnClickGiveUp) shows in the draft, as the emoticon button does.
 			_widgetArena._objectGiveUpButton.SetActive(true);

@@ -242,6 +242,7 @@ namespace Host
 			BuildLobbySpecial();
 			BuildLobbyDeck();
 			BuildLobbyWidgets();
+			BuildLobbyGuide();
 
 			_findManager._objectFindList = s_findList.ToArray();
 			Activate(_findManager);

@@ -271,7 +271,9 @@ public class CharacterTests
 			Assert.True(CharInvenManager.GetCharInvenByIndex(3).IsFavorite());
 			TapCell(2, 0);
 			Assert.False(CharInvenManager.GetCharInvenByIndex(3).IsFavorite());
+			Assert.Equal("Tap characters to mark or unmark them as favourites.", LobbyStart.Text(_inventory._objectManagementModeContain.GetComponent<CharInventoryManagementModeContain>()._objectInfoText));
 			_inventory.OnClickLockMode();
+			Assert.Equal("Tap characters to lock or unlock them.", LobbyStart.Text(_inventory._objectManagementModeContain.GetComponent<CharInventoryManagementModeContain>()._objectInfoText));
 			TapCell(3, INVENTORY_CHARSTATE.ICS_LOCK);
 			Assert.True(CharInvenManager.GetCharInvenByIndex(3).IsLock());
 			Assert.False(CharInvenManager.GetCharInvenByIndex(3).IsFavorite());
@@ -283,6 +285,7 @@ public class CharacterTests
 
 			// Back in the plain view, the locked character's icon shows its lock, and its stars.
 			_inventory.OnModeCancel();
+			Assert.False(_inventory._objectManagementModeContain.activeSelf);
 			GameObject _icon = Cell<CharInventoryGridItem>(3).GetComponentInChildren<IconState>().gameObject;
 			Assert.True(_icon.GetComponent<IconState>()._objectLock.activeSelf);
 			Assert.Equal("icon_star_silver" + CharInvenManager.GetCharInvenByIndex(3).GetCharBasic()._star, _icon.GetComponent<IconStar>()._spriteStar.spriteName);
@@ -315,6 +318,45 @@ public class CharacterTests
 			// The inventory closes by its own close tap.
 			_inventory.GetComponent<ModalWindow>().OnClose();
 			Assert.False(_inventory.gameObject.activeSelf);
+		}
+	}
+
+	/// <summary>
+	/// The inventory's piece combination button opens the combination window on its tab, which lists the piece recipe (hero
+	/// 1041 from ten of resource 1); its cell's tap picks it, the cost bar's button asks, and the yes sends charCombination,
+	/// which adds the new hero, takes the gold and the pieces, and shows its effect, whose close brings the list back.
+	/// </summary>
+	[Fact]
+	public void APieceCombinationMakesItsHeroFromThePieces()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbyStart.Find<LobbyButtonLeaderChar>().SendMessage("OnClick");
+			CharInventoryWindow _inventory = LobbyStart.Find<CharInventoryWindow>();
+			LobbyStart.RunUntil(() => _inventory._objectPieceCombinationButton.activeInHierarchy);
+			_inventory._objectPieceCombinationButton.SendMessage("OnClick");
+			CharCombinationContain _combination = LobbyStart.Find<CharCombinationContain>();
+			Assert.Equal(1, _combination.GetCurrentSelectCombinationType());
+			Assert.Equal("Piece combination", _combination._labelHighTitle.text);
+			FieldInfo _recipe = typeof(CharGridItem).GetField("_combinationBasic", BindingFlags.Instance | BindingFlags.NonPublic);
+			CharGridItem _cell = null;
+			LobbyStart.RunUntil(() => (_cell = _combination._objectInventory.GetComponentsInChildren<CharGridItem>().FirstOrDefault(_c => (_recipe.GetValue(_c) as CombinationBasic)?._index == 1)) != null);
+			_cell.OnClickCharIcon();
+			int _gold = UserDataManager.UserData.GetGold();
+			int _pieces = ItemInvenManager.GetItemInvenByCode(1, 1).GetCount();
+			_combination._objectCurrency.GetComponent<CharacterGrowCurrencyBar>().OnClickActionButton();
+			Assert.Equal("Do you want to combine?", Yes());
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(201) != null);
+			Assert.Contains("\"combination_index\":\"1\",\"list_count\":\"0\"", _session.Requests("charCombination").Single());
+			Assert.Equal(1041, CharInvenManager.GetCharInvenByIndex(201).GetCode());
+			Assert.Equal(_gold - 10000, UserDataManager.UserData.GetGold());
+			Assert.Equal(_pieces - 10, ItemInvenManager.GetItemInvenByCode(1, 1).GetCount());
+			CombinationEffect _effect = null;
+			LobbyStart.RunUntil(() => (_effect = Object.FindObjectOfType<CombinationEffect>()) != null && _effect._objectButtonClose.activeSelf, 10f);
+			_effect.OnClose();
+			LobbyStart.RunUntil(() => !_effect.gameObject.activeInHierarchy && _combination._objectTitle1.activeSelf);
+			_combination.GetComponent<ModalWindow>().OnClose();
+			Assert.False(_combination.gameObject.activeSelf);
 		}
 	}
 
@@ -988,6 +1030,12 @@ public class CharacterTests
 			Assert.Equal("Knight", LobbyStart.Text(_illustration._objectCharName));
 			Assert.StartsWith("npc101_1", _illustration._objectNpcPrefab.transform.GetChild(0).name);
 			Assert.Equal("A knight sworn to guard the frontier.", LobbyStart.Text(_illustration.GetComponentInChildren<IllustrationMainStoryContain>()._objectCharText));
+			// Its sub-story tab lists the knight's story, with its two heroes' icons.
+			_illustration.GetComponent<TabWindow>()._objectButtonList[1].SendMessage("OnPress", true);
+			IllustrationSubStoryGridItem _story = Rows<IllustrationSubStoryGridItem>().Single();
+			Assert.Equal("The Knight's Oath", LobbyStart.Text(_story._objectTitle));
+			Assert.Equal(2, _story.GetComponentsInChildren<IconSelectTrigger>().Length);
+			Assert.False(_illustration.GetComponentInChildren<IllustrationSubStoryContain>()._objectEmptyMessage.activeSelf);
 			_illustration.OnCloseWindow();
 			Assert.False(_illustration.gameObject.activeSelf);
 

@@ -169,6 +169,41 @@ public class PvpTests
 		}
 	}
 
+	/// <summary>
+	/// An arena match whose opponent left before the battle (reply overlay "enemyGaveUp": the battle's start answers the give-up):
+	/// the give-up window says so, then sends the give-up clear (arenaGiveUpNoneBattleClear), whose win the result shows.
+	/// </summary>
+	[Fact]
+	public void AnArenaBattleWhoseOpponentLeftIsWonByItsGiveUpClear()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start("enemyGaveUp"))
+		{
+			Open<ArenaMenuButtonLink>().OnClick();
+			ArenaWindow _window = null;
+			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<ArenaWindow>()) != null && _window._objectWeekResultWindow.activeSelf);
+			ArenaWeekResultWindow _weekResult = _window._objectWeekResultWindow.GetComponent<ArenaWeekResultWindow>();
+			LobbyStart.RunUntil(() =>
+			{
+				_weekResult.OnClick();
+				return !_weekResult.gameObject.activeSelf;
+			}, 30f);
+			GameObject.Find("MatchingButton").GetComponent<ArenaMatchingButton>().OnClickMatchingStart();
+			LobbyStart.RunUntil(BattleLoading);
+			PlayArenaDraft(_session, "arenaBattleStart");
+			ArenaEnemyGiveUpWindow _giveUp = null;
+			LobbyStart.RunUntil(() => (_giveUp = Object.FindObjectOfType<ArenaEnemyGiveUpWindow>()) != null);
+			Assert.Equal("Your opponent has left the match.", LobbyStart.Text(_giveUp._objectMessage));
+			LobbyStart.RunUntil(() => _session.Requests("arenaGiveUpNoneBattleClear").Count == 1 && !_giveUp.gameObject.activeSelf);
+			Assert.Contains("\"room_index\":\"1\"", _session.Requests("arenaGiveUpNoneBattleClear")[0]);
+			Assert.Empty(_session.Requests("arenaBattleClear"));
+			Assert.Equal(1030, ArenaManager.GetArenaRating());
+			ResultWindow _result = null;
+			LobbyStart.RunUntil(() => (_result = Object.FindObjectOfType<ResultWindow>()) != null && _result._objectArenaModeButtonList.activeSelf, 30f);
+			Assert.Equal(30, ArenaManager.GetIncreaseRating());
+			BackToLobby();
+		}
+	}
+
 	[Fact]
 	public void TheDuelStartsItsBattleWithTheServersEnemy()
 	{
@@ -734,14 +769,29 @@ public class PvpTests
 			Assert.False(_help.gameObject.activeSelf);
 			_status.OnClickClose();
 
-			// The tournament's reward list shows a row a tier and closes by its own close; its friendly list, with the four
-			// registered characters, shows the player's friend.
+			// The tournament's reward list: its battle tab shows the champion's and the runner-up's rewards (the final's win and
+			// loss) above the rounds'; its cheer tab a row a number of right cheers (the reward shared by the 10 cheers' users)
+			// and no last cheer reward; it closes by its own close. Its friendly list, with the four registered characters, shows
+			// the player's friend.
 			ArenaTournamentWindow _tournament = LobbyStart.Find<ArenaTournamentWindow>();
 			_tournament.OnClickRewardList();
-			ArenaRewardListWindow _rewards = _tournament._objectRewardListWindow.GetComponent<ArenaRewardListWindow>();
-			LobbyStart.RunUntil(() => _rewards.GetComponentsInChildren<ArenaRankingRewardItem>().Length == ArenaBattleInfoData.GetTierBasicList().Count);
-			_rewards.OnClickClose();
-			Assert.False(_rewards.gameObject.activeSelf);
+			GameObject _rewards = _tournament._objectRewardListWindow;
+			TabWindow _rewardTabs = _rewards.GetComponent<TabWindow>();
+			_rewardTabs._objectButtonList[0].SendMessage("OnPress", true);
+			ArenaTournamentBattleRewardGridItem[] _rounds = null;
+			LobbyStart.RunUntil(() => (_rounds = _rewards.GetComponentsInChildren<ArenaTournamentBattleRewardGridItem>()).Length == 7 && LobbyStart.Text(_rounds[0]._objectTitle) != "");
+			_rounds = _rounds.OrderByDescending(_row => _row.transform.localPosition.y).ToArray();
+			Assert.Equal(new[] { "Winner", "Runner-up" }, _rounds.Take(2).Select(_row => LobbyStart.Text(_row._objectTitle)));
+			Assert.Equal(new[] { true, false }, _rounds.Take(2).Select(_row => _row._objectChampionIcon.activeSelf));
+			Assert.Equal(new[] { "1,000", "500", "700" }, _rounds.Take(3).Select(_row => LobbyStart.Text(_row.GetComponentInChildren<CurrencyIcon>()._objectCount)));
+			_rewardTabs._objectButtonList[1].SendMessage("OnPress", true);
+			ArenaTournamentCheerRewardGridItem _cheerReward = null;
+			LobbyStart.RunUntil(() => (_cheerReward = _rewards.GetComponentInChildren<ArenaTournamentCheerRewardGridItem>()) != null);
+			Assert.Equal("1 right cheers", LobbyStart.Text(_cheerReward._objectTitle));
+			Assert.Equal(new[] { "15,000", "150" }, _cheerReward.GetComponentsInChildren<CurrencyIcon>().Select(_icon => LobbyStart.Text(_icon._objectCount)));
+			Assert.Null(_rewards.GetComponentInChildren<ArenaTournamentBattleRewardGridItem>());
+			Assert.True(_rewards.GetComponentInChildren<ArenaTournamentPrevCheerRewardInfo>()._objectEmptyMessage.activeSelf);
+			CloseByItsOwnTap(_rewards);
 			_tournament.GetComponentInChildren<ArenaFriendlyMatchingButton>().OnClickFriendlyMatching();
 			ArenaFriendlyMatchGridItem _friend = null;
 			LobbyStart.RunUntil(() => (_friend = _tournament._objectFriendlyMatchListWindow.GetComponentInChildren<ArenaFriendlyMatchGridItem>()) != null);
@@ -1064,6 +1114,51 @@ public class PvpTests
 			LobbyStart.RunUntil(() => _session.Requests("selectDuelBattleHistory").Count == 2);
 			Assert.Contains("\"last_index\":\"12\"", _session.Requests("selectDuelBattleHistory")[1]);
 			LobbyStart.RunUntil(() => _window._objectDuelHistory.GetComponentsInChildren<DuelHistoryGridItem>().Length == 1);
+		}
+	}
+
+	/// <summary>
+	/// The duel history's review of the defence lost to "champion" (battle 12) asks for its decks (selectBattleHistory) and opens
+	/// the history deck window: both players, the loss and its rating change, both decks; its replay plays the recorded battle
+	/// to the history's end banner, whose battle log's "how to get stronger" opens the battle guide.
+	/// </summary>
+	[Fact]
+	public void TheDuelHistorysReviewShowsBothDecksAndReplaysTheBattle()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start())
+		{
+			Open<DuelManuButtonLink>().OnClick();
+			DuelWeekResultWindow _week = null;
+			LobbyStart.RunUntil(() => (_week = Object.FindObjectOfType<DuelWeekResultWindow>()) != null && _week._objectWeekResultEffect.activeSelf);
+			LobbyStart.RunUntil(() =>
+			{
+				_week.OnClick();
+				return !_week.gameObject.activeSelf;
+			}, 30f);
+			DuelModeWindow _window = LobbyStart.Find<DuelModeWindow>();
+			DuelHistoryGridItem _row = null;
+			LobbyStart.RunUntil(() => (_row = _window._objectDuelHistory.GetComponentInChildren<DuelHistoryGridItem>()) != null);
+			_row.OnClickReview();
+			DuelBattleHistoryDeckWindow _deck = null;
+			LobbyStart.RunUntil(() => (_deck = Object.FindObjectOfType<DuelBattleHistoryDeckWindow>()) != null);
+			Assert.Contains("\"battle_index\":\"12\"", _session.Requests("selectBattleHistory").Single());
+			Assert.Equal(new[] { "champion", "1300", "local", "1200" }, new[] { _deck._labelBlueName, _deck._labeBlueRating, _deck._labelRedName, _deck._labeRedRating }.Select(_label => _label.text));
+			Assert.Equal(new[] { "Defeat", "Rating-15" }, new[] { _deck._labelBattleResult.text, _deck._labelIncreaceValue.text });
+			Assert.Equal("bg_lose", _deck._spriteBattleResult.spriteName);
+			Assert.Equal(2, _deck._objectBludeDeck.GetComponentsInChildren<IconSequence>().Count(_icon => _icon._objectSequenceLabel.activeSelf));
+			Assert.Equal(2, _deck._objectRedDeck.GetComponentsInChildren<IconSequence>().Count(_icon => _icon._objectSequenceLabel.activeSelf));
+
+			_deck.OnClickHitoryReplay();
+			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW && BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_DUEL_HISTORY, 30f);
+			EngineHost.frameStep = 0.2f;
+			HistoryBattleEnd _end = null;
+			LobbyStart.RunUntil(() => (_end = Object.FindObjectOfType<HistoryBattleEnd>()) != null, 120f);
+			// Its battle log's "how to get stronger" opens the battle guide on its first tab, its first topic selected.
+			_end.OnclickBattleLogView();
+			LobbyStart.Find<BattleLogMainContain>().OnClickHowToStronger();
+			GuideWindow _guide = LobbyStart.Find<GuideWindow>();
+			LobbyStart.RunUntil(() => _guide._labelTitle.text == "Campaign");
+			Assert.Equal(new[] { "Campaign", "Duels" }, _guide._objectGrid.GetComponentsInChildren<GuideListGridItem>().Select(_row => _row._labelTitle.text));
 		}
 	}
 
