@@ -69,6 +69,9 @@ namespace Host
 			Bundle("npc_none");
 			// The scout shop's drawn goods and the costume shop's grid rows.
 			Kit.Fill(Resource("Prefabs/ScoutShopWindow/RandomBoxIcon").AddComponent<RandomBoxIcon>());
+			// The scout special window's banner rows: the banner's image, its new, popular and last-day marks.
+			ScoutShopSpecialBannerItem _banner = Kit.Fill(Resource("Prefabs/ScoutShopWindow/ScoutShopSpecialBannerItem").AddComponent<ScoutShopSpecialBannerItem>());
+			Kit.Sprites(_banner._objectBanner);
 			Kit.Fill(Resource("Prefabs/CostumeInven/CostumeShopGridItem_x4").AddComponent<GridItemListOut>());
 			// The attendance slot list's focus mark: it fades in (SetColor) and its sprite flickers.
 			GameObject _focus = Resource("Prefabs/Effect/AttendanceFocus");
@@ -88,6 +91,10 @@ namespace Host
 			{
 				Resource("Prefabs/ViewerGUI/" + _viewer);
 			}
+			// The buff window's rows: a boost's title, info and time left, its image (a star's, the result's 2 and 3 stars).
+			TotalBuffGridItem _buff = Kit.Fill(Resource("Prefabs/TotalBuffWindowGUI/TotalBuffGridItem").AddComponent<TotalBuffGridItem>());
+			Kit.Sprites(_buff._objectSpriteIcon);
+			_buff._stringStarIconPath = new[] { string.Empty, "GUI1*star2", "GUI1*star3" };
 		}
 	}
 }

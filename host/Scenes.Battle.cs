@@ -90,6 +90,7 @@ namespace Host
 			// The result window; its retry starts the stage again through a stage starter of this scene.
 			GameObject _resultWindow = Child(_uiRoot, "ResultWindow", false);
 			ResultWindow _resultScript = Add<ResultWindow>(_resultWindow);
+			_resultScript._objectBuffButton = BuffButton(Child(_resultWindow, "BuffButton", false), BuffButtonCheckerType.BBCT_CAMPAIGN_BATTLE_RESULT, _resultWindow, TotalBuffWindowObject(_uiRoot));
 			GameObject _largeTalk = Found(LargeTalkWindowObject(_uiRoot));
 			CampaignStageStarter _starter = Add<CampaignStageStarter>(Child(_uiRoot, "CampaignStageStarter", true));
 			_starter._objectMsgBox = _msgBox;

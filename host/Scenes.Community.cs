@@ -130,7 +130,9 @@ namespace Host
 			Found(AddChild<AnnounceBox>(_uiRoot, "AnnounceBox", false).gameObject);
 
 			// The lobby's web event page (WebViewManager shows it in its WebViewObject).
-			AddChild<LobbyButtonWebView>(_uiRoot, "WebViewButton", true);
+			LobbyButtonWebView _webView = AddChild<LobbyButtonWebView>(_uiRoot, "WebViewButton", true);
+			// Each lobby entry's event check (GameUtil.WebEventIssueCheck) shows its count on that button.
+			AddChild<WebViewEventIssue>(_uiRoot, "WebViewEventIssue", true)._objectWebViewButton = _webView.gameObject;
 			// The coupon page (in the web view) and the community home (through the publisher plug-in).
 			AddChild<LobbyButtonCoupon>(_uiRoot, "CouponButton", true);
 			AddChild<LobbyButtonCafe>(_uiRoot, "CafeButton", true);

@@ -82,7 +82,9 @@ namespace Host
 			_event._objectTimeTextArray = TimeTexts(_event.gameObject);
 			LobbyButtonDay200Package _day200 = AddChild<LobbyButtonDay200Package>(_root, "Day200PackageButton", false);
 			_day200._objectTimeTextArray = TimeTexts(_day200.gameObject);
-			_controller._objectSortButtonList = new List<GameObject> { _hotdealShopButton, Child(_root, "BuffButton", false), _first.gameObject, _day200.gameObject, _event.gameObject, _hotdealPackageButton };
+			GameObject _buffButton = Child(_root, "BuffButton", false);
+			BuildLobbyBuff(_root, _buffButton);
+			_controller._objectSortButtonList = new List<GameObject> { _hotdealShopButton, _buffButton, _first.gameObject, _day200.gameObject, _event.gameObject, _hotdealPackageButton };
 			_controller._objectShopWindow = _shop;
 			_controller._firstPackageIndex = 2;
 			_controller._eventPackageIndex1 = 1;
@@ -219,7 +221,38 @@ namespace Host
 			_effect._objectAllReciveResult = BuildScoutResult(_scout);
 			_window._objectCharScoutEffect = Fill(_effect).gameObject;
 			Fill(_window);
+			ScoutSpecialTab(_scout, _effect);
 			return _scout;
+		}
+
+		/// <summary>
+		/// The scout shop's special tab (its icon from the scout table, its marks by ScoutShopTabButtonChecknew), which opens
+		/// the special window while a scout event runs: the events' banners (ScoutShopSpecialBannerItemList), the chosen
+		/// banner's goods (RandomBoxIcon cells made in its Awake, bought as the tabs' are), its big banner and its time left.
+		/// </summary>
+		static void ScoutSpecialTab(GameObject _scout, CharScoutEffect _effect)
+		{
+			ScoutShopSpecialWindow _special = Add<ScoutShopSpecialWindow>(Child(_scout, "ScoutShopSpecialWindow", false));
+			ScoutSpecialTabButton _tab = Add<ScoutSpecialTabButton>(Child(_scout, "ScoutSpecialTab", true));
+			Fill(Add<ScoutShopTabButtonChecknew>(_tab.gameObject));
+			_tab._objectScoutShopWindow = _scout;
+			_tab._objectScoutSpecialWindow = _special.gameObject;
+			Fill(_tab);
+			Sprites(_tab._objectIcon, _tab._objectCollabo);
+			_tab._objectCollabo.SetActive(false);
+			GameObject _grid = Child(_special.gameObject, "BannerItemList", true);
+			Add<UIWrapContent>(_grid);
+			ScoutShopSpecialBannerItemList _banners = Add<ScoutShopSpecialBannerItemList>(_grid);
+			_banners._objectParent = _special._objectBannerItemList = _grid;
+			_banners._objectScoutShopSpecialWindow = _special.gameObject;
+			_banners._objectPanel = ListPanel(_grid);
+			Fill(_banners);
+			_special._objectSpecialTabButton = _tab.gameObject;
+			_special._objectCharScoutEffect = _effect.gameObject;
+			Fill(_special);
+			Sprites(_special._objectBigBanner);
+			Labels(_special._objectRemainTime);
+			_effect._objectScoutSpecialWindow = _special.gameObject;
 		}
 
 		/// <summary>

@@ -30,6 +30,37 @@ public class CommunityTests
 	}
 
 	/// <summary>
+	/// The total buff job: the EXP booster used from the item inventory (useActiveItem) runs beside the boost event; the
+	/// lobby's buff button then counts both, and its tap opens the buff window, whose rows name each with its time left.
+	/// </summary>
+	[Fact]
+	public void AnExpBoosterUsedShowsTheLobbysBuffWindow()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("MailButton").SendMessage("OnClick");
+			GameObject.Find("TabButton1").SendMessage("OnPress", true);
+			TapItemUse(3);
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			Assert.Equal("Use EXP Booster?", _box._labelMent.text);
+			_box.OnOk();
+			BuffButtonChecker _button = null;
+			LobbyStart.RunUntil(() => (_button = Object.FindObjectsOfType<BuffButtonChecker>().FirstOrDefault(_b => _b._type == BuffButtonCheckerType.BBCT_LOBBY)) != null);
+			Assert.Contains("\"inven_index\":\"3\"", _session.Requests("useActiveItem").Single());
+			Assert.Equal("2", _button._labelBuffCount.text);
+			_button.OnClickBuffButton();
+			TotalBuffWindow _window = LobbyStart.Find<TotalBuffWindow>();
+			TotalBuffGridItem[] _rows = null;
+			LobbyStart.RunUntil(() => (_rows = _window.GetComponentsInChildren<TotalBuffGridItem>()).Length == 2 && _rows.All(_row => _row._objectRemainSec.activeSelf));
+			Assert.Equal(new[] { "EXP Booster", "Doubles character EXP for a while.", "EXP Boost", "Heroes gain 50% more EXP in campaign battles." },
+				_rows.SelectMany(_row => new[] { _row._labelTitle.text, _row._labelInfo.text }));
+			_window.SendMessage("OnClose");
+			Assert.False(_window.gameObject.activeSelf);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
 	/// The chat job: the lobby's chat button opens the channel window. Right after the start, on the guild tab, the
 	/// player's line goes as a guild line to a member of the player's guild (the guild the player's ping told the chat
 	/// stand-in) and not to a guildless player; on the normal tab a line goes to both; the guild tab again sends a guild
@@ -376,12 +407,18 @@ public class CommunityTests
 		}
 	}
 
-	/// <summary>The web event job: the lobby's event button opens the event page; closing it asks for the mail again.</summary>
+	/// <summary>
+	/// The web event job: the lobby entry's event check shows its count on the lobby's event button; the button opens the
+	/// event page; closing it asks for the mail again.
+	/// </summary>
 	[Fact]
 	public void TheWebEventOpensAndClosingAsksForMail()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
+			LobbyButtonWebView _button = LobbyStart.Find<LobbyButtonWebView>();
+			LobbyStart.RunUntil(() => _button._objectIssue.activeSelf);
+			Assert.Single(_session.Requests("webViewEventCheck"));
 			GameObject.Find("WebViewButton").GetComponent<LobbyButtonWebView>().OnOpenEvent();
 			Assert.Equal(GameDefaultData.Data.GetWebViewURL(), LobbyStart.Find<UniWebView>().url);
 

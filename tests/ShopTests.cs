@@ -269,6 +269,36 @@ public class ShopTests
 		}
 	}
 
+	/// <summary>
+	/// The scout shop's special tab opens the running scout event's banner and its goods; the second goods is bought there
+	/// with its 300 jewels, and the drawn character comes.
+	/// </summary>
+	[Fact]
+	public void ASpecialScoutIsBoughtFromTheSpecialTab()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _jewelry = UserDataManager.UserData.GetJewelry();
+			int _chars = CharInvenManager.GetCount();
+			ShopMenu().OnClickScoutShop();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ScoutSpecialTabButton>() != null);
+			EngineHost.RunFrames(20);
+			LobbyStart.Find<ScoutSpecialTabButton>().OnClickSpecialTab();
+			ScoutShopSpecialWindow _special = LobbyStart.Find<ScoutShopSpecialWindow>();
+			FieldInfo _goods = typeof(RandomBoxIcon).GetField("_goodsDataBasic", BindingFlags.Instance | BindingFlags.NonPublic);
+			RandomBoxIcon _icon = null;
+			LobbyStart.RunUntil(() => (_icon = _special.GetComponentsInChildren<RandomBoxIcon>().FirstOrDefault(_item => (_goods.GetValue(_item) as GoodsDataBasic)?._index == 102)) != null);
+			Assert.Equal(2, _special.GetComponentsInChildren<RandomBoxIcon>().Length);
+			Assert.Single(_special.GetComponentsInChildren<ScoutShopSpecialBannerItem>());
+			_icon.OnClickBuy();
+			PressOk();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 1);
+			Assert.Contains("\"goods_index\":\"102\"", _session.Requests("scoutShopBuy").Single());
+			Assert.Equal(_jewelry - 300, UserDataManager.UserData.GetJewelry());
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
 	/// <summary>The shop menu's costume shop shows the first costume on sale, named in its viewer; its buy button asks for it by name and buys it with jewels; the viewer then reads it owned.</summary>
 	[Fact]
 	public void ACostumeBuyAddsTheCostume()
