@@ -91,6 +91,11 @@ namespace Host
 			{
 				Resource("Prefabs/ViewerGUI/" + _viewer);
 			}
+			// The settings' notification rows: the content's name and its two switches, with a blank in place of one it has not.
+			GameSettingPushInGameAlarmGridItem _alarm = Resource("Prefabs/GameSettingGUI/GameSettingPushInGameAlarmGridItem").AddComponent<GameSettingPushInGameAlarmGridItem>();
+			_alarm._objectPushSettingButton = Scenes.AlarmSwitch(_alarm.gameObject, "PushSettingButton");
+			_alarm._objectInGameAlarmSettingButton = Scenes.AlarmSwitch(_alarm.gameObject, "InGameAlarmSettingButton");
+			Kit.Labels(Kit.Fill(_alarm)._objectContentsName);
 			// The buff window's rows: a boost's title, info and time left, its image (a star's, the result's 2 and 3 stars).
 			TotalBuffGridItem _buff = Kit.Fill(Resource("Prefabs/TotalBuffWindowGUI/TotalBuffGridItem").AddComponent<TotalBuffGridItem>());
 			Kit.Sprites(_buff._objectSpriteIcon);

@@ -1,5 +1,5 @@
 // The lobby's settings window (its settings panel with an on/off button, the account code and reset windows, the voice
-// list and the logout button), the logout confirmation, and the button that opens the settings.
+// list and the logout button; its notification tab), the logout confirmation, and the button that opens the settings.
 using UnityEngine;
 using static Host.Kit;
 
@@ -55,7 +55,7 @@ namespace Host
 			// The recovery button opens the shop's recovery reward window (built by BuildLobbyShop, before this).
 			_contain._objectRecoveryRewardWindow = s_recoveryRewardWindow;
 			Fill(_contain);
-			AddTabWindow(_window, _setting);
+			AddTabWindow(_window, _setting, NotificationTab(_window));
 
 			GameLogOutWindow _logOut = AddChild<GameLogOutWindow>(s_modals, "GameLogOutWindow - Modal", false);
 			AddChild<PlatformLogOutButton>(_setting, "LogOutButton", true)._objectLogOutWindow = _logOut.gameObject;
@@ -63,6 +63,33 @@ namespace Host
 			LobbyButtonTabLink _link = LobbyTabLink(_uiRoot, "OptionButton", _window);
 			_link._isTab = true;
 			_link._callFunction = string.Empty;
+		}
+
+		/// <summary>
+		/// The settings' notification tab: each content's push and in-game alarm switches (GameSettingPushInGameAlarmItemList,
+		/// its rows made in its Awake), and the all-on switches of each kind (the list's OnClickAll… answer their taps).
+		/// </summary>
+		static GameObject NotificationTab(GameObject _window)
+		{
+			GameObject _notification = Child(_window, "GameSettingNotificationContain", false);
+			GameObject _grid = Child(_notification, "PushInGameAlarmItemList", true);
+			Add<UIWrapContent>(_grid);
+			GameSettingPushInGameAlarmItemList _alarms = Add<GameSettingPushInGameAlarmItemList>(_grid);
+			_alarms._objectPanel = ListPanel(_grid);
+			_alarms._objectAllPushButton = AlarmSwitch(_notification, "AllPushButton");
+			_alarms._objectAllInGameAlarmButton = AlarmSwitch(_notification, "AllInGameAlarmButton");
+			return _notification;
+		}
+
+		/// <summary>A notification switch (SetButton): its label reads on or off, its background takes the on or off sprite.</summary>
+		internal static GameObject AlarmSwitch(GameObject _parent, string _name)
+		{
+			GameSettingPushInGameAlarmButton _switch = AddChild<GameSettingPushInGameAlarmButton>(_parent, _name, true);
+			Labels(_switch._objectButtonText);
+			Sprites(_switch._objectButtonBackground);
+			_switch._buttonActiveSpriteName = "button_on";
+			_switch._buttonUnActiveSpriteName = "button_off";
+			return _switch.gameObject;
 		}
 	}
 }

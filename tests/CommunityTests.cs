@@ -327,6 +327,39 @@ public class CommunityTests
 	}
 
 	/// <summary>
+	/// The settings' notification tab lists each content with its push and in-game alarm switches; a push switched off
+	/// reads off (and so does the all-push switch), is kept in the player's prefs, and reads off when the tab opens again.
+	/// </summary>
+	[Fact]
+	public void ANotificationIsSwitchedOffAndKept()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			GameObject _window = GameObject.Find("OptionWindow - Modal");
+			_window.transform.Find("TabButton1").SendMessage("OnPress", true);
+			GameSettingPushInGameAlarmGridItem[] _rows = null;
+			LobbyStart.RunUntil(() => (_rows = Object.FindObjectsOfType<GameSettingPushInGameAlarmGridItem>()).Length == 2);
+			Assert.Equal(new[] { "Movement full", "Duel swords full" }, _rows.Select(_row => LobbyStart.Text(_row._objectContentsName)));
+			Assert.Equal(new[] { "ON", "ON" }, _rows.Select(_row => LobbyStart.Text(_row._objectPushSettingButton.GetComponent<GameSettingPushInGameAlarmButton>()._objectButtonText)));
+
+			_rows[0].OnClickPushSetting();
+			Assert.Equal("OFF", LobbyStart.Text(_rows[0]._objectPushSettingButton.GetComponent<GameSettingPushInGameAlarmButton>()._objectButtonText));
+			GameSettingPushInGameAlarmItemList _list = LobbyStart.Find<GameSettingPushInGameAlarmItemList>();
+			Assert.Equal("OFF", LobbyStart.Text(_list._objectAllPushButton.GetComponent<GameSettingPushInGameAlarmButton>()._objectButtonText));
+			Assert.Equal((int)NotificationValueType.NDVT_OFF, GameSettingManager.NotificationSettingInfo.GetPushValue(13));
+			Assert.Contains("13,2,1,", PlayerPrefs.GetString("_notiSettingInfo_1"));
+
+			_window.GetComponent<ModalWindow>().OnClose();
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			_window.transform.Find("TabButton1").SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<GameSettingPushInGameAlarmGridItem>().Length == 2);
+			Assert.Equal("OFF", LobbyStart.Text(Object.FindObjectsOfType<GameSettingPushInGameAlarmGridItem>()[0]._objectPushSettingButton.GetComponent<GameSettingPushInGameAlarmButton>()._objectButtonText));
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
 	/// The account job: the settings' account change issues a code (changeDeviceCertificate) that the code
 	/// window shows; its cancel withdraws the code (changeDeviceCertificateCancel) and closes the window.
 	/// </summary>
