@@ -1,5 +1,5 @@
 // The lobby's settings window (its settings panel with an on/off button, the account code and reset windows, the voice
-// list and the logout button; its notification tab), the logout confirmation, and the button that opens the settings.
+// list, a guest's account link buttons and the logout button; its notification tab), the logout confirmation, and the button that opens the settings.
 using UnityEngine;
 using static Host.Kit;
 
@@ -54,6 +54,11 @@ namespace Host
 			_contain._objectVoiceGrid = Fill(_voices).gameObject;
 			// The recovery button opens the shop's recovery reward window (built by BuildLobbyShop, before this).
 			_contain._objectRecoveryRewardWindow = s_recoveryRewardWindow;
+			// A guest's account link buttons: each signs in to its platform and registers the link (platformLogin); the panel
+			// then shows the new sign-in's state (UpdateSettingContain).
+			_contain._objectFaceBookLoginButton = LinkButton(_setting, "FaceBookLinkButton", PlatformLoginType.PLT_FACEBOOK);
+			_contain._objectGoogleLoginButton = LinkButton(_setting, "GoogleLinkButton", PlatformLoginType.PLT_GOOGLE);
+			_contain._objectGameCenterLoginButton = LinkButton(_setting, "GameCenterLinkButton", PlatformLoginType.PLT_GAME_CENTER);
 			Fill(_contain);
 			AddTabWindow(_window, _setting, NotificationTab(_window));
 
@@ -63,6 +68,15 @@ namespace Host
 			LobbyButtonTabLink _link = LobbyTabLink(_uiRoot, "OptionButton", _window);
 			_link._isTab = true;
 			_link._callFunction = string.Empty;
+		}
+
+		static GameObject LinkButton(GameObject _setting, string _name, PlatformLoginType _type)
+		{
+			GameObject _button = Child(_setting, _name, false);
+			PlatformGearingButton _link = Add<PlatformGearingButton>(_button);
+			_link._data = new PlatformGearingData { _type = _type, _object = _button, _objectGearingWindow = _setting };
+			_link._objectParentWindow = _setting;
+			return _button;
 		}
 
 		/// <summary>

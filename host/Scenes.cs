@@ -73,7 +73,8 @@ namespace Host
 
 			GameObject _root = Root("LoginInterface");
 			LoginInterface _login = Add<LoginInterface>(_root);
-			_login._objectGuestWarningWindow = Child(_root, "GuestWarningWindow", false);
+			// The guest sign-in's warning, whose OK (or close) signs in as a guest.
+			_login._objectGuestWarningWindow = Fill(Add<GuestWarningWindow>(Child(_root, "GuestWarningWindow", false))).gameObject;
 			_login._objectAppVersionWarningWindow = Child(_root, "AppVersionWarningWindow", false);
 			_login._objectRequestPermissionWindow = Child(_root, "RequestPermissionWindow", false);
 			_login._objectAppPermissionNotiWindow = Child(_root, "AppPermissionNotiWindow", false);

@@ -507,6 +507,41 @@ public class CommunityTests
 	}
 
 	/// <summary>
+	/// The account link job: signed out and back in as a guest (its warning's OK), the settings show the link buttons; the
+	/// Google link signs in to Google and registers it (platformLogin), and the settings then show the Google sign-in.
+	/// </summary>
+	[Fact]
+	public void AGuestsAccountIsLinkedFromTheSettings()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			System.Collections.Generic.List<int> _scenes = Scenes();
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			LobbyStart.Find<PlatformLogOutButton>().OnClickLogOut();
+			LobbyStart.Find<GameLogOutWindow>().OnClickOk();
+			LoginInterface _login = null;
+			LobbyStart.RunUntil(() => (_login = Object.FindObjectOfType<LoginInterface>()) != null && _login._objectGuestLoginButton.activeInHierarchy, 30f);
+			_login._objectGuestLoginButton.SendMessage("OnClickPlatfomrLoginButton");
+			LobbyStart.Find<GuestWarningWindow>().OnClickOk();
+			LobbyStart.RunUntil(() => _scenes.LastOrDefault() == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel() && GameObject.Find("OptionButton") != null, 60f);
+			Assert.Equal((int)PlatformLoginType.PLT_GUEST, UserDataManager.UserData.GetPlatformLoginType());
+
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			GameSettingContain _settings = LobbyStart.Find<GameSettingContain>();
+			Assert.True(_settings._objectFaceBookLoginButton.activeSelf);
+			Assert.False(_settings._objectGoogleLogOutButton.activeSelf);
+			_settings._objectGoogleLoginButton.GetComponent<PlatformGearingButton>().OnClickPlatfomrGearingButton();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			LobbyStart.RunUntil(() => _box.gameObject.activeSelf && _box._labelMent.text == "Your account has been linked.");
+			Assert.Single(_session.Requests("platformLogin"));
+			Assert.Equal((int)PlatformLoginType.PLT_GOOGLE, UserDataManager.UserData.GetPlatformLoginType());
+			Assert.True(_settings._objectGoogleLogOutButton.activeSelf);
+			Assert.False(_settings._objectGoogleLoginButton.activeSelf);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
 	/// A chat row's links: another player of the channel (the test, user 2 of party 101, which the player is
 	/// not in: overlay partyInvite) links a character and invites the player; in the chat window the
 	/// character's link shows its card (its viewer names the character and its type), the sender's id that player's card, and the invite's link opens the
