@@ -20,7 +20,8 @@ namespace Host
 			}
 			Script<WorldBossTopRankingGridItem>("Prefabs/WorldBoss/WorldBossTopRankingGridItem");
 			Script<WorldBossMyGroupRankingGridItem>("Prefabs/WorldBoss/WorldBossMyGroupRankingGridItem");
-			Script<WorldBossMyPointItem>("Prefabs/WorldBoss/WorldBossMyPointItem");
+			WorldBossMyPointItem _play = Script<WorldBossMyPointItem>("Prefabs/WorldBoss/WorldBossMyPointItem");
+			Kit.Labels(_play._objectPlayCount, _play._objectPoint);
 			// A boss row of the info window: the boss's name and type take their text, its type icon its image.
 			WorldBossInfoGridItem _bossRow = Script<WorldBossInfoGridItem>("Prefabs/WorldBoss/WorldBossInfoGridItem");
 			Kit.Labels(_bossRow._objectBossName, _bossRow._objectBossTypeName);

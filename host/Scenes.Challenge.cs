@@ -140,6 +140,7 @@ namespace Host
 
 			WorldBossLobbyInfo _info = AddChild<WorldBossLobbyInfo>(_object, "LobbyInfo", true);
 			_info._objectWorldBossWindow = _object;
+			WorldBossMyPoint(_info);
 			_window._objectLobbyInfo = _info.gameObject;
 			_window._objectMyGroupRankingList = WrapList<WorldBossMyGroupRankingList>(_object, "MyGroupRankingList").gameObject;
 			_window._objectCompleteAlram = Window<WorldBossCompleteAlram>(_object, "CompleteAlram").gameObject;

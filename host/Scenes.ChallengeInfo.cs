@@ -56,8 +56,43 @@ namespace Host
 			WorldBossGroupRewardList _groupList = PanelList<WorldBossGroupRewardList>(_group.gameObject, "Grid");
 			_group._objectPanel = _groupList._objectPanel;
 			_group._objectGrid = _groupList.gameObject;
-			AddTabWindow(_window, _total.gameObject, _group.gameObject);
+			AddTabWindow(_window, _total.gameObject, _group.gameObject, WorldBossMissionReward(_window));
 			return _window;
+		}
+
+		/// <summary>The reward list's third tab: the mission's and the boss finish's reward, each an icon under its place and a text.</summary>
+		static GameObject WorldBossMissionReward(GameObject _window)
+		{
+			WorldBossMissionRewardContain _mission = AddChild<WorldBossMissionRewardContain>(_window, "MissionRewardContain", false);
+			Labels(_mission._objectMissionRewardText, _mission._objectFinishRewardText);
+			return _mission.gameObject;
+		}
+
+		/// <summary>The world boss lobby's row of today's plays (WorldBossMyPointContain, an item a play, right to left): each play's number and points.</summary>
+		static void WorldBossMyPoint(WorldBossLobbyInfo _info)
+		{
+			Fill(Add<WorldBossMyPointContain>(_info._objectMyPointCotain))._distance = 100f;
+			_info._objectMyPointCotain.SetActive(true);
+		}
+
+		/// <summary>
+		/// Scene 7's world boss battle info (WorldBossBattleInfoContain, in a boss battle): the boss type's title, the boss's
+		/// icon, its health left (counting to a new value while it pulses) and its health bar with its rate; it slides in as
+		/// the widget sends SetShow.
+		/// </summary>
+		static void WorldBossBattleInfo(GameWidgetMainWorldBoss _widget)
+		{
+			WorldBossBattleInfoContain _info = Fill(Add<WorldBossBattleInfoContain>(_widget._objectWorldBossBattleInfoContain));
+			Labels(_info._objectTitle, _info._objectRemainPoint, _info._objectProgressRate);
+			Sprites(_info._objectBossIcon, _info._objectProgressImage);
+			ObjectMoveShowAndHide _move = Add<ObjectMoveShowAndHide>(_info.gameObject);
+			_move._showSeconds = 0.25f;
+			_move._hideSeconds = 0.25f;
+			GameObjectRepeatScale _pulse = Add<GameObjectRepeatScale>(_info.gameObject);
+			_pulse._transform = _info.transform;
+			_pulse._normalizeScale = Vector3.one;
+			_pulse._scaleChangeTime = 0.2f;
+			_pulse._scaleChangeSize = new Vector3(1.2f, 1.2f, 1f);
 		}
 
 		/// <summary>
@@ -216,6 +251,7 @@ namespace Host
 		/// </summary>
 		static void WorldBossBattleParts(GameWidgetMainWorldBoss _widget)
 		{
+			WorldBossBattleInfo(_widget);
 			WorldBossCharPointContain _contain = Part<WorldBossCharPointContain>(_widget._objectCharPointContain);
 			_contain._distance = 100f;
 			ObjectMoveShowAndHide _move = Add<ObjectMoveShowAndHide>(_contain.gameObject);

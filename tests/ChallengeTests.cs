@@ -90,6 +90,41 @@ public class ChallengeTests
 		}
 	}
 
+	/// <summary>
+	/// The world boss window's row of today's plays (each play's number and points, the next play marked), its reward
+	/// list's mission tab (the mission's and the finish's rewards), and in its battle the boss's battle info: its health
+	/// left and its rate, the health counting down as the battle's points come.
+	/// </summary>
+	[Fact]
+	public void WorldBoss_MyPointsMissionRewardsAndBattleInfo_ReadThePlaysAndTheBoss()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenMode<WorldBossModeButtonLink>().OnClickEnterWorldBoss();
+			LobbyStart.RunUntil(() => _session.Requests("worldbossHistory").Count > 0 && Object.FindObjectsOfType<WorldBossMyPointItem>().Length == 3);
+			WorldBossMyPointItem[] _plays = Object.FindObjectsOfType<WorldBossMyPointItem>();
+			Assert.Equal(new[] { "1 times 500", "2 times 0", "3 times 0" }, _plays.Select(_play => LobbyStart.Text(_play._objectPlayCount) + " " + LobbyStart.Text(_play._objectPoint)));
+			Assert.Equal(new[] { true, false, false }, _plays.Select(_play => _play._objectFocus.activeSelf));
+
+			WorldBossModeWindow _window = LobbyStart.Find<WorldBossModeWindow>();
+			_window.OnClickRewardList();
+			_window._objectRewardListWindow.GetComponent<TabWindow>()._objectButtonList[2].SendMessage("OnPress", true);
+			WorldBossMissionRewardContain _mission = LobbyStart.Find<WorldBossMissionRewardContain>();
+			Assert.Equal(new[] { "Gold 100 pcs", "Gold 100 pcs" }, new[] { _mission._objectMissionRewardText, _mission._objectFinishRewardText }.Select(LobbyStart.Text));
+			Assert.NotNull(_mission._transformMissionReward.GetComponentInChildren<CurrencyIcon>());
+			_window._objectRewardListWindow.GetComponent<ModalWindow>().OnClose();
+
+			_window.OnClickBattleEnter();
+			WorldBossBattleInfoContain _info = null;
+			LobbyStart.RunUntil(() => (_info = Object.FindObjectOfType<WorldBossBattleInfoContain>()) != null && LobbyStart.Text(_info._objectRemainPoint) != "", 30f);
+			Assert.Equal(new[] { "40000", "80%" }, new[] { _info._objectRemainPoint, _info._objectProgressRate }.Select(LobbyStart.Text));
+			PlayBattle(_session, "worldbossBattleClear");
+			LobbyStart.RunUntil(() => LobbyStart.Text(_info._objectRemainPoint) == (40000 - WorldBossManager.PlayPoint).ToString());
+			Assert.True(WorldBossManager.PlayPoint > 0);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
 	[Fact]
 	public void Escort_EntersFromTheMenu_ShowsTheMap_AndBattlesTwoPointsInTurn()
 	{
