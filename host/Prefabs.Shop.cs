@@ -100,6 +100,7 @@ namespace Host
 			TotalBuffGridItem _buff = Kit.Fill(Resource("Prefabs/TotalBuffWindowGUI/TotalBuffGridItem").AddComponent<TotalBuffGridItem>());
 			Kit.Sprites(_buff._objectSpriteIcon);
 			_buff._stringStarIconPath = new[] { string.Empty, "GUI1*star2", "GUI1*star3" };
+			RegisterFestival();
 		}
 	}
 }

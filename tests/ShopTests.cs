@@ -213,6 +213,41 @@ public class ShopTests
 	}
 
 	/// <summary>
+	/// A newbie's second day (overlay newbieAttendance): closing the day's attendance opens the newbie attendance board,
+	/// which shows the day's reward (200 gold) and, as its card closes, marks the day claimed; the first day is claimed,
+	/// the third is next, and the player's balloon names the day.
+	/// </summary>
+	[Fact]
+	public void TheNewbieAttendanceBoardClaimsTheDay()
+	{
+		using (Program.Session _session = LobbyStart.Start("newbieAttendance"))
+		{
+			GameObject _window = FindObjectManager.instance.GetObject("AttendanceCheckWindow - Modal");
+			LobbyStart.RunUntil(() => _window.activeInHierarchy && Object.FindObjectOfType<ViewerCardWindow>() != null);
+			// 1000000 gold, the day's 100 and the newbie day's 200.
+			Assert.Equal(1000300, UserDataManager.UserData.GetGold());
+			LobbyStart.Find<ViewerCardWindow>().OnClose();
+			LobbyStart.RunUntil(() => _window.GetComponentsInChildren<AttendanceItem>()[0]._objectCheckIcon.activeSelf);
+			_window.GetComponent<AttendanceChekWindow>().OnClickCloseWindow();
+
+			NewbieAttendanceWindow _board = null;
+			LobbyStart.RunUntil(() => (_board = Object.FindObjectOfType<NewbieAttendanceWindow>()) != null && Object.FindObjectOfType<ViewerCardWindow>() != null);
+			Assert.False(_window.activeSelf);
+			Assert.Equal("200", LobbyStart.Find<CurrencyViewer>()._labelCount.text);
+			NewbieAttendanceGridItem[] _days = _board._transformGridItem.Select(_place => _place.GetComponentInChildren<NewbieAttendanceGridItem>()).ToArray();
+			Assert.Equal(Enumerable.Range(1, 7).Select(_day => "Day " + _day), _days.Select(_day => LobbyStart.Text(_day._objectDayText)));
+			Assert.Equal(new[] { true, false, false }, _days.Take(3).Select(_day => _day._objectGetComplete.activeSelf));
+			Assert.True(_days[2]._objectFlag.activeSelf);
+			Assert.Equal("Welcome back! Attendance day 2", LobbyStart.Text(_board._objectBalloonText));
+			LobbyStart.Find<ViewerCardWindow>().OnClose();
+			LobbyStart.RunUntil(() => _days[1]._objectGetComplete.activeSelf && _days[1]._spriteGetIcon.fillAmount == 1f);
+			_board.OnClickClose();
+			LobbyStart.RunUntil(() => !_board.gameObject.activeSelf);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
 	/// From the lobby's shop menu, a scout: a tab's goods (two random boxes) are drawn, their cards reading their boxes'
 	/// names, help and prices, and both bought; each one's jewels go (100, then 300) and a character comes for each; the
 	/// first's result list names it, and its row opens its card; the scout shop closes.
