@@ -1,4 +1,5 @@
-// The festivals' windows of issue 95, from their bundles: the newbie attendance board (festival type 1) with its days.
+// The festivals' windows of issue 95, from their bundles: the newbie attendance board (festival type 1) with its days, and
+// the package windows: the newbie package (type 2).
 using UnityEngine;
 
 namespace Host
@@ -32,6 +33,31 @@ namespace Host
 			Kit.Labels(_day._objectDayText);
 			Kit.Labels(_day._objectRewardText);
 			Kit.Sprites(_day._objectRewardIcon);
+
+			// The newbie package: a view for each of its modes and a button for each of its states (EscapeNewbiePackage…State:
+			// reserve, reserved, buy, the reservation before the stage's clear and after it), its buy button as the day-memory
+			// package's; closed by its ModalWindow.
+			GameObject _escape = Bundle("EscapeNewbiePackageWindow");
+			EscapeNewbiePackageWindow _escapeWindow = _escape.AddComponent<EscapeNewbiePackageWindow>();
+			_escapeWindow._objectModeArray = new GameObject[5];
+			_escapeWindow._objectButtonArray = new GameObject[5];
+			for (int i = 0; i < 5; i++)
+			{
+				_escapeWindow._objectModeArray[i] = Kit.Child(_escape, ((EscapeNewbiePackageModeState)i).ToString(), false);
+				_escapeWindow._objectButtonArray[i] = Kit.Child(_escape, ((EscapeNewbiePackageButtonState)i).ToString(), false);
+			}
+			typeof(EscapeNewbiePackageWindow).GetField("_packageContainer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(_escapeWindow, BuyButton(_escape));
+			Kit.Fill(_escapeWindow);
+			Kit.Fill(_escape.AddComponent<ModalWindow>());
+		}
+
+		/// <summary>A package window's buy button (PackageContainer): its ButtonEnable, image, price and limit texts, complete text.</summary>
+		static PackageContainer BuyButton(GameObject _window)
+		{
+			PackageContainer _container = new PackageContainer { _objectButton = Kit.AddChild<ButtonEnable>(_window, "BuyButton", true).gameObject, _objectBuyButtonImage = Kit.Child(_window, "BuyButtonImage", true),
+				_objectCompleteText = Kit.Child(_window, "CompleteText", false), _objectPriceText = Kit.Child(_window, "PriceText", true), _objectLimitCountText = Kit.Child(_window, "LimitCountText", true) };
+			Kit.Labels(_container._objectPriceText, _container._objectLimitCountText);
+			return _container;
 		}
 	}
 }

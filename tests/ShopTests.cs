@@ -445,6 +445,40 @@ public class ShopTests
 		}
 	}
 
+	/// <summary>The package shop's festival list row of that festival, tapped; the window it opens.</summary>
+	static T OpenFestivalRow<T>(int _festivalIndex) where T : Component
+	{
+		ShopMenu().OnClickPackageShop();
+		FieldInfo _basic = typeof(FestivalListGridItem).GetField("_basic", BindingFlags.Instance | BindingFlags.NonPublic);
+		FestivalListGridItem _row = null;
+		LobbyStart.RunUntil(() => (_row = Object.FindObjectsOfType<FestivalListGridItem>().FirstOrDefault(_item => (_basic.GetValue(_item) as FestivalDataBasic)?._index == _festivalIndex)) != null);
+		_row.OnClickButton();
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<T>() != null);
+		return LobbyStart.Find<T>();
+	}
+
+	/// <summary>
+	/// The newbie package's festival row opens its window before its stage is cleared: it offers the reservation, which
+	/// is answered (buyReservation) and shown as made.
+	/// </summary>
+	[Fact]
+	public void TheNewbiePackageIsReservedFromItsFestivalRow()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			EscapeNewbiePackageWindow _window = OpenFestivalRow<EscapeNewbiePackageWindow>(6);
+			Assert.True(_window._objectModeArray[(int)EscapeNewbiePackageModeState.ENPMS_RESERVE].activeSelf);
+			Assert.Equal(new[] { false, false, false, true, false }, _window._objectButtonArray.Select(_button => _button.activeSelf));
+			_window.OnClickReservePackage();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			LobbyStart.RunUntil(() => _box.gameObject.activeSelf && _box._labelMent.text == "Your reservation is complete.");
+			Assert.Contains("\"festival_index\":\"6\"", _session.Requests("buyReservation").Single());
+			Assert.True(PackageManager.GetPackageReserve(6));
+			Assert.True(_window._objectButtonArray[(int)EscapeNewbiePackageButtonState.ENPBS_COMPLETED_PREREQUISITE].activeSelf);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
 	/// <summary>
 	/// The chat ping on entry announces hot deal 1: the lobby's hot-deal button opens the shop window
 	/// as the hot-deal shop, whose deal is bought with jewels; the goods come and the deal is marked bought.
