@@ -1,5 +1,5 @@
 // The festivals' windows of issue 95, from their bundles: the newbie attendance board (festival type 1) with its days, and
-// the package windows: the newbie package (type 2).
+// the package windows: the newbie package (type 2) and the level-up package (type 3).
 using UnityEngine;
 
 namespace Host
@@ -49,6 +49,41 @@ namespace Host
 			typeof(EscapeNewbiePackageWindow).GetField("_packageContainer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(_escapeWindow, BuyButton(_escape));
 			Kit.Fill(_escapeWindow);
 			Kit.Fill(_escape.AddComponent<ModalWindow>());
+			LevelupPackage();
+		}
+
+		/// <summary>
+		/// The level-up package (FPT_LEVELUP1): its free and its paid rewards, each a list of reward rows (made in the list's
+		/// Awake; a row's button claims its reward through the window), and its buy button; closed by its ModalWindow.
+		/// </summary>
+		static void LevelupPackage()
+		{
+			GameObject _levelup = Bundle("LevelupPackageWindow");
+			LevelupPackageWindow _window = _levelup.AddComponent<LevelupPackageWindow>();
+			_window._packageType = FestivalPackageType.FPT_LEVELUP1;
+			_window._objectLeftGrid = LevelupRewardList(_levelup, "FreeRewards");
+			_window._objectRightGrid = LevelupRewardList(_levelup, "CashRewards");
+			typeof(LevelupPackageWindow).GetField("_packageContainer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(_window, BuyButton(_levelup));
+			Kit.Fill(_window);
+			Kit.Fill(_levelup.AddComponent<ModalWindow>());
+			// A reward row: the reward's name, image and count, the level it waits for, its claim button and claimed marks.
+			LevelupPackageListGridItem _row = Script<LevelupPackageListGridItem>("Prefabs/Festival/LevelupPackageListGridItem");
+			Kit.Labels(_row._objectRewardName, _row._objectRewardCount, _row._objectRequireLevel);
+			Kit.Sprites(_row._objectRewardIcon);
+		}
+
+		static GameObject LevelupRewardList(GameObject _window, string _name)
+		{
+			GameObject _panel = Kit.Child(_window, _name + "Panel", true);
+			_panel.AddComponent<UIPanel>();
+			_panel.AddComponent<UIScrollView>().movement = UIScrollView.Movement.Vertical;
+			_panel.AddComponent<ScrollPanelInit>();
+			GameObject _grid = Kit.Child(_panel, _name, false);
+			_grid.AddComponent<UIWrapContent>();
+			LevelupPackageItemList _list = _grid.AddComponent<LevelupPackageItemList>();
+			_list._objectPanel = _panel;
+			_list._objectParent = _window;
+			return _grid;
 		}
 
 		/// <summary>A package window's buy button (PackageContainer): its ButtonEnable, image, price and limit texts, complete text.</summary>

@@ -480,6 +480,34 @@ public class ShopTests
 	}
 
 	/// <summary>
+	/// The level-up package's festival row opens its window: its free rewards (level 1's, claimable, and level 99's, which
+	/// waits for its level) and its paid ones; level 1's free reward is claimed (rewardLevelUpPackage), its 100 gold
+	/// come and the row reads claimed.
+	/// </summary>
+	[Fact]
+	public void ALevelupPackageRewardIsClaimedFromItsFestivalRow()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _gold = UserDataManager.UserData.GetGold();
+			LevelupPackageWindow _window = OpenFestivalRow<LevelupPackageWindow>(7);
+			LevelupPackageListGridItem[] _free = null;
+			LobbyStart.RunUntil(() => (_free = _window._objectLeftGrid.GetComponentsInChildren<LevelupPackageListGridItem>()).Length == 2);
+			Assert.Single(_window._objectRightGrid.GetComponentsInChildren<LevelupPackageListGridItem>());
+			LevelupPackageListGridItem _first = _free.Single(_row => _row._objectButton.activeSelf);
+			LevelupPackageListGridItem _waiting = _free.Single(_row => _row._objectRequireLevel.activeSelf);
+			Assert.Equal("Lv.99 required", LobbyStart.Text(_waiting._objectRequireLevel));
+			Assert.Equal("x100", LobbyStart.Text(_first._objectRewardCount));
+
+			_first.OnClickGetReward();
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold + 100);
+			Assert.Contains("\"reward_index\":\"1\"", _session.Requests("rewardLevelUpPackage").Single());
+			LobbyStart.RunUntil(() => _free.Count(_row => _row._objectComplete.activeSelf) == 1 && !_free.Any(_row => _row._objectButton.activeSelf));
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
 	/// The chat ping on entry announces hot deal 1: the lobby's hot-deal button opens the shop window
 	/// as the hot-deal shop, whose deal is bought with jewels; the goods come and the deal is marked bought.
 	/// </summary>
