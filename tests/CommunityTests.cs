@@ -30,6 +30,37 @@ public class CommunityTests
 	}
 
 	/// <summary>
+	/// The total buff job: the EXP booster used from the item inventory (useActiveItem) runs beside the boost event; the
+	/// lobby's buff button then counts both, and its tap opens the buff window, whose rows name each with its time left.
+	/// </summary>
+	[Fact]
+	public void AnExpBoosterUsedShowsTheLobbysBuffWindow()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("MailButton").SendMessage("OnClick");
+			GameObject.Find("TabButton1").SendMessage("OnPress", true);
+			TapItemUse(3);
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			Assert.Equal("Use EXP Booster?", _box._labelMent.text);
+			_box.OnOk();
+			BuffButtonChecker _button = null;
+			LobbyStart.RunUntil(() => (_button = Object.FindObjectsOfType<BuffButtonChecker>().FirstOrDefault(_b => _b._type == BuffButtonCheckerType.BBCT_LOBBY)) != null);
+			Assert.Contains("\"inven_index\":\"3\"", _session.Requests("useActiveItem").Single());
+			Assert.Equal("2", _button._labelBuffCount.text);
+			_button.OnClickBuffButton();
+			TotalBuffWindow _window = LobbyStart.Find<TotalBuffWindow>();
+			TotalBuffGridItem[] _rows = null;
+			LobbyStart.RunUntil(() => (_rows = _window.GetComponentsInChildren<TotalBuffGridItem>()).Length == 2 && _rows.All(_row => _row._objectRemainSec.activeSelf));
+			Assert.Equal(new[] { "EXP Booster", "Doubles character EXP for a while.", "EXP Boost", "Heroes gain 50% more EXP in campaign battles." },
+				_rows.SelectMany(_row => new[] { _row._labelTitle.text, _row._labelInfo.text }));
+			_window.SendMessage("OnClose");
+			Assert.False(_window.gameObject.activeSelf);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
 	/// The chat job: the lobby's chat button opens the channel window. Right after the start, on the guild tab, the
 	/// player's line goes as a guild line to a member of the player's guild (the guild the player's ping told the chat
 	/// stand-in) and not to a guildless player; on the normal tab a line goes to both; the guild tab again sends a guild
@@ -299,6 +330,39 @@ public class CommunityTests
 	}
 
 	/// <summary>
+	/// The settings' notification tab lists each content with its push and in-game alarm switches; a push switched off
+	/// reads off (and so does the all-push switch), is kept in the player's prefs, and reads off when the tab opens again.
+	/// </summary>
+	[Fact]
+	public void ANotificationIsSwitchedOffAndKept()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			GameObject _window = GameObject.Find("OptionWindow - Modal");
+			_window.transform.Find("TabButton1").SendMessage("OnPress", true);
+			GameSettingPushInGameAlarmGridItem[] _rows = null;
+			LobbyStart.RunUntil(() => (_rows = Object.FindObjectsOfType<GameSettingPushInGameAlarmGridItem>()).Length == 2);
+			Assert.Equal(new[] { "Movement full", "Duel swords full" }, _rows.Select(_row => LobbyStart.Text(_row._objectContentsName)));
+			Assert.Equal(new[] { "ON", "ON" }, _rows.Select(_row => LobbyStart.Text(_row._objectPushSettingButton.GetComponent<GameSettingPushInGameAlarmButton>()._objectButtonText)));
+
+			_rows[0].OnClickPushSetting();
+			Assert.Equal("OFF", LobbyStart.Text(_rows[0]._objectPushSettingButton.GetComponent<GameSettingPushInGameAlarmButton>()._objectButtonText));
+			GameSettingPushInGameAlarmItemList _list = LobbyStart.Find<GameSettingPushInGameAlarmItemList>();
+			Assert.Equal("OFF", LobbyStart.Text(_list._objectAllPushButton.GetComponent<GameSettingPushInGameAlarmButton>()._objectButtonText));
+			Assert.Equal((int)NotificationValueType.NDVT_OFF, GameSettingManager.NotificationSettingInfo.GetPushValue(13));
+			Assert.Contains("13,2,1,", PlayerPrefs.GetString("_notiSettingInfo_1"));
+
+			_window.GetComponent<ModalWindow>().OnClose();
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			_window.transform.Find("TabButton1").SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<GameSettingPushInGameAlarmGridItem>().Length == 2);
+			Assert.Equal("OFF", LobbyStart.Text(Object.FindObjectsOfType<GameSettingPushInGameAlarmGridItem>()[0]._objectPushSettingButton.GetComponent<GameSettingPushInGameAlarmButton>()._objectButtonText));
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
 	/// The account job: the settings' account change issues a code (changeDeviceCertificate) that the code
 	/// window shows; its cancel withdraws the code (changeDeviceCertificateCancel) and closes the window.
 	/// </summary>
@@ -379,12 +443,18 @@ public class CommunityTests
 		}
 	}
 
-	/// <summary>The web event job: the lobby's event button opens the event page; closing it asks for the mail again.</summary>
+	/// <summary>
+	/// The web event job: the lobby entry's event check shows its count on the lobby's event button; the button opens the
+	/// event page; closing it asks for the mail again.
+	/// </summary>
 	[Fact]
 	public void TheWebEventOpensAndClosingAsksForMail()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
+			LobbyButtonWebView _button = LobbyStart.Find<LobbyButtonWebView>();
+			LobbyStart.RunUntil(() => _button._objectIssue.activeSelf);
+			Assert.Single(_session.Requests("webViewEventCheck"));
 			GameObject.Find("WebViewButton").GetComponent<LobbyButtonWebView>().OnOpenEvent();
 			Assert.Equal(GameDefaultData.Data.GetWebViewURL(), LobbyStart.Find<UniWebView>().url);
 
@@ -435,6 +505,41 @@ public class CommunityTests
 			LobbyStart.Find<GameLogOutWindow>().OnClickOk();
 			LobbyStart.RunUntil(() => _scenes.Contains((int)LevelType.LT_LOGIN));
 			Assert.Equal(-1, UserDataManager.UserData.GetPlatformLoginType());
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
+	/// The account link job: signed out and back in as a guest (its warning's OK), the settings show the link buttons; the
+	/// Google link signs in to Google and registers it (platformLogin), and the settings then show the Google sign-in.
+	/// </summary>
+	[Fact]
+	public void AGuestsAccountIsLinkedFromTheSettings()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			System.Collections.Generic.List<int> _scenes = Scenes();
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			LobbyStart.Find<PlatformLogOutButton>().OnClickLogOut();
+			LobbyStart.Find<GameLogOutWindow>().OnClickOk();
+			LoginInterface _login = null;
+			LobbyStart.RunUntil(() => (_login = Object.FindObjectOfType<LoginInterface>()) != null && _login._objectGuestLoginButton.activeInHierarchy, 30f);
+			_login._objectGuestLoginButton.SendMessage("OnClickPlatfomrLoginButton");
+			LobbyStart.Find<GuestWarningWindow>().OnClickOk();
+			LobbyStart.RunUntil(() => _scenes.LastOrDefault() == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel() && GameObject.Find("OptionButton") != null, 60f);
+			Assert.Equal((int)PlatformLoginType.PLT_GUEST, UserDataManager.UserData.GetPlatformLoginType());
+
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			GameSettingContain _settings = LobbyStart.Find<GameSettingContain>();
+			Assert.True(_settings._objectFaceBookLoginButton.activeSelf);
+			Assert.False(_settings._objectGoogleLogOutButton.activeSelf);
+			_settings._objectGoogleLoginButton.GetComponent<PlatformGearingButton>().OnClickPlatfomrGearingButton();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			LobbyStart.RunUntil(() => _box.gameObject.activeSelf && _box._labelMent.text == "Your account has been linked.");
+			Assert.Single(_session.Requests("platformLogin"));
+			Assert.Equal((int)PlatformLoginType.PLT_GOOGLE, UserDataManager.UserData.GetPlatformLoginType());
+			Assert.True(_settings._objectGoogleLogOutButton.activeSelf);
+			Assert.False(_settings._objectGoogleLoginButton.activeSelf);
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}

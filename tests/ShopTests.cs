@@ -251,6 +251,41 @@ public class ShopTests
 	}
 
 	/// <summary>
+	/// A newbie's second day (overlay newbieAttendance): closing the day's attendance opens the newbie attendance board,
+	/// which shows the day's reward (200 gold) and, as its card closes, marks the day claimed; the first day is claimed,
+	/// the third is next, and the player's balloon names the day.
+	/// </summary>
+	[Fact]
+	public void TheNewbieAttendanceBoardClaimsTheDay()
+	{
+		using (Program.Session _session = LobbyStart.Start("newbieAttendance"))
+		{
+			GameObject _window = FindObjectManager.instance.GetObject("AttendanceCheckWindow - Modal");
+			LobbyStart.RunUntil(() => _window.activeInHierarchy && Object.FindObjectOfType<ViewerCardWindow>() != null);
+			// 1000000 gold, the day's 100 and the newbie day's 200.
+			Assert.Equal(1000300, UserDataManager.UserData.GetGold());
+			LobbyStart.Find<ViewerCardWindow>().OnClose();
+			LobbyStart.RunUntil(() => _window.GetComponentsInChildren<AttendanceItem>()[0]._objectCheckIcon.activeSelf);
+			_window.GetComponent<AttendanceChekWindow>().OnClickCloseWindow();
+
+			NewbieAttendanceWindow _board = null;
+			LobbyStart.RunUntil(() => (_board = Object.FindObjectOfType<NewbieAttendanceWindow>()) != null && Object.FindObjectOfType<ViewerCardWindow>() != null);
+			Assert.False(_window.activeSelf);
+			Assert.Equal("200", LobbyStart.Find<CurrencyViewer>()._labelCount.text);
+			NewbieAttendanceGridItem[] _days = _board._transformGridItem.Select(_place => _place.GetComponentInChildren<NewbieAttendanceGridItem>()).ToArray();
+			Assert.Equal(Enumerable.Range(1, 7).Select(_day => "Day " + _day), _days.Select(_day => LobbyStart.Text(_day._objectDayText)));
+			Assert.Equal(new[] { true, false, false }, _days.Take(3).Select(_day => _day._objectGetComplete.activeSelf));
+			Assert.True(_days[2]._objectFlag.activeSelf);
+			Assert.Equal("Welcome back! Attendance day 2", LobbyStart.Text(_board._objectBalloonText));
+			LobbyStart.Find<ViewerCardWindow>().OnClose();
+			LobbyStart.RunUntil(() => _days[1]._objectGetComplete.activeSelf && _days[1]._spriteGetIcon.fillAmount == 1f);
+			_board.OnClickClose();
+			LobbyStart.RunUntil(() => !_board.gameObject.activeSelf);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
 	/// From the lobby's shop menu, a scout: a tab's goods (two random boxes) are drawn, their cards reading their boxes'
 	/// names, help and prices, and both bought; each one's jewels go (100, then 300) and a character comes for each; the
 	/// first's result list names it, and its row opens its card; the scout shop closes.
@@ -304,6 +339,36 @@ public class ShopTests
 			Assert.Empty(EngineHost.exceptions);
 			LobbyStart.Find<CharScoutEffect>().OnClose();
 			Close(_window.gameObject);
+		}
+	}
+
+	/// <summary>
+	/// The scout shop's special tab opens the running scout event's banner and its goods; the second goods is bought there
+	/// with its 300 jewels, and the drawn character comes.
+	/// </summary>
+	[Fact]
+	public void ASpecialScoutIsBoughtFromTheSpecialTab()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _jewelry = UserDataManager.UserData.GetJewelry();
+			int _chars = CharInvenManager.GetCount();
+			ShopMenu().OnClickScoutShop();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ScoutSpecialTabButton>() != null);
+			EngineHost.RunFrames(20);
+			LobbyStart.Find<ScoutSpecialTabButton>().OnClickSpecialTab();
+			ScoutShopSpecialWindow _special = LobbyStart.Find<ScoutShopSpecialWindow>();
+			FieldInfo _goods = typeof(RandomBoxIcon).GetField("_goodsDataBasic", BindingFlags.Instance | BindingFlags.NonPublic);
+			RandomBoxIcon _icon = null;
+			LobbyStart.RunUntil(() => (_icon = _special.GetComponentsInChildren<RandomBoxIcon>().FirstOrDefault(_item => (_goods.GetValue(_item) as GoodsDataBasic)?._index == 102)) != null);
+			Assert.Equal(2, _special.GetComponentsInChildren<RandomBoxIcon>().Length);
+			Assert.Single(_special.GetComponentsInChildren<ScoutShopSpecialBannerItem>());
+			_icon.OnClickBuy();
+			PressOk();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 1);
+			Assert.Contains("\"goods_index\":\"102\"", _session.Requests("scoutShopBuy").Single());
+			Assert.Equal(_jewelry - 300, UserDataManager.UserData.GetJewelry());
+			Assert.Empty(EngineHost.exceptions);
 		}
 	}
 
@@ -435,6 +500,68 @@ public class ShopTests
 			}
 			EngineHost.RunFrames(30);
 			Assert.Single(_session.Requests("festivalFreeItem"));
+		}
+	}
+
+	/// <summary>The package shop's festival list row of that festival, tapped; the window it opens.</summary>
+	static T OpenFestivalRow<T>(int _festivalIndex) where T : Component
+	{
+		ShopMenu().OnClickPackageShop();
+		FieldInfo _basic = typeof(FestivalListGridItem).GetField("_basic", BindingFlags.Instance | BindingFlags.NonPublic);
+		FestivalListGridItem _row = null;
+		LobbyStart.RunUntil(() => (_row = Object.FindObjectsOfType<FestivalListGridItem>().FirstOrDefault(_item => (_basic.GetValue(_item) as FestivalDataBasic)?._index == _festivalIndex)) != null);
+		_row.OnClickButton();
+		LobbyStart.RunUntil(() => Object.FindObjectOfType<T>() != null);
+		return LobbyStart.Find<T>();
+	}
+
+	/// <summary>
+	/// The newbie package's festival row opens its window before its stage is cleared: it offers the reservation, which
+	/// is answered (buyReservation) and shown as made.
+	/// </summary>
+	[Fact]
+	public void TheNewbiePackageIsReservedFromItsFestivalRow()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			EscapeNewbiePackageWindow _window = OpenFestivalRow<EscapeNewbiePackageWindow>(6);
+			Assert.True(_window._objectModeArray[(int)EscapeNewbiePackageModeState.ENPMS_RESERVE].activeSelf);
+			Assert.Equal(new[] { false, false, false, true, false }, _window._objectButtonArray.Select(_button => _button.activeSelf));
+			_window.OnClickReservePackage();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			LobbyStart.RunUntil(() => _box.gameObject.activeSelf && _box._labelMent.text == "Your reservation is complete.");
+			Assert.Contains("\"festival_index\":\"6\"", _session.Requests("buyReservation").Single());
+			Assert.True(PackageManager.GetPackageReserve(6));
+			Assert.True(_window._objectButtonArray[(int)EscapeNewbiePackageButtonState.ENPBS_COMPLETED_PREREQUISITE].activeSelf);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
+	/// The level-up package's festival row opens its window: its free rewards (level 1's, claimable, and level 99's, which
+	/// waits for its level) and its paid ones; level 1's free reward is claimed (rewardLevelUpPackage), its 100 gold
+	/// come and the row reads claimed.
+	/// </summary>
+	[Fact]
+	public void ALevelupPackageRewardIsClaimedFromItsFestivalRow()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _gold = UserDataManager.UserData.GetGold();
+			LevelupPackageWindow _window = OpenFestivalRow<LevelupPackageWindow>(7);
+			LevelupPackageListGridItem[] _free = null;
+			LobbyStart.RunUntil(() => (_free = _window._objectLeftGrid.GetComponentsInChildren<LevelupPackageListGridItem>()).Length == 2);
+			Assert.Single(_window._objectRightGrid.GetComponentsInChildren<LevelupPackageListGridItem>());
+			LevelupPackageListGridItem _first = _free.Single(_row => _row._objectButton.activeSelf);
+			LevelupPackageListGridItem _waiting = _free.Single(_row => _row._objectRequireLevel.activeSelf);
+			Assert.Equal("Lv.99 required", LobbyStart.Text(_waiting._objectRequireLevel));
+			Assert.Equal("x100", LobbyStart.Text(_first._objectRewardCount));
+
+			_first.OnClickGetReward();
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold + 100);
+			Assert.Contains("\"reward_index\":\"1\"", _session.Requests("rewardLevelUpPackage").Single());
+			LobbyStart.RunUntil(() => _free.Count(_row => _row._objectComplete.activeSelf) == 1 && !_free.Any(_row => _row._objectButton.activeSelf));
+			Assert.Empty(EngineHost.exceptions);
 		}
 	}
 

@@ -1,0 +1,98 @@
+// The festivals' windows of issue 95, from their bundles: the newbie attendance board (festival type 1) with its days, and
+// the package windows: the newbie package (type 2) and the level-up package (type 3).
+using UnityEngine;
+
+namespace Host
+{
+	public static partial class Prefabs
+	{
+		static void RegisterFestival()
+		{
+			// The newbie attendance board: a place for each of the table's seven days (a day row made under each in its
+			// Init), the player's marker (made there too) and its balloon; closed by its ModalWindow.
+			GameObject _newbie = Bundle("NewbieAttendanceWindow");
+			NewbieAttendanceWindow _board = _newbie.AddComponent<NewbieAttendanceWindow>();
+			GameObject _days = Kit.Child(_newbie, "Days", true);
+			_board._transformGridItem = new Transform[7];
+			for (int i = 0; i < _board._transformGridItem.Length; i++)
+			{
+				_board._transformGridItem[i] = Kit.Child(_days, "Day" + (i + 1), true).transform;
+			}
+			_board._objectBalloonText = Kit.Child(Kit.Child(_newbie, "Balloon", true), "BalloonText", false);
+			Kit.Labels(_board._objectBalloonText);
+			_board._objectBalloonText.SetActive(false);
+			Kit.Fill(_board);
+			Kit.Fill(_newbie.AddComponent<ModalWindow>());
+			Resource("Prefabs/PackageGUI/PackageChar");
+			// A day: its number, its two rewards' texts and images, its next-day flag and its claimed mark (filled as it is got).
+			GameObject _dayRow = Resource("Prefabs/Festival/NewbieAttendanceGridItem");
+			NewbieAttendanceGridItem _day = _dayRow.AddComponent<NewbieAttendanceGridItem>();
+			_day._objectRewardText = new[] { Kit.Child(_dayRow, "RewardText1", true), Kit.Child(_dayRow, "RewardText2", true) };
+			_day._objectRewardIcon = new[] { Kit.Child(_dayRow, "RewardIcon1", true), Kit.Child(_dayRow, "RewardIcon2", true) };
+			Kit.Fill(_day);
+			Kit.Labels(_day._objectDayText);
+			Kit.Labels(_day._objectRewardText);
+			Kit.Sprites(_day._objectRewardIcon);
+
+			// The newbie package: a view for each of its modes and a button for each of its states (EscapeNewbiePackage…State:
+			// reserve, reserved, buy, the reservation before the stage's clear and after it), its buy button as the day-memory
+			// package's; closed by its ModalWindow.
+			GameObject _escape = Bundle("EscapeNewbiePackageWindow");
+			EscapeNewbiePackageWindow _escapeWindow = _escape.AddComponent<EscapeNewbiePackageWindow>();
+			_escapeWindow._objectModeArray = new GameObject[5];
+			_escapeWindow._objectButtonArray = new GameObject[5];
+			for (int i = 0; i < 5; i++)
+			{
+				_escapeWindow._objectModeArray[i] = Kit.Child(_escape, ((EscapeNewbiePackageModeState)i).ToString(), false);
+				_escapeWindow._objectButtonArray[i] = Kit.Child(_escape, ((EscapeNewbiePackageButtonState)i).ToString(), false);
+			}
+			typeof(EscapeNewbiePackageWindow).GetField("_packageContainer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(_escapeWindow, BuyButton(_escape));
+			Kit.Fill(_escapeWindow);
+			Kit.Fill(_escape.AddComponent<ModalWindow>());
+			LevelupPackage();
+		}
+
+		/// <summary>
+		/// The level-up package (FPT_LEVELUP1): its free and its paid rewards, each a list of reward rows (made in the list's
+		/// Awake; a row's button claims its reward through the window), and its buy button; closed by its ModalWindow.
+		/// </summary>
+		static void LevelupPackage()
+		{
+			GameObject _levelup = Bundle("LevelupPackageWindow");
+			LevelupPackageWindow _window = _levelup.AddComponent<LevelupPackageWindow>();
+			_window._packageType = FestivalPackageType.FPT_LEVELUP1;
+			_window._objectLeftGrid = LevelupRewardList(_levelup, "FreeRewards");
+			_window._objectRightGrid = LevelupRewardList(_levelup, "CashRewards");
+			typeof(LevelupPackageWindow).GetField("_packageContainer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(_window, BuyButton(_levelup));
+			Kit.Fill(_window);
+			Kit.Fill(_levelup.AddComponent<ModalWindow>());
+			// A reward row: the reward's name, image and count, the level it waits for, its claim button and claimed marks.
+			LevelupPackageListGridItem _row = Script<LevelupPackageListGridItem>("Prefabs/Festival/LevelupPackageListGridItem");
+			Kit.Labels(_row._objectRewardName, _row._objectRewardCount, _row._objectRequireLevel);
+			Kit.Sprites(_row._objectRewardIcon);
+		}
+
+		static GameObject LevelupRewardList(GameObject _window, string _name)
+		{
+			GameObject _panel = Kit.Child(_window, _name + "Panel", true);
+			_panel.AddComponent<UIPanel>();
+			_panel.AddComponent<UIScrollView>().movement = UIScrollView.Movement.Vertical;
+			_panel.AddComponent<ScrollPanelInit>();
+			GameObject _grid = Kit.Child(_panel, _name, false);
+			_grid.AddComponent<UIWrapContent>();
+			LevelupPackageItemList _list = _grid.AddComponent<LevelupPackageItemList>();
+			_list._objectPanel = _panel;
+			_list._objectParent = _window;
+			return _grid;
+		}
+
+		/// <summary>A package window's buy button (PackageContainer): its ButtonEnable, image, price and limit texts, complete text.</summary>
+		static PackageContainer BuyButton(GameObject _window)
+		{
+			PackageContainer _container = new PackageContainer { _objectButton = Kit.AddChild<ButtonEnable>(_window, "BuyButton", true).gameObject, _objectBuyButtonImage = Kit.Child(_window, "BuyButtonImage", true),
+				_objectCompleteText = Kit.Child(_window, "CompleteText", false), _objectPriceText = Kit.Child(_window, "PriceText", true), _objectLimitCountText = Kit.Child(_window, "LimitCountText", true) };
+			Kit.Labels(_container._objectPriceText, _container._objectLimitCountText);
+			return _container;
+		}
+	}
+}
