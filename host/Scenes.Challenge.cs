@@ -93,6 +93,10 @@ namespace Host
 			// The escort result's buttons: after a win its next stage's or safe area's (named by SetText), after a loss retry and OK.
 			EscortButtonList _escortButtons = Part<EscortButtonList>(_resultStep._objectResultWindow.GetComponent<ResultWindow>()._objectEscortButtonList);
 			Labels(_escortButtons._objectNextStageButton, _escortButtons._objectSafetyAreaButton);
+			// The devil castle's and the world boss's starters, which the result's retry hands the mode's next battle to.
+			ResultWindow _result = _resultStep._objectResultWindow.GetComponent<ResultWindow>();
+			_result._objectDevilCastleModeBattleStarter = Add<DevilCastleModeBattleStarter>(Child(_result.transform.parent.gameObject, "DevilCastleModeBattleStarter", true)).gameObject;
+			_result._objectWorldBossModeBattleStarter = Add<WorldBossModeBattleStarter>(Child(_result.transform.parent.gameObject, "WorldBossModeBattleStarter", true)).gameObject;
 		}
 
 		/// <summary>

@@ -29,14 +29,16 @@ namespace Host
 			_special._objectRetryButton = ResultButton(_special.gameObject, "Retry", _result, "OnClickRetryStage");
 			_result._objectSpecialModeButtonList = _special.gameObject;
 
-			// The arena's OK and re-match, the devil castle's and the world boss's OK, and the duels' back beside their start.
+			// The arena's OK and re-match, the devil castle's and the world boss's OK and retry, and the duels' back beside their start.
 			_result._objectArenaModeButtonList = Child(_window, "ArenaModeButtonList", false);
 			ResultButton(_result._objectArenaModeButtonList, "Ok", _result, "OnClickOk").SetActive(true);
 			ResultButton(_result._objectArenaModeButtonList, "ReMatch", _result, "OnClickArenaReMatch").SetActive(true);
 			_result._objectDevilCastleButtonList = Child(_window, "DevilCastleButtonList", false);
 			ResultButton(_result._objectDevilCastleButtonList, "Ok", _result, "OnClickOk").SetActive(true);
+			ResultButton(_result._objectDevilCastleButtonList, "Retry", _result, "OnClickRetryStage").SetActive(true);
 			_result._objectWorldBossModeButtonList = Child(_window, "WorldBossModeButtonList", false);
 			ResultButton(_result._objectWorldBossModeButtonList, "Ok", _result, "OnClickOk").SetActive(true);
+			ResultButton(_result._objectWorldBossModeButtonList, "Retry", _result, "OnClickRetryStage").SetActive(true);
 			ResultButton(_result._objectDuelModeButtonList, "Back", _result, "OnClickBackButton").SetActive(true);
 
 			// The re-match's matching window, as the lobby's.

@@ -6,7 +6,7 @@ using Xunit;
 
 /// <summary>
 /// Each battle mode's result left by the buttons it shows: the campaign's next stage (its stage window, whose battle
-/// button opens the next stage's ready screen), OK and retry, and the stars each stage earned; the rune dungeon's OK; the
+/// button opens the next stage's ready screen), OK and retry, and the stars each stage earned; the devil castle's retry; the
 /// arena's re-match; the escort's retry through its cost box; the battle log.
 /// </summary>
 public class ResultTests
@@ -155,25 +155,31 @@ public class ResultTests
 		}
 	}
 
-	/// <summary>A rune stage's result shows OK and retry; OK leads back to the lobby's rune window.</summary>
+	/// <summary>
+	/// A devil castle floor's result shows OK and retry; retry hands the floor to the scene's devil castle starter, whose
+	/// ready screen plays the same floor again to its clear.
+	/// </summary>
 	[Fact]
-	public void ARuneResultIsLeftByItsOk()
+	public void ADevilCastleFloorIsRetriedFromItsResult()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			Object.FindObjectsOfType<LobbyButtonTabLink>().Single(_button => _button.name == "SpecialModeButton").SendMessage("OnClick");
-			Object.FindObjectsOfType<SpecialModeMenuButtonLink>().Single(_item => _item._type == SpecialModeType.SMT_RUNE).OnClick();
-			SpecialModeListItem _row = null;
-			LobbyStart.RunUntil(() => (_row = Object.FindObjectsOfType<SpecialModeListItem>().FirstOrDefault(_item => _item._objectBattleButton.activeSelf)) != null);
-			_row.OnClickBattle();
+			GameObject.Find("ChallengeButton").SendMessage("OnClick");
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<DevilCastleModeButtonLink>() != null);
+			LobbyStart.Find<DevilCastleModeButtonLink>().OnClickEnterCastle();
+			LobbyStart.RunUntil(() => _session.Requests("selectCastleTopData").Count > 0 && Object.FindObjectOfType<DevilCastleGridItem>() != null);
+			LobbyStart.Find<DevilCastleRewardInfo>().OnClickEnterCastle();
 			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
-			GameObject[] _buttons = Buttons(_r => _r._objectSpecialModeButtonList);
+			GameObject[] _buttons = Buttons(_r => _r._objectDevilCastleButtonList);
 			Assert.Equal(new[] { "Ok", "Retry" }, _buttons.Select(_button => _button.name));
-			Tap(_buttons, "Ok");
-			LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
-			EngineHost.RunFrames(10);
-			Assert.Single(_session.Requests("runeBattleClear"));
-			Assert.True(LobbyStart.Find<SpecialModeWindow>().gameObject.activeInHierarchy);
+			ResultWindow _result = LobbyStart.Find<ResultWindow>();
+			Tap(_buttons, "Retry");
+			LobbyStart.RunUntil(() => _result == null, 30f);
+			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
+			LobbyStart.RunUntil(() => _session.Requests("castleStageClear").Count == 2, 60f);
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_DEVIL_CASTLE, BattlePlayManager.GetBattleModeType());
+			Assert.All(_session.Requests("castleStageStart"), _request => Assert.Contains("\"stage_index\":\"1\"", _request));
+			Assert.Equal(2, _session.Requests("castleStageStart").Count);
 		}
 	}
 
