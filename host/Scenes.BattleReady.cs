@@ -220,7 +220,8 @@ namespace Host
 
 		/// <summary>
 		/// The background battle window (found by name), inactive, with its result's reward list: BackgroundBattleRewardGrid on
-		/// its UIWrapContent (whose rows are its only children) in its panel; its count's buttons, start button and progress lines.
+		/// its UIWrapContent (whose rows are its only children) in its panel; its count's buttons, start button and progress lines;
+		/// its BackButtonSetter registers it with the open windows, which its start closes.
 		/// </summary>
 		static GameObject BackgroundBattleWindowObject(GameObject _parent)
 		{
@@ -232,6 +233,7 @@ namespace Host
 			Fill(Add<BackgroundBattleRewardGrid>(_grid))._objectPanel = _panel;
 			_window._objectResultGrid = _grid;
 			Fill(_window);
+			Fill(Add<BackButtonSetter>(_window.gameObject));
 			// Its count's minus and plus buttons take their state, its start button shows the stage's cost, its progress
 			// lines take their texts.
 			LabelButton(_window._objectMinusButton);

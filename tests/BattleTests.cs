@@ -402,7 +402,8 @@ public class BattleReadyScreenTests
 	}
 
 	/// <summary>
-	/// The rune stage's background battle: one battle typed on the keypad, started; once it has run, the special mode menu's
+	/// The rune stage's background battle: one battle typed on the keypad, started, which closes the window and the open ones
+	/// behind it; once it has run, the special mode menu's
 	/// rune badge opens the window's result, which lists the battle's rewards (its exp and gold, and the stamina its end
 	/// refunded), each named with its count.
 	/// </summary>
@@ -428,6 +429,10 @@ public class BattleReadyScreenTests
 			_window.RequestBackgroundBattleStart();
 			LobbyStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<MessageBox>().Any(_box => _box.name == "MessageBox"));
 			UnityEngine.Object.FindObjectsOfType<MessageBox>().First(_box => _box.name == "MessageBox").OnOk();
+			LobbyStart.RunUntil(() => _session.Requests("backgroundBattleStart").Count > 0);
+			EngineHost.RunFrames(2);
+			Assert.False(_window.gameObject.activeInHierarchy);
+			Assert.Null(UnityEngine.Object.FindObjectOfType<SpecialModeWindow>());
 			// Once its end's refund (the cancel's reply) is counted with the battle's rewards.
 			LobbyStart.RunUntil(() => _session.Requests("backgroundBattleCancel").Count > 0
 				&& BackgroundBattleManager.Instance.GetBackgroundBattleRepeatDataByMode((int)BattleModeType.BATTLE_MODE_RUNE_DUNGEON).GetRepeatResultList().Count == 3, 20f);
