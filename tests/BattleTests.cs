@@ -227,8 +227,8 @@ public class BattleTests : IDisposable
 
 /// <summary>
 /// The battle scene's ready screen and battle through the player's taps, from the lobby's campaign stage: the set bonus,
-/// friend, sort and deck save windows, a hero's tooltip; the repeat count typed on the keypad, the speed button and a
-/// touched hero's tooltip in battle; the background battle's result; a locked campaign level's caution.
+/// friend, sort and deck save windows, a hero's tooltip; a repeat with a helper; the repeat count typed on the keypad, the
+/// speed button and a touched hero's tooltip in battle; the background battle's result; a locked campaign level's caution.
 /// </summary>
 public class BattleReadyScreenTests
 {
@@ -343,6 +343,37 @@ public class BattleReadyScreenTests
 			LobbyStart.RunUntil(() => _session.Requests("saveUserDeckList").Count == 1);
 			Assert.Contains("\"no\":\"2\"", _session.Requests("saveUserDeckList")[0]);
 			Assert.Equal(BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(false), CharDeckManager.GetCustomDeckBasicByKey(1).GetDeckListByString().Count(_c => _c == '*') / 3);
+		}
+	}
+
+	/// <summary>
+	/// The helper's hero placed on a free cell beside the auto deck, then the repeat started: the first battle starts with the
+	/// helper; the second, from the saved deck, with the player's own five heroes (the helper's index is none of theirs)
+	/// and no helper, and plays to its clear.
+	/// </summary>
+	[Fact]
+	public void ARepeatWithAHelperPlaysItsSecondBattle()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			BattleReadyExtendWindow _ready = ReadyScreen();
+			_ready.OnMainButtonsByFriendClick();
+			BattleReadyExtendFriendInven _friends = null;
+			LobbyStart.RunUntil(() => (_friends = UnityEngine.Object.FindObjectOfType<BattleReadyExtendFriendInven>()) != null && FriendRows(_friends).Length == 2);
+			LobbyStart.TapIcon(FriendRows(_friends)[0], 0);
+			int _free = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().FindIndex(_c => _c.GetChar() == null);
+			LobbyStart.TouchCell(_free, false);
+			LobbyStart.TouchCell(_free, true);
+			_ready.OnMainButtonsByFriendClick();
+			_ready.GetComponent<BattleReadyExtendBattleRepeat>().OnClickRepeatSettingButton();
+			LobbyStart.Find<BattleRepeatSettingWindow>().OnClickBattleStart();
+			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageStart").Count == 2, 60f);
+			JSONObject[] _starts = _session.Requests("userCampaignStageStart").Select(_request => new JSONObject(_request)).ToArray();
+			Assert.Equal(new[] { "8001", "0" }, _starts.Select(_start => _start.GetField("dummy_code").str));
+			Assert.Equal(new[] { "6", "5" }, _starts.Select(_start => _start.GetField("deck_list").GetField("list_count").str));
+			Assert.Equal(5, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+			Assert.DoesNotContain(BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList(), _char => _char.IsBattleCharByFriend());
+			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count == 2, 60f);
 		}
 	}
 
