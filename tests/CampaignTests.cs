@@ -8,7 +8,7 @@ using Xunit;
 /// A campaign stage from the lobby's campaign button: the chapter's and the stage's taps, the ready screen's deck (a saved
 /// deck, the characters placed by hand, the auto deck) and start, the battle in scene 7, the result (its title the win by its
 /// stars, or the loss) and back; the movement refill; season 2, opened by clearing stage 2 (which levels the player up);
-/// a repeat battle; a background battle.
+/// the talk before season 2's story stage; a repeat battle; a background battle.
 /// </summary>
 public class CampaignTests
 {
@@ -284,6 +284,30 @@ public class CampaignTests
 			Assert.Contains("\"campaign_number\":\"1\"", _session.Requests("userCampaignSeason2StageStart")[0]);
 			Assert.Contains("\"battle_result\":\"1\"", _session.Requests("userCampaignSeason2StageClear")[0]);
 			Assert.Empty(_session.Requests("userCampaignStageStart"));
+		}
+	}
+
+	/// <summary>
+	/// Season 2's stage 2, the player's season 2 frontier and so its story stage: its battle button shows its story's talk
+	/// first, the guide's line naming the player; the talk's next tap ends it, and the stage's ready screen opens.
+	/// </summary>
+	[Fact]
+	public void TheStoryStagesTalkIsReadBeforeItsStage()
+	{
+		using (Program.Session _session = LobbyStart.Start("season2Stage2"))
+		{
+			OpenCampaign().OnClickModeButton();
+			LobbyStart.RunUntil(() => UserCampaignManager.GetLastSelectModeSeason() == 1);
+			PlayChapterStage();
+			LargeTalkWindow _talk = null;
+			LobbyStart.RunUntil(() => (_talk = Object.FindObjectOfType<LargeTalkWindow>()) != null && _talk._talkLabel.text != "" && _talk._talkLabel.alpha == 1f, 30f);
+			Assert.Equal("Guide", LobbyStart.Text(_talk._leftNameObject));
+			Assert.Equal("Beyond this pass the old capital's raiders wait. Stay close, local.", _talk._talkLabel.text);
+			Assert.Empty(_session.Requests("userCampaignSeason2StageStart"));
+			_talk.OnClickNextStep();
+			ReadyScreen();
+			Assert.Equal(2, BattlePlayManager.GetCampaignModeBattleBasic()._index);
+			Assert.Equal((int)BattleModeType.BATTLE_MODE_CAMPAIGN_SEASON2, BattlePlayManager.GetBattleModeType());
 		}
 	}
 
