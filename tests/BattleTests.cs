@@ -481,7 +481,10 @@ public class BattleReadyScreenTests
 		}
 	}
 
-	/// <summary>The campaign stage window's hard tab, its first stage not yet reached: the caution says why, and no battle button shows.</summary>
+	/// <summary>
+	/// The campaign stage window lists its chapter's two stages (its list's other rows hidden); its hard tab, its first stage
+	/// not yet reached: the caution says why, and no battle button shows.
+	/// </summary>
 	[Fact]
 	public void ALockedCampaignLevelSaysWhy()
 	{
@@ -494,6 +497,7 @@ public class BattleReadyScreenTests
 			_tile.OnClickChapter();
 			CampaignTabWindow _tabs = null;
 			LobbyStart.RunUntil(() => (_tabs = UnityEngine.Object.FindObjectOfType<CampaignTabWindow>()) != null);
+			Assert.Equal(new[] { "1-1", "1-2" }, LobbyStart.Find<CampaignContain>().GetComponentsInChildren<CampaignStageGridItem>().Select(_row => LobbyStart.Text(_row._objectStageTitle.GetComponent<CampaignStageTitle>()._objectTitle)));
 			_tabs._objectButtonList[(int)StageLevelValue.SLV_LEVEL2].SendMessage("OnPress", true);
 			CampaignContain _contain = LobbyStart.Find<CampaignContain>();
 
