@@ -275,23 +275,38 @@ public class ChallengeTests
 		}
 	}
 
+	/// <summary>
+	/// The party raid's entry once the party list's refresh cool time (a static one, which an earlier test's list in this
+	/// process may have started) is over, so its public tab asks for the list; then frames until the list's party shows.
+	/// </summary>
+	static void EnterPartyRaidList()
+	{
+		LobbyStart.RunUntil(() => PartyRaidManager.RefreshCoolTime == 0, 20f);
+		OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
+		LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1);
+	}
+
 	[Fact]
 	public void PartyRaid_CreatesAPartyFromTheMenu_ShowsItsMembers_AndPlaysItsBattleToTheClear()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
-			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1);
+			EnterPartyRaidList();
 
 			// The new party's window names the party and its dungeon, and so does its own window once made.
 			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickCreateParty();
 			PartyRaidCreateWindow _create = LobbyStart.Find<PartyRaidCreateWindow>();
 			Assert.Equal(new[] { "Brave party", "Sunken Ruins" }, new[] { LobbyStart.Text(_create._objectPartyName), LobbyStart.Text(_create._objectDungeonName) });
+			// The level's right arrow: Hard, with its success and fail boxes.
+			_create.OnClickDungeonLevelMoveRight();
+			Assert.Equal("Hard", LobbyStart.Text(_create._objectDungeonLevelText));
+			Assert.All(new[] { _create._transformSuccessRewardIcon, _create._transformFailRewardIcon }, _place => Assert.True(_place.GetChild(0).gameObject.activeSelf));
 			_create.OnClickCreate();
 			PartyRaidPartyInfoButtonContainer _buttons = null;
 			LobbyStart.RunUntil(() => (_buttons = Object.FindObjectOfType<PartyRaidPartyInfoButtonContainer>()) != null && _buttons._objectBattleEnterButton.activeSelf);
 			PartyRaidPartyInfoWindow _info = LobbyStart.Find<PartyRaidPartyInfoWindow>();
-			Assert.Equal(new[] { "Brave party", "Sunken Ruins", "Normal", "0%" }, new[] { _info._objectPartyName, _info._objectTitle, _info._objectDungeonLevel, _info._objectProgressRate }.Select(LobbyStart.Text));
+			Assert.Contains("\"dungeon_level\":\"2\"", _session.Requests("createPartyRaid").Single());
+			Assert.Equal(new[] { "Brave party", "Sunken Ruins", "Hard", "0%" }, new[] { _info._objectPartyName, _info._objectTitle, _info._objectDungeonLevel, _info._objectProgressRate }.Select(LobbyStart.Text));
 			Assert.Equal(101u, PartyRaidManager.CurrentPartyIndex);
 			Assert.Null(Object.FindObjectOfType<PartyRaidCreateWindow>());
 			Assert.Single(_session.Requests("selectPartyRaidUserDataList"));
@@ -534,7 +549,7 @@ public class ChallengeTests
 	}
 
 	/// <summary>
-	/// The party raid's public tab: its quick join joins a party, whose window opens; there a member is banned after the
+	/// The party raid's hunt info, a tab a level; its public tab: its quick join joins a party, whose window opens; there a member is banned after the
 	/// box's yes (the members asked again), his info opens his card and the damage help names the level's cut line. Then
 	/// the name typed in the tab's search finds that member's party.
 	/// </summary>
@@ -543,8 +558,7 @@ public class ChallengeTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
-			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1);
+			EnterPartyRaidList();
 			PartyRaidPublicTabContain _public = LobbyStart.Find<PartyRaidPublicTabContain>();
 			// The setting window names its search's dungeon, level and member count (none chosen); the hunt info the dungeon's enemies.
 			_public.OnClickSetting();
@@ -554,7 +568,7 @@ public class ChallengeTests
 			LobbyStart.Find<PartyRaidModeWindow>().OnClickRaidInfo();
 			EngineHost.RunFrames(5);
 			PartyRaidHuntInfoWindow _hunt = LobbyStart.Find<PartyRaidHuntInfoWindow>();
-			Assert.Equal(new[] { true, false, false }, _hunt._objectTabButtonArray.Select(_tab => _tab.activeSelf));
+			Assert.Equal(new[] { true, true, true }, _hunt._objectTabButtonArray.Select(_tab => _tab.activeSelf));
 			SimpleCharIconButton[] _enemies = _hunt.GetComponentsInChildren<SimpleCharIconButton>().Where(_icon => _icon._objectCharIcon.activeSelf).ToArray();
 			Assert.NotEmpty(_enemies);
 			_enemies[0].OnIconClick();
