@@ -64,6 +64,15 @@ namespace Host
 		}
 
 		/// <summary>
+		/// A list panel's view as a saved prefab's clips it: _rows rows of the list's (default) row size, not the whole
+		/// screen, so a list scrolls over a table longer than its view (the training list's, its _maxScreenCount).
+		/// </summary>
+		static void ListView(GameObject _panel, int _rows)
+		{
+			_panel.GetComponent<UIPanel>().baseClipRegion = new Vector4(0f, 0f, Screen.width, _rows * 100f);
+		}
+
+		/// <summary>
 		/// Scene 7's part for these modes: the world boss's point manager and widget, the party raid's
 		/// widget, under the main widget, and the devil castle's (each hides itself outside its mode);
 		/// the escort target's gauges on the ready window and the result's bottom row, and the escort result's buttons.
@@ -131,11 +140,15 @@ namespace Host
 			_window._objectWorldBossLobbyCreator = _creator.gameObject;
 
 			WorldBossTrainingWindow _training = Modal<WorldBossTrainingWindow>(_object, "WorldBossTrainingWindow");
-			_training._objectGrid = WrapList<WorldBossTrainingGridList>(_training.gameObject, "Grid").gameObject;
+			WorldBossTrainingGridList _trainingList = WrapList<WorldBossTrainingGridList>(_training.gameObject, "Grid");
+			ListView(_trainingList._objectPanel, 4);
+			_training._objectGrid = _trainingList.gameObject;
 			_window._objectBossTrainingWindow = _training.gameObject;
 
 			WorldBossPointRefreshWindow _refresh = Modal<WorldBossPointRefreshWindow>(_object, "WorldBossPointRefreshWindow");
-			_refresh._objectGrid = WrapList<WorldBossPointRefreshGridList>(_refresh.gameObject, "Grid").gameObject;
+			WorldBossPointRefreshGridList _refreshList = WrapList<WorldBossPointRefreshGridList>(_refresh.gameObject, "Grid");
+			ListView(_refreshList._objectPanel, 5);
+			_refresh._objectGrid = _refreshList.gameObject;
 			_window._objectBossPointRefreshWindow = _refresh.gameObject;
 
 			WorldBossTopRankingWindow _ranking = Modal<WorldBossTopRankingWindow>(_object, "WorldBossTopRankingWindow");

@@ -55,6 +55,7 @@ namespace Host
 			WorldBossGroupRewardContain _group = Add<WorldBossGroupRewardContain>(Child(_window, "GroupRewardContain", false));
 			WorldBossGroupRewardList _groupList = PanelList<WorldBossGroupRewardList>(_group.gameObject, "Grid");
 			_group._objectPanel = _groupList._objectPanel;
+			ListView(_groupList._objectPanel, 4);
 			_group._objectGrid = _groupList.gameObject;
 			AddTabWindow(_window, _total.gameObject, _group.gameObject);
 			return _window;

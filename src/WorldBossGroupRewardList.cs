@@ -73,7 +73,7 @@ public class WorldBossGroupRewardList : MonoBehaviour
 
 			float _movePosition = Mathf.Max(0, _position - (int)(_maxGridItem * 0.5f)) * _uiWrapContent.itemSize;
 
-			float _finalMovePosition = Mathf.Max(0, Mathf.Min(_limitMovePosition, _movePosition));
+			float _finalMovePosition = Mathf.Min(_limitMovePosition, _movePosition);
 
 			_objectPanel.SendMessage("Init");
 			_objectPanel.SendMessage("SetMovePanel", _finalMovePosition);

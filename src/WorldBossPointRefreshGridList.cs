@@ -95,7 +95,7 @@ public class WorldBossPointRefreshGridList : MonoBehaviour
 			// itemSize 100 gives 300. It is clamped to allItemSize - panelSize so the panel never
 			// scrolls past the end.
 			float curPosition = (((Mathf.Max(0, _position - (int)((float)_maxGridItem * 0.5f)))) * _uiWrapContent.itemSize);
-			float controllPosition = Mathf.Max(0, Mathf.Min(maxPanelPosition, curPosition));
+			float controllPosition = Mathf.Min(maxPanelPosition, curPosition);
 		
 			_objectPanel.SendMessage("Init");
 			_objectPanel.SendMessage("SetMovePanel", controllPosition);
@@ -153,7 +153,7 @@ public class WorldBossPointRefreshGridList : MonoBehaviour
 			float maxPanelPosition = allItemSize - panelSize;
 			
 			float curPosition = (((Mathf.Max(0, _position - (int)((float)_maxGridItem * 0.5f)))) * _uiWrapContent.itemSize);
-			float controllPosition = Mathf.Max(0, Mathf.Min(maxPanelPosition, curPosition));
+			float controllPosition = Mathf.Min(maxPanelPosition, curPosition);
 			
 			_objectPanel.SendMessage("Init");
 			_objectPanel.SendMessage("SetMovePanel", controllPosition);

@@ -102,7 +102,7 @@ public class WorldBossTrainingGridList : MonoBehaviour {
 			float maxPos = bossServerHeight - panelSize;
 			
 			float position = Mathf.Max(0, _position - (int)(_maxGridItem * 0.5f)) * _uiWrapContent.itemSize;
-			position = Mathf.Max(0, Mathf.Min(maxPos, position));
+			position = Mathf.Min(maxPos, position);
 
 			_objectPanel.SendMessage("Init");
 			_objectPanel.SendMessage("SetMovePanel", position);

@@ -57,6 +57,12 @@ public class ChallengeTests
 			_window.OnClickBossTraining();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<WorldBossTrainingWindow>() != null);
 			Assert.Equal(2000, WorldBossManager.BossLabInfoList[0].WorldTopPoint);
+			// Its list shows the table's four bosses (its view's four rows), each named; the chosen one, the first, focused.
+			EngineHost.RunFrames(5);
+			WorlBossTrainingGridItem[] _bosses = Object.FindObjectsOfType<WorlBossTrainingGridItem>();
+			Assert.Equal(4, _bosses.Length);
+			Assert.All(_bosses, _row => Assert.Equal("Goblin Chief", LobbyStart.Text(_row._objectBossName)));
+			Assert.Equal(new[] { true, false, false, false }, _bosses.OrderByDescending(_row => _row.transform.localPosition.y).Select(_row => _row._objectFocus.activeSelf));
 			LobbyStart.Find<WorldBossTrainingWindow>().GetComponent<ModalWindow>().OnClose();
 			Assert.Null(Object.FindObjectOfType<WorldBossTrainingWindow>());
 			_window.OnClickTopRanking();
@@ -64,8 +70,9 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<WorldBossTopRankingGridItem>().Length == 2);
 			_window.OnClickPointRefresh();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<WorldBossPointRefreshGridItem>() != null);
-			// Its rows stay shown once the list has placed them.
+			// Its rows stay shown once the list has placed them: the table's seven milestones (more than its view's five rows).
 			EngineHost.RunFrames(5);
+			Assert.Equal(7, Object.FindObjectsOfType<WorldBossPointRefreshGridItem>().Length);
 			System.Array.Find(Object.FindObjectsOfType<WorldBossPointRefreshGridItem>(), _row => _row._objectButton.activeSelf).OnClickRecive();
 			LobbyStart.RunUntil(() => WorldBossManager.UserInfo.PointRewardCount == 1);
 
@@ -514,8 +521,10 @@ public class ChallengeTests
 			_window._objectRewardListWindow.GetComponent<TabWindow>()._objectButtonList[1].SendMessage("OnPress", true);
 			EngineHost.RunFrames(5);
 			WorldBossGroupRewardGridItem[] _groups = Object.FindObjectsOfType<WorldBossGroupRewardGridItem>().OrderBy(_row => LobbyStart.Text(_row._objectGroupNumber)).ToArray();
-			Assert.Equal(new[] { "Group 1 Top group: 500 gold", "Group 2 Other groups: 200 gold All others" }, _groups.Select(_row => LobbyStart.Text(_row._objectGroupNumber) + " " + LobbyStart.Text(_row._objectRewardInfo)
-				+ (_row == _groups[1] ? " " + LobbyStart.Text(_row._objectTotalScore) : "")));
+			// The five groups (a view's worth over the list's four-row view), each named with its reward; the last takes all others.
+			Assert.Equal(new[] { "Group 1 Top group: 500 gold" }.Concat(new[] { 2, 3, 4, 5 }.Select(_number => "Group " + _number + " Other groups: 200 gold")),
+				_groups.Select(_row => LobbyStart.Text(_row._objectGroupNumber) + " " + LobbyStart.Text(_row._objectRewardInfo)));
+			Assert.Equal("All others", LobbyStart.Text(_groups[4]._objectTotalScore));
 			_window._objectRewardListWindow.GetComponent<ModalWindow>().OnClose();
 
 			_window.OnClickBossInfo();
