@@ -6,8 +6,8 @@ using Xunit;
 
 /// <summary>
 /// Each battle mode's result left by the buttons it shows: the campaign's next stage (its stage window, whose battle
-/// button opens the next stage's ready screen), OK and retry, and the stars each stage earned; the devil castle's retry; the
-/// arena's re-match; the escort's retry through its cost box; the battle log.
+/// button opens the next stage's ready screen), OK and retry, and the stars each stage earned; the devil castle's and the world
+/// boss's retry; the arena's re-match; the escort's retry through its cost box; the battle log.
 /// </summary>
 public class ResultTests
 {
@@ -180,6 +180,29 @@ public class ResultTests
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_DEVIL_CASTLE, BattlePlayManager.GetBattleModeType());
 			Assert.All(_session.Requests("castleStageStart"), _request => Assert.Contains("\"stage_index\":\"1\"", _request));
 			Assert.Equal(2, _session.Requests("castleStageStart").Count);
+		}
+	}
+
+	/// <summary>A world boss battle's result shows OK and retry; retry hands the boss to the scene's world boss starter, whose battle plays again.</summary>
+	[Fact]
+	public void AWorldBossBattleIsRetriedFromItsResult()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("ChallengeButton").SendMessage("OnClick");
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<WorldBossModeButtonLink>() != null);
+			LobbyStart.Find<WorldBossModeButtonLink>().OnClickEnterWorldBoss();
+			LobbyStart.RunUntil(() => _session.Requests("worldbossGroupList").Count > 0);
+			LobbyStart.Find<WorldBossModeWindow>().OnClickBattleEnter();
+			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
+			GameObject[] _buttons = Buttons(_r => _r._objectWorldBossModeButtonList);
+			Assert.Equal(new[] { "Ok", "Retry" }, _buttons.Select(_button => _button.name));
+			ResultWindow _result = LobbyStart.Find<ResultWindow>();
+			Tap(_buttons, "Retry");
+			LobbyStart.RunUntil(() => _result == null, 30f);
+			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
+			LobbyStart.RunUntil(() => _session.Requests("worldbossBattleClear").Count == 2, 60f);
+			Assert.Equal(2, _session.Requests("worldbossBattleStart").Count);
 		}
 	}
 
