@@ -75,7 +75,8 @@ namespace Host
 		/// <summary>
 		/// Scene 7's part for these modes: the world boss's point manager and widget, the party raid's
 		/// widget, under the main widget, and the devil castle's (each hides itself outside its mode);
-		/// the escort target's gauges on the ready window and the result's bottom row, and the escort result's buttons.
+		/// the escort target's gauges on the ready window and the result's bottom row, and the escort result's buttons; the
+		/// devil castle's and the world boss's starters, for the result's retry.
 		/// </summary>
 		static partial void BuildBattleChallenge(GameObject _gameManager)
 		{
