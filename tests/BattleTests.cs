@@ -227,8 +227,8 @@ public class BattleTests : IDisposable
 
 /// <summary>
 /// The battle scene's ready screen and battle through the player's taps, from the lobby's campaign stage: the set bonus,
-/// friend, sort and deck save windows, a hero's tooltip; the repeat count typed on the keypad, the speed button and a
-/// touched hero's tooltip in battle; the background battle's result; a locked campaign level's caution.
+/// friend, sort and deck save windows, a hero's tooltip; a repeat with a helper; the repeat count typed on the keypad, the
+/// speed button and a touched hero's tooltip in battle; the background battle's result; a locked campaign level's caution.
 /// </summary>
 public class BattleReadyScreenTests
 {
@@ -382,6 +382,37 @@ public class BattleReadyScreenTests
 	}
 
 	/// <summary>
+	/// The helper's hero placed on a free cell beside the auto deck, then the repeat started: the first battle starts with the
+	/// helper; the second, from the saved deck, with the player's own five heroes (the helper's index is none of theirs)
+	/// and no helper, and plays to its clear.
+	/// </summary>
+	[Fact]
+	public void ARepeatWithAHelperPlaysItsSecondBattle()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			BattleReadyExtendWindow _ready = ReadyScreen();
+			_ready.OnMainButtonsByFriendClick();
+			BattleReadyExtendFriendInven _friends = null;
+			LobbyStart.RunUntil(() => (_friends = UnityEngine.Object.FindObjectOfType<BattleReadyExtendFriendInven>()) != null && FriendRows(_friends).Length == 2);
+			LobbyStart.TapIcon(FriendRows(_friends)[0], 0);
+			int _free = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().FindIndex(_c => _c.GetChar() == null);
+			LobbyStart.TouchCell(_free, false);
+			LobbyStart.TouchCell(_free, true);
+			_ready.OnMainButtonsByFriendClick();
+			_ready.GetComponent<BattleReadyExtendBattleRepeat>().OnClickRepeatSettingButton();
+			LobbyStart.Find<BattleRepeatSettingWindow>().OnClickBattleStart();
+			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageStart").Count == 2, 60f);
+			JSONObject[] _starts = _session.Requests("userCampaignStageStart").Select(_request => new JSONObject(_request)).ToArray();
+			Assert.Equal(new[] { "8001", "0" }, _starts.Select(_start => _start.GetField("dummy_code").str));
+			Assert.Equal(new[] { "6", "5" }, _starts.Select(_start => _start.GetField("deck_list").GetField("list_count").str));
+			Assert.Equal(5, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+			Assert.DoesNotContain(BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList(), _char => _char.IsBattleCharByFriend());
+			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count == 2, 60f);
+		}
+	}
+
+	/// <summary>
 	/// The repeat settings show which max-level option is on (the one-max type's tap moves the check, the stop's tap locks
 	/// both types); a repeat count typed on the keypad and confirmed is the count the repeat starts with. In the battle, the
 	/// speed button's tap sets the next speed (fast) and the battle's clock; a touched hero's tooltip names it and its
@@ -437,7 +468,8 @@ public class BattleReadyScreenTests
 	}
 
 	/// <summary>
-	/// The rune stage's background battle: one battle typed on the keypad, started; once it has run, the special mode menu's
+	/// The rune stage's background battle: one battle typed on the keypad, started, which closes the window and the open ones
+	/// behind it; once it has run, the special mode menu's
 	/// rune badge opens the window's result, which lists the battle's rewards (its exp and gold, and the stamina its end
 	/// refunded), each named with its count.
 	/// </summary>
@@ -463,6 +495,10 @@ public class BattleReadyScreenTests
 			_window.RequestBackgroundBattleStart();
 			LobbyStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<MessageBox>().Any(_box => _box.name == "MessageBox"));
 			UnityEngine.Object.FindObjectsOfType<MessageBox>().First(_box => _box.name == "MessageBox").OnOk();
+			LobbyStart.RunUntil(() => _session.Requests("backgroundBattleStart").Count > 0);
+			EngineHost.RunFrames(2);
+			Assert.False(_window.gameObject.activeInHierarchy);
+			Assert.Null(UnityEngine.Object.FindObjectOfType<SpecialModeWindow>());
 			// Once its end's refund (the cancel's reply) is counted with the battle's rewards.
 			LobbyStart.RunUntil(() => _session.Requests("backgroundBattleCancel").Count > 0
 				&& BackgroundBattleManager.Instance.GetBackgroundBattleRepeatDataByMode((int)BattleModeType.BATTLE_MODE_RUNE_DUNGEON).GetRepeatResultList().Count == 3, 20f);
@@ -480,7 +516,10 @@ public class BattleReadyScreenTests
 		}
 	}
 
-	/// <summary>The campaign stage window's hard tab, its first stage not yet reached: the caution says why, and no battle button shows.</summary>
+	/// <summary>
+	/// The campaign stage window lists its chapter's two stages (its list's other rows hidden); its hard tab, its first stage
+	/// not yet reached: the caution says why, and no battle button shows.
+	/// </summary>
 	[Fact]
 	public void ALockedCampaignLevelSaysWhy()
 	{
@@ -493,6 +532,7 @@ public class BattleReadyScreenTests
 			_tile.OnClickChapter();
 			CampaignTabWindow _tabs = null;
 			LobbyStart.RunUntil(() => (_tabs = UnityEngine.Object.FindObjectOfType<CampaignTabWindow>()) != null);
+			Assert.Equal(new[] { "1-1", "1-2" }, LobbyStart.Find<CampaignContain>().GetComponentsInChildren<CampaignStageGridItem>().Select(_row => LobbyStart.Text(_row._objectStageTitle.GetComponent<CampaignStageTitle>()._objectTitle)));
 			_tabs._objectButtonList[(int)StageLevelValue.SLV_LEVEL2].SendMessage("OnPress", true);
 			CampaignContain _contain = LobbyStart.Find<CampaignContain>();
 

@@ -57,6 +57,12 @@ public class ChallengeTests
 			_window.OnClickBossTraining();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<WorldBossTrainingWindow>() != null);
 			Assert.Equal(2000, WorldBossManager.BossLabInfoList[0].WorldTopPoint);
+			// Its list shows the table's four bosses (its view's four rows), each named; the chosen one, the first, focused.
+			EngineHost.RunFrames(5);
+			WorlBossTrainingGridItem[] _bosses = Object.FindObjectsOfType<WorlBossTrainingGridItem>();
+			Assert.Equal(4, _bosses.Length);
+			Assert.All(_bosses, _row => Assert.Equal("Goblin Chief", LobbyStart.Text(_row._objectBossName)));
+			Assert.Equal(new[] { true, false, false, false }, _bosses.OrderByDescending(_row => _row.transform.localPosition.y).Select(_row => _row._objectFocus.activeSelf));
 			LobbyStart.Find<WorldBossTrainingWindow>().GetComponent<ModalWindow>().OnClose();
 			Assert.Null(Object.FindObjectOfType<WorldBossTrainingWindow>());
 			_window.OnClickTopRanking();
@@ -64,8 +70,9 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<WorldBossTopRankingGridItem>().Length == 2);
 			_window.OnClickPointRefresh();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<WorldBossPointRefreshGridItem>() != null);
-			// Its rows stay shown once the list has placed them.
+			// Its rows stay shown once the list has placed them: the table's seven milestones (more than its view's five rows).
 			EngineHost.RunFrames(5);
+			Assert.Equal(7, Object.FindObjectsOfType<WorldBossPointRefreshGridItem>().Length);
 			System.Array.Find(Object.FindObjectsOfType<WorldBossPointRefreshGridItem>(), _row => _row._objectButton.activeSelf).OnClickRecive();
 			LobbyStart.RunUntil(() => WorldBossManager.UserInfo.PointRewardCount == 1);
 
@@ -400,23 +407,38 @@ public class ChallengeTests
 		}
 	}
 
+	/// <summary>
+	/// The party raid's entry once the party list's refresh cool time (a static one, which an earlier test's list in this
+	/// process may have started) is over, so its public tab asks for the list; then frames until the list's party shows.
+	/// </summary>
+	static void EnterPartyRaidList()
+	{
+		LobbyStart.RunUntil(() => PartyRaidManager.RefreshCoolTime == 0, 20f);
+		OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
+		LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1);
+	}
+
 	[Fact]
 	public void PartyRaid_CreatesAPartyFromTheMenu_ShowsItsMembers_AndPlaysItsBattleToTheClear()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
-			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1);
+			EnterPartyRaidList();
 
 			// The new party's window names the party and its dungeon, and so does its own window once made.
 			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickCreateParty();
 			PartyRaidCreateWindow _create = LobbyStart.Find<PartyRaidCreateWindow>();
 			Assert.Equal(new[] { "Brave party", "Sunken Ruins" }, new[] { LobbyStart.Text(_create._objectPartyName), LobbyStart.Text(_create._objectDungeonName) });
+			// The level's right arrow: Hard, with its success and fail boxes.
+			_create.OnClickDungeonLevelMoveRight();
+			Assert.Equal("Hard", LobbyStart.Text(_create._objectDungeonLevelText));
+			Assert.All(new[] { _create._transformSuccessRewardIcon, _create._transformFailRewardIcon }, _place => Assert.True(_place.GetChild(0).gameObject.activeSelf));
 			_create.OnClickCreate();
 			PartyRaidPartyInfoButtonContainer _buttons = null;
 			LobbyStart.RunUntil(() => (_buttons = Object.FindObjectOfType<PartyRaidPartyInfoButtonContainer>()) != null && _buttons._objectBattleEnterButton.activeSelf);
 			PartyRaidPartyInfoWindow _info = LobbyStart.Find<PartyRaidPartyInfoWindow>();
-			Assert.Equal(new[] { "Brave party", "Sunken Ruins", "Normal", "0%" }, new[] { _info._objectPartyName, _info._objectTitle, _info._objectDungeonLevel, _info._objectProgressRate }.Select(LobbyStart.Text));
+			Assert.Contains("\"dungeon_level\":\"2\"", _session.Requests("createPartyRaid").Single());
+			Assert.Equal(new[] { "Brave party", "Sunken Ruins", "Hard", "0%" }, new[] { _info._objectPartyName, _info._objectTitle, _info._objectDungeonLevel, _info._objectProgressRate }.Select(LobbyStart.Text));
 			Assert.Equal(101u, PartyRaidManager.CurrentPartyIndex);
 			Assert.Null(Object.FindObjectOfType<PartyRaidCreateWindow>());
 			Assert.Single(_session.Requests("selectPartyRaidUserDataList"));
@@ -624,8 +646,10 @@ public class ChallengeTests
 			_window._objectRewardListWindow.GetComponent<TabWindow>()._objectButtonList[1].SendMessage("OnPress", true);
 			EngineHost.RunFrames(5);
 			WorldBossGroupRewardGridItem[] _groups = Object.FindObjectsOfType<WorldBossGroupRewardGridItem>().OrderBy(_row => LobbyStart.Text(_row._objectGroupNumber)).ToArray();
-			Assert.Equal(new[] { "Group 1 Top group: 500 gold", "Group 2 Other groups: 200 gold All others" }, _groups.Select(_row => LobbyStart.Text(_row._objectGroupNumber) + " " + LobbyStart.Text(_row._objectRewardInfo)
-				+ (_row == _groups[1] ? " " + LobbyStart.Text(_row._objectTotalScore) : "")));
+			// The five groups (a view's worth over the list's four-row view), each named with its reward; the last takes all others.
+			Assert.Equal(new[] { "Group 1 Top group: 500 gold" }.Concat(new[] { 2, 3, 4, 5 }.Select(_number => "Group " + _number + " Other groups: 200 gold")),
+				_groups.Select(_row => LobbyStart.Text(_row._objectGroupNumber) + " " + LobbyStart.Text(_row._objectRewardInfo)));
+			Assert.Equal("All others", LobbyStart.Text(_groups[4]._objectTotalScore));
 			_window._objectRewardListWindow.GetComponent<ModalWindow>().OnClose();
 
 			_window.OnClickBossInfo();
@@ -659,7 +683,7 @@ public class ChallengeTests
 	}
 
 	/// <summary>
-	/// The party raid's public tab: its quick join joins a party, whose window opens; there a member is banned after the
+	/// The party raid's hunt info, a tab a level; its public tab: its quick join joins a party, whose window opens; there a member is banned after the
 	/// box's yes (the members asked again), his info opens his card and the damage help names the level's cut line. Then
 	/// the name typed in the tab's search finds that member's party.
 	/// </summary>
@@ -668,8 +692,7 @@ public class ChallengeTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
-			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1);
+			EnterPartyRaidList();
 			PartyRaidPublicTabContain _public = LobbyStart.Find<PartyRaidPublicTabContain>();
 			// The setting window names its search's dungeon, level and member count (none chosen); the hunt info the dungeon's enemies.
 			_public.OnClickSetting();
@@ -679,7 +702,7 @@ public class ChallengeTests
 			LobbyStart.Find<PartyRaidModeWindow>().OnClickRaidInfo();
 			EngineHost.RunFrames(5);
 			PartyRaidHuntInfoWindow _hunt = LobbyStart.Find<PartyRaidHuntInfoWindow>();
-			Assert.Equal(new[] { true, false, false }, _hunt._objectTabButtonArray.Select(_tab => _tab.activeSelf));
+			Assert.Equal(new[] { true, true, true }, _hunt._objectTabButtonArray.Select(_tab => _tab.activeSelf));
 			SimpleCharIconButton[] _enemies = _hunt.GetComponentsInChildren<SimpleCharIconButton>().Where(_icon => _icon._objectCharIcon.activeSelf).ToArray();
 			Assert.NotEmpty(_enemies);
 			_enemies[0].OnIconClick();
