@@ -64,6 +64,13 @@ namespace Host
 			_batchIcon.AddComponent<IconSelectTrigger>();
 			// A placed character's exp on the result's bottom row.
 			Kit.Fill(Resource("Prefabs/GameGUI/ResultCharIcon").AddComponent<ResultCharIcon>());
+			// The bonus exp tooltip's row: its icon, EXP, bonus name and contents, the max-level count (shown for its bonus) and
+			// its line (hidden on the last row).
+			BonusExpToolTipItem _bonusRow = Kit.Fill(Resource("Prefabs/CampaignGUI/BonusExpTooltipItem").AddComponent<BonusExpToolTipItem>());
+			Kit.Sprites(_bonusRow._objectExpIcon);
+			Kit.Labels(_bonusRow._objectExp, _bonusRow._objectBonusName, _bonusRow._objectBonusContents, _bonusRow._objectMaxLevelCount);
+			_bonusRow._objectMaxLevelCount.SetActive(false);
+			_bonusRow._objectLineImage.SetActive(true);
 
 			GameObject _tile = Resource("Prefabs/CampaignGUI/CampaignModeTile");
 			Kit.Fill(_tile.AddComponent<CampaignModeTile>())._objectStars = Parts(_tile, "Star", (int)StageLevelValue.SLV_LEVEL_MAX);

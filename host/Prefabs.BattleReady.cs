@@ -38,6 +38,9 @@ namespace Host
 			Kit.Sprites(_rewardRow._objectIcon, _rewardRow._objectIconUpper, _rewardRow._objectIconUnder);
 			Kit.Labels(_rewardRow._objectSubInfoLabel);
 			Kit.Fill(_rewardRow.gameObject.AddComponent<ChildLabelSort>());
+			// A running background battle's reward cell: its icon (with its upper and under images) and count.
+			BattleRepeatSimpleGridItem _simpleRow = Kit.Fill(Resource("Prefabs/BattleRepeatGUI/BattleRepeatSimpleGridItem").AddComponent<BattleRepeatSimpleGridItem>());
+			Kit.Sprites(_simpleRow._objectIcon, _simpleRow._objectIconUpper, _simpleRow._objectIconUnder);
 		}
 
 		/// <summary>A key of the keypad under _group: its tap sends the window its number (SetCount, or SetCountPlus for a plus key).</summary>

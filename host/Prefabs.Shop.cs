@@ -35,9 +35,10 @@ namespace Host
 				_objectPriceText = Kit.Child(_buy.gameObject, "PriceText", true), _objectLimitCountText = Kit.Child(_buy.gameObject, "LimitCountText", false) });
 			_package._objectBuyButton = Kit.Fill(_buy).gameObject;
 			_hotdealWindow._objectHotDealPackage = Kit.Fill(_package).gameObject;
+			Scenes.HotdealTime(_package._objectRemainTime);
 			Kit.Fill(_hotdealWindow);
 			Kit.Fill(_hotdeal.AddComponent<ModalWindow>());
-			Kit.Fill(Resource("Prefabs/HotdealPackageWindow/HotdealPackageGridItem").AddComponent<HotdealPackageGridItem>());
+			Scenes.HotdealTime(Kit.Fill(Resource("Prefabs/HotdealPackageWindow/HotdealPackageGridItem").AddComponent<HotdealPackageGridItem>())._objectRemainSec);
 			Kit.Fill(Resource("Prefabs/HotdealPackageWindow/HotdealPackageItem").AddComponent<HotdealPackageItem>());
 			// The festival list's rows, and the day-memory package window (a festival's window, from its
 			// bundle): the free package (its button's ButtonEnable takes SetButtonEnable: at its limit it takes no tap), no paid
@@ -78,6 +79,7 @@ namespace Host
 			_flicker._fadeInSec = 0.5f;
 			_focus.AddComponent<AttendanceFocusEffect>()._objectFocusSprite = _flicker.gameObject;
 			ShopGridItem _shopItem = Kit.Fill(Resource("Prefabs/ShopGUI/ShopGridItem").AddComponent<ShopGridItem>());
+			Scenes.RepeatBonus(_shopItem._objectRepeatBounsItem);
 			// The trade shop's slot lock: its info, and the next slot's open button with its price and currency's icon.
 			Kit.Labels(_shopItem._objectTerritoryLockInfo, _shopItem._objectTerritoryLockReleaseCount);
 			Kit.Sprites(_shopItem._objectTerritoryLockReleaseGoodsIcon);

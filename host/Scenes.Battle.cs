@@ -117,6 +117,7 @@ namespace Host
 			// The window that opens a won random box and hands its contents back (CloseRandomBoxAndCreateViewer), as the mail's.
 			_reward._objectRandomBoxUseWindow = RandomBoxUseWindowObject(_resultWindow);
 			Fill(_reward);
+			ResultValues(_reward, _uiRoot);
 			_resultScript._objectReward = _reward.gameObject;
 			_resultStep._objectResultResward = _reward.gameObject;
 			_resultScript._objectCampaignStageStarter = _starter.gameObject;

@@ -231,6 +231,7 @@ namespace Host
 			Add<UIWrapContent>(_grid);
 			Fill(Add<BackgroundBattleRewardGrid>(_grid))._objectPanel = _panel;
 			_window._objectResultGrid = _grid;
+			_window._objectSimpleGrid = BackgroundBattleSimpleGrid(_window.gameObject);
 			Fill(_window);
 			// Its count's minus and plus buttons take their state, its start button shows the stage's cost, its progress
 			// lines take their texts.

@@ -50,6 +50,7 @@ namespace Host
 			Labels(_change._objectCoution, _change._objectSeasonTitleText);
 			_select._objectSeasonChangeButton = _change.gameObject;
 			Fill(_select);
+			SeasonStarInfo(_select._objectSeasonStarInfo);
 			Slot(UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON1_LOBBY, _window);
 			Slot(UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON2_LOBBY, _window);
 			MainWindow(LobbyWindowType.LWT_CAMPAIGN_SEASON1, _window);
@@ -95,6 +96,7 @@ namespace Host
 			Fill(_grid);
 			_contain._objectGrid = _grid.gameObject;
 			Fill(_contain);
+			CampaignNpc(_contain._objectNpcStroy);
 			Labels(_contain._objectCoutionText);
 			CampaignTabWindow _tabs = Add<CampaignTabWindow>(Child(_modal, "LevelTab", true));
 			_tabs._objectModal = _modal;

@@ -353,6 +353,7 @@ namespace Host
 			{
 				TabButton _tab = AddChild<TabButton>(_popular, "Tab" + i, true);
 				_tab._uniqueIndex = i;
+				PopularCharTab(_tab.gameObject, (PopularCharTabType)i);
 				_tabs._objectButtonList[i] = _tab.gameObject;
 				PopularCharDuelContain _contain = AddChild<PopularCharDuelContain>(_popular, ((PopularCharTabType)i).ToString(), false);
 				_contain._tabType = (PopularCharTabType)i;

@@ -31,7 +31,7 @@ namespace Host
 		{
 			GameObject _window = Child(s_modals, "TerritorialExpansion", false);
 			TerritorialExpansion _expansion = Fill(Add<TerritorialExpansion>(_window));
-			Fill(Add<TerritoryLobbyObjectController>(_window));
+			LootingClearCount(Fill(Add<TerritoryLobbyObjectController>(_window))._objectLootingTerritoryButton);
 			Fill(Add<BackButtonSetter>(_window));
 
 			TerritorialItemList _list = Fill(Add<TerritorialItemList>(_expansion._objectTerritorialList));

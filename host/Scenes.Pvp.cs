@@ -481,6 +481,7 @@ namespace Host
 			{
 				TabButton _tab = AddChild<TabButton>(_window, "Tab" + i, true);
 				_tab._uniqueIndex = i;
+				PopularCharTab(_tab.gameObject, _types[i]);
 				_tabs._objectButtonList[i] = _tab.gameObject;
 				PopularCharDuelContain _contain = AddChild<PopularCharDuelContain>(_window, _types[i].ToString(), false);
 				_contain._tabType = _types[i];

@@ -51,6 +51,7 @@ namespace Host
 			LobbyButtonTabLink _hotdealShopButton = LobbyTabLink(s_modals.transform.parent.gameObject, "HotdealShopButton", _shop);
 			_hotdealShopButton._callFunction = "CreateHotDealShop";
 			Fill(Add<LobbyButtonBanState>(_hotdealShopButton.gameObject))._type = LobbyButtonType.LBT_HOTDEAL;
+			AddChild<HotDealLobbyChecker>(_hotdealShopButton.gameObject, "HotDealRemainTime", true);
 			// The hot-deal package button, which creates its window under the modals once packages are loaded.
 			LobbyButtonHotdealPackage _hotdealPackageButton = AddChild<LobbyButtonHotdealPackage>(s_modals.transform.parent.gameObject, "HotdealPackageButton", true);
 			_hotdealPackageButton._windowParent = s_modals.transform;
@@ -204,6 +205,7 @@ namespace Host
 			{
 				ScoutTabButton _tab = AddChild<ScoutTabButton>(_scout, "ScoutTab" + i, true);
 				_tab._objectScoutWindow = _scout;
+				RateUpRemainTime(_tab.gameObject, _scout);
 				_window._objectTabButtonList[i] = _tab.gameObject;
 			}
 			ScoutShopGoodsList _goods = Add<ScoutShopGoodsList>(Child(_scout, "GoodsList", false));

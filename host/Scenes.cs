@@ -167,6 +167,7 @@ namespace Host
 			_loading._labelGagueRate = Add<UILabel>(Child(_loading._objectWidget, "GagueRate", true));
 			_loading._spriteGauge = Add<UISprite>(Child(_loading._objectWidget, "Gauge", true));
 			_loading._spriteMarkeGauge = Add<UISprite>(Child(_loading._objectWidget, "MarkeGauge", true));
+			LoadingValues(_loading);
 			Activate(_loading);
 		}
 

@@ -11,7 +11,7 @@ public class StoryDataBasic
 	[XmlElement( Type=typeof( int ) )] [DefaultValue(0)] public int _code;
 	[XmlIgnore] public string _storySubject;
 	[XmlIgnore] public string _storyDescription;
-	[XmlIgnore] public string _ararmIconFile;
+	public string _ararmIconFile;
 	[XmlIgnore] public string _ararmCharacterFile;
 	[XmlIgnore] public string _ararmCharacterName;
 	

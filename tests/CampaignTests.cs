@@ -77,6 +77,10 @@ public class CampaignTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			OpenStage();
+			// The loading screen before the battle shows a tip for the stage.
+			EnterLoadingBattleView _loading = null;
+			LobbyStart.RunUntil(() => (_loading = Object.FindObjectOfType<EnterLoadingBattleView>()) != null);
+			Assert.Equal("Tip: a stage cleared with three stars gives bonus EXP.", _loading._labelTipMent.text);
 			BattleReadyExtendWindow _ready = ReadyScreen();
 			// A saved deck loads once the window's first second (real time, from its start a few frames on) has passed.
 			System.DateTime _opened = System.DateTime.Now;
@@ -106,6 +110,11 @@ public class CampaignTests
 			Assert.Equal(new[] { "Victory", "Great Victory", "Perfect Victory" }[_stars - 1], LobbyStart.Text(_title._objectWin));
 			Assert.Equal(_stars, _title._objectStar.Count(_star => _star.activeSelf));
 			LobbyStart.Find<ResultWindow>().OnClickOk();
+			// The loading screen back to the lobby shows a hero (its name) and a story line.
+			EnterLoadingDefault _lobbyLoading = null;
+			LobbyStart.RunUntil(() => (_lobbyLoading = Object.FindObjectOfType<EnterLoadingDefault>()) != null, 30f);
+			Assert.Equal(CharInfoData.GetCharBasicByCode(1011)._name, _lobbyLoading._labelName.text);
+			Assert.Equal("The frontier needs every blade it can find.", _lobbyLoading._labelScrpiteText.text);
 			LobbyStart.RunUntil(() => SceneManager.GetActiveScene().buildIndex == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel(), 30f);
 
 			Assert.Contains("\"list_count\":\"4\"", _session.Requests("userCampaignStageStart")[0]);
@@ -257,6 +266,14 @@ public class CampaignTests
 			Assert.Contains("\"index\":\"2\",\"position\":\"1\"", _start);
 			Assert.Contains("\"battle_result\":\"1\"", _session.Requests("userCampaignStageClear")[0]);
 			Assert.All(Object.FindObjectsOfType<ResultCharIcon>(), _icon => Assert.True(_icon._labelDefaultAddExp.gameObject.activeSelf));
+			// The bonus exp mark of the hero below the maximum level opens the tooltip, a row a bonus: the two stars', and the
+			// share of the max-level hero's exp.
+			Object.FindObjectsOfType<ResultCharIcon>().Single(_icon => _icon._objectBonusImage.activeSelf).OnClickBonusExpButton();
+			BonusExpToolTipItem[] _bonus = LobbyStart.Find<BonusExpToolTip>().GetComponentsInChildren<BonusExpToolTipItem>();
+			Assert.Equal(new[] { "Star bonus|2 stars: +20% EXP|+4 EXP", "Max level bonus|100% of the max-level heroes' EXP goes to the others|+10 EXP" },
+				_bonus.Select(_row => string.Join("|", new[] { _row._objectBonusName, _row._objectBonusContents, _row._objectExp }.Select(LobbyStart.Text))));
+			Assert.Equal("Max-level heroes: 1", LobbyStart.Text(_bonus[1]._objectMaxLevelCount));
+			LobbyStart.Find<BonusExpToolTip>().OnClose();
 			// The reward's title names the season, its difficulty and its stage.
 			Assert.Equal("Season 1 Campaign Normal 1-2 Reward", LobbyStart.Find<ResultReward>()._lableRewardTitle.text);
 			LobbyStart.Find<ResultWindow>().OnClickOk();
@@ -276,10 +293,16 @@ public class CampaignTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			CampaignModeSeasonChangeButtonLink _change = OpenCampaign();
-			// Season 1's stage window opens from its chapter and closes by its own close.
+			// The map names the season and counts its chapters' difficulties cleared with every star.
+			CampaignLobbyMapSeasonInfoText _seasonInfo = null;
+			LobbyStart.RunUntil(() => (_seasonInfo = Object.FindObjectOfType<CampaignLobbyMapSeasonInfoText>()) != null);
+			Assert.Equal("Season 1 Season 1|★ 1/2", _seasonInfo._labelTitle.text + "|" + _seasonInfo._labelStar.text);
+			// Season 1's stage window opens from its chapter and closes by its own close; its guide speaks the stage's line.
 			LobbyStart.Find<CampaignModeTile>().OnClickChapter();
 			CampaignTabWindow _tabs = null;
 			LobbyStart.RunUntil(() => (_tabs = Object.FindObjectOfType<CampaignTabWindow>()) != null);
+			CampaignSpeechBalloon _balloon = LobbyStart.Find<CampaignSpeechBalloon>();
+			Assert.Equal("Guide: Their chief waits beyond the ridge.", _balloon._curLabelNpcName.text + ": " + _balloon._contentLabel.text);
 			_tabs.OnClose();
 			Assert.Null(Object.FindObjectOfType<CampaignContain>());
 			Assert.True(_change._colliderButton.enabled);
@@ -331,6 +354,15 @@ public class CampaignTests
 			// The start prompt's OK.
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<MessageBox>().Any(_box => _box.name == "MessageBox"));
 			Object.FindObjectsOfType<MessageBox>().First(_box => _box.name == "MessageBox").OnOk();
+			// While it runs, the menu's badge opens the window on the rewards so far.
+			LobbyStart.RunUntil(() => BackgroundBattleManager.Instance.GetBackgroundBattleRepeatDataByMode((int)BattleModeType.BATTLE_MODE_RUNE_DUNGEON)?.GetRepeatResultList().Count > 0, 20f);
+			GameObject.Find("SpecialModeButton").SendMessage("OnClick");
+			LobbyStart.RunUntil(() => _link.GetComponentInChildren<BackgroundBattleStateInfo>() != null);
+			_link.GetComponentInChildren<BackgroundBattleStateInfo>().OnClickStateInfo();
+			BattleRepeatSimpleGridItem[] _cells = null;
+			LobbyStart.RunUntil(() => (_cells = Object.FindObjectsOfType<BattleRepeatSimpleGridItem>()).Length > 0);
+			// The first run's 10 exp and 100 gold.
+			Assert.Equal(new[] { "10", "100" }, _cells.Select(_cell => _cell._labelItemCount.text));
 			LobbyStart.RunUntil(() => _session.Requests("backgroundBattleCancel").Count > 0, 20f);
 			EngineHost.RunFrames(5);
 

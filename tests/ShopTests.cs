@@ -67,6 +67,10 @@ public class ShopTests
 				(_row.GetComponentInChildren<CurrencyIcon>()?._objectIcon ?? _row.GetComponentInChildren<ItemIcon>()._objectIcon).GetComponent<UISprite>().spriteName));
 			// The tab's currencies read what the player holds: gold, then jewels.
 			MyInfoCurrency[] _held = LobbyStart.Find<TabUseGoodsList>().GetComponentsInChildren<MyInfoCurrency>();
+			// The jewels' row shows its repeat-buy bonus: none of three bought yet, and the bonus.
+			RepeatBonusItem _repeat = _rows[4].GetComponentInChildren<RepeatBonusItem>();
+			Assert.Equal(new[] { "[ffd200]0[-][ffffff]/3[-]", "Buy 3 times for a bonus", "+10" },
+				new[] { _repeat._objectBuyCount, _repeat._objectRequireBuyCount, _repeat._objectBonusCount }.Select(LobbyStart.Text));
 			Assert.Equal(new[] { _gold.ToString("n0"), UserDataManager.UserData.GetJewelry().ToString() }, _held.Select(_currency => _currency._labelCurrency.text));
 			TapBuy(3);
 			PressOk();
