@@ -306,6 +306,10 @@ public class ChallengeTests
 			// The progress sent is the share of the dungeon's health taken (0-100).
 			Assert.InRange(int.Parse(new JSONObject(_session.Requests("partyRaidBattleClear")[0]).GetField("progress").str), 0, 100);
 			LobbyStart.RunUntil(() => BattlePlayManager.GetPartyInvenBasic().ProgressRate == 40);
+			// The result shows the dungeon's level and the party's progress.
+			PartyRaidResultProgress _progress = null;
+			LobbyStart.RunUntil(() => (_progress = Object.FindObjectOfType<PartyRaidResultProgress>()) != null, 30f);
+			Assert.Equal("Sunken Ruins|Normal|40%", LobbyStart.Text(_progress._objectDungeonName) + "|" + LobbyStart.Text(_progress._objectDungeonLevel) + "|" + LobbyStart.Text(_progress._objectProgressRate));
 			Assert.Equal(_playCount - 1, UserDataManager.DailyData.GetPartyRaidPlayCount());
 
 			// The lobby reopens the raid window within the list's refresh cool time: the public list shows, from the list it
@@ -357,6 +361,8 @@ public class ChallengeTests
 			Assert.Equal(2, _session.Requests("selectWordbossCharRank").Count);
 			Assert.Contains("\"worldboss_type\":\"1\"", _session.Requests("selectWordbossCharRank")[1]);
 			Assert.Equal(PopularCharTabType.PCTT_WORLDBOSS_ATTACK, LobbyStart.Find<PopularCharDuelContain>()._tabType);
+			// Each tab is titled by its mode.
+			Assert.Equal(new[] { "Duel", "New Star Duel", "World Boss Attack", "World Boss Defence" }, Object.FindObjectsOfType<PopularCharTabButton>().Select(_tab => LobbyStart.Text(_tab._objectTitle)));
 			PopularCharBasic _first = PopularCharManager.GetPopularCharList(PopularCharTabType.PCTT_WORLDBOSS_ATTACK, CharType.CT_MAX)[0];
 			Assert.Equal(1, _first._currentAllRank);
 			Assert.Equal(1, _first._prevAllRank);

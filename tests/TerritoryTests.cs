@@ -49,6 +49,8 @@ public class TerritoryTests
 
 			_expansion.OnClickLooting();
 			LobbyStart.RunUntil(() => TerritorialManager.CurrentOwnerIndex == 2);
+			// The looting's buttons show the searches left today.
+			Assert.Equal("Searches left today: " + UserDataManager.DailyData.GetTerritoryClearCount(), LobbyStart.Text(LobbyStart.Find<TerritoryLootingClearCount>()._objectClearCountText));
 			TerritorySearchButton _search = _expansion._objectReSearchButton.GetComponent<TerritorySearchButton>();
 			Assert.True(_search.gameObject.activeInHierarchy);
 			int _price = TerritorialData.GetBasicList().GetRefreshGold();
