@@ -67,6 +67,10 @@ public class ShopTests
 				(_row.GetComponentInChildren<CurrencyIcon>()?._objectIcon ?? _row.GetComponentInChildren<ItemIcon>()._objectIcon).GetComponent<UISprite>().spriteName));
 			// The tab's currencies read what the player holds: gold, then jewels.
 			MyInfoCurrency[] _held = LobbyStart.Find<TabUseGoodsList>().GetComponentsInChildren<MyInfoCurrency>();
+			// The jewels' row shows its repeat-buy bonus: none of three bought yet, and the bonus.
+			RepeatBonusItem _repeat = _rows[4].GetComponentInChildren<RepeatBonusItem>();
+			Assert.Equal(new[] { "[ffd200]0[-][ffffff]/3[-]", "Buy 3 times for a bonus", "+10" },
+				new[] { _repeat._objectBuyCount, _repeat._objectRequireBuyCount, _repeat._objectBonusCount }.Select(LobbyStart.Text));
 			Assert.Equal(new[] { _gold.ToString("n0"), UserDataManager.UserData.GetJewelry().ToString() }, _held.Select(_currency => _currency._labelCurrency.text));
 			TapBuy(3);
 			PressOk();
@@ -579,6 +583,10 @@ public class ShopTests
 			int _count = ItemInvenManager.GetItemInvenCountByCode((int)ItemType.IT_RESOURCES_ETC, 3);
 			// The lobby's right-hand buttons show the hot-deal shop's button while the deal is open.
 			LobbyStart.RunUntil(() => GameObject.Find("UI Root/HotdealShopButton") != null);
+			// Its time left: the deal's day, less the seconds passed.
+			HotDealLobbyChecker _remain = GameObject.Find("UI Root/HotdealShopButton").GetComponentInChildren<HotDealLobbyChecker>();
+			LobbyStart.RunUntil(() => _remain._labelRemainTime.text != string.Empty);
+			Assert.StartsWith("23 : 59", _remain._labelRemainTime.text);
 			GameObject.Find("UI Root/HotdealShopButton").GetComponent<LobbyButtonTabLink>().SendMessage("OnClick");
 			TapBuy(201);
 			PressOk();
@@ -603,6 +611,8 @@ public class ShopTests
 			LobbyStart.Find<LobbyButtonHotdealPackage>().OnClickHotDealPackage();
 			HotdealPackageButton _button = null;
 			LobbyStart.RunUntil(() => (_button = Object.FindObjectOfType<HotdealPackageButton>()) != null);
+			// The package shows its time left: its day, less the seconds passed.
+			Assert.StartsWith("23h59m", LobbyStart.Text(LobbyStart.Find<HotdealPackage>()._objectRemainTime.GetComponent<HotdealPackageTimeIssue>()._objectRemainTime));
 			_button.OnClickBuyGoods();
 			PressOk();
 			LobbyStart.RunUntil(() => HotDealManager.IsBuyHotDealPackageBasic(1u));
