@@ -33,9 +33,11 @@ public class CampaignTests
 	/// <summary>The open campaign window's chapter tile, then the battle button of the stage it selects.</summary>
 	static void PlayChapterStage()
 	{
+		// The current chapter's tile (its focus shows; where the season is all cleared, its one chapter's), as the player taps it.
 		CampaignModeTile _tile = null;
 		LobbyStart.RunUntil(() => (_tile = Object.FindObjectOfType<CampaignModeTile>()) != null);
 		EngineHost.RunFrames(10);
+		_tile = Object.FindObjectsOfType<CampaignModeTile>().FirstOrDefault(_t => _t._objectFocurs.activeSelf) ?? _tile;
 		_tile.OnClickChapter();
 		CampaignContain _contain = null;
 		LobbyStart.RunUntil(() => (_contain = Object.FindObjectOfType<CampaignContain>()) != null && _contain._objectBattleButton.activeSelf);

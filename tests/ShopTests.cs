@@ -278,6 +278,8 @@ public class ShopTests
 			Assert.Equal("200", LobbyStart.Find<CurrencyViewer>()._labelCount.text);
 			NewbieAttendanceGridItem[] _days = _board._transformGridItem.Select(_place => _place.GetComponentInChildren<NewbieAttendanceGridItem>()).ToArray();
 			Assert.Equal(Enumerable.Range(1, 7).Select(_day => "Day " + _day), _days.Select(_day => LobbyStart.Text(_day._objectDayText)));
+			// Each day names its reward: the second's, 200 gold.
+			Assert.Equal(new[] { "Gold", "×200" }, _days[1]._objectRewardText.Select(_text => LobbyStart.Text(_text)));
 			Assert.Equal(new[] { true, false, false }, _days.Take(3).Select(_day => _day._objectGetComplete.activeSelf));
 			Assert.True(_days[2]._objectFlag.activeSelf);
 			Assert.Equal("Welcome back! Attendance day 2", LobbyStart.Text(_board._objectBalloonText));
