@@ -61,6 +61,26 @@ public class PvpTests
 	}
 
 	/// <summary>
+	/// The PVP menu's arena entry, its week result tapped through, its matching start; the battle's draft played (its start
+	/// sent to arenaBattleStart).
+	/// </summary>
+	internal static ArenaBattleGuideContain StartArenaMatch(Host.Program.Session _session)
+	{
+		Open<ArenaMenuButtonLink>().OnClick();
+		ArenaWindow _window = null;
+		LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<ArenaWindow>()) != null && _window._objectWeekResultWindow.activeSelf);
+		ArenaWeekResultWindow _weekResult = _window._objectWeekResultWindow.GetComponent<ArenaWeekResultWindow>();
+		LobbyStart.RunUntil(() =>
+		{
+			_weekResult.OnClick();
+			return !_weekResult.gameObject.activeSelf;
+		}, 30f);
+		GameObject.Find("MatchingButton").GetComponent<ArenaMatchingButton>().OnClickMatchingStart();
+		LobbyStart.RunUntil(BattleLoading);
+		return PlayArenaDraft(_session, "arenaBattleStart");
+	}
+
+	/// <summary>
 	/// Scene 7's arena draft: in each of the player's turns, as many of its characters as the turn allows,
 	/// each on a free cell, then the turn's end; until the battle's start request is sent (the _starts-th). Returns the draft's guide.
 	/// </summary>
@@ -178,18 +198,7 @@ public class PvpTests
 	{
 		using (Host.Program.Session _session = LobbyStart.Start("enemyGaveUp"))
 		{
-			Open<ArenaMenuButtonLink>().OnClick();
-			ArenaWindow _window = null;
-			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<ArenaWindow>()) != null && _window._objectWeekResultWindow.activeSelf);
-			ArenaWeekResultWindow _weekResult = _window._objectWeekResultWindow.GetComponent<ArenaWeekResultWindow>();
-			LobbyStart.RunUntil(() =>
-			{
-				_weekResult.OnClick();
-				return !_weekResult.gameObject.activeSelf;
-			}, 30f);
-			GameObject.Find("MatchingButton").GetComponent<ArenaMatchingButton>().OnClickMatchingStart();
-			LobbyStart.RunUntil(BattleLoading);
-			PlayArenaDraft(_session, "arenaBattleStart");
+			StartArenaMatch(_session);
 			ArenaEnemyGiveUpWindow _giveUp = null;
 			LobbyStart.RunUntil(() => (_giveUp = Object.FindObjectOfType<ArenaEnemyGiveUpWindow>()) != null);
 			Assert.Equal("Your opponent has left the match.", LobbyStart.Text(_giveUp._objectMessage));

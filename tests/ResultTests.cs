@@ -253,19 +253,7 @@ public class ResultTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			GameObject.Find("PVPButton").SendMessage("OnClick");
-			LobbyStart.Find<ArenaMenuButtonLink>().OnClick();
-			ArenaWindow _window = null;
-			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<ArenaWindow>()) != null && _window._objectWeekResultWindow.activeSelf);
-			ArenaWeekResultWindow _weekResult = _window._objectWeekResultWindow.GetComponent<ArenaWeekResultWindow>();
-			LobbyStart.RunUntil(() =>
-			{
-				_weekResult.OnClick();
-				return !_weekResult.gameObject.activeSelf;
-			}, 30f);
-			GameObject.Find("MatchingButton").GetComponent<ArenaMatchingButton>().OnClickMatchingStart();
-			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW);
-			PvpTests.PlayArenaDraft(_session, "arenaBattleStart");
+			PvpTests.StartArenaMatch(_session);
 			GameObject[] _buttons = Buttons(_r => _r._objectArenaModeButtonList);
 			Assert.Single(_session.Requests("arenaBattleClear"));
 			Assert.Equal(new[] { "Ok", "ReMatch" }, _buttons.Select(_button => _button.name));
