@@ -453,10 +453,10 @@ public class ChallengeTests
 			// The progress sent is the share of the dungeon's health taken (0-100).
 			Assert.InRange(int.Parse(new JSONObject(_session.Requests("partyRaidBattleClear")[0]).GetField("progress").str), 0, 100);
 			LobbyStart.RunUntil(() => BattlePlayManager.GetPartyInvenBasic().ProgressRate == 40);
-			// The result shows the dungeon's level and the party's progress.
 			PartyRaidResultProgress _progress = null;
 			LobbyStart.RunUntil(() => (_progress = Object.FindObjectOfType<PartyRaidResultProgress>()) != null, 30f);
-			Assert.Equal("Sunken Ruins|Normal|40%", LobbyStart.Text(_progress._objectDungeonName) + "|" + LobbyStart.Text(_progress._objectDungeonLevel) + "|" + LobbyStart.Text(_progress._objectProgressRate));
+			// The result shows the dungeon's level (the party's, created at Hard) and the party's progress.
+			Assert.Equal(new[] { "Sunken Ruins", "Hard", "40%" }, new[] { LobbyStart.Text(_progress._objectDungeonName), LobbyStart.Text(_progress._objectDungeonLevel), LobbyStart.Text(_progress._objectProgressRate) });
 			Assert.Equal(_playCount - 1, UserDataManager.DailyData.GetPartyRaidPlayCount());
 
 			// The lobby reopens the raid window within the list's refresh cool time: the public list shows, from the list it
