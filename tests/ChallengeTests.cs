@@ -448,6 +448,8 @@ public class ChallengeTests
 			_buttons.OnClickBattleEnter();
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_PARTY_RAID);
 			Assert.Single(_session.Requests("partyRaidEnter"));
+			// Longer frames, so the battle and its result fit in the list's refresh cool time (a wall clock's 15 s) below.
+			EngineHost.frameStep = 0.2f;
 			PlayBattle(_session, "partyRaidBattleClear");
 			Assert.Single(_session.Requests("partyRaidBattleStart"));
 			// The progress sent is the share of the dungeon's health taken (0-100).
