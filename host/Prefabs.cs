@@ -62,6 +62,7 @@ namespace Host
 			RegisterCommunity();
 			RegisterSpecial();
 			RegisterDeck();
+			RegisterMainInfo();
 		}
 
 		static partial void RegisterLobby();
@@ -74,6 +75,7 @@ namespace Host
 		static partial void RegisterShop();
 		static partial void RegisterCommunity();
 		static partial void RegisterSpecial();
+		static partial void RegisterMainInfo();
 
 		/// <summary>A placeholder that Resources.Load(_path) returns, named after the path's last part.</summary>
 		public static GameObject Resource(string _path)

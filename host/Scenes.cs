@@ -33,6 +33,8 @@ namespace Host
 		static partial void BuildLobbyShop();
 		static partial void BuildLobbyCommunity();
 		static partial void BuildLobbySpecial();
+		/// <summary>The lobby's main info parts (its speech balloon, the quest button and guide, the saving mode), given the main info and quest helper.</summary>
+		static partial void BuildLobbyMainInfo(MainInfo _info, MainQuestHelper _quest);
 		static partial void RegisterBattle();
 		/// <summary>Called by the battle scene's builder with its "_GameManager" root, for each mode's own battle objects.</summary>
 		static partial void BuildBattlePvp(GameObject _gameManager);
@@ -236,6 +238,7 @@ namespace Host
 			BuildLobbyCommunity();
 			BuildLobbySpecial();
 			BuildLobbyDeck();
+			BuildLobbyMainInfo(_info, _quest);
 
 			_findManager._objectFindList = s_findList.ToArray();
 			Activate(_findManager);

@@ -64,4 +64,48 @@ public class LobbyTests
 			Assert.StartsWith("Focus", _focus.name);
 		}
 	}
+
+	/// <summary>
+	/// The first lobby entry (the day's attendance already checked) opens the main quest guide on the quest done (its reward button shown); its close closes it,
+	/// and the quest button's tap opens it again on that quest. Its reward is claimed (missionReward of its inventory entry)
+	/// and shown on a card; the card's close brings the next quest, which the reward made possible, whose shortcut opens
+	/// the devil castle and closes the guide.
+	/// </summary>
+	[Fact]
+	public void MainQuestGuideShowsOnFirstEntryAndPaysItsReward()
+	{
+		using (Program.Session _session = LobbyStart.Start("attendanceChecked"))
+		{
+			MainQuestGuideWindow _guide = MainQuestHelper.instance._objectMainQuestWindow.GetComponent<MainQuestGuideWindow>();
+			LobbyStart.RunUntil(() => _guide.gameObject.activeSelf && _guide._labelQuestText.text == "Welcome to the lobby");
+			Assert.Equal("Well done! Take your reward.", _guide._labelNpcDescription.text);
+			Assert.True(_guide._objectGetRewardButton.activeSelf);
+			_guide.OnClickClose();
+			Assert.False(_guide.gameObject.activeSelf);
+			MainQuestMenuButton _button = LobbyStart.Find<MainQuestMenuButton>();
+			Assert.True(_button._objectClear.activeSelf);
+			_button.SendMessage("OnClick");
+			LobbyStart.RunUntil(() => _guide.gameObject.activeSelf && _guide._objectGetRewardButton.activeSelf);
+			Assert.Equal("Welcome to the lobby", _guide._labelQuestText.text);
+
+			long _gold = UserDataManager.UserData.GetGold();
+			_guide.OnClickGetRewardButton();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<CurrencyViewer>() != null);
+			Assert.Contains("\"inven_index\":\"4\"", Assert.Single(_session.Requests("missionReward")));
+			Assert.Equal("1,000", LobbyStart.Find<CurrencyViewer>()._labelCount.text);
+			Assert.Equal(_gold + 1000, UserDataManager.UserData.GetGold());
+			System.DateTime _shown = System.DateTime.Now;
+			LobbyStart.RunUntil(() => (System.DateTime.Now - _shown).TotalSeconds > 0.6);
+			_guide.OnClickCloseResult();
+			Assert.Equal(MissionInvenState.MIS_GOTREWARD, MissionManager.GetMissionBasicByCode(1).GetMissionInvenState());
+			LobbyStart.RunUntil(() => _guide._labelQuestText.text == "Clear the devil castle three times");
+			Assert.True(_guide._objectShortcutButton.activeSelf);
+			Assert.False(_guide._objectCardParent.activeSelf);
+
+			_guide.OnClickShortcutButton();
+			GameObject _castle = LobbyStart.Find<UIMoveController>()._targetWindowList[(int)UIMoveTargetWindowsType.UTWT_DEVIL_CASTLE];
+			LobbyStart.RunUntil(() => _castle.activeInHierarchy && !_guide.gameObject.activeSelf);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
 }

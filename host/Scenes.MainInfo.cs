@@ -1,0 +1,56 @@
+// The lobby's main info parts: the quest button and the main quest guide that the quest helper opens (on the first
+// lobby entry, from the button, and after a battle's result), with their lists, labels and buttons.
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		static partial void BuildLobbyMainInfo(MainInfo _info, MainQuestHelper _quest)
+		{
+			MainQuestGuideWindow _guide = MainQuestGuide(_quest, s_uiMoveController.gameObject);
+			// The quest button: its tap opens the guide on its quest; the guide's close sends it UpdateMission.
+			MainQuestMenuButton _button = Add<MainQuestMenuButton>(_quest._objectQuestButton);
+			_button._objectMainQuestWindow = _guide.gameObject;
+			Fill(_button);
+			Sprites(_button._objectNpcIcon);
+		}
+
+		/// <summary>
+		/// The main quest guide on the helper's "MainQuestWindow": its quest list (MainQuestGuideGridList of QuestGridItem
+		/// rows, in its scroll panel), banner, NPC, reward icons and result card, season title, backgrounds and season button;
+		/// its shortcut sends SelectTarget to _uiMoveController.
+		/// </summary>
+		static MainQuestGuideWindow MainQuestGuide(MainQuestHelper _quest, GameObject _uiMoveController)
+		{
+			GameObject _object = _quest._objectMainQuestWindow;
+			MainQuestGuideWindow _guide = Add<MainQuestGuideWindow>(_object);
+			_guide._objectUIMoveController = _uiMoveController;
+			GameObject _panel = ScrollPanel(_object, "QuestListPanel");
+			MainQuestGuideGridList _list = Add<MainQuestGuideGridList>(Child(_panel, "QuestList", true));
+			Add<UIWrapContent>(_list.gameObject).itemSize = 100;
+			_list._objectPanel = _panel;
+			_list._objectMainQuestGuideWindow = _object;
+			_guide._objectGridList = _list.gameObject;
+			_guide._objectBanner = Child(_object, "Banner", false);
+			Sprites(Fill(Add<QuestBanner>(_guide._objectBanner))._objectBannerSprite);
+			_guide._objectNpc = Child(_object, "Npc", false);
+			Add<QusetNpcController>(_guide._objectNpc);
+			_guide._objectCompleteStemp = Child(_object, "CompleteStemp", false);
+			Add<Animation>(_guide._objectCompleteStemp);
+			_guide._moveSec = 0.3f;
+			_guide._objectSeasonButton = Child(_object, "SeasonButton", true);
+			MainQuestSeasonChangeButton _season = Add<MainQuestSeasonChangeButton>(_guide._objectSeasonButton);
+			_season._objectQuestWindow = _object;
+			Fill(_season);
+			Fill(Add<ButtonEnable>(_guide._objectSeasonButton));
+			Sprites(_season._objectIcon);
+			Labels(_season._objectQuestCount, _season._objectSeasonTitle, _season._objectLimitText);
+			Fill(_guide);
+			Labels(_guide._objectSeasonTitle);
+			Sprites(_guide._objectSeasonBackgroundLeft, _guide._objectSeasonBackgroundRight);
+			return _guide;
+		}
+	}
+}
