@@ -63,6 +63,7 @@ namespace Host
 			RegisterSpecial();
 			RegisterDeck();
 			RegisterMainInfo();
+			RegisterSaving();
 		}
 
 		static partial void RegisterLobby();
@@ -76,6 +77,7 @@ namespace Host
 		static partial void RegisterCommunity();
 		static partial void RegisterSpecial();
 		static partial void RegisterMainInfo();
+		static partial void RegisterSaving();
 
 		/// <summary>A placeholder that Resources.Load(_path) returns, named after the path's last part.</summary>
 		public static GameObject Resource(string _path)

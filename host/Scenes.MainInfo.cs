@@ -15,6 +15,7 @@ namespace Host
 			_button._objectMainQuestWindow = _guide.gameObject;
 			Fill(_button);
 			Sprites(_button._objectNpcIcon);
+			BuildSettingsSavingMode();
 		}
 
 		/// <summary>

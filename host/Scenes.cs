@@ -141,6 +141,7 @@ namespace Host
 			_webView._webViewMarginArray = new[] { new WebViewMargin(), new WebViewMargin(), new WebViewMargin() };
 			Activate(Fill(_webView));
 			Activate(Add<BackButtonChecker>(Root("BackButtonChecker")));
+			Activate(Add<SavingModeControll>(Root("SavingModeControll")));
 
 			PrefabsManager _prefabs = Add<PrefabsManager>(Root("PrefabsManager"));
 			_prefabs._prefabsLoadNameList = new string[0];

@@ -821,4 +821,42 @@ public class CommunityTests
 		IPEndPoint _from = new IPEndPoint(IPAddress.Any, 0);
 		return new JSONObject(Encoding.UTF8.GetString(_client.Receive(ref _from)));
 	}
+
+	/// <summary>
+	/// The settings' saving-mode tab shows the default illustration (Elin) and the auto times; its saving button shows the
+	/// saving screen (the illustration's NPC, the sounds muted), which a press held unlocks (the sounds back). The
+	/// illustration's select window lists the choices: Random chosen shows on the tab and is kept in the player's prefs.
+	/// </summary>
+	[Fact]
+	public void SavingModeIsEnteredLeftAndItsIllustrationChosen()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			GameObject.Find("OptionWindow - Modal").transform.Find("TabButton1").SendMessage("OnPress", true);
+			GameSettingSavingMode _tab = LobbyStart.Find<GameSettingSavingMode>();
+			Assert.Equal("Elin", LobbyStart.Text(_tab._objectIllustIcon));
+			Assert.Equal(new[] { "1 min", "3 min", "5 min" }, _tab._IdleTimeLabelList.Select(_time => _time.GetComponent<SavingTimeButton>()._labelTime.text));
+			float _music = GameSettingManager.GameSettingData.GetGameSoundSettingVolumeByType(GameSettingSliderType.GSST_SOUND_BGM);
+			LobbyStart.Find<SavingModeButton>().OnClickSavingMode();
+			SavingManager _screen = LobbyStart.Find<SavingManager>();
+			Assert.Equal(0f, GameSettingManager.GameSettingData.GetGameSoundSettingVolumeByType(GameSettingSliderType.GSST_SOUND_BGM));
+			Assert.StartsWith("npc1_6", _screen._objectNpc.transform.GetChild(0).name);
+			_screen.GetComponentInChildren<SavingModeRelease>().OnPressUnLock();
+			LobbyStart.RunUntil(() => !_screen.gameObject.activeSelf);
+			Assert.Equal(_music, GameSettingManager.GameSettingData.GetGameSoundSettingVolumeByType(GameSettingSliderType.GSST_SOUND_BGM));
+
+			_tab.OnClickillustrationSelectButton();
+			SavingIllustSelectWindow _select = LobbyStart.Find<SavingIllustSelectWindow>();
+			SavingIllustSelectItem _random = null;
+			LobbyStart.RunUntil(() => (_random = _select.GetComponentsInChildren<SavingIllustSelectItem>().FirstOrDefault(_cell => _cell._labelCharName.text == "Random")) != null);
+			_random.OnClickSelect();
+			Assert.True(_random._objectSelect.activeSelf);
+			_select.OnClickSelect();
+			Assert.False(_select.gameObject.activeSelf);
+			Assert.Equal("Random", LobbyStart.Text(_tab._objectIllustIcon));
+			Assert.Equal("GUI1*icon_illust_random", PlayerPrefs.GetString("_IdleModeIllustIcon" + UserDataManager.UserData.GetUserIndex()));
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
 }

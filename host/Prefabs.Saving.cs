@@ -1,0 +1,58 @@
+// The saving mode's prefabs: the saving screen (its manager, and the release that a press held unlocks), the
+// illustration and theme select windows with their lists, and their rows of five cells.
+using UnityEngine;
+
+namespace Host
+{
+	public static partial class Prefabs
+	{
+		static partial void RegisterSaving()
+		{
+			GameObject _screen = Resource("Prefabs/SavingMode/UIRoot(SavingMode)");
+			SavingManager _manager = Kit.Fill(_screen.AddComponent<SavingManager>());
+			Kit.Fill(Kit.Add<ButtonEnable>(_manager._objectBlind));
+			SavingModeRelease _release = Part<SavingModeRelease>(_screen, "SavingModeRelease");
+			_release._objectRoot = _screen;
+
+			SelectWindow<SavingIllustSelectWindow, SavingIllustSelectGrid>("SavingillustrationWindow");
+			SelectWindow<SavingThemeSelectWindow, SavingThemeSelectGrid>("SavingThemeWindow");
+			foreach (GameObject _cell in Row<SavingIllustSelectItem>("SavingillustrationSelectGridItemx5"))
+			{
+				Kit.Sprites(_cell.GetComponent<SavingIllustSelectItem>()._objectNone);
+			}
+			Row<SavingThemeSelectItem>("SavingThemeSelectGridItemx5");
+		}
+
+		/// <summary>A select window (closed by its ModalWindow) over its list, a UIWrapContent in a scroll panel, which tells the window its pick.</summary>
+		static void SelectWindow<TWindow, TGrid>(string _name) where TWindow : Component where TGrid : Component
+		{
+			GameObject _window = Resource("Prefabs/SavingMode/" + _name);
+			Kit.Add<ModalWindow>(_window);
+			TWindow _script = Kit.Add<TWindow>(_window);
+			GameObject _panel = Kit.Child(_window, "Panel", true);
+			_panel.AddComponent<UIPanel>();
+			_panel.AddComponent<UIScrollView>().movement = UIScrollView.Movement.Vertical;
+			_panel.AddComponent<ScrollPanelInit>();
+			GameObject _list = Kit.Child(_panel, "Grid", false);
+			_list.AddComponent<UIWrapContent>();
+			TGrid _grid = _list.AddComponent<TGrid>();
+			typeof(TGrid).GetField("_objectParent").SetValue(_grid, _window);
+			typeof(TGrid).GetField("_objectPanel").SetValue(_grid, _panel);
+			typeof(TWindow).GetField(typeof(TWindow) == typeof(SavingThemeSelectWindow) ? "_objecThemeSelectGrid" : "_objectIllustSelectGrid").SetValue(_script, _list);
+			Kit.Fill(_script);
+		}
+
+		/// <summary>A list's row of five cells (GridItemListOut), each carrying T.</summary>
+		static GameObject[] Row<T>(string _name) where T : Component
+		{
+			GameObject _row = Resource("Prefabs/SavingMode/" + _name);
+			GameObject[] _cells = new GameObject[5];
+			for (int i = 0; i < _cells.Length; i++)
+			{
+				_cells[i] = Part<T>(_row, "Cell" + i).gameObject;
+			}
+			_row.AddComponent<GridItemListOut>()._itemList = _cells;
+			return _cells;
+		}
+	}
+}
