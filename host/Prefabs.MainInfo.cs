@@ -10,6 +10,10 @@ namespace Host
 			Kit.Fill(Resource("Prefabs/MainQuestGuideWindow/QuestRewardItem").AddComponent<QuestRewardItem>());
 			Kit.Fill(Resource("Prefabs/MainQuestGuideWindow/QuestGridItem").AddComponent<QuestGridItem>());
 			Resource("Prefabs/Effect/QuestReward_eff");
+			// The mission row's achievement score icon (an achievement with a score shows it; its tap shows the score's card).
+			MissionGridItem _mission = ((GameObject)Resources.Load("Prefabs/MissionGUI/MissionGridItem")).GetComponent<MissionGridItem>();
+			AchieveScoreIcon _score = Kit.Fill(_mission._objectAchiveScoreIcon.AddComponent<AchieveScoreIcon>());
+			Kit.Sprites(_score._objectIcon);
 		}
 	}
 }

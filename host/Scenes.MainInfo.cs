@@ -16,6 +16,37 @@ namespace Host
 			Fill(_button);
 			Sprites(_button._objectNpcIcon);
 			BuildSettingsSavingMode();
+			LobbyArarmObject(_info._objectLobbyArarm);
+			// The territory's looting target on the top bar (the territory sends SetTerritoryLootingInfo to the main info): the
+			// enemy's name, and its info tap opens his player card.
+			TerritoryLootingUserInfo _looting = AddChild<TerritoryLootingUserInfo>(_info.gameObject, "TerritoryLootingUserInfo", true);
+			Labels(_looting._objectEnemyName);
+			Fill(Add<ChildWidgetSort>(_looting.gameObject));
+			PlayerCard(_looting.gameObject);
+			_info._objectTerritoryLootingUserInfo = _looting.gameObject;
+			s_uiMoveController._targetWindowList[(int)UIMoveTargetWindowsType.UTWT_TERRITORY].GetComponent<TerritorialExpansion>()._objectMainInfo = _info.gameObject;
+		}
+
+		/// <summary>
+		/// The lobby's speech balloon (LobbyArarm, shown at each lobby entry): the NPC (LobbyNpcController, the guide npc1_6
+		/// by default) and the balloon (LobbySpeechBalloon, faded in by itself) with the stage's story text, the guide's
+		/// name and the last stage's quick start through the lobby's stage starter.
+		/// </summary>
+		static void LobbyArarmObject(GameObject _object)
+		{
+			LobbyArarm _ararm = Add<LobbyArarm>(_object);
+			LobbyNpcController _npc = Add<LobbyNpcController>(Child(_object, "LobbyNpc", false));
+			_npc._defaultNpc = "npc1_6";
+			_npc._inDuration = _npc._outDuration = 0.3f;
+			_ararm._lobbyNpcObject = _npc.gameObject;
+			LobbySpeechBalloon _balloon = Add<LobbySpeechBalloon>(Child(_object, "SpeechBalloon", false));
+			_balloon._objectCampaignStageStarter = s_uiMoveController._objectCampaignStageStarter;
+			_balloon._fadeInDelay = _balloon._fadeInDuration = 0.2f;
+			Fill(_balloon);
+			Fill(Add<LobbyVoicePlayer>(_balloon._objectVoiceButton));
+			Add<FadeEffectRecursive>(_balloon.gameObject);
+			Add<ActiveFadeProcess>(_balloon.gameObject);
+			_ararm._speechBalloonObject = _balloon.gameObject;
 		}
 
 		/// <summary>

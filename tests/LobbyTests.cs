@@ -108,4 +108,26 @@ public class LobbyTests
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
+
+	/// <summary>
+	/// Each lobby entry shows the speech balloon: the guide (its NPC and name) with the last stage's story text, the player's
+	/// name in it; its campaign button quick-starts the last stage (the campaign opens on it, its battle button shown).
+	/// </summary>
+	[Fact]
+	public void SpeechBalloonShowsOnEntryAndQuickStartsTheLastStage()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbySpeechBalloon _balloon = null;
+			LobbyStart.RunUntil(() => (_balloon = Object.FindObjectOfType<LobbySpeechBalloon>()) != null);
+			Assert.Equal("Welcome back, " + UserDataManager.UserData.GetID() + ". The frontier is waiting for you.", _balloon._contentLabel.text);
+			Assert.Equal("Guide", _balloon._curLabelNpcName.text);
+			Assert.StartsWith("npc1_6", LobbyStart.Find<LobbyNpcController>().transform.GetChild(0).name);
+			Assert.True(_balloon._campaignButton.activeSelf);
+			_balloon.OnClickTargetCampaignButton();
+			CampaignContain _contain = null;
+			LobbyStart.RunUntil(() => (_contain = Object.FindObjectOfType<CampaignContain>()) != null && _contain._objectBattleButton.activeSelf);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
 }

@@ -521,4 +521,27 @@ public class ShopTests
 			Close(LobbyStart.Find<RecoveryRewardWindow>().gameObject);
 		}
 	}
+
+	/// <summary>
+	/// An achievement with a score (2001's 10) shows the score on its row's icon; its reward's claim adds the score to the
+	/// player's.
+	/// </summary>
+	[Fact]
+	public void AnAchievementsScoreShowsAndIsAddedWithItsReward()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbyStart.Find<LobbyButtonMission>().SendMessage("OnClick");
+			LobbyStart.Find<MissionWindow>().GetComponentsInChildren<TabButton>().Single(_tab => _tab._uniqueIndex == (int)MissionTerm.MISSION_TERM_ACHIEVEVEMNT).SendMessage("OnPress", true);
+			MissionGridItem _row = MissionRow(2001);
+			AchieveScoreIcon _score = _row._objectAchiveScoreIcon.GetComponent<AchieveScoreIcon>();
+			Assert.True(_score.gameObject.activeSelf);
+			Assert.Equal("10", _score._labelScore.text);
+			Assert.Equal("currency_achievescore", _score._objectIcon.GetComponent<UISprite>().spriteName);
+			int _points = UserDataManager.UserData.GetAchievementScore();
+			_row.OnBtnReward();
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetAchievementScore() == _points + 10);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
 }

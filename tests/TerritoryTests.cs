@@ -215,4 +215,23 @@ public class TerritoryTests
 			LobbyStart.RunUntil(() => !_shop.gameObject.activeSelf);
 		}
 	}
+
+	/// <summary>The looting's target shows on the lobby's top bar (his name); its info tap opens his player card.</summary>
+	[Fact]
+	public void LootingTargetShowsOnTheTopBarAndOpensHisCard()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			TerritorialExpansion _expansion = OpenTerritory();
+			TerritoryLootingUserInfo _info = LobbyStart.Find<TerritoryLootingUserInfo>();
+			Assert.False(_info._objectInfoButton.activeSelf);
+			_expansion.OnClickLooting();
+			LobbyStart.RunUntil(() => TerritorialManager.CurrentOwnerIndex == 2 && _info._objectInfoButton.activeSelf);
+			Assert.Equal(TerritorialManager.CurrentOwnerID, LobbyStart.Text(_info._objectEnemyName));
+			_info.OnClickInfo();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() != null);
+			Assert.Contains("\"user_index\":\"2\"", _session.Requests("selectOtherUserData").Last());
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
 }
