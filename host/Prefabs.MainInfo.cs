@@ -14,6 +14,8 @@ namespace Host
 			MissionGridItem _mission = ((GameObject)Resources.Load("Prefabs/MissionGUI/MissionGridItem")).GetComponent<MissionGridItem>();
 			AchieveScoreIcon _score = Kit.Fill(_mission._objectAchiveScoreIcon.AddComponent<AchieveScoreIcon>());
 			Kit.Sprites(_score._objectIcon);
+			// The tutorial window's lesson row: its tap (OnClickListItem) plays its lesson.
+			Kit.Fill(Resource("Prefabs/TutorialLinkButton/TutorialGridListItem").AddComponent<TutorialGridListItem>());
 		}
 	}
 }

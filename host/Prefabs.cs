@@ -64,6 +64,7 @@ namespace Host
 			RegisterDeck();
 			RegisterMainInfo();
 			RegisterSaving();
+			RegisterCostume();
 		}
 
 		static partial void RegisterLobby();
@@ -78,6 +79,7 @@ namespace Host
 		static partial void RegisterSpecial();
 		static partial void RegisterMainInfo();
 		static partial void RegisterSaving();
+		static partial void RegisterCostume();
 
 		/// <summary>A placeholder that Resources.Load(_path) returns, named after the path's last part.</summary>
 		public static GameObject Resource(string _path)

@@ -17,6 +17,8 @@ namespace Host
 			Sprites(_button._objectNpcIcon);
 			BuildSettingsSavingMode();
 			LobbyArarmObject(_info._objectLobbyArarm);
+			BuildReturnAttendanceList();
+			BuildTutorialReplay();
 			// The territory's looting target on the top bar (the territory sends SetTerritoryLootingInfo to the main info): the
 			// enemy's name, and its info tap opens his player card.
 			TerritoryLootingUserInfo _looting = AddChild<TerritoryLootingUserInfo>(_info.gameObject, "TerritoryLootingUserInfo", true);

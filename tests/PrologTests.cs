@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.IO;
 using Host;
 using UnityEngine;
@@ -67,5 +68,34 @@ public class PrologTests
 		PrologSetBasic _step = PrologSetData.GetCurrentStep();
 		Assert.NotNull(_step);
 		return _step;
+	}
+
+	/// <summary>
+	/// The lobby's tutorial window lists its group's lessons; a lesson's tap plays it (the guide's name and text, the
+	/// player's name in it), its steps go on by taps (the text shown whole, then the next step), and at its end the window
+	/// shows again, the lesson marked seen.
+	/// </summary>
+	[Fact]
+	public void ATutorialLessonIsReplayedFromTheTutorialWindow()
+	{
+		using (Program.Session s = LobbyStart.Start())
+		{
+			LobbyStart.Find<TutorialPopButton>().OnClickTutorialButton();
+			TutorialManagerModal _window = FindObjectManager.instance.GetObject("TutorialWindow - Modal").GetComponent<TutorialManagerModal>();
+			TutorialGridListItem _row = null;
+			LobbyStart.RunUntil(() => (_row = _window.GetComponentsInChildren<TutorialGridListItem>().FirstOrDefault(_item => _item._labelTitle.gameObject.activeSelf)) != null);
+			Assert.Equal("First steps", _row._labelTitle.text);
+			_row.OnClickListItem();
+			NewbieTutorialManager _lesson = LobbyStart.Find<NewbieTutorialManager>();
+			Assert.False(_window.gameObject.activeSelf);
+			Assert.Equal("Guide", _lesson._labelNpcName.text);
+			Assert.Equal("Welcome, " + UserDataManager.UserData.GetID() + ".", _lesson._labelScriptText.text);
+			_lesson.OnNextStepButton();
+			_lesson.OnNextStepButton();
+			Assert.False(_lesson.gameObject.activeSelf);
+			Assert.True(_window.gameObject.activeSelf);
+			Assert.True(UserDataManager.UserData._isTutorial(1));
+			Assert.Empty(EngineHost.exceptions);
+		}
 	}
 }

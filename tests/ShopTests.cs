@@ -544,4 +544,56 @@ public class ShopTests
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
+
+	/// <summary>
+	/// The costume shop's rows hold a cell for each costume on sale (the knight's two); the second's cell tapped shows it in
+	/// the viewer, and its cell takes the selection.
+	/// </summary>
+	[Fact]
+	public void ASecondCostumeIsChosenFromTheShopsCells()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			ShopMenu().OnClickCostumeShop();
+			CostumeShopViewer _viewer = null;
+			LobbyStart.RunUntil(() => (_viewer = Object.FindObjectOfType<CostumeShopViewer>()) != null);
+			Assert.Equal("Parade Armor\nKnight", LobbyStart.Text(_viewer._labelCostumeName));
+			CostumeShopGridItem[] _cells = null;
+			LobbyStart.RunUntil(() => (_cells = LobbyStart.Find<CostumeShopGridList>().GetComponentsInChildren<CostumeShopGridItem>().Where(_cell => _cell.gameObject.activeInHierarchy).ToArray()).Length == 2);
+			Assert.Equal(new[] { "Parade Armor\nKnight", "Festival Robe\nKnight" }, _cells.Select(_cell => LobbyStart.Text(_cell._costumeName)));
+			Assert.True(_cells[0]._objectSelectLine.activeSelf);
+			_cells[1].OnClickCharCostumeChange();
+			LobbyStart.RunUntil(() => LobbyStart.Text(_viewer._labelCostumeName) == "Festival Robe\nKnight");
+			Assert.True(_cells[1]._objectSelectLine.activeSelf);
+			Assert.False(_cells[0]._objectSelectLine.activeSelf);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
+	/// A returning player's entry (attendance type 2) opens the returning player's attendance: the day's reward (its first
+	/// day's 100 gold) is added and its card shows; after the card, the first day's slot is checked, the second's not; its
+	/// close closes it.
+	/// </summary>
+	[Fact]
+	public void ReturnAttendanceShowsAndRewardsOnEntry()
+	{
+		using (Program.Session _session = LobbyStart.Start("returnAttendance"))
+		{
+			GameObject _window = FindObjectManager.instance.GetObject("ReturnAttendanceCheckWindow - Modal");
+			LobbyStart.RunUntil(() => _window.activeInHierarchy);
+			Assert.Equal(AttendanceFlag.AF_RETURN, UserDataManager._attendanceSetData.GetAttendanceFlag());
+			Assert.Equal(1000100, UserDataManager.UserData.GetGold());
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ViewerCardWindow>() != null);
+			Assert.Equal("100", LobbyStart.Find<CurrencyViewer>()._labelCount.text);
+			LobbyStart.Find<ViewerCardWindow>().OnClose();
+			ReturnAttendanceItem[] _days = _window.GetComponentsInChildren<ReturnAttendanceItem>();
+			LobbyStart.RunUntil(() => _days[0]._objectGetIcon.activeSelf);
+			Assert.Equal(new[] { "Gold pouch", "Gold pouch" }, _days.Take(2).Select(_day => _day._labelRewardTitle.text));
+			Assert.False(_days[1]._objectGetIcon.activeSelf);
+			_window.GetComponent<ReturnAttendanceCheckWindow>().OnClickCloseWindow();
+			LobbyStart.RunUntil(() => !_window.activeSelf);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
 }

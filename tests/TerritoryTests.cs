@@ -229,8 +229,8 @@ public class TerritoryTests
 			LobbyStart.RunUntil(() => TerritorialManager.CurrentOwnerIndex == 2 && _info._objectInfoButton.activeSelf);
 			Assert.Equal(TerritorialManager.CurrentOwnerID, LobbyStart.Text(_info._objectEnemyName));
 			_info.OnClickInfo();
-			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() != null);
-			Assert.Contains("\"user_index\":\"2\"", _session.Requests("selectOtherUserData").Last());
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() != null && _session.Requests("selectOtherUserData").Count == 1);
+			Assert.Contains("\"user_index\":\"2\"", _session.Requests("selectOtherUserData")[0]);
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}

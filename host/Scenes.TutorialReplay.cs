@@ -1,0 +1,37 @@
+// The tutorial window's replays: its lesson list (TutorialGrid of TutorialGridListItem rows, scrolled by GridListScroll)
+// and the lesson player (NewbieTutorialManager) that a row's tap starts and that reopens the window at its end.
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		static void BuildTutorialReplay()
+		{
+			GameObject _modal = s_findList.Find(_object => _object.name == "TutorialWindow - Modal");
+			TutorialManagerModal _window = _modal.GetComponent<TutorialManagerModal>();
+			GameObject _panel = ScrollPanel(_window._objectGridPanel, "ListPanel", UIScrollView.Movement.Vertical);
+			TutorialGrid _grid = Add<TutorialGrid>(Child(_panel, "TutorialGrid", true));
+			Add<GridListScroll>(_grid.gameObject);
+			_grid._ownerWindow = _modal;
+			_grid._objectPanel = _panel;
+			Object.Destroy(_window._newbieTutoManager);
+			_window._newbieTutoManager = NewbieTutorial(s_modals);
+			// The window a lesson hides while it plays and shows again at its end: the tutorial window itself.
+			Object.Destroy(_window._objectActive);
+			_window._objectActive = _modal;
+		}
+
+		/// <summary>
+		/// A newbie tutorial's lesson player (NewbieTutorialManager, inactive until a lesson is set up): its guide's icon
+		/// and name, the lesson's text, the help pop-up it places and the focus it points.
+		/// </summary>
+		static GameObject NewbieTutorial(GameObject _parent)
+		{
+			NewbieTutorialManager _manager = Fill(Add<NewbieTutorialManager>(Child(_parent, "NewbieTutorialManager", false)));
+			Add<nguiSpriteChanger>(_manager._spriteNpcIcon.gameObject)._uiSprite = _manager._spriteNpcIcon;
+			return _manager.gameObject;
+		}
+	}
+}
