@@ -14,6 +14,12 @@ namespace Host
 			MissionGridItem _mission = ((GameObject)Resources.Load("Prefabs/MissionGUI/MissionGridItem")).GetComponent<MissionGridItem>();
 			AchieveScoreIcon _score = Kit.Fill(_mission._objectAchiveScoreIcon.AddComponent<AchieveScoreIcon>());
 			Kit.Sprites(_score._objectIcon);
+			// The rune icon (the card's rune slots, the rewards): its tap reports its slot to its panel; its images and level.
+			GameObject _equipIcon = (GameObject)Resources.Load("Prefabs/Icon/EquipIcon");
+			_equipIcon.AddComponent<IconSelectTrigger>();
+			EquipIcon _equip = Kit.Fill(_equipIcon.AddComponent<EquipIcon>());
+			Kit.Sprites(_equip._objectIcon1, _equip._objectIcon2);
+			Kit.Labels(_equip._objectLevel);
 			// The tutorial window's lesson row: its tap (OnClickListItem) plays its lesson.
 			Kit.Fill(Resource("Prefabs/TutorialLinkButton/TutorialGridListItem").AddComponent<TutorialGridListItem>());
 		}

@@ -1053,4 +1053,38 @@ public class CharacterTests
 			Assert.False(SoulItemInvenManager.GetSoulItemInvenByIndex(2).IsLock());
 		}
 	}
+
+	/// <summary>
+	/// The card's parts: character 2's (Guardian's) empty first rune slot, tapped, opens the equipment inventory for it; its
+	/// set panel names his set (Vanguard) with its two members, a member's icon opens his simple card and the set's help its
+	/// tooltip; the card's section tab (the rune's, 2) slides its panel to that section.
+	/// </summary>
+	[Fact]
+	public void TheCardsRuneSlotSetPanelAndSectionTabsAnswerTheirTaps()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			CharCardModalWindow _card = OpenCharacterCard(2);
+			CharAbilltySlotInfo _slots = _card.GetComponentInChildren<CharAbilltySlotInfo>();
+			LobbyStart.RunUntil(() => _slots._objectEmptySlot[0].activeSelf && _slots._objectEmptySlot[1].activeSelf);
+			_slots._objectEmptySlot[0].GetComponent<IconSelectTrigger>().OnClick();
+			EquipmentWindow _equipment = Window("EquipmentWindow").GetComponent<EquipmentWindow>();
+			LobbyStart.RunUntil(() => _equipment.gameObject.activeInHierarchy);
+			_equipment.SendMessage("OnClose");
+
+			CharSetInfoMation _set = _card.GetComponentInChildren<CharSetInfoMation>();
+			Assert.Equal("Vanguard", _set._labelSetEffectName.text);
+			Assert.Equal(new[] { true, true, false }, _set._objectSetCharIcon.Select(_member => _member.activeSelf));
+			_set._objectSetCharIcon[0].GetComponent<CharDisplayIconItem>().OnClickSetCharIcon();
+			Assert.True(FindObjectManager.instance.GetObject("CharCardSimpleWindow").activeSelf);
+			_set.OnClickSetEffectTooltip();
+			DeckSetTooltip _tooltip = LobbyStart.Find<DeckSetTooltip>();
+			Assert.Equal("Vanguard", _tooltip._labelName.text);
+
+			_card.GetComponentsInChildren<ScrollTabIndexButton>().Single(_tab => _tab._scrollTabIndex == 2).OnClickButton();
+			PanelSlideMove _slide = _card.GetComponent<PanelSlideMove>();
+			LobbyStart.RunUntil(() => _slide._uiPanel.clipOffset.y == 600f);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
 }

@@ -1,0 +1,69 @@
+// The character card's parts that its ability panels hold: the rune slot panel (CharAbilltySlotInfo: two slots, each a
+// rune icon made in its parent, its name, grade and empty mark), the set panel (CharSetInfoMation: the set's icon, name
+// and its members' icons, CharDisplayIconItem, and the set's tooltip), and the card's section tabs (ScrollTabIndexButton)
+// that slide its panel (PanelSlideMove: level, skill, rune, soul item, awakening, evolution).
+using System.Reflection;
+using UnityEngine;
+using static Host.Kit;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		static void BuildCardParts()
+		{
+			GameObject _cardObject = s_uiMoveController._targetWindowList[(int)UIMoveTargetWindowsType.UTWT_CHAR_CARD_WINDOW];
+			CharAbillty _abillty = _cardObject.GetComponent<CharCardModalWindow>()._objectCharAbillty.GetComponent<CharAbillty>();
+
+			CharAbilltySlotInfo _slots = Add<CharAbilltySlotInfo>(_abillty._objectEquipInfo);
+			_slots._objectCharCardWindow = _cardObject;
+			_slots._iconParent = new Transform[2];
+			_slots._objectEmptySlot = new GameObject[2];
+			_slots._objectSlotName = new GameObject[2];
+			_slots._objectMainGradeIcon = new GameObject[2];
+			for (int i = 0; i < 2; i++)
+			{
+				_slots._iconParent[i] = Child(_slots.gameObject, "Slot" + i, true).transform;
+				// An empty slot's tap reports its slot (1, 2) to the panel, as its rune icon's does.
+				IconSelectTrigger _empty = Add<IconSelectTrigger>(Child(_slots.gameObject, "EmptySlot" + i, false));
+				typeof(IconSelectTrigger).GetField("_uniqueIndex", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(_empty, (uint)(i + 1));
+				typeof(IconSelectTrigger).GetField("_objectEventTrigger", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(_empty, _slots.gameObject);
+				_slots._objectEmptySlot[i] = _empty.gameObject;
+				_slots._objectSlotName[i] = Child(_slots.gameObject, "SlotName" + i, false);
+				Labels(_slots._objectSlotName[i]);
+				_slots._objectSlotName[i].SetActive(false);
+				_slots._objectMainGradeIcon[i] = Child(_slots.gameObject, "MainGradeIcon" + i, false);
+			}
+			_slots._objectSubGradeIconSlot1 = new GameObject[0];
+			_slots._objectSubGradeIconSlot2 = new GameObject[0];
+			Fill(_slots);
+			Add<FadeEffectRecursive>(_slots.gameObject);
+
+			CharSetInfoMation _set = Add<CharSetInfoMation>(_abillty._objectCharSetInfo);
+			_set._objectSetCharIcon = new GameObject[3];
+			for (int i = 0; i < 3; i++)
+			{
+				CharDisplayIconItem _member = AddChild<CharDisplayIconItem>(_set.gameObject, "SetChar" + i, false);
+				Sprites(_member._objectCharIcon);
+				_set._objectSetCharIcon[i] = _member.gameObject;
+			}
+			_set._objectSetEffectTooltip = AddChild<DeckSetTooltip>(s_modals, "CardSetEffectTooltip", false).gameObject;
+			Fill(_set);
+			Add<FadeEffectRecursive>(_set.gameObject);
+
+			GameObject _panel = ScrollPanel(_cardObject, "AbilltyPanel", UIScrollView.Movement.Vertical);
+			PanelSlideMove _slide = Add<PanelSlideMove>(_cardObject);
+			_slide._transformMove = _panel.transform;
+			_slide._uiPanel = _panel.GetComponent<UIPanel>();
+			_slide._uiScrollView = _panel.GetComponent<UIScrollView>();
+			_slide._slideList = new[] { 0f, 300f, 600f, 900f, 1200f, 1500f };
+			_slide._slideSeconds = 0.2f;
+			for (int i = 0; i < _slide._slideList.Length; i++)
+			{
+				ScrollTabIndexButton _tab = AddChild<ScrollTabIndexButton>(_cardObject, "ScrollTab" + i, true);
+				_tab._objectParent = _cardObject;
+				_tab._scrollTabIndex = i;
+			}
+		}
+	}
+}
