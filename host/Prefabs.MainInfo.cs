@@ -20,6 +20,9 @@ namespace Host
 			EquipIcon _equip = Kit.Fill(_equipIcon.AddComponent<EquipIcon>());
 			Kit.Sprites(_equip._objectIcon1, _equip._objectIcon2);
 			Kit.Labels(_equip._objectLevel);
+			// The update notice's row: its title, contents and shortcut button.
+			UpdateEventNoticeGridItem _notice = Kit.Fill(Resource("Prefabs/Festival/UpdateEventNoticeGridItem").AddComponent<UpdateEventNoticeGridItem>());
+			Kit.Labels(_notice._objectTitle, _notice._objectContents);
 			// The tutorial window's lesson row: its tap (OnClickListItem) plays its lesson.
 			Kit.Fill(Resource("Prefabs/TutorialLinkButton/TutorialGridListItem").AddComponent<TutorialGridListItem>());
 		}

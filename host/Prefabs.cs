@@ -65,6 +65,7 @@ namespace Host
 			RegisterMainInfo();
 			RegisterSaving();
 			RegisterCostume();
+			RegisterGrowthSlots();
 		}
 
 		static partial void RegisterLobby();
@@ -80,6 +81,7 @@ namespace Host
 		static partial void RegisterMainInfo();
 		static partial void RegisterSaving();
 		static partial void RegisterCostume();
+		static partial void RegisterGrowthSlots();
 
 		/// <summary>A placeholder that Resources.Load(_path) returns, named after the path's last part.</summary>
 		public static GameObject Resource(string _path)

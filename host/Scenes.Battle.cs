@@ -165,7 +165,12 @@ namespace Host
 			BuildBattleSpecial(_gameManager);
 
 			// The quest helper that the result step asks once a result is shown (MainQuestHelper.instance; it knows level 7).
-			Activate(Fill(Add<MainQuestHelper>(Root("MainQuestHelper"))));
+			MainQuestHelper _questHelper = Add<MainQuestHelper>(Root("MainQuestHelper"));
+			// Its main quest guide, which the result opens on a quest cleared in the battle (and is told its close).
+			_questHelper._objectMainQuestWindow = Child(_uiRoot, "MainQuestWindow", false);
+			Object.Destroy(_resultScript._objectMainQuestWindow);
+			_resultScript._objectMainQuestWindow = MainQuestGuide(_questHelper, Child(_uiRoot, "UIMoveController", false)).gameObject;
+			Activate(Fill(_questHelper));
 			_findManager._objectFindList = s_findList.ToArray();
 			Activate(_findManager);
 			_uiRoot.SetActive(true);

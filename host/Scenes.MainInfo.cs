@@ -20,6 +20,7 @@ namespace Host
 			BuildReturnAttendanceList();
 			BuildTutorialReplay();
 			BuildCardParts();
+			BuildUpdateNotice();
 			// The territory's looting target on the top bar (the territory sends SetTerritoryLootingInfo to the main info): the
 			// enemy's name, and its info tap opens his player card.
 			TerritoryLootingUserInfo _looting = AddChild<TerritoryLootingUserInfo>(_info.gameObject, "TerritoryLootingUserInfo", true);

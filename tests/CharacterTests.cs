@@ -1087,4 +1087,34 @@ public class CharacterTests
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
+
+	/// <summary>
+	/// The level-up row's material slots show the materials picked (6, then 5); the first slot's tap takes its material
+	/// back, so the level-up takes only the other.
+	/// </summary>
+	[Fact]
+	public void AMaterialIsTakenBackFromItsLevelUpSlot()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			CharCardModalWindow _card = OpenCharacterCard(2);
+			_card.OnLevelUpClick();
+			LevelUpContain _levelUp = LobbyStart.Find<LevelUpContain>();
+			LobbyStart.RunUntil(() => Shows<CharGridItem>(6) != null);
+			Cell<CharGridItem>(6).OnClickCharIcon();
+			Cell<CharGridItem>(5).OnClickCharIcon();
+			CharacterGrowStuffIcon _slot = LobbyStart.Find<CharLevelupTargetGridItem>()._objectStuffIconArray[0].GetComponent<CharacterGrowStuffIcon>();
+			IconSelectTrigger _icon = _slot.GetComponentInChildren<IconSelectTrigger>();
+			LobbyStart.RunUntil(() => _icon.gameObject.activeSelf);
+			_icon.OnClick();
+			_levelUp.OnClickLevelup();
+			Yes();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(5) == null);
+			string _request = _session.Requests("charLevelUp").Single();
+			Assert.Contains("{\"inven_index\":\"5\"}", _request);
+			Assert.DoesNotContain("{\"inven_index\":\"6\"}", _request);
+			Assert.NotNull(CharInvenManager.GetCharInvenByIndex(6));
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
 }

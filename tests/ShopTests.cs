@@ -596,4 +596,32 @@ public class ShopTests
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
+
+	/// <summary>
+	/// The package shop's festival list holds the update notice (festival 5, type 24): its row opens the notice (its title,
+	/// contents and its list's notice), whose shortcut opens the campaign and closes the notice.
+	/// </summary>
+	[Fact]
+	public void AnUpdateNoticesShortcutOpensItsWindow()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			ShopMenu().OnClickPackageShop();
+			FieldInfo _basic = typeof(FestivalListGridItem).GetField("_basic", BindingFlags.Instance | BindingFlags.NonPublic);
+			FestivalListGridItem _row = null;
+			LobbyStart.RunUntil(() => (_row = Object.FindObjectsOfType<FestivalListGridItem>().FirstOrDefault(_item => _item.gameObject.activeInHierarchy && (_basic.GetValue(_item) as FestivalDataBasic)?._index == 5)) != null);
+			_row.OnClickButton();
+			UpdateEventNoticeWindow _notice = null;
+			LobbyStart.RunUntil(() => (_notice = Object.FindObjectOfType<UpdateEventNoticeWindow>()) != null);
+			Assert.Equal("What's new", LobbyStart.Text(_notice._objectTitle));
+			Assert.Equal("The campaign has new stages to play.", LobbyStart.Text(_notice._objectContents));
+			UpdateEventNoticeGridItem _item = null;
+			LobbyStart.RunUntil(() => (_item = _notice.GetComponentsInChildren<UpdateEventNoticeGridItem>().FirstOrDefault(_cell => _cell.gameObject.activeInHierarchy && LobbyStart.Text(_cell._objectTitle) == "New stages")) != null);
+			Assert.True(_item._objectShortCutButton.activeSelf);
+			_item.OnClickShortCut();
+			GameObject _campaign = LobbyStart.Find<UIMoveController>()._targetWindowList[(int)UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON1_LOBBY];
+			LobbyStart.RunUntil(() => _campaign.activeInHierarchy && !_notice.gameObject.activeSelf);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
 }
