@@ -1,5 +1,6 @@
 // The growth rows' material slots: the level-up, skill-up and synthesis rows' slots (CharacterGrowStuffIcon, each making
-// its character icon, whose tap takes the material back) and the soul item level-up row's (SoulItemGrowStuffIcon).
+// its character icon, whose tap takes the material back), the soul item level-up row's (SoulItemGrowStuffIcon), and the
+// skill-up row's skill information (SkillUpInformation).
 using UnityEngine;
 
 namespace Host
@@ -25,6 +26,10 @@ namespace Host
 					}
 				}
 			}
+			// The skill-up row's skill information beside its target (its skill's icons, name and levels before and after).
+			CharSkillUpTargetGridItem _skillUpRow = ((GameObject)Resources.Load("Prefabs/CharUpgrade/CharSkillupTargetGridItem")).GetComponent<CharSkillUpTargetGridItem>();
+			SkillUpInformation _information = Kit.Fill(_skillUpRow._objectSkillUpInfomation.AddComponent<SkillUpInformation>());
+			Kit.Fill(_information._objectSort.AddComponent<ChildLabelSort>());
 			SoulItemLevelupTargetGridItem _soulItemRow = ((GameObject)Resources.Load("Prefabs/SoulItemWindow/SoulItemLevelupTargetGridItem")).GetComponent<SoulItemLevelupTargetGridItem>();
 			foreach (GameObject _slot in _soulItemRow._objectStuffIconArray)
 			{

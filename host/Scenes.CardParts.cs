@@ -64,6 +64,15 @@ namespace Host
 				_tab._objectParent = _cardObject;
 				_tab._scrollTabIndex = i;
 			}
+
+			// Evolution's and awakening's target icons (the character now and after), each making its character icon.
+			GrowthWindow _grow = s_modals.transform.Find("CharGrowWindow - Modal").GetComponent<GrowthWindow>();
+			foreach (GrowthWindowType _type in new[] { GrowthWindowType.GWT_EVOLUTION, GrowthWindowType.GWT_AWAKEN })
+			{
+				CharEvolutionContain _evolution = _grow._objectContainList[(int)_type].GetComponent<CharEvolutionContain>();
+				_evolution._targetIconObject.AddComponent<CharEvolutionTargetIcon>();
+				_evolution._targetIconNextObject.AddComponent<CharEvolutionTargetIcon>();
+			}
 		}
 	}
 }

@@ -1117,4 +1117,19 @@ public class CharacterTests
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
+
+	/// <summary>The evolution window shows its target's icon and the evolved character's beside it.</summary>
+	[Fact]
+	public void EvolutionShowsItsTargetAndTheEvolvedCharacter()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenCharacterCard(5u).OnEvolutionClick();
+			CharEvolutionContain _evolution = LobbyStart.Find<CharEvolutionContain>();
+			LobbyStart.RunUntil(() => _evolution._targetIconObject.GetComponentInChildren<IconStar>() != null && _evolution._targetIconNextObject.GetComponentInChildren<IconStar>() != null);
+			Assert.Equal("icon_star_silver" + CharInvenManager.GetCharInvenByIndex(5).GetCharBasic()._star, _evolution._targetIconObject.GetComponentInChildren<IconStar>()._spriteStar.spriteName);
+			Assert.NotEqual(_evolution._targetIconObject.GetComponentInChildren<IconStar>()._spriteStar.spriteName, _evolution._targetIconNextObject.GetComponentInChildren<IconStar>()._spriteStar.spriteName);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
 }
