@@ -73,6 +73,13 @@ namespace Host
 				_evolution._targetIconObject.AddComponent<CharEvolutionTargetIcon>();
 				_evolution._targetIconNextObject.AddComponent<CharEvolutionTargetIcon>();
 			}
+			// The skill transmission's four slots (the giver and the receiver, before and after), each making its character icon.
+			CharSkillTransmissionContaion _transmission = _grow.transform.Find("SkillTransmissionContain").GetComponent<CharSkillTransmissionContaion>();
+			foreach (GameObject _item in new[] { _transmission._objectTransferCharItem, _transmission._objectReciverCharItem, _transmission._objectTransferAfterCharItem, _transmission._objectReciverAfterCharItem })
+			{
+				Labels(Fill(_item.AddComponent<CharSkillTransmissionItem>())._objectDeckStateLabel);
+				_item.GetComponent<CharSkillTransmissionItem>()._objectDeckStateLabel.SetActive(false);
+			}
 		}
 	}
 }

@@ -1132,4 +1132,22 @@ public class CharacterTests
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
+
+	/// <summary>The skill transmission's slots show the giver and the receiver picked from the list, each with his character icon.</summary>
+	[Fact]
+	public void SkillTransmissionSlotsShowTheGiverAndTheReceiver()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbyStart.Find<LobbyButtonLeaderChar>().SendMessage("OnClick");
+			LobbyStart.Find<CharInventoryWindow>().OnClickCharSkillTransmission();
+			CharSkillTransmissionContaion _transmission = LobbyStart.Find<CharSkillTransmissionContaion>();
+			LobbyStart.RunUntil(() => Shows<CharGridItem>(5) != null);
+			Cell<CharGridItem>(5).OnClickCharIcon();
+			LobbyStart.RunUntil(() => Shows<CharGridItem>(1) != null);
+			Cell<CharGridItem>(1).OnClickCharIcon();
+			LobbyStart.RunUntil(() => _transmission._objectTransferCharItem.GetComponentInChildren<IconStar>() != null && _transmission._objectReciverCharItem.GetComponentInChildren<IconStar>() != null);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
 }
