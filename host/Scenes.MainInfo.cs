@@ -1,5 +1,7 @@
 // The lobby's main info parts: the quest button and the main quest guide that the quest helper opens (on the first
-// lobby entry, from the button, and after a battle's result), with their lists, labels and buttons.
+// lobby entry, from the button, and after a battle's result), with their lists, labels and buttons; the speech balloon;
+// the territory looting's target on the top bar. Its hook also builds the parts of the other files of this feature
+// (Scenes.Saving, Scenes.ReturnAttendance, Scenes.TutorialReplay, Scenes.CardParts, Scenes.UpdateNotice).
 using UnityEngine;
 using static Host.Kit;
 

@@ -33,7 +33,10 @@ namespace Host
 		static partial void BuildLobbyShop();
 		static partial void BuildLobbyCommunity();
 		static partial void BuildLobbySpecial();
-		/// <summary>The lobby's main info parts (its speech balloon, the quest button and guide, the saving mode), given the main info and quest helper.</summary>
+		/// <summary>
+		/// The lobby's main info parts (its speech balloon, the quest button and guide, the looting target) and the parts built
+		/// beside them (the saving mode, the tutorial replays, the card's and growth's parts, the notices), given the main info and quest helper.
+		/// </summary>
 		static partial void BuildLobbyMainInfo(MainInfo _info, MainQuestHelper _quest);
 		static partial void RegisterBattle();
 		/// <summary>Called by the battle scene's builder with its "_GameManager" root, for each mode's own battle objects.</summary>

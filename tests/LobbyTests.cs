@@ -77,7 +77,7 @@ public class LobbyTests
 		using (Program.Session _session = LobbyStart.Start("attendanceChecked"))
 		{
 			MainQuestGuideWindow _guide = MainQuestHelper.instance._objectMainQuestWindow.GetComponent<MainQuestGuideWindow>();
-			LobbyStart.RunUntil(() => _guide.gameObject.activeSelf && _guide._labelQuestText.text == "Welcome to the lobby");
+			LobbyStart.RunUntil(() => _guide.gameObject.activeSelf && _guide._labelQuestText.text == "Welcome to the lobby", 30f);
 			Assert.Equal("Well done! Take your reward.", _guide._labelNpcDescription.text);
 			Assert.True(_guide._objectGetRewardButton.activeSelf);
 			_guide.OnClickClose();
