@@ -825,7 +825,8 @@ public class CommunityTests
 	/// <summary>
 	/// The settings' saving-mode tab shows the default illustration (Elin) and the auto times; its saving button shows the
 	/// saving screen (the illustration's NPC, the sounds muted), which a press held unlocks (the sounds back). The
-	/// illustration's select window lists the choices: Random chosen shows on the tab and is kept in the player's prefs.
+	/// illustration's select window lists the choices: Random chosen shows on the tab and is kept in the player's prefs; so is
+	/// a theme chosen in the theme's select window.
 	/// </summary>
 	[Fact]
 	public void SavingModeIsEnteredLeftAndItsIllustrationChosen()
@@ -856,6 +857,16 @@ public class CommunityTests
 			Assert.False(_select.gameObject.activeSelf);
 			Assert.Equal("Random", LobbyStart.Text(_tab._objectIllustIcon));
 			Assert.Equal("GUI1*icon_illust_random", PlayerPrefs.GetString("_IdleModeIllustIcon" + UserDataManager.UserData.GetUserIndex()));
+			// The theme's select window: the night theme chosen shows on the tab and is kept.
+			_tab.OnClickThemeSelectButton();
+			SavingThemeSelectWindow _themes = LobbyStart.Find<SavingThemeSelectWindow>();
+			SavingThemeSelectItem _night = null;
+			LobbyStart.RunUntil(() => (_night = _themes.GetComponentsInChildren<SavingThemeSelectItem>().FirstOrDefault(_cell => _cell._labelThemeName.text == "Night")) != null);
+			_night.OnClickSelect();
+			_themes.OnClickSelect();
+			Assert.False(_themes.gameObject.activeSelf);
+			Assert.Equal("Night", _tab._labelThemeName.text);
+			Assert.Equal(2, PlayerPrefs.GetInt("_IdleMOdeTheme" + UserDataManager.UserData.GetUserIndex()));
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
