@@ -65,13 +65,22 @@ namespace Host
 				_tab._scrollTabIndex = i;
 			}
 
-			// Evolution's and awakening's target icons (the character now and after), each making its character icon.
+			// Evolution's and awakening's target icons (the character now and after), each making its character icon, and material slots.
 			GrowthWindow _grow = s_modals.transform.Find("CharGrowWindow - Modal").GetComponent<GrowthWindow>();
 			foreach (GrowthWindowType _type in new[] { GrowthWindowType.GWT_EVOLUTION, GrowthWindowType.GWT_AWAKEN })
 			{
 				CharEvolutionContain _evolution = _grow._objectContainList[(int)_type].GetComponent<CharEvolutionContain>();
 				_evolution._targetIconObject.AddComponent<CharEvolutionTargetIcon>();
 				_evolution._targetIconNextObject.AddComponent<CharEvolutionTargetIcon>();
+				// Its material slots (a character's materials, one to four), as the growth rows' (CharacterGrowStuffIcon).
+				_evolution._objectStuffIconList = new GameObject[4];
+				for (int i = 0; i < 4; i++)
+				{
+					CharacterGrowStuffIcon _stuff = Fill(Add<CharacterGrowStuffIcon>(Child(_evolution.gameObject, "StuffIcon" + i, false)));
+					Labels(_stuff._objectExp);
+					_stuff._objectExp.SetActive(false);
+					_evolution._objectStuffIconList[i] = _stuff.gameObject;
+				}
 			}
 			// The skill transmission's four slots (the giver and the receiver, before and after), each making its character icon.
 			CharSkillTransmissionContaion _transmission = _grow.transform.Find("SkillTransmissionContain").GetComponent<CharSkillTransmissionContaion>();
