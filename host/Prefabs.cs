@@ -66,6 +66,10 @@ namespace Host
 			RegisterGuide();
 			RegisterMissions();
 			RegisterPvpRewards();
+			RegisterMainInfo();
+			RegisterSaving();
+			RegisterCostume();
+			RegisterGrowthSlots();
 		}
 
 		static partial void RegisterLobby();
@@ -79,6 +83,10 @@ namespace Host
 		static partial void RegisterCommunity();
 		static partial void RegisterSpecial();
 		static partial void RegisterWidgets();
+		static partial void RegisterMainInfo();
+		static partial void RegisterSaving();
+		static partial void RegisterCostume();
+		static partial void RegisterGrowthSlots();
 
 		/// <summary>A placeholder that Resources.Load(_path) returns, named after the path's last part.</summary>
 		public static GameObject Resource(string _path)

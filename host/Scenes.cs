@@ -33,6 +33,11 @@ namespace Host
 		static partial void BuildLobbyShop();
 		static partial void BuildLobbyCommunity();
 		static partial void BuildLobbySpecial();
+		/// <summary>
+		/// The lobby's main info parts (its speech balloon, the quest button and guide, the looting target) and the parts built
+		/// beside them (the saving mode, the tutorial replays, the card's and growth's parts, the notices), given the main info and quest helper.
+		/// </summary>
+		static partial void BuildLobbyMainInfo(MainInfo _info, MainQuestHelper _quest);
 		static partial void RegisterBattle();
 		/// <summary>Called by the battle scene's builder with its "_GameManager" root, for each mode's own battle objects.</summary>
 		static partial void BuildBattlePvp(GameObject _gameManager);
@@ -142,6 +147,7 @@ namespace Host
 			_webView._webViewMarginArray = new[] { new WebViewMargin(), new WebViewMargin(), new WebViewMargin() };
 			Activate(Fill(_webView));
 			Activate(Add<BackButtonChecker>(Root("BackButtonChecker")));
+			Activate(Add<SavingModeControll>(Root("SavingModeControll")));
 
 			PrefabsManager _prefabs = Add<PrefabsManager>(Root("PrefabsManager"));
 			_prefabs._prefabsLoadNameList = new string[0];
@@ -245,6 +251,7 @@ namespace Host
 			BuildLobbyDeck();
 			BuildLobbyWidgets();
 			BuildLobbyGuide();
+			BuildLobbyMainInfo(_info, _quest);
 
 			_findManager._objectFindList = s_findList.ToArray();
 			Activate(_findManager);

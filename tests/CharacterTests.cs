@@ -1241,4 +1241,101 @@ public class CharacterTests
 			Assert.False(SoulItemInvenManager.GetSoulItemInvenByIndex(2).IsLock());
 		}
 	}
+
+	/// <summary>
+	/// The card's parts: character 2's (Guardian's) empty first rune slot, tapped, opens the equipment inventory for it; its
+	/// set panel names his set (Vanguard) with its two members, a member's icon opens his simple card and the set's help its
+	/// tooltip; the card's section tab (the rune's, 2) slides its panel to that section.
+	/// </summary>
+	[Fact]
+	public void TheCardsRuneSlotSetPanelAndSectionTabsAnswerTheirTaps()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			CharCardModalWindow _card = OpenCharacterCard(2);
+			CharAbilltySlotInfo _slots = _card.GetComponentInChildren<CharAbilltySlotInfo>();
+			LobbyStart.RunUntil(() => _slots._objectEmptySlot[0].activeSelf && _slots._objectEmptySlot[1].activeSelf);
+			_slots._objectEmptySlot[0].GetComponent<IconSelectTrigger>().OnClick();
+			EquipmentWindow _equipment = Window("EquipmentWindow").GetComponent<EquipmentWindow>();
+			LobbyStart.RunUntil(() => _equipment.gameObject.activeInHierarchy);
+			_equipment.SendMessage("OnClose");
+
+			CharSetInfoMation _set = _card.GetComponentInChildren<CharSetInfoMation>();
+			Assert.Equal("Vanguard", _set._labelSetEffectName.text);
+			Assert.Equal(new[] { true, true, false }, _set._objectSetCharIcon.Select(_member => _member.activeSelf));
+			_set._objectSetCharIcon[0].GetComponent<CharDisplayIconItem>().OnClickSetCharIcon();
+			Assert.True(FindObjectManager.instance.GetObject("CharCardSimpleWindow").activeSelf);
+			_set.OnClickSetEffectTooltip();
+			DeckSetTooltip _tooltip = LobbyStart.Find<DeckSetTooltip>();
+			Assert.Equal("Vanguard", _tooltip._labelName.text);
+
+			_card.GetComponentsInChildren<ScrollTabIndexButton>().Single(_tab => _tab._scrollTabIndex == 2).OnClickButton();
+			PanelSlideMove _slide = _card.GetComponent<PanelSlideMove>();
+			LobbyStart.RunUntil(() => _slide._uiPanel.clipOffset.y == 600f);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
+	/// The level-up row's material slots show the materials picked (6, then 5); the first slot's tap takes its material
+	/// back, so the level-up takes only the other.
+	/// </summary>
+	[Fact]
+	public void AMaterialIsTakenBackFromItsLevelUpSlot()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			CharCardModalWindow _card = OpenCharacterCard(2);
+			_card.OnLevelUpClick();
+			LevelUpContain _levelUp = LobbyStart.Find<LevelUpContain>();
+			LobbyStart.RunUntil(() => Shows<CharGridItem>(6) != null);
+			Cell<CharGridItem>(6).OnClickCharIcon();
+			Cell<CharGridItem>(5).OnClickCharIcon();
+			CharacterGrowStuffIcon _slot = LobbyStart.Find<CharLevelupTargetGridItem>()._objectStuffIconArray[0].GetComponent<CharacterGrowStuffIcon>();
+			IconSelectTrigger _icon = _slot.GetComponentInChildren<IconSelectTrigger>();
+			LobbyStart.RunUntil(() => _icon.gameObject.activeSelf);
+			_icon.OnClick();
+			_levelUp.OnClickLevelup();
+			Yes();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(5) == null);
+			string _request = _session.Requests("charLevelUp").Single();
+			Assert.Contains("{\"inven_index\":\"5\"}", _request);
+			Assert.DoesNotContain("{\"inven_index\":\"6\"}", _request);
+			Assert.NotNull(CharInvenManager.GetCharInvenByIndex(6));
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>The evolution window shows its target's icon and the evolved character's beside it.</summary>
+	[Fact]
+	public void EvolutionShowsItsTargetAndTheEvolvedCharacter()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			OpenCharacterCard(5u).OnEvolutionClick();
+			CharEvolutionContain _evolution = LobbyStart.Find<CharEvolutionContain>();
+			LobbyStart.RunUntil(() => _evolution._targetIconObject.GetComponentInChildren<IconStar>() != null && _evolution._targetIconNextObject.GetComponentInChildren<IconStar>() != null);
+			Assert.Equal("icon_star_silver" + CharInvenManager.GetCharInvenByIndex(5).GetCharBasic()._star, _evolution._targetIconObject.GetComponentInChildren<IconStar>()._spriteStar.spriteName);
+			Assert.NotEqual(_evolution._targetIconObject.GetComponentInChildren<IconStar>()._spriteStar.spriteName, _evolution._targetIconNextObject.GetComponentInChildren<IconStar>()._spriteStar.spriteName);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>The skill transmission's slots show the giver and the receiver picked from the list, each with his character icon.</summary>
+	[Fact]
+	public void SkillTransmissionSlotsShowTheGiverAndTheReceiver()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbyStart.Find<LobbyButtonLeaderChar>().SendMessage("OnClick");
+			LobbyStart.Find<CharInventoryWindow>().OnClickCharSkillTransmission();
+			CharSkillTransmissionContaion _transmission = LobbyStart.Find<CharSkillTransmissionContaion>();
+			LobbyStart.RunUntil(() => Shows<CharGridItem>(5) != null);
+			Cell<CharGridItem>(5).OnClickCharIcon();
+			LobbyStart.RunUntil(() => Shows<CharGridItem>(1) != null);
+			Cell<CharGridItem>(1).OnClickCharIcon();
+			LobbyStart.RunUntil(() => _transmission._objectTransferCharItem.GetComponentInChildren<IconStar>() != null && _transmission._objectReciverCharItem.GetComponentInChildren<IconStar>() != null);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
 }

@@ -718,4 +718,107 @@ public class ShopTests
 			Close(LobbyStart.Find<RecoveryRewardWindow>().gameObject);
 		}
 	}
+
+	/// <summary>
+	/// An achievement with a score (2001's 10) shows the score on its row's icon; its reward's claim adds the score to the
+	/// player's.
+	/// </summary>
+	[Fact]
+	public void AnAchievementsScoreShowsAndIsAddedWithItsReward()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbyStart.Find<LobbyButtonMission>().SendMessage("OnClick");
+			LobbyStart.Find<MissionWindow>().GetComponentsInChildren<TabButton>().Single(_tab => _tab._uniqueIndex == (int)MissionTerm.MISSION_TERM_ACHIEVEVEMNT).SendMessage("OnPress", true);
+			MissionGridItem _row = MissionRow(2001);
+			AchieveScoreIcon _score = _row._objectAchiveScoreIcon.GetComponent<AchieveScoreIcon>();
+			Assert.True(_score.gameObject.activeSelf);
+			Assert.Equal("10", _score._labelScore.text);
+			Assert.Equal("currency_achievescore", _score._objectIcon.GetComponent<UISprite>().spriteName);
+			int _points = UserDataManager.UserData.GetAchievementScore();
+			_row.OnBtnReward();
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetAchievementScore() == _points + 10);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
+	/// The costume shop's rows hold a cell for each costume on sale (the knight's two); the second's cell tapped shows it in
+	/// the viewer, and its cell takes the selection.
+	/// </summary>
+	[Fact]
+	public void ASecondCostumeIsChosenFromTheShopsCells()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			ShopMenu().OnClickCostumeShop();
+			CostumeShopViewer _viewer = null;
+			LobbyStart.RunUntil(() => (_viewer = Object.FindObjectOfType<CostumeShopViewer>()) != null);
+			Assert.Equal("Parade Armor\nKnight", LobbyStart.Text(_viewer._labelCostumeName));
+			CostumeShopGridItem[] _cells = null;
+			LobbyStart.RunUntil(() => (_cells = LobbyStart.Find<CostumeShopGridList>().GetComponentsInChildren<CostumeShopGridItem>().Where(_cell => _cell.gameObject.activeInHierarchy).ToArray()).Length == 2);
+			Assert.Equal(new[] { "Parade Armor\nKnight", "Festival Robe\nKnight" }, _cells.Select(_cell => LobbyStart.Text(_cell._costumeName)));
+			Assert.True(_cells[0]._objectSelectLine.activeSelf);
+			_cells[1].OnClickCharCostumeChange();
+			LobbyStart.RunUntil(() => LobbyStart.Text(_viewer._labelCostumeName) == "Festival Robe\nKnight");
+			Assert.True(_cells[1]._objectSelectLine.activeSelf);
+			Assert.False(_cells[0]._objectSelectLine.activeSelf);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
+	/// A returning player's entry (attendance type 2) opens the returning player's attendance: the day's reward (its first
+	/// day's 100 gold) is added and its card shows; after the card, the first day's slot is checked, the second's not; its
+	/// close closes it.
+	/// </summary>
+	[Fact]
+	public void ReturnAttendanceShowsAndRewardsOnEntry()
+	{
+		using (Program.Session _session = LobbyStart.Start("returnAttendance"))
+		{
+			GameObject _window = FindObjectManager.instance.GetObject("ReturnAttendanceCheckWindow - Modal");
+			LobbyStart.RunUntil(() => _window.activeInHierarchy);
+			Assert.Equal(AttendanceFlag.AF_RETURN, UserDataManager._attendanceSetData.GetAttendanceFlag());
+			Assert.Equal(1000100, UserDataManager.UserData.GetGold());
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<ViewerCardWindow>() != null);
+			Assert.Equal("100", LobbyStart.Find<CurrencyViewer>()._labelCount.text);
+			LobbyStart.Find<ViewerCardWindow>().OnClose();
+			ReturnAttendanceItem[] _days = _window.GetComponentsInChildren<ReturnAttendanceItem>();
+			LobbyStart.RunUntil(() => _days[0]._objectGetIcon.activeSelf);
+			Assert.Equal(new[] { "Gold pouch", "Gold pouch" }, _days.Take(2).Select(_day => _day._labelRewardTitle.text));
+			Assert.False(_days[1]._objectGetIcon.activeSelf);
+			_window.GetComponent<ReturnAttendanceCheckWindow>().OnClickCloseWindow();
+			LobbyStart.RunUntil(() => !_window.activeSelf);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
+	/// The package shop's festival list holds the update notice (festival 5, type 24): its row opens the notice (its title,
+	/// contents and its list's notice), whose shortcut opens the campaign and closes the notice.
+	/// </summary>
+	[Fact]
+	public void AnUpdateNoticesShortcutOpensItsWindow()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			ShopMenu().OnClickPackageShop();
+			FieldInfo _basic = typeof(FestivalListGridItem).GetField("_basic", BindingFlags.Instance | BindingFlags.NonPublic);
+			FestivalListGridItem _row = null;
+			LobbyStart.RunUntil(() => (_row = Object.FindObjectsOfType<FestivalListGridItem>().FirstOrDefault(_item => _item.gameObject.activeInHierarchy && (_basic.GetValue(_item) as FestivalDataBasic)?._index == 8)) != null);
+			_row.OnClickButton();
+			UpdateEventNoticeWindow _notice = null;
+			LobbyStart.RunUntil(() => (_notice = Object.FindObjectOfType<UpdateEventNoticeWindow>()) != null);
+			Assert.Equal("What's new", LobbyStart.Text(_notice._objectTitle));
+			Assert.Equal("The campaign has new stages to play.", LobbyStart.Text(_notice._objectContents));
+			UpdateEventNoticeGridItem _item = null;
+			LobbyStart.RunUntil(() => (_item = _notice.GetComponentsInChildren<UpdateEventNoticeGridItem>().FirstOrDefault(_cell => _cell.gameObject.activeInHierarchy && LobbyStart.Text(_cell._objectTitle) == "New stages")) != null);
+			Assert.True(_item._objectShortCutButton.activeSelf);
+			_item.OnClickShortCut();
+			GameObject _campaign = LobbyStart.Find<UIMoveController>()._targetWindowList[(int)UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON1_LOBBY];
+			LobbyStart.RunUntil(() => _campaign.activeInHierarchy && !_notice.gameObject.activeSelf);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
 }
