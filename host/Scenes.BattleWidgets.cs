@@ -48,7 +48,7 @@ namespace Host
 			Labels(Fill(_refresh)._objectRefreshButtonText);
 
 			// The stage tutorial's question button on the ready screen, and the tutorial window it opens.
-			Add<BattleReadyExtendQuestionButton>(Child(_readyWindow, "QuestionButton", true))._objectNewbiewTuto = StageTutorialWindow(_uiRoot);
+			Add<BattleReadyExtendQuestionButton>(Child(_readyWindow, "QuestionButton", true))._objectNewbiewTuto = NewbieTutorial(_uiRoot);
 
 			// The tournament's alarm: while the player's match is ready, its tap leads back to the lobby's tournament.
 			TournamentAlarm(_uiRoot);
@@ -96,19 +96,6 @@ namespace Host
 			Add<ModalWindow>(_range.gameObject);
 			_range._showPosition = new Vector3[2];
 			Fill(_range);
-		}
-
-		/// <summary>
-		/// A stage's tutorial window (NewbieTutorialManager, which the ready screen's question button opens on the stage's
-		/// tutorial): the speaker's icon (taking its image) and name, the line, the focus tool and the guide prefab's parent.
-		/// </summary>
-		static GameObject StageTutorialWindow(GameObject _parent)
-		{
-			NewbieTutorialManager _tutorial = Add<NewbieTutorialManager>(Child(_parent, "NewbieTutorialManager", false));
-			_tutorial._objectFoucs = AddChild<OnlyButtonFocusInfo>(_tutorial.gameObject, "Focus", true).gameObject;
-			Fill(_tutorial);
-			Add<nguiSpriteChanger>(_tutorial._spriteNpcIcon.gameObject)._uiSprite = _tutorial._spriteNpcIcon;
-			return _tutorial.gameObject;
 		}
 	}
 }

@@ -24,12 +24,15 @@ namespace Host
 		}
 
 		/// <summary>
-		/// A newbie tutorial's lesson player (NewbieTutorialManager, inactive until a lesson is set up): its guide's icon
-		/// and name, the lesson's text, the help pop-up it places and the focus it points.
+		/// A newbie tutorial's lesson player (NewbieTutorialManager, inactive until a lesson is set up; a replayed lesson's and
+		/// a stage's tutorial, which the ready screen's question button opens): its guide's icon and name, the lesson's text,
+		/// the help pop-up it places and the focus it points.
 		/// </summary>
 		static GameObject NewbieTutorial(GameObject _parent)
 		{
-			NewbieTutorialManager _manager = Fill(Add<NewbieTutorialManager>(Child(_parent, "NewbieTutorialManager", false)));
+			NewbieTutorialManager _manager = Add<NewbieTutorialManager>(Child(_parent, "NewbieTutorialManager", false));
+			_manager._objectFoucs = AddChild<OnlyButtonFocusInfo>(_manager.gameObject, "Focus", true).gameObject;
+			Fill(_manager);
 			Add<nguiSpriteChanger>(_manager._spriteNpcIcon.gameObject)._uiSprite = _manager._spriteNpcIcon;
 			return _manager.gameObject;
 		}
