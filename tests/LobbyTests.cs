@@ -128,7 +128,7 @@ public class LobbyTests
 		{
 			MainQuestGuideWindow _guide = MainQuestHelper.instance._objectMainQuestWindow.GetComponent<MainQuestGuideWindow>();
 			LobbyStart.RunUntil(() => _guide.gameObject.activeSelf && _guide._labelQuestText.text == "Welcome to the lobby", 30f);
-			Assert.Equal("Well done! Take your reward.", _guide._labelNpcDescription.text);
+			Assert.Equal("Guide: Well done! Take your reward.", _guide._labelTitleNpcName.text + ": " + _guide._labelNpcDescription.text);
 			Assert.True(_guide._objectGetRewardButton.activeSelf);
 			_guide.OnClickClose();
 			Assert.False(_guide.gameObject.activeSelf);
