@@ -170,7 +170,7 @@ public class LobbyTests
 		{
 			LobbySpeechBalloon _balloon = null;
 			LobbyStart.RunUntil(() => (_balloon = Object.FindObjectOfType<LobbySpeechBalloon>()) != null);
-			Assert.Equal("Their chief waits beyond the ridge.", _balloon._contentLabel.text);
+			Assert.Equal("Goblins hold the road ahead. Clear them out!", _balloon._contentLabel.text);
 			Assert.Equal("Guide", _balloon._curLabelNpcName.text);
 			Assert.StartsWith("npc1_6", LobbyStart.Find<LobbyNpcController>().transform.GetChild(0).name);
 			Assert.True(_balloon._campaignButton.activeSelf);
