@@ -84,10 +84,15 @@ public class LobbyTests
 			Assert.Equal(new[] { "Deck cost", "Next level's deck cost", "EXP to the next level" }, System.Array.ConvertAll(_tooltip._labelValueName, _label => _label.text));
 			Assert.Equal(new[] { "25", "30", "100" }, System.Array.ConvertAll(_tooltip._labelValueNumber, _label => _label.text));
 			Assert.Equal("1/1", LobbyStart.Find<MissionMainButtonCount>()._labelmissionCount.text);
+		}
+	}
 
 	/// <summary>A new player's newbie tip opens the guide on its tab; the tabs and the rows' taps select the topics.</summary>
+	[Fact]
 	public void NewbieTipOpensTheGuideOnItsTabWhoseTabsAndRowsSelectTopics()
+	{
 		using (Program.Session _session = LobbyStart.Start("campaignNew"))
+		{
 			LobbyStart.Find<GuideNewbieHoneyTipButton>().SendMessage("OnClick");
 			GuideWindow _guide = LobbyStart.Find<GuideWindow>();
 			LobbyStart.RunUntil(() => _guide._labelTitle.text == "Hero power");
