@@ -66,6 +66,7 @@ namespace Host
 			RegisterGuide();
 			RegisterMissions();
 			RegisterPvpRewards();
+			RegisterStory();
 		}
 
 		static partial void RegisterLobby();

@@ -210,7 +210,7 @@ namespace Host
 		}
 
 		/// <summary>A list's scroll panel (the lists send it Init and SetMovePanel), scrolling along _movement.</summary>
-		static GameObject ScrollPanel(GameObject _parent, string _name = "Panel", UIScrollView.Movement _movement = UIScrollView.Movement.Horizontal)
+		internal static GameObject ScrollPanel(GameObject _parent, string _name = "Panel", UIScrollView.Movement _movement = UIScrollView.Movement.Horizontal)
 		{
 			GameObject _panel = Child(_parent, _name, true);
 			Add<UIPanel>(_panel);

@@ -244,6 +244,7 @@ namespace Host
 			BuildLobbyDeck();
 			BuildLobbyWidgets();
 			BuildLobbyGuide();
+			BuildLobbyStory();
 
 			_findManager._objectFindList = s_findList.ToArray();
 			Activate(_findManager);
@@ -278,7 +279,7 @@ namespace Host
 		/// The generic tab window on _window (its own, where it already carries one ahead of the scripts that
 		/// select a tab): a TabButton a panel, _uniqueIndex = its place.
 		/// </summary>
-		static TabWindow AddTabWindow(GameObject _window, params GameObject[] _contains)
+		internal static TabWindow AddTabWindow(GameObject _window, params GameObject[] _contains)
 		{
 			TabWindow _tabs = _window.GetComponent<TabWindow>() ?? Add<TabWindow>(_window);
 			_tabs._objectContainList = _contains;

@@ -408,4 +408,66 @@ public class CampaignTests
 			Assert.Equal(BackgroundBattleEndType.BBET_COMPLETE_COUNT, BackgroundBattleManager.Instance.GetBackgroundBattleRepeatDataByMode((int)BattleModeType.BATTLE_MODE_RUNE_DUNGEON).GetEndType());
 		}
 	}
+
+	/// <summary>
+	/// Story mode from the lobby's button: its story books' tab lists the book, whose tap opens its pages in the book
+	/// window (next page); the relationships' tab opens its page; each season's talk book lists its campaign chapters.
+	/// </summary>
+	[Fact]
+	public void StoryModesTabsListTheBooksWhosePagesOpen()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbyStart.Find<StoryModeButton>().OnClickStoryMode();
+			StoryModeTabWindow _window = LobbyStart.Find<StoryModeTabWindow>();
+			StoryModeItem _book = null;
+			LobbyStart.RunUntil(() => (_book = Object.FindObjectsOfType<StoryModeItem>().FirstOrDefault(_item => _item._labelName.text != string.Empty)) != null);
+			Assert.Equal("The Knight's Oath", _book._labelName.text);
+			Assert.False(_book._objectLock.activeSelf);
+			_book.OnClickStoryModeItem();
+			StoryBookWindow _pages = LobbyStart.Find<StoryBookWindow>();
+			Assert.Equal("1 / 2", _pages._labelPage.text);
+			Assert.Equal(new[] { "STORY_01" }, ActivePages(_pages._objectWebNovelArt));
+			Assert.Equal(new[] { "STORY_01_TEXT" }, ActivePages(_pages._objectNovelText));
+			_pages.OnClickNextPage();
+			Assert.Equal("2 / 2", _pages._labelPage.text);
+			Assert.Equal(new[] { "STORY_02" }, ActivePages(_pages._objectWebNovelArt));
+			Assert.Empty(ActivePages(_pages._objectNovelText));
+			_pages.GetComponent<ModalWindow>().OnClose();
+			Assert.False(_pages.gameObject.activeSelf);
+			EngineHost.RunFrames(1);
+
+			// The relationships' tab: its one page, with no page buttons.
+			TabWindow _tabs = _window.GetComponent<TabWindow>();
+			_tabs._objectButtonList[1].SendMessage("OnPress", true);
+			Assert.False(_book.gameObject.activeInHierarchy);
+			StoryBookrRelationshipsItem _relationship = Object.FindObjectsOfType<StoryBookrRelationshipsItem>().First(_item => _item._labelName.text != string.Empty);
+			Assert.Equal("Sworn Companions", _relationship._labelName.text);
+			_relationship.OnClickRelationshipsItem();
+			Assert.True(_pages.gameObject.activeSelf);
+			Assert.Equal(string.Empty, _pages._labelPage.text);
+			Assert.False(_pages._objectNextPage.activeSelf);
+			Assert.Equal(new[] { "STORY_11" }, ActivePages(_pages._objectWebNovelArt));
+			_pages.GetComponent<ModalWindow>().OnClose();
+
+			// Each season's talk book (season 2's tab shows, that season open) lists its chapters, the first selected.
+			Assert.True(_tabs._objectButtonList[3].activeSelf);
+			_tabs._objectButtonList[2].SendMessage("OnPress", true);
+			Assert.Equal(new[] { "1.The Frontier" }, ChapterTitles());
+			_tabs._objectButtonList[3].SendMessage("OnPress", true);
+			Assert.Equal(new[] { "1.The Old Capital", "2.The Ashen Pass" }, ChapterTitles());
+			_window.GetComponent<ModalWindow>().OnClose();
+			Assert.False(_window.gameObject.activeSelf);
+		}
+	}
+
+	static string[] ActivePages(GameObject _parent)
+	{
+		return _parent.GetComponentsInChildren<Transform>().Where(_page => _page.parent == _parent.transform && _page.gameObject.activeSelf).Select(_page => _page.name.Replace("(Clone)", string.Empty)).ToArray();
+	}
+
+	static string[] ChapterTitles()
+	{
+		return Object.FindObjectsOfType<StoryTalkBookGroupGridItem>().Select(_row => _row._labelGroupTitle.text).ToArray();
+	}
 }
