@@ -1,5 +1,5 @@
 // The festivals' windows of issue 95, from their bundles: the newbie attendance board (festival type 1) with its days, and
-// the package windows: the newbie package (type 2) and the level-up package (type 3).
+// the package windows: the newbie package (type 2), the level-up package (type 3) and the character event (type 10).
 using UnityEngine;
 
 namespace Host
@@ -50,6 +50,40 @@ namespace Host
 			Kit.Fill(_escapeWindow);
 			Kit.Fill(_escape.AddComponent<ModalWindow>());
 			LevelupPackage();
+			CharEventMission();
+		}
+
+		/// <summary>
+		/// The character event (FPT_CHAR_EVENT_MISSION): a place for each of its missions' rows (made in its Init), the event
+		/// hero's icon and pieces' icon, its pieces' gauge, its texts and backgrounds; closed by its ModalWindow. A row: the
+		/// mission's name, progress and state, its claim and shortcut buttons, its reward's icons and their claimed marks.
+		/// </summary>
+		static void CharEventMission()
+		{
+			GameObject _event = Bundle("CharEventMissionWindow");
+			CharEventMissionWindow _window = _event.AddComponent<CharEventMissionWindow>();
+			_window._transformGridItem = new Transform[4];
+			for (int i = 0; i < _window._transformGridItem.Length; i++)
+			{
+				_window._transformGridItem[i] = Kit.Child(_event, "Mission" + (i + 1), true).transform;
+			}
+			_window._transformPieceIcon = Kit.Child(_event, "PieceIcon", true).transform;
+			Kit.Fill(_window);
+			Kit.Fill(_window._objectCharIcon.AddComponent<IconStar>()).gameObject.SetActive(true);
+			Kit.Labels(_window._objectTitleText, _window._objectTotalDayText, _window._objectRemainTimeText, _window._objectDayProgressText, _window._objectGetCharInfoText, _window._objectProgressCountText);
+			Kit.Sprites(_window._objectBackground, _window._objectBackgroundUpper);
+			Kit.Fill(_event.AddComponent<ModalWindow>());
+			GameObject _rowObject = Resource("Prefabs/Festival/CharEventMissionGridItem");
+			CharEventMissionGridItem _row = _rowObject.AddComponent<CharEventMissionGridItem>();
+			_row._objectRewardIconList = new GameObject[2];
+			_row._objectRewardGetIconList = new GameObject[2];
+			for (int i = 0; i < 2; i++)
+			{
+				_row._objectRewardIconList[i] = Kit.Child(_rowObject, "RewardIcon" + i, false).AddComponent<MissionRewardIcon>().gameObject;
+				_row._objectRewardGetIconList[i] = Kit.Child(_rowObject, "RewardGetIcon" + i, false);
+			}
+			Kit.Fill(_row);
+			Kit.Labels(_row._objectSubjectText, _row._objectProgress, _row._objectMissionStateText);
 		}
 
 		/// <summary>

@@ -566,6 +566,39 @@ public class ShopTests
 	}
 
 	/// <summary>
+	/// The character event's festival row opens its window (its event "Hero Event", the hero 1041 whose combination takes ten
+	/// of resource 1, the player's 500 enough): the hero is claimed at once (eventMissonReward of event 4) and its pieces
+	/// spent; the event's cleared mission is claimed (missionReward): its ten pieces come and make the hero's claim again.
+	/// </summary>
+	[Fact]
+	public void TheCharacterEventsHeroAndMissionAreClaimedFromItsFestivalRow()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _pieces = ItemInvenManager.GetItemInvenCountByCode(1, 1);
+			int _heroes = CharInvenManager.GetAllInvenList().Count(_char => _char.GetCode() == 1041);
+			CharEventMissionWindow _window = OpenFestivalRow<CharEventMissionWindow>(8);
+			LobbyStart.RunUntil(() => ItemInvenManager.GetItemInvenCountByCode(1, 1) == _pieces - 10);
+			Assert.Contains("\"event_code\":\"4\"", _session.Requests("eventMissonReward").Single());
+			Assert.Equal(_heroes + 1, CharInvenManager.GetAllInvenList().Count(_char => _char.GetCode() == 1041));
+			Assert.Equal("Hero Event", LobbyStart.Text(_window._objectTitleText));
+			Assert.Equal((_pieces - 10) + "/10", LobbyStart.Text(_window._objectProgressCountText));
+
+			CharEventMissionGridItem _row = _window.GetComponentsInChildren<CharEventMissionGridItem>().Single(_item => _item.gameObject.activeSelf);
+			Assert.Equal("Hero event mission", LobbyStart.Text(_row._objectSubjectText));
+			Assert.True(_row._objectRewardButton.activeSelf);
+			_row.OnClickGetReward();
+			LobbyStart.RunUntil(() => _session.Requests("eventMissonReward").Count == 2);
+			Assert.Contains("\"inven_index\":\"30\"", _session.Requests("missionReward").Single());
+			LobbyStart.RunUntil(() => ItemInvenManager.GetItemInvenCountByCode(1, 1) == _pieces - 10);
+			Assert.Equal(MissionInvenState.MIS_GOTREWARD, MissionManager.GetMissionBasicByIndex(30).GetMissionInvenState());
+			Assert.False(_row._objectRewardButton.activeSelf);
+			Assert.Equal("Complete", LobbyStart.Text(_row._objectMissionStateText));
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
 	/// The chat ping on entry announces hot deal 1: the lobby's hot-deal button opens the shop window
 	/// as the hot-deal shop, whose deal is bought with jewels; the goods come and the deal is marked bought.
 	/// </summary>
