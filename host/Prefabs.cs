@@ -70,6 +70,7 @@ namespace Host
 			RegisterSaving();
 			RegisterCostume();
 			RegisterGrowthSlots();
+			RegisterStory();
 		}
 
 		static partial void RegisterLobby();
