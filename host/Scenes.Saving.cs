@@ -8,7 +8,7 @@ namespace Host
 {
 	public static partial class Scenes
 	{
-		/// <summary>The settings' second tab: the saving mode, beside the settings panel (its TabWindow gets a button and panel).</summary>
+		/// <summary>The settings' saving-mode tab (its third, after the notifications), beside the settings panel (its TabWindow gets a button and panel).</summary>
 		static void BuildSettingsSavingMode()
 		{
 			GameObject _window = s_modals.transform.Find("OptionWindow - Modal").gameObject;

@@ -954,7 +954,7 @@ public class CommunityTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			GameObject.Find("OptionButton").SendMessage("OnClick");
-			GameObject.Find("OptionWindow - Modal").transform.Find("TabButton1").SendMessage("OnPress", true);
+			GameObject.Find("OptionWindow - Modal").transform.Find("TabButton2").SendMessage("OnPress", true);
 			GameSettingSavingMode _tab = LobbyStart.Find<GameSettingSavingMode>();
 			Assert.Equal("Elin", LobbyStart.Text(_tab._objectIllustIcon));
 			Assert.Equal(new[] { "1 min", "3 min", "5 min" }, _tab._IdleTimeLabelList.Select(_time => _time.GetComponent<SavingTimeButton>()._labelTime.text));
