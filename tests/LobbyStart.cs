@@ -18,6 +18,8 @@ public static class LobbyStart
 		// Afresh as a new process: the devil castle's top data sync (a ten-minute wall clock that no ReGameInit resets, while
 		// it clears the data) starts unsynced, so each test's castle asks for its top data.
 		typeof(DevilCastleManager).GetField("_syncTicks", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0L);
+		// The quest helper's singleton, which an earlier test's lobby (dropped, not destroyed, by the next start) would hold.
+		typeof(MainQuestHelper).GetField("s_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		Program.Session _session = Program.Start(_persistent, 120f, _replyOverlay);
 		if (!_session._lobbyReached)
 		{
