@@ -796,6 +796,10 @@ public class CharacterTests
 			_evolutionInfo._objectButton.SendMessage("OnClick");
 			CharEvolutionContain _evolution = LobbyStart.Find<CharEvolutionContain>();
 			Assert.True(_evolution.gameObject.activeInHierarchy);
+			// It shows its target's icon (silver 3) and the evolved character's beside it.
+			LobbyStart.RunUntil(() => _evolution._targetIconObject.GetComponentInChildren<IconStar>() != null && _evolution._targetIconNextObject.GetComponentInChildren<IconStar>() != null);
+			Assert.Equal("icon_star_silver3", _evolution._targetIconObject.GetComponentInChildren<IconStar>()._spriteStar.spriteName);
+			Assert.NotEqual("icon_star_silver3", _evolution._targetIconNextObject.GetComponentInChildren<IconStar>()._spriteStar.spriteName);
 			int _gold = UserDataManager.UserData.GetGold();
 			_evolution.OnGrowthUpClick();
 			Yes();
@@ -1302,21 +1306,6 @@ public class CharacterTests
 			Assert.Contains("{\"inven_index\":\"5\"}", _request);
 			Assert.DoesNotContain("{\"inven_index\":\"6\"}", _request);
 			Assert.NotNull(CharInvenManager.GetCharInvenByIndex(6));
-			Assert.Empty(EngineHost.exceptions);
-		}
-	}
-
-	/// <summary>The evolution window shows its target's icon and the evolved character's beside it.</summary>
-	[Fact]
-	public void EvolutionShowsItsTargetAndTheEvolvedCharacter()
-	{
-		using (Program.Session _session = LobbyStart.Start())
-		{
-			OpenCharacterCard(5u).OnEvolutionClick();
-			CharEvolutionContain _evolution = LobbyStart.Find<CharEvolutionContain>();
-			LobbyStart.RunUntil(() => _evolution._targetIconObject.GetComponentInChildren<IconStar>() != null && _evolution._targetIconNextObject.GetComponentInChildren<IconStar>() != null);
-			Assert.Equal("icon_star_silver" + CharInvenManager.GetCharInvenByIndex(5).GetCharBasic()._star, _evolution._targetIconObject.GetComponentInChildren<IconStar>()._spriteStar.spriteName);
-			Assert.NotEqual(_evolution._targetIconObject.GetComponentInChildren<IconStar>()._spriteStar.spriteName, _evolution._targetIconNextObject.GetComponentInChildren<IconStar>()._spriteStar.spriteName);
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
