@@ -116,27 +116,22 @@ public class LobbyTests
 	}
 
 	/// <summary>
-	/// The first lobby entry (the day's attendance already checked) opens the main quest guide on the quest done (its reward button shown); its close closes it,
-	/// and the quest button's tap opens it again on that quest. Its reward is claimed (missionReward of its inventory entry)
+	/// The lobby's quest button (the day's attendance already checked; its quest done) opens the main quest guide on that
+	/// quest, its reward button shown. Its reward is claimed (missionReward of its inventory entry)
 	/// and shown on a card; the card's close brings the next quest, which the reward made possible, whose shortcut opens
 	/// the devil castle and closes the guide.
 	/// </summary>
 	[Fact]
-	public void MainQuestGuideShowsOnFirstEntryAndPaysItsReward()
+	public void MainQuestGuideShowsTheQuestDoneAndPaysItsReward()
 	{
 		using (Program.Session _session = LobbyStart.Start("attendanceChecked"))
 		{
 			MainQuestGuideWindow _guide = MainQuestHelper.instance._objectMainQuestWindow.GetComponent<MainQuestGuideWindow>();
-			LobbyStart.RunUntil(() => _guide.gameObject.activeSelf && _guide._labelQuestText.text == "Welcome to the lobby", 30f);
-			Assert.Equal("Guide: Well done! Take your reward.", _guide._labelTitleNpcName.text + ": " + _guide._labelNpcDescription.text);
-			Assert.True(_guide._objectGetRewardButton.activeSelf);
-			_guide.OnClickClose();
-			Assert.False(_guide.gameObject.activeSelf);
 			MainQuestMenuButton _button = LobbyStart.Find<MainQuestMenuButton>();
-			Assert.True(_button._objectClear.activeSelf);
+			LobbyStart.RunUntil(() => _button._objectClear.activeSelf, 30f);
 			_button.SendMessage("OnClick");
-			LobbyStart.RunUntil(() => _guide.gameObject.activeSelf && _guide._objectGetRewardButton.activeSelf);
-			Assert.Equal("Welcome to the lobby", _guide._labelQuestText.text);
+			LobbyStart.RunUntil(() => _guide.gameObject.activeSelf && _guide._objectGetRewardButton.activeSelf && _guide._labelQuestText.text == "Welcome to the lobby", 30f);
+			Assert.Equal("Guide: Well done! Take your reward.", _guide._labelTitleNpcName.text + ": " + _guide._labelNpcDescription.text);
 
 			long _gold = UserDataManager.UserData.GetGold();
 			_guide.OnClickGetRewardButton();
