@@ -129,8 +129,19 @@ public class LobbyTests
 			MainQuestGuideWindow _guide = MainQuestHelper.instance._objectMainQuestWindow.GetComponent<MainQuestGuideWindow>();
 			MainQuestMenuButton _button = LobbyStart.Find<MainQuestMenuButton>();
 			LobbyStart.RunUntil(() => _button._objectClear.activeSelf, 30f);
+			// The entry's own pop-up (polled each second while the quest alarm is on) may have shown the guide; once its screen has
+			// faded back in, the player closes it, so that the button's tap is what opens it.
+			float _entered = Time.realtimeSinceStartup;
+			LobbyStart.RunUntil(() => Time.realtimeSinceStartup - _entered > 2.5f && BlackScene.instance.GetCurrentState() != BlackSceneState.BSS_FADE_IN_ING);
+			if (_guide.gameObject.activeSelf)
+			{
+				_guide.OnClickClose();
+			}
+			LobbyStart.RunUntil(() => !_guide.gameObject.activeSelf && BlackScene.instance.GetCurrentState() != BlackSceneState.BSS_FADE_OUT_ING);
 			_button.SendMessage("OnClick");
-			LobbyStart.RunUntil(() => _guide.gameObject.activeSelf && _guide._objectGetRewardButton.activeSelf && _guide._labelQuestText.text == "Welcome to the lobby", 30f);
+			LobbyStart.RunUntil(() => _guide.gameObject.activeSelf && BlackScene.instance.GetCurrentState() == BlackSceneState.BSS_FADE_OUT, 30f);
+			Assert.True(_guide._objectGetRewardButton.activeSelf);
+			Assert.Equal("Welcome to the lobby", _guide._labelQuestText.text);
 			Assert.Equal("Guide: Well done! Take your reward.", _guide._labelTitleNpcName.text + ": " + _guide._labelNpcDescription.text);
 
 			long _gold = UserDataManager.UserData.GetGold();
@@ -139,8 +150,9 @@ public class LobbyTests
 			Assert.Contains("\"inven_index\":\"4\"", Assert.Single(_session.Requests("missionReward")));
 			Assert.Equal("1,000", LobbyStart.Find<CurrencyViewer>()._labelCount.text);
 			Assert.Equal(_gold + 1000, UserDataManager.UserData.GetGold());
-			System.DateTime _shown = System.DateTime.Now;
-			LobbyStart.RunUntil(() => (System.DateTime.Now - _shown).TotalSeconds > 0.6);
+			// The card takes taps after half a second of the host's clock (its frames), not of the wall clock.
+			float _shown = Time.realtimeSinceStartup;
+			LobbyStart.RunUntil(() => Time.realtimeSinceStartup - _shown > 0.6f);
 			_guide.OnClickCloseResult();
 			Assert.Equal(MissionInvenState.MIS_GOTREWARD, MissionManager.GetMissionBasicByCode(1).GetMissionInvenState());
 			LobbyStart.RunUntil(() => _guide._labelQuestText.text == "Clear the devil castle three times");
