@@ -221,13 +221,14 @@ namespace Host
 			s_festivalManager.gameObject.SetActive(true);
 		}
 
-		/// <summary>The scout shop: goods tabs (ScoutTabButton) and the row of drawn goods (ScoutShopGoodsList).</summary>
+		/// <summary>The scout shop: goods tabs (ScoutTabButton, a rate-up tab's time left) and the row of drawn goods (ScoutShopGoodsList).</summary>
 		static GameObject BuildScoutShop()
 		{
 			GameObject _scout = Child(s_modals, "ScoutShopWindow", false);
 			ScoutShopWindow _window = Add<ScoutShopWindow>(_scout);
 			ShopModal(_scout);
-			_window._objectTabButtonList = new GameObject[2];
+			// A button for each of the scout table's tabs: 1 to 5, and 6, the rate-up event's (its time left shown on it).
+			_window._objectTabButtonList = new GameObject[6];
 			for (int i = 0; i < _window._objectTabButtonList.Length; i++)
 			{
 				ScoutTabButton _tab = AddChild<ScoutTabButton>(_scout, "ScoutTab" + i, true);

@@ -378,6 +378,41 @@ public class ShopTests
 		}
 	}
 
+	/// <summary>
+	/// The scout shop's rate-up tab (tab 6, its scout event ending within two hours) shows its time left and its last
+	/// day's mark; its tap lists the rate-up box, whose scout is asked for under the event and brings its hero.
+	/// </summary>
+	[Fact]
+	public void TheRateUpTabShowsItsTimeLeftAndScoutsUnderItsEvent()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			int _jewelry = UserDataManager.UserData.GetJewelry();
+			int _chars = CharInvenManager.GetCount();
+			ShopMenu().OnClickScoutShop();
+			ScoutTabButton _tab = null;
+			LobbyStart.RunUntil(() => (_tab = Object.FindObjectsOfType<ScoutTabButton>().FirstOrDefault(_button => _button._goodsTabIndex == 6)) != null);
+			ScoutShopTabRateUpRemainTimeCheck _time = _tab.GetComponent<ScoutShopTabRateUpRemainTimeCheck>();
+			LobbyStart.RunUntil(() => !string.IsNullOrEmpty(_time._labelRemainTime.text));
+			Assert.Equal("Rate Up", _tab._labelTitle.text);
+			Assert.Matches(@"^Open: 1h \d{1,2}m$", _time._labelRemainTime.text);
+			Assert.True(_time._objectEnd.activeSelf);
+			_tab.OnClickGoodsTab();
+			FieldInfo _goods = typeof(RandomBoxIcon).GetField("_goodsDataBasic", BindingFlags.Instance | BindingFlags.NonPublic);
+			RandomBoxIcon _icon = null;
+			LobbyStart.RunUntil(() => (_icon = Object.FindObjectsOfType<RandomBoxIcon>().FirstOrDefault(_item => _item.gameObject.activeInHierarchy && _goods.GetValue(_item) != null)) != null);
+			Assert.Equal("Rate-Up Hero Box", _icon._labelName.text);
+			_icon.OnClickBuy();
+			PressOk();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 1);
+			// Asked for under the rate-up event (its index 6).
+			Assert.Contains("\"create_index\":\"6\"", _session.Requests("scoutShopBuy").Single());
+			Assert.Equal(_jewelry - 300, UserDataManager.UserData.GetJewelry());
+			Assert.Equal("card_102", LobbyStart.Find<CharScoutEffect>()._spriteChar.spriteName);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
 	/// <summary>The shop menu's costume shop shows the first costume on sale, named in its viewer; its buy button asks for it by name and buys it with jewels; the viewer then reads it owned.</summary>
 	[Fact]
 	public void ACostumeBuyAddsTheCostume()
