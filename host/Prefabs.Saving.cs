@@ -43,9 +43,9 @@ namespace Host
 		}
 
 		/// <summary>A list's row of five cells (GridItemListOut), each carrying T.</summary>
-		static GameObject[] Row<T>(string _name) where T : Component
+		static GameObject[] Row<T>(string _name, string _folder = "Prefabs/SavingMode/") where T : Component
 		{
-			GameObject _row = Resource("Prefabs/SavingMode/" + _name);
+			GameObject _row = Resource(_folder + _name);
 			GameObject[] _cells = new GameObject[5];
 			for (int i = 0; i < _cells.Length; i++)
 			{

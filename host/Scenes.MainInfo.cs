@@ -36,7 +36,7 @@ namespace Host
 		/// <summary>
 		/// The lobby's speech balloon (LobbyArarm, shown at each lobby entry): the NPC (LobbyNpcController, the guide npc1_6
 		/// by default) and the balloon (LobbySpeechBalloon, faded in by itself) with the stage's story text, the guide's
-		/// name and the last stage's quick start through the lobby's stage starter.
+		/// name and the last stage's quick start through the lobby's stage starter; its NPC button opens the NPC change window.
 		/// </summary>
 		static void LobbyArarmObject(GameObject _object)
 		{
@@ -48,11 +48,45 @@ namespace Host
 			LobbySpeechBalloon _balloon = Add<LobbySpeechBalloon>(Child(_object, "SpeechBalloon", false));
 			_balloon._objectCampaignStageStarter = s_uiMoveController._objectCampaignStageStarter;
 			_balloon._fadeInDelay = _balloon._fadeInDuration = 0.2f;
+			_balloon._objectNpcChange = NpcChangeWindow(_object);
 			Fill(_balloon);
 			Fill(Add<LobbyVoicePlayer>(_balloon._objectVoiceButton));
+			_balloon._objectVoiceButton.SetActive(true);
+			// The NPC button (shown while the balloon is) opens the NPC change window.
+			Add<UIButton>(_balloon._objectillerButton).onClick.Add(new EventDelegate(_balloon, "OnClickNpcChangeButton"));
 			Add<FadeEffectRecursive>(_balloon.gameObject);
 			Add<ActiveFadeProcess>(_balloon.gameObject);
 			_ararm._speechBalloonObject = _balloon.gameObject;
+		}
+
+		/// <summary>
+		/// The balloon's NPC change window (IllustrationChange, closed by its ModalWindow): its lobby tab (the window's only one,
+		/// as the balloon opens it), its info text, and its list (IllustrationSelectGrid, rows of IllustrationCharGridItem) of the
+		/// campaign's guide and the player's characters with an NPC, whose info opens the illustration. Its OK button keeps the
+		/// pick (the list's OnSelectOK) and shows it in the lobby (the window's OnClickSelect); its close button closes it.
+		/// </summary>
+		static GameObject NpcChangeWindow(GameObject _ararm)
+		{
+			GameObject _window = Child(s_modals, "IllustrationChange - Modal", false);
+			Add<ModalWindow>(_window)._parent = s_modals.GetComponent<ManagerModals>();
+			IllustrationChange _change = Add<IllustrationChange>(_window);
+			_change._objectLobbyArarm = _ararm;
+			TabButton _tab = AddChild<TabButton>(_window, "LobbyTab", true);
+			_tab._uniqueIndex = (int)IllustrationTabType.ITT_MAIN_LOBBY;
+			_change._objectButtonList = new[] { _tab.gameObject };
+			GameObject _panel = ScrollPanel(_window, "Panel", UIScrollView.Movement.Vertical);
+			_change._objectIllustSelectGrid = Child(_panel, "Grid", false);
+			Add<UIWrapContent>(_change._objectIllustSelectGrid);
+			IllustrationSelectGrid _grid = Add<IllustrationSelectGrid>(_change._objectIllustSelectGrid);
+			_grid._objectParent = _window;
+			_grid._objectPanel = _panel;
+			_grid._objectCharInfo = s_modals.transform.Find("IllustrationWindow").gameObject;
+			Labels(Fill(_change)._objectInfo);
+			UIButton _ok = Add<UIButton>(Child(_window, "OkButton", true));
+			_ok.onClick.Add(new EventDelegate(_grid, "OnSelectOK"));
+			_ok.onClick.Add(new EventDelegate(_change, "OnClickSelect"));
+			Add<UIButton>(Child(_window, "CloseButton", true)).onClick.Add(new EventDelegate(_change, "OnCloseWindow"));
+			return _window;
 		}
 
 		/// <summary>

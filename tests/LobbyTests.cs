@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -184,6 +185,38 @@ public class LobbyTests
 			_balloon.OnClickTargetCampaignButton();
 			CampaignContain _contain = null;
 			LobbyStart.RunUntil(() => (_contain = Object.FindObjectOfType<CampaignContain>()) != null && _contain._objectBattleButton.activeSelf);
+			Assert.Empty(EngineHost.exceptions);
+		}
+	}
+
+	/// <summary>
+	/// The balloon's NPC button opens the NPC change window, which lists the campaign's guide and the player's characters
+	/// with an NPC; the Guardian picked and confirmed shows in the lobby (his NPC, name and line) and is kept in the prefs.
+	/// </summary>
+	[Fact]
+	public void SpeechBalloonsNpcIsChangedInItsWindow()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			LobbySpeechBalloon _balloon = null;
+			LobbyStart.RunUntil(() => (_balloon = Object.FindObjectOfType<LobbySpeechBalloon>()) != null);
+			_balloon._objectillerButton.SendMessage("OnClick");
+			IllustrationChange _window = LobbyStart.Find<IllustrationChange>();
+			Assert.Equal("Choose who greets you in the lobby.", LobbyStart.Text(_window._objectInfo));
+			IllustrationCharGridItem[] _cells = null;
+			LobbyStart.RunUntil(() => (_cells = _window.GetComponentsInChildren<IllustrationCharGridItem>()).Length > 0);
+			// The guide first, then by group: the knights of groups 109 and 101 beside the Guardian (102).
+			Assert.Equal(new[] { "Guide", "Knight", "Guardian", "Knight" }, _cells.Select(_cell => _cell._labelCharName.text));
+			Assert.True(_cells[0]._objectSelect.activeSelf);
+			_cells[2].OnClickSelect();
+			Assert.True(_cells[2]._objectSelect.activeSelf);
+			Assert.False(_cells[0]._objectSelect.activeSelf);
+			_window.transform.Find("OkButton").SendMessage("OnClick");
+			Assert.False(_window.gameObject.activeSelf);
+			Assert.Equal("Guardian", _balloon._curLabelNpcName.text);
+			Assert.Equal("No raider passes these walls while I stand.", _balloon._contentLabel.text);
+			LobbyStart.RunUntil(() => LobbyStart.Find<LobbyNpcController>().transform.GetChild(0).name.StartsWith("npc102_1"));
+			Assert.Equal(1021, PlayerPrefs.GetInt("_MainIllustCharCode" + UserDataManager.UserData.GetUserIndex()));
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
