@@ -20,12 +20,12 @@ namespace Host
 			Kit.Labels(_notice._objectTitle, _notice._objectContents);
 			// The tutorial window's lesson row: its tap (OnClickListItem) plays its lesson.
 			Kit.Fill(Resource("Prefabs/TutorialLinkButton/TutorialGridListItem").AddComponent<TutorialGridListItem>());
-			// The lobby NPC change window's row of five cells, and the Guardian's NPC (character 102's design).
+			// The lobby NPC change window's row of five cells, and the Mage's NPC (character 103's design).
 			foreach (GameObject _cell in Row<IllustrationCharGridItem>("IllustrationSelectGridItemx5", "Prefabs/IllustrationSelectGrid/"))
 			{
 				_cell.GetComponent<IllustrationCharGridItem>()._iconScale = Vector3.one;
 			}
-			Bundle("npc102_1");
+			Bundle("npc103_1");
 		}
 	}
 }

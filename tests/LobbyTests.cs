@@ -191,7 +191,7 @@ public class LobbyTests
 
 	/// <summary>
 	/// The balloon's NPC button opens the NPC change window, which lists the campaign's guide and the player's characters
-	/// with an NPC; the Guardian picked and confirmed shows in the lobby (his NPC, name and line) and is kept in the prefs.
+	/// with an NPC; the Mage picked and confirmed shows in the lobby (its NPC, name and line) and is kept in the prefs.
 	/// </summary>
 	[Fact]
 	public void SpeechBalloonsNpcIsChangedInItsWindow()
@@ -205,18 +205,18 @@ public class LobbyTests
 			Assert.Equal("Choose who greets you in the lobby.", LobbyStart.Text(_window._objectInfo));
 			IllustrationCharGridItem[] _cells = null;
 			LobbyStart.RunUntil(() => (_cells = _window.GetComponentsInChildren<IllustrationCharGridItem>()).Length > 0);
-			// The guide first, then by group: the knights of groups 109 and 101 beside the Guardian (102).
-			Assert.Equal(new[] { "Guide", "Knight", "Guardian", "Knight" }, _cells.Select(_cell => _cell._labelCharName.text));
+			// The guide first, then by group: the knights of groups 109 and 101 beside the Mage (103).
+			Assert.Equal(new[] { "Guide", "Knight", "Mage", "Knight" }, _cells.Select(_cell => _cell._labelCharName.text));
 			Assert.True(_cells[0]._objectSelect.activeSelf);
 			_cells[2].OnClickSelect();
 			Assert.True(_cells[2]._objectSelect.activeSelf);
 			Assert.False(_cells[0]._objectSelect.activeSelf);
 			_window.transform.Find("OkButton").SendMessage("OnClick");
 			Assert.False(_window.gameObject.activeSelf);
-			Assert.Equal("Guardian", _balloon._curLabelNpcName.text);
-			Assert.Equal("No raider passes these walls while I stand.", _balloon._contentLabel.text);
-			LobbyStart.RunUntil(() => LobbyStart.Find<LobbyNpcController>().transform.GetChild(0).name.StartsWith("npc102_1"));
-			Assert.Equal(1021, PlayerPrefs.GetInt("_MainIllustCharCode" + UserDataManager.UserData.GetUserIndex()));
+			Assert.Equal("Mage", _balloon._curLabelNpcName.text);
+			Assert.Equal("The stars say the day is ours.", _balloon._contentLabel.text);
+			LobbyStart.RunUntil(() => LobbyStart.Find<LobbyNpcController>().transform.GetChild(0).name.StartsWith("npc103_1"));
+			Assert.Equal(1031, PlayerPrefs.GetInt("_MainIllustCharCode" + UserDataManager.UserData.GetUserIndex()));
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
