@@ -11,26 +11,20 @@ namespace Host
 		/// The tournament's reward window (ArenaTournamentWindow.OnClickRewardList): a tab window of its battle rewards
 		/// (ArenaTournamentBattleRewardContain: a round's rewards a row, from ArenaTournamentBasicList.xml) and its cheer rewards
 		/// (ArenaTournamentCheerRewardContain: a row a number of right cheers, from ArenaTournamentCheerBasicList.xml, and the
-		/// last tournament's cheer reward); each list in its scroll panel. Its ModalWindow answers its close.
+		/// last tournament's cheer reward); each list in its scroll panel (PanelList's), shown by its contain. Its ModalWindow answers its close.
 		/// </summary>
 		static GameObject TournamentRewardWindow(GameObject _parent)
 		{
 			GameObject _window = Modal(Child(_parent, "ArenaTournamentRewardWindow", false));
 			ArenaTournamentBattleRewardContain _battle = Add<ArenaTournamentBattleRewardContain>(Child(_window, "BattleRewardContain", false));
-			_battle._objectPanel = ScrollPanel(_battle.gameObject, "Panel", UIScrollView.Movement.Vertical);
+			_battle._objectGrid = PanelList<ArenaTournamentBattleRewardList>(_battle.gameObject, "BattleRewardList").gameObject;
+			_battle._objectPanel = _battle._objectGrid.transform.parent.gameObject;
 			_battle._objectPanel.SetActive(false);
-			GameObject _battleGrid = Child(_battle._objectPanel, "BattleRewardList", true);
-			Add<UIWrapContent>(_battleGrid);
-			Add<ArenaTournamentBattleRewardList>(_battleGrid)._objectPanel = _battle._objectPanel;
-			_battle._objectGrid = _battleGrid;
 
 			ArenaTournamentCheerRewardContain _cheer = Add<ArenaTournamentCheerRewardContain>(Child(_window, "CheerRewardContain", false));
-			_cheer._objectPanel = ScrollPanel(_cheer.gameObject, "Panel", UIScrollView.Movement.Vertical);
+			_cheer._objectGrid = PanelList<ArenaTournamentCheerRewardList>(_cheer.gameObject, "CheerRewardList").gameObject;
+			_cheer._objectPanel = _cheer._objectGrid.transform.parent.gameObject;
 			_cheer._objectPanel.SetActive(false);
-			GameObject _cheerGrid = Child(_cheer._objectPanel, "CheerRewardList", true);
-			Add<UIWrapContent>(_cheerGrid);
-			Add<ArenaTournamentCheerRewardList>(_cheerGrid)._objectPanel = _cheer._objectPanel;
-			_cheer._objectGrid = _cheerGrid;
 			_cheer._objectPrevCheerRewardInfo = PrevCheerRewardInfo(_cheer.gameObject);
 			AddTabWindow(_window, _battle.gameObject, _cheer.gameObject);
 			return _window;
