@@ -108,16 +108,7 @@ namespace Host
 
 		static GameObject LevelupRewardList(GameObject _window, string _name)
 		{
-			GameObject _panel = Kit.Child(_window, _name + "Panel", true);
-			_panel.AddComponent<UIPanel>();
-			_panel.AddComponent<UIScrollView>().movement = UIScrollView.Movement.Vertical;
-			_panel.AddComponent<ScrollPanelInit>();
-			GameObject _grid = Kit.Child(_panel, _name, false);
-			_grid.AddComponent<UIWrapContent>();
-			LevelupPackageItemList _list = _grid.AddComponent<LevelupPackageItemList>();
-			_list._objectPanel = _panel;
-			_list._objectParent = _window;
-			return _grid;
+			return Scenes.PanelList<LevelupPackageItemList>(_window, _name, "_objectParent", _window, false).gameObject;
 		}
 
 		/// <summary>A package window's buy button (PackageContainer): its ButtonEnable, image, price and limit texts, complete text.</summary>

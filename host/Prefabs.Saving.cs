@@ -29,15 +29,7 @@ namespace Host
 			GameObject _window = Resource("Prefabs/SavingMode/" + _name);
 			Kit.Add<ModalWindow>(_window);
 			TWindow _script = Kit.Add<TWindow>(_window);
-			GameObject _panel = Kit.Child(_window, "Panel", true);
-			_panel.AddComponent<UIPanel>();
-			_panel.AddComponent<UIScrollView>().movement = UIScrollView.Movement.Vertical;
-			_panel.AddComponent<ScrollPanelInit>();
-			GameObject _list = Kit.Child(_panel, "Grid", false);
-			_list.AddComponent<UIWrapContent>();
-			TGrid _grid = _list.AddComponent<TGrid>();
-			typeof(TGrid).GetField("_objectParent").SetValue(_grid, _window);
-			typeof(TGrid).GetField("_objectPanel").SetValue(_grid, _panel);
+			GameObject _list = Scenes.PanelList<TGrid>(_window, "Grid", "_objectParent", _window, false).gameObject;
 			typeof(TWindow).GetField(typeof(TWindow) == typeof(SavingThemeSelectWindow) ? "_objecThemeSelectGrid" : "_objectIllustSelectGrid").SetValue(_script, _list);
 			Kit.Fill(_script);
 		}

@@ -75,13 +75,10 @@ namespace Host
 		static GameObject StoryBooks(GameObject _window)
 		{
 			StoryModeContain _contain = Kit.Child(_window, "StoryModeContain", false).AddComponent<StoryModeContain>();
-			_contain._objectStoryGridPanel = Scenes.ScrollPanel(_contain.gameObject, "Panel", UIScrollView.Movement.Vertical);
+			StoryModeGridList _list = Scenes.PanelList<StoryModeGridList>(_contain.gameObject, "StoryGridList", "_ownerWindow", _contain.gameObject, false);
+			_contain._objectStoryGridList = _list.gameObject;
+			_contain._objectStoryGridPanel = _list._objectPanel;
 			_contain._objectStoryGridPanel.SetActive(false);
-			_contain._objectStoryGridList = Kit.Child(_contain._objectStoryGridPanel, "StoryGridList", false);
-			_contain._objectStoryGridList.AddComponent<UIWrapContent>();
-			StoryModeGridList _list = _contain._objectStoryGridList.AddComponent<StoryModeGridList>();
-			_list._objectPanel = _contain._objectStoryGridPanel;
-			_list._ownerWindow = _contain.gameObject;
 			return _contain.gameObject;
 		}
 
@@ -89,13 +86,10 @@ namespace Host
 		static GameObject Relationships(GameObject _window)
 		{
 			StoryBookrRelationshipsContain _contain = Kit.Child(_window, "RelationshipsContain", false).AddComponent<StoryBookrRelationshipsContain>();
-			_contain._objectRelationshipsGridPanel = Scenes.ScrollPanel(_contain.gameObject, "Panel", UIScrollView.Movement.Vertical);
+			StoryBookrRelationshipsGrid _grid = Scenes.PanelList<StoryBookrRelationshipsGrid>(_contain.gameObject, "RelationshipsGridList", "_ownerWindow", _contain.gameObject, false);
+			_contain._objectRelationshipsGridList = _grid.gameObject;
+			_contain._objectRelationshipsGridPanel = _grid._objectPanel;
 			_contain._objectRelationshipsGridPanel.SetActive(false);
-			_contain._objectRelationshipsGridList = Kit.Child(_contain._objectRelationshipsGridPanel, "RelationshipsGridList", false);
-			_contain._objectRelationshipsGridList.AddComponent<UIWrapContent>();
-			StoryBookrRelationshipsGrid _grid = _contain._objectRelationshipsGridList.AddComponent<StoryBookrRelationshipsGrid>();
-			_grid._objectPanel = _contain._objectRelationshipsGridPanel;
-			_grid._ownerWindow = _contain.gameObject;
 			return _contain.gameObject;
 		}
 
@@ -107,16 +101,14 @@ namespace Host
 		{
 			StoryTalkBookContain _contain = Kit.Child(_window, "TalkBookContain" + (int)_season, false).AddComponent<StoryTalkBookContain>();
 			_contain.campaignSeasonType = _season;
-			_contain._objectGroupGridPanel = Scenes.ScrollPanel(_contain.gameObject, "GroupPanel", UIScrollView.Movement.Vertical);
+			StoryTalkBookGroupList _groups = Scenes.PanelList<StoryTalkBookGroupList>(_contain.gameObject, "GroupGridList", null, null, false);
+			_contain._objectGroupGridList = _groups.gameObject;
+			_contain._objectGroupGridPanel = _groups._objectPanel;
 			_contain._objectGroupGridPanel.SetActive(false);
-			_contain._objectGroupGridList = Kit.Child(_contain._objectGroupGridPanel, "GroupGridList", false);
-			_contain._objectGroupGridList.AddComponent<UIWrapContent>();
-			_contain._objectGroupGridList.AddComponent<StoryTalkBookGroupList>()._objectPanel = _contain._objectGroupGridPanel;
-			_contain._objectStoryTalkItemGridPanel = Scenes.ScrollPanel(_contain.gameObject, "ItemPanel", UIScrollView.Movement.Vertical);
+			StoryTalkBookGridListItem _items = Scenes.PanelList<StoryTalkBookGridListItem>(_contain.gameObject, "ItemGridList");
+			_contain._objectStoryTalkItemGridList = _items.gameObject;
+			_contain._objectStoryTalkItemGridPanel = _items._objectPanel;
 			_contain._objectStoryTalkItemGridPanel.SetActive(false);
-			_contain._objectStoryTalkItemGridList = Kit.Child(_contain._objectStoryTalkItemGridPanel, "ItemGridList", true);
-			_contain._objectStoryTalkItemGridList.AddComponent<UIWrapContent>();
-			_contain._objectStoryTalkItemGridList.AddComponent<StoryTalkBookGridListItem>()._objectPanel = _contain._objectStoryTalkItemGridPanel;
 			return _contain.gameObject;
 		}
 	}

@@ -34,10 +34,7 @@ namespace Host
 			SkillBanListWindowButton _banButton = Add<SkillBanListWindowButton>(_main._objectSkillBanButton);
 			_banButton._objectSkillBanWidget = Child(_main.gameObject, "SkillBanWidget", false);
 			Add<ModalWindow>(_banButton._objectSkillBanWidget);
-			GameObject _banPanel = ScrollPanel(_banButton._objectSkillBanWidget);
-			GameObject _banGrid = Child(_banPanel, "SkillBanSimpleGrid", true);
-			Add<UIWrapContent>(_banGrid);
-			Add<SkillBanSimpleGrid>(_banGrid)._objectPanel = _banPanel;
+			PanelList<SkillBanSimpleGrid>(_banButton._objectSkillBanWidget, "SkillBanSimpleGrid");
 
 			SkillTooltips(s_modals);
 

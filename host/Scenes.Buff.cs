@@ -27,12 +27,7 @@ namespace Host
 		{
 			GameObject _window = Child(_parent, "TotalBuffWindow", false);
 			TotalBuffWindow _buffWindow = Add<TotalBuffWindow>(_window);
-			GameObject _grid = Child(_window, "TotalBuffGrid", true);
-			Add<UIWrapContent>(_grid);
-			TotalBuffGrid _list = Add<TotalBuffGrid>(_grid);
-			_list._objectParent = _window;
-			_list._objectPanel = ListPanel(_grid);
-			_buffWindow._objectBuffGrid = _grid;
+			_buffWindow._objectBuffGrid = PanelList<TotalBuffGrid>(_window, "TotalBuffGrid", "_objectParent", _window).gameObject;
 			return _window;
 		}
 

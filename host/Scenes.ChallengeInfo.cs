@@ -10,14 +10,20 @@ namespace Host
 		/// <summary>
 		/// A wrapped list under its own scrolled panel (UIPanel, a vertical UIScrollView, and ScrollPanelInit, which takes
 		/// the Init and SetMovePanel the list sends), which is the list's _objectPanel; the list's only children are its rows.
+		/// Its owner field _ownerField, where given, takes _owner (the window or contain its rows report to); a list that its
+		/// window's code shows (SetActive) is built inactive.
 		/// </summary>
-		static T PanelList<T>(GameObject _parent, string _name) where T : Component
+		internal static T PanelList<T>(GameObject _parent, string _name, string _ownerField = null, GameObject _owner = null, bool _active = true) where T : Component
 		{
 			GameObject _panel = ScrollPanel(_parent, _name + "Panel", UIScrollView.Movement.Vertical);
-			GameObject _object = Child(_panel, _name, true);
+			GameObject _object = Child(_panel, _name, _active);
 			Add<UIWrapContent>(_object);
 			T _list = Add<T>(_object);
 			typeof(T).GetField("_objectPanel")?.SetValue(_list, _panel);
+			if (_ownerField != null)
+			{
+				typeof(T).GetField(_ownerField).SetValue(_list, _owner);
+			}
 			return Fill(_list);
 		}
 

@@ -291,14 +291,11 @@ namespace Host
 		static GameObject IllustrationSubStories(IllustrationWindow _illustration, CharCardModalWindow _card)
 		{
 			IllustrationSubStoryContain _contain = Add<IllustrationSubStoryContain>(Child(_illustration.gameObject, "SubStoryContain", true));
-			GameObject _list = Child(ScrollPanel(_contain.gameObject, "Panel", UIScrollView.Movement.Vertical), "SubStoryItemList", false);
-			Add<UIWrapContent>(_list);
-			IllustrationSubStoryItemList _stories = Add<IllustrationSubStoryItemList>(_list);
-			_stories._objectPanel = _list.transform.parent.gameObject;
+			IllustrationSubStoryItemList _stories = PanelList<IllustrationSubStoryItemList>(_contain.gameObject, "SubStoryItemList", null, null, false);
 			_stories._objectLargeTalkWindow = s_findList.Find(_object => _object.name == "LargeTalkWindow - Modal");
 			_stories._objectCardWindow = _card.gameObject;
 			_stories._objectIssueIcon = _illustration._objectSubStoryIssueIcon;
-			_contain._objectItemList = Fill(_stories).gameObject;
+			_contain._objectItemList = _stories.gameObject;
 			return Fill(_contain).gameObject;
 		}
 	}

@@ -20,11 +20,7 @@ namespace Host
 			CharCombinationContain _combination = Add<CharCombinationContain>(_window);
 			Add<ModalWindow>(_window)._parent = _modalManager;
 			Slot(UIMoveTargetWindowsType.UTWT_COMBINATION, _window);
-			GameObject _panel = ScrollPanel(_window, "Panel", UIScrollView.Movement.Vertical);
-			GameObject _list = Child(_panel, "CharCombinationInventory", true);
-			Add<UIWrapContent>(_list);
-			Add<CharCombinationInventory>(_list)._objectPanel = _panel;
-			_combination._objectInventory = _list;
+			_combination._objectInventory = PanelList<CharCombinationInventory>(_window, "CharCombinationInventory").gameObject;
 			CharacterGrowStuffIcon _target = AddChild<CharacterGrowStuffIcon>(_window, "TargetIcon", true);
 			_combination._targetIconObject = _target.gameObject;
 			_combination._transformTargetIcon = _target.transform;

@@ -44,12 +44,7 @@ namespace Host
 				_tab._callFunction = string.Empty;
 				_guide._tabButtonList[i] = _tab.gameObject;
 			}
-			GameObject _grid = Child(ScrollPanel(_window, "Panel", UIScrollView.Movement.Vertical), "GuideItemList", false);
-			Add<UIWrapContent>(_grid);
-			GuideItemList _list = Add<GuideItemList>(_grid);
-			_list._objectPanel = _grid.transform.parent.gameObject;
-			_list._objectParent = _window;
-			_guide._objectGrid = _grid;
+			_guide._objectGrid = PanelList<GuideItemList>(_window, "GuideItemList", "_objectParent", _window, false).gameObject;
 			Fill(_guide);
 			LabelButton(_guide._objectNextGuideButton);
 			LabelButton(_guide._objectPrevGuideButton);

@@ -199,9 +199,7 @@ namespace Host
 		/// <summary>A castle panel's defence log: GuildWarsCastleLogItemList's rows, its panel beside them.</summary>
 		static void CastleLog(GameObject _logList)
 		{
-			GameObject _panel = ListPanel(_logList);
-			Add<UIWrapContent>(_logList);
-			Fill(Add<GuildWarsCastleLogItemList>(_logList))._objectPanel = _panel;
+			TabList<GuildWarsCastleLogItemList>(_logList);
 		}
 
 		/// <summary>
@@ -544,13 +542,16 @@ namespace Host
 		/// wrap content with T, whose owner field _ownerField, where T has it, takes _owner (the tab's contain its rows report
 		/// to, or the guild window their taps go to).
 		/// </summary>
-		static GameObject TabList<T>(GameObject _grid, string _ownerField, GameObject _owner) where T : Component
+		static GameObject TabList<T>(GameObject _grid, string _ownerField = null, GameObject _owner = null) where T : Component
 		{
 			GameObject _panel = ListPanel(_grid);
 			Add<UIWrapContent>(_grid);
 			T _list = Add<T>(_grid);
 			typeof(T).GetField("_objectPanel").SetValue(_list, _panel);
-			typeof(T).GetField(_ownerField)?.SetValue(_list, _owner);
+			if (_ownerField != null)
+			{
+				typeof(T).GetField(_ownerField)?.SetValue(_list, _owner);
+			}
 			Fill(_list);
 			return _grid;
 		}

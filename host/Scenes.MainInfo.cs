@@ -74,12 +74,8 @@ namespace Host
 			TabButton _tab = AddChild<TabButton>(_window, "LobbyTab", true);
 			_tab._uniqueIndex = (int)IllustrationTabType.ITT_MAIN_LOBBY;
 			_change._objectButtonList = new[] { _tab.gameObject };
-			GameObject _panel = ScrollPanel(_window, "Panel", UIScrollView.Movement.Vertical);
-			_change._objectIllustSelectGrid = Child(_panel, "Grid", false);
-			Add<UIWrapContent>(_change._objectIllustSelectGrid);
-			IllustrationSelectGrid _grid = Add<IllustrationSelectGrid>(_change._objectIllustSelectGrid);
-			_grid._objectParent = _window;
-			_grid._objectPanel = _panel;
+			IllustrationSelectGrid _grid = PanelList<IllustrationSelectGrid>(_window, "Grid", "_objectParent", _window, false);
+			_change._objectIllustSelectGrid = _grid.gameObject;
 			_grid._objectCharInfo = s_modals.transform.Find("IllustrationWindow").gameObject;
 			Labels(Fill(_change)._objectInfo);
 			UIButton _ok = Add<UIButton>(Child(_window, "OkButton", true));
@@ -99,11 +95,7 @@ namespace Host
 			GameObject _object = _quest._objectMainQuestWindow;
 			MainQuestGuideWindow _guide = Add<MainQuestGuideWindow>(_object);
 			_guide._objectUIMoveController = _uiMoveController;
-			GameObject _panel = ScrollPanel(_object, "QuestListPanel");
-			MainQuestGuideGridList _list = Add<MainQuestGuideGridList>(Child(_panel, "QuestList", true));
-			Add<UIWrapContent>(_list.gameObject).itemSize = 100;
-			_list._objectPanel = _panel;
-			_list._objectMainQuestGuideWindow = _object;
+			MainQuestGuideGridList _list = PanelList<MainQuestGuideGridList>(_object, "QuestList", "_objectMainQuestGuideWindow", _object);
 			_guide._objectGridList = _list.gameObject;
 			_guide._objectBanner = Child(_object, "Banner", false);
 			Sprites(Fill(Add<QuestBanner>(_guide._objectBanner))._objectBannerSprite);

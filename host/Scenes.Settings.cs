@@ -86,10 +86,7 @@ namespace Host
 		static GameObject NotificationTab(GameObject _window)
 		{
 			GameObject _notification = Child(_window, "GameSettingNotificationContain", false);
-			GameObject _grid = Child(_notification, "PushInGameAlarmItemList", true);
-			Add<UIWrapContent>(_grid);
-			GameSettingPushInGameAlarmItemList _alarms = Add<GameSettingPushInGameAlarmItemList>(_grid);
-			_alarms._objectPanel = ListPanel(_grid);
+			GameSettingPushInGameAlarmItemList _alarms = PanelList<GameSettingPushInGameAlarmItemList>(_notification, "PushInGameAlarmItemList");
 			_alarms._objectAllPushButton = AlarmSwitch(_notification, "AllPushButton");
 			_alarms._objectAllInGameAlarmButton = AlarmSwitch(_notification, "AllInGameAlarmButton");
 			return _notification;

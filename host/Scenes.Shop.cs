@@ -268,13 +268,8 @@ namespace Host
 			Fill(_tab);
 			Sprites(_tab._objectIcon, _tab._objectCollabo);
 			_tab._objectCollabo.SetActive(false);
-			GameObject _grid = Child(_special.gameObject, "BannerItemList", true);
-			Add<UIWrapContent>(_grid);
-			ScoutShopSpecialBannerItemList _banners = Add<ScoutShopSpecialBannerItemList>(_grid);
-			_banners._objectParent = _special._objectBannerItemList = _grid;
-			_banners._objectScoutShopSpecialWindow = _special.gameObject;
-			_banners._objectPanel = ListPanel(_grid);
-			Fill(_banners);
+			ScoutShopSpecialBannerItemList _banners = PanelList<ScoutShopSpecialBannerItemList>(_special.gameObject, "BannerItemList", "_objectScoutShopSpecialWindow", _special.gameObject);
+			_banners._objectParent = _special._objectBannerItemList = _banners.gameObject;
 			_special._objectSpecialTabButton = _tab.gameObject;
 			_special._objectCharScoutEffect = _effect.gameObject;
 			Fill(_special);

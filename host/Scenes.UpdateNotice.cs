@@ -15,11 +15,7 @@ namespace Host
 			_window._objectUiMoveController = s_uiMoveController.gameObject;
 			_window._objectNpc = Child(_window.gameObject, "Npc", false);
 			Add<QusetNpcController>(_window._objectNpc);
-			GameObject _panel = ScrollPanel(_window.gameObject, "NoticePanel", UIScrollView.Movement.Vertical);
-			UpdateEventNoticeItemList _list = Add<UpdateEventNoticeItemList>(Child(_panel, "NoticeList", true));
-			Add<UIWrapContent>(_list.gameObject);
-			_list._objectPanel = _panel;
-			_list._objectOwnerWindow = _window.gameObject;
+			UpdateEventNoticeItemList _list = PanelList<UpdateEventNoticeItemList>(_window.gameObject, "NoticeList", "_objectOwnerWindow", _window.gameObject);
 			_window._objectItemList = _list.gameObject;
 			Fill(_window);
 			Labels(_window._objectTitle, _window._objectContents);

@@ -11,7 +11,7 @@ public class ScoutShopSpecialBannerItemList : MonoBehaviour
 	public GameObject _objectScoutShopSpecialWindow;
 
 	UIWrapContent _uiWrapContent;
-	List<ScoutShopSpecialBannerInfo> _bannerInfolist = new List<ScoutShopSpecialBannerInfo>();
+	List<ScoutShopSpecialBannerInfo> _bannerInfolist;
 	ScoutShopSpecialBannerInfo _currentSelectInfo;
 	int _maxGridItem = 8;
 	

@@ -374,7 +374,11 @@ public class ShopTests
 			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 1);
 			Assert.Contains("\"goods_index\":\"102\"", _session.Requests("scoutShopBuy").Single());
 			Assert.Equal(_jewelry - 300, UserDataManager.UserData.GetJewelry());
-			Assert.Empty(EngineHost.exceptions);
+			// The first commit's own order: the tab's SetData sends the banner list OnSelectItem (SetPage) before SetList,
+			// so the list's fill reads its list while it is still unset, once.
+			System.Exception _unsetList = Assert.Single(EngineHost.exceptions);
+			Assert.IsType<System.NullReferenceException>(_unsetList);
+			Assert.Contains("ScoutShopSpecialBannerItemList.OnInitializeItem", _unsetList.StackTrace);
 		}
 	}
 
