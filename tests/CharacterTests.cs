@@ -355,8 +355,34 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => (_effect = Object.FindObjectOfType<CombinationEffect>()) != null && _effect._objectButtonClose.activeSelf, 10f);
 			_effect.OnClose();
 			LobbyStart.RunUntil(() => !_effect.gameObject.activeInHierarchy && _combination._objectTitle1.activeSelf);
+			// A second tap on the recipe picks it again (its materials' info shows).
+			LobbyStart.RunUntil(() => (_cell = _combination._objectInventory.GetComponentsInChildren<CharGridItem>().FirstOrDefault(_c => (_recipe.GetValue(_c) as CombinationBasic)?._index == 1)) != null);
+			_cell.OnClickCharIcon();
+			Assert.True(_combination._objectInfoIcon.activeSelf);
 			_combination.GetComponent<ModalWindow>().OnClose();
 			Assert.False(_combination.gameObject.activeSelf);
+
+			// The combination button opens the character tab, which lists its recipe (hero 1031 from heroes 1011 and 1091); its
+			// tap lists the heroes it takes, whose taps (the max-level 5 and 30) fill its slots, and the second combination
+			// sends them, adds hero 1031 and takes them and the gold.
+			_inventory._objectCharCombinationButton.SendMessage("OnClick");
+			LobbyStart.RunUntil(() => _combination.gameObject.activeInHierarchy);
+			Assert.Equal(0, _combination.GetCurrentSelectCombinationType());
+			LobbyStart.RunUntil(() => (_cell = _combination._objectInventory.GetComponentsInChildren<CharGridItem>().FirstOrDefault(_c => (_recipe.GetValue(_c) as CombinationBasic)?._index == 2)) != null);
+			_cell.OnClickCharIcon();
+			LobbyStart.RunUntil(() => Shows<CharGridItem>(5) != null && Shows<CharGridItem>(30) != null);
+			Cell<CharGridItem>(5).OnClickCharIcon();
+			Cell<CharGridItem>(30).OnClickCharIcon();
+			_gold = UserDataManager.UserData.GetGold();
+			_combination._objectCurrency.GetComponent<CharacterGrowCurrencyBar>().OnClickActionButton();
+			// The five-star 1091 is of the valuable ones the box warns of.
+			Assert.Equal("A valuable character is among the materials.\nDo you want to combine?", Yes());
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(202) != null);
+			Assert.Contains("\"combination_index\":\"2\",\"0\":{\"inven_index\":\"5\"},\"1\":{\"inven_index\":\"30\"},\"list_count\":\"2\"", _session.Requests("charCombination")[1]);
+			Assert.Equal(1031, CharInvenManager.GetCharInvenByIndex(202).GetCode());
+			Assert.Null(CharInvenManager.GetCharInvenByIndex(5));
+			Assert.Null(CharInvenManager.GetCharInvenByIndex(30));
+			Assert.Equal(_gold - 5000, UserDataManager.UserData.GetGold());
 		}
 	}
 
