@@ -72,8 +72,11 @@ namespace Host
 			Kit.Sprites(_legendButton._objectCharIcon, _legendButton._objectCurrenyIcon);
 			Kit.Labels(_legendButton._objectBuyCount);
 			Kit.Fill(_legendButton._objectBuyButton.AddComponent<ChildLabelSort>());
-			// The dictionary's character reward row.
-			Kit.Fill(Resource("Prefabs/DictionaryGUI/DictionaryCharRewardGridItem").AddComponent<DictionaryCharRewardGridItem>());
+			// The dictionary's character reward row: its button as the book's story button (greyed, and no tap, once claimed), its
+			// button's word and its condition take their texts.
+			DictionaryCharRewardGridItem _rewardRow = Kit.Fill(Resource("Prefabs/DictionaryGUI/DictionaryCharRewardGridItem").AddComponent<DictionaryCharRewardGridItem>());
+			Kit.LabelButton(_rewardRow._objectRewardButton)._collider = _rewardRow._objectRewardButton.AddComponent<BoxCollider>();
+			Kit.Labels(_rewardRow._objectRewardButtonText, _rewardRow._objectSuccessConditionText);
 			// The rune icon: its tap sends its row's OnSelectTrigger with its unique index (a viewer's rune slot opens the rune's
 			// card or tooltip); its images take the rune's, its level its text, its background the grade's (by grade 1-7).
 			GameObject _equipIconPrefab = Resource("Prefabs/Icon/EquipIcon");

@@ -21,6 +21,7 @@ namespace Host
 			RuneGradeIcon(_upgrade._objectRuneGradeMainIcon).gameObject.SetActive(true);
 			// The smelting's two main option rows and its sub line (sorted), the rune's grade.
 			EquipSmeltingOption _option = FillArrays(Add<EquipSmeltingOption>(_smelting._objectOption));
+			Activate(_option);
 			Sprites(_option._objectMainIcon);
 			Labels(_option._objectSub);
 			Fill(Add<ChildLabelSort>(_option.gameObject));

@@ -107,6 +107,9 @@ namespace Host
 			Labels(_awakenInfo._objectComplete);
 			Add<UIButton>(_awakenInfo._objectButton).onClick.Add(new EventDelegate(_card, "OnAwakenClick"));
 			CharDisplayIconItem _awakenIcon = Fill(Add<CharDisplayIconItem>(_awakenInfo._objectIconAwaken));
+			// It shows in the panel's icon part, which the panel shows when the character has an awakened form.
+			_awakenIcon.transform.SetParent(_awakenInfo._objectIconContain.transform, false);
+			Activate(_awakenIcon);
 			Sprites(_awakenIcon._objectCharIcon);
 			Add<UIButton>(_awakenIcon.gameObject).onClick.Add(new EventDelegate(_awakenIcon, "OnClickSetCharIcon"));
 			// Its soul item panel: three slots, each with its icon's parent, state, name and level; an icon's tap (the
@@ -387,6 +390,8 @@ namespace Host
 					DictionaryCharCollectionButton _collection = Add<DictionaryCharCollectionButton>(Child(_cardItem.gameObject, "CollectionButton", true));
 					_collection._objectOwner = _cardItem.gameObject;
 					_cardItem._objectCollectionButton = Fill(_collection).gameObject;
+					// Its progress ("1/2") takes its text.
+					Labels(_collection._objectProgress);
 					DictionaryCharStoryButton _story = Add<DictionaryCharStoryButton>(Child(_cardItem.gameObject, "StoryButton", true));
 					_story._objectOwner = _cardItem.gameObject;
 					_cardItem._objectStoryButton = Fill(_story).gameObject;

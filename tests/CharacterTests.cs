@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -662,6 +663,10 @@ public class CharacterTests
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickSmelting();
 			GameObject _window = Window("EquipmentSmeltingWindow");
 			Assert.True(_window.activeInHierarchy);
+			// Its option lines: the rune's one main option; it has no sub option, whose line is hidden.
+			EquipSmeltingOption _option = _window.GetComponentInChildren<EquipSmeltingOption>();
+			Assert.Equal("Attack 20", _option._labelMainName[0].text + " " + _option._labelMainValue[0].text);
+			Assert.Equal(new[] { true, false, false }, new[] { _option._objectMain[0], _option._objectMain[1], _option._objectSub }.Select(_line => _line.activeSelf));
 			EquipmentSmeltingContain _contain = LobbyStart.Find<EquipmentSmeltingContain>();
 			int _gold = UserDataManager.UserData.GetGold();
 			int _material = ItemInvenManager.GetItemInvenByCode(1).GetCount();
@@ -791,16 +796,25 @@ public class CharacterTests
 			Assert.All(UnityEngine.Object.FindObjectsOfType<DictionaryCharGridItem>().Where(_card => _card.gameObject.activeInHierarchy && _shown.GetValue(_card) != null),
 				_card => Assert.Equal("New", LobbyStart.Text(_card._objectNewChar.GetComponent<DictionaryNewIcon>()._NewCharlabel)));
 			Assert.Equal("New", LobbyStart.Text(LobbyStart.Find<CharSetContain>()._NewCharIconList[1].GetComponent<DictionaryNewIcon>()._NewCharlabel));
-			// Character 102's first reward (its collection state 0) is claimable: its row's tap claims it.
-			UnityEngine.Object.FindObjectsOfType<DictionaryCharCollectionButton>().Single(_button => _button.gameObject.activeInHierarchy
-				&& ((CharBasic)_shown.GetValue(_button._objectOwner.GetComponent<DictionaryCharGridItem>())).GetUniqueCode() == 102).OnClickDictionaryReward();
+			// Character 102's first reward (its collection state 0) is claimable: its card's progress reads 1 of its 2 rewards,
+			// its row's button "Claim", and the button's tap claims it.
+			DictionaryCharCollectionButton _collection = UnityEngine.Object.FindObjectsOfType<DictionaryCharCollectionButton>().Single(_button => _button.gameObject.activeInHierarchy
+				&& ((CharBasic)_shown.GetValue(_button._objectOwner.GetComponent<DictionaryCharGridItem>())).GetUniqueCode() == 102);
+			Assert.Equal("1/2", Regex.Replace(LobbyStart.Text(_collection._objectProgress), @"\[[^\]]*\]", string.Empty));
+			_collection.OnClickDictionaryReward();
 			int _resources = ItemInvenManager.GetItemInvenByCode(1).GetCount();
+			Assert.Equal("Claim", LobbyStart.Text(ClaimableDictionaryReward()._objectRewardButtonText));
+			Assert.True(ClaimableDictionaryReward()._objectRewardButton.GetComponent<BoxCollider>().enabled);
 			ClaimableDictionaryReward().OnClickGetReward();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCollectionCharRewardState(102) == 1);
 
 			Assert.Contains("\"char_unique_code\":\"102\",\"collection_state\":\"0\"", _session.Requests("rewardCharCollection").Single());
 			Assert.Equal(_resources + 100, ItemInvenManager.GetItemInvenByCode(1).GetCount());
 			Assert.True(Window("GetRewardNoticePopup").activeSelf);
+			// The claimed row reads "Claimed", and its button takes no second tap.
+			DictionaryCharRewardGridItem _claimed = Rows<DictionaryCharRewardGridItem>().Single(_row => _row._objectGetIcon.activeSelf);
+			Assert.Equal("Claimed", LobbyStart.Text(_claimed._objectRewardButtonText));
+			Assert.False(_claimed._objectRewardButton.GetComponent<BoxCollider>().enabled);
 			// The soul item book's tab (1) fills its grid with the character's cell.
 			_dictionary.GetComponent<TabWindow>()._objectButtonList[1].SendMessage("OnPress", true);
 			Assert.Equal("Knight", LobbyStart.Text(UnityEngine.Object.FindObjectOfType<DictionarySoulItemGridItem>()._objectCharName));
@@ -872,7 +886,16 @@ public class CharacterTests
 	{
 		using (Program.Session _session = LobbyStart.Start("awaken"))
 		{
-			OpenCharacterCard(30u).OnAwakenClick();
+			// The card's awakening panel shows the awakened form's icon, whose tap opens that form's card (1092's violet stars).
+			CharCardModalWindow _card = OpenCharacterCard(30u);
+			CharAilltyAwakenInfo _awakenInfo = _card.GetComponentInChildren<CharAilltyAwakenInfo>();
+			Assert.True(_awakenInfo._objectIconAwaken.activeInHierarchy);
+			_awakenInfo._objectIconAwaken.SendMessage("OnClick");
+			GameObject _formCard = Window("CharCardSimpleWindow");
+			Assert.True(_formCard.activeSelf);
+			Assert.Equal("icon_star_violet5", _formCard.GetComponentInChildren<CharDisplay>()._spriteStar.spriteName);
+			_formCard.GetComponent<ModalWindow>().OnClose();
+			_card.OnAwakenClick();
 			CharEvolutionContain _awaken = LobbyStart.Find<CharEvolutionContain>();
 			Assert.Equal(GrowthWindowType.GWT_AWAKEN, _awaken._containType);
 			// The cost bar's material (Iron Ore): its press shows its tooltip, its name and help; its release hides it.
@@ -1066,6 +1089,13 @@ public class CharacterTests
 			Assert.Equal("The Knight's Oath", LobbyStart.Text(_story._objectTitle));
 			Assert.Equal(2, _story.GetComponentsInChildren<IconSelectTrigger>().Length);
 			Assert.False(_illustration.GetComponentInChildren<IllustrationSubStoryContain>()._objectEmptyMessage.activeSelf);
+			// Its show button tells the story: the knight's line.
+			_story.OnClickShowStory();
+			LargeTalkWindow _talk = null;
+			LobbyStart.RunUntil(() => (_talk = Object.FindObjectOfType<LargeTalkWindow>()) != null && _talk._talkLabel.text != "" && _talk._talkLabel.alpha == 1f, 30f);
+			Assert.Equal("Knight: I swore to hold this frontier. While I stand, it will not fall.", LobbyStart.Text(_talk._leftNameObject) + ": " + _talk._talkLabel.text);
+			_talk.OnClickNextStep();
+			LobbyStart.RunUntil(() => !_talk.gameObject.activeInHierarchy);
 			_illustration.OnCloseWindow();
 			Assert.False(_illustration.gameObject.activeSelf);
 
