@@ -1,7 +1,8 @@
 /// <summary>
-/// BCT_GROWTHUP is 0 and the members count up from it.
+/// The text code of a message box's OK word: the equipment growth-up box's, the same code (2179) that the other growth
+/// boxes (level-up, skill-up, upgrade) pass for it.
 /// </summary>
 public enum ButtonCommandType
 {
-	BCT_GROWTHUP
+	BCT_GROWTHUP = 2179
 }

@@ -25,9 +25,13 @@ public class WebServerModule : MonoBehaviour
 		WSRT_FAIL_CHANGE_FRAME,
 	}
 
+	/// <summary>
+	/// The text code of a request's refusal word in its question box: the equipment growth-up box's X (1693, as the other
+	/// growth boxes pass).
+	/// </summary>
 	public enum CommandType
 	{
-		REQ_USE_GROWTH_ITEM,
+		REQ_USE_GROWTH_ITEM = 1693,
 	}
 
 	/// <summary>

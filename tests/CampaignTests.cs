@@ -178,7 +178,8 @@ public class CampaignTests
 	}
 
 	/// <summary>
-	/// With less movement than the stage costs, the start offers the movement refill and sends nothing; the refill's OK
+	/// With less movement than the stage costs, the lobby's bar counts down to its next point, the start offers the movement
+	/// refill and sends nothing; the refill's OK
 	/// buys the movement goods, which the start then takes. In the battle, the pause button's window stops the battle's
 	/// clock and its unpause lets it go on; it names the enemy deck and shows a tapped slot's card; its home button asks to leave, whose no closes the box
 	/// while paused and whose yes goes to the lobby, with no clear.
@@ -188,6 +189,10 @@ public class CampaignTests
 	{
 		using (Program.Session _session = LobbyStart.Start("lowMovement"))
 		{
+			// The lobby's top bar: the movement, below its cap, counts down to its next point.
+			MyInfoCurrency _bar = null;
+			LobbyStart.RunUntil(() => (_bar = LobbyStart.Find<MainInfo>().GetComponentsInChildren<MyInfoCurrency>().FirstOrDefault(_c => _c.gameObject.activeInHierarchy && _c._labelRemainSeconds.gameObject.activeSelf)) != null);
+			Assert.Matches(@"^Next in \d\d:\d\d$", _bar._labelRemainSeconds.text);
 			int _movement = UserDataManager.UserData.GetMovement();
 			BattleReadyExtendWindow _ready = ReadyWithAutoDeck();
 			_ready.OnMainButtonsByStartClick();
@@ -322,7 +327,7 @@ public class CampaignTests
 			// The map names the season and counts its chapters' difficulties cleared with every star.
 			CampaignLobbyMapSeasonInfoText _seasonInfo = null;
 			LobbyStart.RunUntil(() => (_seasonInfo = Object.FindObjectOfType<CampaignLobbyMapSeasonInfoText>()) != null);
-			Assert.Equal("Season 1 Season 1|★ 1/2", _seasonInfo._labelTitle.text + "|" + _seasonInfo._labelStar.text);
+			Assert.Equal("Season 1  The Border War|★ 1/2", _seasonInfo._labelTitle.text + "|" + _seasonInfo._labelStar.text);
 			// Season 1's stage window opens from its chapter and closes by its own close; its guide speaks the stage's line.
 			LobbyStart.Find<CampaignModeTile>().OnClickChapter();
 			CampaignTabWindow _tabs = null;

@@ -598,7 +598,10 @@ public class CharacterTests
 			}
 			int _gold = UserDataManager.UserData.GetGold();
 			_growthup.OnClickGrowthup();
-			// The question warns first of the upgraded runes among the materials, and reads its texts.
+			// The question warns first of the upgraded runes among the materials, and reads its texts and its buttons' words.
+			MessageBox _box = Window("MessageBox").GetComponent<MessageBox>();
+			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
+			Assert.Equal(new[] { "OK", "No" }, new[] { LobbyStart.Text(_box._buttonOK), LobbyStart.Text(_box._buttonX) });
 			string _question = Yes();
 			Assert.StartsWith("Upgraded equipment is among the materials. ", _question);
 			Assert.DoesNotContain("None Code", _question);

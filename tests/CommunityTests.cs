@@ -382,7 +382,7 @@ public class CommunityTests
 			UserAccountChangeCodeInteraction _code = LobbyStart.Find<UserAccountChangeCodeInteraction>();
 			Assert.Equal("AB12CD34", LobbyStart.Text(_code._objectCodeText));
 			Assert.Equal("Your transfer code", LobbyStart.Text(_code._objectTitle));
-			Assert.Equal("Time left: 30m0s", LobbyStart.Text(_code._objectRemainTime));
+			Assert.Equal("Time left 30m0s", LobbyStart.Text(_code._objectRemainTime));
 			_code.OnClickCancel();
 			LobbyStart.RunUntil(() => !_code.gameObject.activeSelf);
 			Assert.Single(_session.Requests("changeDeviceCertificateCancel"));
@@ -525,7 +525,12 @@ public class CommunityTests
 			LoginInterface _login = null;
 			LobbyStart.RunUntil(() => (_login = Object.FindObjectOfType<LoginInterface>()) != null && _login._objectGuestLoginButton.activeInHierarchy, 30f);
 			_login._objectGuestLoginButton.SendMessage("OnClickPlatfomrLoginButton");
-			LobbyStart.Find<GuestWarningWindow>().OnClickOk();
+			// The guest's warning names itself, warns that a guest's data stays on the device, and its OK names the guest.
+			GuestWarningWindow _warning = LobbyStart.Find<GuestWarningWindow>();
+			Assert.Equal("Guest sign-in", _warning._labelTitle.text);
+			Assert.StartsWith("A guest's data is kept on this device only", _warning._labelText.text);
+			Assert.Equal("Play as Guest", _warning._labelOkButton.text);
+			_warning.OnClickOk();
 			LobbyStart.RunUntil(() => _scenes.LastOrDefault() == (int)LevelType.LT_LOBBY && !LoadingManager.IsNotChangeLevel() && GameObject.Find("OptionButton") != null, 60f);
 			Assert.Equal((int)PlatformLoginType.PLT_GUEST, UserDataManager.UserData.GetPlatformLoginType());
 

@@ -790,7 +790,7 @@ public class PvpTests
 			ArenaTournamentBattleRewardGridItem[] _rounds = null;
 			LobbyStart.RunUntil(() => (_rounds = _rewards.GetComponentsInChildren<ArenaTournamentBattleRewardGridItem>()).Length == 7 && LobbyStart.Text(_rounds[0]._objectTitle) != "");
 			_rounds = _rounds.OrderByDescending(_row => _row.transform.localPosition.y).ToArray();
-			Assert.Equal(new[] { "Winner", "Runner-up" }, _rounds.Take(2).Select(_row => LobbyStart.Text(_row._objectTitle)));
+			Assert.Equal(new[] { "Winner", "Runner-up", "You reached Semifinals.", "You reached Quarterfinals.", "You reached Round of 16.", "You reached Round of 32.", "You reached Round of 64." }, _rounds.Select(_row => LobbyStart.Text(_row._objectTitle)));
 			Assert.Equal(new[] { true, false }, _rounds.Take(2).Select(_row => _row._objectChampionIcon.activeSelf));
 			Assert.Equal(new[] { "1,000", "500", "700" }, _rounds.Take(3).Select(_row => LobbyStart.Text(_row.GetComponentInChildren<CurrencyIcon>()._objectCount)));
 			_rewardTabs._objectButtonList[1].SendMessage("OnPress", true);
