@@ -282,6 +282,12 @@ namespace Host
 			ScreenLockManager _screenLock = Add<ScreenLockManager>(Child(_root, "ScreenLock", true));
 			_screenLock._animName = new string[2];
 			Fill(_screenLock);
+			// The lock screen and the lock button fade in and out (and switch off) by the messages the lock sends them.
+			foreach (GameObject _faded in new[] { _screenLock._objectLockScreen, _screenLock._objectLockButton })
+			{
+				Add<ActiveFadeProcess>(_faded);
+				Add<FadeEffectRecursive>(_faded);
+			}
 			GameObject _settingWindow = Child(_root, "BattleRepeatSettingWindow", false);
 			GameObject _alarm = Child(_root, "BattleRepeatAlarm", false);
 			GameObject _repeatWindow = Found(Child(_root, "BattleRepeatWindow", false));

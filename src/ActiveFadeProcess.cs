@@ -4,7 +4,9 @@ using UnityEngine;
 /// <summary>
 /// Fades the pop-up it sits on: ActiveProcess fades it in over the given seconds, InActiveProcess
 /// fades it out over the same time and then deactivates it, StopAllProcess ends a fade. The alpha
-/// goes out as SetColor, which the fade receivers on the same object apply.
+/// goes out as SetColor, which the fade receivers on the same object apply. The fades run by real time,
+/// so the ...ByRealTime names (the battle repeat's screen lock) are the same fades; SetFadeTime sets the
+/// time of a fade-out whose object was shown without a fade-in.
 /// </summary>
 public class ActiveFadeProcess : MonoBehaviour
 {
@@ -21,6 +23,21 @@ public class ActiveFadeProcess : MonoBehaviour
 	{
 		StopAllProcess();
 		StartCoroutine("ColorFadeOutProcess");
+	}
+
+	private void ActiveProcessByRealTime(float _seconds)
+	{
+		ActiveProcess(_seconds);
+	}
+
+	private void InActiveProcessByRealTime()
+	{
+		InActiveProcess();
+	}
+
+	private void SetFadeTime(float _seconds)
+	{
+		_fadeTime = _seconds;
 	}
 
 	private void StopAllProcess()
