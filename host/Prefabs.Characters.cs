@@ -156,6 +156,10 @@ namespace Host
 			// Soul item level up's target row: ten material slots; its effect.
 			GameObject _soulItemTarget = Resource("Prefabs/SoulItemWindow/SoulItemLevelupTargetGridItem");
 			Kit.Fill(_soulItemTarget.AddComponent<SoulItemLevelupTargetGridItem>())._objectStuffIconArray = Icons(_soulItemTarget, 10);
+			// Its gauge: the level the materials reach and the exp into it, with its bar.
+			LevelUpGauge _soulItemGauge = Kit.Fill(_soulItemTarget.GetComponent<SoulItemLevelupTargetGridItem>()._objectLevelUpGauge.AddComponent<LevelUpGauge>());
+			_soulItemGauge.gameObject.SetActive(true);
+			Kit.Labels(_soulItemGauge._objectLevel, _soulItemGauge._objectExpRate);
 			// Its two stat rows, and a result icon for each of up to three targets.
 			GameObject _soulItemEffectPrefab = Resource("Prefabs/Effect/SoulItemGrowEffectLevelup");
 			SoulItemGrowEffectLevelup _soulItemEffect = Kit.Fill(_soulItemEffectPrefab.AddComponent<SoulItemGrowEffectLevelup>());

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows a character's level and experience bar and previews stats after adding experience.
+/// Shows a character's level and experience bar and previews stats after adding experience; or a soul item's level and
+/// experience bar (from its growth data), which has no stats to preview.
 /// </summary>
 public class LevelUpGauge : MonoBehaviour 
 {
@@ -20,6 +21,7 @@ public class LevelUpGauge : MonoBehaviour
 	private float _afterNextExpertRate;
 
 	private CharInvenBasic _charInvenBasic;
+	private SoulItemInvenBasic _soulItemInvenBasic;
 
 	void SetCharInvenData(CharInvenBasic _basic)
 	{
@@ -53,6 +55,28 @@ public class LevelUpGauge : MonoBehaviour
 		_objectCharacterGrowStatInfo.SendMessage("SetAfterGrowStatInfo", _rightCharData);
 	}
 
+	/// <summary>
+	/// The soul item level-up's target: its level, exp and max level. The SetStuffExpert that follows shows them.
+	/// </summary>
+	void SetSoulItemInvenData(SoulItemInvenBasic _basic)
+	{
+		_soulItemInvenBasic = _basic;
+		_maxLevel = _basic.GetBasic().GetMaxLevel();
+		_curLevel = _basic.GetLevel();
+		_curExpert = _basic.GetExpert();
+		_nextLevel = _curLevel;
+	}
+
+	/// <summary>The exp from a level to the next: the soul item's growth data's, else the character's.</summary>
+	int GetNextMaxExperience(int _level)
+	{
+		if (_soulItemInvenBasic != null)
+		{
+			return _soulItemInvenBasic.GetBasic().GetStuffNextExpValue(_level);
+		}
+		return _charInvenBasic.GetGrowthInfo().GetNextMaxExperience(_level);
+	}
+
 	private void SetStuffExpert(int _expert)
 	{
 		_nextLevel = _curLevel;
@@ -62,7 +86,7 @@ public class LevelUpGauge : MonoBehaviour
 		// is reached; at max the excess is kept.
 		while(true) 
 		{
-            int maxExpert = _charInvenBasic.GetGrowthInfo().GetNextMaxExperience(_nextLevel);
+            int maxExpert = GetNextMaxExperience(_nextLevel);
 			if(_nextExpert >= maxExpert)
 				if(_nextLevel < _maxLevel)
 				{
@@ -77,7 +101,7 @@ public class LevelUpGauge : MonoBehaviour
 
 		// Result is levels gained plus the fraction into the next, capped at 1; e.g. 2 levels and
 		// 40% gives 2.4.
-		_afterNextExpertRate = ((_nextLevel - _curLevel)*1.0f) + Mathf.Min(1, (float)_nextExpert / _charInvenBasic.GetGrowthInfo().GetNextMaxExperience(_nextLevel));
+		_afterNextExpertRate = ((_nextLevel - _curLevel)*1.0f) + Mathf.Min(1, (float)_nextExpert / GetNextMaxExperience(_nextLevel));
 		_afterNextExpertRate = Mathf.Floor(_afterNextExpertRate * 1000.0f) * 0.001f;
 		
 		// ProcessLevelUp reads the combined value from _beforeNextExpertRate, so it is copied
@@ -109,6 +133,11 @@ public class LevelUpGauge : MonoBehaviour
 			_objectLevel.SendMessage("SetText", (_curLevel + (int)_maxLevelOriginal).ToString());
 			_objectExpRate.SendMessage("SetText", string.Format("{0}%", (_expert * 100.0f).ToString("0.#")));
 			_curMaxLevel = _curLevel + (int)_maxLevelOriginal;
+		}
+
+		if (_soulItemInvenBasic != null)
+		{
+			return;
 		}
 
 		SimpleBattleData _rightSimpleData = GameUtil.ConvertSimpleByCharInven(_charInvenBasic, 0);

@@ -896,6 +896,10 @@ public class CharacterTests
 			Assert.True(_levelUp.gameObject.activeInHierarchy);
 			LobbyStart.RunUntil(() => Shows<SoulItemGrowGridItem>(2) != null);
 			Cell<SoulItemGrowGridItem>(2).OnClickSoulItemIcon();
+			// The row's gauge reads the level the material's exp reaches and the exp into it.
+			LevelUpGauge _gauge = LobbyStart.Find<LevelUpGauge>();
+			Assert.Equal("2", LobbyStart.Text(_gauge._objectLevel));
+			Assert.Equal("0%", LobbyStart.Text(_gauge._objectExpRate));
 			int _gold = UserDataManager.UserData.GetGold();
 			_levelUp.OnClickLevelup();
 			Yes();
