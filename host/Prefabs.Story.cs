@@ -59,7 +59,15 @@ namespace Host
 				_relationships._itemList[i] = _relationship.gameObject;
 			}
 			Kit.Fill(Resource("Prefabs/StoryTalkBookGUI/StoryTalkBookGroupGridItem").AddComponent<StoryTalkBookGroupGridItem>());
-			Resource("Prefabs/StoryTalkBookGUI/StoryTalkBookListGridItem");
+			// A talk book's stage row: its stage's name and a button for each of its talks (up to four), each telling the row.
+			StoryTalkBookListGridItem _talkRow = Kit.Fill(Resource("Prefabs/StoryTalkBookGUI/StoryTalkBookListGridItem").AddComponent<StoryTalkBookListGridItem>());
+			_talkRow._objectTalkButtons = new GameObject[4];
+			for (int i = 0; i < 4; i++)
+			{
+				StoryTalkBookItemButton _talkButton = Part<StoryTalkBookItemButton>(_talkRow.gameObject, "TalkButton" + i);
+				_talkButton._objectParent = _talkRow.gameObject;
+				_talkRow._objectTalkButtons[i] = _talkButton.gameObject;
+			}
 		}
 
 		/// <summary>A book's new title (StoryBookNewTitle): its image and text.</summary>

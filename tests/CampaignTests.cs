@@ -453,12 +453,13 @@ public class CampaignTests
 
 	/// <summary>
 	/// Story mode from the lobby's button: its story books' tab lists the book, whose tap opens its pages in the book
-	/// window (next page); the relationships' tab opens its page; each season's talk book lists its campaign chapters.
+	/// window (next page); the relationships' tab opens its page; each season's talk book lists its campaign chapters. A
+	/// player who has cleared season 2 (reply overlay "season2Cleared") replays its second chapter's stage's talk from it.
 	/// </summary>
 	[Fact]
 	public void StoryModesTabsListTheBooksWhosePagesOpen()
 	{
-		using (Program.Session _session = LobbyStart.Start())
+		using (Program.Session _session = LobbyStart.Start("season2Cleared"))
 		{
 			LobbyStart.Find<StoryModeButton>().OnClickStoryMode();
 			StoryModeTabWindow _window = LobbyStart.Find<StoryModeTabWindow>();
@@ -498,6 +499,22 @@ public class CampaignTests
 			Assert.Equal(new[] { "1.The Frontier" }, ChapterTitles());
 			_tabs._objectButtonList[3].SendMessage("OnPress", true);
 			Assert.Equal(new[] { "1.The Old Capital", "2.The Ashen Pass" }, ChapterTitles());
+			// The second chapter's stage with a talk, its one talk button; its tap replays the talk and marks it and its chapter
+			// as the last opened (their clips).
+			StoryTalkBookGroupGridItem _chapter = Object.FindObjectsOfType<StoryTalkBookGroupGridItem>().Single(_row => _row._labelGroupTitle.text == "2.The Ashen Pass");
+			_chapter.OnClickGroup();
+			StoryTalkBookListGridItem _stage = Object.FindObjectsOfType<StoryTalkBookListGridItem>().Single();
+			Assert.Equal("Season 2 Campaign-The Ashen Pass 2-1", _stage._labelStageName.text);
+			StoryTalkBookItemButton[] _talkButtons = _stage.GetComponentsInChildren<StoryTalkBookItemButton>();
+			Assert.Equal(new[] { "Talk 1" }, _talkButtons.Select(_button => _button._labelText.text));
+			Assert.True(_talkButtons[0]._collider.enabled);
+			_talkButtons[0].OnClick();
+			Assert.True(_talkButtons[0]._objectClip.activeSelf && _chapter._objectClip.activeSelf);
+			LargeTalkWindow _talk = null;
+			LobbyStart.RunUntil(() => (_talk = Object.FindObjectOfType<LargeTalkWindow>()) != null && _talk._talkLabel.text != "" && _talk._talkLabel.alpha == 1f, 30f);
+			Assert.Equal("Beyond this pass the old capital's raiders wait. Stay close, local.", _talk._talkLabel.text);
+			_talk.OnClickNextStep();
+			LobbyStart.RunUntil(() => !_talk.gameObject.activeSelf);
 			_window.GetComponent<ModalWindow>().OnClose();
 			Assert.False(_window.gameObject.activeSelf);
 		}
