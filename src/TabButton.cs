@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A tab of a tab bar. Pressing it selects it: its parent gets OnSelect with _uniqueIndex and
-/// unselects the others (UnSelectTab), and the tab takes its selected look.
+/// unselects the others (UnSelectTab), and the tab takes its selected look. A blocked tab shows its words
+/// (SetBlockButtonLocalText).
 /// </summary>
 public class TabButton : MonoBehaviour
 {
@@ -25,10 +26,20 @@ public class TabButton : MonoBehaviour
 	public int _uniqueIndex;
 
 	public GameObject _objectParent;
+	public UILabel _labelBlock;
 
 	private void SetObjectParent(GameObject _parent)
 	{
 		_objectParent = _parent;
+	}
+
+	/// <summary>
+	/// The text code of a blocked tab's words (the special modes window's event tab whose event is not live: 2447); 0, an
+	/// open tab, shows none.
+	/// </summary>
+	private void SetBlockButtonLocalText(int _textCode)
+	{
+		_labelBlock.text = _textCode == 0 ? string.Empty : LocalTextData.GetLocalText(_textCode);
 	}
 
 	private void OnPress(bool _pressed)
