@@ -230,6 +230,8 @@ namespace Host
 					Kit.Labels(Kit.Fill(_soulItem)._objectLevel);
 				}
 				Kit.Labels(Kit.Fill(_cell)._objectCharName);
+				// The notice that stands in the soul item slots' place for a character that hasn't awakened.
+				Kit.Add<UILabel>(_cell._objectDisableSoulItemInfoText).text = "Soul items open once the character awakens.";
 			});
 			foreach (string _row in new[] { "Prefabs/CharEquipmentWindow/EquipEnchantGridItem_x6", "Prefabs/SoulItemWindow/SoulItemLevelupGridItem_x4" })
 			{

@@ -54,6 +54,8 @@ namespace Host
 			_balloon._objectVoiceButton.SetActive(true);
 			// The NPC button (shown while the balloon is) opens the NPC change window.
 			Add<UIButton>(_balloon._objectillerButton).onClick.Add(new EventDelegate(_balloon, "OnClickNpcChangeButton"));
+			// Its campaign button quick-starts the last stage.
+			Add<UIButton>(_balloon._campaignButton).onClick.Add(new EventDelegate(_balloon, "OnClickTargetCampaignButton"));
 			Add<FadeEffectRecursive>(_balloon.gameObject);
 			Add<ActiveFadeProcess>(_balloon.gameObject);
 			_ararm._speechBalloonObject = _balloon.gameObject;
