@@ -373,6 +373,9 @@ public class CharacterTests
 			LobbyStart.Find<CharInventoryController>().OnClickDetailView();
 			LobbyStart.RunUntil(() => Shows<CharInventoryDetailGridItem>(2) != null);
 			Assert.Equal("Guardian", LobbyStart.Text(Cell<CharInventoryDetailGridItem>(2)._objectCharName));
+			// Its soul item slots stand empty for a character not awakened: the notice says why.
+			Assert.Equal("Soul items open once the character awakens.", LobbyStart.Text(Cell<CharInventoryDetailGridItem>(2)._objectDisableSoulItemInfoText));
+			Assert.True(Cell<CharInventoryDetailGridItem>(2)._objectDisableSoulItemInfoText.activeSelf);
 			Cell<CharInventoryDetailGridItem>(2).OnClickRuneEmpty();
 			EquipmentWindow _equipment = Window("EquipmentWindow").GetComponent<EquipmentWindow>();
 			LobbyStart.RunUntil(() => _equipment.gameObject.activeInHierarchy);
@@ -697,19 +700,24 @@ public class CharacterTests
 			Assert.Equal("15", _mainOption._labelCurrentValue[0].text);
 			Assert.Equal(" 25", _mainOption._labelNextMaxValue[0].text);
 			Assert.Equal("(▲10)", _mainOption._labelUpgradeValue[0].text);
+			string _previewed = _mainOption._labelNextMaxValue[0].text.Trim();
 			int _gold = UserDataManager.UserData.GetGold();
 			_upgrade.OnClickUpGrade();
-			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(40).GetCode() == 101001);
+			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(40).GetCode() != 101100);
 
 			Assert.Contains("\"inven_index\":\"40\",\"promote_index\":\"0\",\"slot_type\":\"0\"", _session.Requests("equipGrowUp").Single());
 			Assert.Equal(_gold - 300, UserDataManager.UserData.GetGold());
-			// Its result effect plays on the frame clock and then shows its OK, whose tap closes it; the rune now has no next
-			// grade, so the window then closes by its own close.
+			// Its result effect plays on the frame clock and then shows its OK, whose tap closes it; the rune has a next grade
+			// (3), so the window stays on it: its main option now reads what the window previewed, and the next grade's gain.
 			EquipUpgradeResultEffect _result = _upgrade._objectResultEff.GetComponent<EquipUpgradeResultEffect>();
 			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
 			_result.OnClose();
 			Assert.False(_result.gameObject.activeSelf);
-			Assert.False(_upgrade.gameObject.activeSelf);
+			Assert.True(_upgrade.gameObject.activeSelf);
+			Assert.Equal(_previewed, _mainOption._labelCurrentValue[0].text);
+			Assert.Equal(" 30", _mainOption._labelNextMaxValue[0].text);
+			Assert.Equal("(▲5)", _mainOption._labelUpgradeValue[0].text);
+			Assert.Empty(EngineHost.exceptions);
 		}
 	}
 
@@ -923,6 +931,10 @@ public class CharacterTests
 			// A material the game accepts: another copy of the same character (8), by its cell.
 			LobbyStart.RunUntil(() => Shows<CharGridItem>(8) != null);
 			Cell<CharGridItem>(8).OnClickCharIcon();
+			// The target row previews the skill level the material brings (its skill level and one more: +1 to +3).
+			SkillUpInformation _preview = Cell<CharSkillUpTargetGridItem>(1)._objectSkillUpInfomation.GetComponent<SkillUpInformation>();
+			Assert.Equal("+1", _preview._labelBeforeInfoLevel.text);
+			string _previewed = _preview._labelAfterInfoLevel.text;
 			// The target row's info opens its card.
 			Cell<CharSkillUpTargetGridItem>(1).OnClickTargetCharInfo();
 			GameObject _simpleCard = Window("CharCardSimpleWindow");
@@ -936,7 +948,7 @@ public class CharacterTests
 			string _request = _session.Requests("charSkillUp").Single();
 			Assert.Contains("\"inven_index\":\"1\"", _request);
 			Assert.Contains("{\"inven_index\":\"8\"}", _request);
-			Assert.Equal(2, CharInvenManager.GetCharInvenByIndex(1).GetSkillLevel());
+			Assert.Equal(_previewed, "+" + CharInvenManager.GetCharInvenByIndex(1).GetSkillLevel());
 			Assert.Equal(_gold - 1000, UserDataManager.UserData.GetGold());
 		}
 	}
@@ -1310,7 +1322,10 @@ public class CharacterTests
 		}
 	}
 
-	/// <summary>The skill transmission's slots show the giver and the receiver picked from the list, each with his character icon.</summary>
+	/// <summary>
+	/// The skill transmission's slots show the giver and the receiver picked from the list, each with his character icon (the
+	/// icon's unique index: the giver's inventory 5, the receiver's 1).
+	/// </summary>
 	[Fact]
 	public void SkillTransmissionSlotsShowTheGiverAndTheReceiver()
 	{
@@ -1324,6 +1339,9 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => Shows<CharGridItem>(1) != null);
 			Cell<CharGridItem>(1).OnClickCharIcon();
 			LobbyStart.RunUntil(() => _transmission._objectTransferCharItem.GetComponentInChildren<IconStar>() != null && _transmission._objectReciverCharItem.GetComponentInChildren<IconStar>() != null);
+			FieldInfo _unique = typeof(IconSelectTrigger).GetField("_uniqueIndex", BindingFlags.Instance | BindingFlags.NonPublic);
+			Assert.Equal(5u, (uint)_unique.GetValue(_transmission._objectTransferCharItem.GetComponentInChildren<IconSelectTrigger>()));
+			Assert.Equal(1u, (uint)_unique.GetValue(_transmission._objectReciverCharItem.GetComponentInChildren<IconSelectTrigger>()));
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}

@@ -946,7 +946,8 @@ public class CommunityTests
 	/// The settings' saving-mode tab shows the default illustration (Elin) and the auto times; its saving button shows the
 	/// saving screen (the illustration's NPC, the sounds muted), which a press held unlocks (the sounds back). The
 	/// illustration's select window lists the choices: Random chosen shows on the tab and is kept in the player's prefs; so is
-	/// a theme chosen in the theme's select window.
+	/// a theme chosen in the theme's select window. With the auto saving switch turned on, the screen comes on by itself when
+	/// idle.
 	/// </summary>
 	[Fact]
 	public void SavingModeIsEnteredLeftAndItsIllustrationChosen()
@@ -966,6 +967,20 @@ public class CommunityTests
 			_screen.GetComponentInChildren<SavingModeRelease>().OnPressUnLock();
 			LobbyStart.RunUntil(() => !_screen.gameObject.activeSelf);
 			Assert.Equal(_music, GameSettingManager.GameSettingData.GetGameSoundSettingVolumeByType(GameSettingSliderType.GSST_SOUND_BGM));
+			// The auto saving switch turns the setting on; idle past its time (the first, 1 min) and the blind's delay, the saving
+			// screen comes on by itself (the illustration's NPC, the sounds muted), and is unlocked again.
+			GameSettingButtonItem _auto = _tab._objectAutoTime.GetComponent<GameSettingButtonItem>();
+			Assert.Equal("OFF", _auto._labelButton.text);
+			_auto.OnClickButtonEvent();
+			Assert.Equal("ON", _auto._labelButton.text);
+			Assert.True(GameSettingManager.GameSettingData.IsGameSettingStateByType(GameSettingType.GST_AUTO_IDLEMODE));
+			EngineHost.frameStep = 0.5f;
+			LobbyStart.RunUntil(() => _screen.gameObject.activeSelf && _screen._objectSavingMode.activeSelf, 60f);
+			Assert.StartsWith("npc1_6", _screen._objectNpc.transform.GetChild(0).name);
+			Assert.Equal(0f, GameSettingManager.GameSettingData.GetGameSoundSettingVolumeByType(GameSettingSliderType.GSST_SOUND_BGM));
+			EngineHost.frameStep = 1f / 30f;
+			_screen.GetComponentInChildren<SavingModeRelease>().OnPressUnLock();
+			LobbyStart.RunUntil(() => !_screen.gameObject.activeSelf);
 
 			_tab.OnClickillustrationSelectButton();
 			SavingIllustSelectWindow _select = LobbyStart.Find<SavingIllustSelectWindow>();

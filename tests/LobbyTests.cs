@@ -118,9 +118,9 @@ public class LobbyTests
 
 	/// <summary>
 	/// The lobby's quest button (the day's attendance already checked; its quest done) opens the main quest guide on that
-	/// quest, its reward button shown. Its reward is claimed (missionReward of its inventory entry)
-	/// and shown on a card; the card's close brings the next quest, which the reward made possible, whose shortcut opens
-	/// the devil castle and closes the guide.
+	/// quest, its reward button shown; its season button shows season 2's quest and back. Its reward is claimed (missionReward
+	/// of its inventory entry) and shown on a card; the card's close brings the next quest, which the reward made possible,
+	/// whose shortcut opens the devil castle and closes the guide.
 	/// </summary>
 	[Fact]
 	public void MainQuestGuideShowsTheQuestDoneAndPaysItsReward()
@@ -144,6 +144,18 @@ public class LobbyTests
 			Assert.True(_guide._objectGetRewardButton.activeSelf);
 			Assert.Equal("Welcome to the lobby", _guide._labelQuestText.text);
 			Assert.Equal("Guide: Well done! Take your reward.", _guide._labelTitleNpcName.text + ": " + _guide._labelNpcDescription.text);
+			// The season button offers season 2 (open) with its quests' count; its tap shows season 2's quest, in progress, and the
+			// button then offers season 1, whose tap brings the quest done back.
+			MainQuestSeasonChangeButton _season = _guide._objectSeasonButton.GetComponent<MainQuestSeasonChangeButton>();
+			Assert.Equal("Season 2 0/1", LobbyStart.Text(_season._objectSeasonTitle) + " " + LobbyStart.Text(_season._objectQuestCount));
+			_season.OnClickChangeSeason();
+			LobbyStart.RunUntil(() => _guide._labelQuestText.text == "Clear season 2's first stage");
+			Assert.Equal("Guide: Season 2 is open. Win its first stage.", _guide._labelTitleNpcName.text + ": " + _guide._labelNpcDescription.text);
+			Assert.False(_guide._objectGetRewardButton.activeSelf);
+			Assert.Equal("Season 1 1/2", LobbyStart.Text(_season._objectSeasonTitle) + " " + LobbyStart.Text(_season._objectQuestCount));
+			_season.OnClickChangeSeason();
+			LobbyStart.RunUntil(() => _guide._labelQuestText.text == "Welcome to the lobby" && BlackScene.instance.GetCurrentState() == BlackSceneState.BSS_FADE_OUT);
+			Assert.True(_guide._objectGetRewardButton.activeSelf);
 
 			long _gold = UserDataManager.UserData.GetGold();
 			_guide.OnClickGetRewardButton();
@@ -182,7 +194,7 @@ public class LobbyTests
 			Assert.Equal("Guide", _balloon._curLabelNpcName.text);
 			Assert.StartsWith("npc1_6", LobbyStart.Find<LobbyNpcController>().transform.GetChild(0).name);
 			Assert.True(_balloon._campaignButton.activeSelf);
-			_balloon.OnClickTargetCampaignButton();
+			_balloon._campaignButton.SendMessage("OnClick");
 			CampaignContain _contain = null;
 			LobbyStart.RunUntil(() => (_contain = Object.FindObjectOfType<CampaignContain>()) != null && _contain._objectBattleButton.activeSelf);
 			Assert.Empty(EngineHost.exceptions);
