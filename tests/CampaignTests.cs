@@ -312,7 +312,10 @@ public class CampaignTests
 		}
 	}
 
-	/// <summary>The campaign window's season change leads to season 2 (open after season 1's stage 2), whose stage 1 plays and opens its chapter 2.</summary>
+	/// <summary>
+	/// The campaign window's season change leads to season 2 (open after season 1's stage 2), whose stage 1 plays and opens its
+	/// chapter 2, and does season 2's main quest.
+	/// </summary>
 	[Fact]
 	public void TheSeasonChangeLeadsToSeason2WhoseStagePlays()
 	{
@@ -348,6 +351,12 @@ public class CampaignTests
 			EngineHost.RunFrames(30);
 			Assert.False(_result._objectCampaignButtonList.activeSelf);
 			_newChapter.OnClose();
+			// The clear has done season 2's main quest: the result's quest guide shows it done, its reward offered; its close goes on.
+			MainQuestGuideWindow _quest = _result._objectMainQuestWindow.GetComponent<MainQuestGuideWindow>();
+			LobbyStart.RunUntil(() => _quest.gameObject.activeInHierarchy && _quest._labelQuestText.text == "Clear season 2's first stage");
+			Assert.True(_quest._objectGetRewardButton.activeSelf);
+			Assert.Contains(_session.Requests("missionInvenUpdate"), _request => _request.Contains("\"code\":\"101\",\"value\":\"1\""));
+			_quest.OnClickClose();
 			LobbyStart.RunUntil(() => !_newChapter.gameObject.activeSelf && _result._objectCampaignButtonList.activeSelf);
 
 			Assert.Contains("\"campaign_number\":\"1\"", _session.Requests("userCampaignSeason2StageStart")[0]);
