@@ -707,16 +707,15 @@ public class CharacterTests
 
 			Assert.Contains("\"inven_index\":\"40\",\"promote_index\":\"0\",\"slot_type\":\"0\"", _session.Requests("equipGrowUp").Single());
 			Assert.Equal(_gold - 300, UserDataManager.UserData.GetGold());
-			// Its result effect plays on the frame clock and then shows its OK, whose tap closes it; the rune has a next grade
-			// (3), so the window stays on it: its main option now reads what the window previewed, and the next grade's gain.
+			// Its result effect plays on the frame clock and then shows its OK, while the window reads the upgraded rune: its main
+			// option is what the window previewed. The OK's tap closes the effect; the rune now has no next grade, so the window
+			// then closes by its own close.
 			EquipUpgradeResultEffect _result = _upgrade._objectResultEff.GetComponent<EquipUpgradeResultEffect>();
 			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
+			Assert.Equal(_previewed, _mainOption._labelCurrentValue[0].text);
 			_result.OnClose();
 			Assert.False(_result.gameObject.activeSelf);
-			Assert.True(_upgrade.gameObject.activeSelf);
-			Assert.Equal(_previewed, _mainOption._labelCurrentValue[0].text);
-			Assert.Equal(" 30", _mainOption._labelNextMaxValue[0].text);
-			Assert.Equal("(▲5)", _mainOption._labelUpgradeValue[0].text);
+			Assert.False(_upgrade.gameObject.activeSelf);
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
