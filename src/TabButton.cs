@@ -41,10 +41,23 @@ public class TabButton : MonoBehaviour
 	{
 		_selectTab = true;
 
+		// The other tabs of its bar are unselected, where the parent only takes the index (the party raid's hunt info).
+		foreach (TabButton _tab in transform.parent.GetComponentsInChildren<TabButton>())
+		{
+			if (_tab != this && _tab._objectParent == _objectParent && _tab._selectTab)
+				_tab.UnSelectTab();
+		}
+
 		if (_objectParent)
 			_objectParent.SendMessage("OnSelect", _uniqueIndex);
 
 		SetLook(_selectDepth, _selectName, _selectSize, _selectColor1, _selectColor2);
+	}
+
+	/// <summary>The tab goes with its window: its next press selects it again.</summary>
+	private void OnDisable()
+	{
+		_selectTab = false;
 	}
 
 	private void UnSelectTab()

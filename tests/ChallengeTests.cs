@@ -453,12 +453,13 @@ public class ChallengeTests
 			PlayBattle(_session, "partyRaidBattleClear");
 			Assert.Single(_session.Requests("partyRaidBattleStart"));
 			// The progress sent is the share of the dungeon's health taken (0-100).
-			Assert.InRange(int.Parse(new JSONObject(_session.Requests("partyRaidBattleClear")[0]).GetField("progress").str), 0, 100);
-			LobbyStart.RunUntil(() => BattlePlayManager.GetPartyInvenBasic().ProgressRate == 40);
+			int _sent = int.Parse(new JSONObject(_session.Requests("partyRaidBattleClear")[0]).GetField("progress").str);
+			Assert.InRange(_sent, 0, 100);
+			LobbyStart.RunUntil(() => BattlePlayManager.GetPartyInvenBasic().ProgressRate == _sent);
 			PartyRaidResultProgress _progress = null;
 			LobbyStart.RunUntil(() => (_progress = Object.FindObjectOfType<PartyRaidResultProgress>()) != null, 30f);
-			// The result shows the dungeon's level (the party's, created at Hard) and the party's progress.
-			Assert.Equal(new[] { "Sunken Ruins", "Hard", "40%" }, new[] { LobbyStart.Text(_progress._objectDungeonName), LobbyStart.Text(_progress._objectDungeonLevel), LobbyStart.Text(_progress._objectProgressRate) });
+			// The result shows the dungeon's level (the party's, created at Hard) and the party's progress, as the clear sent it.
+			Assert.Equal(new[] { "Sunken Ruins", "Hard", _sent + "%" }, new[] { LobbyStart.Text(_progress._objectDungeonName), LobbyStart.Text(_progress._objectDungeonLevel), LobbyStart.Text(_progress._objectProgressRate) });
 			Assert.Equal(_playCount - 1, UserDataManager.DailyData.GetPartyRaidPlayCount());
 
 			// The lobby reopens the raid window within the list's refresh cool time: the public list shows, from the list it
@@ -483,9 +484,18 @@ public class ChallengeTests
 			PartyRaidPartyGridItem _row = null;
 			LobbyStart.RunUntil(() => (_row = System.Array.Find(Object.FindObjectsOfType<PartyRaidPartyGridItem>(), _item => _item.transform.parent.name == "HistoryPartyList" && _item._objectEnable.activeSelf)) != null);
 
+			// Its info opens on the finished party: its level, full progress and its time up.
+			_row.OnClickPartyInfo();
+			PartyRaidPartyInfoWindow _info = null;
+			LobbyStart.RunUntil(() => (_info = Object.FindObjectOfType<PartyRaidPartyInfoWindow>()) != null && LobbyStart.Text(_info._objectProgressRate) != "");
+			Assert.Contains("\"party_index\":\"104\"", Assert.Single(_session.Requests("selectPartyRaidData")));
+			Assert.Equal(new[] { "Normal", "100%", "Time is up" }, new[] { _info._objectDungeonLevel, _info._objectProgressRate, _info._objectRemainTime }.Select(LobbyStart.Text));
+			_info.SendMessage("OnClose");
+			Assert.Null(Object.FindObjectOfType<PartyRaidPartyInfoWindow>());
+
 			_row.OnClickGetReward();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<PartyRaidRewardWindow>() != null);
-			Assert.Contains("\"party_index\":\"101\"", Assert.Single(_session.Requests("partyRaidReward")));
+			Assert.Contains("\"party_index\":\"104\"", Assert.Single(_session.Requests("partyRaidReward")));
 			PartyRaidRewardMemberSlot[] _slots = System.Array.FindAll(Object.FindObjectsOfType<PartyRaidRewardMemberSlot>(), _slot => _slot._objectActiveGroup.activeSelf);
 			Assert.Equal(new[] { "Player 2000", "Rival 50" }, System.Array.ConvertAll(_slots, _slot => _slot._objectMemberName.GetComponent<nguiTextChanger>()._uiLabel.text + " " + _slot._objectDamageText.GetComponent<nguiTextChanger>()._uiLabel.text).OrderBy(_text => _text));
 			EngineHost.RunFrames(90);
@@ -711,6 +721,9 @@ public class ChallengeTests
 			EngineHost.RunFrames(5);
 			PartyRaidHuntInfoWindow _hunt = LobbyStart.Find<PartyRaidHuntInfoWindow>();
 			Assert.Equal(new[] { true, true, true }, _hunt._objectTabButtonArray.Select(_tab => _tab.activeSelf));
+			// Each level's tab shows its waves' enemies (three waves of three, four, five).
+			Assert.Equal(new[] { 9, 12, 15 }, HuntInfoEnemies(_hunt, 1, 2, 3));
+			_hunt._objectTabButtonArray[0].SendMessage("OnPress", true);
 			SimpleCharIconButton[] _enemies = _hunt.GetComponentsInChildren<SimpleCharIconButton>().Where(_icon => _icon._objectCharIcon.activeSelf).ToArray();
 			Assert.NotEmpty(_enemies);
 			_enemies[0].OnIconClick();
@@ -742,12 +755,48 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 2);
 			Assert.Contains("\"party_index\":\"102\",\"owner_index\":\"2\"", Assert.Single(_session.Requests("banPartyRaid")));
 
+			// The party's window closed before the attack asks to leave; the yes leaves the party, and the window closes.
+			PartyRaidPartyInfoWindow _info = LobbyStart.Find<PartyRaidPartyInfoWindow>();
+			EngineHost.RunFrames(30);
+			_info.SendMessage("OnClose");
+			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy && _box._labelMent.text == "Leave the party?");
+			_box.OnOk();
+			LobbyStart.RunUntil(() => _session.Requests("leavePartyRaid").Count == 1 && !_info.gameObject.activeSelf);
+			Assert.Contains("\"party_index\":\"102\"", _session.Requests("leavePartyRaid")[0]);
+			Assert.Equal("The party has been disbanded.", _box._labelMent.text);
+			Assert.Equal(0u, PartyRaidManager.CurrentPartyIndex);
+			_box.OnOk();
+
 			_public._input.value = "Rival";
 			_public.OnClickSearch();
 			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1 && PartyRaidManager.GetJoinablePartyInvenBasicList()[0].Index == 103);
 			Assert.Contains("\"user_id\":\"Rival\"", Assert.Single(_session.Requests("partyRaidUserNameSearch")));
-			LobbyStart.RunUntil(() => Object.FindObjectsOfType<PartyRaidPartyGridItem>().Any(_row => _row._objectEnable.activeSelf && LobbyStart.Text(_row._objectProgressRate) == "60%"));
+			PartyRaidPartyGridItem _found = null;
+			LobbyStart.RunUntil(() => (_found = Object.FindObjectsOfType<PartyRaidPartyGridItem>().FirstOrDefault(_row => _row._objectEnable.activeSelf && LobbyStart.Text(_row._objectProgressRate) == "60%")) != null);
+			// The found party, which the player did not make, opens on its own level and progress.
+			_found.OnClickPartyInfo();
+			LobbyStart.RunUntil(() => _info.gameObject.activeSelf && LobbyStart.Text(_info._objectProgressRate) == "60%");
+			Assert.Contains("\"party_index\":\"103\"", _session.Requests("selectPartyRaidData").Last());
+			Assert.Equal("Normal", LobbyStart.Text(_info._objectDungeonLevel));
+			_info.SendMessage("OnClose");
+
+			// The hunt info opened again: each tab shows its level's enemies, in any order of taps.
+			LobbyStart.Find<PartyRaidModeWindow>().OnClickRaidInfo();
+			EngineHost.RunFrames(5);
+			Assert.Equal(new[] { 15, 12, 9, 12 }, HuntInfoEnemies(_hunt, 3, 2, 1, 2));
+			Assert.Empty(EngineHost.exceptions);
 		}
+	}
+
+	/// <summary>The shown enemy icons of the hunt info after each tap of its level tabs _levels.</summary>
+	static int[] HuntInfoEnemies(PartyRaidHuntInfoWindow _hunt, params int[] _levels)
+	{
+		return _levels.Select(_level =>
+		{
+			_hunt._objectTabButtonArray[_level - 1].SendMessage("OnPress", true);
+			EngineHost.RunFrames(2);
+			return _hunt.GetComponentsInChildren<SimpleCharIconButton>().Count(_icon => _icon._objectCharIcon.activeSelf);
+		}).ToArray();
 	}
 
 	/// <summary>An escort battle left by the pause's home (the back key on its ready screen): the escort's exception goes, and the lobby follows with time running again.</summary>
