@@ -82,8 +82,6 @@ namespace Host
 			_stageTitle._objectStars = Parts(_stageItem._objectStageTitle, "Star", 3);
 			Kit.Labels(_stageTitle._objectTitle);
 			_stageItem._objectStageTitle.SetActive(true);
-			// Saved inactive: the list shows only the rows of its chapter's stages.
-			_stageItem.gameObject.SetActive(false);
 			BattleLogItemPrefab();
 			Resource("Prefabs/CampaignGUI/CampaignChar");
 			// A slot of the pause window's decks, which makes its character icon (whose boss line the slot sets); its sequence

@@ -94,6 +94,14 @@ namespace Host
 			CampaignItemList _grid = Add<CampaignItemList>(Child(_modal, "Grid", true));
 			_grid._ownerWindow = _modal;
 			Fill(_grid);
+			// Its Awake (run here, the grid out of the hidden window for it) wires its pooled rows, active as the row prefab is
+			// (a hidden row takes no message); the rows then hide until its chapter's list shows them.
+			_grid.transform.SetParent(null, false);
+			foreach (CampaignStageGridItem _row in _grid.GetComponentsInChildren<CampaignStageGridItem>())
+			{
+				_row.gameObject.SetActive(false);
+			}
+			_grid.transform.SetParent(_modal.transform, false);
 			_contain._objectGrid = _grid.gameObject;
 			Fill(_contain);
 			CampaignNpc(_contain._objectNpcStroy);

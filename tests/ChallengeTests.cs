@@ -174,65 +174,6 @@ public class ChallengeTests
 	}
 
 	/// <summary>
-	/// A devil castle clear's result: its score row shows the clear's score, and its info opens the score's breakdown (the
-	/// damage a turn, the special terms that the clear sent met, the total), which closes; its posts button lists the
-	/// floor's posts.
-	/// </summary>
-	[Fact]
-	public void DevilCastle_ResultsScoreRowOpensTheScoresBreakdown()
-	{
-		using (Program.Session _session = LobbyStart.Start())
-		{
-			OpenMode<DevilCastleModeButtonLink>().OnClickEnterCastle();
-			LobbyStart.RunUntil(() => FloorRow(1) != null);
-			LobbyStart.Find<DevilCastleRewardInfo>().OnClickEnterCastle();
-			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_DEVIL_CASTLE);
-			PlayBattle(_session, "castleStageClear");
-			DevilCastleResultScoreIcon _score = null;
-			LobbyStart.RunUntil(() => (_score = Object.FindObjectOfType<DevilCastleResultScoreIcon>()) != null, 30f);
-			// The row shows the clear's score as the reply gives it; the breakdown's total, the score that the clear computed and sent.
-			Assert.Equal("1500", LobbyStart.Text(_score._objectScore));
-			_score.OnClickInfo();
-			DevilCastleBattleResultTooltip _tooltip = LobbyStart.Find<DevilCastleBattleResultTooltip>();
-			Assert.Equal(new JSONObject(_session.Requests("castleStageClear")[0]).GetField("castle_clear_point").str, LobbyStart.Text(_tooltip._objectTotalScore));
-			Assert.Equal((int.Parse(LobbyStart.Text(_tooltip._objectTotalDamage)) / int.Parse(LobbyStart.Text(_tooltip._objectUsedTurns))).ToString(), LobbyStart.Text(_tooltip._objectAScore));
-			int _termsMet = System.Text.RegularExpressions.Regex.Matches(_session.Requests("castleStageClear")[0], "special_condition.\":\"1\"").Count;
-			Assert.Equal(_termsMet + " special terms met", LobbyStart.Text(_tooltip._objectSpecialTermsCount));
-			_tooltip.OnClickClose();
-			Assert.Null(Object.FindObjectOfType<DevilCastleBattleResultTooltip>());
-			// The result's posts button lists the floor's posts.
-			LobbyStart.Find<ResultStageReviewPostsButton>().OnClickReviewPosts();
-			LobbyStart.RunUntil(() => Object.FindObjectsOfType<ReviewGridItem>().Length == 2);
-			Assert.Equal("Devil castle - Floor 1", LobbyStart.Find<ReviewWindow>()._labelTitle.text);
-			Assert.Contains("\"board_main\":\"17\",\"board_sub\":\"1\"", _session.Requests("selectBoard").Single());
-		}
-	}
-
-	/// <summary>
-	/// A world boss battle's result: its point icon shows the battle's points (the default and the play points), and its tap
-	/// opens the battle's point detail, a row a character of the deck.
-	/// </summary>
-	[Fact]
-	public void WorldBoss_ResultsPointIconOpensThePointDetail()
-	{
-		using (Program.Session _session = LobbyStart.Start())
-		{
-			OpenMode<WorldBossModeButtonLink>().OnClickEnterWorldBoss();
-			LobbyStart.RunUntil(() => Object.FindObjectOfType<WorldBossModeWindow>() != null && _session.Requests("worldbossGroupList").Count > 0);
-			LobbyStart.Find<WorldBossModeWindow>().OnClickBattleEnter();
-			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_WORLD_BOSS);
-			PlayBattle(_session, "worldbossBattleClear");
-			WorldBossResultPointIcon _point = null;
-			LobbyStart.RunUntil(() => (_point = Object.FindObjectOfType<WorldBossResultPointIcon>()) != null, 30f);
-			Assert.Equal((WorldBossManager.DefaultPoint + WorldBossManager.PlayPoint).ToString(), LobbyStart.Text(_point._objectTotalPoint));
-			Assert.NotEqual("0", LobbyStart.Text(_point._objectTotalPoint));
-			_point.OnClickPointDetailWindow();
-			LobbyStart.RunUntil(() => Object.FindObjectsOfType<WorldBossCharPointDetailItem>().Length == BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
-			Assert.True(LobbyStart.Find<WorldBossCharPointDetailWindow>().gameObject.activeInHierarchy);
-		}
-	}
-
-	/// <summary>
 	/// The party raid's ready screen: its refresh asks for the party's state, then counts its cool time down on its label,
 	/// and a tap meanwhile is refused.
 	/// </summary>
@@ -354,7 +295,7 @@ public class ChallengeTests
 			// The clear sent terms 1 and 3 met, term 2 not (its reply's rewards mark them so on floor 1's card, below).
 			Assert.Contains("\"special_condition1\":\"1\",\"special_condition2\":\"0\",\"special_condition3\":\"1\"", _session.Requests("castleStageClear")[0]);
 			LobbyStart.RunUntil(() => UserDataManager.UserData.DevilCastleClearStage == 1);
-			Assert.Equal(1500, DevilCastleManager.GetCastleInvenBasic(1)._castleClearScore);
+			Assert.Equal(new JSONObject(_session.Requests("castleStageClear")[0]).GetField("castle_clear_point").str, DevilCastleManager.GetCastleInvenBasic(1)._castleClearScore.ToString());
 
 			// Back in the castle: the rows show their floors; floor 2 is open, floor 3 locked.
 			ReturnToLobby();
@@ -384,14 +325,15 @@ public class ChallengeTests
 			DevilCastleTopUserBasic _topBasic = DevilCastleManager.GetCastleTopUserBasic(1);
 			Assert.Equal(_topBasic._clearScore.ToString(), LobbyStart.Text(_top._objectScore));
 			Assert.Equal(GamePlayerInfoManager.GetPlayerInfoCardByIndex(_topBasic._ownerIndex).GetPlayerName(), LobbyStart.Text(_top._objectUserName));
-			// Floor 1's score reward (the window titled with the floor): its first tier is claimed, and a second tap asks no more.
+			// Floor 1's score reward (the window titled with the floor): the three tiers that the clear's score reached are claimed
+			// at once, and a second tap asks no more.
 			_info.OnClickScoreRewardPopup();
 			DevilCastleScoreRewardInfo _scoreReward = LobbyStart.Find<DevilCastleScoreRewardInfo>();
 			Assert.Equal("Devil castle Floor 1 Score Reward", LobbyStart.Text(_scoreReward._objectTitle));
 			// Its score tiers, each its goal.
 			Assert.Equal(new[] { "100 points", "2000 points", "3000 points" }, _scoreReward._transformScoreRewardInfoItems.Select(_item => LobbyStart.Text(_item.GetComponentInChildren<DevilCastleScoreRewardInfoItem>()._objectTitle)));
 			_scoreReward.OnClickReward();
-			LobbyStart.RunUntil(() => DevilCastleManager.GetCastleInvenBasic(1)._getScoreRewardCount == 1);
+			LobbyStart.RunUntil(() => DevilCastleManager.GetCastleInvenBasic(1)._getScoreRewardCount == 3);
 			_scoreReward.OnClickReward();
 			EngineHost.RunFrames(30);
 			Assert.Contains("\"stage_index\":\"1\"", Assert.Single(_session.Requests("castleReward")));

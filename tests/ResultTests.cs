@@ -64,10 +64,16 @@ public class ResultTests
 		_buttons.Single(_button => _button.name == _name).SendMessage("OnClick");
 	}
 
+	/// <summary>The stage window's row of that stage number (1-2), by its title.</summary>
+	static CampaignStageGridItem Row(CampaignContain _contain, int _number)
+	{
+		return _contain.GetComponentsInChildren<CampaignStageGridItem>().Single(_item => LobbyStart.Text(_item._objectStageTitle.GetComponent<CampaignStageTitle>()._objectTitle) == "1-" + _number);
+	}
+
 	/// <summary>The stars lit on the stage window's row of that stage number (1-2).</summary>
 	static int RowStars(CampaignContain _contain, int _number)
 	{
-		CampaignStageGridItem _row = _contain.GetComponentsInChildren<CampaignStageGridItem>().Single(_item => LobbyStart.Text(_item._objectStageTitle.GetComponent<CampaignStageTitle>()._objectTitle) == "1-" + _number);
+		CampaignStageGridItem _row = Row(_contain, _number);
 		return _row._objectStageTitle.GetComponent<CampaignStageTitle>()._objectStars.Count(_star => _star.activeSelf);
 	}
 
@@ -116,13 +122,18 @@ public class ResultTests
 		}
 	}
 
-	/// <summary>A stage lost with one character placed by hand offers retry and OK; retry starts the same stage again.</summary>
+	/// <summary>
+	/// Stage 1, tapped in the stage window (whose own choice is its last open stage, 2) and lost with one character placed
+	/// by hand, offers retry and OK; retry starts the same stage again.
+	/// </summary>
 	[Fact]
 	public void ACampaignLossIsRetried()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			OpenChapter().OnStageBattleClick();
+			CampaignContain _contain = OpenChapter();
+			Row(_contain, 1).OnClickStage();
+			_contain.OnStageBattleClick();
 			BattleReadyExtendWindow _ready = null;
 			LobbyStart.RunUntil(() => (_ready = Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy, 30f);
 			LobbyStart.PlaceOnCell(LobbyStart.CharList(_ready), 3, 0);
@@ -151,13 +162,15 @@ public class ResultTests
 			LobbyStart.RunUntil(() => _result == null, 30f);
 			ReadyWithTwo().OnMainButtonsByStartClick();
 			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageStart").Count == 2);
-			Assert.Contains("\"campaign_number\":\"2\"", _session.Requests("userCampaignStageStart")[1]);
+			Assert.All(_session.Requests("userCampaignStageStart"), _start => Assert.Contains("\"campaign_number\":\"1\"", _start));
 		}
 	}
 
 	/// <summary>
-	/// A devil castle floor's result shows OK and retry; retry hands the floor to the scene's devil castle starter, whose
-	/// ready screen plays the same floor again to its clear.
+	/// A devil castle floor's result shows OK and retry; its score row shows the clear's score, and its info opens the
+	/// score's breakdown (the damage a turn, the special terms that the clear sent met, the total), which closes; its posts
+	/// button lists the floor's posts. Retry hands the floor to the scene's devil castle starter, whose ready screen plays
+	/// the same floor again to its clear.
 	/// </summary>
 	[Fact]
 	public void ADevilCastleFloorIsRetriedFromItsResult()
@@ -173,6 +186,24 @@ public class ResultTests
 			GameObject[] _buttons = Buttons(_r => _r._objectDevilCastleButtonList);
 			Assert.Equal(new[] { "Ok", "Retry" }, _buttons.Select(_button => _button.name));
 			ResultWindow _result = LobbyStart.Find<ResultWindow>();
+			// The score row and the breakdown's total show the score that the clear computed and sent.
+			string _sent = new JSONObject(_session.Requests("castleStageClear")[0]).GetField("castle_clear_point").str;
+			DevilCastleResultScoreIcon _score = null;
+			LobbyStart.RunUntil(() => (_score = Object.FindObjectOfType<DevilCastleResultScoreIcon>()) != null, 30f);
+			Assert.Equal(_sent, LobbyStart.Text(_score._objectScore));
+			_score.OnClickInfo();
+			DevilCastleBattleResultTooltip _tooltip = LobbyStart.Find<DevilCastleBattleResultTooltip>();
+			Assert.Equal(_sent, LobbyStart.Text(_tooltip._objectTotalScore));
+			Assert.Equal((int.Parse(LobbyStart.Text(_tooltip._objectTotalDamage)) / int.Parse(LobbyStart.Text(_tooltip._objectUsedTurns))).ToString(), LobbyStart.Text(_tooltip._objectAScore));
+			int _termsMet = System.Text.RegularExpressions.Regex.Matches(_session.Requests("castleStageClear")[0], "special_condition.\":\"1\"").Count;
+			Assert.Equal(_termsMet + " special terms met", LobbyStart.Text(_tooltip._objectSpecialTermsCount));
+			_tooltip.OnClickClose();
+			Assert.Null(Object.FindObjectOfType<DevilCastleBattleResultTooltip>());
+			// The result's posts button lists the floor's posts.
+			LobbyStart.Find<ResultStageReviewPostsButton>().OnClickReviewPosts();
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<ReviewGridItem>().Length == 2);
+			Assert.Equal("Devil castle - Floor 1", LobbyStart.Find<ReviewWindow>()._labelTitle.text);
+			Assert.Contains("\"board_main\":\"17\",\"board_sub\":\"1\"", _session.Requests("selectBoard").Single());
 			Tap(_buttons, "Retry");
 			LobbyStart.RunUntil(() => _result == null, 30f);
 			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
@@ -183,7 +214,11 @@ public class ResultTests
 		}
 	}
 
-	/// <summary>A world boss battle's result shows OK and retry; retry hands the boss to the scene's world boss starter, whose battle plays again.</summary>
+	/// <summary>
+	/// A world boss battle's result shows OK and retry; its point icon shows the battle's points (the default and the play
+	/// points), and its tap opens the battle's point detail, a row a character of the deck. Retry hands the boss to the
+	/// scene's world boss starter, whose battle plays again.
+	/// </summary>
 	[Fact]
 	public void AWorldBossBattleIsRetriedFromItsResult()
 	{
@@ -198,6 +233,13 @@ public class ResultTests
 			GameObject[] _buttons = Buttons(_r => _r._objectWorldBossModeButtonList);
 			Assert.Equal(new[] { "Ok", "Retry" }, _buttons.Select(_button => _button.name));
 			ResultWindow _result = LobbyStart.Find<ResultWindow>();
+			WorldBossResultPointIcon _point = null;
+			LobbyStart.RunUntil(() => (_point = Object.FindObjectOfType<WorldBossResultPointIcon>()) != null, 30f);
+			Assert.Equal((WorldBossManager.DefaultPoint + WorldBossManager.PlayPoint).ToString(), LobbyStart.Text(_point._objectTotalPoint));
+			Assert.NotEqual("0", LobbyStart.Text(_point._objectTotalPoint));
+			_point.OnClickPointDetailWindow();
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<WorldBossCharPointDetailItem>().Length == BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+			Assert.True(LobbyStart.Find<WorldBossCharPointDetailWindow>().gameObject.activeInHierarchy);
 			Tap(_buttons, "Retry");
 			LobbyStart.RunUntil(() => _result == null, 30f);
 			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
