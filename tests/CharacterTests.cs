@@ -195,7 +195,7 @@ public class CharacterTests
 			_buff.GetComponent<ModalWindow>().OnClose();
 
 			_skill.GetComponentInChildren<SkillRangeUI>().OnClickRangeIcon();
-			Assert.Equal("4 turns: front enemy\n101 enemies hit", LobbyStart.Find<SkillRangeTooltip>()._labelRangeInfo.text);
+			Assert.Equal("4 turns: front enemy\n1 enemies hit", LobbyStart.Find<SkillRangeTooltip>()._labelRangeInfo.text);
 		}
 	}
 
