@@ -1,7 +1,8 @@
 /// <summary>
-/// UNIT_PVP is 0 and the members count up from it.
+/// UNIT_PVP is 2: the guild war's rankings file their lists under it, as the ranking windows read them under
+/// TopRankingModeType.TRMT_RANK_GUILD_WAR.
 /// </summary>
 public enum UnitPlayType
 {
-	UNIT_PVP
+	UNIT_PVP = 2
 }

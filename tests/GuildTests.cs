@@ -425,6 +425,27 @@ public class GuildTests
 	}
 
 	/// <summary>
+	/// The lobby's guild ranking opens the ranking window on the guild war; its first-place button lists the guild war's
+	/// first places (guildWarRankingTopList), a row a guild, named and ranked by its wins.
+	/// </summary>
+	[Fact]
+	public void TheGuildRankingsFirstPlaceButtonListsTheGuildWarsFirstGuilds()
+	{
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			GameObject.Find("LobbyButtonGuildRanking").SendMessage("OnClick");
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<TopRankingWindow>() != null);
+			LobbyStart.Find<Top1stButton>().OnClickTop1stButton();
+			Top1stRankingWindow _top1st = LobbyStart.Find<Top1stRankingWindow>();
+			TopRankingGridItem[] _rows = null;
+			LobbyStart.RunUntil(() => (_rows = _top1st._objectRankingGrid.GetComponentsInChildren<TopRankingGridItem>()).Length == 2);
+			Assert.Single(_session.Requests("guildWarRankingTopList"));
+			Assert.Equal(new[] { "Guild", "Rival" }, _rows.OrderByDescending(_r => _r.transform.localPosition.y).Select(_r => LobbyStart.Text(_r._objectName)));
+			Assert.Equal(new[] { 1, 2 }, ModeTopRankingManager.GetModeTop1stRankingDictionary((int)TopRankingModeType.TRMT_RANK_GUILD_WAR).Select(_r => _r._rank));
+		}
+	}
+
+	/// <summary>
 	/// The guild war lobby's defence deck (reply overlay "guildwarAlreadyMatched": not matched, and an application refused as
 	/// already matched): the ready screen in its deck setting saves the deck (requestSetGuildwarDeckList) and goes back to the
 	/// lobby; the refused application reloads the war's state, now matched, and a save is then refused without a request.
@@ -442,7 +463,10 @@ public class GuildTests
 			BattleReadyExtendWindow _ready = null;
 			LobbyStart.RunUntil(() => (_ready = Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy);
 			Assert.True(BattlePlayManager.IsGuildDeckSetting());
-			_ready.OnGuildwarDefenceDeckSave();
+			// The screen's Save button, which the deck setting shows beside its revert button.
+			GameObject _save = _ready._objectMainButtons.GetComponent<BattleReadyExtendMainButtons>()._objectGuildwarDefenceSave;
+			Assert.True(_save.activeInHierarchy && _ready._objectMainButtons.GetComponent<BattleReadyExtendMainButtons>()._objectGuildwarDefenceRevert.activeInHierarchy);
+			_save.SendMessage("OnClick");
 			LobbyStart.RunUntil(() => _session.Requests("requestSetGuildwarDeckList").Count == 1 && !CharDeckManager.IsDeckChange());
 			string _saved = _session.Requests("requestSetGuildwarDeckList")[0];
 			Assert.Contains("\"guild_index\":\"" + GuildManager.GetGuildMyInfoPlayerPrefs().GetGuildIndex() + "\"", _saved);
@@ -461,7 +485,7 @@ public class GuildTests
 			_box.OnOk();
 			_changer.OnClickGuildWarDefenceDeck();
 			LobbyStart.RunUntil(() => _ready._objectMainButtons.activeInHierarchy && BattlePlayManager.IsGuildDeckSetting());
-			_ready.OnGuildwarDefenceDeckSave();
+			_save.SendMessage("OnClick");
 			Assert.True(_box.gameObject.activeInHierarchy);
 			EngineHost.RunFrames(10);
 			Assert.Single(_session.Requests("requestSetGuildwarDeckList"));

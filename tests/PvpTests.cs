@@ -786,7 +786,6 @@ public class PvpTests
 			_tournament.OnClickRewardList();
 			GameObject _rewards = _tournament._objectRewardListWindow;
 			TabWindow _rewardTabs = _rewards.GetComponent<TabWindow>();
-			_rewardTabs._objectButtonList[0].SendMessage("OnPress", true);
 			ArenaTournamentBattleRewardGridItem[] _rounds = null;
 			LobbyStart.RunUntil(() => (_rounds = _rewards.GetComponentsInChildren<ArenaTournamentBattleRewardGridItem>()).Length == 7 && LobbyStart.Text(_rounds[0]._objectTitle) != "");
 			_rounds = _rounds.OrderByDescending(_row => _row.transform.localPosition.y).ToArray();
@@ -794,8 +793,9 @@ public class PvpTests
 			Assert.Equal(new[] { true, false }, _rounds.Take(2).Select(_row => _row._objectChampionIcon.activeSelf));
 			Assert.Equal(new[] { "1,000", "500", "700" }, _rounds.Take(3).Select(_row => LobbyStart.Text(_row.GetComponentInChildren<CurrencyIcon>()._objectCount)));
 			_rewardTabs._objectButtonList[1].SendMessage("OnPress", true);
-			ArenaTournamentCheerRewardGridItem _cheerReward = null;
-			LobbyStart.RunUntil(() => (_cheerReward = _rewards.GetComponentInChildren<ArenaTournamentCheerRewardGridItem>()) != null);
+			// Once the list has placed its rows (a frame after its tab shows), the table's one row shows.
+			EngineHost.RunFrames(5);
+			ArenaTournamentCheerRewardGridItem _cheerReward = _rewards.GetComponentsInChildren<ArenaTournamentCheerRewardGridItem>().Single();
 			Assert.Equal("1 right cheers", LobbyStart.Text(_cheerReward._objectTitle));
 			Assert.Equal(new[] { "15,000", "150" }, _cheerReward.GetComponentsInChildren<CurrencyIcon>().Select(_icon => LobbyStart.Text(_icon._objectCount)));
 			Assert.Null(_rewards.GetComponentInChildren<ArenaTournamentBattleRewardGridItem>());
@@ -805,6 +805,52 @@ public class PvpTests
 			ArenaFriendlyMatchGridItem _friend = null;
 			LobbyStart.RunUntil(() => (_friend = _tournament._objectFriendlyMatchListWindow.GetComponentInChildren<ArenaFriendlyMatchGridItem>()) != null);
 			Reads(_friend._objectUserName);
+		}
+	}
+
+	/// <summary>
+	/// Cheering in the tournament's open week (reply overlay "tournament"; before the group round, group 1's "rival" cheered):
+	/// the match detail's champion vote on "rival" (arenaTournamentCheer, type 2) locks his cheer's cancel until the vote's
+	/// cancel (arenaTournamentCheerCancel); the cheer's cancel frees the group, whose other player "champion" is then cheered,
+	/// as the cheer status window shows.
+	/// </summary>
+	[Fact]
+	public void ATournamentPlayerIsVotedChampionAndTheGroupsCheerMovesToTheOther()
+	{
+		using (Host.Program.Session _session = LobbyStart.Start("tournament"))
+		{
+			Open<ArenaMenuButtonLink>().OnClick();
+			ArenaTournamentMatchInfoItem _match = null;
+			LobbyStart.RunUntil(() => ArenaTournamentManager.CurrentCheerCompleteUserCount == 10
+				&& (_match = Object.FindObjectsOfType<ArenaTournamentMatchInfoItem>().FirstOrDefault(_i => _i._objectPlayerName1.activeSelf && _i._objectPlayerName2.activeSelf)) != null);
+			_match.OnClickMatchInfo();
+			ArenaTournamentMatchDetailInfoWindow _detail = LobbyStart.Find<ArenaTournamentMatchDetailInfoWindow>();
+			ArenaTournamentPlayerDetailInfo _rival = _detail._objectPlayerDetailInfo1.GetComponent<ArenaTournamentPlayerDetailInfo>();
+			ArenaTournamentPlayerDetailInfo _champion = _detail._objectPlayerDetailInfo2.GetComponent<ArenaTournamentPlayerDetailInfo>();
+			System.Func<GameObject, bool> _enabled = _button => _button.activeSelf && _button.GetComponent<ButtonEnable>()._collider.enabled;
+			Assert.Equal(new[] { true, true, false }, new[] { _rival._objectCheerCancelButton, _rival._objectChampionVoteButton, _champion._objectCheerButton }.Select(_enabled));
+
+			_rival.OnClickChampionVote();
+			LobbyStart.RunUntil(() => _enabled(_rival._objectChampionVoteCancelButton));
+			Assert.Contains("\"cheer_type\":\"2\",\"target_owner_index\":\"2\",\"group_index\":\"1\"", _session.Requests("arenaTournamentCheer").Single());
+			Assert.False(_enabled(_rival._objectCheerCancelButton));
+			_rival.OnClickChampionVoteCancel();
+			LobbyStart.RunUntil(() => _enabled(_rival._objectChampionVoteButton));
+			Assert.Contains("\"cheer_type\":\"2\"", _session.Requests("arenaTournamentCheerCancel").Single());
+			Assert.Equal(0u, ArenaTournamentManager.ChampionCheerTargetOwnerIndex);
+
+			_rival.OnClickCheerCancel();
+			LobbyStart.RunUntil(() => _enabled(_champion._objectCheerButton) && _enabled(_rival._objectCheerButton));
+			Assert.Contains("\"cheer_type\":\"1\",\"target_owner_index\":\"2\"", _session.Requests("arenaTournamentCheerCancel")[1]);
+			_champion.OnClickCheer();
+			LobbyStart.RunUntil(() => _enabled(_champion._objectCheerCancelButton));
+			Assert.Contains("\"cheer_type\":\"1\",\"target_owner_index\":\"3\",\"group_index\":\"1\"", _session.Requests("arenaTournamentCheer")[1]);
+			Assert.False(_enabled(_rival._objectCheerButton));
+			CloseByItsOwnTap(_detail.gameObject);
+
+			LobbyStart.Find<ArenaTournamentWindow>()._objectCheerStatusButton.GetComponent<ArenaTournamentCheerStatusButton>().OnClickCheerStatus();
+			ArenaTournamentCheerStatusWindow _status = LobbyStart.Find<ArenaTournamentCheerStatusWindow>();
+			Assert.Equal("champion", LobbyStart.Text(_status.GetComponentsInChildren<ArenaTournamentGroupGridItem>()[0]._objectCheerUserName));
 		}
 	}
 
@@ -1089,7 +1135,8 @@ public class PvpTests
 	/// <summary>
 	/// The duel window's opening: the week result shows the week's tier and title, then a tap a reward (its card's line) until
 	/// it closes; the history lists the battles (selectDuelBattleHistory), the defences' tab the attacker, the attacks' tab
-	/// the defender, each with its result; the refresh asks them again and lists them once.
+	/// the defender, each with its result; the attacks' week record is reset by its yes (userDuelWeekWinLoseReset); the refresh
+	/// asks them again and lists them once; the attack's review (battle 11) shows both decks and its replay loads that battle.
 	/// </summary>
 	[Fact]
 	public void TheDuelShowsItsWeekResultAndItsBattleHistory()
@@ -1118,11 +1165,32 @@ public class PvpTests
 			_tabs._objectButtonList[1].SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => (_rows = _window._objectDuelHistory.GetComponentsInChildren<DuelHistoryGridItem>()).Length == 1 && _rows[0]._labelUserName.text == "rival");
 			Assert.Equal("Victory", _rows[0]._labelBattleResult.text);
+			// The attacks' week record (one win) is reset by the yes of its box.
+			WeekOddsWidget _odds = _window._objectDuelHistory.GetComponentInChildren<WeekOddsWidget>();
+			Assert.Equal(new[] { "1 wins 0 losses", "100" }, new[] { _odds._labelWinAndLose.text, _odds._labelRate.text });
+			_odds.OnClickReset();
+			MessageBox _box = LobbyStart.Find<MessageBox>();
+			Assert.Equal("Reset this week's wins and losses?", _box._labelMent.text);
+			_box.OnOk();
+			LobbyStart.RunUntil(() => _odds._labelRate.text == "-");
+			Assert.Contains("\"type\":\"1\"", _session.Requests("userDuelWeekWinLoseReset").Single());
+			Assert.Equal("0 wins 0 losses", _odds._labelWinAndLose.text);
+			Assert.Equal(0, DuelModeManager.GetDuelWeekAttackWinCount());
 
 			_window.OnClickRefresh();
 			LobbyStart.RunUntil(() => _session.Requests("selectDuelBattleHistory").Count == 2);
 			Assert.Contains("\"last_index\":\"12\"", _session.Requests("selectDuelBattleHistory")[1]);
-			LobbyStart.RunUntil(() => _window._objectDuelHistory.GetComponentsInChildren<DuelHistoryGridItem>().Length == 1);
+			LobbyStart.RunUntil(() => (_rows = _window._objectDuelHistory.GetComponentsInChildren<DuelHistoryGridItem>()).Length == 1);
+			// The attack's review: its own battle's decks (the player's against the rival's), then its replay.
+			_rows[0].OnClickReview();
+			DuelBattleHistoryDeckWindow _deck = null;
+			LobbyStart.RunUntil(() => (_deck = Object.FindObjectOfType<DuelBattleHistoryDeckWindow>()) != null);
+			Assert.Contains("\"battle_index\":\"11\"", _session.Requests("selectBattleHistory").Single());
+			Assert.Equal(new[] { "local", "rival" }, new[] { _deck._labelBlueName.text, _deck._labelRedName.text });
+			Assert.Equal(2, _deck._objectBludeDeck.GetComponentsInChildren<IconSequence>().Count(_icon => _icon._objectSequenceLabel.activeSelf));
+			Assert.Equal(2, _deck._objectRedDeck.GetComponentsInChildren<IconSequence>().Count(_icon => _icon._objectSequenceLabel.activeSelf));
+			_deck.OnClickHitoryReplay();
+			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW && BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_DUEL_HISTORY, 30f);
 		}
 	}
 

@@ -95,7 +95,8 @@ public class UIWrapContent : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Fills every row again for the index it stands at.
+	/// Wraps the rows around the panel's view (as its clip moving would), then fills every row again for the index it
+	/// stands at.
 	/// </summary>
 	public void UpdateAllItem()
 	{
@@ -105,6 +106,8 @@ public class UIWrapContent : MonoBehaviour
 		{
 			GatherChildren();
 		}
+
+		WrapContent();
 
 		for (int i = 0; i < _children.Count; ++i)
 		{
