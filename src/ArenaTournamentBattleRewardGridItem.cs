@@ -292,7 +292,7 @@ public class ArenaTournamentBattleRewardGridItem : MonoBehaviour
             case ElementType.ET_EXP:
             case ElementType.ET_NEWSTAR_DUELSWORD:
             case ElementType.ET_MONSTER_HORN:
-                // All currency-like rewards share the CurrencyIcon pool at the ET_JEWELRY index.
+                // All currency-like rewards share the CurrencyIcon pool, whose name stands at ET_GOLD's index in _stringIconName.
                 _resultObject = GetIcon((int)ElementType.ET_GOLD);
 	            _resultObject.SendMessage("SetCurrencyIcon", new CurrencyIconData(_goods._type, _goods._count));
 	            _resultObject.SendMessage("SetItemCount", _goods._count);

@@ -786,6 +786,7 @@ public class PvpTests
 			_tournament.OnClickRewardList();
 			GameObject _rewards = _tournament._objectRewardListWindow;
 			TabWindow _rewardTabs = _rewards.GetComponent<TabWindow>();
+			_rewardTabs._objectButtonList[0].SendMessage("OnPress", true);
 			ArenaTournamentBattleRewardGridItem[] _rounds = null;
 			LobbyStart.RunUntil(() => (_rounds = _rewards.GetComponentsInChildren<ArenaTournamentBattleRewardGridItem>()).Length == 7 && LobbyStart.Text(_rounds[0]._objectTitle) != "");
 			_rounds = _rounds.OrderByDescending(_row => _row.transform.localPosition.y).ToArray();
