@@ -344,6 +344,8 @@ namespace Host
 		{
 			GameObject _panel = Child(_parent, _panelName, false);
 			Add<UIPanel>(_panel);
+			// The ready lists run sideways: their indexes count up from 0 (minIndex 0), as a horizontal list's do.
+			Add<UIScrollView>(_panel).movement = UIScrollView.Movement.Horizontal;
 			Add<ObjectMoveShowAndHide>(_panel);
 			GameObject _grid = Child(_panel, "Grid", true);
 			Add<UIWrapContent>(_grid);

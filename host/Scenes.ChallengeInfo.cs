@@ -47,6 +47,7 @@ namespace Host
 			Labels(_total._objectRewardName);
 			WorldBossTotalRewardList _totalList = PanelList<WorldBossTotalRewardList>(_total.gameObject, "Grid");
 			_total._objectPanel = _totalList._objectPanel;
+			ListView(_totalList._objectPanel, 5);
 			_total._objectGrid = _totalList.gameObject;
 			Fill(_total);
 			WorldBossGroupRewardContain _group = Add<WorldBossGroupRewardContain>(Child(_window, "GroupRewardContain", false));
