@@ -8,8 +8,13 @@ namespace Host
 	{
 		static partial void RegisterWidgets()
 		{
-			// A skill panel's buff icon: its tap sends its row OnSelectTrigger with its slot, as the character icons' does.
-			Resource("Prefabs/Icon/BuffIcon").AddComponent<IconSelectTrigger>();
+			// A skill panel's buff icon: its tap sends its row OnSelectTrigger with its slot, as the character icons' does; its
+			// image, ban mark, lock words, upgrade badge and (in battle) remaining turns and value take theirs.
+			GameObject _buffIcon = Resource("Prefabs/Icon/BuffIcon");
+			_buffIcon.AddComponent<IconSelectTrigger>();
+			IconBuff _iconBuff = Kit.Fill(_buffIcon.AddComponent<IconBuff>());
+			Kit.Sprites(_iconBuff._objectIcon, _iconBuff._objectBan);
+			Kit.Labels(_iconBuff._objectLock, _iconBuff._objectInfo, _iconBuff._objectRemainTurn, _iconBuff._objectRemainValue);
 			// A skill panel's range icon: its range dots take their image and colour, its upgrade badge its text.
 			SkillRangeUI _range = Kit.Fill(Resource("Prefabs/Icon/CharSkillRangeIcon").AddComponent<SkillRangeUI>());
 			Kit.Sprites(_range._objectRangeDotsIcon);

@@ -37,7 +37,8 @@ namespace Host
 			Kit.Labels(_itemIcon._objectCount);
 			// The character icons: their tap sends the row's OnSelectTrigger with the icon's unique index; their parts take
 			// what the rows send them (stars, skill level, inventory state and lock, disabled and usable marks, the star
-			// effect, the deck sequence).
+			// effect, the deck sequence, the picture and type background, the leader frame, the level and its max mark, the
+			// runes of its two slots).
 			foreach (string _path in new[] { "Prefabs/Icon/CharSimpleIcon", "Prefabs/Icon/CharIcon" })
 			{
 				GameObject _char = Resource(_path);
@@ -50,6 +51,9 @@ namespace Host
 				GameObject _sequence = Kit.Fill(_char.AddComponent<IconSequence>())._objectSequenceLabel;
 				Kit.Sprites(_sequence);
 				Kit.Labels(_sequence);
+				Kit.Sprites(Kit.Fill(_char.AddComponent<IconChar>())._objectChar, Kit.Fill(_char.AddComponent<IconFrame>())._objectFrame);
+				Kit.Labels(Kit.Fill(_char.AddComponent<IconLevel>())._objectLevel);
+				Kit.Sprites(Kit.FillArrays(_char.AddComponent<IconRune>(), 2)._objectRuneArray);
 			}
 			RegisterLobby();
 			RegisterBattle();

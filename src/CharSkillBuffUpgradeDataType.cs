@@ -13,6 +13,6 @@ public enum CharSkillBuffUpgradeDataType
     None = CSBUDT_NONE,
     AttackUpBuffUp = CSBUDT_UPGRADE,
     BuffChange = CSBUDT_UPGRADE_EXTEND,
-    BuffDiscover = CSBUDT_NEW,
-    BuffDiscoverOpenSlot = CSBUDT_NEW_UPGRADE
+    BuffDiscover = CSBUDT_LOCK,
+    BuffDiscoverOpenSlot = CSBUDT_NEW
 }

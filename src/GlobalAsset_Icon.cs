@@ -4,6 +4,231 @@ using System.Collections.Generic;
 using System.Text;
 using System;
 
+//! Buff icon: the buff's image, a locked slot's words, the remaining turns and value
+public class IconBuff : MonoBehaviour
+{
+    public GameObject _objectIcon;
+    public GameObject _objectLock;          //! a locked slot's words
+    public GameObject _objectBan;           //! banned buff mark
+    public GameObject _objectInfo;          //! upgrade/new badge
+    public GameObject _objectFlicker;
+    public GameObject _objectRemainTurn;
+    public GameObject _objectRemainValue;
+
+    BuffBasic _buffBasic;
+    BuffParent _buffParent;
+    GameObject _objectTouchControllerIgnore;   //! the tooltip that a touch on this icon does not close
+
+    void SetBuffBasic(BuffBasic _basic)
+    {
+        SetEmptySkillBuffIcon();
+        _buffBasic = _basic;
+        _objectIcon.SetActive(true);
+        _objectIcon.SendMessage("ChangeSpriteByPath", _buffBasic._buffBigIcon);
+    }
+
+    void SetEmptySkillBuffIcon()
+    {
+        _buffBasic = null;
+        _objectIcon.SetActive(false);
+        _objectLock.SetActive(false);
+        _objectBan.SetActive(false);
+        _objectInfo.SetActive(false);
+        _objectFlicker.SetActive(false);
+        _objectRemainTurn.SetActive(false);
+        _objectRemainValue.SetActive(false);
+    }
+
+    void SetLockText(string _text)
+    {
+        _objectLock.SetActive(true);
+        _objectLock.SendMessage("SetText", _text);
+    }
+
+    void SetUnLock()
+    {
+        _objectLock.SetActive(false);
+    }
+
+    //! a buff banned in the current battle mode
+    void SetBanBuffSprite()
+    {
+        _objectBan.SetActive(BanBuffInfoData.IsBanBuffCodeByCode(BattlePlayManager.GetBattleModeType(), _buffBasic._code));
+    }
+
+    void SetTouchControllerIgnore(GameObject _object)
+    {
+        _objectTouchControllerIgnore = _object;
+    }
+
+    void SetUpgradeInfo(string _text)
+    {
+        _objectInfo.SetActive(true);
+        _objectInfo.SendMessage("SetText", _text);
+    }
+
+    void ShowFlicker()
+    {
+        _objectFlicker.SetActive(true);
+    }
+
+    //! a buff on a character in battle
+    void SetBuffParent(BuffParent _parent)
+    {
+        _buffParent = _parent;
+        SetBuffBasic(_buffParent.GetBuffBasic());
+        UpdateRemainTrun();
+        UpdateRemainMagicValue();
+    }
+
+    void UpdateRemainTrun()
+    {
+        // An endless buff shows no turn count.
+        bool _isTurn = !_buffParent.GetBuffBasic().IsInfinityTurn();
+        _objectRemainTurn.SetActive(_isTurn);
+        if (_isTurn) {
+            _objectRemainTurn.SendMessage("SetText", _buffParent.GetRemainTurnCount().ToString());
+        }
+    }
+
+    void UpdateRemainMagicValue()
+    {
+        int _value = _buffParent.GetRemainMagicValue();
+        _objectRemainValue.SetActive(_value > 0);
+        if (_value > 0) {
+            _objectRemainValue.SendMessage("SetText", _value.ToString());
+        }
+    }
+
+    void MovePositionDirect(Vector3 _position)
+    {
+        StopCoroutine("MoveProcess");
+        transform.localPosition = _position;
+    }
+
+    void MovePosition(Vector3 _position)
+    {
+        StopCoroutine("MoveProcess");
+        StartCoroutine("MoveProcess", _position);
+    }
+
+    //! moves there over 0.2 seconds
+    IEnumerator MoveProcess(Vector3 _position)
+    {
+        Vector3 _start = transform.localPosition;
+        for (float _time = 0f; _time < 0.2f; _time += Time.deltaTime) {
+            transform.localPosition = Vector3.Lerp(_start, _position, _time / 0.2f);
+            yield return null;
+        }
+        transform.localPosition = _position;
+    }
+}
+
+//! Character picture and type
+public class IconChar : MonoBehaviour
+{
+    public GameObject _objectChar;
+    public UISprite _spriteCharType;
+
+    string _charTypeSpriteName = "iconbg_kingdom";     //! plus the type; 0 is an empty slot
+
+    void SetCharPath(string _path)
+    {
+        _objectChar.SetActive(true);
+        _objectChar.SendMessage("ChangeSpriteByPath", _path);
+    }
+
+    void SetCharType(int _charType)
+    {
+        SetCharTypeByString(_charTypeSpriteName + _charType);
+    }
+
+    void SetCharTypeByString(string _spriteName)
+    {
+        _spriteCharType.gameObject.SetActive(true);
+        _spriteCharType.spriteName = _spriteName;
+    }
+
+    void DisableCharTypeIcon()
+    {
+        _spriteCharType.gameObject.SetActive(false);
+    }
+}
+
+//! Leader frame
+public class IconFrame : MonoBehaviour
+{
+    public GameObject _objectFrame;
+
+    void SetFrame(int _frameCode)
+    {
+        // The frame is a leader frame item; 0 or an unknown code shows none.
+        ResourcesBasic _frameBasic = ResourcesData.GetResourcesBasicByCode(_frameCode);
+        _objectFrame.SetActive(_frameBasic != null);
+        if (_frameBasic != null) {
+            _objectFrame.SendMessage("ChangeSpriteByPath", _frameBasic._imageBigIcon);
+        }
+    }
+}
+
+//! Character level
+public class IconLevel : MonoBehaviour
+{
+    public GameObject _objectLevel;
+    public GameObject _objectMaxLevel;
+
+    void SetLevelByData(IconLevelData _data)
+    {
+        _objectLevel.SetActive(true);
+        _objectLevel.SendMessage("SetText", LocalTextData.GetLocalText(1121) + _data._level);
+        _objectMaxLevel.SetActive(_data._level >= _data._maxLevel);
+    }
+
+    void DisableLevel()
+    {
+        _objectLevel.SetActive(false);
+        _objectMaxLevel.SetActive(false);
+    }
+}
+
+//! Character's runes
+public class IconRune : MonoBehaviour
+{
+    public GameObject[] _objectRuneArray;      //! rune slots 1 and 2
+
+    void SetRune(CharInvenBasic _invenBasic)
+    {
+        SetRuneSlot(_invenBasic.GetSlot1(), _invenBasic.GetSlot2());
+    }
+
+    void SetRuneBySimpleBattleData(SimpleBattleData _data)
+    {
+        SetRuneSlot(_data._slot1, _data._slot2);
+    }
+
+    void SetBattleCharRune(BattleCharData _data)
+    {
+        SetRuneSlot(_data.GetSlot1(), _data.GetSlot2());
+    }
+
+    void SetInActiveRune()
+    {
+        SetRuneSlot(0, 0);
+    }
+
+    void SetRuneSlot(params int[] _equipCodes)
+    {
+        // Each slot shows its rune's image, and an empty slot nothing.
+        for (int i = 0; i < _objectRuneArray.Length; i++) {
+            EquipmentBasic _equipBasic = EquipmentInfoData.GetEquipmentByCode(_equipCodes[i]);
+            _objectRuneArray[i].SetActive(_equipBasic != null);
+            if (_equipBasic != null) {
+                _objectRuneArray[i].SendMessage("ChangeSpriteByPath", _equipBasic._mainBasic._imageName);
+            }
+        }
+    }
+}
+
 //! 인물 갯수 만료 시간표시
 public class IconSecondInActive : MonoBehaviour
 {

@@ -167,6 +167,9 @@ public class CharacterTests
 			_card.GetComponent<ModalWindow>().OnClose();
 			Cell<CharInventoryGridItem>(4).OnClickCharIcon();
 			Assert.Equal("Cleric", LobbyStart.Text(Cell<CharInventoryGridItem>(4)._objectCharName));
+			// Its icon in the list reads its level, its picture its design's.
+			Assert.Equal("Lv.1", LobbyStart.Text(Cell<CharInventoryGridItem>(4).GetComponentInChildren<IconLevel>()._objectLevel));
+			Assert.Equal("icon_104", Cell<CharInventoryGridItem>(4).GetComponentInChildren<IconChar>()._objectChar.GetComponent<UISprite>().spriteName);
 			Assert.False(_soulItems._labelSlotName[0].gameObject.activeInHierarchy);
 			Assert.DoesNotContain(_soulItems.GetComponentsInChildren<IconSelectTrigger>(), _icon => _icon.gameObject.activeInHierarchy);
 			Assert.Equal("Max Lv.30", _card.GetComponentInChildren<CharAbilltyInfo>()._labelCharMaxLevel.text);
@@ -188,6 +191,10 @@ public class CharacterTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			CharAbilltySkillInfo _skill = OpenCharacterCard(30).GetComponentInChildren<CharAbilltySkillInfo>();
+			// The awakening's buff slot (the one locked) shows its buff under its words while the knight is not awakened.
+			IconBuff _awakening = _skill.GetComponentsInChildren<IconBuff>().Single(_icon => _icon._objectLock.activeInHierarchy);
+			Assert.Equal("Opens on awakening", LobbyStart.Text(_awakening._objectLock));
+			Assert.True(_awakening._objectIcon.activeInHierarchy);
 			LobbyStart.TapIcon(_skill, 4);
 			SkillBuffTooltip _buff = LobbyStart.Find<SkillBuffTooltip>();
 			Assert.Equal(new[] { "Knight's Resolve", "Buff", "On skill use", "Steels the knight for the rest of the battle." },
