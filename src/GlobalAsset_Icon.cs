@@ -153,6 +153,17 @@ public class IconChar : MonoBehaviour
     {
         _spriteCharType.gameObject.SetActive(false);
     }
+
+    //! the red side's picture faces the other way
+    void SetCharRotate(bool _rotate)
+    {
+        _objectChar.transform.localRotation = _rotate ? Quaternion.Euler(0f, 180f, 0f) : Quaternion.identity;
+    }
+
+    void SetEmptyChar()
+    {
+        _objectChar.SetActive(false);
+    }
 }
 
 //! Leader frame

@@ -11,6 +11,7 @@ public class SkillRangeUI : MonoBehaviour {
 
 	private SkillBasic _basic = null;
 	private SkillTooltipShowPositionType _type;
+	private GameObject _objectTouchControllerIgnore = null;	// the tooltip that a touch on this icon does not close
 	
 	/// <summary>
 	/// When IsNotChangeLevel reports true the flicker is left alone; otherwise it is switched off.
@@ -20,6 +21,11 @@ public class SkillRangeUI : MonoBehaviour {
 			return;
 		}
 		_objectFlicker.SetActive(false);
+	}
+	
+	void SetTouchControllerIgnore(GameObject _object)
+	{
+		_objectTouchControllerIgnore = _object;
 	}
 	
 	void SetSkillPositionType(SkillTooltipShowPositionType _t)

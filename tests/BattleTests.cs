@@ -463,6 +463,8 @@ public class BattleReadyScreenTests
 			}, 30f);
 			Assert.Equal(_hero.GetChar()._name, LobbyStart.Text(_tip._objectCharName));
 			Assert.Equal(((int)_hero.GetCurrentHealth()).ToString(), LobbyStart.Text(_tip._objectStatValues[1]));
+			// Its icon reads its level.
+			Assert.Equal("Lv." + _hero.GetLevel(), LobbyStart.Text(_tip.GetComponentInChildren<IconLevel>()._objectLevel));
 			Assert.NotNull(LobbyStart.Find<GameWidgetCharBuffList>());
 		}
 	}
