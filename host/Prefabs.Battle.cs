@@ -86,12 +86,14 @@ namespace Host
 			_stageItem.gameObject.SetActive(false);
 			BattleLogItemPrefab();
 			Resource("Prefabs/CampaignGUI/CampaignChar");
-			// A slot of the pause window's decks, which makes its character icon (whose boss line the slot sets); its sequence
-			// label and background take their sprites.
+			// A slot of the pause window's decks, which makes its character icon (whose boss line and picture the slot sets);
+			// its sequence label and background take their sprites.
 			BattlePauseDeckSlot _pauseSlot = Kit.Fill(Resource("Prefabs/BattlePauseGUI/BattlePauseSlot").AddComponent<BattlePauseDeckSlot>());
 			Kit.Labels(_pauseSlot._objectSequenceLabel);
 			Kit.Sprites(_pauseSlot._objectSequenceLabel, _pauseSlot._objectBackGroundSprite);
-			Kit.Fill(Resource("Prefabs/Icon/ExtendCharIcon").AddComponent<IconStageBoss>());
+			GameObject _extendIcon = Resource("Prefabs/Icon/ExtendCharIcon");
+			Kit.Fill(_extendIcon.AddComponent<IconStageBoss>());
+			Kit.Sprites(Kit.Fill(_extendIcon.AddComponent<IconChar>())._objectChar);
 			// The level-up window's effect (its NPC, npc1_6, is the prologue's).
 			Resource("Prefabs/Effect/levelup_eff");
 
