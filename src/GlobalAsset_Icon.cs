@@ -22,6 +22,10 @@ public class IconBuff : MonoBehaviour
     void SetBuffBasic(BuffBasic _basic)
     {
         SetEmptySkillBuffIcon();
+        // A ban list's code with no buff data shows an empty icon.
+        if (_basic == null) {
+            return;
+        }
         _buffBasic = _basic;
         _objectIcon.SetActive(true);
         _objectIcon.SendMessage("ChangeSpriteByPath", _buffBasic._buffBigIcon);

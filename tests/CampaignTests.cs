@@ -216,6 +216,10 @@ public class CampaignTests
 			Assert.Equal("Season 1 Campaign-Normal-The Frontier 1-2", LobbyStart.Text(_enemy._objectNameLabel));
 			GameObject _first = System.Array.Find(_enemy.GetComponentsInChildren<BattlePauseDeckSlot>(), _slot => _slot._objectSequenceLabel.activeSelf && LobbyStart.Text(_slot._objectSequenceLabel) == "1")._objectSequenceLabel;
 			Assert.Equal("icon_turn1", _first.GetComponent<UISprite>().spriteName);
+			// Its heroes' icons show their pictures, turned to face the player's.
+			IconChar _picture = _enemy.GetComponentsInChildren<IconChar>().First(_icon => _icon._objectChar.activeSelf);
+			Assert.StartsWith("icon_", _picture._objectChar.GetComponent<UISprite>().spriteName);
+			Assert.True(_picture._objectChar.transform.localRotation == Quaternion.Euler(0f, 180f, 0f));
 			// A tap on the player's slot of a placed hero shows that hero's card, named.
 			GamePauseDeckInfo _own = System.Array.Find(Object.FindObjectsOfType<GamePauseDeckInfo>(), _deck => _deck._battleTeamType == TeamType.TEAM_BLUE);
 			int _placed = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().FindIndex(_char => _char.GetChar() != null);
