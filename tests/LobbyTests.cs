@@ -144,15 +144,15 @@ public class LobbyTests
 			Assert.True(_guide._objectGetRewardButton.activeSelf);
 			Assert.Equal("Welcome to the lobby", _guide._labelQuestText.text);
 			Assert.Equal("Guide: Well done! Take your reward.", _guide._labelTitleNpcName.text + ": " + _guide._labelNpcDescription.text);
-			// The season button offers season 2 (open) with its quests' count; its tap shows season 2's quest, in progress, and the
+			// The season button offers season 2 (open) by its title, with its quests' count; its tap shows season 2's quest, in progress, and the
 			// button then offers season 1, whose tap brings the quest done back.
 			MainQuestSeasonChangeButton _season = _guide._objectSeasonButton.GetComponent<MainQuestSeasonChangeButton>();
-			Assert.Equal("Season 2 0/1", LobbyStart.Text(_season._objectSeasonTitle) + " " + LobbyStart.Text(_season._objectQuestCount));
+			Assert.Equal("The Ashen Road 0/1", LobbyStart.Text(_season._objectSeasonTitle).Trim() + " " + LobbyStart.Text(_season._objectQuestCount));
 			_season.OnClickChangeSeason();
 			LobbyStart.RunUntil(() => _guide._labelQuestText.text == "Clear season 2's first stage");
 			Assert.Equal("Guide: Season 2 is open. Win its first stage.", _guide._labelTitleNpcName.text + ": " + _guide._labelNpcDescription.text);
 			Assert.False(_guide._objectGetRewardButton.activeSelf);
-			Assert.Equal("Season 1 1/2", LobbyStart.Text(_season._objectSeasonTitle) + " " + LobbyStart.Text(_season._objectQuestCount));
+			Assert.Equal("The Border War 1/2", LobbyStart.Text(_season._objectSeasonTitle).Trim() + " " + LobbyStart.Text(_season._objectQuestCount));
 			_season.OnClickChangeSeason();
 			LobbyStart.RunUntil(() => _guide._labelQuestText.text == "Welcome to the lobby" && BlackScene.instance.GetCurrentState() == BlackSceneState.BSS_FADE_OUT);
 			Assert.True(_guide._objectGetRewardButton.activeSelf);
