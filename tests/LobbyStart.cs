@@ -20,6 +20,12 @@ public static class LobbyStart
 		typeof(DevilCastleManager).GetField("_syncTicks", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0L);
 		// The quest helper's singleton, which an earlier test's lobby (dropped, not destroyed, by the next start) would hold.
 		typeof(MainQuestHelper).GetField("s_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		// The settings, which a new process makes at their defaults: an earlier test's (the saving mode's auto switch) would
+		// pass into the new player data. They are made afresh once an earlier start has read the locale table they take.
+		if (typeof(AppLocaleData).GetField("_appLocaleDataBasicList", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null) != null)
+		{
+			typeof(GameSettingManager).GetField("_gameSettingBasic", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new GameSettingBasic());
+		}
 		Program.Session _session = Program.Start(_persistent, 120f, _replyOverlay);
 		if (!_session._lobbyReached)
 		{
