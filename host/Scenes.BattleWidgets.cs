@@ -34,7 +34,7 @@ namespace Host
 			SkillBanListWindowButton _banButton = Add<SkillBanListWindowButton>(_main._objectSkillBanButton);
 			_banButton._objectSkillBanWidget = Child(_main.gameObject, "SkillBanWidget", false);
 			Add<ModalWindow>(_banButton._objectSkillBanWidget);
-			PanelList<SkillBanSimpleGrid>(_banButton._objectSkillBanWidget, "SkillBanSimpleGrid");
+			PanelList<SkillBanSimpleGrid>(_banButton._objectSkillBanWidget, "SkillBanSimpleGrid", _movement: UIScrollView.Movement.Horizontal);
 
 			SkillTooltips(s_modals);
 

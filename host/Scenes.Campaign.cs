@@ -59,6 +59,8 @@ namespace Host
 			CampaignModeSeasonButtonLink _seasonButton = AddChild<CampaignModeSeasonButtonLink>(s_modals.transform.parent.gameObject, "CampaignButton", false);
 			_seasonButton._seasonType = CampaignModeSeasonType.CMST_SEASON_1;
 			_seasonButton._objectCampaignModeGUI = _window;
+			// Its season's title takes its text (SetText).
+			Labels(_seasonButton._objectSeasonTitleText);
 			_seasonButton.gameObject.SetActive(true);
 
 			// Repeat battles and background battles (found by name).

@@ -8,14 +8,16 @@ namespace Host
 	public static partial class Scenes
 	{
 		/// <summary>
-		/// A wrapped list under its own scrolled panel (UIPanel, a vertical UIScrollView, and ScrollPanelInit, which takes
-		/// the Init and SetMovePanel the list sends), which is the list's _objectPanel; the list's only children are its rows.
+		/// A wrapped list under its own scrolled panel (UIPanel, a UIScrollView of _movement, vertical unless told, and
+		/// ScrollPanelInit, which takes the Init and SetMovePanel the list sends), which is the list's _objectPanel; the list's
+		/// only children are its rows.
 		/// Its owner field _ownerField, where given, takes _owner (the window or contain its rows report to); a list that its
 		/// window's code shows (SetActive) is built inactive.
 		/// </summary>
-		internal static T PanelList<T>(GameObject _parent, string _name, string _ownerField = null, GameObject _owner = null, bool _active = true) where T : Component
+		internal static T PanelList<T>(GameObject _parent, string _name, string _ownerField = null, GameObject _owner = null, bool _active = true,
+			UIScrollView.Movement _movement = UIScrollView.Movement.Vertical) where T : Component
 		{
-			GameObject _panel = ScrollPanel(_parent, _name + "Panel", UIScrollView.Movement.Vertical);
+			GameObject _panel = ScrollPanel(_parent, _name + "Panel", _movement);
 			GameObject _object = Child(_panel, _name, _active);
 			Add<UIWrapContent>(_object);
 			T _list = Add<T>(_object);

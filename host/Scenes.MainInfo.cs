@@ -97,7 +97,8 @@ namespace Host
 			GameObject _object = _quest._objectMainQuestWindow;
 			MainQuestGuideWindow _guide = Add<MainQuestGuideWindow>(_object);
 			_guide._objectUIMoveController = _uiMoveController;
-			MainQuestGuideGridList _list = PanelList<MainQuestGuideGridList>(_object, "QuestList", "_objectMainQuestGuideWindow", _object);
+			MainQuestGuideGridList _list = PanelList<MainQuestGuideGridList>(_object, "QuestList", "_objectMainQuestGuideWindow", _object,
+				_movement: UIScrollView.Movement.Horizontal);
 			_guide._objectGridList = _list.gameObject;
 			_guide._objectBanner = Child(_object, "Banner", false);
 			Sprites(Fill(Add<QuestBanner>(_guide._objectBanner))._objectBannerSprite);

@@ -322,14 +322,15 @@ public class CampaignTests
 	}
 
 	/// <summary>
-	/// The campaign window's season change leads to season 2 (open after season 1's stage 2), whose stage 1 plays and opens its
-	/// chapter 2, and does season 2's main quest.
+	/// The lobby's campaign button names its season by its title; the campaign window's season change leads to season 2 (open
+	/// after season 1's stage 2), whose stage 1 plays and opens its chapter 2, and does season 2's main quest.
 	/// </summary>
 	[Fact]
 	public void TheSeasonChangeLeadsToSeason2WhoseStagePlays()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
+			Assert.Equal("The Border War", LobbyStart.Text(LobbyStart.Find<CampaignModeSeasonButtonLink>()._objectSeasonTitleText).Trim());
 			CampaignModeSeasonChangeButtonLink _change = OpenCampaign();
 			// The map names the season and counts its chapters' difficulties cleared with every star.
 			CampaignLobbyMapSeasonInfoText _seasonInfo = null;

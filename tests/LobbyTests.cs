@@ -118,9 +118,10 @@ public class LobbyTests
 
 	/// <summary>
 	/// The lobby's quest button (the day's attendance already checked; its quest done) opens the main quest guide on that
-	/// quest, its reward button shown; its season button shows season 2's quest and back. Its reward is claimed (missionReward
-	/// of its inventory entry) and shown on a card; the card's close brings the next quest, which the reward made possible,
-	/// whose shortcut opens the devil castle and closes the guide.
+	/// quest, its reward button shown; its season button shows season 2's quest and back; its list's rows show season 1's quests,
+	/// and a row's tap shows its quest. Its reward is claimed (missionReward of its inventory entry) and shown on a card; the
+	/// card's close brings the next quest, which the reward made possible, whose shortcut opens the devil castle and closes the
+	/// guide.
 	/// </summary>
 	[Fact]
 	public void MainQuestGuideShowsTheQuestDoneAndPaysItsReward()
@@ -155,6 +156,16 @@ public class LobbyTests
 			Assert.Equal("The Border War 1/2", LobbyStart.Text(_season._objectSeasonTitle).Trim() + " " + LobbyStart.Text(_season._objectQuestCount));
 			_season.OnClickChangeSeason();
 			LobbyStart.RunUntil(() => _guide._labelQuestText.text == "Welcome to the lobby" && BlackScene.instance.GetCurrentState() == BlackSceneState.BSS_FADE_OUT);
+			Assert.True(_guide._objectGetRewardButton.activeSelf);
+			// Its list shows season 1's two quests, a row each along the list (its number and reward), and hides the rows past
+			// them; row 2's tap shows quest 2, not yet started, and row 1's brings quest 1 back.
+			QuestGridItem[] _rows = _guide._objectGridList.GetComponentsInChildren<QuestGridItem>(true).Where(_row => _row.gameObject.activeSelf)
+				.OrderBy(_row => _row.transform.localPosition.x).ToArray();
+			Assert.Equal(new[] { "1 1,000", "2 50" }, _rows.Select(_row => _row._labelNumber.text + " " + LobbyStart.Text(_row.GetComponentInChildren<CurrencyIcon>()._objectCount)));
+			_rows[1].OnClickItem();
+			Assert.Equal("Clear the devil castle three times", _guide._labelQuestText.text);
+			Assert.False(_guide._objectGetRewardButton.activeSelf);
+			_rows[0].OnClickItem();
 			Assert.True(_guide._objectGetRewardButton.activeSelf);
 
 			long _gold = UserDataManager.UserData.GetGold();
