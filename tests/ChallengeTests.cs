@@ -90,7 +90,10 @@ public class ChallengeTests
 			Assert.All(_details, _item => Assert.NotEqual("", LobbyStart.Text(_item._objectCharName)));
 			Assert.Equal("Each hero's points are its default points plus the points it earned in this battle.", LobbyStart.Text(LobbyStart.Find<WorldBossCharPointDetailWindow>()._objectDescText));
 			LobbyStart.RunUntil(() => WorldBossManager.BossInfo.CurrentHealth == 39200);
-			Assert.Equal(_points + 800, WorldBossManager.UserInfo.TotalPoint);
+			// The clear sent the battle's points with the default point, and the player's total grows by them.
+			int _sent = int.Parse(new JSONObject(_session.Requests("worldbossBattleClear")[0]).GetField("play_point").str);
+			Assert.Equal(WorldBossManager.PlayPoint + WorldBossManager.DefaultPoint, _sent);
+			Assert.Equal(_points + _sent, WorldBossManager.UserInfo.TotalPoint);
 
 			// After the battle the lobby reopens the world boss window.
 			ReturnToLobby();
@@ -154,15 +157,17 @@ public class ChallengeTests
 			Assert.Equal("Raiders of the Outpost", _enemy.GetID());
 			Assert.Equal(3, _enemy.GetDeckCharDataCount(true));
 			PlayBattle(_session, "escortBattleClear");
-			// The won clear sends the health that the escort target had left.
+			// The won clear sends the health that the escort target had left, and the map shows it.
 			int _targetHealth = int.Parse(new JSONObject(_session.Requests("escortBattleClear")[0]).GetField("escort_target_hp").str);
 			Assert.InRange(_targetHealth, 1, 1000);
 			Assert.Equal((int)BattlePlayManager.GetOwnerPlayData().GetEscortTargetChar().GetCurrentHealth(), _targetHealth);
+			Assert.True(_targetHealth < BattlePlayManager.GetOwnerPlayData().GetEscortTargetChar().GetMaxHealth());
 			LobbyStart.RunUntil(() => EscortBattleManager.GetProgressStage() == 3);
-			Assert.Equal(900, EscortBattleManager.GetTargetCurrentHealth());
+			Assert.Equal(_targetHealth, EscortBattleManager.GetTargetCurrentHealth());
 
 			// The lobby reopens the escort window, whose start battles the next point.
 			ReturnToLobby();
+			Assert.StartsWith(_targetHealth + "/", LobbyStart.Find<EscortInformationWindow>()._labelEscortHlethText.text);
 			LobbyStart.Find<EscortInformationWindow>().OnClickEscortBattleStart();
 			PlayBattle(_session, "escortBattleClear");
 			LobbyStart.RunUntil(() => _session.Requests("escortBattleClear").Count == 2 && EscortBattleManager.GetProgressStage() == 4, 60f);
@@ -332,6 +337,8 @@ public class ChallengeTests
 			Assert.Equal("Devil castle Floor 1 Score Reward", LobbyStart.Text(_scoreReward._objectTitle));
 			// Its score tiers, each its goal.
 			Assert.Equal(new[] { "100 points", "2000 points", "3000 points" }, _scoreReward._transformScoreRewardInfoItems.Select(_item => LobbyStart.Text(_item.GetComponentInChildren<DevilCastleScoreRewardInfoItem>()._objectTitle)));
+			// The score the clear sent reached all three: each row shows its reward ready (the reply claims the three).
+			Assert.All(_scoreReward._transformScoreRewardInfoItems.Select(_item => _item.GetComponentInChildren<DevilCastleScoreRewardInfoItem>()), _row => Assert.True(_row._objectFocus.activeSelf && !_row._objectGetIcon.activeSelf));
 			_scoreReward.OnClickReward();
 			LobbyStart.RunUntil(() => DevilCastleManager.GetCastleInvenBasic(1)._getScoreRewardCount == 3);
 			_scoreReward.OnClickReward();

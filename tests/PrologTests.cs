@@ -7,8 +7,8 @@ using Xunit;
 
 /// <summary>
 /// A new player's start (the "newPlayer" replies: newbie state 6) plays the prologue in scene 5 to the
-/// lobby (its nickname screen refuses an empty name with a box that says so); the lobby's tutorial button
-/// opens its window.
+/// lobby (its nickname screen refuses an empty name with a box that says so, and takes the name typed); the
+/// lobby's tutorial button opens its window.
 /// </summary>
 public class PrologTests
 {
@@ -28,11 +28,17 @@ public class PrologTests
 			Assert.Contains("nickname", _ment.text);
 			Assert.Empty(s.Requests("joinUser"));
 
+			// The player types his name and taps OK (the start's taps then confirm it); the lobby shows the name he typed.
+			_nickName._inputScript.value = "Ayla";
+			_nickName.OnOK();
 			LobbyStart.RunUntil(() => Player.Step(), 120f);
 			EngineHost.RunUntil(() => EngineHost.isQuitRequested, 3f);
-			Assert.Contains("\"user_id\":\"Newbie\"", Assert.Single(s.Requests("joinUser")));
-			Assert.Equal("Newbie", UserDataManager.UserData.GetID());
+			Assert.Contains("\"user_id\":\"Ayla\"", Assert.Single(s.Requests("joinUser")));
+			Assert.Equal("Ayla", UserDataManager.UserData.GetID());
 			Assert.Equal((int)NewbieState.NS_CLEAR, UserDataManager.UserData.GetNewbieState());
+			MyInfoUserData _myInfo = LobbyStart.Find<MyInfoUserData>();
+			LobbyStart.RunUntil(() => _myInfo._labelUserID.text != string.Empty);
+			Assert.Equal("Ayla", _myInfo._labelUserID.text);
 
 			LobbyStart.Find<TutorialPopButton>().OnClickTutorialButton();
 			TutorialManagerModal _window = FindObjectManager.instance.GetObject("TutorialWindow - Modal").GetComponent<TutorialManagerModal>();

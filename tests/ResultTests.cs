@@ -217,7 +217,7 @@ public class ResultTests
 	/// <summary>
 	/// A world boss battle's result shows OK and retry; its point icon shows the battle's points (the default and the play
 	/// points), and its tap opens the battle's point detail, a row a character of the deck. Retry hands the boss to the
-	/// scene's world boss starter, whose battle plays again.
+	/// scene's world boss starter, whose battle plays again; each fight adds the points it sent to the player's total.
 	/// </summary>
 	[Fact]
 	public void AWorldBossBattleIsRetriedFromItsResult()
@@ -228,6 +228,7 @@ public class ResultTests
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<WorldBossModeButtonLink>() != null);
 			LobbyStart.Find<WorldBossModeButtonLink>().OnClickEnterWorldBoss();
 			LobbyStart.RunUntil(() => _session.Requests("worldbossGroupList").Count > 0);
+			int _points = WorldBossManager.UserInfo.TotalPoint;
 			LobbyStart.Find<WorldBossModeWindow>().OnClickBattleEnter();
 			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
 			GameObject[] _buttons = Buttons(_r => _r._objectWorldBossModeButtonList);
@@ -245,6 +246,9 @@ public class ResultTests
 			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
 			LobbyStart.RunUntil(() => _session.Requests("worldbossBattleClear").Count == 2, 60f);
 			Assert.Equal(2, _session.Requests("worldbossBattleStart").Count);
+			// Each fight adds to the player's total the points its clear sent.
+			int _sent = _session.Requests("worldbossBattleClear").Sum(_body => int.Parse(new JSONObject(_body).GetField("play_point").str));
+			LobbyStart.RunUntil(() => WorldBossManager.UserInfo.TotalPoint == _points + _sent);
 		}
 	}
 
