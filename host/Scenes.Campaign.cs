@@ -59,8 +59,9 @@ namespace Host
 			CampaignModeSeasonButtonLink _seasonButton = AddChild<CampaignModeSeasonButtonLink>(s_modals.transform.parent.gameObject, "CampaignButton", false);
 			_seasonButton._seasonType = CampaignModeSeasonType.CMST_SEASON_1;
 			_seasonButton._objectCampaignModeGUI = _window;
-			// Its season's title takes its text (SetText).
-			Labels(_seasonButton._objectSeasonTitleText);
+			// Its season's name and title take their texts (SetText), its banner its image (ChangeSpriteByPath).
+			Labels(_seasonButton._objectSeasonText, _seasonButton._objectSeasonTitleText);
+			Sprites(_seasonButton._objectBackground);
 			_seasonButton.gameObject.SetActive(true);
 
 			// Repeat battles and background battles (found by name).
