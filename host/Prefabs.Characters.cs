@@ -159,10 +159,12 @@ namespace Host
 			// Soul item level up's target row: ten material slots; its effect.
 			GameObject _soulItemTarget = Resource("Prefabs/SoulItemWindow/SoulItemLevelupTargetGridItem");
 			Kit.Fill(_soulItemTarget.AddComponent<SoulItemLevelupTargetGridItem>())._objectStuffIconArray = Icons(_soulItemTarget, 10);
-			// Its gauge: the level the materials reach and the exp into it, with its bar.
-			LevelUpGauge _soulItemGauge = Kit.Fill(_soulItemTarget.GetComponent<SoulItemLevelupTargetGridItem>()._objectLevelUpGauge.AddComponent<LevelUpGauge>());
+			// Its gauge: the level the materials reach and the exp into it, with its bar; the exp left to the top level and the
+			// exp the materials give, as labels.
+			SoulItemLevelupTargetGridItem _soulItemRow = _soulItemTarget.GetComponent<SoulItemLevelupTargetGridItem>();
+			LevelUpGauge _soulItemGauge = Kit.Fill(_soulItemRow._objectLevelUpGauge.AddComponent<LevelUpGauge>());
 			_soulItemGauge.gameObject.SetActive(true);
-			Kit.Labels(_soulItemGauge._objectLevel, _soulItemGauge._objectExpRate);
+			Kit.Labels(_soulItemGauge._objectLevel, _soulItemGauge._objectExpRate, _soulItemRow._objectRemainExp, _soulItemRow._objectGainExp);
 			// Its two stat rows, and a result icon for each of up to three targets.
 			GameObject _soulItemEffectPrefab = Resource("Prefabs/Effect/SoulItemGrowEffectLevelup");
 			SoulItemGrowEffectLevelup _soulItemEffect = Kit.Fill(_soulItemEffectPrefab.AddComponent<SoulItemGrowEffectLevelup>());

@@ -280,8 +280,13 @@ namespace Host
 		{
 			GameObject _root = Child(_uiRoot, "BattleRepeat", true);
 			ScreenLockManager _screenLock = Add<ScreenLockManager>(Child(_root, "ScreenLock", true));
-			_screenLock._animName = new string[2];
+			// Its animation's two clips (blank, as long as the fades), named as ScreenLockAnimType: the lock's and the unlock's.
+			_screenLock._animName = new[] { "LockScreen", "UnLockScreen" };
 			Fill(_screenLock);
+			foreach (string _clipName in _screenLock._animName)
+			{
+				_screenLock._anim.AddClip(new AnimationClip { name = _clipName, length = 0.3f }, _clipName);
+			}
 			// The lock screen and the lock button fade in and out (and switch off) by the messages the lock sends them.
 			foreach (GameObject _faded in new[] { _screenLock._objectLockScreen, _screenLock._objectLockButton })
 			{

@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A tab of a tab bar. Pressing it selects it: its parent gets OnSelect with _uniqueIndex and
-/// unselects the others (UnSelectTab), and the tab takes its selected look. A blocked tab shows its words
-/// (SetBlockButtonLocalText).
+/// unselects the others (UnSelectTab), and the tab takes its selected look. It shows its title (SetTitle); a blocked
+/// tab shows its words (SetBlockButtonLocalText).
 /// </summary>
 public class TabButton : MonoBehaviour
 {
@@ -31,6 +31,12 @@ public class TabButton : MonoBehaviour
 	private void SetObjectParent(GameObject _parent)
 	{
 		_objectParent = _parent;
+	}
+
+	/// <summary>The tab's title words (the special modes window's tabs: their title text).</summary>
+	private void SetTitle(string _title)
+	{
+		_labelTitle.text = _title;
 	}
 
 	/// <summary>

@@ -413,35 +413,11 @@ public class BattleReadyScreenTests
 	}
 
 	/// <summary>
-	/// In a repeat's battle, the lock button's tap covers the battle with the lock screen and hides the button; a hold on the
-	/// lock screen past the unlock time fades the screen out and shows the button again.
-	/// </summary>
-	[Fact]
-	public void TheRepeatsLockScreenGoesAfterTheHoldToUnlock()
-	{
-		using (Program.Session _session = LobbyStart.Start())
-		{
-			BattleReadyExtendWindow _ready = ReadyScreen();
-			_ready.GetComponent<BattleReadyExtendBattleRepeat>().OnClickRepeatSettingButton();
-			LobbyStart.Find<BattleRepeatSettingWindow>().OnClickBattleStart();
-			LobbyStart.RunUntil(() => BattlePlayManager.GetBattlePlayStateType() == BattlePlayStateType.BPST_BATTLE_PLAY, 30f);
-			ScreenLockManager _lock = LobbyStart.Find<ScreenLockManager>();
-			Assert.True(_lock._objectLockButton.activeSelf);
-
-			_lock.OnClickLock();
-			LobbyStart.RunUntil(() => !_lock._objectLockButton.activeSelf);
-			Assert.True(_lock._objectLockScreen.activeSelf);
-			_lock.OnPressUnLock();
-			LobbyStart.RunUntil(() => !_lock._objectLockScreen.activeSelf);
-			Assert.False(BattleRepeatManager.IsScreenLock());
-			Assert.True(_lock._objectLockButton.activeSelf);
-		}
-	}
-
-	/// <summary>
 	/// The repeat settings show which max-level option is on (the one-max type's tap moves the check, the stop's tap locks
 	/// both types); a repeat count typed on the keypad and confirmed is the count the repeat starts with. In the battle, the
-	/// speed button's tap sets the next speed (fast) and the battle's clock; a touched hero's tooltip names it and its
+	/// speed button's tap sets the next speed (fast) and the battle's clock; at that speed, the lock button's tap covers the
+	/// battle with the lock screen and hides the button, and a hold on the lock screen past the unlock time fades the screen
+	/// out (its unlock clip played by real time) and shows the button again. A touched hero's tooltip names it and its
 	/// health, with its buff list beside it.
 	/// </summary>
 	[Fact]
@@ -478,6 +454,18 @@ public class BattleReadyScreenTests
 			Assert.Equal((int)GameSpeedValue.GSV_FAST, UserDataManager.UserBattleSetting.GetBattleSpeed());
 			Assert.Equal(2.2f, Time.timeScale);
 			Assert.Equal("btn_speed_fast", _speed._itemIcon.GetComponent<UISprite>().spriteName);
+
+			ScreenLockManager _lock = LobbyStart.Find<ScreenLockManager>();
+			Assert.True(_lock._objectLockButton.activeSelf);
+			_lock.OnClickLock();
+			LobbyStart.RunUntil(() => !_lock._objectLockButton.activeSelf);
+			Assert.True(_lock._objectLockScreen.activeSelf);
+			_lock.OnPressUnLock();
+			LobbyStart.RunUntil(() => !_lock._objectLockScreen.activeSelf);
+			Assert.False(BattleRepeatManager.IsScreenLock());
+			Assert.True(_lock._objectLockButton.activeSelf);
+			EngineHost.RunFrames(10);
+			Assert.Empty(EngineHost.exceptions);
 
 			int _placed = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().FindIndex(_c => _c.GetChar() != null);
 			BattleCharData _hero = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList()[_placed];

@@ -966,6 +966,10 @@ public class CharacterTests
 			LevelUpGauge _gauge = LobbyStart.Find<LevelUpGauge>();
 			Assert.Equal("2", LobbyStart.Text(_gauge._objectLevel));
 			Assert.Equal("0%", LobbyStart.Text(_gauge._objectExpRate));
+			// Its exp: what is left to the top level after the material, and what the material gives.
+			SoulItemLevelupTargetGridItem _row = LobbyStart.Find<SoulItemLevelupTargetGridItem>();
+			Assert.Equal("Maximum level: 3\nExperience to the maximum level: 150", LobbyStart.Text(_row._objectRemainExp));
+			Assert.Equal("Experience gained\n100", LobbyStart.Text(_row._objectGainExp));
 			int _gold = UserDataManager.UserData.GetGold();
 			_levelUp.OnClickLevelup();
 			Yes();

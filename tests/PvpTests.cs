@@ -705,8 +705,10 @@ public class PvpTests
 	/// <summary>
 	/// The tournament's open week (reply overlay "tournament": the entry week over): the arena link opens the
 	/// tournament window, which takes the tournament and cheer info; its group list selects the first group,
-	/// whose entry list (arenaTournamentEntryInfoList) fills the bracket's first match, and whose refresh asks for it again;
-	/// its cheer button opens the cheer status window.
+	/// whose entry list (arenaTournamentEntryInfoList) fills the bracket's first match, and whose refresh asks for it again.
+	/// In the match's detail (before the group round, group 1's "rival" cheered), the champion vote on "rival"
+	/// (arenaTournamentCheer, type 2) locks his cheer's cancel until the vote's cancel (arenaTournamentCheerCancel); the cheer's
+	/// cancel frees the group, whose other player "champion" is then cheered, as the cheer button's status window shows.
 	/// </summary>
 	[Fact]
 	public void TheTournamentWindowShowsTheSelectedGroupsBracket()
@@ -748,6 +750,25 @@ public class PvpTests
 			Assert.Contains("\"user_index\":\"3\"", _session.Requests("selectOtherUserData").Last());
 			Assert.EndsWith("12", _card._labelUserLevel.text);
 			CloseByItsOwnTap(LobbyStart.Find<PlayerInfoCardWindow>().gameObject);
+
+			ArenaTournamentPlayerDetailInfo _rival = _detail._objectPlayerDetailInfo1.GetComponent<ArenaTournamentPlayerDetailInfo>();
+			System.Func<GameObject, bool> _enabled = _button => _button.activeSelf && _button.GetComponent<ButtonEnable>()._collider.enabled;
+			Assert.Equal(new[] { true, true, false }, new[] { _rival._objectCheerCancelButton, _rival._objectChampionVoteButton, _champion._objectCheerButton }.Select(_enabled));
+			_rival.OnClickChampionVote();
+			LobbyStart.RunUntil(() => _enabled(_rival._objectChampionVoteCancelButton));
+			Assert.Contains("\"cheer_type\":\"2\",\"target_owner_index\":\"2\",\"group_index\":\"1\"", _session.Requests("arenaTournamentCheer").Single());
+			Assert.False(_enabled(_rival._objectCheerCancelButton));
+			_rival.OnClickChampionVoteCancel();
+			LobbyStart.RunUntil(() => _enabled(_rival._objectChampionVoteButton));
+			Assert.Contains("\"cheer_type\":\"2\"", _session.Requests("arenaTournamentCheerCancel").Single());
+			Assert.Equal(0u, ArenaTournamentManager.ChampionCheerTargetOwnerIndex);
+			_rival.OnClickCheerCancel();
+			LobbyStart.RunUntil(() => _enabled(_champion._objectCheerButton) && _enabled(_rival._objectCheerButton));
+			Assert.Contains("\"cheer_type\":\"1\",\"target_owner_index\":\"2\"", _session.Requests("arenaTournamentCheerCancel")[1]);
+			_champion.OnClickCheer();
+			LobbyStart.RunUntil(() => _enabled(_champion._objectCheerCancelButton));
+			Assert.Contains("\"cheer_type\":\"1\",\"target_owner_index\":\"3\",\"group_index\":\"1\"", _session.Requests("arenaTournamentCheer")[1]);
+			Assert.False(_enabled(_rival._objectCheerButton));
 			CloseByItsOwnTap(_detail.gameObject);
 
 			// The group cells run sideways, nine apart, each titled (a group's with its cheered player); the second picks group 2.
@@ -759,14 +780,14 @@ public class PvpTests
 			LobbyStart.RunUntil(() => _session.Requests("arenaTournamentEntryInfoList").Any(_r => _r.Contains("\"group_index\":\"2\"")));
 
 			// The cheer button counts the one cheer of the 16 groups and the champion; its window shows a cell a group:
-			// the cheered group's names its player, the others read empty, and the champion is not cheered.
+			// the cheered group's names its player (moved to "champion"), the others read empty, and the champion is not cheered.
 			ArenaTournamentCheerStatusButton _cheer = LobbyStart.Find<ArenaTournamentWindow>()._objectCheerStatusButton.GetComponent<ArenaTournamentCheerStatusButton>();
 			Assert.Equal("1/17", LobbyStart.Text(_cheer._objectCheerStatus));
 			_cheer.OnClickCheerStatus();
 			ArenaTournamentCheerStatusWindow _status = LobbyStart.Find<ArenaTournamentCheerStatusWindow>();
 			ArenaTournamentGroupGridItem[] _statusCells = _status.GetComponentsInChildren<ArenaTournamentGroupGridItem>();
 			Assert.Equal(16, _statusCells.Length);
-			Assert.Equal("rival", LobbyStart.Text(_statusCells[0]._objectCheerUserName));
+			Assert.Equal("champion", LobbyStart.Text(_statusCells[0]._objectCheerUserName));
 			Assert.All(_statusCells.Skip(1), _c => Assert.Equal("Empty", LobbyStart.Text(_c._objectGroupTitle)));
 			Assert.Equal("Not cheered", LobbyStart.Text(_status._objectChampionCheerName));
 			Reads(_statusCells.Select(_c => _c._objectGroupTitle).Append(_status._objectChampionCheerName).ToArray());
@@ -806,52 +827,6 @@ public class PvpTests
 			ArenaFriendlyMatchGridItem _friend = null;
 			LobbyStart.RunUntil(() => (_friend = _tournament._objectFriendlyMatchListWindow.GetComponentInChildren<ArenaFriendlyMatchGridItem>()) != null);
 			Reads(_friend._objectUserName);
-		}
-	}
-
-	/// <summary>
-	/// Cheering in the tournament's open week (reply overlay "tournament"; before the group round, group 1's "rival" cheered):
-	/// the match detail's champion vote on "rival" (arenaTournamentCheer, type 2) locks his cheer's cancel until the vote's
-	/// cancel (arenaTournamentCheerCancel); the cheer's cancel frees the group, whose other player "champion" is then cheered,
-	/// as the cheer status window shows.
-	/// </summary>
-	[Fact]
-	public void ATournamentPlayerIsVotedChampionAndTheGroupsCheerMovesToTheOther()
-	{
-		using (Host.Program.Session _session = LobbyStart.Start("tournament"))
-		{
-			Open<ArenaMenuButtonLink>().OnClick();
-			ArenaTournamentMatchInfoItem _match = null;
-			LobbyStart.RunUntil(() => ArenaTournamentManager.CurrentCheerCompleteUserCount == 10
-				&& (_match = Object.FindObjectsOfType<ArenaTournamentMatchInfoItem>().FirstOrDefault(_i => _i._objectPlayerName1.activeSelf && _i._objectPlayerName2.activeSelf)) != null);
-			_match.OnClickMatchInfo();
-			ArenaTournamentMatchDetailInfoWindow _detail = LobbyStart.Find<ArenaTournamentMatchDetailInfoWindow>();
-			ArenaTournamentPlayerDetailInfo _rival = _detail._objectPlayerDetailInfo1.GetComponent<ArenaTournamentPlayerDetailInfo>();
-			ArenaTournamentPlayerDetailInfo _champion = _detail._objectPlayerDetailInfo2.GetComponent<ArenaTournamentPlayerDetailInfo>();
-			System.Func<GameObject, bool> _enabled = _button => _button.activeSelf && _button.GetComponent<ButtonEnable>()._collider.enabled;
-			Assert.Equal(new[] { true, true, false }, new[] { _rival._objectCheerCancelButton, _rival._objectChampionVoteButton, _champion._objectCheerButton }.Select(_enabled));
-
-			_rival.OnClickChampionVote();
-			LobbyStart.RunUntil(() => _enabled(_rival._objectChampionVoteCancelButton));
-			Assert.Contains("\"cheer_type\":\"2\",\"target_owner_index\":\"2\",\"group_index\":\"1\"", _session.Requests("arenaTournamentCheer").Single());
-			Assert.False(_enabled(_rival._objectCheerCancelButton));
-			_rival.OnClickChampionVoteCancel();
-			LobbyStart.RunUntil(() => _enabled(_rival._objectChampionVoteButton));
-			Assert.Contains("\"cheer_type\":\"2\"", _session.Requests("arenaTournamentCheerCancel").Single());
-			Assert.Equal(0u, ArenaTournamentManager.ChampionCheerTargetOwnerIndex);
-
-			_rival.OnClickCheerCancel();
-			LobbyStart.RunUntil(() => _enabled(_champion._objectCheerButton) && _enabled(_rival._objectCheerButton));
-			Assert.Contains("\"cheer_type\":\"1\",\"target_owner_index\":\"2\"", _session.Requests("arenaTournamentCheerCancel")[1]);
-			_champion.OnClickCheer();
-			LobbyStart.RunUntil(() => _enabled(_champion._objectCheerCancelButton));
-			Assert.Contains("\"cheer_type\":\"1\",\"target_owner_index\":\"3\",\"group_index\":\"1\"", _session.Requests("arenaTournamentCheer")[1]);
-			Assert.False(_enabled(_rival._objectCheerButton));
-			CloseByItsOwnTap(_detail.gameObject);
-
-			LobbyStart.Find<ArenaTournamentWindow>()._objectCheerStatusButton.GetComponent<ArenaTournamentCheerStatusButton>().OnClickCheerStatus();
-			ArenaTournamentCheerStatusWindow _status = LobbyStart.Find<ArenaTournamentCheerStatusWindow>();
-			Assert.Equal("champion", LobbyStart.Text(_status.GetComponentsInChildren<ArenaTournamentGroupGridItem>()[0]._objectCheerUserName));
 		}
 	}
 

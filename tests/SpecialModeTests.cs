@@ -49,6 +49,9 @@ public class SpecialModeTests
 			int _gold = UserDataManager.UserData.GetGold();
 			OpenMode(SpecialModeType.SMT_RUNE);
 			Assert.True(StageRow(1)._objectBattleButton.activeSelf);
+			// Its one tab reads the mode's title.
+			TabButton _tab = LobbyStart.Find<SpecialModeWindow>()._tabButtonList[0].GetComponent<TabButton>();
+			Assert.Equal("Rune Dungeon", _tab._labelTitle.text);
 			Assert.True(StageRow(2)._objectImpossibility.activeSelf);
 			PlayStage(_session, StageRow(1), "runeBattleClear");
 
@@ -87,6 +90,8 @@ public class SpecialModeTests
 			// Another day's tab: its stage shows the caution's text instead of its battle.
 			TabWindow _tabs = LobbyStart.Find<SpecialModeWindow>()._objectTabWindow.GetComponent<TabWindow>();
 			int _today = GlobalDateManager.GetTodayWeek();
+			// Its seven tabs read their titles.
+			Assert.All(_tabs._objectButtonList, _button => Assert.Equal("Growth Dungeon", _button.GetComponent<TabButton>()._labelTitle.text));
 			_tabs._objectButtonList[(_today + 1) % 7].SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => StageRow(1)._objectCaution.activeSelf);
 			Assert.False(StageRow(1)._objectBattleButton.activeSelf);
