@@ -213,6 +213,10 @@ public class GuildTests
 			LobbyStart.RunUntil(() => GuildManager.IsGuild() && GuildManager.GetMyGuildHomeInfo().GetGuildIndex() == 3);
 			Assert.Contains("\"guild_name\":\"Guild\"", _session.Requests("guildCreate").Single());
 			Assert.Equal(_gold - GuildInfoData.GetInfo()._guildCreateGold, UserDataManager.UserData.GetGold());
+			LobbyStart.RunUntil(() => _session.Requests("guildRegisterByGuild").Count > 0);
+			Assert.Contains("\"guild_index\":\"3\"", _session.Requests("guildMemberList").Single());
+			Assert.Contains("\"guild_index\":\"3\"", _session.Requests("guildRegisterByGuild").Single());
+			Assert.Equal(GuildMemberPosition.GMP_MASTER, GuildManager.GetGuildMyInfoPlayerPrefs().GetMemberType());
 		}
 	}
 

@@ -294,7 +294,8 @@ public class ShopTests
 	/// <summary>
 	/// From the lobby's shop menu, a scout: a tab's goods (two random boxes) are drawn, their cards reading their boxes'
 	/// names, help and prices, and both bought; each one's jewels go (100, then 300) and a character comes for each; the
-	/// first's result list names it, and its row opens its card; the scout shop closes.
+	/// first's result list names it, and its row opens its card; every other tab lists its goods, and the weapons tab's box
+	/// brings its soul item; the scout shop closes.
 	/// </summary>
 	[Fact]
 	public void AScoutBuysACharacterWithJewels()
@@ -342,8 +343,21 @@ public class ShopTests
 			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 2);
 			Assert.Contains("\"goods_index\":\"102\"", _session.Requests("scoutShopBuy")[1]);
 			Assert.Equal(_jewelry - 100 - 300, UserDataManager.UserData.GetJewelry());
-			Assert.Empty(EngineHost.exceptions);
 			LobbyStart.Find<CharScoutEffect>().OnClose();
+			// Every other tab shown lists its goods (the last tapped, tab 2's, the weapons); tab 2's box is bought: its soul item comes.
+			RandomBoxIcon _tabGoods = null;
+			foreach (ScoutTabButton _tab in Object.FindObjectsOfType<ScoutTabButton>().Where(_tab => _tab.gameObject.activeSelf && _tab._goodsTabIndex != 1).OrderByDescending(_tab => _tab._goodsTabIndex))
+			{
+				_tab.OnClickGoodsTab();
+				LobbyStart.RunUntil(() => (_tabGoods = Object.FindObjectsOfType<RandomBoxIcon>().FirstOrDefault(_item => _item.gameObject.activeInHierarchy && (_goods.GetValue(_item) as GoodsDataBasic)?._goodsTab == _tab._goodsTabIndex)) != null);
+			}
+			Assert.Equal("Soul Item Box", _tabGoods._labelName.text);
+			_tabGoods.OnClickBuy();
+			PressOk();
+			LobbyStart.RunUntil(() => SoulItemInvenManager.GetTotalSoulItemInvenByIndex(909) != null);
+			Assert.Contains("\"goods_index\":\"104\"", _session.Requests("scoutShopBuy")[2]);
+			Assert.Equal(_jewelry - 100 - 300 - 100, UserDataManager.UserData.GetJewelry());
+			Assert.Empty(EngineHost.exceptions);
 			Close(_window.gameObject);
 		}
 	}
