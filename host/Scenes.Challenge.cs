@@ -279,9 +279,11 @@ namespace Host
 			Slot(UIMoveTargetWindowsType.UTWT_PARTY_RAID, _object);
 			MainWindow(LobbyWindowType.LWT_PARTY_RAID, _object);
 
-			// The party's own window and the invite window, which FindObjectManager opens by name.
+			// The party's own window and the invite window, which FindObjectManager opens by name. The party's window closes as the
+			// battle's script window does: its ModalWindow ignores OnClose, so the back key's goes to the window's own.
 			PartyRaidPartyInfoWindow _info = Fill(Add<PartyRaidPartyInfoWindow>(Found(Child(s_modals, "PartyRaidPartyInfoWindow", false))));
 			Add<WindowDepth>(_info.gameObject);
+			Add<ModalWindow>(_info.gameObject)._disableOnCloseFun = true;
 			// Its labels, its wave count's and its buttons' take their text.
 			Labels(_info._objectTitle, _info._objectDungeonLevel, _info._objectPartyName, _info._objectProgressRate, _info._objectRemainTime);
 			PartyRaidWaveInfo _wave = AddChild<PartyRaidWaveInfo>(_info.gameObject, "WaveInfo", true);

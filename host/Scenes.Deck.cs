@@ -83,9 +83,14 @@ namespace Host
 
 			_ready._objectCustomBatchSaveWindow = ReadyDeckSaveWindow(_object);
 			ReadyWindowLists(_ready);
-			// The main buttons as the battle scene's, the guild war defence deck's save and revert sending the window theirs.
+			// The main buttons as the battle scene's, the duel's, the territory defence's and the guild war defence deck's save and
+			// revert sending the window theirs.
 			ReadyMainButtons(_ready);
 			BattleReadyExtendMainButtons _buttons = _ready._objectMainButtons.GetComponent<BattleReadyExtendMainButtons>();
+			Add<UIButton>(_buttons._objectDuelDeckSave).onClick.Add(new EventDelegate(_ready, "OnExtendDuelDeckSave"));
+			Add<UIButton>(_buttons._objectDuelDeckRevert).onClick.Add(new EventDelegate(_ready, "OnExtendRevertDuelDeck"));
+			Add<UIButton>(_buttons._objectTerritorialDefenceSave).onClick.Add(new EventDelegate(_ready, "OnTerritorialDefenceDeckSave"));
+			Add<UIButton>(_buttons._objectTerritorialDefenceRevert).onClick.Add(new EventDelegate(_ready, "OnTerritorialDefenceDeckRevert"));
 			Add<UIButton>(_buttons._objectGuildwarDefenceSave).onClick.Add(new EventDelegate(_ready, "OnGuildwarDefenceDeckSave"));
 			Add<UIButton>(_buttons._objectGuildwarDefenceRevert).onClick.Add(new EventDelegate(_ready, "OnGUildwarDefenceDeckRevert"));
 			// The deck checks' messages (the same character twice, the deck's count and cost) show in the lobby's message box.

@@ -697,11 +697,13 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 2);
 			Assert.Contains("\"party_index\":\"102\",\"owner_index\":\"2\"", Assert.Single(_session.Requests("banPartyRaid")));
 
-			// The party's window closed before the attack asks to leave; the yes leaves the party, and the window closes.
+			// The party's window closed by the back key before the attack asks to leave (the raid window behind it stays); the yes
+			// leaves the party, and the window closes.
 			PartyRaidPartyInfoWindow _info = LobbyStart.Find<PartyRaidPartyInfoWindow>();
 			EngineHost.RunFrames(30);
-			_info.SendMessage("OnClose");
+			BackButtonChecker.instance.OnBackClick();
 			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy && _box._labelMent.text == "Leave the party?");
+			Assert.True(LobbyStart.Find<PartyRaidModeWindow>().gameObject.activeSelf);
 			_box.OnOk();
 			LobbyStart.RunUntil(() => _session.Requests("leavePartyRaid").Count == 1 && !_info.gameObject.activeSelf);
 			Assert.Contains("\"party_index\":\"102\"", _session.Requests("leavePartyRaid")[0]);
@@ -720,7 +722,9 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => _info.gameObject.activeSelf && LobbyStart.Text(_info._objectProgressRate) == "60%");
 			Assert.Contains("\"party_index\":\"103\"", _session.Requests("selectPartyRaidData").Last());
 			Assert.Equal("Normal", LobbyStart.Text(_info._objectDungeonLevel));
-			_info.SendMessage("OnClose");
+			EngineHost.RunFrames(10);
+			BackButtonChecker.instance.OnBackClick();
+			Assert.False(_info.gameObject.activeSelf);
 
 			// The hunt info opened again: each tab shows its level's enemies, in any order of taps.
 			LobbyStart.Find<PartyRaidModeWindow>().OnClickRaidInfo();

@@ -8,7 +8,7 @@ using Xunit;
 /// <summary>
 /// The player's deck set-up from the lobby: the duel window's deck setting on the lobby's deck batch (saved short, it
 /// asks first), a saved deck taken (a character of it refused a second cell), then saved as the duel deck and into
-/// another saved-deck slot.
+/// another saved-deck slot, by the screen's Save button; a hero then taken off is put back by its Revert button.
 /// </summary>
 public class DeckTests
 {
@@ -25,8 +25,11 @@ public class DeckTests
 			BattleReadyExtendWindow _ready = null;
 			LobbyStart.RunUntil(() => (_ready = UnityEngine.Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy);
 			Assert.True(BattlePlayManager.IsDuelBattleSettingMode());
-			// The duel deck of three saved short asks first: its box's OK reads "Save"; its X keeps the deck unsaved.
-			_ready.OnExtendDuelDeckSave();
+			// The duel deck of three saved short (the screen's Save button) asks first: its box's OK reads "Save"; its X keeps the
+			// deck unsaved.
+			BattleReadyExtendMainButtons _buttons = _ready._objectMainButtons.GetComponent<BattleReadyExtendMainButtons>();
+			Assert.True(_buttons._objectDuelDeckSave.activeInHierarchy && _buttons._objectDuelDeckRevert.activeInHierarchy);
+			_buttons._objectDuelDeckSave.SendMessage("OnClick");
 			MessageBox _short = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
 			LobbyStart.RunUntil(() => _short.gameObject.activeInHierarchy);
 			Assert.Equal("Save", LobbyStart.Text(_short._buttonOK));
@@ -50,7 +53,7 @@ public class DeckTests
 			Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
 			_box.OnOk();
 
-			_ready.OnExtendDuelDeckSave();
+			_buttons._objectDuelDeckSave.SendMessage("OnClick");
 			LobbyStart.RunUntil(() => _session.Requests("updateDuelDeckList").Count == 1);
 			Assert.Contains("\"deck_list\":\"4*0*1*3*1*2*2*3*3*1*4*4*\"", _session.Requests("updateDuelDeckList")[0]);
 			LobbyStart.RunUntil(() => CharDeckManager.GetDuelDeck()[0].GetInvenIndex() == 4);
@@ -65,6 +68,18 @@ public class DeckTests
 			LobbyStart.RunUntil(() => _session.Requests("saveUserDeckList").Count == 1);
 			Assert.Contains("\"no\":\"2\"", _session.Requests("saveUserDeckList")[0]);
 			Assert.Equal("4*0*1*3*1*2*2*3*3*1*4*4*", CharDeckManager.GetCustomDeckBasicByKey(1).GetDeckListByString());
+
+			// A hero taken off (the deck-out) is put back by the Revert button: the saved duel deck, unchanged.
+			LobbyStart.CharList(_ready);
+			LobbyStart.Find<BattleReadyExtendDeckOutButton>().OnPressButton();
+			int _cell = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().FindIndex(_c => _c.GetChar() != null);
+			LobbyStart.TouchCell(_cell, false);
+			LobbyStart.TouchCell(_cell, true);
+			EngineHost.RunFrames(2);
+			Assert.Equal(3, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
+			_buttons._objectDuelDeckRevert.SendMessage("OnClick");
+			Assert.Equal(new uint[] { 1, 2, 3, 4 }, BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().Where(_c => _c.GetChar() != null).Select(_c => _c.GetBattleInvenIndex()).OrderBy(_i => _i));
+			Assert.False(CharDeckManager.IsDeckChange());
 		}
 	}
 

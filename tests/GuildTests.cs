@@ -353,6 +353,13 @@ public class GuildTests
 			LobbyStart.RunUntil(() => (_empty = Object.FindObjectOfType<TerritorialObjectInfoEmpty>()) != null);
 			_empty.OnClickDefence();
 			BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
+			// The screen's Revert button puts the area's deck back as it opened (empty); the auto deck again.
+			BattleReadyExtendMainButtons _buttons = _ready._objectMainButtons.GetComponent<BattleReadyExtendMainButtons>();
+			Assert.True(_buttons._objectTerritorialDefenceSave.activeInHierarchy && _buttons._objectTerritorialDefenceRevert.activeInHierarchy);
+			_buttons._objectTerritorialDefenceRevert.SendMessage("OnClick");
+			Assert.Equal(0, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(false));
+			Assert.False(CharDeckManager.IsDeckChange());
+			LobbyStart.AutoDeckOnReadyScreen();
 			EngineHost.frameStep = 1f / 30f;
 			int _limit = BattlePlayManager.GetTerritoryInvenBasic().GetObjectBasic()._defenceCharLimit;
 			Assert.Equal(_limit, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(false));
@@ -364,10 +371,12 @@ public class GuildTests
 			Assert.Equal(_limit, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(false));
 			_refusal.OnOk();
 
-			_ready.OnTerritorialDefenceDeckSave();
+			// The screen's Save button, then the box's OK: the request carries the placed heroes, each with its cell.
+			_buttons._objectTerritorialDefenceSave.SendMessage("OnClick");
 			LobbyStart.Find<MessageBox>().OnOk();
 			LobbyStart.RunUntil(() => BattlePlayManager.IsTerritorialDefenceRelocate());
 			Assert.Contains("\"set_flag\":\"0\"", _session.Requests("territoryExtractionStart").Single());
+			Assert.All(BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().Where(_c => _c.GetChar() != null), _c => Assert.Contains("\"index\":\"" + _c.GetBattleInvenIndex() + "\",\"position\":\"" + _c.GetGridIndex() + "\"", _session.Requests("territoryExtractionStart")[0]));
 			Assert.Contains("\"list_count\":\"" + _limit + "\"", _session.Requests("territoryExtractionStart").Single());
 			Assert.Equal(_limit, BattlePlayManager.GetTerritoryInvenBasic().GetDeckList().Count);
 			Assert.Equal(TerritoryInvenState.TIS_EXTRACTION, BattlePlayManager.GetTerritoryInvenBasic().GetInvenState());

@@ -881,7 +881,7 @@ public class PvpTests
 				EngineHost.RunFrames(2);
 			}
 			Assert.Equal(1, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
-			_ready.OnExtendDuelDeckSave();
+			_ready._objectMainButtons.GetComponent<BattleReadyExtendMainButtons>()._objectDuelDeckSave.SendMessage("OnClick");
 			MessageBox _short = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
 			LobbyStart.RunUntil(() => _short.gameObject.activeInHierarchy);
 			_short.OnOk();
