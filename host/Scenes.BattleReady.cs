@@ -135,10 +135,7 @@ namespace Host
 				_buttons._objectFriend, _buttons._objectCustomBatch, _buttons._objectSaveDeck };
 			foreach (GameObject _button in _buttons._objectSelectedButtons)
 			{
-				BattleReadyExtendSelectButton _select = Fill(Add<BattleReadyExtendSelectButton>(_button));
-				_select._selectImage = "btn_select";
-				_select._unSelectImage = "btn_normal";
-				Sprites(_select._objectBackground);
+				SelectButton(_button);
 			}
 			BattleReadyExtendSetEffectButton _setEffect = Add<BattleReadyExtendSetEffectButton>(_buttons._objectSetEffect);
 			_setEffect._labelCount = Add<UILabel>(Child(_buttons._objectSetEffect, "_labelCount", true));
@@ -150,6 +147,15 @@ namespace Host
 				_buttons._objectSetEffect, _buttons._objectFriend, _buttons._objectCustomBatch, _buttons._objectSaveDeck, _buttons._objectAutoDeckBatchButton,
 				_buttons._objectBattleRepeatButton }, _button => _button.transform);
 			_ready._objectMainButtons = _object;
+		}
+
+		/// <summary>A button that shows itself selected (SetSelected) by its background's sprite.</summary>
+		static void SelectButton(GameObject _button)
+		{
+			BattleReadyExtendSelectButton _select = Fill(Add<BattleReadyExtendSelectButton>(_button));
+			_select._selectImage = "btn_select";
+			_select._unSelectImage = "btn_normal";
+			Sprites(_select._objectBackground);
 		}
 
 		/// <summary>

@@ -93,6 +93,15 @@ namespace Host
 			Add<UIButton>(_buttons._objectTerritorialDefenceRevert).onClick.Add(new EventDelegate(_ready, "OnTerritorialDefenceDeckRevert"));
 			Add<UIButton>(_buttons._objectGuildwarDefenceSave).onClick.Add(new EventDelegate(_ready, "OnGuildwarDefenceDeckSave"));
 			Add<UIButton>(_buttons._objectGuildwarDefenceRevert).onClick.Add(new EventDelegate(_ready, "OnGUildwarDefenceDeckRevert"));
+			// Each takes its state (SetButtonEnable: its collider off while the deck is unchanged), each save its selection (SetSelected).
+			foreach (GameObject _button in new[] { _buttons._objectDuelDeckSave, _buttons._objectDuelDeckRevert, _buttons._objectTerritorialDefenceSave,
+				_buttons._objectTerritorialDefenceRevert, _buttons._objectGuildwarDefenceSave, _buttons._objectGuildwarDefenceRevert })
+			{
+				Add<ButtonEnable>(_button)._collider = Add<BoxCollider>(_button);
+			}
+			SelectButton(_buttons._objectDuelDeckSave);
+			SelectButton(_buttons._objectTerritorialDefenceSave);
+			SelectButton(_buttons._objectGuildwarDefenceSave);
 			// The deck checks' messages (the same character twice, the deck's count and cost) show in the lobby's message box.
 			_ready._objectMsgBox = Lobby("MessageBox");
 			Fill(_ready);
