@@ -12,7 +12,7 @@ public class StoryDataBasic
 	[XmlIgnore] public string _storySubject;
 	[XmlIgnore] public string _storyDescription;
 	public string _ararmIconFile;
-	[XmlIgnore] public string _ararmCharacterFile;
+	public string _ararmCharacterFile;
 	[XmlIgnore] public string _ararmCharacterName;
 	
 	[XmlElement( Type=typeof( int ) )] [DefaultValue(1010)] public int _storySubjectCode;

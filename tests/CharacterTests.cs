@@ -819,6 +819,8 @@ public class CharacterTests
 				&& ((CharBasic)_shown.GetValue(_button._objectOwner.GetComponent<DictionaryCharGridItem>())).GetUniqueCode() == 102);
 			Assert.Equal("1/2", Regex.Replace(LobbyStart.Text(_collection._objectProgress), @"\[[^\]]*\]", string.Empty));
 			_collection.OnClickDictionaryReward();
+			// Its rows read their conditions: the hero's collection, then its evolution.
+			Assert.Equal(new[] { "Collect this hero", "Evolve this hero" }, Rows<DictionaryCharRewardGridItem>().Select(_row => LobbyStart.Text(_row._objectSuccessConditionText)));
 			int _resources = ItemInvenManager.GetItemInvenByCode(1).GetCount();
 			Assert.Equal("Claim", LobbyStart.Text(ClaimableDictionaryReward()._objectRewardButtonText));
 			Assert.True(ClaimableDictionaryReward()._objectRewardButton.GetComponent<BoxCollider>().enabled);

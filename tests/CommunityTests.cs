@@ -950,8 +950,8 @@ public class CommunityTests
 	/// <summary>
 	/// The settings' saving-mode tab shows the default illustration (Elin) and the auto times; its saving button shows the
 	/// saving screen (the illustration's NPC, the sounds muted), which a press held unlocks (the sounds back). The
-	/// illustration's select window lists the choices: Random chosen shows on the tab and is kept in the player's prefs; so is
-	/// a theme chosen in the theme's select window. With the auto saving switch turned on, the screen comes on by itself when
+	/// illustration's select window lists the choices: Random chosen shows on the tab and is kept in the player's prefs (the
+	/// saving screen then shows the NPC of the entry it draws); so is a theme chosen in the theme's select window. With the auto saving switch turned on, the screen comes on by itself when
 	/// idle.
 	/// </summary>
 	[Fact]
@@ -997,6 +997,20 @@ public class CommunityTests
 			Assert.False(_select.gameObject.activeSelf);
 			Assert.Equal("Random", LobbyStart.Text(_tab._objectIllustIcon));
 			Assert.Equal("GUI1*icon_illust_random", PlayerPrefs.GetString("_IdleModeIllustIcon" + UserDataManager.UserData.GetUserIndex()));
+			// With Random, each opening of the saving screen draws an entry (the default illustration, the last stage's story
+			// guide, the owned knight's and Mage's illustrations) and shows its NPC.
+			System.Collections.Generic.HashSet<string> _drawn = new System.Collections.Generic.HashSet<string>();
+			for (int _draw = 0; _draw < 60; _draw++)
+			{
+				LobbyStart.Find<SavingModeButton>().OnClickSavingMode();
+				Assert.Empty(EngineHost.exceptions);
+				Transform _npc = _screen._objectNpc.transform.GetChild(_screen._objectNpc.transform.childCount - 1);
+				Assert.True(_npc.gameObject.activeSelf);
+				_drawn.Add(_npc.name);
+				_screen.GetComponentInChildren<SavingModeRelease>().OnPressUnLock();
+				LobbyStart.RunUntil(() => !_screen.gameObject.activeSelf);
+			}
+			Assert.Equal(new[] { "npc101_1", "npc103_1", "npc1_6" }, _drawn.OrderBy(_name => _name, System.StringComparer.Ordinal));
 			// The theme's select window: the night theme chosen shows on the tab and is kept.
 			_tab.OnClickThemeSelectButton();
 			SavingThemeSelectWindow _themes = LobbyStart.Find<SavingThemeSelectWindow>();
