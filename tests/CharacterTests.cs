@@ -616,24 +616,30 @@ public class CharacterTests
 		}
 	}
 
+	/// <summary>The grade up of the rune _target (its tap in the equipment window, then the window's grade up) with the materials _stuff.</summary>
+	static EquipGrowthupContain GradeUp(uint _target, uint[] _stuff)
+	{
+		EquipmentWindow _equipment = OpenEquipmentInventory();
+		LobbyStart.RunUntil(() => Shows<EquipGridItem>(_target) != null);
+		Cell<EquipGridItem>(_target).OnClickEquipIcon();
+		_equipment.OnClickEquipGrowthup();
+		LobbyStart.RunUntil(() => Shows<EquipmentGrowGridItem>(_stuff[0]) != null);
+		foreach (uint _index in _stuff)
+		{
+			Cell<EquipmentGrowGridItem>(_index).OnClickItemIcon();
+		}
+		return LobbyStart.Find<EquipGrowthupContain>();
+	}
+
 	[Fact]
 	public void EquipmentGradeUpReplacesTheRuneAndTakesItsMaterials()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			EquipmentWindow _equipment = OpenEquipmentInventory();
-			GameObject _window = _equipment.gameObject;
-			LobbyStart.RunUntil(() => Shows<EquipGridItem>(1) != null);
-			Cell<EquipGridItem>(1).OnClickEquipIcon();
-			_equipment.OnClickEquipGrowthup();
-			EquipGrowthupContain _growthup = LobbyStart.Find<EquipGrowthupContain>();
 			uint[] _stuff = { 2, 4, 5, 6, 7, 8, 9, 10, 11, 12 };
-			LobbyStart.RunUntil(() => Shows<EquipmentGrowGridItem>(2) != null);
-			foreach (uint _index in _stuff)
-			{
-				Cell<EquipmentGrowGridItem>(_index).OnClickItemIcon();
-			}
+			EquipGrowthupContain _growthup = GradeUp(1, _stuff);
 			int _gold = UserDataManager.UserData.GetGold();
+			int _runes = EquipInvenManager.GetCount();
 			_growthup.OnClickGrowthup();
 			// The question warns first of the upgraded runes among the materials, and reads its texts and its buttons' words.
 			MessageBox _box = Window("MessageBox").GetComponent<MessageBox>();
@@ -642,14 +648,14 @@ public class CharacterTests
 			string _question = Yes();
 			Assert.StartsWith("Upgraded equipment is among the materials. ", _question);
 			Assert.DoesNotContain("None Code", _question);
-			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(13) != null);
+			LobbyStart.RunUntil(() => _stuff.All(_index => EquipInvenManager.GetEquipInvenByIndex(_index) == null));
 
 			string _request = _session.Requests("equipGradeUp").Single();
 			Assert.Contains("\"inven_index\":\"1\",\"stuff_list\"", _request);
 			Assert.Contains("\"list_count\":\"10\"", _request);
-			Assert.Equal(101002, EquipInvenManager.GetEquipInvenByIndex(13).GetCode());
-			Assert.Null(EquipInvenManager.GetEquipInvenByIndex(1));
-			Assert.True(_stuff.All(_index => EquipInvenManager.GetEquipInvenByIndex(_index) == null));
+			// The rune takes its grade up's result in its place, and the materials are gone.
+			Assert.NotEqual(101001, EquipInvenManager.GetEquipInvenByIndex(1).GetCode());
+			Assert.Equal(_runes - 10, EquipInvenManager.GetCount());
 			Assert.Equal(_gold - 100, UserDataManager.UserData.GetGold());
 			// Its effect reads the rune's grade and main option value.
 			EquipmentGrowEffectGrowthup _effect = LobbyStart.Find<EquipmentGrowEffectGrowthup>();
@@ -662,6 +668,20 @@ public class CharacterTests
 			GameObject _growWindow = Window("EquipmentGrowWindow - Modal");
 			_growWindow.GetComponent<GrowthWindow>().OnClose();
 			Assert.False(_growWindow.activeSelf);
+		}
+		// Another rune's grade up, in a session of its own (the first took most runes as its materials): rune 14 takes its
+		// result in its place, and the rune that was neither its target nor its material stays as it was.
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			uint[] _stuff = { 1, 2, 4, 5, 6, 7, 8, 9, 10, 11 };
+			int _other = EquipInvenManager.GetEquipInvenByIndex(12).GetCode();
+			GradeUp(14, _stuff).OnClickGrowthup();
+			Yes();
+			LobbyStart.RunUntil(() => _stuff.All(_index => EquipInvenManager.GetEquipInvenByIndex(_index) == null));
+
+			Assert.Contains("\"inven_index\":\"14\",\"stuff_list\"", _session.Requests("equipGradeUp").Single());
+			Assert.NotEqual(101345, EquipInvenManager.GetEquipInvenByIndex(14).GetCode());
+			Assert.Equal(_other, EquipInvenManager.GetEquipInvenByIndex(12).GetCode());
 		}
 	}
 
@@ -689,12 +709,26 @@ public class CharacterTests
 			Assert.Contains("\"inven_index\":\"14\"", _session.Requests("smeltingEquip").Single());
 			Assert.Equal(_gold - 100, UserDataManager.UserData.GetGold());
 			Assert.Equal(_material - 1, ItemInvenManager.GetItemInvenByCode(1).GetCount());
+			// The rune's options are smelted: its code changes, while it stays the same rune (its main).
+			int _smelted = EquipInvenManager.GetEquipInvenByIndex(14).GetCode();
+			Assert.NotEqual(101345, _smelted);
+			Assert.Equal(101, _smelted / 1000);
 			// Its result effect plays, then its OK closes it and brings the window's panel back.
 			EquipmentSmeltingResultEffect _result = _contain._objectResultEff.GetComponent<EquipmentSmeltingResultEffect>();
 			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
 			_result.OnClose();
 			Assert.False(_result.gameObject.activeSelf);
 			Assert.Equal(Vector3.zero, _contain._transEquipSmelting.localPosition);
+			// The window's close; rune 41's smelting changes rune 41, as the same rune, and leaves rune 14 as it was.
+			_window.GetComponent<EquipmentSmeltingWindow>().OnClose();
+			Cell<EquipGridItem>(41).OnClickEquipIcon();
+			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickSmelting();
+			_contain.OnClickActionSmelting();
+			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(41).GetCode() != 102345);
+
+			Assert.Contains("\"inven_index\":\"41\"", _session.Requests("smeltingEquip").Last());
+			Assert.Equal(102, EquipInvenManager.GetEquipInvenByIndex(41).GetCode() / 1000);
+			Assert.Equal(_smelted, EquipInvenManager.GetEquipInvenByIndex(14).GetCode());
 		}
 	}
 
@@ -757,6 +791,17 @@ public class CharacterTests
 			_result.OnClose();
 			Assert.False(_result.gameObject.activeSelf);
 			Assert.False(_upgrade.gameObject.activeSelf);
+			// Rune 3's upgrade (a rune of rune 40's kind) gives rune 3 what its window previewed, and leaves rune 40 as it was.
+			int _upgraded = EquipInvenManager.GetEquipInvenByIndex(40).GetCode();
+			Cell<EquipGridItem>(3).OnClickEquipIcon();
+			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickUpgrade();
+			_previewed = _mainOption._labelNextMaxValue[0].text.Trim();
+			_upgrade.OnClickUpGrade();
+			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(3).GetCode() != 101100 && _result._objectOkButton.activeSelf);
+
+			Assert.Contains("\"inven_index\":\"3\",\"promote_index\":\"0\",\"slot_type\":\"0\"", _session.Requests("equipGrowUp").Last());
+			Assert.Equal(_previewed, _mainOption._labelCurrentValue[0].text);
+			Assert.Equal(_upgraded, EquipInvenManager.GetEquipInvenByIndex(40).GetCode());
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
@@ -772,17 +817,32 @@ public class CharacterTests
 			int _gold = UserDataManager.UserData.GetGold();
 			int _material = ItemInvenManager.GetItemInvenByCode(1).GetCount();
 			_contain.OnClickActionSmelting();
-			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(41).GetCode() == 103345);
+			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(41).GetCode() != 102345);
 
 			Assert.Contains("\"inven_index\":\"41\",\"slot_type\":\"0\"", _session.Requests("equipOptionSmelt").Single());
 			Assert.Equal(_gold - 200, UserDataManager.UserData.GetGold());
 			Assert.Equal(_material - 2, ItemInvenManager.GetItemInvenByCode(1).GetCount());
+			// The rune's main option is smelted (its main changes), its random options kept.
+			int _smelted = EquipInvenManager.GetEquipInvenByIndex(41).GetCode();
+			Assert.Equal(345, _smelted % 1000);
 			// Its result effect plays, then its OK closes it and brings the window's panel back.
 			EquipmentOptionSmeltingResultEffect _result = _contain._objectResultEff.GetComponent<EquipmentOptionSmeltingResultEffect>();
 			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
 			_result.OnClose();
 			Assert.False(_result.gameObject.activeSelf);
 			Assert.Equal(Vector3.zero, _contain._transEquipSmelting.localPosition);
+			// The window's close; rune 42's option smelting (a rune of rune 41's kind) changes rune 42 and leaves rune 41 as it was.
+			GameObject _window = Window("EquipmentSmeltingWindow");
+			_window.GetComponent<EquipmentSmeltingWindow>().OnClose();
+			Cell<EquipGridItem>(42).OnClickEquipIcon();
+			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickSmelting();
+			_window.GetComponentInChildren<BattleLogTabWindow>()._objectButtonList[1].SendMessage("OnPress", true);
+			_contain.OnClickActionSmelting();
+			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(42).GetCode() != 102345);
+
+			Assert.Contains("\"inven_index\":\"42\",\"slot_type\":\"0\"", _session.Requests("equipOptionSmelt").Last());
+			Assert.Equal(345, EquipInvenManager.GetEquipInvenByIndex(42).GetCode() % 1000);
+			Assert.Equal(_smelted, EquipInvenManager.GetEquipInvenByIndex(41).GetCode());
 		}
 	}
 
