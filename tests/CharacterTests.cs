@@ -901,8 +901,9 @@ public class CharacterTests
 	[Fact]
 	public void CharacterAwakeningChangesTheCodeAndTakesTheCosts()
 	{
-		using (Program.Session _session = LobbyStart.Start("awaken"))
+		using (Program.Session _session = LobbyStart.Start())
 		{
+			int _evolvable = CharInvenManager.GetCharInvenByIndex(5).GetCode();
 			// The card's awakening panel shows the awakened form's icon, whose tap opens that form's card (1092's violet stars).
 			CharCardModalWindow _card = OpenCharacterCard(30u);
 			CharAilltyAwakenInfo _awakenInfo = _card.GetComponentInChildren<CharAilltyAwakenInfo>();
@@ -929,6 +930,8 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(30).GetCode() == 1092);
 
 			Assert.Contains("\"inven_index\":\"30\"", _session.Requests("charGrowsUp").Single());
+			// Only the awakened character changes: character 5 (the one an evolution grows) keeps his code.
+			Assert.Equal(_evolvable, CharInvenManager.GetCharInvenByIndex(5).GetCode());
 			Assert.True(CharInvenManager.GetCharInvenByIndex(30).IsNew());
 			Assert.Equal(_gold - 20000, UserDataManager.UserData.GetGold());
 			Assert.Equal(_material - 20, ItemInvenManager.GetItemInvenByCode(1).GetCount());
@@ -980,6 +983,20 @@ public class CharacterTests
 			GameObject _growWindow = Window("SoulItemGrowWindow - Modal");
 			_growWindow.GetComponent<GrowthWindow>().OnClose();
 			Assert.False(_growWindow.activeSelf);
+
+			// Another soul item's level up (5, by 6) reaches the level its row previews, and soul item 1 stays as it was.
+			int _first = SoulItemInvenManager.GetTotalSoulItemInvenByIndex(1).GetFullCode();
+			Cell<SoulItemGridItem>(5).OnClickSoulItemIcon();
+			LobbyStart.Find<SoulItemViewerSmallMenu>().OnClickUpgrade();
+			LobbyStart.RunUntil(() => Shows<SoulItemGrowGridItem>(6) != null);
+			Cell<SoulItemGrowGridItem>(6).OnClickSoulItemIcon();
+			string _previewed = LobbyStart.Text(LobbyStart.Find<LevelUpGauge>()._objectLevel);
+			_levelUp.OnClickLevelup();
+			Yes();
+			LobbyStart.RunUntil(() => SoulItemInvenManager.GetTotalSoulItemInvenByIndex(6) == null);
+			Assert.Contains("\"inven_index\":\"5\"", _session.Requests("soulItemLevelUp")[1]);
+			Assert.Equal(_previewed, SoulItemInvenManager.GetTotalSoulItemInvenByIndex(5).GetLevel().ToString());
+			Assert.Equal(_first, SoulItemInvenManager.GetTotalSoulItemInvenByIndex(1).GetFullCode());
 		}
 	}
 
@@ -1012,6 +1029,22 @@ public class CharacterTests
 			Assert.Contains("{\"inven_index\":\"8\"}", _request);
 			Assert.Equal(_previewed, "+" + CharInvenManager.GetCharInvenByIndex(1).GetSkillLevel());
 			Assert.Equal(_gold - 1000, UserDataManager.UserData.GetGold());
+
+			// Another character's skill up (2, by his copy 9) raises his skill to his row's preview, and not character 1's.
+			int _first = CharInvenManager.GetCharInvenByIndex(1).GetSkillLevel();
+			LobbyStart.Find<GrowthWindow>().GetComponent<ModalWindow>().OnClose();
+			Window("CharCardWindow").GetComponent<ModalWindow>().OnClose();
+			Cell<CharInventoryGridItem>(2).OnClickCharIcon();
+			Window("CharCardWindow").GetComponent<CharCardModalWindow>().OnSkillUpClick();
+			LobbyStart.RunUntil(() => Shows<CharGridItem>(9) != null);
+			Cell<CharGridItem>(9).OnClickCharIcon();
+			_previewed = Cell<CharSkillUpTargetGridItem>(2)._objectSkillUpInfomation.GetComponent<SkillUpInformation>()._labelAfterInfoLevel.text;
+			_skillUp.OnSkillLevelUpClick();
+			Yes();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(9) == null);
+			Assert.Contains("\"inven_index\":\"2\"", _session.Requests("charSkillUp")[1]);
+			Assert.Equal(_previewed, "+" + CharInvenManager.GetCharInvenByIndex(2).GetSkillLevel());
+			Assert.Equal(_first, CharInvenManager.GetCharInvenByIndex(1).GetSkillLevel());
 		}
 	}
 
