@@ -71,11 +71,7 @@ public class DeckTests
 
 			// A hero taken off (the deck-out) is put back by the Revert button: the saved duel deck, unchanged.
 			LobbyStart.CharList(_ready);
-			LobbyStart.Find<BattleReadyExtendDeckOutButton>().OnPressButton();
-			int _cell = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().FindIndex(_c => _c.GetChar() != null);
-			LobbyStart.TouchCell(_cell, false);
-			LobbyStart.TouchCell(_cell, true);
-			EngineHost.RunFrames(2);
+			LobbyStart.TakeOffFirstHero();
 			Assert.Equal(3, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
 			_buttons._objectDuelDeckRevert.SendMessage("OnClick");
 			Assert.Equal(new uint[] { 1, 2, 3, 4 }, BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().Where(_c => _c.GetChar() != null).Select(_c => _c.GetBattleInvenIndex()).OrderBy(_i => _i));
@@ -101,11 +97,7 @@ public class DeckTests
 			BattleReadyExtendWindow _ready = null;
 			LobbyStart.RunUntil(() => (_ready = UnityEngine.Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy);
 			LobbyStart.CharList(_ready);
-			LobbyStart.Find<BattleReadyExtendDeckOutButton>().OnPressButton();
-			int _cell = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().FindIndex(_c => _c.GetChar() != null);
-			LobbyStart.TouchCell(_cell, false);
-			LobbyStart.TouchCell(_cell, true);
-			EngineHost.RunFrames(2);
+			LobbyStart.TakeOffFirstHero();
 			_window.OnClickDuelMain();
 			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
 			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);

@@ -68,6 +68,16 @@ public static class LobbyStart
 		return _list;
 	}
 
+	/// <summary>The deck-out button's press, then a touch of the first cell that holds a hero: that hero off the deck.</summary>
+	public static void TakeOffFirstHero()
+	{
+		Find<BattleReadyExtendDeckOutButton>().OnPressButton();
+		int _cell = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().FindIndex(_c => _c.GetChar() != null);
+		TouchCell(_cell, false);
+		TouchCell(_cell, true);
+		EngineHost.RunFrames(2);
+	}
+
 	/// <summary>
 	/// The row of the character _index (its icon's tap reports the character's index to the list), then the touch of the
 	/// player's grid cell _cell (counted among the cells of places) on the side _team.
