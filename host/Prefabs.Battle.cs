@@ -74,6 +74,7 @@ namespace Host
 
 			GameObject _tile = Resource("Prefabs/CampaignGUI/CampaignModeTile");
 			Kit.Fill(_tile.AddComponent<CampaignModeTile>())._objectStars = Parts(_tile, "Star", (int)StageLevelValue.SLV_LEVEL_MAX);
+			Kit.Sprites(_tile.GetComponent<CampaignModeTile>()._objectStars);
 			CampaignStageGridItem _stageItem = Kit.Fill(Resource("Prefabs/CampaignGUI/CampaignListItem").AddComponent<CampaignStageGridItem>());
 			_stageItem._colorStageLevel = new Color[(int)StageLevelValue.SLV_LEVEL_MAX];
 			_stageItem._spriteStageLevelBackgroundName = new string[(int)StageLevelValue.SLV_LEVEL_MAX];

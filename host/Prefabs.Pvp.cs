@@ -34,7 +34,7 @@ namespace Host
 			// The guide's name and line (local text codes of this project's texts).
 			_newStarNewbie._npcNameCode = 2863;
 			_newStarNewbie._npcMentCode = 2864;
-			Kit.Fill(Resource("Prefabs/NewStarDuelGUI/NewStarDuelBanCharIcon").AddComponent<NewStarDuelBanCharIcon>());
+			Kit.Labels(Kit.Fill(Resource("Prefabs/NewStarDuelGUI/NewStarDuelBanCharIcon").AddComponent<NewStarDuelBanCharIcon>())._objectCharName);
 			// The friend, history and tournament rows' labels take their texts.
 			ArenaFriendlyMatchGridItem _friend = Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaFriendlyMatchGridItem").AddComponent<ArenaFriendlyMatchGridItem>());
 			Kit.Labels(_friend._objectUserName, _friend._objectAccessTime);
@@ -100,9 +100,10 @@ namespace Host
 				_selectCells._itemList[i] = _cell.gameObject;
 			}
 
-			// The battle scene's match effects (the duel's ranks take their texts) and the arena's input delay pop-up.
+			// The battle scene's match effects (the duel's ranks take their texts, its tier icons their images) and the arena's input delay pop-up.
 			BattleReadyExtendDuelMatchEffect _match = Kit.Fill(Resource("Prefabs/Effect/DuelMatchEffect").AddComponent<BattleReadyExtendDuelMatchEffect>());
 			Kit.Labels(_match._objectBlueRank, _match._objectRedRank);
+			Kit.Sprites(_match._objectBlueTierIcon, _match._objectRedTierIcon);
 			Kit.Fill(Resource("Prefabs/Effect/ArenaHistoryMatchEffect").AddComponent<BattleReadyExtendArenaHistoryMatchEffect>());
 			Kit.Fill(Resource("Prefabs/DuelGUI/HistoryBattleEnd").AddComponent<HistoryBattleEnd>());
 			Kit.Fill(Resource("Prefabs/BattleReadyGUI/ArenaMatchEffect").AddComponent<BattleReadyExtendArenaMatchEffect>());
@@ -130,6 +131,7 @@ namespace Host
 			Kit.Fill(_item);
 			// The ranking row's labels take their texts.
 			Kit.Labels(_item._objectName, _item._objectLevel, _item._objectSubText, _item._objectScore, _rank._objectRank, _rank._objectCahnge, _rank._objectSeason, _rank._objectWinningStreak);
+			Kit.Sprites(_item._objectTierIcon);
 		}
 
 		/// <summary>A tournament match item's labels (its players' names, ranks and empty states) take their texts.</summary>

@@ -38,7 +38,7 @@ namespace Host
 			// The character icons: their tap sends the row's OnSelectTrigger with the icon's unique index; their parts take
 			// what the rows send them (stars, skill level, inventory state and lock, disabled and usable marks, the star
 			// effect, the deck sequence, the picture and type background, the leader frame, the level and its max mark, the
-			// runes of its two slots).
+			// runes of its two slots, the cost).
 			foreach (string _path in new[] { "Prefabs/Icon/CharSimpleIcon", "Prefabs/Icon/CharIcon" })
 			{
 				GameObject _char = Resource(_path);
@@ -54,6 +54,7 @@ namespace Host
 				Kit.Sprites(Kit.Fill(_char.AddComponent<IconChar>())._objectChar, Kit.Fill(_char.AddComponent<IconFrame>())._objectFrame);
 				Kit.Labels(Kit.Fill(_char.AddComponent<IconLevel>())._objectLevel);
 				Kit.Sprites(Kit.FillArrays(_char.AddComponent<IconRune>(), 2)._objectRuneArray);
+				Kit.Labels(Kit.Fill(_char.AddComponent<IconCost>())._objectCost);
 			}
 			RegisterLobby();
 			RegisterBattle();

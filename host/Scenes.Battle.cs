@@ -177,6 +177,11 @@ namespace Host
 			_questHelper._objectMainQuestWindow = Child(_uiRoot, "MainQuestWindow", false);
 			Object.Destroy(_resultScript._objectMainQuestWindow);
 			_resultScript._objectMainQuestWindow = MainQuestGuide(_questHelper, Child(_uiRoot, "UIMoveController", false)).gameObject;
+			// Its quest button (a campaign battle's current quest), which opens the guide, as the lobby's.
+			MainQuestMenuButton _questButton = Add<MainQuestMenuButton>(Child(_questHelper.gameObject, "QuestButton", false));
+			_questButton._objectMainQuestWindow = _questHelper._objectMainQuestWindow;
+			Sprites(Fill(_questButton)._objectNpcIcon);
+			_questHelper._objectQuestButton = _questButton.gameObject;
 			Activate(Fill(_questHelper));
 			_findManager._objectFindList = s_findList.ToArray();
 			Activate(_findManager);
@@ -304,6 +309,7 @@ namespace Host
 			_setting._objectRepeatAlarm = _alarm;
 			_setting._objectBattleCharMaxLevelStopType = Children(_settingWindow, "MaxLevelStopType", 2);
 			Fill(_setting);
+			Labels(_setting._objectRepeatCountTitle);
 			RepeatOptionButtons(_setting);
 			BattleRepeatAlarm _repeatAlarm = Add<BattleRepeatAlarm>(_alarm);
 			_repeatAlarm._objectResultWindow = _resultWindow;

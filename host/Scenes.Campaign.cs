@@ -108,7 +108,7 @@ namespace Host
 			_contain._objectGrid = _grid.gameObject;
 			Fill(_contain);
 			CampaignNpc(_contain._objectNpcStroy);
-			Labels(_contain._objectCoutionText);
+			Labels(_contain._objectCoutionText, _contain._objectBattleButton, _contain._objectStarCountLabel, _contain._objectChapterLabel, _contain._objectChapterNameLabel);
 			CampaignTabWindow _tabs = Add<CampaignTabWindow>(Child(_modal, "LevelTab", true));
 			_tabs._objectModal = _modal;
 			_tabs._objectMessageBox = _msgBox;

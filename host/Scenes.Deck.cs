@@ -72,6 +72,8 @@ namespace Host
 			BattleReadyExtendModeToolTip _toolTip = Fill(Add<BattleReadyExtendModeToolTip>(_object));
 			Add<AutoDeckBatchTip>(_toolTip._objectAutoDeckBatchTip)._objectBattleReadyExtendWindow = _object;
 			Fill(_toolTip._objectAutoDeckBatchTip.GetComponent<AutoDeckBatchTip>());
+			// The hero tooltip (a listed hero's), which slides in, as the battle scene's.
+			SlotToolTip(_toolTip._objectSkillTooltip, _batchObject, _object);
 			Fill(Add<BattleReadyExtendBlackBack>(_object));
 			// The set effect list: the team widget that takes the team and hands the owner's sets to its list of set icons.
 			GameWidgetTeamSetEffect _setList = AddChild<GameWidgetTeamSetEffect>(_object, "DeckEffectList", true);

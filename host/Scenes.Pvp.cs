@@ -604,6 +604,9 @@ namespace Host
 			_duel._objectBattleStartButton = StartButton(_window);
 			Fill(_duel);
 			_duel._objectTransfom = new GameObject[0];
+			// The week's banned characters (SetData): an icon a ban of the reply's week list.
+			NewStarDuelBanCharWidget _banWidget = Add<NewStarDuelBanCharWidget>(_duel._objectBanCharWidget);
+			_banWidget._transformCharIcons = new[] { Child(_duel._objectBanCharWidget, "BanChar", true).transform };
 			return _window;
 		}
 
@@ -615,8 +618,9 @@ namespace Host
 		{
 			DuelModeWindowStartButton _button = AddChild<DuelModeWindowStartButton>(_window, "BattleStartButton", true);
 			Fill(Add<ChildLabelSort>(_button.gameObject));
-			// Its sword count takes its text.
+			// Its sword count takes its text, its currency icon its image.
 			Labels(_button._objectCount);
+			Sprites(_button._objectIcon);
 			return _button.gameObject;
 		}
 
@@ -660,6 +664,7 @@ namespace Host
 			// The user info's frame, thanks, guild and achievement labels take their texts.
 			PlayerUserInfoContain _info = _card._objectContainList[0].GetComponent<PlayerUserInfoContain>();
 			Labels(_info._otherUserLeaderFrameShowButton, _info._objectThankyouPoint, _info._objectGuild, _info._objectAchievement);
+			Sprites(_info._objectAchievement);
 			// The guild's name, level and mark (GamePlayerInfoCardGuild), its labels' sort.
 			GamePlayerInfoCardGuild _guild = Fill(Add<GamePlayerInfoCardGuild>(_info._objectGuild));
 			Sprites(_guild._objectMarkIcon, _guild._objectMarkLine);

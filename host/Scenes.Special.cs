@@ -38,6 +38,8 @@ namespace Host
 			_list._ownerWindow = _object;
 			_window._objectItemListGrid = _list.gameObject;
 			_window._objectNpc = AddChild<SpecialModeNpc>(_object, "SpecialModeNpc", true).gameObject;
+			// Its time left and the growth mode's wins left take their texts.
+			Labels(_window._objectRemainSecLabel, _window._objectGrowthPlayCount);
 			Fill(Add<BackButtonSetter>(_object));
 			Slot(UIMoveTargetWindowsType.UTWT_SPECIAL_MODE_RUNE_LOBBY, _object);
 

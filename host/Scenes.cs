@@ -311,7 +311,7 @@ namespace Host
 
 		/// <summary>
 		/// An inactive pop-up with its script and the fade receivers (ActiveProcess, SetColor) it sends to itself; its OK
-		/// and X buttons take their texts (SetText).
+		/// and X buttons take their texts (SetText), its icons their images.
 		/// </summary>
 		static GameObject MessageBoxObject<T>(GameObject _parent, string _name) where T : Component
 		{
@@ -320,10 +320,16 @@ namespace Host
 			if (_script is MessageBox _message)
 			{
 				Labels(_message._buttonOK, _message._buttonX);
+				Sprites(_message._objectIcon);
 			}
 			else if (_script is CurrencyUseMessageBox _currency)
 			{
 				Labels(_currency._buttonOK, _currency._buttonX);
+				Sprites(_currency._objectIcon, _currency._objectElementIcon);
+			}
+			else if (_script is ShopMoveMessageBox _shopMove)
+			{
+				Sprites(_shopMove._objectIcon);
 			}
 			Add<ActiveFadeProcess>(_box);
 			Add<FadeEffectRecursive>(_box);

@@ -170,6 +170,18 @@ public class IconChar : MonoBehaviour
     }
 }
 
+//! Character's deck cost
+public class IconCost : MonoBehaviour
+{
+    public GameObject _objectCost;
+
+    void SetCost(IconCostValue _value)
+    {
+        _objectCost.SetActive(true);
+        _objectCost.SendMessage("SetText", _value._cost.ToString());
+    }
+}
+
 //! Leader frame
 public class IconFrame : MonoBehaviour
 {

@@ -12,11 +12,11 @@ using Xunit;
 /// </summary>
 public class CampaignTests
 {
-	/// <summary>The lobby's campaign button (its season open), the chapter's tile on the map, its stage's battle button.</summary>
-	static void OpenStage()
+	/// <summary>The lobby's campaign button (its season open), the chapter's tile on the map, its stage's battle button; returns the stage window.</summary>
+	static CampaignContain OpenStage()
 	{
 		OpenCampaign();
-		PlayChapterStage();
+		return PlayChapterStage();
 	}
 
 	/// <summary>The lobby's campaign button (its season open); the window's season change button once it shows.</summary>
@@ -30,8 +30,8 @@ public class CampaignTests
 		return _change;
 	}
 
-	/// <summary>The open campaign window's chapter tile, then the battle button of the stage it selects.</summary>
-	static void PlayChapterStage()
+	/// <summary>The open campaign window's chapter tile, then the battle button of the stage it selects; returns the stage window.</summary>
+	static CampaignContain PlayChapterStage()
 	{
 		// The current chapter's tile (its focus shows; where the season is all cleared, its one chapter's), as the player taps it.
 		CampaignModeTile _tile = null;
@@ -42,6 +42,7 @@ public class CampaignTests
 		CampaignContain _contain = null;
 		LobbyStart.RunUntil(() => (_contain = Object.FindObjectOfType<CampaignContain>()) != null && _contain._objectBattleButton.activeSelf);
 		_contain.OnStageBattleClick();
+		return _contain;
 	}
 
 	/// <summary>Scene 7's ready window once its buttons show.</summary>
@@ -62,14 +63,15 @@ public class CampaignTests
 		return _ready;
 	}
 
-	/// <summary>The ready screen's character list, and each chosen character on the player's grid cell of its place.</summary>
-	static void PlaceByHand(BattleReadyExtendWindow _ready, params uint[] _chosen)
+	/// <summary>The ready screen's character list (returned), and each chosen character on the player's grid cell of its place.</summary>
+	static BattleReadyExtendCharInven PlaceByHand(BattleReadyExtendWindow _ready, params uint[] _chosen)
 	{
 		BattleReadyExtendCharInven _list = LobbyStart.CharList(_ready);
 		for (int i = 0; i < _chosen.Length; i++)
 		{
 			LobbyStart.PlaceOnCell(_list, _chosen[i], i);
 		}
+		return _list;
 	}
 
 	/// <summary>A stage from a saved deck (the ready screen's saved-deck list, its first row) to its result, titled by its stars, and back.</summary>
@@ -78,7 +80,12 @@ public class CampaignTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			OpenStage();
+			CampaignContain _contain = OpenStage();
+			// The stage window's header: the chapter, its name, the stars of its cleared stages (of three a stage), the stage to play.
+			Assert.Equal("Season 1 Chapter 1", LobbyStart.Text(_contain._objectChapterLabel));
+			Assert.Equal("The Frontier", LobbyStart.Text(_contain._objectChapterNameLabel));
+			Assert.Equal("6/6", LobbyStart.Text(_contain._objectStarCountLabel));
+			Assert.Equal("Normal 1-2", LobbyStart.Text(_contain._objectBattleButton));
 			// The loading screen before the battle shows a tip for the stage.
 			EnterLoadingBattleView _loading = null;
 			LobbyStart.RunUntil(() => (_loading = Object.FindObjectOfType<EnterLoadingBattleView>()) != null);
@@ -280,8 +287,9 @@ public class CampaignTests
 			PlayChapterStage();
 			BattleReadyExtendWindow _ready = ReadyScreen();
 			Assert.Equal(0, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
-			// Characters 5 and 2 (two codes: a code goes in a deck once) on the grid's first two cells.
-			PlaceByHand(_ready, 5, 2);
+			// Characters 5 and 2 (two codes: a code goes in a deck once) on the grid's first two cells; the list's icons show their costs.
+			IconCost[] _costs = PlaceByHand(_ready, 5, 2).GetComponentsInChildren<IconCost>();
+			Assert.Equal("5", LobbyStart.Text(_costs[0]._objectCost));
 			Assert.Equal(2, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
 			EngineHost.frameStep = 0.2f;
 			_ready.OnMainButtonsByStartClick();

@@ -86,6 +86,10 @@ public class SpecialModeTests
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<SpecialModeListItem>().Any(_item => _item._objectBattleButton.activeSelf));
 			Assert.Equal(GlobalDateManager.GetTodayWeek(), SpecialModeManager.GetCurrentTabIndex());
 			Assert.False(_link.transform.parent.gameObject.activeSelf);
+			// Today's stage closes at the day's end: the window counts the time down.
+			GameObject _remain = LobbyStart.Find<SpecialModeWindow>()._objectRemainSecLabel;
+			LobbyStart.RunUntil(() => LobbyStart.Text(_remain) != string.Empty);
+			Assert.Matches("^Closes in (\\d+h( \\d+m)?|\\d+m|Less than a minute)$", LobbyStart.Text(_remain));
 
 			// Another day's tab: its stage shows the caution's text instead of its battle.
 			TabWindow _tabs = LobbyStart.Find<SpecialModeWindow>()._objectTabWindow.GetComponent<TabWindow>();
@@ -96,6 +100,8 @@ public class SpecialModeTests
 			LobbyStart.RunUntil(() => StageRow(1)._objectCaution.activeSelf);
 			Assert.False(StageRow(1)._objectBattleButton.activeSelf);
 			Assert.Equal("Open on its day only.", StageRow(1)._objectCaution.GetComponent<nguiTextChanger>()._uiLabel.text);
+			// Tomorrow's stage counts down to its opening instead.
+			LobbyStart.RunUntil(() => LobbyStart.Text(_remain).StartsWith("Opens in "));
 			_tabs._objectButtonList[_today].SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => StageRow(1)._objectBattleButton.activeSelf);
 			StageRow(1).OnClickBattle();
