@@ -15,11 +15,15 @@ namespace Host
 			_detail._colorNormalCharName = Kit.NameColors(Kit.NameNormal);
 			_detail._colorAwakeCharName = Kit.NameColors(Kit.NameAwake);
 			_detail._colorAwakenCompletCharName = Kit.NameColors(Kit.NameAwakenComplete);
+			// Its picture takes the character's card image.
+			Kit.Sprites(_detail._objectCharacter);
 			// The viewer's view is the CharDisplay that names the character, as the battle pause card's.
 			Kit.ViewerDisplay(Kit.Fill(Resource("Prefabs/ViewerGUI/CharacterViewer").AddComponent<CharacterViewer>()));
 
 			GameObject _soulItemViewer = Resource("Prefabs/ViewerGUI/SoulItemViewer");
 			SoulItemViewer _soulViewer = Kit.Fill(_soulItemViewer.AddComponent<SoulItemViewer>());
+			// Its character's icon takes its image.
+			Kit.Sprites(_soulViewer._objectCharIcon);
 			// Its info (level, name, character, exp), stats and slot type.
 			Kit.SoulItemInfo(_soulViewer._objectSoulItemInfo).gameObject.SetActive(true);
 			Kit.SoulItemStat(_soulViewer._objectStat);
@@ -49,6 +53,8 @@ namespace Host
 			Bundle("npc_none");
 			GameObject _levelupTarget = Resource("Prefabs/CharUpgrade/CharLevelupTargetGridItem");
 			Kit.Fill(_levelupTarget.AddComponent<CharLevelupTargetGridItem>())._objectStuffIconArray = Icons(_levelupTarget, 10);
+			// The exp left to the top level and the exp the materials give, as labels.
+			Kit.Labels(_levelupTarget.GetComponent<CharLevelupTargetGridItem>()._objectRemainExp, _levelupTarget.GetComponent<CharLevelupTargetGridItem>()._objectGainExp);
 			// Its gauge: the level the materials reach, its exp rate and bar, and the stats after (attack or support, max HP) with
 			// their gains, each row's labels sorted.
 			LevelUpGauge _levelupGauge = Kit.Fill(_levelupTarget.GetComponent<CharLevelupTargetGridItem>()._objectLevelUpGauge.AddComponent<LevelUpGauge>());
@@ -95,6 +101,8 @@ namespace Host
 			_levelupEffect._transformCharIconArray = System.Array.ConvertAll(Icons(_levelupEffectPrefab, 4), _icon => _icon.transform);
 			Kit.Labels(_levelupEffect._objectLevel, _levelupEffect._objectTitleMainState, _levelupEffect._objectMainStateValue, _levelupEffect._objectMainSupportPer,
 				_levelupEffect._objectHealthValue, _levelupEffect._objectAddMainStat, _levelupEffect._objectAddMainSupportPer, _levelupEffect._objectAddHealthStat);
+			// Its character's card image.
+			Kit.Sprites(_levelupEffect._objectChar);
 			Kit.Fill(Resource("Prefabs/CharUpgrade/GrowEffectLevelupCharItem").AddComponent<GrowEffectLevelupCharItem>());
 			GameObject _skillUpTarget = Resource("Prefabs/CharUpgrade/CharSkillupTargetGridItem");
 			Kit.Fill(_skillUpTarget.AddComponent<CharSkillUpTargetGridItem>())._objectStuffIconArray = Icons(_skillUpTarget, 10);
@@ -165,6 +173,8 @@ namespace Host
 			LevelUpGauge _soulItemGauge = Kit.Fill(_soulItemRow._objectLevelUpGauge.AddComponent<LevelUpGauge>());
 			_soulItemGauge.gameObject.SetActive(true);
 			Kit.Labels(_soulItemGauge._objectLevel, _soulItemGauge._objectExpRate, _soulItemRow._objectRemainExp, _soulItemRow._objectGainExp);
+			// Its soul item's character icon.
+			Kit.Sprites(_soulItemRow._objectCharIcon);
 			// Its two stat rows, and a result icon for each of up to three targets.
 			GameObject _soulItemEffectPrefab = Resource("Prefabs/Effect/SoulItemGrowEffectLevelup");
 			SoulItemGrowEffectLevelup _soulItemEffect = Kit.Fill(_soulItemEffectPrefab.AddComponent<SoulItemGrowEffectLevelup>());
@@ -176,6 +186,13 @@ namespace Host
 			_soulItemEffect._objectMainSupportPer = Icons(_soulItemEffectPrefab, 2);
 			_soulItemEffect._objectAddSupportPer = Icons(_soulItemEffectPrefab, 2);
 			_soulItemEffect._transformSoulItemIconArray = System.Array.ConvertAll(Icons(_soulItemEffectPrefab, 3), _icon => _icon.transform);
+			// Its soul item's image, its level, and each stat row's value, gain and percent signs take their images and texts.
+			Kit.Sprites(_soulItemEffect._objectSoulItem);
+			Kit.Labels(_soulItemEffect._objectLevel);
+			Kit.Labels(_soulItemEffect._objectTypeValue);
+			Kit.Labels(_soulItemEffect._objectTypeAddValue);
+			Kit.Labels(_soulItemEffect._objectMainSupportPer);
+			Kit.Labels(_soulItemEffect._objectAddSupportPer);
 			Kit.Fill(Resource("Prefabs/SoulItemWindow/GrowEffectLevelupSoulItemItem").AddComponent<GrowEffectLevelupSoulItemItem>());
 
 			// Pooled grid rows: the inventories take each row's GridItemListOut, its cells the player's taps.
@@ -191,17 +208,26 @@ namespace Host
 				_cell._objectRanOptionList = Icons(_cell.gameObject, 3);
 				_cell._objectMainGradeIcon = Kit.RuneGradeIcon(Kit.Child(_cell.gameObject, "MainGradeIcon", false)).gameObject;
 			});
-			Row<CharGridItem>("Prefabs/ManagerGUI/CharGridItem_x3", 3, null);
-			// The soul item window's rows (SoulItemInventory) and the soul item grow window's material rows (SoulItemGrowInventory).
-			Row<SoulItemGridItem>("Prefabs/ManagerGUI/SoulItemInvenGridItem_x3", 3, _cell => _cell._objectSoulItemInfo = Kit.SoulItemInfo(Kit.Child(_cell.gameObject, "SoulItemInfo", false)).gameObject);
-			Row<SoulItemGrowGridItem>("Prefabs/ManagerGUI/SoulItemGridItem_x3", 3, null);
-			// The character inventory's rows of six (its simple and detailed views); name colours by star (1-7), read as star - 1; the name takes its text.
+			// The growth windows' material cells: their state ("Material"/"Selected"), the exp they give and their deck state take their
+			// texts, as a combination recipe's cell its pieces' count ("2/2").
+			Row<CharGridItem>("Prefabs/ManagerGUI/CharGridItem_x3", 3, _cell => Kit.Labels(Kit.Fill(_cell)._objectStuffState, _cell._objectExp, _cell._objectDeckStateLabel, _cell._objectCondition));
+			// The soul item window's rows (SoulItemInventory) and the soul item grow window's material rows (SoulItemGrowInventory);
+			// their character icons, and in sell mode the gold icon, take their images.
+			Row<SoulItemGridItem>("Prefabs/ManagerGUI/SoulItemInvenGridItem_x3", 3, _cell =>
+			{
+				_cell._objectSoulItemInfo = Kit.SoulItemInfo(Kit.Child(_cell.gameObject, "SoulItemInfo", false)).gameObject;
+				Kit.Sprites(Kit.Fill(_cell)._objectCharIcon, _cell._objectResouceIcon);
+			});
+			Row<SoulItemGrowGridItem>("Prefabs/ManagerGUI/SoulItemGridItem_x3", 3, _cell => Kit.Sprites(Kit.Fill(_cell)._objectCharIcon));
+			// The character inventory's rows of six (its simple and detailed views); name colours by star (1-7), read as star - 1; the name
+			// and deck state take their texts, the sell mode's price its gold icon and value.
 			Row<CharInventoryGridItem>("Prefabs/ManagerGUI/CharInventoryGridItem_x6", 6, _cell =>
 			{
 				_cell._colorNormalChar = Kit.NameColors(Kit.NameNormal);
 				_cell._colorAwakeChar = Kit.NameColors(Kit.NameAwake);
 				_cell._colorAwakenCompletChar = Kit.NameColors(Kit.NameAwakenComplete);
-				Kit.Labels(Kit.Fill(_cell)._objectCharName);
+				Kit.Labels(Kit.Fill(_cell)._objectCharName, _cell._objectDeckStateLabel);
+				PricePart(_cell._objectSaleModeItem);
 			});
 			// Each detailed cell: its two rune slots and three soul item slots.
 			Row<CharInventoryDetailGridItem>("Prefabs/ManagerGUI/CharInventoryDetailGridItem_x6", 6, _cell =>
@@ -238,7 +264,8 @@ namespace Host
 					_soulItem._slotState = (SoulItemSlotState)(i + 1);
 					Kit.Labels(Kit.Fill(_soulItem)._objectLevel);
 				}
-				Kit.Labels(Kit.Fill(_cell)._objectCharName);
+				Kit.Labels(Kit.Fill(_cell)._objectCharName, _cell._objectDeckStateLabel);
+				PricePart(_cell._objectSaleModeItem);
 				// The notice that stands in the soul item slots' place for a character that hasn't awakened.
 				Kit.Add<UILabel>(_cell._objectDisableSoulItemInfoText).text = "Soul items open once the character awakens.";
 			});
@@ -264,6 +291,8 @@ namespace Host
 			_charSelect._colorAwakeChar = Kit.NameColors(Kit.NameAwake);
 			_charSelect._colorAwakenCompletChar = Kit.NameColors(Kit.NameAwakenComplete);
 			Kit.Fill(_charSelect);
+			// Its deck state ("In another deck") takes its text.
+			Kit.Labels(_charSelect._objectDeckStateLabel);
 
 			// The card's windows' rows: a skill preview row (its range icon and four buff icons), a place
 			// where the character is got, a post (its title's labels sorted).
@@ -321,6 +350,21 @@ namespace Host
 				Kit.Fill(_cell);
 				_out._itemList[i] = _item;
 			}
+		}
+
+		/// <summary>
+		/// A sell-mode cell's price: one object that takes the gold icon (ChangeSpriteByPath, MakePixelPerfect) and the price
+		/// (SetText), held by an icon and a label under it, laid out in a row (Sort).
+		/// </summary>
+		static void PricePart(GameObject _part)
+		{
+			GameObject _icon = Kit.Child(_part, "Icon", true);
+			GameObject _value = Kit.Child(_part, "Value", true);
+			Kit.Add<nguiSpriteChanger>(_part)._uiSprite = Kit.Add<UISprite>(_icon);
+			Kit.Add<nguiTextChanger>(_part)._uiLabel = Kit.Add<UILabel>(_value);
+			ChildWidgetSort _sort = Kit.Add<ChildWidgetSort>(_part);
+			_sort._sortObject = new[] { _icon, _value };
+			_sort._sortOffset = new float[2];
 		}
 
 		/// <summary>A row of _count blank slots under _prefab, each carrying T.</summary>

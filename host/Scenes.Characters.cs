@@ -35,7 +35,9 @@ namespace Host
 				_awaken.ItemName.Add(AddChild<UILabel>(_row, "ItemName", false).gameObject);
 				_awaken.ItemCount.Add(AddChild<UILabel>(_row, "ItemCount", false).gameObject);
 				_awaken.ItemOwnCount.Add(AddChild<UILabel>(_row, "ItemOwnCount", false).gameObject);
-				_awaken.Itemicon.Add(AddChild<UISprite>(_row, "Itemicon", false).gameObject);
+				// Its icon takes the material's (or the gold's) image.
+				_awaken.Itemicon.Add(Child(_row, "Itemicon", false));
+				Sprites(_awaken.Itemicon[i]);
 			}
 
 			// The windows closed by message (OnClose, CloseObject): the modal ones through their ModalWindow, the others their BackButtonSetter.
@@ -76,7 +78,9 @@ namespace Host
 			Labels(Fill(Add<CharInventoryManagementModeContain>(_charInventory._objectManagementModeContain))._objectInfoText);
 			// The lobby's leader portrait: its tap opens the character inventory.
 			LobbyButtonLeaderChar _leader = Add<LobbyButtonLeaderChar>(Child(_lobbyRoot, "LeaderCharButton", false));
-			_leader._objectSprite = AddChild<UISprite>(_leader.gameObject, "Sprite", true).gameObject;
+			// Its picture takes the leader's icon.
+			_leader._objectSprite = Child(_leader.gameObject, "Sprite", true);
+			Sprites(_leader._objectSprite);
 			Add<LobbyButtonTabLink>(_leader.gameObject)._objectTabWindow = _charInventory.gameObject;
 			Fill(_leader.GetComponent<LobbyButtonTabLink>());
 			_leader.gameObject.SetActive(true);
@@ -98,6 +102,9 @@ namespace Host
 			Labels(Fill(Add<CharAbilltyInfo>(_abillty._objectAbilltyInfo))._objectCharExpRate);
 			Fill(Add<ChildLabelSort>(Fill(Add<CharAbilltySkillInfo>(_abillty._objectSkillInfo))._objectSort));
 			CharCostumeInfo _costumeInfo = Fill(Add<CharCostumeInfo>(_abillty._objectCharCostumeInfo));
+			// Its costume's name and owned count take their texts, its icon the costume's image.
+			Labels(_costumeInfo._costumeName, _costumeInfo._costumeCount);
+			Sprites(_costumeInfo._charCostumeIcon);
 			// Its evolution and awakening panels: the stars now and next (or the completed text), the evolve and awaken buttons
 			// (their taps the card's), the awakened form's icon (its tap opens the hero card).
 			CharAbilltyEvolutionInfo _evolutionInfo = Fill(Add<CharAbilltyEvolutionInfo>(_abillty._objectEvolutionInfo));
@@ -157,6 +164,8 @@ namespace Host
 			CharGrowInventory _growInventory = Grid<CharGrowInventory>(_grow.gameObject, "CharGrowInventory", false);
 
 			LevelUpContain _levelUp = AddChild<LevelUpContain>(_grow.gameObject, "LevelUpContain", false);
+			// Its button's gold cost takes its text, as skill up's.
+			Labels(_levelUp._objectLevelupGold);
 			_grow._objectContainList[(int)GrowthWindowType.GWT_LEVEL_UP] = _levelUp.gameObject;
 			_levelUp._objectInventory = _growInventory.gameObject;
 			_levelUp._objectMainModalWindow = _grow.gameObject;
@@ -171,6 +180,7 @@ namespace Host
 			_levelUp._objectTargetItemList = _levelUpTargets.gameObject;
 
 			SkillLevelUpContain _skillUp = AddChild<SkillLevelUpContain>(_grow.gameObject, "SkillLevelUpContain", false);
+			Labels(_skillUp._objectSkillupGold);
 			_grow._objectContainList[(int)GrowthWindowType.GWT_SKILL_UP] = _skillUp.gameObject;
 			_skillUp._objectInventory = _growInventory.gameObject;
 			_skillUp._objectMainModalWindow = _grow.gameObject;
@@ -217,6 +227,8 @@ namespace Host
 			SoulItemWindow _soulItemWindow = AddChild<SoulItemWindow>(s_modals, "SoulItemWindow", false);
 			Found(Slot(UIMoveTargetWindowsType.UTWT_SOUL_ITEM_INVENTORY, _soulItemWindow.gameObject));
 			Fill(Add<BackButtonSetter>(_soulItemWindow.gameObject));
+			// Its title's count ("4/100") takes its text.
+			Labels(_soulItemWindow._objectTitleInvenCount);
 			// Its sell and dismantle footer: the type label with the count (a label its texts are set on).
 			SellFooter(_soulItemWindow._objectSellUI);
 			_card._objectSoulItemWindow = _soulItemWindow.gameObject;
@@ -249,6 +261,7 @@ namespace Host
 			_soulItemGrowEffect._effectPrefabsName[(int)GrowType.GT_GROW_SOULITEM] = "SoulItemGrowEffectLevelup";
 			SoulItemGrowInventory _soulItemGrowInventory = Grid<SoulItemGrowInventory>(_soulItemGrow.gameObject, "SoulItemGrowInventory", false);
 			SoulItemLevelupContain _soulItemLevelUp = AddChild<SoulItemLevelupContain>(_soulItemGrow.gameObject, "SoulItemLevelupContain", false);
+			Labels(_soulItemLevelUp._objectLevelupGold);
 			_soulItemGrow._objectContainList = new System.Collections.Generic.List<GameObject> { _soulItemLevelUp.gameObject };
 			_soulItemLevelUp._objectInventory = _soulItemGrowInventory.gameObject;
 			SoulItemLevelupTargetItemList _soulItemTargets = Grid<SoulItemLevelupTargetItemList>(_soulItemLevelUp.gameObject, "TargetItemList", true);
@@ -397,6 +410,8 @@ namespace Host
 					_cardItem._objectStoryButton = Fill(_story).gameObject;
 					// As the card's illustration button: greyed, and no tap, for a character with no illustration.
 					LabelButton(_story.gameObject)._collider = Add<BoxCollider>(_story.gameObject);
+					// Its progress ("2/2": the illustration and sub-stories seen) takes its text.
+					Labels(_story._objectProgress);
 					// Name colours by star (1-7), read as star - 1; the name takes its text.
 					_cardItem._colorNormalChar = NameColors(NameNormal);
 					_cardItem._colorAwakeChar = NameColors(NameAwake);
@@ -499,13 +514,22 @@ namespace Host
 			return _rows;
 		}
 
-		/// <summary>An inventory's sell footer: ManagerInvenSellMode with its count, a label its texts are set on.</summary>
+		/// <summary>
+		/// An inventory's sell footer: ManagerInvenSellMode with its count, the sell total's gold icon and value and the sell
+		/// button's word (labels its texts are set on, the icon its image), the icon and value laid out in a row.
+		/// </summary>
 		static void SellFooter(GameObject _sellUI)
 		{
 			ManagerInvenSellMode _sellMode = Add<ManagerInvenSellMode>(_sellUI);
 			_sellMode._objectSellCount = Child(_sellUI, "SellCount", true);
 			Labels(_sellMode._objectSellCount);
 			Fill(_sellMode);
+			Labels(_sellMode._objectValueLabel, _sellMode._objectSellButtonLabel);
+			Sprites(_sellMode._objectValueSprite);
+			ChildWidgetSort _valueSort = Add<ChildWidgetSort>(_sellMode._objectSort);
+			_valueSort._sortObject = new[] { _sellMode._objectValueSprite, _sellMode._objectValueLabel };
+			_valueSort._sortOffset = new float[2];
+			Activate(_valueSort);
 		}
 
 		/// <summary>

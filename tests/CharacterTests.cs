@@ -142,11 +142,16 @@ public class CharacterTests
 			Assert.StartsWith("Sell soul items (0/", _soulItems._objectSellUI.GetComponent<ManagerInvenSellMode>()._objectSellCount.GetComponent<UILabel>().text);
 			LobbyStart.RunUntil(() => Shows<SoulItemGridItem>(2) != null);
 			Cell<SoulItemGridItem>(2).OnClickSoulItemIcon();
+			// The footer totals the soul item's price.
+			Assert.Equal("110", LobbyStart.Text(_soulItems._objectSellUI.GetComponent<ManagerInvenSellMode>()._objectValueLabel));
+			string[] _before = LobbyStart.Text(_soulItems._objectTitleInvenCount).Split('/');
 			int _gold = UserDataManager.UserData.GetGold();
 			_soulItems.OnClickSellOrDisassemble();
 			// The question names the soul item by its row's full name.
 			Assert.DoesNotContain("None Code", Yes());
 			LobbyStart.RunUntil(() => SoulItemInvenManager.GetSoulItemInvenByIndex(2) == null);
+			// The window's title count ("4/100": soul items held, bag size) drops by the one sold.
+			Assert.Equal((int.Parse(_before[0]) - 1) + "/" + _before[1], LobbyStart.Text(_soulItems._objectTitleInvenCount));
 
 			Assert.Contains("{\"soul_item_inven_index\":\"2\"}", _session.Requests("sellSoulItem").Single());
 			Assert.Equal(_gold + 110, UserDataManager.UserData.GetGold());
@@ -165,6 +170,10 @@ public class CharacterTests
 			CharAbilltySoulItemInfo _soulItems = _card.GetComponentInChildren<CharAbilltySoulItemInfo>();
 			Assert.Equal("Weapon", _soulItems._labelSlotName[0].text);
 			Assert.True(_soulItems._labelSlotName[0].gameObject.activeInHierarchy);
+			// Its costume panel names the knight's costume (by his design) and counts the looks he has of it.
+			CharCostumeInfo _costume = _card.GetComponentInChildren<CharCostumeInfo>();
+			Assert.Equal("Parade Armor\nKnight", LobbyStart.Text(_costume._costumeName));
+			Assert.Equal("1/2", LobbyStart.Text(_costume._costumeCount));
 			_card.GetComponent<ModalWindow>().OnClose();
 			Cell<CharInventoryGridItem>(4).OnClickCharIcon();
 			Assert.Equal("Cleric", LobbyStart.Text(Cell<CharInventoryGridItem>(4)._objectCharName));
@@ -174,6 +183,8 @@ public class CharacterTests
 			Assert.False(_soulItems._labelSlotName[0].gameObject.activeInHierarchy);
 			Assert.DoesNotContain(_soulItems.GetComponentsInChildren<IconSelectTrigger>(), _icon => _icon.gameObject.activeInHierarchy);
 			Assert.Equal("Max Lv.30", _card.GetComponentInChildren<CharAbilltyInfo>()._labelCharMaxLevel.text);
+			// The cleric has no costume: the panel reads the basic look with his name.
+			Assert.Equal("Basic costume\nCleric", LobbyStart.Text(_costume._costumeName));
 			Assert.Equal("Recovery", _card.GetComponentInChildren<CharDetailViewer>()._labelTypeName.text);
 			CharAbilltySkillInfo _skill = _card.GetComponentInChildren<CharAbilltySkillInfo>();
 			Assert.Equal("4 turns", _skill._labelSkillCool.text);
@@ -216,8 +227,13 @@ public class CharacterTests
 			_card.OnLevelUpClick();
 			LevelUpContain _levelUp = LobbyStart.Find<LevelUpContain>();
 			LobbyStart.RunUntil(() => Shows<CharGridItem>(6) != null);
+			// Each material cell reads the exp it gives.
+			Assert.Equal(new[] { "100", "3000" }, new uint[] { 6, 5 }.Select(_index => LobbyStart.Text(Cell<CharGridItem>(_index)._objectExp)));
 			Cell<CharGridItem>(6).OnClickCharIcon();
 			Cell<CharGridItem>(5).OnClickCharIcon();
+			// The row reads the exp they give together, the button the gold the two cost.
+			Assert.Equal("Experience gained: 3100", LobbyStart.Text(LobbyStart.Find<CharLevelupTargetGridItem>()._objectGainExp));
+			Assert.Equal("200", LobbyStart.Text(_levelUp._objectLevelupGold));
 			// The row's gauge reads the level the two materials reach and the exp into it, and the stats after with their gains.
 			LevelUpGauge _gauge = LobbyStart.Find<LevelUpGauge>();
 			Assert.Equal("9", LobbyStart.Text(_gauge._objectLevel));
@@ -302,8 +318,10 @@ public class CharacterTests
 			{
 				Cell<CharInventoryGridItem>(_index).OnClickCharIcon();
 			}
-			// The sell footer counts the two taken; the title's count drops by them after the sale.
+			// The sell footer counts the two taken and totals their prices, which their cells read; the title's count drops by them after the sale.
 			Assert.EndsWith("(2/10)", _inventory._objectSellUI.GetComponent<ManagerInvenSellMode>()._objectSellCount.GetComponent<UILabel>().text);
+			int Price(uint _index) => int.Parse(Cell<CharInventoryGridItem>(_index)._objectSaleModeItem.GetComponentInChildren<UILabel>().text);
+			Assert.Equal((Price(4) + Price(6)).ToString("N0"), LobbyStart.Text(_inventory._objectSellUI.GetComponent<ManagerInvenSellMode>()._objectValueLabel));
 			UILabel _count = _inventory._objectTitleInvenCount.GetComponent<UILabel>();
 			string[] _before = _count.text.Split('/');
 			int _gold = UserDataManager.UserData.GetGold();
@@ -1035,6 +1053,7 @@ public class CharacterTests
 			SoulItemLevelupTargetGridItem _row = LobbyStart.Find<SoulItemLevelupTargetGridItem>();
 			Assert.Equal("Maximum level: 3\nExperience to the maximum level: 150", LobbyStart.Text(_row._objectRemainExp));
 			Assert.Equal("Experience gained\n100", LobbyStart.Text(_row._objectGainExp));
+			Assert.Equal("100", LobbyStart.Text(_levelUp._objectLevelupGold));
 			int _gold = UserDataManager.UserData.GetGold();
 			_levelUp.OnClickLevelup();
 			Yes();
@@ -1075,7 +1094,12 @@ public class CharacterTests
 			SkillLevelUpContain _skillUp = LobbyStart.Find<SkillLevelUpContain>();
 			// A material the game accepts: another copy of the same character (8), by its cell.
 			LobbyStart.RunUntil(() => Shows<CharGridItem>(8) != null);
+			// Each cell reads its state: the copy the skill up takes, and the other characters, which it doesn't.
+			Assert.Equal("Selected", LobbyStart.Text(Cell<CharGridItem>(8)._objectStuffState));
+			Assert.Contains("Material", UnityEngine.Object.FindObjectsOfType<CharGridItem>().Where(_cell => _cell._objectStuffState.activeInHierarchy).Select(_cell => LobbyStart.Text(_cell._objectStuffState)));
 			Cell<CharGridItem>(8).OnClickCharIcon();
+			// The button reads the gold the skill up costs.
+			Assert.Equal("1000", LobbyStart.Text(_skillUp._objectSkillupGold));
 			// The target row previews the skill level the material brings (its skill level and one more: +1 to +3).
 			SkillUpInformation _preview = Cell<CharSkillUpTargetGridItem>(1)._objectSkillUpInfomation.GetComponent<SkillUpInformation>();
 			Assert.Equal("+1", _preview._labelBeforeInfoLevel.text);
