@@ -1094,9 +1094,9 @@ public class CharacterTests
 			SkillLevelUpContain _skillUp = LobbyStart.Find<SkillLevelUpContain>();
 			// A material the game accepts: another copy of the same character (8), by its cell.
 			LobbyStart.RunUntil(() => Shows<CharGridItem>(8) != null);
-			// Each cell reads its state: the copy the skill up takes, and the other characters, which it doesn't.
-			Assert.Equal("Selected", LobbyStart.Text(Cell<CharGridItem>(8)._objectStuffState));
-			Assert.Contains("Material", UnityEngine.Object.FindObjectsOfType<CharGridItem>().Where(_cell => _cell._objectStuffState.activeInHierarchy).Select(_cell => LobbyStart.Text(_cell._objectStuffState)));
+			// Each cell reads its state: the copy the skill up takes is usable, the other characters are not.
+			Assert.Equal("Usable", LobbyStart.Text(Cell<CharGridItem>(8)._objectStuffState));
+			Assert.Contains("Not usable", UnityEngine.Object.FindObjectsOfType<CharGridItem>().Where(_cell => _cell._objectStuffState.activeInHierarchy).Select(_cell => LobbyStart.Text(_cell._objectStuffState)));
 			Cell<CharGridItem>(8).OnClickCharIcon();
 			// The button reads the gold the skill up costs.
 			Assert.Equal("1000", LobbyStart.Text(_skillUp._objectSkillupGold));
