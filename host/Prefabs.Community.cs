@@ -8,14 +8,17 @@ namespace Host
 		static partial void RegisterCommunity()
 		{
 			Kit.Fill(Resource("Prefabs/MailGUI/MailGridItem").AddComponent<MailGridItem>());
-			Kit.Fill(Resource("Prefabs/FriendGUI/FriendListItem").AddComponent<FriendListItem>());
+			// A friend row's name, level and last seen take their texts, its tier icons their images.
+			FriendListItem _friend = Kit.Fill(Resource("Prefabs/FriendGUI/FriendListItem").AddComponent<FriendListItem>());
+			Kit.Labels(_friend._objectFriendID, _friend._objectFriendLevel, _friend._objectAccessTime);
+			Kit.Sprites(_friend._objectTierIcon, _friend._objectNewStarTierIcon);
 			// A chat row lays its labels out in a line (Sort).
 			GameObject _chatRow = Resource("Prefabs/ChannelGUI/ChannelGridItem");
 			Kit.Fill(_chatRow.AddComponent<ChannelGridItem>());
 			Kit.Fill(_chatRow.AddComponent<ChildLabelSort>());
-			Kit.Fill(Resource("Prefabs/ArchiveGUI/ArchiveGridItem").AddComponent<ArchiveGridItem>());
+			Kit.Labels(Kit.Fill(Resource("Prefabs/ArchiveGUI/ArchiveGridItem").AddComponent<ArchiveGridItem>())._objectButton);
 			Kit.Fill(Resource("Prefabs/AllReciveResult/AllReciveResultGridItem").AddComponent<AllReciveResultGridItem>());
-			Kit.Fill(Resource("Prefabs/NoticeGUI/NoticeGridItem").AddComponent<NoticeGridItem>());
+			Kit.Sprites(Kit.Fill(Resource("Prefabs/NoticeGUI/NoticeGridItem").AddComponent<NoticeGridItem>())._objectIcon);
 			WebViewObject _webView = Resource("Prefabs/GlobalGUI/WebViewObject").AddComponent<WebViewObject>();
 			_webView._objectBackgroundArray = new GameObject[(int)WebViewType.WVT_MAX];
 			for (int i = 0; i < _webView._objectBackgroundArray.Length; i++)
@@ -46,7 +49,7 @@ namespace Host
 			// The viewers the mail and the item inventory show the selected item in, with their scripts (the prologue's and
 			// the shop's lists register them blank before; the character, equipment and soul item viewers are the characters').
 			Kit.Fill(Resource("Prefabs/ViewerGUI/CurrencyViewer").AddComponent<CurrencyViewer>());
-			Kit.Fill(Resource("Prefabs/ViewerGUI/RandomBoxViewer").AddComponent<RandomBoxViewer>());
+			Kit.Sprites(Kit.Fill(Resource("Prefabs/ViewerGUI/RandomBoxViewer").AddComponent<RandomBoxViewer>())._objectGoodsImageExtend);
 			Kit.Fill(Resource("Prefabs/ViewerGUI/ResourcesViewer").AddComponent<ResourcesViewer>());
 			Kit.Fill(Resource("Prefabs/ViewerGUI/CostumeViewer").AddComponent<CostumeRandomBoxViewer>());
 		}

@@ -8,7 +8,8 @@ namespace Host
 	{
 		static partial void RegisterGuild()
 		{
-			Kit.Fill(Resource("Prefabs/Icon/GuildIcon").AddComponent<GuildIcon>());
+			// The guild mark takes its image.
+			Kit.Sprites(Kit.Fill(Resource("Prefabs/Icon/GuildIcon").AddComponent<GuildIcon>())._objectIcon);
 			GameObject _member = Resource("Prefabs/GuildGUI/GuildMemberItem");
 			_member.AddComponent<MemberGridItem>()._objectUserInfo = UserInfo(_member);
 			// The own row's comment input shows its typed text on the comment's label.

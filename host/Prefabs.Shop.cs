@@ -35,10 +35,15 @@ namespace Host
 				_objectPriceText = Kit.Child(_buy.gameObject, "PriceText", true), _objectLimitCountText = Kit.Child(_buy.gameObject, "LimitCountText", false) });
 			_package._objectBuyButton = Kit.Fill(_buy).gameObject;
 			_hotdealWindow._objectHotDealPackage = Kit.Fill(_package).gameObject;
+			// The package's title, its price and buy limit take their texts.
+			HotdealPackageContainer _buyTexts = (HotdealPackageContainer)typeof(HotdealPackageButton).GetField("_container", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_buy);
+			Kit.Labels(_package._objectTitle, _buyTexts._objectPriceText, _buyTexts._objectLimitCountText);
 			Scenes.HotdealTime(_package._objectRemainTime);
 			Kit.Fill(_hotdealWindow);
 			Kit.Fill(_hotdeal.AddComponent<ModalWindow>());
-			Scenes.HotdealTime(Kit.Fill(Resource("Prefabs/HotdealPackageWindow/HotdealPackageGridItem").AddComponent<HotdealPackageGridItem>())._objectRemainSec);
+			HotdealPackageGridItem _hotdealRow = Kit.Fill(Resource("Prefabs/HotdealPackageWindow/HotdealPackageGridItem").AddComponent<HotdealPackageGridItem>());
+			Scenes.HotdealTime(_hotdealRow._objectRemainSec);
+			Kit.Labels(_hotdealRow._objectTitle);
 			Kit.Fill(Resource("Prefabs/HotdealPackageWindow/HotdealPackageItem").AddComponent<HotdealPackageItem>());
 			// The festival list's rows, and the day-memory package window (a festival's window, from its
 			// bundle): the free package (its button's ButtonEnable takes SetButtonEnable: at its limit it takes no tap), no paid
@@ -51,25 +56,30 @@ namespace Host
 			// Its countdown's two time texts take their texts (SetText) each second, as the package buttons' do.
 			_day200Window._packageTimeContainers = System.Array.ConvertAll(Scenes.TimeTexts(_day200), _text => new FirstPackageTimeContainer { _objectTimeText = _text });
 			Kit.Fill(_day200Window);
+			Kit.Labels(_day200Window._objectInfoText, _day200Window._freePackageContainer._objectPriceText);
 			Kit.Fill(_day200.AddComponent<ModalWindow>());
 			// The lobby package buttons' windows (festivals 2-4, from their bundles), no packages shown; the first
 			// package's and the event package's count down in one of two time texts (normal, warning), as the day-memory's.
 			GameObject _first = Bundle("FirstPackageWindow");
 			_first.AddComponent<FirstPackageWindow>()._packageTimeContainers = System.Array.ConvertAll(Scenes.TimeTexts(_first), _text => new FirstPackageTimeContainer { _objectTimeText = _text });
 			Kit.Fill(_first.GetComponent<FirstPackageWindow>()).gameObject.AddComponent<ModalWindow>();
+			Kit.Labels(_first.GetComponent<FirstPackageWindow>()._objectInfoText);
 			Kit.Fill(Bundle("MonthlyPackageWindow").AddComponent<MonthlyPackageWindow>()).gameObject.AddComponent<ModalWindow>();
 			GameObject _event = Bundle("EventPackageWindow");
 			_event.AddComponent<EventPackageWindow>()._packageTimeContainers = System.Array.ConvertAll(Scenes.TimeTexts(_event), _text => new PackageTimeContainer { _objectTimeText = _text });
 			Kit.Fill(_event.GetComponent<EventPackageWindow>()).gameObject.AddComponent<ModalWindow>();
+			Kit.Labels(_event.GetComponent<EventPackageWindow>()._objectInfoText);
 			// The week's mission popup that the festival popups' chain ends with (on a lobby entry after the first).
-			Kit.Fill(Bundle("WeekMissionPopup").AddComponent<WeekMissionPopup>());
+			WeekMissionPopup _weekPopup = Kit.Fill(Bundle("WeekMissionPopup").AddComponent<WeekMissionPopup>());
+			Kit.Labels(_weekPopup._objectMission, _weekPopup._objectTitle);
 			// The recovery reward window's rows (recovery events; characters to resolve, each with its icon).
-			Kit.Fill(Resource("Prefabs/RecoverReward/RecoveryRewardGridItem").AddComponent<RecoveryRewardGridItem>());
+			Kit.LabelButton(Kit.Fill(Resource("Prefabs/RecoverReward/RecoveryRewardGridItem").AddComponent<RecoveryRewardGridItem>())._objectButton);
 			Resource("Prefabs/RecoverReward/ResolveGirdItem").AddComponent<ResolveGridItem>();
 			// The scout shop's salesman where its table names none.
 			Bundle("npc_none");
 			// The scout shop's drawn goods and the costume shop's grid rows.
-			Kit.Fill(Resource("Prefabs/ScoutShopWindow/RandomBoxIcon").AddComponent<RandomBoxIcon>());
+			RandomBoxIcon _boxIcon = Kit.Fill(Resource("Prefabs/ScoutShopWindow/RandomBoxIcon").AddComponent<RandomBoxIcon>());
+			Kit.Sprites(_boxIcon._objectIcon, _boxIcon._objectPriceIcon);
 			// The scout special window's banner rows: the banner's image, its new, popular and last-day marks.
 			ScoutShopSpecialBannerItem _banner = Kit.Fill(Resource("Prefabs/ScoutShopWindow/ScoutShopSpecialBannerItem").AddComponent<ScoutShopSpecialBannerItem>());
 			Kit.Sprites(_banner._objectBanner);
@@ -83,6 +93,7 @@ namespace Host
 			_focus.AddComponent<AttendanceFocusEffect>()._objectFocusSprite = _flicker.gameObject;
 			ShopGridItem _shopItem = Kit.Fill(Resource("Prefabs/ShopGUI/ShopGridItem").AddComponent<ShopGridItem>());
 			Scenes.RepeatBonus(_shopItem._objectRepeatBounsItem);
+			Kit.Sprites(_shopItem._objectPriceIcon);
 			// The trade shop's slot lock: its info, and the next slot's open button with its price and currency's icon.
 			Kit.Labels(_shopItem._objectTerritoryLockInfo, _shopItem._objectTerritoryLockReleaseCount);
 			Kit.Sprites(_shopItem._objectTerritoryLockReleaseGoodsIcon);

@@ -21,7 +21,7 @@ namespace Host
 		{
 			s_bundleNames.Clear();
 			// The top bar's currency button (MainInfo, and the mode windows' currency bars).
-			Kit.Fill(Resource("Prefabs/GlobalGUI/Button - Currency").AddComponent<MyInfoCurrency>());
+			Kit.Sprites(Kit.Fill(Resource("Prefabs/GlobalGUI/Button - Currency").AddComponent<MyInfoCurrency>())._objectIcon);
 			// The icons many windows make (rewards, goods, mail, rankings, friends): registered once for all. The currency
 			// icon's tap sends its row's OnSelectTrigger, as the character icons' does; its image and count take their messages.
 			GameObject _currency = Resource("Prefabs/Icon/CurrencyIcon");

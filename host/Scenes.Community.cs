@@ -205,7 +205,7 @@ namespace Host
 		static GameObject RandomBoxUseWindowObject(GameObject _parent)
 		{
 			RandomBoxUseWindow _window = Fill(AddChild<RandomBoxUseWindow>(_parent, "RandomBoxUseWindow", false));
-			Fill(Add<RandomBoxViewer>(_window._objectTouchCard));
+			Sprites(Fill(Add<RandomBoxViewer>(_window._objectTouchCard))._objectGoodsImageExtend);
 			return _window.gameObject;
 		}
 
@@ -237,6 +237,7 @@ namespace Host
 			// The list's panel and empty label sit beside it: the rows are all its children.
 			_grid._objectPanel = ScrollPanel(_contain);
 			_grid._objectEmpty = Child(_contain, "Empty", false);
+			Labels(_grid._objectEmpty);
 			Fill(_grid);
 			System.Reflection.FieldInfo _inven = typeof(T).GetField("_friendInven");
 			_inven.SetValue(_script, _grid.gameObject);

@@ -40,7 +40,11 @@ namespace Host
 
 			TerritorialObjectInfo _info = Fill(Add<TerritorialObjectInfo>(_expansion._objectTerritorialObjectInfo));
 			_info._objectTerritorialExpansion = _window;
-			Fill(Add<TerritorialObjectInfoEmpty>(_info._objectEmpty))._objectExpansion = _window;
+			// The area's title, owner and defence record take their texts; the empty area's extraction and exp lines theirs.
+			Labels(_info._objectTitle, _info._objectUserName, _info._objectDefenceInfo);
+			TerritorialObjectInfoEmpty _empty = Fill(Add<TerritorialObjectInfoEmpty>(_info._objectEmpty));
+			_empty._objectExpansion = _window;
+			Labels(_empty._objectInfo, _empty._objectExpInfo);
 			// The extracting and finished panels' texts take their texts; the instant return's button its colours and layout.
 			TerritorialObjectInfoExtraction _extraction = Fill(Add<TerritorialObjectInfoExtraction>(_info._objectExtraction));
 			_extraction._objectExpansion = _window;
@@ -459,7 +463,7 @@ namespace Host
 			GuildInfoModal _modal = AddChild<GuildInfoModal>(s_modals, "GuildInfoModal", false);
 			_modal._objectGuildWindow = _window;
 			Add<ModalWindow>(_modal.gameObject);
-			Fill(Add<GuildBaseInfoView>(_modal._objectGuildBaseInfoView));
+			Labels(Fill(Add<GuildBaseInfoView>(_modal._objectGuildBaseInfoView))._objectExp);
 			_modal._objectGuildBaseInfoView.SetActive(true);
 			GameObject _panel = ListPanel(_modal._objectGrid);
 			Add<UIWrapContent>(_modal._objectGrid);
@@ -474,8 +478,8 @@ namespace Host
 		{
 			MyGuild _my = AddChild<MyGuild>(_contain, "MyGuild", false);
 			_my._objectGuildWindow = _window;
-			Fill(Add<GuildButtons>(_my._objectGuildButtons));
-			Fill(Add<GuildBaseInfoView>(_my._objectGuildBaseInfoView));
+			Labels(Fill(Add<GuildButtons>(_my._objectGuildButtons))._objectSecession);
+			Labels(Fill(Add<GuildBaseInfoView>(_my._objectGuildBaseInfoView))._objectExp);
 			GameObject _memberPanel = ListPanel(_my._objectGuildMemberList);
 			Add<UIWrapContent>(_my._objectGuildMemberList);
 			GuildMemberGridList _members = Add<GuildMemberGridList>(_my._objectGuildMemberList);
@@ -531,7 +535,7 @@ namespace Host
 			_posts._objectPanel = _boardPanel;
 			_posts._objectBoardWindoiw = _board.gameObject;
 			Fill(_posts);
-			Fill(Add<GuildIcon>(_board._objectIcon));
+			Sprites(Fill(Add<GuildIcon>(_board._objectIcon))._objectIcon);
 			// A post's nickname opens the writer's player card.
 			PlayerCard(_board.gameObject);
 			Fill(Add<ChildWidgetSort>(_board._objectTitleSort));

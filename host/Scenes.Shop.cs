@@ -182,6 +182,7 @@ namespace Host
 			_resolveList._objectWindow = s_recoveryRewardWindow;
 			_window._objectResolve = _resolveList.gameObject;
 			_window._objectCharResolve = AddChild<ResolveDataViewer>(s_recoveryRewardWindow, "ResolveDataViewer", false).gameObject;
+			Labels(_window._objectCharResolve.GetComponent<ResolveDataViewer>()._objectSkillBookCount);
 			Fill(_window);
 		}
 
@@ -249,6 +250,11 @@ namespace Host
 			_effect._objectAllReciveResult = BuildScoutResult(_scout);
 			_window._objectCharScoutEffect = Fill(_effect).gameObject;
 			Fill(_window);
+			// The window's and the effect's mileage (gained and held), the effect's buy-again button (its buyable check) and price icon.
+			MileageInfo(_window._objectMileageInfo);
+			MileageInfo(_effect._objectMileageInfo);
+			Fill(Add<ScoutShopItemCheckIssue>(_effect._objectMoreBuyButton));
+			Sprites(_effect._objectPriceIcon);
 			ScoutSpecialTab(_scout, _effect);
 			return _scout;
 		}
@@ -305,6 +311,14 @@ namespace Host
 			return _window.gameObject;
 		}
 
+		/// <summary>A scout mileage panel (ScoutShopMileageInfo, SetData), shown: the mileage gained and held take their texts.</summary>
+		static void MileageInfo(GameObject _object)
+		{
+			ScoutShopMileageInfo _mileage = Fill(Add<ScoutShopMileageInfo>(_object));
+			Activate(_mileage);
+			Labels(_mileage._objectGetMileageCount, _mileage._objectCurrentMileageCount);
+		}
+
 		/// <summary>The costume shop: its grid list selects a costume into the viewer, whose buy button buys it.</summary>
 		static GameObject BuildCostumeShop()
 		{
@@ -314,6 +328,7 @@ namespace Host
 			ShopModal(_costume);
 			CostumeShopViewer _viewer = AddChild<CostumeShopViewer>(_costume, "CostumeShopViewer", false);
 			Labels(_viewer._labelCostumeName, _viewer._labelKeep, _viewer._objectEtcTitleLabel, _viewer._objectSmallBuyCountLabel, _viewer._objectBigBuyCountLabel, _viewer._objectTimeLabel);
+			Sprites(_viewer._objectBattleImage, _viewer._objectBigButtonCurrencyIcon);
 			GameObject _grid = Child(_costume, "CostumeGrid", false);
 			Add<UIPanel>(_grid);
 			Add<UIWrapContent>(_grid);
@@ -326,7 +341,7 @@ namespace Host
 			Fill(_gridList);
 			_window._costumeGrid = _grid;
 			_window._objectCostumeShopViewer = _viewer.gameObject;
-			Fill(_window);
+			Labels(Fill(_window)._objectWindowTitle);
 			// The sales (sort 0) and owned (sort 1) switch: each button's tap sends the window its sort index.
 			for (int i = 0; i < 2; i++)
 			{
@@ -387,6 +402,8 @@ namespace Host
 			ShopModal(_mission);
 			_window._objectUiMoveController = s_uiMoveController.gameObject;
 			_window._objectDailyMissionWindow = Fill(Add<DailyMissionWindow>(Child(_mission, "DailyMissionWindow", true))).gameObject;
+			DailyMissionWindow _dailyMission = _window._objectDailyMissionWindow.GetComponent<DailyMissionWindow>();
+			Labels(_dailyMission._objectLimitTime, _dailyMission._objectProgressCountText);
 			Fill(_window);
 			BuildMissionRewardInfo(_window);
 			GameObject _daily = MissionList<MissionInventory>(_mission, "MissionInventory");

@@ -19,14 +19,15 @@ public class CommunityTests
 		_row.ReceiveClick();
 	}
 
-	/// <summary>Taps the shown item row of that inventory index (its cell), then its use button.</summary>
-	static void TapItemUse(uint _invenIndex)
+	/// <summary>Taps the shown item row of that inventory index (its cell), then its use button; the row.</summary>
+	static ArchiveGridItem TapItemUse(uint _invenIndex)
 	{
 		FieldInfo _basic = typeof(ArchiveGridItem).GetField("_itemInvenBasic", BindingFlags.Instance | BindingFlags.NonPublic);
 		ArchiveGridItem _row = null;
 		LobbyStart.RunUntil(() => (_row = Object.FindObjectsOfType<ArchiveGridItem>().FirstOrDefault(_item => _item.gameObject.activeInHierarchy && _basic.GetValue(_item) is ItemInvenBasic _itemBasic && (uint)_itemBasic.GetIndex() == _invenIndex)) != null);
 		_row.ColliderClick();
 		_row.ReceiveClick();
+		return _row;
 	}
 
 	/// <summary>
@@ -195,7 +196,8 @@ public class CommunityTests
 			GameObject.Find("MailButton").SendMessage("OnClick");
 			GameObject.Find("TabButton1").SendMessage("OnPress", true);
 
-			TapItemUse(2);
+			// The stamina charge's row offers its use.
+			Assert.Equal("Use", LobbyStart.Text(TapItemUse(2)._objectButton));
 			FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
 			LobbyStart.RunUntil(() => _session.Requests("useActiveItem").Count == 1 && ItemInvenManager.GetItemInvenByIndex(2).GetCount() == 19);
 			Assert.Contains(Object.FindObjectsOfType<ItemIcon>(), _icon => _icon._objectCount.activeInHierarchy && LobbyStart.Text(_icon._objectCount) == "19");
@@ -256,6 +258,8 @@ public class CommunityTests
 			// The row's three buttons read what they do: remove, gift, his card.
 			FriendListItem _row = Row("MyFriendListContain");
 			Assert.Equal(new[] { "Remove", "Gift", "Info" }, new[] { _row._buttonLabel1.text, _row._buttonLabel2.text, _row._buttonLabel3.text });
+			// It names the friend and his level.
+			Assert.Equal(new[] { "Rival", "Lv.30" }, new[] { LobbyStart.Text(_row._objectFriendID), LobbyStart.Text(_row._objectFriendLevel) });
 			Row("MyFriendListContain").Button2OnClick();
 			LobbyStart.RunUntil(() => FriendManager.GetMyFriendByIndex(1).GetGiftSeconds() < FriendInfoData.Data._friendGiftTime);
 			Assert.Contains("\"inven_index\":\"1\"", _session.Requests("friendshipPresent")[0]);

@@ -53,6 +53,8 @@ public class GuildTests
 			Assert.True(_session.Requests("guildMemberList").Count > _memberLists);
 			Assert.Equal(GuildMemberPosition.GMP_MASTER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(1).GetMemberType());
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<MemberGridItem>().Length == 2);
+			// Its exp line: the guild's exp and the level's need (100 + level squared), coloured.
+			Assert.Equal("[FFFFFFFF]Guild EXP 150/[-][A9A9A9FF]101[-]", LobbyStart.Text(_my._objectGuildBaseInfoView.GetComponent<GuildBaseInfoView>()._objectExp));
 			GuildItemUserInfo[] _rows = Object.FindObjectsOfType<GuildItemUserInfo>();
 			Assert.Equal(new[] { "Member", "local" }, _rows.Select(_row => _row._labelname.text).OrderBy(_name => _name, System.StringComparer.Ordinal));
 			Assert.Equal("Master", _rows.Single(_row => _row._labelname.text == "local")._labelMemberType.text);

@@ -709,6 +709,9 @@ public class ShopTests
 			Assert.Equal(_gold + 5000, UserDataManager.UserData.GetGold());
 			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
 			HotdealPackageWindow _window = LobbyStart.Find<HotdealPackageWindow>();
+			// The package showed its title and its price, the jewels it took.
+			HotdealPackageContainer _texts = (HotdealPackageContainer)typeof(HotdealPackageButton).GetField("_container", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_button);
+			Assert.Equal(new[] { "Package", "100" }, new[] { LobbyStart.Text(LobbyStart.Find<HotdealPackage>()._objectTitle), LobbyStart.Text(_texts._objectPriceText) });
 			_window.OnClickClose();
 			LobbyStart.RunUntil(() => !_window.gameObject.activeSelf);
 		}

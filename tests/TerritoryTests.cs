@@ -39,7 +39,10 @@ public class TerritoryTests
 		{
 			TerritorialExpansion _expansion = OpenTerritory();
 			int _resources = Resources();
-			TapArea<TerritorialObjectInfoComplete>("Area 1").OnClickReExtraction();
+			TerritorialObjectInfoComplete _complete = TapArea<TerritorialObjectInfoComplete>("Area 1");
+			// The area's panel is titled with its name.
+			Assert.Equal("Area 1", LobbyStart.Text(LobbyStart.Find<TerritorialObjectInfo>()._objectTitle));
+			_complete.OnClickReExtraction();
 			TerritoryInvenBasic _area = TerritorialManager.GetTerritoryInvenBasicByObjectIndex(1);
 			LobbyStart.RunUntil(() => !_area.IsComplete());
 			Assert.Contains("\"object_index\":\"1\"", _session.Requests("territoryExtractionRetry").Single());
