@@ -155,6 +155,18 @@ namespace Host
 		}
 
 		/// <summary>
+		/// A rune window's random option slot (EquipSubGradeIcon: the upgrade's and smelting's rows and their effects'): its
+		/// image by option grade (0-10), or the lock with its unlock level; its tap's popup of the option's two stats.
+		/// </summary>
+		public static EquipSubGradeIcon RuneOptionIcon(GameObject _object)
+		{
+			EquipSubGradeIcon _icon = FillArrays(Add<EquipSubGradeIcon>(_object));
+			Sprites(_icon._objectIcon);
+			_icon._spritePathGrade = Array.ConvertAll(new string[11], _path => "GUI1*rune_option_grade");
+			return _icon;
+		}
+
+		/// <summary>
 		/// A rune's stats (EquipmentStat: the viewer's and the tooltip's): its two main options and up to three sub lines (rows
 		/// of five), its grade icon and its three random option grades, the main rows' labels sorted.
 		/// </summary>

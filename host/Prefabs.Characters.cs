@@ -39,6 +39,12 @@ namespace Host
 			EquipmentViewer _viewer = Kit.Fill(_equipViewer.AddComponent<EquipmentViewer>());
 			_viewer._stringWindowLine = new[] { string.Empty };
 			Kit.RuneStat(_viewer._objectStat);
+			// Its rune's image with its background by grade (1-7, read as grade - 1), as the rune icon's; its level "+n".
+			Kit.Sprites(_viewer._objectIcon);
+			EquipBackground _viewerBackground = Kit.Fill(_viewer._objectIcon.AddComponent<EquipBackground>());
+			Kit.Sprites(_viewerBackground._objectBackground);
+			_viewerBackground._spritePathGrade = System.Array.ConvertAll(new string[7], _path => "GUI1*rune_bg");
+			Kit.Labels(_viewer._objectLevel);
 			CharEquipmentSmallMenu _equipMenu = Part<CharEquipmentSmallMenu>(_equipViewer, "EquipmentSmallMenu");
 			_equipMenu._objectEquipmentChangeStatMessageBox = null;
 			_viewer._objectEquipmentSmallMenu = _equipMenu.gameObject;
@@ -136,7 +142,9 @@ namespace Host
 			_upgradeEffect._labelAddMainOptionValue = Slots<UILabel>(_upgradeEffectPrefab, 2);
 			_upgradeEffect._objectRanOptionList = Icons(_upgradeEffectPrefab, 3);
 			_upgradeEffect._objectAnimationList = Icons(_upgradeEffectPrefab, 3);
+			System.Array.ForEach(_upgradeEffect._objectRanOptionList, _option => Kit.RuneOptionIcon(_option));
 			Kit.Fill(_upgradeEffect);
+			Kit.RuneGradeIcon(_upgradeEffect._objectRuneGradeMainIcon);
 			// Smelting's effect: two rows, an animation and a grade icon for each of the three random option slots; the grade
 			// icons' atlas and sprite by option grade (3-6, and 10 a closed slot).
 			GameObject _smeltingEffectPrefab = Resource("Prefabs/Effect/EquipmentSmelting_eff");
@@ -147,10 +155,15 @@ namespace Host
 			_smeltingEffect._effectOptionGradeList = Slots<UISprite>(_smeltingEffectPrefab, 3);
 			_smeltingEffect._spritePathGradeAtlas = System.Array.ConvertAll(new string[11], _path => string.Empty);
 			_smeltingEffect._spritePathGradeName = System.Array.ConvertAll(new string[11], _path => string.Empty);
+			System.Array.ForEach(_smeltingEffect._objectRanOptionList, _option => Kit.RuneOptionIcon(_option));
+			System.Array.ForEach(_smeltingEffect._objectRanOptionList2, _option => Kit.RuneOptionIcon(_option));
 			Kit.Fill(_smeltingEffect);
-			// Option smelting's effect.
+			Kit.RuneGradeIcon(_smeltingEffect._objectRuneGradeMainIcon);
+			// Option smelting's effect: its rune's grade and the smelted sub option's line.
 			GameObject _optionSmeltingEffectPrefab = Resource("Prefabs/Effect/EquipmentOptionSmelting_eff");
-			Kit.Fill(_optionSmeltingEffectPrefab.AddComponent<EquipmentOptionSmeltingEffect>());
+			EquipmentOptionSmeltingEffect _optionSmeltingEffect = Kit.Fill(_optionSmeltingEffectPrefab.AddComponent<EquipmentOptionSmeltingEffect>());
+			Kit.RuneGradeIcon(_optionSmeltingEffect._objectRuneGradeMainIcon);
+			Kit.Labels(_optionSmeltingEffect._objectResult);
 			// The three effects' backgrounds by grade (1-7, read as grade - 1).
 			foreach (GameObject _effectPrefab in new[] { _upgradeEffectPrefab, _smeltingEffectPrefab, _optionSmeltingEffectPrefab })
 			{
@@ -184,8 +197,18 @@ namespace Host
 			{
 				_cell._objectRanOptionList = Icons(_cell.gameObject, 3);
 				_cell._objectMainGradeIcon = Kit.RuneGradeIcon(Kit.Child(_cell.gameObject, "MainGradeIcon", false)).gameObject;
+				// Its level "+n", and the sell price's or the dismantle's resource icon.
+				Kit.Fill(_cell);
+				Kit.Labels(_cell._objectEquipLevel);
+				Kit.Sprites(_cell._objectResouceIcon);
 			});
-			Row<EquipmentGrowGridItem>("Prefabs/CharEquipmentWindow/EquipGridItem_x3", 3, null);
+			// The grow window's material cells: the rune's grade and level "+n".
+			Row<EquipmentGrowGridItem>("Prefabs/CharEquipmentWindow/EquipGridItem_x3", 3, _cell =>
+			{
+				_cell._objectMainGradeIcon = Kit.RuneGradeIcon(Kit.Child(_cell.gameObject, "MainGradeIcon", false)).gameObject;
+				Kit.Fill(_cell);
+				Kit.Labels(_cell._objectEquipLevel);
+			});
 			Row<EquipGrowthupGridItem>("Prefabs/CharEquipmentWindow/EquipGrowthupGridItem_x4", 4, _cell =>
 			{
 				_cell._objectRanOptionList = Icons(_cell.gameObject, 3);

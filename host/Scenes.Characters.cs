@@ -19,10 +19,12 @@ namespace Host
 			EquipmentChangeStatMessgaeBox _changeStat = _changeStatBox.GetComponent<EquipmentChangeStatMessgaeBox>();
 			_changeStat._labelList = Rows<EqupmentChangeStateLabel>(_changeStatBox, 8);
 			_changeStat._objectButtons = Rows<EqupmentChangeButton>(_changeStatBox, 2);
-			// Each button's plain label (where no cost is shown) takes its text (SetText): take off, equip, change.
+			// Each button's plain label (where no cost is shown) takes its text (SetText): take off, equip, change; its cost's
+			// currency icon its image.
 			foreach (EqupmentChangeButton _button in _changeStat._objectButtons)
 			{
 				Labels(_button._objectNormalLabel);
+				Sprites(_button._objectElementIcon);
 			}
 			_changeStat._spriteBackground = new[] { AddChild<UISprite>(_changeStatBox, "Background", true) };
 			_changeStat._windowHeight = new int[1];
@@ -293,6 +295,9 @@ namespace Host
 			Found(Slot(UIMoveTargetWindowsType.UTWT_RUNE_INVENTORY, _equipmentWindow.gameObject));
 			Fill(Add<BackButtonSetter>(_equipmentWindow.gameObject));
 			_equipmentWindow._objectMessageBox = _messageBox;
+			// Its title's rune count, and its sell footer (sell and dismantle modes).
+			Labels(_equipmentWindow._objectTitleInvenCount);
+			SellFooter(_equipmentWindow._objectSellUI);
 			AddChild<LobbyButtonRune>(_lobbyRoot, "RuneButton", true)._objectTabWindow = _equipmentWindow.gameObject;
 			// The rune slot picker that the equipment menu finds by name; it answers the menu with the slot tapped.
 			Found(AddChild<EquipSlotSelectWindow>(s_modals, "EquipmentSlotSelectWindow", false).gameObject);
@@ -316,6 +321,7 @@ namespace Host
 			EquipGrowthupContain _growthup = AddChild<EquipGrowthupContain>(_equipGrow.gameObject, "EquipGrowthupContain", false);
 			_equipGrow._objectContainList[(int)EquipmentGrowWindowType.EGWT_GROW] = _growthup.gameObject;
 			_growthup._objectInventory = _equipGrowInventory.gameObject;
+			Labels(_growthup._objectGrowthupGold);
 			EquipGrowthupTargetItemList _growthupTargets = Grid<EquipGrowthupTargetItemList>(_growthup.gameObject, "TargetItemList", true);
 			_growthupTargets._objectContain = _growthup.gameObject;
 			_growthupTargets._objectMainWindow = _equipGrow.gameObject;
@@ -331,6 +337,7 @@ namespace Host
 			_upgrade._objectEquipmentContain = _equipmentWindow.gameObject;
 			// One row for each of the three random option slots (the sub code's digits).
 			_upgrade._objectRanOptionList = new[] { Child(_upgrade.gameObject, "RanOption0", false), Child(_upgrade.gameObject, "RanOption1", false), Child(_upgrade.gameObject, "RanOption2", false) };
+			System.Array.ForEach(_upgrade._objectRanOptionList, _option => RuneOptionIcon(_option));
 			// Its result effect: it plays the upgrade's effect, shows its OK (and retry) when the effect is done, and its OK closes it.
 			Fill(Add<EquipUpgradeResultEffect>(_upgrade._objectResultEff));
 			EquipmentSmeltingWindow _smelting = AddChild<EquipmentSmeltingWindow>(s_modals, "EquipmentSmeltingWindow", false);
@@ -351,9 +358,16 @@ namespace Host
 			_smeltingContain._objectParent = _smelting.gameObject;
 			// One row for each of the three random option slots (the sub code's digits).
 			_smeltingContain._objectRanOptionList = new[] { Child(_smeltingContain.gameObject, "RanOption0", false), Child(_smeltingContain.gameObject, "RanOption1", false), Child(_smeltingContain.gameObject, "RanOption2", false) };
+			System.Array.ForEach(_smeltingContain._objectRanOptionList, _option => RuneOptionIcon(_option));
+			// Its material's icon and count.
+			Sprites(_smeltingContain._objectResourceIcon);
+			Labels(_smeltingContain._objectResourceIcon);
 			// Its second tab (EquipmentSmeltingWindowType 1): option smelting.
 			EquipmentOptionSmeltingContain _optionSmelting = AddChild<EquipmentOptionSmeltingContain>(_smelting.gameObject, "OptionSmeltingContain", false);
 			_optionSmelting._objectParent = _smelting.gameObject;
+			// Its sub option line, its material's icon and count.
+			Sprites(_optionSmelting._objectResourceIcon);
+			Labels(_optionSmelting._objectResourceIcon, _optionSmelting._objectSub);
 			_smelting._objectContain = new[] { _smeltingContain.gameObject, _optionSmelting.gameObject };
 			RuneValues(_upgrade, _smelting);
 			// Their result effects, as the upgrade window's: each plays its smelting's effect, then shows its OK, which closes it.

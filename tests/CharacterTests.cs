@@ -415,6 +415,9 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => _equipment.gameObject.activeInHierarchy);
 			_equipment.GetComponent<TabWindow>()._objectButtonList[0].SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => Shows<EquipGridItem>(1) != null);
+			// The window's title counts the runes held out of the bag's room; the rune's cell reads its upgrade level.
+			Assert.Equal(_runes + "/100", LobbyStart.Text(_equipment._objectTitleInvenCount));
+			Assert.Equal("+1", LobbyStart.Text(Cell<EquipGridItem>(1)._objectEquipLevel));
 			Cell<EquipGridItem>(1).OnClickEquipIcon();
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickEquipped();
 			LobbyStart.Find<EquipSlotSelectWindow>().OnClickSlot1();
@@ -775,6 +778,8 @@ public class CharacterTests
 			Assert.Equal("15", _mainOption._labelCurrentValue[0].text);
 			Assert.Equal(" 25", _mainOption._labelNextMaxValue[0].text);
 			Assert.Equal("(▲10)", _mainOption._labelUpgradeValue[0].text);
+			// Its random option rows: the third slot locked until +9.
+			Assert.Equal("+9", _upgrade._objectRanOptionList[2].GetComponent<EquipSubGradeIcon>()._labelLockText.text);
 			string _previewed = _mainOption._labelNextMaxValue[0].text.Trim();
 			int _gold = UserDataManager.UserData.GetGold();
 			_upgrade.OnClickUpGrade();
