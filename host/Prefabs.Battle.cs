@@ -55,6 +55,8 @@ namespace Host
 			GameObject _icon = Resource("Prefabs/Play/GameWidgetCharIcon");
 			GameWidgetCharIcon _charIcon = _icon.AddComponent<GameWidgetCharIcon>();
 			_charIcon._objectCharIcon = Part<UISprite>(_icon, "_objectCharIcon").gameObject;
+			// Its portrait takes the character's image (ChangeSpriteByPath) on the sprite the icon flips.
+			_charIcon._objectCharIcon.AddComponent<nguiSpriteChanger>()._uiSprite = _charIcon._objectCharIcon.GetComponent<UISprite>();
 			Kit.Fill(_charIcon);
 
 			// The ready window's list rows: an owned character to place (it makes its CharIcon) and a saved deck.
@@ -63,7 +65,7 @@ namespace Host
 			Kit.Fill(_batchIcon.AddComponent<BatchIcon>());
 			_batchIcon.AddComponent<IconSelectTrigger>();
 			// A placed character's exp on the result's bottom row.
-			Kit.Fill(Resource("Prefabs/GameGUI/ResultCharIcon").AddComponent<ResultCharIcon>());
+			Kit.Sprites(Kit.Fill(Resource("Prefabs/GameGUI/ResultCharIcon").AddComponent<ResultCharIcon>())._objectCharIcon);
 			// The bonus exp tooltip's row: its icon, EXP, bonus name and contents, the max-level count (shown for its bonus) and
 			// its line (hidden on the last row).
 			BonusExpToolTipItem _bonusRow = Kit.Fill(Resource("Prefabs/CampaignGUI/BonusExpTooltipItem").AddComponent<BonusExpToolTipItem>());

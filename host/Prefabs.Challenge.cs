@@ -19,7 +19,9 @@ namespace Host
 				_milestone._transIconParent.Add(Part<Transform>(_milestone.gameObject, "Icon" + i));
 			}
 			Script<WorldBossTopRankingGridItem>("Prefabs/WorldBoss/WorldBossTopRankingGridItem");
-			Script<WorldBossMyGroupRankingGridItem>("Prefabs/WorldBoss/WorldBossMyGroupRankingGridItem");
+			// A row of the player's group: its rank, player's name and score take their text.
+			WorldBossMyGroupRankingGridItem _groupRankRow = Script<WorldBossMyGroupRankingGridItem>("Prefabs/WorldBoss/WorldBossMyGroupRankingGridItem");
+			Kit.Labels(_groupRankRow._objectRank, _groupRankRow._objectUserName, _groupRankRow._objectScore);
 			WorldBossMyPointItem _play = Script<WorldBossMyPointItem>("Prefabs/WorldBoss/WorldBossMyPointItem");
 			Kit.Labels(_play._objectPlayCount, _play._objectPoint);
 			// A boss row of the info window: the boss's name and type take their text, its type icon its image.
@@ -56,10 +58,13 @@ namespace Host
 			GameWidgetDevilCastleIcon _castleIcon = Script<GameWidgetDevilCastleIcon>("Prefabs/Play/GameWidgetDevilCastleIcon");
 			Kit.Labels(_castleIcon._objectTitle, _castleIcon._objectCount);
 
-			// The floor row's number, the floor card's reward items and the score tiers take their text by SetText.
-			Kit.Labels(Script<DevilCastleGridItem>("Prefabs/DevilCastle/DevilCastleGridItem")._objectFloor);
+			// The floor row's number, the floor card's reward items and the score tiers take their text by SetText; the floor
+			// row's helping friend's portrait its image.
+			DevilCastleGridItem _floorRow = Script<DevilCastleGridItem>("Prefabs/DevilCastle/DevilCastleGridItem");
+			Kit.Labels(_floorRow._objectFloor);
+			Kit.Sprites(_floorRow._objectFriendCharIcon);
 			Script<DevilCastleFriendGridItem>("Prefabs/DevilCastle/DevilCastleFriendGridItem");
-			Script<DevilCastleScoreIcon>("Prefabs/DevilCastle/DevilCastleScoreIcon");
+			Kit.Labels(Script<DevilCastleScoreIcon>("Prefabs/DevilCastle/DevilCastleScoreIcon")._objectScore);
 			DevilCastleRewardInfoItem _rewardItem = Script<DevilCastleRewardInfoItem>("Prefabs/DevilCastle/DevilCastleRewardInfoItem");
 			Kit.Labels(_rewardItem._objectTitle, _rewardItem._objectCondition);
 			Kit.Labels(Script<DevilCastleScoreRewardInfoItem>("Prefabs/DevilCastle/DevilCastleScoreRewardInfoItem")._objectTitle);
@@ -74,7 +79,8 @@ namespace Host
 			PartyRaidHuntInfoGridItem _dungeonRow = Script<PartyRaidHuntInfoGridItem>("Prefabs/PartyRaid/PartyRaidHuntInfoGridItem");
 			Kit.Labels(_dungeonRow._objectDungeonName);
 			Kit.Sprites(_dungeonRow._objectDungeonIcon);
-			Script<PartyRaidWaveInfoCharIcon>("Prefabs/PartyRaid/PartyRaidWaveInfoCharIcon");
+			// A wave's enemy: its portrait takes the character's image.
+			Kit.Sprites(Script<PartyRaidWaveInfoCharIcon>("Prefabs/PartyRaid/PartyRaidWaveInfoCharIcon")._objectCharIcon);
 			// A row of nine enemy icons of the hunt info: each a button (its collider) whose icon takes the character's image.
 			Row<SimpleCharIconButton>("Prefabs/PartyRaid/PartyRaidSimpleCharIcon_x9", 9, _cell =>
 			{

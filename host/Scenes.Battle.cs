@@ -62,8 +62,13 @@ namespace Host
 			GameObject _widgetCharGrid = AddChild<GameWidgetCharGrid>(_widgets, "GameWidgetCharGrid", false).gameObject;
 			GameObject _widgetRound = AddChild<GameWidgetRound>(_widgets, "GameWidgetRound", true).gameObject;
 			GameObject _widgetWave = AddChild<GameWidgetWave>(_widgets, "GameWidgetWave", true).gameObject;
+			// The wave banner's text ("Wave 1").
+			Labels(_widgetWave.GetComponent<GameWidgetWave>()._objectWaveCount);
 			GameObject _teamEffect = AddChild<GameWidgetTeamSetEffect>(_widgets, "GameWidgetTeamSetEffect", true).gameObject;
-			AddChild<BattleHudText>(_widgets, "GameWidgetBattleHudText", true);
+			// The running damage total: its label under the total's object, which rises and fades with it.
+			BattleHudText _hudText = AddChild<BattleHudText>(_widgets, "GameWidgetBattleHudText", true);
+			_hudText._objectTotalDamageLabel.transform.SetParent(_hudText._objectTotalDamage.transform, false);
+			Labels(_hudText._objectTotalDamageLabel);
 			GameObject _scriptWindow = Found(BuildBattleScriptWindow(_uiRoot));
 
 			// The ready window (deck setup) and its parts.
@@ -118,6 +123,12 @@ namespace Host
 			// The window that opens a won random box and hands its contents back (CloseRandomBoxAndCreateViewer), as the mail's.
 			_reward._objectRandomBoxUseWindow = RandomBoxUseWindowObject(_resultWindow);
 			Fill(_reward);
+			// The player's exp ("EXP 10"); the no-reward line, the guild's exp and battle point icons and the watched match's
+			// winner line, each hidden until the result shows it.
+			Labels(_reward._objectUserExpertIcon.GetComponent<ResultUserExpertIcon>()._objectCount);
+			GameObject[] _resultTexts = { _reward._objectEmptyMent, _reward._objectGuildExpIcon, _reward._objectGuildBattlePointIcon, _reward._objectArenaObserverText };
+			Labels(_resultTexts);
+			System.Array.ForEach(_resultTexts, _text => _text.SetActive(false));
 			ResultValues(_reward, _uiRoot);
 			_resultScript._objectReward = _reward.gameObject;
 			_resultStep._objectResultResward = _reward.gameObject;

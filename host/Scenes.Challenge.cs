@@ -85,8 +85,13 @@ namespace Host
 			GameWidgetMain _widgetMain = _gameManager.GetComponent<GameManager>()._objectWidgetMain.GetComponent<GameWidgetMain>();
 			GameWidgetMainWorldBoss _worldBoss = Part<GameWidgetMainWorldBoss>(_widgetMain._objectWorldBossWidget);
 			WorldBossBattleParts(_worldBoss);
+			// The battle's points and their title.
+			Labels(_worldBoss._objectPoint, _worldBoss._objectPointTitle);
 			_worldBoss.gameObject.SetActive(true);
-			Part<GameWidgetPartyRaid>(_widgetMain._objectPartyRaidWidget).gameObject.SetActive(true);
+			GameWidgetPartyRaid _partyRaid = Part<GameWidgetPartyRaid>(_widgetMain._objectPartyRaidWidget);
+			// The raid's dungeon name and level, its wave and its progress rate.
+			Labels(_partyRaid._objectDungeonName, _partyRaid._objectDungeonLevel, _partyRaid._objectWaveText, _partyRaid._objectProgressRate);
+			_partyRaid.gameObject.SetActive(true);
 			// The devil castle's widget on the main widget itself, which the condition updates (SetDevilCastleIcon) go to:
 			// its root, hidden outside the mode, holds a place for each condition icon (the clear's, then terms 1-3).
 			GameWidgetMainDevilCastle _devilCastle = Add<GameWidgetMainDevilCastle>(_widgetMain.gameObject);
@@ -159,14 +164,24 @@ namespace Host
 			WorldBossLobbyInfo _info = AddChild<WorldBossLobbyInfo>(_object, "LobbyInfo", true);
 			_info._objectWorldBossWindow = _object;
 			WorldBossMyPoint(_info);
+			// The boss's level and name, the progress's title, rate and bar, the time left, the player's total, best and next
+			// grade's points, and the world's top points and their holder.
+			Labels(_info._objectBossLevel, _info._objectBossName, _info._objectProgressTitle, _info._objectProgressCount, _info._objectRemainTime, _info._objectTotalPoint,
+				_info._objectNextGradePoint, _info._objectMyTopPoint, _info._objectWorldTopPoint, _info._objectWorldTopUserId);
+			Sprites(_info._objectProgressBarIcon, _info._objectProgressBarImage);
 			_window._objectLobbyInfo = _info.gameObject;
-			_window._objectMyGroupRankingList = WrapList<WorldBossMyGroupRankingList>(_object, "MyGroupRankingList").gameObject;
+			WorldBossMyGroupRankingList _groupList = WrapList<WorldBossMyGroupRankingList>(_object, "MyGroupRankingList");
+			// The player's group ("Group 1").
+			Labels(_groupList._objectGroupNumber);
+			_window._objectMyGroupRankingList = _groupList.gameObject;
 			_window._objectCompleteAlram = Window<WorldBossCompleteAlram>(_object, "CompleteAlram").gameObject;
 			_window._objectGetReward = Window<WorldBossGetReward>(_object, "GetReward").gameObject;
 			_window._objectRankRefresh = Window<WorldBossGroupRefresh>(_object, "RankRefresh").gameObject;
 			_window._objectBossInfoWindow = WorldBossInfo(_object);
 			_window._objectRewardListWindow = WorldBossRewardList(_object);
 			Fill(_window);
+			// The mission line under the boss.
+			Labels(_window._objectMissionNoticeText);
 			WorldBossCards(_window);
 			BackButton(_object);
 			Slot(UIMoveTargetWindowsType.UTWT_WORLD_BOSS, _object);
@@ -175,8 +190,8 @@ namespace Host
 			WorldBossModeButtonLink _link = AddChild<WorldBossModeButtonLink>(s_challengeMenu, "WorldBossModeButton", true);
 			_link._objectWorldBossWindow = _object;
 			_link._objectMenuParent = s_challengeMenu;
-			// The banner's boss name and info take their texts by SetText.
-			Labels(_link._objectBossName, _link._objectBossInfo);
+			// The banner's boss name, info and time left take their texts by SetText.
+			Labels(_link._objectBossName, _link._objectBossInfo, _link._objectRemainTime);
 		}
 
 		static void BuildDevilCastle(GameObject _root)
@@ -256,6 +271,8 @@ namespace Host
 			PartyRaidRewardWindow _reward = Window<PartyRaidRewardWindow>(_root, "PartyRaidRewardWindow");
 			_reward._iconDisableEffect = "PartyRaidRewardIconDisable";
 			PartyRaidPublicTabContain _public = AddChild<PartyRaidPublicTabContain>(_object, "PublicTab", false);
+			// The refresh button's text, its cool time counting down.
+			Labels(_public._objectRefreshButtonText);
 			_public._objectItemGrid = PartyList(_object, "PublicPartyList", _reward, _window);
 			PartyRaidCreateWindow _create = Modal<PartyRaidCreateWindow>(_object, "PartyRaidCreateWindow");
 			Labels(_create._objectPartyName, _create._objectDungeonName, _create._objectDungeonLevelText, _create._objectMemberCountText);
@@ -344,6 +361,8 @@ namespace Host
 			Add<BoxCollider>(_map._objectBackground);
 			_window._objectMapManager = _map.gameObject;
 			Fill(_window);
+			// The escorted character's portrait.
+			Sprites(_window._objectEscortIcon);
 			BackButton(_object);
 			Slot(UIMoveTargetWindowsType.UTWT_ESCORT, _object);
 			MainWindow(LobbyWindowType.LWT_ESCORT_BATTLE, _object);
@@ -363,7 +382,7 @@ namespace Host
 		{
 			WorldBossModeWindow _boss = _root.GetComponentInChildren<WorldBossModeWindow>(true);
 			GameObject _popular = _boss._objectPopularCharWindow;
-			Fill(Add<PopularCharWindow>(_popular));
+			Labels(Fill(Add<PopularCharWindow>(_popular))._objectHelpText);
 			Fill(Add<ModalWindow>(_popular));
 			TabWindow _tabs = Add<TabWindow>(_popular);
 			Add<GrowTabWindowSelecter>(_popular)._objectTabWindow = _popular;

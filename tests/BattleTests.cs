@@ -408,6 +408,10 @@ public class BattleReadyScreenTests
 			Assert.Equal(new[] { "6", "5" }, _starts.Select(_start => _start.GetField("deck_list").GetField("list_count").str));
 			Assert.Equal(5, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
 			Assert.DoesNotContain(BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList(), _char => _char.IsBattleCharByFriend());
+			// A hit shows the running damage total over the battle: the damage dealt, a whole number above 0.
+			BattleHudText _hud = LobbyStart.Find<BattleHudText>();
+			LobbyStart.RunUntil(() => _hud._objectTotalDamage.activeSelf && LobbyStart.Text(_hud._objectTotalDamageLabel) != "", 30f);
+			Assert.True(int.Parse(LobbyStart.Text(_hud._objectTotalDamageLabel)) > 0);
 			LobbyStart.RunUntil(() => _session.Requests("userCampaignStageClear").Count == 2, 60f);
 		}
 	}

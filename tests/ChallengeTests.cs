@@ -52,6 +52,10 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => _session.Requests("worldbossGroupList").Count > 0);
 			Assert.Equal(40000, WorldBossManager.BossInfo.CurrentHealth);
 			Assert.Equal(500, WorldBossManager.UserInfo.TotalPoint);
+			// The window's info names the boss and its level, and shows the player's total points and the next grade's.
+			WorldBossLobbyInfo _lobbyInfo = LobbyStart.Find<WorldBossLobbyInfo>();
+			Assert.Equal(new[] { "Goblin Chief", "Lv.50", WorldBossManager.UserInfo.TotalPoint.ToString("n0"), "14,500" },
+				new[] { _lobbyInfo._objectBossName, _lobbyInfo._objectBossLevel, _lobbyInfo._objectTotalPoint, _lobbyInfo._objectNextGradePoint }.Select(LobbyStart.Text));
 
 			WorldBossModeWindow _window = LobbyStart.Find<WorldBossModeWindow>();
 			_window.OnClickBossTraining();
@@ -397,6 +401,10 @@ public class ChallengeTests
 			_buttons.OnClickBattleEnter();
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_PARTY_RAID);
 			Assert.Single(_session.Requests("partyRaidEnter"));
+			// The battle's raid widget names the dungeon and the party's level, and the wave to play.
+			GameWidgetPartyRaid _raidWidget = null;
+			LobbyStart.RunUntil(() => (_raidWidget = Object.FindObjectOfType<GameWidgetPartyRaid>()) != null && LobbyStart.Text(_raidWidget._objectWaveText) != "", 30f);
+			Assert.Equal(new[] { "Sunken Ruins", "Hard", "Wave 1" }, new[] { _raidWidget._objectDungeonName, _raidWidget._objectDungeonLevel, _raidWidget._objectWaveText }.Select(LobbyStart.Text));
 			// Longer frames, so the battle and its result fit in the list's refresh cool time (a wall clock's 15 s) below.
 			EngineHost.frameStep = 0.2f;
 			PlayBattle(_session, "partyRaidBattleClear");
