@@ -527,7 +527,8 @@ namespace Host
 
 		/// <summary>
 		/// A duel window's battle history (its opening and refresh show it, sliding in): a tab window (the defences, the attacks:
-		/// DuelHistoryContain) whose contains show one wrap list (DuelHistoryGrid, a DuelGridItem row a battle) and the week's odds.
+		/// DuelHistoryContain) whose contains show one wrap list (DuelHistoryGrid, a DuelGridItem row a battle) and the week's odds;
+		/// a tab's press tells the duel window (_parent) its index (CurrentSelectIndex), which its refresh selects again.
 		/// </summary>
 		static GameObject DuelHistoryWindow(GameObject _parent)
 		{
@@ -553,7 +554,17 @@ namespace Host
 				_contain._objectWeekOddsWidget = _odds.gameObject;
 				_contains[i] = _contain.gameObject;
 			}
-			AddTabWindow(_window, _contains);
+			BattleLogTabWindow _tabs = Add<BattleLogTabWindow>(_window);
+			_tabs._objectWindowSelector = _parent;
+			_tabs._objectButtonList = new GameObject[_contains.Length];
+			for (int i = 0; i < _contains.Length; ++i)
+			{
+				BattleLogTabButton _tab = AddChild<BattleLogTabButton>(_window, "TabButton" + i, true);
+				Add<BoxCollider>(_tab.gameObject);
+				_tab._uniqueIndex = i;
+				_tab._containObejct = _contains[i];
+				_tabs._objectButtonList[i] = _tab.gameObject;
+			}
 			return _window;
 		}
 

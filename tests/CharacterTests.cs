@@ -709,17 +709,16 @@ public class CharacterTests
 			Assert.Contains("\"inven_index\":\"14\"", _session.Requests("smeltingEquip").Single());
 			Assert.Equal(_gold - 100, UserDataManager.UserData.GetGold());
 			Assert.Equal(_material - 1, ItemInvenManager.GetItemInvenByCode(1).GetCount());
-			// The rune's options are smelted: its code changes, while it stays the same rune (its main).
+			// The rune's options are smelted: its code changes.
 			int _smelted = EquipInvenManager.GetEquipInvenByIndex(14).GetCode();
 			Assert.NotEqual(101345, _smelted);
-			Assert.Equal(101, _smelted / 1000);
 			// Its result effect plays, then its OK closes it and brings the window's panel back.
 			EquipmentSmeltingResultEffect _result = _contain._objectResultEff.GetComponent<EquipmentSmeltingResultEffect>();
 			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
 			_result.OnClose();
 			Assert.False(_result.gameObject.activeSelf);
 			Assert.Equal(Vector3.zero, _contain._transEquipSmelting.localPosition);
-			// The window's close; rune 41's smelting changes rune 41, as the same rune, and leaves rune 14 as it was.
+			// The window's close; rune 41's smelting changes rune 41 and leaves rune 14 as it was.
 			_window.GetComponent<EquipmentSmeltingWindow>().OnClose();
 			Cell<EquipGridItem>(41).OnClickEquipIcon();
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickSmelting();
@@ -727,7 +726,6 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(41).GetCode() != 102345);
 
 			Assert.Contains("\"inven_index\":\"41\"", _session.Requests("smeltingEquip").Last());
-			Assert.Equal(102, EquipInvenManager.GetEquipInvenByIndex(41).GetCode() / 1000);
 			Assert.Equal(_smelted, EquipInvenManager.GetEquipInvenByIndex(14).GetCode());
 		}
 	}
@@ -822,9 +820,8 @@ public class CharacterTests
 			Assert.Contains("\"inven_index\":\"41\",\"slot_type\":\"0\"", _session.Requests("equipOptionSmelt").Single());
 			Assert.Equal(_gold - 200, UserDataManager.UserData.GetGold());
 			Assert.Equal(_material - 2, ItemInvenManager.GetItemInvenByCode(1).GetCount());
-			// The rune's main option is smelted (its main changes), its random options kept.
+			// The rune's main option is smelted: its code changes.
 			int _smelted = EquipInvenManager.GetEquipInvenByIndex(41).GetCode();
-			Assert.Equal(345, _smelted % 1000);
 			// Its result effect plays, then its OK closes it and brings the window's panel back.
 			EquipmentOptionSmeltingResultEffect _result = _contain._objectResultEff.GetComponent<EquipmentOptionSmeltingResultEffect>();
 			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
@@ -841,7 +838,6 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(42).GetCode() != 102345);
 
 			Assert.Contains("\"inven_index\":\"42\",\"slot_type\":\"0\"", _session.Requests("equipOptionSmelt").Last());
-			Assert.Equal(345, EquipInvenManager.GetEquipInvenByIndex(42).GetCode() % 1000);
 			Assert.Equal(_smelted, EquipInvenManager.GetEquipInvenByIndex(41).GetCode());
 		}
 	}

@@ -562,12 +562,14 @@ public class CommunityTests
 		using (UdpClient _other = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
 		{
 			_other.Client.ReceiveTimeout = 5000;
+			// The player is in the channel (the channel's entry ping, its hot deal, has come) before the other player writes.
+			LobbyStart.RunUntil(() => _session.Requests("selectHotdeal").Count > 0, 30f);
 			Send(_other, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"Rival\",\"g\":\"0\"}");
 			Receive(_other);
 			Send(_other, "{\"t\":\"3\",\"u\":\"2\",\"c\":\"look\",\"et\":\"1\",\"ec\":\"1011*1*1*0*0*0*0*0*0\"}");
 			Send(_other, "{\"t\":\"5\",\"u\":\"2\",\"tu\":\"1\",\"st\":\"" + (int)ChannelRelayType.CRT_PARTY_INVITE + "\",\"s\":\"Rival@101*2*0*2927*2*0*0*0*0\"}");
-			// Relays are taken after ChatInfoData's relay wait (a minute).
-			EngineHost.frameStep = 1f;
+			// Relays are taken after ChatInfoData's relay wait (a minute), run in a few frames of ten seconds each.
+			EngineHost.frameStep = 10f;
 			LobbyStart.RunUntil(() => ChannelManager.instance.GetChatList((int)ChannelTabType.CTT_NORMAL).Exists(_item => _item.GetChatType() == ChannelChatItemType.CCIT_INVITE), 30f);
 			EngineHost.frameStep = 1f / 30f;
 

@@ -25,11 +25,13 @@ public class DeckTests
 			BattleReadyExtendWindow _ready = null;
 			LobbyStart.RunUntil(() => (_ready = UnityEngine.Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy);
 			Assert.True(BattlePlayManager.IsDuelBattleSettingMode());
-			// The duel deck of three saved short (the screen's Save button) asks first: its box's OK reads "Save"; its X keeps the
-			// deck unsaved.
+			// The duel deck of three, a hero taken off, saved short (the screen's Save button, on once the deck has changed) asks
+			// first: its box's OK reads "Save"; its X keeps the deck unsaved.
 			BattleReadyExtendMainButtons _buttons = _ready._objectMainButtons.GetComponent<BattleReadyExtendMainButtons>();
 			Assert.True(_buttons._objectDuelDeckSave.activeInHierarchy && _buttons._objectDuelDeckRevert.activeInHierarchy);
-			_buttons._objectDuelDeckSave.SendMessage("OnClick");
+			LobbyStart.CharList(_ready);
+			LobbyStart.TakeOffFirstHero();
+			LobbyStart.TapWhenOn(_buttons._objectDuelDeckSave);
 			MessageBox _short = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
 			LobbyStart.RunUntil(() => _short.gameObject.activeInHierarchy);
 			Assert.Equal("Save", LobbyStart.Text(_short._buttonOK));
@@ -53,7 +55,7 @@ public class DeckTests
 			Assert.Equal(4, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
 			_box.OnOk();
 
-			_buttons._objectDuelDeckSave.SendMessage("OnClick");
+			LobbyStart.TapWhenOn(_buttons._objectDuelDeckSave);
 			LobbyStart.RunUntil(() => _session.Requests("updateDuelDeckList").Count == 1);
 			Assert.Contains("\"deck_list\":\"4*0*1*3*1*2*2*3*3*1*4*4*\"", _session.Requests("updateDuelDeckList")[0]);
 			LobbyStart.RunUntil(() => CharDeckManager.GetDuelDeck()[0].GetInvenIndex() == 4);
@@ -73,7 +75,7 @@ public class DeckTests
 			LobbyStart.CharList(_ready);
 			LobbyStart.TakeOffFirstHero();
 			Assert.Equal(3, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
-			_buttons._objectDuelDeckRevert.SendMessage("OnClick");
+			LobbyStart.TapWhenOn(_buttons._objectDuelDeckRevert);
 			Assert.Equal(new uint[] { 1, 2, 3, 4 }, BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().Where(_c => _c.GetChar() != null).Select(_c => _c.GetBattleInvenIndex()).OrderBy(_i => _i));
 			Assert.False(CharDeckManager.IsDeckChange());
 		}

@@ -360,7 +360,7 @@ public class GuildTests
 			// The screen's Revert button puts the area's deck back as it opened (empty); the auto deck again.
 			BattleReadyExtendMainButtons _buttons = _ready._objectMainButtons.GetComponent<BattleReadyExtendMainButtons>();
 			Assert.True(_buttons._objectTerritorialDefenceSave.activeInHierarchy && _buttons._objectTerritorialDefenceRevert.activeInHierarchy);
-			_buttons._objectTerritorialDefenceRevert.SendMessage("OnClick");
+			LobbyStart.TapWhenOn(_buttons._objectTerritorialDefenceRevert);
 			Assert.Equal(0, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(false));
 			Assert.False(CharDeckManager.IsDeckChange());
 			LobbyStart.AutoDeckOnReadyScreen();
@@ -476,10 +476,13 @@ public class GuildTests
 			BattleReadyExtendWindow _ready = null;
 			LobbyStart.RunUntil(() => (_ready = Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy);
 			Assert.True(BattlePlayManager.IsGuildDeckSetting());
-			// The screen's Save button, which the deck setting shows beside its revert button.
+			// The screen's Save button, which the deck setting shows beside its revert button, on once the deck has changed (a hero
+			// taken off).
 			GameObject _save = _ready._objectMainButtons.GetComponent<BattleReadyExtendMainButtons>()._objectGuildwarDefenceSave;
 			Assert.True(_save.activeInHierarchy && _ready._objectMainButtons.GetComponent<BattleReadyExtendMainButtons>()._objectGuildwarDefenceRevert.activeInHierarchy);
-			_save.SendMessage("OnClick");
+			LobbyStart.CharList(_ready);
+			LobbyStart.TakeOffFirstHero();
+			LobbyStart.TapWhenOn(_save);
 			LobbyStart.RunUntil(() => _session.Requests("requestSetGuildwarDeckList").Count == 1 && !CharDeckManager.IsDeckChange());
 			string _saved = _session.Requests("requestSetGuildwarDeckList")[0];
 			Assert.Contains("\"guild_index\":\"" + GuildManager.GetGuildMyInfoPlayerPrefs().GetGuildIndex() + "\"", _saved);
@@ -498,7 +501,9 @@ public class GuildTests
 			_box.OnOk();
 			_changer.OnClickGuildWarDefenceDeck();
 			LobbyStart.RunUntil(() => _ready._objectMainButtons.activeInHierarchy && BattlePlayManager.IsGuildDeckSetting());
-			_save.SendMessage("OnClick");
+			LobbyStart.CharList(_ready);
+			LobbyStart.TakeOffFirstHero();
+			LobbyStart.TapWhenOn(_save);
 			Assert.True(_box.gameObject.activeInHierarchy);
 			EngineHost.RunFrames(10);
 			Assert.Single(_session.Requests("requestSetGuildwarDeckList"));

@@ -78,6 +78,13 @@ public static class LobbyStart
 		EngineHost.RunFrames(2);
 	}
 
+	/// <summary>The tap on a button once the game has it on (its collider on: ButtonEnable), as a player can tap it.</summary>
+	public static void TapWhenOn(GameObject _button)
+	{
+		RunUntil(() => _button.GetComponent<Collider>().enabled);
+		_button.SendMessage("OnClick");
+	}
+
 	/// <summary>
 	/// The row of the character _index (its icon's tap reports the character's index to the list), then the touch of the
 	/// player's grid cell _cell (counted among the cells of places) on the side _team.

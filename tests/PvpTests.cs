@@ -856,7 +856,7 @@ public class PvpTests
 				EngineHost.RunFrames(2);
 			}
 			Assert.Equal(1, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
-			_ready._objectMainButtons.GetComponent<BattleReadyExtendMainButtons>()._objectDuelDeckSave.SendMessage("OnClick");
+			LobbyStart.TapWhenOn(_ready._objectMainButtons.GetComponent<BattleReadyExtendMainButtons>()._objectDuelDeckSave);
 			MessageBox _short = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
 			LobbyStart.RunUntil(() => _short.gameObject.activeInHierarchy);
 			_short.OnOk();
@@ -1112,7 +1112,8 @@ public class PvpTests
 	/// The duel window's opening: the week result shows the week's tier and title, then a tap a reward (its card's line) until
 	/// it closes; the history lists the battles (selectDuelBattleHistory), the defences' tab the attacker, the attacks' tab
 	/// the defender, each with its result; the attacks' week record is reset by its yes (userDuelWeekWinLoseReset); the refresh
-	/// asks them again and lists them once; the attack's review (battle 11) shows both decks and its replay loads that battle.
+	/// asks them again and lists them once, on the attacks' tab that the player picked; the attack's review (battle 11) shows
+	/// both decks and its replay loads that battle.
 	/// </summary>
 	[Fact]
 	public void TheDuelShowsItsWeekResultAndItsBattleHistory()
@@ -1134,7 +1135,7 @@ public class PvpTests
 			Reads(_week._objectCardParent);
 
 			DuelModeWindow _window = LobbyStart.Find<DuelModeWindow>();
-			TabWindow _tabs = _window._objectDuelHistoryTabWindow.GetComponent<TabWindow>();
+			BattleLogTabWindow _tabs = _window._objectDuelHistoryTabWindow.GetComponent<BattleLogTabWindow>();
 			DuelHistoryGridItem[] _rows = null;
 			LobbyStart.RunUntil(() => (_rows = _window._objectDuelHistory.GetComponentsInChildren<DuelHistoryGridItem>()).Length == 1);
 			Assert.Equal(new[] { "champion", "Defeat", "Rating-15" }, new[] { _rows[0]._labelUserName.text, _rows[0]._labelBattleResult.text, _rows[0]._labelIncreaceValue.text });
@@ -1153,10 +1154,12 @@ public class PvpTests
 			Assert.Equal("0 wins 0 losses", _odds._labelWinAndLose.text);
 			Assert.Equal(0, DuelModeManager.GetDuelWeekAttackWinCount());
 
+			// The refresh's reply applied (its week record, the reset's zero gone), the history keeps the attacks' tab.
 			_window.OnClickRefresh();
-			LobbyStart.RunUntil(() => _session.Requests("selectDuelBattleHistory").Count == 2);
+			LobbyStart.RunUntil(() => _session.Requests("selectDuelBattleHistory").Count == 2 && DuelModeManager.GetDuelWeekAttackWinCount() != 0);
 			Assert.Contains("\"last_index\":\"12\"", _session.Requests("selectDuelBattleHistory")[1]);
 			LobbyStart.RunUntil(() => (_rows = _window._objectDuelHistory.GetComponentsInChildren<DuelHistoryGridItem>()).Length == 1);
+			Assert.Equal("rival", _rows[0]._labelUserName.text);
 			// The attack's review: its own battle's decks (the player's against the rival's), then its replay.
 			_rows[0].OnClickReview();
 			DuelBattleHistoryDeckWindow _deck = null;

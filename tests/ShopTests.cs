@@ -671,9 +671,9 @@ public class ShopTests
 			int _count = ItemInvenManager.GetItemInvenCountByCode((int)ItemType.IT_RESOURCES_ETC, 3);
 			// The lobby's right-hand buttons show the hot-deal shop's button while the deal is open.
 			LobbyStart.RunUntil(() => GameObject.Find("UI Root/HotdealShopButton") != null);
-			// Its time left: the deal's day, less the seconds passed.
+			// Its time left: the deal's day, less the seconds passed (under the day once a whole second has passed).
 			HotDealLobbyChecker _remain = GameObject.Find("UI Root/HotdealShopButton").GetComponentInChildren<HotDealLobbyChecker>();
-			LobbyStart.RunUntil(() => _remain._labelRemainTime.text != string.Empty);
+			LobbyStart.RunUntil(() => !string.IsNullOrEmpty(_remain._labelRemainTime.text) && !_remain._labelRemainTime.text.StartsWith("1d"));
 			Assert.StartsWith("23 : 59", _remain._labelRemainTime.text);
 			GameObject.Find("UI Root/HotdealShopButton").GetComponent<LobbyButtonTabLink>().SendMessage("OnClick");
 			TapBuy(201);
@@ -699,8 +699,10 @@ public class ShopTests
 			LobbyStart.Find<LobbyButtonHotdealPackage>().OnClickHotDealPackage();
 			HotdealPackageButton _button = null;
 			LobbyStart.RunUntil(() => (_button = Object.FindObjectOfType<HotdealPackageButton>()) != null);
-			// The package shows its time left: its day, less the seconds passed.
-			Assert.StartsWith("23h59m", LobbyStart.Text(LobbyStart.Find<HotdealPackage>()._objectRemainTime.GetComponent<HotdealPackageTimeIssue>()._objectRemainTime));
+			// The package shows its time left: its day, less the seconds passed (under the day once a whole second has passed).
+			GameObject _remain = LobbyStart.Find<HotdealPackage>()._objectRemainTime.GetComponent<HotdealPackageTimeIssue>()._objectRemainTime;
+			LobbyStart.RunUntil(() => !string.IsNullOrEmpty(LobbyStart.Text(_remain)) && !LobbyStart.Text(_remain).StartsWith("1d"));
+			Assert.StartsWith("23h59m", LobbyStart.Text(_remain));
 			_button.OnClickBuyGoods();
 			PressOk();
 			LobbyStart.RunUntil(() => HotDealManager.IsBuyHotDealPackageBasic(1u));

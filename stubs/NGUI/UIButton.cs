@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// A button: on OnClick, while enabled, it runs onClick with current set to itself.
+/// A button: on OnClick, while enabled and its collider (where it has one) on, it runs onClick with current set to itself;
+/// a button whose collider is off (ButtonEnable's off state) takes no tap, as NGUI's touch finds no collider.
 /// </summary>
 public class UIButton : UIButtonColor
 {
@@ -41,7 +42,8 @@ public class UIButton : UIButtonColor
 
 	protected virtual void OnClick()
 	{
-		if (!enabled)
+		Collider _collider = GetComponent<Collider>();
+		if (!enabled || (_collider != null && !_collider.enabled))
 		{
 			return;
 		}
