@@ -618,6 +618,13 @@ public class GuildTests
 			GuildListGridItem _invitation = null;
 			LobbyStart.RunUntil(() => (_invitation = Object.FindObjectsOfType<GuildListGridItem>().SingleOrDefault(_row => _row._labelName.text == "Other")) != null);
 			Assert.Equal("Decline", LobbyStart.Text(_invitation._objectButton2));
+			// The inviting guild's info lists its own members, the player (in no guild yet) not among them.
+			_invitation.OnClickInfo();
+			GuildItemUserInfo[] _members = null;
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<GuildInfoModal>() != null && (_members = LobbyStart.Find<GuildInfoModal>().GetComponentsInChildren<GuildItemUserInfo>()).Length > 0);
+			Assert.Contains("\"guild_index\":\"2\"", _session.Requests("guildMemberList").Last());
+			Assert.DoesNotContain(UserDataManager.UserData.GetID(), _members.Select(_row => _row._labelname.text));
+			LobbyStart.Find<GuildInfoModal>().GetComponent<ModalWindow>().OnClose();
 			_invitation.OnClickButton2();
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<GuildListGridItem>().Length == 0);
 			Assert.Contains("\"guild_index\":\"2\"", _session.Requests("deleteGuildInvitation").Single());

@@ -102,6 +102,34 @@ public class TerritoryTests
 			_reward.OnClickClose();
 			Assert.False(_reward.gameObject.activeSelf);
 
+			// Area 2's defence relocation opens with its defenders placed (the characters defending it); Save is off until one is
+			// dragged to a free cell, then sends it there.
+			TapArea<TerritorialObjectInfoExtraction>("Area 2").OnClickDefenceAllocate();
+			BattleReadyExtendWindow _ready = null;
+			LobbyStart.RunUntil(() => (_ready = Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy);
+			BattleReadyExtendMainButtons _buttons = _ready._objectMainButtons.GetComponent<BattleReadyExtendMainButtons>();
+			System.Collections.Generic.List<BattleCharData> _deck = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList();
+			Assert.Equal(2, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(false));
+			Assert.All(_deck.Where(_c => _c.GetChar() != null), _c => Assert.Equal(2, CharInvenManager.GetCharInvenByIndex(_c.GetBattleInvenIndex()).GetTerritory()));
+			Assert.False(CharDeckManager.IsDeckChange());
+			int _from = _deck.FindIndex(_c => _c.GetChar() != null);
+			int _to = _deck.FindIndex(_c => _c.GetChar() == null);
+			uint _moved = _deck[_from].GetBattleInvenIndex();
+			LobbyStart.TouchCell(_from, false);
+			GameObject.Find("GridBlue").GetComponentsInChildren<BattleGridTouch>().Where(_c => _c.GetComponent<BattleGridSelecting>() != null).ElementAt(_to).SendMessage("OnTouchMoved", Vector3.zero);
+			LobbyStart.TouchCell(_to, true);
+			Assert.Equal(_moved, BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList()[_to].GetBattleInvenIndex());
+			Assert.True(CharDeckManager.IsDeckChange());
+			_buttons._objectTerritorialDefenceSave.SendMessage("OnClick");
+			LobbyStart.RunUntil(() => _session.Requests("territoryExtractionStart").Count == 1 && !CharDeckManager.IsDeckChange());
+			string _sent = _session.Requests("territoryExtractionStart").Single();
+			Assert.Contains("\"set_flag\":\"1\",\"object_index\":\"2\"", _sent);
+			Assert.Contains("\"index\":\"" + _moved + "\",\"position\":\"" + BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList()[_to].GetGridIndex() + "\"", _sent);
+			Assert.Contains("\"list_count\":\"2\"", _sent);
+			LobbyStart.Find<MessageBox>().OnOk();
+			_expansion._objectTerritoryDefenceRelocationWindow.GetComponent<TerritoryDefenceRelocationWindow>().OnClickBackButton();
+			LobbyStart.RunUntil(() => !_expansion._objectTerritoryDefenceRelocationWindow.activeSelf);
+
 			// Area 2, half its time passed, returns at once for its share of the reward, once confirmed.
 			int _resources = Resources();
 			TapArea<TerritorialObjectInfoExtraction>("Area 2").OnClickImmediatelyComplete();
