@@ -12,6 +12,8 @@ namespace Host
 			// Its back is a sprite (flipped for the red team).
 			DeckSetIcon _setIcon = Kit.Fill(Resource("Prefabs/Icon/DeckSetIcon").AddComponent<DeckSetIcon>());
 			_setIcon._objectBack.AddComponent<UISprite>();
+			// Its tap sends the set list its set's code (SetUniqueIndex), which shows that set's effect and tooltip.
+			_setIcon.gameObject.AddComponent<IconSelectTrigger>();
 			Resource("Prefabs/Effect/Set_effect");
 		}
 	}

@@ -1,5 +1,6 @@
 // The growth rows' material slots: the level-up, skill-up and synthesis rows' slots (CharacterGrowStuffIcon, each making
-// its character icon, whose tap takes the material back), the soul item level-up row's (SoulItemGrowStuffIcon), and the
+// its character icon, whose tap takes the material back), the soul item level-up row's (SoulItemGrowStuffIcon), the rune
+// grade up row's (EquipGrowStuffIcon, likewise with its rune icon), and the
 // skill-up row's skill information (SkillUpInformation).
 using UnityEngine;
 
@@ -35,6 +36,10 @@ namespace Host
 			{
 				Kit.Labels(Kit.Fill(_slot.AddComponent<SoulItemGrowStuffIcon>())._objectExpBonus);
 				_slot.GetComponent<SoulItemGrowStuffIcon>()._objectExpBonus.SetActive(false);
+			}
+			foreach (GameObject _slot in ((GameObject)Resources.Load("Prefabs/CharEquipmentWindow/EquipGrowthupTargetGridItem")).GetComponent<EquipGrowthupTargetGridItem>()._objectStuffIconArray)
+			{
+				Kit.Fill(_slot.AddComponent<EquipGrowStuffIcon>());
 			}
 		}
 	}

@@ -122,6 +122,8 @@ namespace Host
 			{
 				_markList._itemList[i] = Part<GuildMarkGridItem>(_marks, "GuildMarkGridItem" + i).gameObject;
 			}
+			// The guild icon keeps the mark index its cell gives it: a mark cell's icon's tap selects that mark (OnSelectTrigger).
+			((GameObject)Resources.Load("Prefabs/Icon/GuildIcon")).AddComponent<IconSelectTrigger>();
 		}
 
 		/// <summary>A member row's user info: its name, level and position labels, laid out by its sort.</summary>

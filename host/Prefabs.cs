@@ -35,6 +35,8 @@ namespace Host
 			ItemIcon _itemIcon = Kit.Fill(Resource("Prefabs/Icon/ItemIcon").AddComponent<ItemIcon>());
 			Kit.Sprites(_itemIcon._objectIcon, _itemIcon._objectIconUnder, _itemIcon._objectIconUpper);
 			Kit.Labels(_itemIcon._objectCount);
+			// Its tap, as the character icons': the row's OnSelectTrigger with the index the row gives it (a reward viewer's box).
+			_itemIcon.gameObject.AddComponent<IconSelectTrigger>();
 			// The character icons: their tap sends the row's OnSelectTrigger with the icon's unique index; their parts take
 			// what the rows send them (stars, skill level, inventory state and lock, disabled and usable marks, the star
 			// effect, the deck sequence, the picture and type background, the leader frame, the level and its max mark, the

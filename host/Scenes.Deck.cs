@@ -80,6 +80,8 @@ namespace Host
 			_blueList._battleReadyExtendWindow = _object;
 			_setList._objectBlueDeckEffectList = _blueList.gameObject;
 			_ready._objectDeckEffectList = _setList.gameObject;
+			// The set's tooltip that a set icon's tap opens (found by name), as the battle's ready window has.
+			Found(AddChild<DeckSetTooltip>(_object, "TeamSetEffectTooltip", false).gameObject);
 
 			_ready._objectCustomBatchSaveWindow = ReadyDeckSaveWindow(_object);
 			ReadyWindowLists(_ready);

@@ -326,6 +326,12 @@ public class ChallengeTests
 			Assert.Equal("Win with 4 heroes or fewer.", LobbyStart.Text(_items[3]._objectCondition));
 			// The terms the clear met are marked earned.
 			Assert.Equal(new[] { true, false, true }, _items.Skip(1).Select(_item => _item._objectGetIcon.activeSelf));
+			// The clear reward's box icon (its row gave it the box's index): its tap opens that box's card.
+			LobbyStart.TapIcon(_items[0], 1);
+			GameObject _viewer = FindObjectManager.instance.GetObject("ViewerCardWindow");
+			Assert.True(_viewer.activeInHierarchy);
+			Assert.Contains("Hero Box", _viewer.GetComponentInChildren<RandomBoxViewer>()._labelTitle.text);
+			_viewer.GetComponent<ViewerCardWindow>().OnClose();
 			DevilCastleTopUserInfo _top = LobbyStart.Find<DevilCastleTopUserInfo>();
 			DevilCastleTopUserBasic _topBasic = DevilCastleManager.GetCastleTopUserBasic(1);
 			Assert.Equal(_topBasic._clearScore.ToString(), LobbyStart.Text(_top._objectScore));

@@ -675,7 +675,11 @@ public class CharacterTests
 		{
 			uint[] _stuff = { 1, 2, 4, 5, 6, 7, 8, 9, 10, 11 };
 			int _other = EquipInvenManager.GetEquipInvenByIndex(12).GetCode();
-			GradeUp(14, _stuff).OnClickGrowthup();
+			EquipGrowthupContain _growthup = GradeUp(14, _stuff.Take(9).Append(12u).ToArray());
+			// Rune 12's material slot's tap takes it back (its row's OnUnSelectStuff): rune 11 is chosen in its place.
+			LobbyStart.TapIcon(LobbyStart.Find<EquipGrowthupTargetGridItem>(), 12);
+			Cell<EquipmentGrowGridItem>(11).OnClickItemIcon();
+			_growthup.OnClickGrowthup();
 			Yes();
 			LobbyStart.RunUntil(() => _stuff.All(_index => EquipInvenManager.GetEquipInvenByIndex(_index) == null));
 

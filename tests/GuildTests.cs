@@ -208,10 +208,13 @@ public class GuildTests
 			NewGuild _new = OpenNewGuild();
 			Assert.Equal(GuildInfoData.GetGuildMarkBasicList().Count, Object.FindObjectsOfType<GuildMarkGridItem>().Length);
 			int _gold = UserDataManager.UserData.GetGold();
+			// The second mark's icon (its cell gave it the mark's index): its tap picks that mark for the guild.
+			LobbyStart.TapIcon(LobbyStart.Find<GuildMarkGridList>(), 2);
 			CreateGuild(_new);
 			LobbyStart.Find<MessageBox>().OnOk();
 			LobbyStart.RunUntil(() => GuildManager.IsGuild() && GuildManager.GetMyGuildHomeInfo().GetGuildIndex() == 3);
 			Assert.Contains("\"guild_name\":\"Guild\"", _session.Requests("guildCreate").Single());
+			Assert.Contains("\"guild_mark\":\"2\"", _session.Requests("guildCreate").Single());
 			Assert.Equal(_gold - GuildInfoData.GetInfo()._guildCreateGold, UserDataManager.UserData.GetGold());
 			LobbyStart.RunUntil(() => _session.Requests("guildRegisterByGuild").Count > 0);
 			Assert.Contains("\"guild_index\":\"3\"", _session.Requests("guildMemberList").Single());

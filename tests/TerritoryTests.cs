@@ -112,6 +112,11 @@ public class TerritoryTests
 			Assert.Equal(2, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(false));
 			Assert.All(_deck.Where(_c => _c.GetChar() != null), _c => Assert.Equal(2, CharInvenManager.GetCharInvenByIndex(_c.GetBattleInvenIndex()).GetTerritory()));
 			Assert.False(CharDeckManager.IsDeckChange());
+			// The two form a set: its icon's tap (the icon keeps the set's code) shows the set's tooltip.
+			Object.FindObjectsOfType<DeckSetIcon>().Single(_icon => _icon.gameObject.activeInHierarchy).GetComponent<IconSelectTrigger>().OnClick();
+			DeckSetTooltip _setTip = LobbyStart.Find<DeckSetTooltip>();
+			Assert.Equal("Vanguard", _setTip._labelName.text);
+			_setTip.OnClickClose();
 			int _from = _deck.FindIndex(_c => _c.GetChar() != null);
 			int _to = _deck.FindIndex(_c => _c.GetChar() == null);
 			uint _moved = _deck[_from].GetBattleInvenIndex();
