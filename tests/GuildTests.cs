@@ -210,10 +210,13 @@ public class GuildTests
 			NewGuild _new = OpenNewGuild();
 			Assert.Equal(GuildInfoData.GetGuildMarkBasicList().Count, Object.FindObjectsOfType<GuildMarkGridItem>().Length);
 			int _gold = UserDataManager.UserData.GetGold();
+			// The second mark's icon (its cell gave it the mark's index): its tap picks that mark for the guild.
+			LobbyStart.TapIcon(LobbyStart.Find<GuildMarkGridList>(), 2);
 			CreateGuild(_new);
 			LobbyStart.Find<MessageBox>().OnOk();
 			LobbyStart.RunUntil(() => GuildManager.IsGuild() && GuildManager.GetMyGuildHomeInfo().GetGuildIndex() == 3);
 			Assert.Contains("\"guild_name\":\"Guild\"", _session.Requests("guildCreate").Single());
+			Assert.Contains("\"guild_mark\":\"2\"", _session.Requests("guildCreate").Single());
 			Assert.Equal(_gold - GuildInfoData.GetInfo()._guildCreateGold, UserDataManager.UserData.GetGold());
 			LobbyStart.RunUntil(() => _session.Requests("guildRegisterByGuild").Count > 0);
 			Assert.Contains("\"guild_index\":\"3\"", _session.Requests("guildMemberList").Single());
@@ -625,6 +628,13 @@ public class GuildTests
 			GuildListGridItem _invitation = null;
 			LobbyStart.RunUntil(() => (_invitation = Object.FindObjectsOfType<GuildListGridItem>().SingleOrDefault(_row => _row._labelName.text == "Other")) != null);
 			Assert.Equal("Decline", LobbyStart.Text(_invitation._objectButton2));
+			// The inviting guild's info lists its own members, the player (in no guild yet) not among them.
+			_invitation.OnClickInfo();
+			GuildItemUserInfo[] _members = null;
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<GuildInfoModal>() != null && (_members = LobbyStart.Find<GuildInfoModal>().GetComponentsInChildren<GuildItemUserInfo>()).Length > 0);
+			Assert.Contains("\"guild_index\":\"2\"", _session.Requests("guildMemberList").Last());
+			Assert.DoesNotContain(UserDataManager.UserData.GetID(), _members.Select(_row => _row._labelname.text));
+			LobbyStart.Find<GuildInfoModal>().GetComponent<ModalWindow>().OnClose();
 			_invitation.OnClickButton2();
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<GuildListGridItem>().Length == 0);
 			Assert.Contains("\"guild_index\":\"2\"", _session.Requests("deleteGuildInvitation").Single());
