@@ -85,6 +85,8 @@ namespace Host
 			_stageTitle._objectStars = Parts(_stageItem._objectStageTitle, "Star", 3);
 			Kit.Labels(_stageTitle._objectTitle);
 			_stageItem._objectStageTitle.SetActive(true);
+			// Its chance and first-win marks take their boxes' images.
+			Kit.Sprites(_stageItem._objectChance, _stageItem._objectFirstReward);
 			BattleLogItemPrefab();
 			Resource("Prefabs/CampaignGUI/CampaignChar");
 			// A slot of the pause window's decks, which makes its character icon (whose boss line and picture the slot sets);

@@ -350,6 +350,17 @@ public class CampaignTests
 			LobbyStart.RunUntil(() => (_tabs = Object.FindObjectOfType<CampaignTabWindow>()) != null);
 			CampaignSpeechBalloon _balloon = LobbyStart.Find<CampaignSpeechBalloon>();
 			Assert.Equal("Guide: Their chief waits beyond the ridge.", _balloon._curLabelNpcName.text + ": " + _balloon._contentLabel.text);
+			// Its stage's (2) first-win box, marked cleared, and its chance box: each icon's tap shows that box's card.
+			CampaignContain _contain = LobbyStart.Find<CampaignContain>();
+			Assert.True(_contain._objectClear.activeInHierarchy);
+			GameObject _viewer = FindObjectManager.instance.GetObject("ViewerCardWindow");
+			foreach ((uint _icon, string _box) in new[] { (2u, "Hero Box"), (0u, "Treasure Box") })
+			{
+				LobbyStart.TapIcon(_contain, _icon);
+				Assert.True(_viewer.activeInHierarchy);
+				Assert.Contains(_box, _viewer.GetComponentInChildren<RandomBoxViewer>()._labelTitle.text);
+				_viewer.GetComponent<ViewerCardWindow>().OnClose();
+			}
 			_tabs.OnClose();
 			Assert.Null(Object.FindObjectOfType<CampaignContain>());
 			Assert.True(_change._colliderButton.enabled);
