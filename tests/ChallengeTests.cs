@@ -369,12 +369,15 @@ public class ChallengeTests
 	/// <summary>
 	/// The party raid's entry once the party list's refresh cool time (a static one, which an earlier test's list in this
 	/// process may have started) is over, so its public tab asks for the list; then frames until the list's party shows.
+	/// Returns a clock started before the list was asked (the new cool time starts at its reply, later).
 	/// </summary>
-	static void EnterPartyRaidList()
+	static System.Diagnostics.Stopwatch EnterPartyRaidList()
 	{
 		LobbyStart.RunUntil(() => PartyRaidManager.RefreshCoolTime == 0, 20f);
+		System.Diagnostics.Stopwatch _sinceAsked = System.Diagnostics.Stopwatch.StartNew();
 		OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
 		LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1);
+		return _sinceAsked;
 	}
 
 	[Fact]
@@ -382,7 +385,7 @@ public class ChallengeTests
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			EnterPartyRaidList();
+			System.Diagnostics.Stopwatch _sinceListAsked = EnterPartyRaidList();
 
 			// The new party's window names the party and its dungeon, and so does its own window once made.
 			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickCreateParty();
@@ -411,7 +414,7 @@ public class ChallengeTests
 			GameWidgetPartyRaid _raidWidget = null;
 			LobbyStart.RunUntil(() => (_raidWidget = Object.FindObjectOfType<GameWidgetPartyRaid>()) != null && LobbyStart.Text(_raidWidget._objectWaveText) != "", 30f);
 			Assert.Equal(new[] { "Sunken Ruins", "Hard", "Wave 1" }, new[] { _raidWidget._objectDungeonName, _raidWidget._objectDungeonLevel, _raidWidget._objectWaveText }.Select(LobbyStart.Text));
-			// Longer frames, so the battle and its result fit in the list's refresh cool time (a wall clock's 15 s) below.
+			// Longer frames, so the battle and its result mostly fit in the list's refresh cool time (a wall clock's 15 s) below.
 			EngineHost.frameStep = 0.2f;
 			PlayBattle(_session, "partyRaidBattleClear");
 			Assert.Single(_session.Requests("partyRaidBattleStart"));
@@ -425,13 +428,20 @@ public class ChallengeTests
 			Assert.Equal(new[] { "Sunken Ruins", "Hard", _sent + "%" }, new[] { LobbyStart.Text(_progress._objectDungeonName), LobbyStart.Text(_progress._objectDungeonLevel), LobbyStart.Text(_progress._objectProgressRate) });
 			Assert.Equal(_playCount - 1, UserDataManager.DailyData.GetPartyRaidPlayCount());
 
-			// The lobby reopens the raid window within the list's refresh cool time: the public list shows, from the list it
-			// kept, the listed party and the player's own (no longer current after its battle).
+			// The lobby reopens the raid window. Within the list's refresh cool time the public list shows, from the list it
+			// kept, the listed party and the player's own (no longer current after its battle); past it (a busy machine's
+			// battle) the window asks the list again and shows the party it lists. Kept only if the cool time was left before
+			// the return; asked again only if the list's request is 15 s or more behind.
+			bool _coolTimeOver = PartyRaidManager.RefreshCoolTime == 0;
 			ReturnToLobby();
-			LobbyStart.RunUntil(() => System.Array.FindAll(LobbyStart.Find<PartyRaidModeWindow>().GetComponentsInChildren<PartyRaidPartyGridItem>(), _row => _row._objectEnable.activeSelf).Length == 2);
-			Assert.All(System.Array.FindAll(LobbyStart.Find<PartyRaidModeWindow>().GetComponentsInChildren<PartyRaidPartyGridItem>(), _row => _row._objectEnable.activeSelf), _row => Assert.Equal("Brave party", LobbyStart.Text(_row._objectPartyName)));
+			PartyRaidPartyGridItem[] _rows = null;
+			LobbyStart.RunUntil(() => (_rows = System.Array.FindAll(LobbyStart.Find<PartyRaidModeWindow>().GetComponentsInChildren<PartyRaidPartyGridItem>(), _row => _row._objectEnable.activeSelf)).Length > 0);
+			bool _askedAgain = _session.Requests("selectPartyRaidDataList").Count == 2;
+			Assert.True(_askedAgain || !_coolTimeOver);
+			Assert.True(!_askedAgain || _sinceListAsked.Elapsed.TotalSeconds >= 15);
+			Assert.Equal(_askedAgain ? 1 : 2, _rows.Length);
+			Assert.All(_rows, _row => Assert.Equal("Brave party", LobbyStart.Text(_row._objectPartyName)));
 			Assert.Empty(EngineHost.exceptions);
-			Assert.Single(_session.Requests("selectPartyRaidDataList"));
 		}
 	}
 

@@ -566,8 +566,7 @@ public class CommunityTests
 		using (UdpClient _other = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
 		{
 			_other.Client.ReceiveTimeout = 5000;
-			// The player is in the channel (the channel's entry ping, its hot deal, has come) before the other player writes.
-			LobbyStart.RunUntil(() => _session.Requests("selectHotdeal").Count > 0, 30f);
+			UntilInChannel(_session);
 			Send(_other, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"Rival\",\"g\":\"0\"}");
 			Receive(_other);
 			Send(_other, "{\"t\":\"3\",\"u\":\"2\",\"c\":\"look\",\"et\":\"1\",\"ec\":\"1011*1*1*0*0*0*0*0*0\"}");
@@ -608,11 +607,12 @@ public class CommunityTests
 		using (UdpClient _other = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
 		{
 			_other.Client.ReceiveTimeout = 5000;
+			UntilInChannel(_session);
 			Send(_other, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"Rival\",\"g\":\"0\"}");
 			Receive(_other);
 			Send(_other, "{\"t\":\"5\",\"u\":\"2\",\"tu\":\"" + UserDataManager.UserData.GetUserIndex() + "\",\"st\":\"" + (int)ChannelRelayType.CRT_THANKS_POINT + "\",\"s\":\"\"}");
-			// Relays are taken after ChatInfoData's relay wait (a minute).
-			EngineHost.frameStep = 1f;
+			// Relays are taken after ChatInfoData's relay wait (a minute), run in a few frames of ten seconds each.
+			EngineHost.frameStep = 10f;
 			LobbyStart.RunUntil(() => ChannelManager.instance.GetChatList((int)ChannelTabType.CTT_NORMAL).Exists(_item => _item.GetChatType() == ChannelChatItemType.CCIT_NOTI && _item.GetChatText() == "You have received thanks."), 30f);
 			Assert.Single(_session.Requests("selectThanksPoint"));
 			Assert.Empty(EngineHost.exceptions);
@@ -939,6 +939,15 @@ public class CommunityTests
 	{
 		GameObject _tab = GameObject.Find(_contain);
 		return _tab == null ? null : System.Array.Find(_tab.GetComponentsInChildren<FriendListItem>(), _item => _item.gameObject.activeInHierarchy);
+	}
+
+	/// <summary>
+	/// Runs frames until the player is in the chat channel (its entry messages have come: the hot deal they name was asked
+	/// for), so that what another player sends from then reaches the player (the chat stand-in drops it before).
+	/// </summary>
+	static void UntilInChannel(Program.Session _session)
+	{
+		LobbyStart.RunUntil(() => _session.Requests("selectHotdeal").Count > 0, 30f);
 	}
 
 	internal static void Send(UdpClient _client, string _json)
