@@ -681,6 +681,7 @@ public class CommunityTests
 		using (UdpClient _other = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
 		{
 			_other.Client.ReceiveTimeout = 5000;
+			UntilInChannel(_session);
 			Send(_other, "{\"t\":\"2\",\"u\":\"77\",\"i\":\"other\",\"g\":\"0\"}");
 			Receive(_other);
 			Send(_other, "{\"t\":\"3\",\"u\":\"77\",\"c\":\"hello lobby\",\"et\":\"0\",\"ec\":\"\"}");
@@ -759,6 +760,7 @@ public class CommunityTests
 		using (UdpClient _other = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
 		{
 			_other.Client.ReceiveTimeout = 5000;
+			UntilInChannel(_session);
 			Send(_other, "{\"t\":\"2\",\"u\":\"9005\",\"i\":\"Loner\",\"g\":\"0\"}");
 			Receive(_other);
 			Send(_other, "{\"t\":\"3\",\"u\":\"9005\",\"c\":\"anyone?\",\"et\":\"0\",\"ec\":\"\"}");
