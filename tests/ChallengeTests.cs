@@ -589,6 +589,8 @@ public class ChallengeTests
 			_ready.OnMainButtonsByStartClick();
 			BattleScriptWindow _script = null;
 			LobbyStart.RunUntil(() => (_script = Object.FindObjectOfType<BattleScriptWindow>()) != null, 60f);
+			// The clear goes out as the script shows: the server has it once the game's request reaches it.
+			LobbyStart.RunUntil(() => _session.Requests("escortBattleClear").Count == 1);
 			Assert.Contains("\"battle_result\":\"2\"", _session.Requests("escortBattleClear")[0]);
 			Assert.Equal("The raiders drove us back. We must try again!", _script._labelScript.text);
 			Assert.Equal("Goblin Chief", LobbyStart.Text(_script._leftNameObject));

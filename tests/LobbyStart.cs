@@ -26,6 +26,9 @@ public static class LobbyStart
 		{
 			typeof(GameSettingManager).GetField("_gameSettingBasic", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new GameSettingBasic());
 		}
+		// The deck's change flag, which a new process starts clear: an earlier test's changed deck would leave it set until
+		// the ready window's next check.
+		CharDeckManager.DeckChangeStateInit();
 		Program.Session _session = Program.Start(_persistent, 120f, _replyOverlay);
 		if (!_session._lobbyReached)
 		{

@@ -128,7 +128,7 @@ public class TerritoryTests
 			LobbyStart.TouchCell(_to, true);
 			Assert.Equal(_moved, BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList()[_to].GetBattleInvenIndex());
 			Assert.True(CharDeckManager.IsDeckChange());
-			_buttons._objectTerritorialDefenceSave.SendMessage("OnClick");
+			LobbyStart.TapWhenOn(_buttons._objectTerritorialDefenceSave);
 			LobbyStart.RunUntil(() => _session.Requests("territoryExtractionStart").Count == 1 && !CharDeckManager.IsDeckChange());
 			string _sent = _session.Requests("territoryExtractionStart").Single();
 			Assert.Contains("\"set_flag\":\"1\",\"object_index\":\"2\"", _sent);
