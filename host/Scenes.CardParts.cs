@@ -70,7 +70,8 @@ namespace Host
 			foreach (GrowthWindowType _type in new[] { GrowthWindowType.GWT_EVOLUTION, GrowthWindowType.GWT_AWAKEN })
 			{
 				CharEvolutionContain _evolution = _grow._objectContainList[(int)_type].GetComponent<CharEvolutionContain>();
-				_evolution._targetIconObject.AddComponent<CharEvolutionTargetIcon>();
+				// The target icon takes its row (SetEventTrigger) at the contain's Awake, so it stands active, as the next one's the contain shows.
+				Activate(_evolution._targetIconObject.AddComponent<CharEvolutionTargetIcon>());
 				_evolution._targetIconNextObject.AddComponent<CharEvolutionTargetIcon>();
 				// Its material slots (a character's materials, one to four), as the growth rows' (CharacterGrowStuffIcon).
 				_evolution._objectStuffIconList = new GameObject[4];

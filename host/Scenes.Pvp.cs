@@ -289,7 +289,8 @@ namespace Host
 			{
 				_matchInfo._transformItemPosArrayFor8[i] = Child(_matchInfo.gameObject, "ItemPos" + i, true).transform;
 			}
-			_matchInfo._objectFinalMatchInfoItem = Prefabs.MatchInfoLabels(AddChild<ArenaTournamentMatchInfoItem>(_matchInfo.gameObject, "FinalMatchInfoItem", false)).gameObject;
+			// The final's item, active so that it takes its trigger (SetEventTrigger), which the contain sends before it hides it.
+			_matchInfo._objectFinalMatchInfoItem = Prefabs.MatchInfoLabels(AddChild<ArenaTournamentMatchInfoItem>(_matchInfo.gameObject, "FinalMatchInfoItem", true)).gameObject;
 			_tournament._objectMatchInfoContain = Fill(_matchInfo).gameObject;
 			Labels(_matchInfo._objectGroupTitle);
 			GameObject _root = _window.transform.parent.gameObject;
