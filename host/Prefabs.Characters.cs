@@ -231,7 +231,7 @@ namespace Host
 				_cell._objectRanOptionList = Icons(_cell.gameObject, 3);
 				_cell._objectMainGradeIcon = Kit.RuneGradeIcon(Kit.Child(_cell.gameObject, "MainGradeIcon", false)).gameObject;
 			});
-			// The growth windows' material cells: their state ("Material"/"Selected"), the exp they give and their deck state take their
+			// The growth windows' material cells: their state ("Usable"/"Not usable"), the exp they give and their deck state take their
 			// texts, as a combination recipe's cell its pieces' count ("2/2").
 			Row<CharGridItem>("Prefabs/ManagerGUI/CharGridItem_x3", 3, _cell => Kit.Labels(Kit.Fill(_cell)._objectStuffState, _cell._objectExp, _cell._objectDeckStateLabel, _cell._objectCondition));
 			// The soul item window's rows (SoulItemInventory) and the soul item grow window's material rows (SoulItemGrowInventory);
