@@ -88,9 +88,32 @@ namespace Host
 			// The battle's points and their title.
 			Labels(_worldBoss._objectPoint, _worldBoss._objectPointTitle);
 			_worldBoss.gameObject.SetActive(true);
-			GameWidgetPartyRaid _partyRaid = Part<GameWidgetPartyRaid>(_widgetMain._objectPartyRaidWidget);
-			// The raid's dungeon name and level, its wave and its progress rate.
+			GameWidgetPartyRaid _partyRaid = Add<GameWidgetPartyRaid>(_widgetMain._objectPartyRaidWidget);
+			// The ready window, whose field places the wave that the arrows show and whose set effects follow it, and its start button,
+			// which starts only the wave in play.
+			GameObject _readyWindow = _gameManager.GetComponent<GameReadyManager>()._objectBattleReadyExtendWindow;
+			_partyRaid._objectBattleReadyWindow = _readyWindow;
+			_partyRaid._objectBattleReadyExtendStartButton = _readyWindow.GetComponent<BattleReadyExtendWindow>()._objectMainButtonsByStart;
+			Fill(_partyRaid);
+			// The dungeon's info (its name, icon, level and progress) and the wave selector (the wave and its arrows), each under the
+			// panel that the battle's start hides.
+			foreach (GameObject _part in new[] { _partyRaid._objectDungeonName, _partyRaid._objectDungeonIcon, _partyRaid._objectDungeonLevel, _partyRaid._uiProgressBar.gameObject, _partyRaid._objectProgressRate })
+			{
+				_part.transform.SetParent(_partyRaid._objectDungeonInfo.transform, false);
+			}
+			foreach (GameObject _part in new[] { _partyRaid._objectWaveText, _partyRaid._objectPrevWaveArrow, _partyRaid._objectNextWaveArrow })
+			{
+				_part.transform.SetParent(_partyRaid._objectWaveSelector.transform, false);
+			}
 			Labels(_partyRaid._objectDungeonName, _partyRaid._objectDungeonLevel, _partyRaid._objectWaveText, _partyRaid._objectProgressRate);
+			Sprites(_partyRaid._objectDungeonIcon);
+			RaidLevelColor(_partyRaid._objectDungeonLevel);
+			// Each arrow takes its state (SetButtonEnable: its collider off past the waves it can show).
+			foreach (GameObject _arrow in new[] { _partyRaid._objectPrevWaveArrow, _partyRaid._objectNextWaveArrow })
+			{
+				Add<ButtonEnable>(_arrow)._collider = Add<BoxCollider>(_arrow);
+				_arrow.SetActive(true);
+			}
 			_partyRaid.gameObject.SetActive(true);
 			// The devil castle's widget on the main widget itself, which the condition updates (SetDevilCastleIcon) go to:
 			// its root, hidden outside the mode, holds a place for each condition icon (the clear's, then terms 1-3).
@@ -112,6 +135,18 @@ namespace Host
 			ResultWindow _result = _resultStep._objectResultWindow.GetComponent<ResultWindow>();
 			_result._objectDevilCastleModeBattleStarter = Add<DevilCastleModeBattleStarter>(Child(_result.transform.parent.gameObject, "DevilCastleModeBattleStarter", true)).gameObject;
 			_result._objectWorldBossModeBattleStarter = Add<WorldBossModeBattleStarter>(Child(_result.transform.parent.gameObject, "WorldBossModeBattleStarter", true)).gameObject;
+		}
+
+		/// <summary>
+		/// A party raid level's label, whose PartyRaidLevelTextColor gives it its level's gradation (SetLevelColor): Normal's green,
+		/// Hard's orange, Hell's red (the table's three levels).
+		/// </summary>
+		static void RaidLevelColor(GameObject _label)
+		{
+			PartyRaidLevelTextColor _color = Add<PartyRaidLevelTextColor>(_label);
+			_color._objectLevelText = _label;
+			_color._colorTopArray = new[] { new Color(0.7f, 1f, 0.6f), new Color(1f, 0.85f, 0.4f), new Color(1f, 0.5f, 0.45f) };
+			_color._colorBottomArray = new[] { new Color(0.3f, 0.8f, 0.3f), new Color(1f, 0.55f, 0.1f), new Color(0.85f, 0.15f, 0.15f) };
 		}
 
 		/// <summary>

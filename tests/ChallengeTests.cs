@@ -417,6 +417,8 @@ public class ChallengeTests
 			// Longer frames, so the battle and its result mostly fit in the list's refresh cool time (a wall clock's 15 s) below.
 			EngineHost.frameStep = 0.2f;
 			PlayBattle(_session, "partyRaidBattleClear");
+			// The battle's start hid the ready screen's wave and progress with their panels, so no wave but the battle's own shows.
+			Assert.False(_raidWidget._objectWaveText.activeInHierarchy || _raidWidget._objectProgressRate.activeInHierarchy);
 			Assert.Single(_session.Requests("partyRaidBattleStart"));
 			// The progress sent is the share of the dungeon's health taken (0-100).
 			int _sent = int.Parse(new JSONObject(_session.Requests("partyRaidBattleClear")[0]).GetField("progress").str);
