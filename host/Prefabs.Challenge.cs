@@ -52,8 +52,14 @@ namespace Host
 
 			// The world boss's tile on the enemy grid: the plain grid tile's scripts.
 			EngineHost.RegisterPrefab("Prefabs/Play/BattleGridItemWorldBoss", Resources.Load("Prefabs/Play/BattleGridItem"));
-			// The world boss battle's point pop-up.
-			Resource("Prefabs/Play/BattlePointObject");
+			// The world boss battle's point pop-up: its label takes the points and their colour (SetText, SetTextColor), and it plays its
+			// clip (blank, a second long), then switches itself off.
+			GameObject _pointPopUp = Resource("Prefabs/Play/BattlePointObject");
+			BattlePointObject _point = _pointPopUp.AddComponent<BattlePointObject>();
+			_point._animation = _pointPopUp.AddComponent<Animation>();
+			_point._animList = new[] { "BattlePointUp" };
+			_point._animation.AddClip(new AnimationClip { name = "BattlePointUp", length = 1f }, "BattlePointUp");
+			Kit.Labels(Kit.Fill(_point)._objectPointText);
 			// A devil castle battle's condition icon: its title and the count left take their text by SetText.
 			GameWidgetDevilCastleIcon _castleIcon = Script<GameWidgetDevilCastleIcon>("Prefabs/Play/GameWidgetDevilCastleIcon");
 			Kit.Labels(_castleIcon._objectTitle, _castleIcon._objectCount);

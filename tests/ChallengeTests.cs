@@ -135,6 +135,8 @@ public class ChallengeTests
 			Assert.Equal(new[] { "40000", "80%" }, new[] { _info._objectRemainPoint, _info._objectProgressRate }.Select(LobbyStart.Text));
 			PlayBattle(_session, "worldbossBattleClear");
 			LobbyStart.RunUntil(() => LobbyStart.Text(_info._objectRemainPoint) == (40000 - WorldBossManager.PlayPoint).ToString());
+			// The hits' points popped up over the battle's total ("+448").
+			Assert.Contains(LobbyStart.Find<GameWidgetMainWorldBoss>()._objectTotalPointContain.GetComponentsInChildren<BattlePointObject>(true), _popUp => System.Text.RegularExpressions.Regex.IsMatch(LobbyStart.Text(_popUp._objectPointText), "^\\+[1-9][0-9]*$"));
 			Assert.True(WorldBossManager.PlayPoint > 0);
 			Assert.Empty(EngineHost.exceptions);
 		}
