@@ -135,6 +135,8 @@ public class ChallengeTests
 			Assert.Equal(new[] { "40000", "80%" }, new[] { _info._objectRemainPoint, _info._objectProgressRate }.Select(LobbyStart.Text));
 			PlayBattle(_session, "worldbossBattleClear");
 			LobbyStart.RunUntil(() => LobbyStart.Text(_info._objectRemainPoint) == (40000 - WorldBossManager.PlayPoint).ToString());
+			// The hits' points popped up over the battle's total ("+448").
+			Assert.Contains(LobbyStart.Find<GameWidgetMainWorldBoss>()._objectTotalPointContain.GetComponentsInChildren<BattlePointObject>(true), _popUp => System.Text.RegularExpressions.Regex.IsMatch(LobbyStart.Text(_popUp._objectPointText), "^\\+[1-9][0-9]*$"));
 			Assert.True(WorldBossManager.PlayPoint > 0);
 			Assert.Empty(EngineHost.exceptions);
 		}
@@ -417,6 +419,8 @@ public class ChallengeTests
 			// Longer frames, so the battle and its result mostly fit in the list's refresh cool time (a wall clock's 15 s) below.
 			EngineHost.frameStep = 0.2f;
 			PlayBattle(_session, "partyRaidBattleClear");
+			// The battle's start hid the ready screen's wave and progress with their panels, so no wave but the battle's own shows.
+			Assert.False(_raidWidget._objectWaveText.activeInHierarchy || _raidWidget._objectProgressRate.activeInHierarchy);
 			Assert.Single(_session.Requests("partyRaidBattleStart"));
 			// The progress sent is the share of the dungeon's health taken (0-100).
 			int _sent = int.Parse(new JSONObject(_session.Requests("partyRaidBattleClear")[0]).GetField("progress").str);
