@@ -84,10 +84,7 @@ namespace Host
 		static void BuildArenaContains(ArenaWindow _arena)
 		{
 			GameObject _window = _arena.gameObject;
-			ArenaNpcContain _npc = AddChild<ArenaNpcContain>(_window, "NpcContain", true);
-			Add<QusetNpcController>(_npc._objectNpc);
-			Labels(_npc._objectNpcName);
-			_arena._objectNpcContain = _npc.gameObject;
+			_arena._objectNpcContain = NpcContain(_window);
 
 			GameObject _rewardWindow = RewardListWindow(_window);
 			ArenaRewardInfoContain _rewardInfo = Add<ArenaRewardInfoContain>(Child(_window, "RewardInfoContain", true));
@@ -263,6 +260,15 @@ namespace Host
 			AddTabWindow(_window, Fill(_friends).gameObject, Fill(_members).gameObject);
 		}
 
+		/// <summary>The NPC (SetNpc: its model and name) with its help text (SetHelpText), as the arena's and the tournament's windows show it.</summary>
+		static GameObject NpcContain(GameObject _window)
+		{
+			ArenaNpcContain _npc = AddChild<ArenaNpcContain>(_window, "NpcContain", true);
+			Add<QusetNpcController>(_npc._objectNpc).gameObject.SetActive(true);
+			Labels(_npc._objectNpcName);
+			return _npc.gameObject;
+		}
+
 		/// <summary>
 		/// The tournament window (the arena link opens it in the tournament's open week): the group list
 		/// (16 cells, two one-versus-one slots, the final), whose selected group the match info contain
@@ -272,6 +278,7 @@ namespace Host
 		{
 			ArenaTournamentWindow _tournament = Add<ArenaTournamentWindow>(_window);
 			_tournament._objectCheerStatusButton = CheerStatusButton(_window);
+			_tournament._objectNpcContain = NpcContain(_window);
 			// The group cells run sideways in their panel's horizontal scroll view.
 			GameObject _panel = ScrollPanel(_window, "GroupPanel", UIScrollView.Movement.Horizontal);
 			GameObject _list = Child(_panel, "GroupItemList", true);

@@ -724,6 +724,9 @@ public class PvpTests
 			ArenaTournamentGroupInfo _group = null;
 			LobbyStart.RunUntil(() => (_group = ArenaTournamentManager.GetGroupInfo(ArenaTournamentMatchRoundType.ATMRT_ROUND_GROUP, 1)) != null);
 			Assert.Equal(new[] { "rival", "champion" }, new[] { _group.GetPlayerInfo(1).Name, _group.GetPlayerInfo(2).Name });
+			// The guide names himself and tells the tournament's help line.
+			ArenaNpcContain _npc = LobbyStart.Find<ArenaTournamentWindow>()._objectNpcContain.GetComponent<ArenaNpcContain>();
+			Assert.Equal(new[] { "Guide", "Win your matches to go up the tournament. The champion takes the top reward." }, new[] { LobbyStart.Text(_npc._objectNpcName), _npc._contentLabel.text });
 			// The bracket (titled) and its first-round matches: one shows both players' names and ranks.
 			ArenaTournamentMatchInfoItem[] _matches = null;
 			LobbyStart.RunUntil(() => (_matches = Object.FindObjectsOfType<ArenaTournamentMatchInfoItem>().Where(_i => _i._objectPlayerName1.activeSelf && _i._objectPlayerName2.activeSelf).ToArray()).Length == 1);
