@@ -699,7 +699,14 @@ namespace Host
 				Sprites(_tier._objectTierIcon);
 				Fill(Add<ChildLabelSort>(_tierObject));
 			}
-			Fill(Add<GamePlayerInfoDeck>(_card._objectContainList[2].GetComponent<PlayerUserInfoGuildWarContain>()._objectPlayerDeck));
+			// The guild war tab (GPIUT_GUILDWAR): the player's deck (the blue side's grid), his name and level with their sort, the
+			// mode's background, and his guild as the first tab's.
+			PlayerUserInfoGuildWarContain _guildWar = _card._objectContainList[2].GetComponent<PlayerUserInfoGuildWarContain>();
+			Fill(Add<DuelHistoryDeckGrid>(Fill(Add<GamePlayerInfoDeck>(_guildWar._objectPlayerDeck))._objectDeckGrid))._battleTeamType = TeamType.TEAM_BLUE;
+			Fill(Add<ChildLabelSort>(_guildWar._objectUserTitleSort));
+			Sprites(_guildWar._objectBackground);
+			GamePlayerInfoCardGuild _guildWarGuild = Fill(Add<GamePlayerInfoCardGuild>(_guildWar._objectGuild));
+			Sprites(_guildWarGuild._objectMarkIcon, _guildWarGuild._objectMarkLine);
 			NewStarDuelTab(_card._objectContainList[3].GetComponent<PlayerUserInfoNewStarDuelContain>());
 		}
 

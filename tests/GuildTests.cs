@@ -248,6 +248,8 @@ public class GuildTests
 			_castleInfo.OnClickFormation();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerUserInfoGuildWarContain>() != null && GamePlayerInfoManager.GetPlayerInfoCardByIndex(2).GetSimpleBattleDataList(GamePlayerInfoUITab.GPIUT_GUILDWAR).Count == 2);
 			Assert.Contains("\"user_index\":\"2\"", _session.Requests("guildwarDeckList").Single());
+			// The tab names his guild and its level.
+			LobbyStart.RunUntil(() => LobbyStart.Find<PlayerUserInfoGuildWarContain>()._objectGuild.GetComponent<GamePlayerInfoCardGuild>() is GamePlayerInfoCardGuild _guild && _guild._labelGuildName.text == "Another" && _guild._labelGuildLevel.text == "Lv.1");
 			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
 			_castleInfo.OnClickBattleEnter();
 			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW);
