@@ -176,6 +176,9 @@ namespace Host
 			Labels(_thanks._objectRemainText);
 			// The guild button of a player in a guild shows his guild (ShowGuildInfoByData) in the guild window's info modal.
 			Fill(Add<ShowGuildInfoModal>(_card))._objectGuildInfoModal = Lobby("GuildWindow - Modal").GetComponent<ShowGuildInfoModal>()._objectGuildInfoModal;
+			// So does a guild row of the ranking and of its first places (TopRankingGrid).
+			Add<ShowGuildInfoModal>(Lobby("TopRankingWindow - Modal"))._objectGuildInfoModal = _card.GetComponent<ShowGuildInfoModal>()._objectGuildInfoModal;
+			Add<ShowGuildInfoModal>(Lobby("Top1stRankingWindow - Modal"))._objectGuildInfoModal = _card.GetComponent<ShowGuildInfoModal>()._objectGuildInfoModal;
 			PlayerInfoOtherUserGuild _guild = Add<PlayerInfoOtherUserGuild>(_other);
 			_guild._objectCardWindow = _card;
 			_guild._objectContain = _info.gameObject;

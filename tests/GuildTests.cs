@@ -455,6 +455,11 @@ public class GuildTests
 		{
 			GameObject.Find("LobbyButtonGuildRanking").SendMessage("OnClick");
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<TopRankingWindow>() != null);
+			// A guild's row (the player's guild) opens that guild's info with its members.
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<TopRankingGridItem>().Any(_r => LobbyStart.Text(_r._objectName) == "Guild"));
+			Object.FindObjectsOfType<TopRankingGridItem>().Single(_r => LobbyStart.Text(_r._objectName) == "Guild").OnClickInfo();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<GuildInfoModal>() is GuildInfoModal _info && _info._objectGuildBaseInfoView.GetComponent<GuildBaseInfoView>()._labelName.text == "Guild" && _info.GetComponentsInChildren<GuildItemUserInfo>().Any(_row => _row._labelname.text == "local"));
+			LobbyStart.Find<GuildInfoModal>().GetComponent<ModalWindow>().OnClose();
 			LobbyStart.Find<Top1stButton>().OnClickTop1stButton();
 			Top1stRankingWindow _top1st = LobbyStart.Find<Top1stRankingWindow>();
 			TopRankingGridItem[] _rows = null;
