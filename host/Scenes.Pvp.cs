@@ -84,10 +84,7 @@ namespace Host
 		static void BuildArenaContains(ArenaWindow _arena)
 		{
 			GameObject _window = _arena.gameObject;
-			ArenaNpcContain _npc = AddChild<ArenaNpcContain>(_window, "NpcContain", true);
-			Add<QusetNpcController>(_npc._objectNpc);
-			Labels(_npc._objectNpcName);
-			_arena._objectNpcContain = _npc.gameObject;
+			_arena._objectNpcContain = NpcContain(_window);
 
 			GameObject _rewardWindow = RewardListWindow(_window);
 			ArenaRewardInfoContain _rewardInfo = Add<ArenaRewardInfoContain>(Child(_window, "RewardInfoContain", true));
@@ -263,6 +260,15 @@ namespace Host
 			AddTabWindow(_window, Fill(_friends).gameObject, Fill(_members).gameObject);
 		}
 
+		/// <summary>The NPC (SetNpc: its model and name) with its help text (SetHelpText), as the arena's and the tournament's windows show it.</summary>
+		static GameObject NpcContain(GameObject _window)
+		{
+			ArenaNpcContain _npc = AddChild<ArenaNpcContain>(_window, "NpcContain", true);
+			Add<QusetNpcController>(_npc._objectNpc).gameObject.SetActive(true);
+			Labels(_npc._objectNpcName);
+			return _npc.gameObject;
+		}
+
 		/// <summary>
 		/// The tournament window (the arena link opens it in the tournament's open week): the group list
 		/// (16 cells, two one-versus-one slots, the final), whose selected group the match info contain
@@ -272,6 +278,7 @@ namespace Host
 		{
 			ArenaTournamentWindow _tournament = Add<ArenaTournamentWindow>(_window);
 			_tournament._objectCheerStatusButton = CheerStatusButton(_window);
+			_tournament._objectNpcContain = NpcContain(_window);
 			// The group cells run sideways in their panel's horizontal scroll view.
 			GameObject _panel = ScrollPanel(_window, "GroupPanel", UIScrollView.Movement.Horizontal);
 			GameObject _list = Child(_panel, "GroupItemList", true);
@@ -692,7 +699,14 @@ namespace Host
 				Sprites(_tier._objectTierIcon);
 				Fill(Add<ChildLabelSort>(_tierObject));
 			}
-			Fill(Add<GamePlayerInfoDeck>(_card._objectContainList[2].GetComponent<PlayerUserInfoGuildWarContain>()._objectPlayerDeck));
+			// The guild war tab (GPIUT_GUILDWAR): the player's deck (the blue side's grid), his name and level with their sort, the
+			// mode's background, and his guild as the first tab's.
+			PlayerUserInfoGuildWarContain _guildWar = _card._objectContainList[2].GetComponent<PlayerUserInfoGuildWarContain>();
+			Fill(Add<DuelHistoryDeckGrid>(Fill(Add<GamePlayerInfoDeck>(_guildWar._objectPlayerDeck))._objectDeckGrid))._battleTeamType = TeamType.TEAM_BLUE;
+			Fill(Add<ChildLabelSort>(_guildWar._objectUserTitleSort));
+			Sprites(_guildWar._objectBackground);
+			GamePlayerInfoCardGuild _guildWarGuild = Fill(Add<GamePlayerInfoCardGuild>(_guildWar._objectGuild));
+			Sprites(_guildWarGuild._objectMarkIcon, _guildWarGuild._objectMarkLine);
 			NewStarDuelTab(_card._objectContainList[3].GetComponent<PlayerUserInfoNewStarDuelContain>());
 		}
 

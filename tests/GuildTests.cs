@@ -248,6 +248,8 @@ public class GuildTests
 			_castleInfo.OnClickFormation();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerUserInfoGuildWarContain>() != null && GamePlayerInfoManager.GetPlayerInfoCardByIndex(2).GetSimpleBattleDataList(GamePlayerInfoUITab.GPIUT_GUILDWAR).Count == 2);
 			Assert.Contains("\"user_index\":\"2\"", _session.Requests("guildwarDeckList").Single());
+			// The tab names his guild and its level.
+			LobbyStart.RunUntil(() => LobbyStart.Find<PlayerUserInfoGuildWarContain>()._objectGuild.GetComponent<GamePlayerInfoCardGuild>() is GamePlayerInfoCardGuild _guild && _guild._labelGuildName.text == "Another" && _guild._labelGuildLevel.text == "Lv.1");
 			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
 			_castleInfo.OnClickBattleEnter();
 			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW);
@@ -453,6 +455,11 @@ public class GuildTests
 		{
 			GameObject.Find("LobbyButtonGuildRanking").SendMessage("OnClick");
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<TopRankingWindow>() != null);
+			// A guild's row (the player's guild) opens that guild's info with its members.
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<TopRankingGridItem>().Any(_r => LobbyStart.Text(_r._objectName) == "Guild"));
+			Object.FindObjectsOfType<TopRankingGridItem>().Single(_r => LobbyStart.Text(_r._objectName) == "Guild").OnClickInfo();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<GuildInfoModal>() is GuildInfoModal _info && _info._objectGuildBaseInfoView.GetComponent<GuildBaseInfoView>()._labelName.text == "Guild" && _info.GetComponentsInChildren<GuildItemUserInfo>().Any(_row => _row._labelname.text == "local"));
+			LobbyStart.Find<GuildInfoModal>().GetComponent<ModalWindow>().OnClose();
 			LobbyStart.Find<Top1stButton>().OnClickTop1stButton();
 			Top1stRankingWindow _top1st = LobbyStart.Find<Top1stRankingWindow>();
 			TopRankingGridItem[] _rows = null;
