@@ -177,6 +177,14 @@ namespace Host
 			{
 				Kit.Fill(_effectPrefab.AddComponent<EquipBackground>())._spritePathGrade = new string[7];
 			}
+			// The two smelting effects' main option lines (SmeltingEffectResultMainValue): two rows' icon, name, value and gain
+			// ("(▲n)"), and the sub option's line.
+			foreach (GameObject _mainOption in new[] { _smeltingEffect._objectMainOption, _optionSmeltingEffect._objectMainOption })
+			{
+				SmeltingEffectResultMainValue _resultMain = Kit.FillArrays(_mainOption.AddComponent<SmeltingEffectResultMainValue>());
+				Kit.Sprites(_resultMain._objectMainIcon);
+				Kit.Labels(_resultMain._objectSub);
+			}
 			// Soul item level up's target row: ten material slots; its effect.
 			GameObject _soulItemTarget = Resource("Prefabs/SoulItemWindow/SoulItemLevelupTargetGridItem");
 			Kit.Fill(_soulItemTarget.AddComponent<SoulItemLevelupTargetGridItem>())._objectStuffIconArray = Icons(_soulItemTarget, 10);

@@ -740,6 +740,9 @@ public class CharacterTests
 			// Its result effect plays, then its OK closes it and brings the window's panel back.
 			EquipmentSmeltingResultEffect _result = _contain._objectResultEff.GetComponent<EquipmentSmeltingResultEffect>();
 			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
+			// Its main option line reads the smelted rune's attack and its gain over the rune's 20.
+			SmeltingEffectResultMainValue _mainLine = _result.GetComponentInChildren<SmeltingEffectResultMainValue>();
+			Assert.Equal("Attack 21 (▲1)", _mainLine._labelMainName[0].text + " " + _mainLine._labelMainValue[0].text + " " + _mainLine._labelIncrementValue[0].text);
 			_result.OnClose();
 			Assert.False(_result.gameObject.activeSelf);
 			Assert.Equal(Vector3.zero, _contain._transEquipSmelting.localPosition);
@@ -852,6 +855,9 @@ public class CharacterTests
 			// Its result effect plays, then its OK closes it and brings the window's panel back.
 			EquipmentOptionSmeltingResultEffect _result = _contain._objectResultEff.GetComponent<EquipmentOptionSmeltingResultEffect>();
 			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
+			// Its main option line reads the rune's attack, which the option smelting leaves as it was.
+			SmeltingEffectResultMainValue _mainLine = _result.GetComponentInChildren<SmeltingEffectResultMainValue>();
+			Assert.Equal("Attack 20", _mainLine._labelMainName[0].text + " " + _mainLine._labelMainValue[0].text);
 			_result.OnClose();
 			Assert.False(_result.gameObject.activeSelf);
 			Assert.Equal(Vector3.zero, _contain._transEquipSmelting.localPosition);
