@@ -404,6 +404,8 @@ namespace Host
 			_window._objectDailyMissionWindow = Fill(Add<DailyMissionWindow>(Child(_mission, "DailyMissionWindow", true))).gameObject;
 			DailyMissionWindow _dailyMission = _window._objectDailyMissionWindow.GetComponent<DailyMissionWindow>();
 			Labels(_dailyMission._objectLimitTime, _dailyMission._objectProgressCountText);
+			// The lobby's mission button count, which a daily reward's claim refreshes.
+			_window._objectMissionButtonCount = s_uiMoveController.transform.parent.GetComponent<LobbyCreator>()._objectMainInfo.GetComponent<MainInfo>()._objectMissionButtonCount;
 			Fill(_window);
 			BuildMissionRewardInfo(_window);
 			GameObject _daily = MissionList<MissionInventory>(_mission, "MissionInventory");

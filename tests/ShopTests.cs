@@ -146,6 +146,8 @@ public class ShopTests
 			LobbyStart.RunUntil(() => _session.Requests("missionReward").Count == 1 && _session.Requests("missionMileageReward").Count == 1);
 			GameObject _notice = FindObjectManager.instance.GetObject("GetRewardNoticePopup");
 			LobbyStart.RunUntil(() => LobbyStart.Text(_notice.GetComponent<GetRewardNoticePopup>()._objectRewardText) == "You got Gold x500.");
+			// The day's main mission (1/1 on the lobby's mission button) is claimed: the button's count goes.
+			Assert.Equal(string.Empty, LobbyStart.Find<MainInfo>()._objectMissionButtonCount.GetComponent<MissionMainButtonCount>()._labelmissionCount.text);
 			Close(_window.gameObject);
 			OpenMissionsOn(MissionTerm.MISSION_TERM_WEEK);
 			int _jewelry = UserDataManager.UserData.GetJewelry();
