@@ -426,6 +426,8 @@ namespace Host
 					LabelButton(_story.gameObject)._collider = Add<BoxCollider>(_story.gameObject);
 					// Its progress ("2/2": the illustration and sub-stories seen) takes its text.
 					Labels(_story._objectProgress);
+					// Its "new" badge (DictionaryNewIcon) shows its sub-stories' title.
+					NewIcon(_story._objectNewCharIcon);
 					// Name colours by star (1-7), read as star - 1; the name takes its text.
 					_cardItem._colorNormalChar = NameColors(NameNormal);
 					_cardItem._colorAwakeChar = NameColors(NameAwake);
@@ -478,6 +480,8 @@ namespace Host
 					_cell._colorAwakeChar = NameColors(NameAwake);
 					_cell._colorAwakenCompletChar = NameColors(NameAwakenComplete);
 					Labels(Fill(_cell)._objectCharName);
+					// Its "new" badge (DictionaryNewIcon) shows its set's title.
+					NewIcon(_cell._objectNewIcon);
 					_row._objectGridItemIconList.Add(_cell.gameObject);
 				}
 			}

@@ -902,6 +902,8 @@ public class CharacterTests
 			Assert.All(UnityEngine.Object.FindObjectsOfType<DictionaryCharGridItem>().Where(_card => _card.gameObject.activeInHierarchy && _shown.GetValue(_card) != null),
 				_card => Assert.Equal("New", LobbyStart.Text(_card._objectNewChar.GetComponent<DictionaryNewIcon>()._NewCharlabel)));
 			Assert.Equal("New", LobbyStart.Text(LobbyStart.Find<CharSetContain>()._NewCharIconList[1].GetComponent<DictionaryNewIcon>()._NewCharlabel));
+			// Character 101's story button (its sub-stories of the new title) shows the one story badge, which reads "New".
+			Assert.Equal(new[] { "New" }, UnityEngine.Object.FindObjectsOfType<DictionaryCharStoryButton>().Where(_button => _button._objectNewCharIcon.activeInHierarchy).Select(_button => LobbyStart.Text(_button._objectNewCharIcon.GetComponent<DictionaryNewIcon>()._NewCharlabel)));
 			// Character 102's first reward (its collection state 0) is claimable: its card's progress reads 1 of its 2 rewards,
 			// its row's button "Claim", and the button's tap claims it.
 			DictionaryCharCollectionButton _collection = UnityEngine.Object.FindObjectsOfType<DictionaryCharCollectionButton>().Single(_button => _button.gameObject.activeInHierarchy
@@ -926,6 +928,8 @@ public class CharacterTests
 			// The soul item book's tab (1) fills its grid with the character's cell.
 			_dictionary.GetComponent<TabWindow>()._objectButtonList[1].SendMessage("OnPress", true);
 			Assert.Equal("Knight", LobbyStart.Text(UnityEngine.Object.FindObjectOfType<DictionarySoulItemGridItem>()._objectCharName));
+			// Its soul item set is of the new title: its badge reads "New".
+			Assert.Equal("New", LobbyStart.Text(UnityEngine.Object.FindObjectOfType<DictionarySoulItemGridItem>()._objectNewIcon.GetComponent<DictionaryNewIcon>()._NewCharlabel));
 			// The dictionary closes by its own close tap.
 			_dictionary.SendMessage("OnClose");
 			Assert.False(_dictionary.activeSelf);
