@@ -249,6 +249,8 @@ namespace Host
 			_effect._colorAwakenCompletChar = NameColors(NameAwakenComplete);
 			_effect._objectAllReciveResult = BuildScoutResult(_scout);
 			_window._objectCharScoutEffect = Fill(_effect).gameObject;
+			// The lobby's main info, whose currency bar shows the tab's and the bought goods' currencies.
+			_window._objectMainInfo = s_uiMoveController.transform.parent.GetComponent<LobbyCreator>()._objectMainInfo;
 			Fill(_window);
 			// The window's and the effect's mileage (gained and held), the effect's buy-again button (its buyable check) and price icon.
 			MileageInfo(_window._objectMileageInfo);

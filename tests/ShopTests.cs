@@ -359,6 +359,8 @@ public class ShopTests
 			LobbyStart.RunUntil(() => SoulItemInvenManager.GetTotalSoulItemInvenByIndex(909) != null);
 			Assert.Contains("\"goods_index\":\"104\"", _session.Requests("scoutShopBuy")[2]);
 			Assert.Equal(_jewelry - 100 - 300 - 100, UserDataManager.UserData.GetJewelry());
+			// The lobby's top bar shows the bought box's currency alone: the jewels left.
+			Assert.Equal(new[] { UserDataManager.UserData.GetJewelry().ToString() }, LobbyStart.Find<MainInfo>().GetComponentsInChildren<MyInfoCurrency>().Where(_c => _c.gameObject.activeSelf).Select(_c => _c._labelCurrency.text));
 			Assert.Empty(EngineHost.exceptions);
 			Close(_window.gameObject);
 		}
