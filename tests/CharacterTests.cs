@@ -740,6 +740,9 @@ public class CharacterTests
 			// Its result effect plays, then its OK closes it and brings the window's panel back.
 			EquipmentSmeltingResultEffect _result = _contain._objectResultEff.GetComponent<EquipmentSmeltingResultEffect>();
 			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
+			// Its main option line reads the smelted rune's attack and its gain over the rune's 20.
+			SmeltingEffectResultMainValue _mainLine = _result.GetComponentInChildren<SmeltingEffectResultMainValue>();
+			Assert.Equal("Attack 21 (▲1)", _mainLine._labelMainName[0].text + " " + _mainLine._labelMainValue[0].text + " " + _mainLine._labelIncrementValue[0].text);
 			_result.OnClose();
 			Assert.False(_result.gameObject.activeSelf);
 			Assert.Equal(Vector3.zero, _contain._transEquipSmelting.localPosition);
@@ -852,6 +855,9 @@ public class CharacterTests
 			// Its result effect plays, then its OK closes it and brings the window's panel back.
 			EquipmentOptionSmeltingResultEffect _result = _contain._objectResultEff.GetComponent<EquipmentOptionSmeltingResultEffect>();
 			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
+			// Its main option line reads the rune's attack, which the option smelting leaves as it was.
+			SmeltingEffectResultMainValue _mainLine = _result.GetComponentInChildren<SmeltingEffectResultMainValue>();
+			Assert.Equal("Attack 20", _mainLine._labelMainName[0].text + " " + _mainLine._labelMainValue[0].text);
 			_result.OnClose();
 			Assert.False(_result.gameObject.activeSelf);
 			Assert.Equal(Vector3.zero, _contain._transEquipSmelting.localPosition);
@@ -896,6 +902,8 @@ public class CharacterTests
 			Assert.All(UnityEngine.Object.FindObjectsOfType<DictionaryCharGridItem>().Where(_card => _card.gameObject.activeInHierarchy && _shown.GetValue(_card) != null),
 				_card => Assert.Equal("New", LobbyStart.Text(_card._objectNewChar.GetComponent<DictionaryNewIcon>()._NewCharlabel)));
 			Assert.Equal("New", LobbyStart.Text(LobbyStart.Find<CharSetContain>()._NewCharIconList[1].GetComponent<DictionaryNewIcon>()._NewCharlabel));
+			// Character 101's story button (its sub-stories of the new title) shows the one story badge, which reads "New".
+			Assert.Equal(new[] { "New" }, UnityEngine.Object.FindObjectsOfType<DictionaryCharStoryButton>().Where(_button => _button._objectNewCharIcon.activeInHierarchy).Select(_button => LobbyStart.Text(_button._objectNewCharIcon.GetComponent<DictionaryNewIcon>()._NewCharlabel)));
 			// Character 102's first reward (its collection state 0) is claimable: its card's progress reads 1 of its 2 rewards,
 			// its row's button "Claim", and the button's tap claims it.
 			DictionaryCharCollectionButton _collection = UnityEngine.Object.FindObjectsOfType<DictionaryCharCollectionButton>().Single(_button => _button.gameObject.activeInHierarchy
@@ -920,6 +928,8 @@ public class CharacterTests
 			// The soul item book's tab (1) fills its grid with the character's cell.
 			_dictionary.GetComponent<TabWindow>()._objectButtonList[1].SendMessage("OnPress", true);
 			Assert.Equal("Knight", LobbyStart.Text(UnityEngine.Object.FindObjectOfType<DictionarySoulItemGridItem>()._objectCharName));
+			// Its soul item set is of the new title: its badge reads "New".
+			Assert.Equal("New", LobbyStart.Text(UnityEngine.Object.FindObjectOfType<DictionarySoulItemGridItem>()._objectNewIcon.GetComponent<DictionaryNewIcon>()._NewCharlabel));
 			// The dictionary closes by its own close tap.
 			_dictionary.SendMessage("OnClose");
 			Assert.False(_dictionary.activeSelf);
