@@ -179,6 +179,8 @@ public class CampaignTests
 			Assert.Contains("\"battle_result\":\"2\"", _session.Requests("userCampaignStageClear")[0]);
 			Assert.False(_title._objectWin.activeSelf);
 			Assert.Equal("Defeat", LobbyStart.Text(_title._objectLose));
+			// The result's reward row reads that none came.
+			Assert.Equal("No rewards this time.", LobbyStart.Text(LobbyStart.Find<ResultReward>()._objectEmptyMent));
 			Assert.Equal(_gold, UserDataManager.UserData.GetGold());
 			Assert.Equal(_exp, UserDataManager.UserData.GetExp());
 		}

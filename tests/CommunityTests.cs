@@ -291,6 +291,8 @@ public class CommunityTests
 			Row("AcceptFriendContain").Button1OnClick();
 			LobbyStart.RunUntil(() => FriendManager.IsFriend(9002));
 			Assert.Contains("\"302\"", _session.Requests("friendRequestOK")[0]);
+			// Its one request accepted, the tab's empty list reads so.
+			Assert.Equal("No friend requests received.", LobbyStart.Text(GameObject.Find("AcceptFriendContain").transform.Find("Empty").gameObject));
 
 			GameObject.Find("TabButton0").SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => Row("MyFriendListContain") != null && _session.Requests("selectFriendList").Count == 3);

@@ -305,6 +305,11 @@ public class PvpTests
 			Assert.Equal(CharInfoData.GetCharBasicByUniqueCode(103)._name, _heroCard.GetComponentInChildren<CharDisplay>()._labelName.text);
 			CloseByItsOwnTap(_heroCard.gameObject);
 			CloseByItsOwnTap(_window._objectBanCharListWindow);
+			// The popular heroes open on the new-star duel's tab, which asks for its heroes.
+			_window.OnClickPopularChar();
+			LobbyStart.RunUntil(() => _session.Requests("selectNewStarDuelCharRank").Count == 3);
+			Assert.Equal("The heroes most picked in new star duels, by week.", LobbyStart.Text(_window._objectPopularCharWindow.GetComponent<PopularCharWindow>()._objectHelpText));
+			_window._objectPopularCharWindow.SendMessage("OnClose");
 
 			// The mode's ranking (its two pages), a row a ranker.
 			_window.OnClickTopRank();
@@ -461,6 +466,8 @@ public class PvpTests
 			// The card's frame, thanks, guild and achievement labels read.
 			PlayerUserInfoContain _info = LobbyStart.Find<PlayerUserInfoContain>();
 			Reads(_info._otherUserLeaderFrameShowButton, _info._objectThankyouPoint, _info._objectGuild, _info._objectAchievement);
+			// His achievement's picture is his score's (0).
+			Assert.Equal("icon_score_0", _info._objectAchievement.GetComponent<UISprite>().spriteName);
 
 			LobbyStart.Find<PlayerInfoCardWindow>()._objectButtonList[(int)GamePlayerInfoUITab.GPIUT_DUEL].SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => GamePlayerInfoManager.GetPlayerInfoCardByIndex(2).GetSimpleBattleDataList(GamePlayerInfoUITab.GPIUT_DUEL).Count == 2);

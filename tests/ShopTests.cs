@@ -442,6 +442,10 @@ public class ShopTests
 			CostumeShopViewer _viewer = null;
 			LobbyStart.RunUntil(() => (_viewer = Object.FindObjectOfType<CostumeShopViewer>()) != null);
 			Assert.Equal("Parade Armor\nKnight", LobbyStart.Text(_viewer._labelCostumeName));
+			// The second counter is the costume ticket's (resource 8109), with its icon.
+			MyInfoCurrency[] _counters = LobbyStart.Find<CostumeShopWindow>()._transformCurrencyParent.GetComponentsInChildren<MyInfoCurrency>();
+			LobbyStart.RunUntil(() => !string.IsNullOrEmpty(_counters[0]._objectIcon.GetComponent<UISprite>().spriteName));
+			Assert.Equal("res_8109", _counters[1]._objectIcon.GetComponent<UISprite>().spriteName);
 			_viewer.OnClickCostumeBuyButton();
 			GameObject _box = FindObjectManager.instance.GetObject("MessageBox");
 			LobbyStart.RunUntil(() => _box.activeInHierarchy);

@@ -42,6 +42,14 @@ public class TerritoryTests
 			TerritorialObjectInfoComplete _complete = TapArea<TerritorialObjectInfoComplete>("Area 1");
 			// The area's panel is titled with its name.
 			Assert.Equal("Area 1", LobbyStart.Text(LobbyStart.Find<TerritorialObjectInfo>()._objectTitle));
+			// Its box icon's tap shows its success box's card (box 6), its resource icon's the resource's.
+			GameObject _viewer = FindObjectManager.instance.GetObject("ViewerCardWindow");
+			LobbyStart.TapIcon(LobbyStart.Find<TerritorialObjectInfo>(), 6);
+			string _box = _viewer.GetComponentInChildren<RandomBoxViewer>()._labelTitle.text;
+			_viewer.GetComponent<ViewerCardWindow>().OnClose();
+			LobbyStart.TapIcon(LobbyStart.Find<TerritorialObjectInfo>(), 0);
+			Assert.Equal(new[] { "[ffffff]Treasure Box[-]", "[ffffff]Iron Ore[-]" }, new[] { _box, _viewer.GetComponentInChildren<ResourcesViewer>()._labelName.text });
+			_viewer.GetComponent<ViewerCardWindow>().OnClose();
 			_complete.OnClickReExtraction();
 			TerritoryInvenBasic _area = TerritorialManager.GetTerritoryInvenBasicByObjectIndex(1);
 			LobbyStart.RunUntil(() => !_area.IsComplete());
