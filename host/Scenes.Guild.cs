@@ -38,7 +38,21 @@ namespace Host
 			_list._objectOwner = _window;
 			Fill(Add<TerritorialStaticCamera>(_list._camera.gameObject))._camera = _list._camera;
 
-			TerritorialObjectInfo _info = Fill(Add<TerritorialObjectInfo>(_expansion._objectTerritorialObjectInfo));
+			TerritorialObjectInfo _info = Add<TerritorialObjectInfo>(_expansion._objectTerritorialObjectInfo);
+			// The area's defender slots, as many as an area holds (TerritorialBasicList's _defenceCharLimit, 5): each a button
+			// whose character icon takes its image, its tap sending the panel OnCharIconClick, which opens the lobby's hero card.
+			_info._objectCharCardSimpleWindow = Lobby("CharCardSimpleWindow");
+			_info._objectCharIconList = new GameObject[5];
+			for (int i = 0; i < _info._objectCharIconList.Length; i++)
+			{
+				GameObject _button = Child(_info.gameObject, "CharButton" + i, true);
+				Add<BoxCollider>(_button);
+				TerritorialOccupiedInfoCharButton _slot = Fill(Add<TerritorialOccupiedInfoCharButton>(_button));
+				Sprites(_slot._objectCharIcon);
+				_slot._objectMainWindow = _info.gameObject;
+				_info._objectCharIconList[i] = _button;
+			}
+			Fill(_info);
 			_info._objectTerritorialExpansion = _window;
 			// The area's title, owner and defence record take their texts; the empty area's extraction and exp lines theirs.
 			Labels(_info._objectTitle, _info._objectUserName, _info._objectDefenceInfo);
@@ -478,7 +492,9 @@ namespace Host
 		{
 			MyGuild _my = AddChild<MyGuild>(_contain, "MyGuild", false);
 			_my._objectGuildWindow = _window;
-			Labels(Fill(Add<GuildButtons>(_my._objectGuildButtons))._objectSecession);
+			GuildButtons _buttons = Fill(Add<GuildButtons>(_my._objectGuildButtons));
+			Labels(_buttons._objectSecession);
+			AdmissionSwitch(_buttons._objectAdmissionTypeButton);
 			Labels(Fill(Add<GuildBaseInfoView>(_my._objectGuildBaseInfoView))._objectExp);
 			GameObject _memberPanel = ListPanel(_my._objectGuildMemberList);
 			Add<UIWrapContent>(_my._objectGuildMemberList);
@@ -521,8 +537,22 @@ namespace Host
 			_marks._ownerWindow = _new.gameObject;
 			Fill(_marks);
 			Fill(Add<CreateGuildButton>(_new._objectGuildCreateButton));
-			Add<ToggleButton>(_new._objectAdmissionTypeButton);
+			AdmissionSwitch(_new._objectAdmissionTypeButton);
 			return _new.gameObject;
+		}
+
+		/// <summary>
+		/// The join-type switch (ToggleButton), active: its icon shows the state it is set to (SetCheck), on for free joining, off
+		/// for joining by approval.
+		/// </summary>
+		static void AdmissionSwitch(GameObject _button)
+		{
+			ToggleButton _switch = Add<ToggleButton>(_button);
+			_switch._itemIcon = Child(_button, "Icon", true);
+			Sprites(_switch._itemIcon);
+			_switch._checkItemName = "button_on";
+			_switch._unCheckItemName = "button_off";
+			_button.SetActive(true);
 		}
 
 		static void BuildGuildBoardWindow()

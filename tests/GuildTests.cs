@@ -53,6 +53,8 @@ public class GuildTests
 			Assert.True(_session.Requests("guildMemberList").Count > _memberLists);
 			Assert.Equal(GuildMemberPosition.GMP_MASTER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(1).GetMemberType());
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<MemberGridItem>().Length == 2);
+			// The master's join-type switch shows the guild's free joining.
+			Assert.Equal("button_on", _my._objectGuildButtons.GetComponent<GuildButtons>()._objectAdmissionTypeButton.GetComponentInChildren<UISprite>().spriteName);
 			// Its exp line: the guild's exp and the level's need (100 + level squared), coloured.
 			Assert.Equal("[FFFFFFFF]Guild EXP 150/[-][A9A9A9FF]101[-]", LobbyStart.Text(_my._objectGuildBaseInfoView.GetComponent<GuildBaseInfoView>()._objectExp));
 			GuildItemUserInfo[] _rows = Object.FindObjectsOfType<GuildItemUserInfo>();
