@@ -160,9 +160,11 @@ public class GuildTests
 			GuildInfoModal _info = null;
 			LobbyStart.RunUntil(() => (_info = Object.FindObjectOfType<GuildInfoModal>()) != null && _info._objectRegistButton.activeSelf);
 			Assert.Equal(2, Object.FindObjectsOfType<MemberGridItem>().Length);
+			Assert.DoesNotContain(UserDataManager.UserData.GetID(), Object.FindObjectsOfType<GuildItemUserInfo>().Select(_row => _row._labelname.text));
 			_info.OnClickRegister();
 			LobbyStart.Find<MessageBox>().OnOk();
 			LobbyStart.RunUntil(() => GuildManager.IsGuild() && Object.FindObjectOfType<MyGuild>() != null);
+			Assert.Equal("My guild", Named("GuildWindow - Modal").GetComponent<GuildWindow>()._labelMainTapTitle.text);
 			_info.GetComponent<ModalWindow>().OnClose();
 			Assert.Null(Object.FindObjectOfType<GuildInfoModal>());
 			uint _joined = GuildManager.GetMyGuildHomeInfo().GetGuildIndex();
@@ -636,6 +638,7 @@ public class GuildTests
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<GuildInfoModal>() != null && (_members = LobbyStart.Find<GuildInfoModal>().GetComponentsInChildren<GuildItemUserInfo>()).Length > 0);
 			Assert.Contains("\"guild_index\":\"2\"", _session.Requests("guildMemberList").Last());
 			Assert.DoesNotContain(UserDataManager.UserData.GetID(), _members.Select(_row => _row._labelname.text));
+			Assert.Equal("Master", _members.Single(_row => _row._labelname.text == "Elder")._labelMemberType.text);
 			LobbyStart.Find<GuildInfoModal>().GetComponent<ModalWindow>().OnClose();
 			_invitation.OnClickButton2();
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<GuildListGridItem>().Length == 0);
@@ -653,6 +656,17 @@ public class GuildTests
 			_find.SearchOnClick();
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<GuildListGridItem>().Select(_row => _row._labelName.text).SequenceEqual(new[] { "Another" }));
 			Assert.Contains("\"search_name\":\"Another\"", _session.Requests("refreshGuildFindIdList").Last());
+		}
+		// The invitation's Accept joins guild 2, whose list then holds the player as a member: the window opens on his guild.
+		using (Program.Session _session = LobbyStart.Start("guildInvitation"))
+		{
+			OpenNewGuild();
+			PressGuildTab((int)GuildWindowMainMenuIndex.GWMMI_INVITATION_BUTTON);
+			GuildListGridItem _invitation = null;
+			LobbyStart.RunUntil(() => (_invitation = Object.FindObjectsOfType<GuildListGridItem>().SingleOrDefault()) != null);
+			_invitation.OnClickButton1();
+			LobbyStart.RunUntil(() => GuildManager.IsGuild() && Object.FindObjectOfType<MyGuild>() != null);
+			Assert.Equal("My guild", Named("GuildWindow - Modal").GetComponent<GuildWindow>()._labelMainTapTitle.text);
 		}
 	}
 
