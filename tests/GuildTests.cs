@@ -65,7 +65,7 @@ public class GuildTests
 			int _cards = _session.Requests("selectOtherUserData").Count;
 			_rows.Single(_row => _row._labelname.text == "Member").GetComponentInParent<MemberGridItem>().OnClickMemberButton();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() != null && _session.Requests("selectOtherUserData").Count > _cards);
-			Assert.Contains("\"user_index\":\"2\"", _session.Requests("selectOtherUserData").Last());
+			Assert.Contains("\"user_index\":\"7\"", _session.Requests("selectOtherUserData").Last());
 			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
 
 			int _gold = UserDataManager.UserData.GetGold();
@@ -250,14 +250,14 @@ public class GuildTests
 			LobbyStart.RunUntil(() => (_castleInfo = Object.FindObjectOfType<GuildWarsCastleInfo>()) != null && Object.FindObjectOfType<GuildWarsCastleInfoEnemyTeam>() != null);
 			// The formation: the castle owner's guild war deck on the player card.
 			_castleInfo.OnClickFormation();
-			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerUserInfoGuildWarContain>() != null && GamePlayerInfoManager.GetPlayerInfoCardByIndex(2).GetSimpleBattleDataList(GamePlayerInfoUITab.GPIUT_GUILDWAR).Count == 2);
-			Assert.Contains("\"user_index\":\"2\"", _session.Requests("guildwarDeckList").Single());
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerUserInfoGuildWarContain>() != null && GamePlayerInfoManager.GetPlayerInfoCardByIndex(6).GetSimpleBattleDataList(GamePlayerInfoUITab.GPIUT_GUILDWAR).Count == 2);
+			Assert.Contains("\"user_index\":\"6\"", _session.Requests("guildwarDeckList").Single());
 			// The tab names his guild and its level.
-			LobbyStart.RunUntil(() => LobbyStart.Find<PlayerUserInfoGuildWarContain>()._objectGuild.GetComponent<GamePlayerInfoCardGuild>() is GamePlayerInfoCardGuild _guild && _guild._labelGuildName.text == "Another" && _guild._labelGuildLevel.text == "Lv.1");
+			LobbyStart.RunUntil(() => LobbyStart.Find<PlayerUserInfoGuildWarContain>()._objectGuild.GetComponent<GamePlayerInfoCardGuild>() is GamePlayerInfoCardGuild _guild && _guild._labelGuildName.text == "Rival" && _guild._labelGuildLevel.text == "Lv.1");
 			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
 			_castleInfo.OnClickBattleEnter();
 			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW);
-			Assert.Contains("\"enemy_index\":\"2\"", _session.Requests("requestGuildwarBattleJoin").Single());
+			Assert.Contains("\"enemy_index\":\"6\"", _session.Requests("requestGuildwarBattleJoin").Single());
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_GUILDWARS, BattlePlayManager.GetBattleModeType());
 			// The ready screen's refresh asks the castle's log again (the player's lost attack): its points stay 10, and it is still attacked.
 			GuildwarBattleReadyExtendPointInfo _point = null;
@@ -612,7 +612,7 @@ public class GuildTests
 			_ask.OnOk();
 			LobbyStart.RunUntil(() => LobbyStart.Text(_member._objectSubMasterChangeButton) == "Dismiss sub-master");
 			Assert.Contains("\"member_type\":\"" + (int)GuildMemberPosition.GMP_SUB_MASTER + "\"", _session.Requests("guildPositionChange").Single());
-			Assert.Equal(GuildMemberPosition.GMP_SUB_MASTER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(2).GetMemberType());
+			Assert.Equal(GuildMemberPosition.GMP_SUB_MASTER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(7).GetMemberType());
 
 			// The view's reward list shows the guild's levels; the row of the guild's level claims today's reward.
 			GuildRewardItem[] _levels = null;
@@ -637,7 +637,7 @@ public class GuildTests
 			OpenNewGuild();
 			PressGuildTab((int)GuildWindowMainMenuIndex.GWMMI_INVITATION_BUTTON);
 			GuildListGridItem _invitation = null;
-			LobbyStart.RunUntil(() => (_invitation = Object.FindObjectsOfType<GuildListGridItem>().SingleOrDefault(_row => _row._labelName.text == "Other")) != null);
+			LobbyStart.RunUntil(() => (_invitation = Object.FindObjectsOfType<GuildListGridItem>().SingleOrDefault(_row => _row._labelName.text == "Rival")) != null);
 			Assert.Equal("Decline", LobbyStart.Text(_invitation._objectButton2));
 			// The inviting guild's info lists its own members, the player (in no guild yet) not among them.
 			_invitation.OnClickInfo();
@@ -694,7 +694,7 @@ public class GuildTests
 			Assert.Contains("\"enemy_guild_index\":\"2\"", _session.Requests("requestGuildwarBattleHistory").Single());
 			Assert.Equal("+0", LobbyStart.Text(_row._objectTotalScore));
 			GuildWarsBattleLogAttackInfo _attack = _row._objectAttackInfos[0].GetComponent<GuildWarsBattleLogAttackInfo>();
-			Assert.Equal("1.rival", _attack._labelText.text);
+			Assert.Equal("1.Elder", _attack._labelText.text);
 			Assert.Equal("No attack", _row._objectAttackInfos[1].GetComponent<GuildWarsBattleLogAttackInfo>()._labelText.text);
 			Assert.Equal("Attacks left " + (GuildWarManager.GetGuildwarMaxAttackCount() - 1) + "/" + GuildWarManager.GetGuildwarMaxAttackCount(), LobbyStart.Text(LobbyStart.Find<GuildWarsBattleLogMyTeamContain>()._objectAttackCount));
 			_log.GetComponent<ModalWindow>().OnClose();
@@ -705,11 +705,11 @@ public class GuildTests
 			LobbyStart.RunUntil(() => (_castleLog = Object.FindObjectOfType<GuildWarsCastleLogGridItem>()) != null);
 			Assert.Equal("local", _castleLog._labelname.text);
 			Assert.True(_castleLog._objectDefenceSuccess.activeSelf);
-			// The player's own castle logs the rival's attack, which it held.
+			// The player's own castle logs the enemy guild master's attack, which it held.
 			Object.FindObjectsOfType<GuildWarsCastle>().Single(_castle => !_castle.GetComponentInChildren<GuildwarObjectAnimationPlay>().name.StartsWith("GuildWarsCastleEnemy")).OnClickShowInfo();
 			GuildWarsCastleInfoMyTeam _myTeam = null;
 			LobbyStart.RunUntil(() => (_myTeam = Object.FindObjectOfType<GuildWarsCastleInfoMyTeam>()) != null && (_castleLog = _myTeam.GetComponentInChildren<GuildWarsCastleLogGridItem>()) != null);
-			Assert.Equal("rival", _castleLog._labelname.text);
+			Assert.Equal("Elder", _castleLog._labelname.text);
 			Assert.True(_castleLog._objectDefenceSuccess.activeSelf);
 		}
 	}
