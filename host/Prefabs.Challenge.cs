@@ -18,7 +18,9 @@ namespace Host
 			{
 				_milestone._transIconParent.Add(Part<Transform>(_milestone.gameObject, "Icon" + i));
 			}
-			Script<WorldBossTopRankingGridItem>("Prefabs/WorldBoss/WorldBossTopRankingGridItem");
+			// A row of the top ranking: its rank, player's name and level, score and play count take their text.
+			WorldBossTopRankingGridItem _topRankRow = Script<WorldBossTopRankingGridItem>("Prefabs/WorldBoss/WorldBossTopRankingGridItem");
+			Kit.Labels(_topRankRow._objectRank, _topRankRow._objectUserName, _topRankRow._objectLevel, _topRankRow._objectScore, _topRankRow._objectTotalPlayCount);
 			// A row of the player's group: its rank, player's name and score take their text.
 			WorldBossMyGroupRankingGridItem _groupRankRow = Script<WorldBossMyGroupRankingGridItem>("Prefabs/WorldBoss/WorldBossMyGroupRankingGridItem");
 			Kit.Labels(_groupRankRow._objectRank, _groupRankRow._objectUserName, _groupRankRow._objectScore);
@@ -63,7 +65,8 @@ namespace Host
 			DevilCastleGridItem _floorRow = Script<DevilCastleGridItem>("Prefabs/DevilCastle/DevilCastleGridItem");
 			Kit.Labels(_floorRow._objectFloor);
 			Kit.Sprites(_floorRow._objectFriendCharIcon);
-			Script<DevilCastleFriendGridItem>("Prefabs/DevilCastle/DevilCastleFriendGridItem");
+			// A friend row of the helper list: its name takes its text.
+			Kit.Labels(Script<DevilCastleFriendGridItem>("Prefabs/DevilCastle/DevilCastleFriendGridItem")._objectUserName);
 			Kit.Labels(Script<DevilCastleScoreIcon>("Prefabs/DevilCastle/DevilCastleScoreIcon")._objectScore);
 			DevilCastleRewardInfoItem _rewardItem = Script<DevilCastleRewardInfoItem>("Prefabs/DevilCastle/DevilCastleRewardInfoItem");
 			Kit.Labels(_rewardItem._objectTitle, _rewardItem._objectCondition);

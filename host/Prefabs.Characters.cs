@@ -15,8 +15,8 @@ namespace Host
 			_detail._colorNormalCharName = Kit.NameColors(Kit.NameNormal);
 			_detail._colorAwakeCharName = Kit.NameColors(Kit.NameAwake);
 			_detail._colorAwakenCompletCharName = Kit.NameColors(Kit.NameAwakenComplete);
-			// Its picture takes the character's card image.
-			Kit.Sprites(_detail._objectCharacter);
+			// Its picture takes the character's card image, its type background the type's.
+			Kit.Sprites(_detail._objectCharacter, _detail._objectCharTypeBack);
 			// The viewer's view is the CharDisplay that names the character, as the battle pause card's.
 			Kit.ViewerDisplay(Kit.Fill(Resource("Prefabs/ViewerGUI/CharacterViewer").AddComponent<CharacterViewer>()));
 
@@ -78,6 +78,8 @@ namespace Host
 			_soulItemIcon.AddComponent<IconSelectTrigger>();
 			SoulItemIcon _soulItemIconScript = Kit.Fill(_soulItemIcon.AddComponent<SoulItemIcon>());
 			Kit.Sprites(_soulItemIconScript._objectIcon, _soulItemIconScript._objectTypeBackground, _soulItemIconScript._objectTypeActive);
+			// Its marks as a material: disabled (SetDisable) and not usable (SetUsable).
+			Kit.Fill(_soulItemIcon.AddComponent<IconSetResource>());
 			// The soul item shop's legend select button: its character and currency icons take their images, its price its text,
 			// and its buy button lays out its labels (Sort).
 			LegendSoulItemSelectButton _legendButton = Kit.Fill(Resource("Prefabs/SoulItemWindow/LegendStarSoulItemSelectButton").AddComponent<LegendSoulItemSelectButton>());
@@ -96,10 +98,9 @@ namespace Host
 			EquipIcon _equipIcon = Kit.Fill(_equipIconPrefab.AddComponent<EquipIcon>());
 			Kit.Sprites(_equipIcon._objectIcon1, _equipIcon._objectIcon2);
 			Kit.Labels(_equipIcon._objectLevel);
-			EquipBackground _equipBackground = Kit.Fill(_equipIcon._objectBackground.AddComponent<EquipBackground>());
-			Kit.Sprites(_equipBackground._objectBackground);
-			_equipBackground._spritePathGrade = System.Array.ConvertAll(new string[7], _path => "GUI1*rune_bg");
-			_equipIcon._objectBackground.SetActive(true);
+			GradeBackground(_equipIcon._objectBackground);
+			// Its marks as a material, as the soul item icon's.
+			Kit.Fill(_equipIconPrefab.AddComponent<IconSetResource>());
 			// Level up's effect: a result icon (GrowEffectLevelupCharItem) under each of its parents, one for each of the target list's four rows;
 			// its level, stat title, stat values, percents and gains take their texts.
 			GameObject _levelupEffectPrefab = Resource("Prefabs/Effect/GrowEffectLevelup");
@@ -109,11 +110,17 @@ namespace Host
 				_levelupEffect._objectHealthValue, _levelupEffect._objectAddMainStat, _levelupEffect._objectAddMainSupportPer, _levelupEffect._objectAddHealthStat);
 			// Its character's card image.
 			Kit.Sprites(_levelupEffect._objectChar);
-			Kit.Fill(Resource("Prefabs/CharUpgrade/GrowEffectLevelupCharItem").AddComponent<GrowEffectLevelupCharItem>());
+			// Its result icon's level, exp rate and success line take their texts.
+			GrowEffectLevelupCharItem _levelupItem = Kit.Fill(Resource("Prefabs/CharUpgrade/GrowEffectLevelupCharItem").AddComponent<GrowEffectLevelupCharItem>());
+			Kit.Labels(_levelupItem._objectLevel, _levelupItem._objectExpRate, _levelupItem._objectCharLevelupSuccessType);
 			GameObject _skillUpTarget = Resource("Prefabs/CharUpgrade/CharSkillupTargetGridItem");
 			Kit.Fill(_skillUpTarget.AddComponent<CharSkillUpTargetGridItem>())._objectStuffIconArray = Icons(_skillUpTarget, 10);
 			GameObject _synthesisTarget = Resource("Prefabs/CharUpgrade/CharSynthesisTargetGridItem");
-			Kit.Fill(_synthesisTarget.AddComponent<CharShythesisTargetGridItem>())._objectStuffIconArray = Icons(_synthesisTarget, 2);
+			CharShythesisTargetGridItem _synthesisItem = Kit.Fill(_synthesisTarget.AddComponent<CharShythesisTargetGridItem>());
+			_synthesisItem._objectStuffIconArray = Icons(_synthesisTarget, 2);
+			// The box the two materials make: its image and name.
+			Kit.Sprites(_synthesisItem._objectRandomBoxIcon);
+			Kit.Labels(_synthesisItem._objectRandomBoxName);
 			// Skill up's effect: the skill range icon and four buff icons, each under its parent.
 			GameObject _skillUpEffectPrefab = Resource("Prefabs/Effect/GrowEffectSkillup");
 			Kit.Fill(_skillUpEffectPrefab.AddComponent<GrowEffectSkillup>())._iconParent = System.Array.ConvertAll(Icons(_skillUpEffectPrefab, 5), _icon => _icon.transform);
@@ -214,17 +221,19 @@ namespace Host
 			{
 				_cell._objectRanOptionList = Icons(_cell.gameObject, 3);
 				_cell._objectMainGradeIcon = Kit.RuneGradeIcon(Kit.Child(_cell.gameObject, "MainGradeIcon", false)).gameObject;
-				// Its level "+n", and the sell price's or the dismantle's resource icon.
+				// Its level "+n", the sell price's or the dismantle's resource icon, and its grade's background.
 				Kit.Fill(_cell);
 				Kit.Labels(_cell._objectEquipLevel);
 				Kit.Sprites(_cell._objectResouceIcon);
+				GradeBackground(_cell._objectMainGradeBackground);
 			});
-			// The grow window's material cells: the rune's grade and level "+n".
+			// The grow window's material cells: the rune's grade, its background and level "+n".
 			Row<EquipmentGrowGridItem>("Prefabs/CharEquipmentWindow/EquipGridItem_x3", 3, _cell =>
 			{
 				_cell._objectMainGradeIcon = Kit.RuneGradeIcon(Kit.Child(_cell.gameObject, "MainGradeIcon", false)).gameObject;
 				Kit.Fill(_cell);
 				Kit.Labels(_cell._objectEquipLevel);
+				GradeBackground(_cell._objectMainGradeBackground);
 			});
 			Row<EquipGrowthupGridItem>("Prefabs/CharEquipmentWindow/EquipGrowthupGridItem_x4", 4, _cell =>
 			{
@@ -232,8 +241,13 @@ namespace Host
 				_cell._objectMainGradeIcon = Kit.RuneGradeIcon(Kit.Child(_cell.gameObject, "MainGradeIcon", false)).gameObject;
 			});
 			// The growth windows' material cells: their state ("Usable"/"Not usable"), the exp they give and their deck state take their
-			// texts, as a combination recipe's cell its pieces' count ("2/2").
-			Row<CharGridItem>("Prefabs/ManagerGUI/CharGridItem_x3", 3, _cell => Kit.Labels(Kit.Fill(_cell)._objectStuffState, _cell._objectExp, _cell._objectDeckStateLabel, _cell._objectCondition));
+			// texts, as a combination recipe's cell its pieces' count ("2/2"); a recipe's cell marks an event recipe with its time left
+			// (EventCombinationItem, which each cell's reset, SetDisable, clears).
+			Row<CharGridItem>("Prefabs/ManagerGUI/CharGridItem_x3", 3, _cell =>
+			{
+				Kit.Labels(Kit.Fill(_cell)._objectStuffState, _cell._objectExp, _cell._objectDeckStateLabel, _cell._objectCondition);
+				Kit.Fill(_cell.gameObject.AddComponent<EventCombinationItem>());
+			});
 			// The soul item window's rows (SoulItemInventory) and the soul item grow window's material rows (SoulItemGrowInventory);
 			// their character icons, and in sell mode the gold icon, take their images.
 			Row<SoulItemGridItem>("Prefabs/ManagerGUI/SoulItemInvenGridItem_x3", 3, _cell =>
@@ -394,6 +408,15 @@ namespace Host
 		static T[] Slots<T>(GameObject _prefab, int _count) where T : Component
 		{
 			return System.Array.ConvertAll(Icons(_prefab, _count), _icon => _icon.AddComponent<T>());
+		}
+
+		/// <summary>A rune's background by grade (EquipBackground, 1-7, read as grade - 1), active: its image "GUI1*rune_bg".</summary>
+		static void GradeBackground(GameObject _object)
+		{
+			EquipBackground _background = Kit.Fill(_object.AddComponent<EquipBackground>());
+			Kit.Sprites(_background._objectBackground);
+			_background._spritePathGrade = System.Array.ConvertAll(new string[7], _path => "GUI1*rune_bg");
+			_object.SetActive(true);
 		}
 
 		/// <summary>A row of _count blank icon slots under _prefab.</summary>

@@ -9,9 +9,9 @@ namespace Host
 		/// <summary>Called by Register.</summary>
 		static void RegisterDeck()
 		{
-			// Its back is a sprite (flipped for the red team).
+			// Its back is a sprite (flipped for the red team) that takes the set's image.
 			DeckSetIcon _setIcon = Kit.Fill(Resource("Prefabs/Icon/DeckSetIcon").AddComponent<DeckSetIcon>());
-			_setIcon._objectBack.AddComponent<UISprite>();
+			Kit.Sprites(_setIcon._objectBack);
 			// Its tap sends the set list its set's code (SetUniqueIndex), which shows that set's effect and tooltip.
 			_setIcon.gameObject.AddComponent<IconSelectTrigger>();
 			Resource("Prefabs/Effect/Set_effect");

@@ -70,6 +70,8 @@ namespace Host
 			_window._transformPieceIcon = Kit.Child(_event, "PieceIcon", true).transform;
 			Kit.Fill(_window);
 			Kit.Fill(_window._objectCharIcon.AddComponent<IconStar>()).gameObject.SetActive(true);
+			// Its picture and type (SetCharPath, SetCharType).
+			Kit.Sprites(Kit.Fill(_window._objectCharIcon.AddComponent<IconChar>())._objectChar);
 			Kit.Labels(_window._objectTitleText, _window._objectTotalDayText, _window._objectRemainTimeText, _window._objectDayProgressText, _window._objectGetCharInfoText, _window._objectProgressCountText);
 			Kit.Sprites(_window._objectBackground, _window._objectBackgroundUpper);
 			Kit.Fill(_event.AddComponent<ModalWindow>());

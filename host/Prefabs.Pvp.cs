@@ -38,7 +38,7 @@ namespace Host
 			// The friend, history and tournament rows' labels take their texts.
 			ArenaFriendlyMatchGridItem _friend = Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaFriendlyMatchGridItem").AddComponent<ArenaFriendlyMatchGridItem>());
 			Kit.Labels(_friend._objectUserName, _friend._objectAccessTime);
-			Kit.Fill(Resource("Prefabs/BattleHistory/BattleHistoryTabItem").AddComponent<BattleHistoryTabItem>());
+			Kit.Labels(Kit.Fill(Resource("Prefabs/BattleHistory/BattleHistoryTabItem").AddComponent<BattleHistoryTabItem>())._objectTitle);
 			ArenaBattleHistoryGridItem _history = Kit.Fill(Resource("Prefabs/BattleHistory/ArenaBattleHistoryGridItem").AddComponent<ArenaBattleHistoryGridItem>());
 			Kit.Labels(_history._objectTitle, _history._objectViewCount, _history._objectBlueID, _history._objectRedID, _history._objectBlueRank, _history._objectRedRank, _history._objectBlueRating, _history._objectRedRating);
 			ArenaTournamentGroupGridItem _group = Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaTournamentGroupGridItem").AddComponent<ArenaTournamentGroupGridItem>());
@@ -100,12 +100,17 @@ namespace Host
 				_selectCells._itemList[i] = _cell.gameObject;
 			}
 
-			// The battle scene's match effects (the duel's ranks take their texts, its tier icons their images) and the arena's input delay pop-up.
+			// The battle scene's match effects (the duel's ranks take their texts, its tier icons their images; the replay's players'
+			// names their texts) and the arena's input delay pop-up.
 			BattleReadyExtendDuelMatchEffect _match = Kit.Fill(Resource("Prefabs/Effect/DuelMatchEffect").AddComponent<BattleReadyExtendDuelMatchEffect>());
 			Kit.Labels(_match._objectBlueRank, _match._objectRedRank);
 			Kit.Sprites(_match._objectBlueTierIcon, _match._objectRedTierIcon);
-			Kit.Fill(Resource("Prefabs/Effect/ArenaHistoryMatchEffect").AddComponent<BattleReadyExtendArenaHistoryMatchEffect>());
-			Kit.Fill(Resource("Prefabs/DuelGUI/HistoryBattleEnd").AddComponent<HistoryBattleEnd>());
+			BattleReadyExtendArenaHistoryMatchEffect _replayMatch = Kit.Fill(Resource("Prefabs/Effect/ArenaHistoryMatchEffect").AddComponent<BattleReadyExtendArenaHistoryMatchEffect>());
+			Kit.Labels(_replayMatch._objectBlueID, _replayMatch._objectRedID);
+			// A replay's end: each side's rank takes its text, its leader's portrait and tier icon their images.
+			HistoryBattleEnd _historyEnd = Kit.Fill(Resource("Prefabs/DuelGUI/HistoryBattleEnd").AddComponent<HistoryBattleEnd>());
+			Kit.Labels(_historyEnd._objectBlueRank, _historyEnd._objectRedRank);
+			Kit.Sprites(_historyEnd._objectBlueChar, _historyEnd._objectRedChar, _historyEnd._objectBlueTierIcon, _historyEnd._objectRedTierIcon);
 			Kit.Fill(Resource("Prefabs/BattleReadyGUI/ArenaMatchEffect").AddComponent<BattleReadyExtendArenaMatchEffect>());
 			Kit.Labels(Kit.Fill(Resource("Prefabs/BattleReadyGUI/ArenaDelayPopup").AddComponent<BattleReadyExtendArenaDelayPopup>())._objectDelayText);
 			// The arena battle's order slots (their numbers take their texts) and usable character slots.

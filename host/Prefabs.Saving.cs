@@ -20,7 +20,12 @@ namespace Host
 			{
 				Kit.Sprites(_cell.GetComponent<SavingIllustSelectItem>()._objectNone);
 			}
-			Row<SavingThemeSelectItem>("SavingThemeSelectGridItemx5");
+			// A theme cell's colour swatch, which the random theme's cell shows as the random mark's image.
+			foreach (GameObject _cell in Row<SavingThemeSelectItem>("SavingThemeSelectGridItemx5"))
+			{
+				UISprite _theme = _cell.GetComponent<SavingThemeSelectItem>()._spriteTheme;
+				Kit.Add<nguiSpriteChanger>(_theme.gameObject)._uiSprite = _theme;
+			}
 		}
 
 		/// <summary>A select window (closed by its ModalWindow) over its list, a UIWrapContent in a scroll panel, which tells the window its pick.</summary>

@@ -48,7 +48,13 @@ namespace Host
 			// The festival list's rows, and the day-memory package window (a festival's window, from its
 			// bundle): the free package (its button's ButtonEnable takes SetButtonEnable: at its limit it takes no tap), no paid
 			// ones shown, and the countdown's two looks (default, warning).
-			Kit.Fill(Resource("Prefabs/Festival/FestivalListGridItem").AddComponent<FestivalListGridItem>());
+			// A festival row's mark of a reward waiting (TotalIssueButton: the row sends it its issue type, SetIssueType, and a check).
+			GameObject _festivalRow = Resource("Prefabs/Festival/FestivalListGridItem");
+			Kit.Fill(_festivalRow.AddComponent<FestivalListGridItem>());
+			TotalIssueButton _festivalIssue = _festivalRow.AddComponent<TotalIssueButton>();
+			_festivalIssue._issueType = new[] { IssueType.IT_MAX };
+			_festivalIssue._buttonType = LobbyButtonType.MAX;
+			Kit.Fill(_festivalIssue);
 			GameObject _day200 = Bundle("Day200PackageWindow");
 			Day200PackageWindow _day200Window = _day200.AddComponent<Day200PackageWindow>();
 			_day200Window._freePackageContainer = new PackageContainer { _objectButton = Kit.AddChild<ButtonEnable>(_day200, "FreeButton", true).gameObject, _objectBuyButtonImage = Kit.Child(_day200, "FreeButtonImage", true),
@@ -79,7 +85,8 @@ namespace Host
 			Bundle("npc_none");
 			// The scout shop's drawn goods and the costume shop's grid rows.
 			RandomBoxIcon _boxIcon = Kit.Fill(Resource("Prefabs/ScoutShopWindow/RandomBoxIcon").AddComponent<RandomBoxIcon>());
-			Kit.Sprites(_boxIcon._objectIcon, _boxIcon._objectPriceIcon);
+			// Its box's images (the opened box, its title, the box, an event's title) and its price's icon.
+			Kit.Sprites(_boxIcon._objectIcon, _boxIcon._objectIconUnder, _boxIcon._objectLine, _boxIcon._objectIconUpper, _boxIcon._objectPriceIcon);
 			// The scout special window's banner rows: the banner's image, its new, popular and last-day marks.
 			ScoutShopSpecialBannerItem _banner = Kit.Fill(Resource("Prefabs/ScoutShopWindow/ScoutShopSpecialBannerItem").AddComponent<ScoutShopSpecialBannerItem>());
 			Kit.Sprites(_banner._objectBanner);

@@ -64,7 +64,6 @@ namespace Host
 			GameObject _widgetWave = AddChild<GameWidgetWave>(_widgets, "GameWidgetWave", true).gameObject;
 			// The wave banner's text ("Wave 1").
 			Labels(_widgetWave.GetComponent<GameWidgetWave>()._objectWaveCount);
-			GameObject _teamEffect = AddChild<GameWidgetTeamSetEffect>(_widgets, "GameWidgetTeamSetEffect", true).gameObject;
 			// The running damage total: its label under the total's object, which rises and fades with it.
 			BattleHudText _hudText = AddChild<BattleHudText>(_widgets, "GameWidgetBattleHudText", true);
 			_hudText._objectTotalDamageLabel.transform.SetParent(_hudText._objectTotalDamage.transform, false);
@@ -89,7 +88,9 @@ namespace Host
 			_autoDeckTip._objectBattleReadyExtendWindow = _readyWindowObject;
 			Fill(_autoDeckTip);
 			Fill(Add<BattleReadyExtendBlackBack>(_readyWindowObject));
-			_readyWindow._objectDeckEffectList = AddChild<BattleReadyExtendPlayerDeckEffectList>(_readyWindowObject, "DeckEffectList", true).gameObject;
+			// The ready window's set effect lists, and the battle's (the widget the turns update), each a list for each team.
+			_readyWindow._objectDeckEffectList = TeamSetEffect(_readyWindowObject, "DeckEffectList", _readyWindowObject).gameObject;
+			GameObject _teamEffect = TeamSetEffect(_widgets, "GameWidgetTeamSetEffect", _readyWindowObject).gameObject;
 			ReadyWindowLists(_readyWindow);
 			ReadyWindowParts(_readyWindow, _toolTip, _gameManager);
 			Fill(_readyWindow);
@@ -169,6 +170,9 @@ namespace Host
 			_touch._mainCamera = _mainCamera;
 			_touch._objectBattleReadyExtendWindow = _readyWindowObject;
 			_deckBatch._objectGridBlue = _gridBlue.gameObject;
+			// Each team's set effect pop-up (SetEffectBasic) as its placed characters form a set; the deck batch shows the blue one.
+			_ready._objectGameWidgetSetBlue = _deckBatch._objectGameWidgetSetBlue = SetEffectWidget(Child(_widgets, "GameWidgetSetBlue", false));
+			_ready._objectGameWidgetSetRed = SetEffectWidget(Child(_widgets, "GameWidgetSetRed", false));
 			_gameManager.GetComponent<GameBossStageDirect>()._mainCamera = _mainCamera;
 			foreach (MonoBehaviour _script in _gameManager.GetComponents<MonoBehaviour>())
 			{

@@ -160,15 +160,15 @@ namespace Host
 
 		/// <summary>
 		/// A start button (BattleReadyExtendStartButton) that shows the mode's cost and the movement owned, sorting its labels: its
-		/// cost icon and count, and the spend effect that rises from it at the start (its icon with no sprite yet, its labels
-		/// sorted).
+		/// cost icon and count (or the line that no plays are left), and the spend effect that rises from it at the start (its
+		/// icon with no sprite yet, its labels sorted).
 		/// </summary>
 		static GameObject ReadyStartButton(GameObject _parent)
 		{
 			BattleReadyExtendStartButton _start = Add<BattleReadyExtendStartButton>(Child(_parent, "StartButton", true));
 			Fill(_start);
 			Sprites(_start._objectIcon);
-			Labels(_start._objectCount);
+			Labels(_start._objectCount, _start._objectDisableTitle);
 			Fill(Add<ChildLabelSort>(_start.gameObject));
 			BattleReadyExtendCurrencyEffect _effect = Fill(Add<BattleReadyExtendCurrencyEffect>(_start._objectCurrencyEffect));
 			_effect._spriteIcon.spriteName = string.Empty;

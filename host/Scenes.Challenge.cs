@@ -283,6 +283,8 @@ namespace Host
 			PartyRaidGuildTabContain _guild = AddChild<PartyRaidGuildTabContain>(_object, "GuildTab", false);
 			_guild._objectItemGrid = PartyList(_object, "GuildPartyList", _reward, _window);
 			PartyRaidHistoryTabContain _history = AddChild<PartyRaidHistoryTabContain>(_object, "HistoryTab", false);
+			// Its help line (the hours a reward is kept) takes its text.
+			Labels(_history._objectHelpText);
 			_history._objectItemGrid = PartyList(_object, "HistoryPartyList", _reward, _window);
 			_reward._objectPartyList = _history._objectItemGrid;
 			AddTabWindow(_object, _public.gameObject, _guild.gameObject, _history.gameObject);
@@ -339,6 +341,8 @@ namespace Host
 			Add<UIPanel>(_panel);
 			_list._objectPanel = _panel;
 			Fill(_list);
+			// Its line for a list with no party takes its text.
+			Labels(_list._objectEmptyMessage);
 			_list._objectRewardWindow = _reward.gameObject;
 			_list._objectNpcContainer = _window._objectNpcContainer;
 			return _object;
@@ -403,9 +407,15 @@ namespace Host
 				_tabs._objectContainList[i] = _contain.gameObject;
 			}
 
+			// The last season's reward card: the boss's name, the score, the group's rank and name take their texts.
 			WorldBossGetReward _reward = _boss._objectGetReward.GetComponent<WorldBossGetReward>();
-			Part<WorldBossGetRewardTotalContain>(_reward._objectTotalContain).gameObject.SetActive(true);
-			Part<WorldBossGetRewardGroupContain>(_reward._objectGroupContain).gameObject.SetActive(true);
+			Labels(_reward._objectTitle);
+			WorldBossGetRewardTotalContain _total = Part<WorldBossGetRewardTotalContain>(_reward._objectTotalContain);
+			_total.gameObject.SetActive(true);
+			Labels(_total._objectScore);
+			WorldBossGetRewardGroupContain _group = Part<WorldBossGetRewardGroupContain>(_reward._objectGroupContain);
+			_group.gameObject.SetActive(true);
+			Labels(_group._objectRank, _group._objectGroupNumber);
 			Part<WorldBossGetRewardMissionContain>(_reward._objectMissionContain).gameObject.SetActive(true);
 
 			GameObject _card = Lobby("PlayerInfoCardWindow");

@@ -211,8 +211,8 @@ namespace Host
 		}
 			/// <summary>
 		/// The party raid's windows: the public tab's name search (its input shows the typed name on the label the search
-		/// reads), the setting window's labels, the hunt info's level tabs and enemy list, a member's card and the damage
-		/// help tooltip of the party's and the reward window.
+		/// reads), the setting window's labels, the hunt info's level tabs and enemy list, a member's card, the reward window's
+		/// labels and the damage help tooltip of the party's and the reward window.
 		/// </summary>
 		static void PartyRaidParts(PartyRaidPublicTabContain _public, PartyRaidSettingWindow _setting, PartyRaidHuntInfoWindow _hunt, PartyRaidPartyInfoWindow _info, PartyRaidRewardWindow _reward)
 		{
@@ -240,6 +240,8 @@ namespace Host
 			_contain._objectCharIconList = _enemies.gameObject;
 
 			PlayerCard(_info.gameObject);
+			// The reward window's dungeon name and level, its progress rate and its result's title take their texts.
+			Labels(_reward._objectDungeonName, _reward._objectDungeonLevel, _reward._objectProgressRate, _reward._objectRaidResultTitle);
 			_info._objectDamageTooltip = DamageTooltip(_info.gameObject);
 			_reward._objectDamageTooltip = DamageTooltip(_reward.gameObject);
 		}

@@ -179,12 +179,23 @@ namespace Host
 			return _window;
 		}
 
+		/// <summary>A rune window's action button (EquipUpgradeActionButton): its gold and the player's (UpdateGoldState), its labels sorted.</summary>
+		static GameObject ActionButton(GameObject _button)
+		{
+			Fill(Add<EquipUpgradeActionButton>(_button));
+			Fill(Add<ChildLabelSort>(_button));
+			return _button;
+		}
+
 		/// <summary>The rune upgrade's and smelting's windows that their buttons open.</summary>
 		static void EquipmentWindows(EquipUpgradeContain _upgrade, EquipmentSmeltingContain _smelting, EquipmentOptionSmeltingContain _optionSmelting, ManagerModals _modalManager)
 		{
-			// Upgrade: its potion toggle (its name, count and info labels), its repeat setting (count buttons, the three
-			// target grades' buttons, its upgrade button's gold) and the alarm that counts its repeats.
-			Fill(Add<EquipUpgradePromoteValue>(_upgrade._objectTogglePromote));
+			// Upgrade: its potion toggle (its name, icon, count and info labels), its upgrade button's gold, its repeat setting (count
+			// buttons, the three target grades' buttons, its upgrade button's gold) and the alarm that counts its repeats.
+			EquipUpgradePromoteValue _promote = Fill(Add<EquipUpgradePromoteValue>(_upgrade._objectTogglePromote));
+			Activate(_promote);
+			Sprites(_promote._objectPromoteIcon);
+			ActionButton(_upgrade._objectSortActionButton).SetActive(true);
 			EquipUpgradeRepeatSettingWindow _upgradeRepeat = Add<EquipUpgradeRepeatSettingWindow>(Child(s_modals, "EquipUpgradeRepeatSettingWindow", false));
 			_upgradeRepeat._objectEquipUpgradeWindow = _upgrade.gameObject;
 			Fill(_upgradeRepeat);
@@ -210,7 +221,7 @@ namespace Host
 			{
 				EquipSmeltingReviewOptionGradeItem _grade = Add<EquipSmeltingReviewOptionGradeItem>(Child(_preview.gameObject, "GradeItem" + i, true));
 				Fill(_grade);
-				Fill(Add<EquipSubGradeIcon>(_grade._objectGradIcon))._spritePathGrade = new string[10];
+				Activate(RuneOptionIcon(_grade._objectGradIcon));
 				Sprites(_grade._objectOptionIcon1, _grade._objectOptionIcon2);
 				Labels(_grade._objectOptionTextName1, _grade._objectOptionTextName2, _grade._objectOptionTextValue1, _grade._objectOptionTextValue2);
 				_preview._objectGradeItemList[i] = _grade.gameObject;
@@ -223,6 +234,11 @@ namespace Host
 			Fill(_smeltingRepeat);
 			RepeatCountButtons(_smeltingRepeat._objectMinusButton, _smeltingRepeat._objectPlusButton);
 			Fill(Add<EquipUpgradeActionButton>(_smeltingRepeat._objectSortActionButton));
+			// Both smeltings' buttons and their results' retry buttons show the gold they take and the player's.
+			ActionButton(_smelting._objectSortActionButton);
+			ActionButton(_optionSmelting._objectSortActionButton);
+			ActionButton(_smelting._objectResultEff.GetComponent<EquipmentSmeltingResultEffect>()._objectRetryButton);
+			ActionButton(_optionSmelting._objectResultEff.GetComponent<EquipmentOptionSmeltingResultEffect>()._objectRetryButton);
 			_smelting._objectEquipSmeltingRepeatSettingWindow = _smeltingRepeat.gameObject;
 			Fill(Add<EquipSmeltingRepeatAlarm>(_smelting._objectEquipSmeltingRepeatAlarm))._objectUpgradeWindow = _smelting.gameObject;
 

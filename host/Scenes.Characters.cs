@@ -100,6 +100,13 @@ namespace Host
 			// The card's ability panels (CharAbillty): the costume panel's button opens the costume list for the character,
 			// the costume shop window (slot 39), which the shop's builder makes after this one: it is given once the lobby is loaded.
 			CharAbillty _abillty = Fill(Add<CharAbillty>(_card._objectCharAbillty));
+			// Each panel takes the card's browse to another character (SetChangeAction's SetAbilltyItemChange) through its
+			// CharAbilltyItemChange, which hands the character on to the panel's own setters.
+			foreach (GameObject _panel in new[] { _abillty._objectAbilltyInfo, _abillty._objectSkillInfo, _abillty._objectEquipInfo, _abillty._objectEvolutionInfo,
+				_abillty._objectAwakenInfo, _abillty._objectCharSetInfo, _abillty._objectCharCostumeInfo, _abillty._objectSoulItemInfo })
+			{
+				Add<CharAbilltyItemChange>(_panel);
+			}
 			// Its ability panel (the exp rate takes its text) and skill panel (its labels sorted).
 			Labels(Fill(Add<CharAbilltyInfo>(_abillty._objectAbilltyInfo))._objectCharExpRate);
 			Fill(Add<ChildLabelSort>(Fill(Add<CharAbilltySkillInfo>(_abillty._objectSkillInfo))._objectSort));
@@ -196,6 +203,7 @@ namespace Host
 			_skillUp._objectTargetItemList = _skillUpTargets.gameObject;
 
 			CharSynthesisContain _synthesis = AddChild<CharSynthesisContain>(_grow.gameObject, "SynthesisContain", false);
+			Labels(_synthesis._objectSynthesisGold);
 			_grow._objectContainList[(int)GrowthWindowType.GWT_SYNTHESIS] = _synthesis.gameObject;
 			_synthesis._objectInventory = _growInventory.gameObject;
 			_synthesis._objectMainModalWindow = _grow.gameObject;
@@ -207,6 +215,8 @@ namespace Host
 			_synthesis._objectTargetItemList = _synthesisTargets.gameObject;
 
 			CharSkillTransmissionContaion _transmission = AddChild<CharSkillTransmissionContaion>(_grow.gameObject, "SkillTransmissionContain", false);
+			// The list's title, the counts left, and the button's jewel price take their texts.
+			Labels(_transmission._objectCharListTitle, _transmission._objectTotalRemainCountInfo, _transmission._objectTransmissionButton);
 			_grow._objectContainList[(int)GrowthWindowType.GWT_SKILL_TRANSMISSION] = _transmission.gameObject;
 			_transmission._objectInventory = _growInventory.gameObject;
 			_transmission._objectMainModalWindow = _grow.gameObject;
@@ -292,6 +302,8 @@ namespace Host
 			{
 				SoulItemShopTabButton _tab = Add<SoulItemShopTabButton>(Child(_soulItemTabs.gameObject, "TabButton" + i, true));
 				_tab._objectSoulItemShopWindow = _soulItemShop.gameObject;
+				// Its mark for goods the player can buy (SetGoodsTabIndex).
+				Fill(Add<SoulItemShopTabButtonCheckNew>(_tab.gameObject));
 				_soulItemTabs._objectTabButtonList[i] = Fill(_tab).gameObject;
 			}
 			_soulItemShop._objectTabButtonList = _soulItemTabs.gameObject;
@@ -340,6 +352,8 @@ namespace Host
 			_growthupTargets._objectMainWindow = _equipGrow.gameObject;
 			_growthupTargets._objectGrowInventory = _equipGrowInventory.gameObject;
 			_growthupTargets._objectGrowEffectWindow = _equipGrowEffect.gameObject;
+			// Its rows' taps and a material's removal (SetCurrencyButton, the gold button's) go to the list itself, as each target list's.
+			_growthupTargets._objectParent = _growthupTargets.gameObject;
 			_growthup._objectTargetItemList = _growthupTargets.gameObject;
 			EquipUpgradeContain _upgrade = AddChild<EquipUpgradeContain>(s_modals, "EquipmentUpgradeWindow", false);
 			// Its close (OnClickUpgradeClose sends OnClose) closes it through its modal, outside the stack: the card moves it with itself.

@@ -201,11 +201,17 @@ namespace Host
 			return _button;
 		}
 
+		/// <summary>A random box viewer's title, box and opened box images (ChangeSpriteByPath).</summary>
+		internal static void RandomBoxViewerImages(RandomBoxViewer _viewer)
+		{
+			Sprites(_viewer._objectGoodsTitle, _viewer._objectGoodsImage, _viewer._objectGoodsImageExtend);
+		}
+
 		/// <summary>The pop-up that RandomBoxUseWindow is (used by the item inventory, the mail and the battle result's box).</summary>
 		static GameObject RandomBoxUseWindowObject(GameObject _parent)
 		{
 			RandomBoxUseWindow _window = Fill(AddChild<RandomBoxUseWindow>(_parent, "RandomBoxUseWindow", false));
-			Sprites(Fill(Add<RandomBoxViewer>(_window._objectTouchCard))._objectGoodsImageExtend);
+			RandomBoxViewerImages(Fill(Add<RandomBoxViewer>(_window._objectTouchCard)));
 			return _window.gameObject;
 		}
 

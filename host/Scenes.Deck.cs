@@ -24,9 +24,8 @@ namespace Host
 			_batch._objectGridBlue = _grid.gameObject;
 			_batch._transformGridBlue = _grid.transform;
 			Fill(_batch);
-			// The set effect shown when the placed characters form a set: the widget and its set item (GameEffectWidget).
-			GameWidgetSetEffect _setEffect = Fill(Add<GameWidgetSetEffect>(_batch._objectGameWidgetSetBlue));
-			Fill(Add<GameEffectWidget>(_setEffect._objectTeamSetItem)).gameObject.SetActive(true);
+			// The set effect shown when the placed characters form a set.
+			SetEffectWidget(_batch._objectGameWidgetSetBlue);
 			Fill(Add<TiledMapChanger>(_batch._objectTiledMap))._objectTiled1List = new GameObject[0];
 
 			GameObject _extendObject = Child(_root, "ExtendDeckBatchWindow", false);
@@ -56,6 +55,39 @@ namespace Host
 			s_modals.GetComponentInChildren<GuildBattleLobbyStateChanger>(true)._objectDeckBatchManager = _batchObject;
 		}
 
+		/// <summary>A team's set effect pop-up (GameWidgetSetEffect) on _object, shown when its placed characters form a set: its set item (GameEffectWidget) names the set.</summary>
+		static GameObject SetEffectWidget(GameObject _object)
+		{
+			GameWidgetSetEffect _setEffect = Fill(Add<GameWidgetSetEffect>(_object));
+			Fill(Add<GameEffectWidget>(_setEffect._objectTeamSetItem)).gameObject.SetActive(true);
+			return _object;
+		}
+
+		/// <summary>
+		/// A team set effect widget (GameWidgetTeamSetEffect) under _parent, which takes a team (UpdateSetEffectList) or a character
+		/// (its set's count) and hands each team's sets to that team's list of set icons (BattleReadyExtendPlayerDeckEffectList),
+		/// whose icons' taps open their tooltips through _readyWindow.
+		/// </summary>
+		static GameWidgetTeamSetEffect TeamSetEffect(GameObject _parent, string _name, GameObject _readyWindow)
+		{
+			GameWidgetTeamSetEffect _setList = Add<GameWidgetTeamSetEffect>(Child(_parent, _name, true));
+			foreach (TeamType _team in new[] { TeamType.TEAM_BLUE, TeamType.TEAM_RED })
+			{
+				BattleReadyExtendPlayerDeckEffectList _icons = AddChild<BattleReadyExtendPlayerDeckEffectList>(_setList.gameObject, _team == TeamType.TEAM_BLUE ? "BlueDeckEffectList" : "RedDeckEffectList", true);
+				_icons._teamType = _team;
+				_icons._battleReadyExtendWindow = _readyWindow;
+				if (_team == TeamType.TEAM_BLUE)
+				{
+					_setList._objectBlueDeckEffectList = _icons.gameObject;
+				}
+				else
+				{
+					_setList._objectRedDeckEffectList = _icons.gameObject;
+				}
+			}
+			return _setList;
+		}
+
 		/// <summary>
 		/// The lobby's ready window, active under the extended window: its field control (the owner's grid, the
 		/// deck batch as its game manager), tooltips, black back, set effect list, the saved-deck save window, and its
@@ -72,16 +104,14 @@ namespace Host
 			BattleReadyExtendModeToolTip _toolTip = Fill(Add<BattleReadyExtendModeToolTip>(_object));
 			Add<AutoDeckBatchTip>(_toolTip._objectAutoDeckBatchTip)._objectBattleReadyExtendWindow = _object;
 			Fill(_toolTip._objectAutoDeckBatchTip.GetComponent<AutoDeckBatchTip>());
-			// The hero tooltip (a listed hero's), which slides in, as the battle scene's.
+			// The hero tooltip (a listed hero's), which slides in, and the state tip (each state's help line), as the battle scene's.
 			SlotToolTip(_toolTip._objectSkillTooltip, _batchObject, _object);
+			BattleReadyExtendStateTip _stateTip = Add<BattleReadyExtendStateTip>(_toolTip._objectBattleReadyStateTip);
+			_stateTip._objectBattleReadyTip = _toolTip._objectBattleReadyTip;
+			Fill(_stateTip);
 			Fill(Add<BattleReadyExtendBlackBack>(_object));
-			// The set effect list: the team widget that takes the team and hands the owner's sets to its list of set icons.
-			GameWidgetTeamSetEffect _setList = AddChild<GameWidgetTeamSetEffect>(_object, "DeckEffectList", true);
-			BattleReadyExtendPlayerDeckEffectList _blueList = AddChild<BattleReadyExtendPlayerDeckEffectList>(_setList.gameObject, "BlueDeckEffectList", true);
-			_blueList._teamType = TeamType.TEAM_BLUE;
-			_blueList._battleReadyExtendWindow = _object;
-			_setList._objectBlueDeckEffectList = _blueList.gameObject;
-			_ready._objectDeckEffectList = _setList.gameObject;
+			// The set effect list: the team widget that takes the team and hands each team's sets to its list of set icons.
+			_ready._objectDeckEffectList = TeamSetEffect(_object, "DeckEffectList", _object).gameObject;
 			// The set's tooltip that a set icon's tap opens (found by name), as the battle's ready window has.
 			Found(AddChild<DeckSetTooltip>(_object, "TeamSetEffectTooltip", false).gameObject);
 

@@ -311,6 +311,13 @@ namespace Host
 			_guild._objectGuildContain = _contain.gameObject;
 			_contain._objectMyGuild = BuildMyGuild(_contain.gameObject, _window);
 			_contain._objectNewGuild = BuildNewGuild(_contain.gameObject, _window);
+			// The new guild's create button, shown: its price and the player's gold, or below the level its lock line (UpdateGuildButton),
+			// its state (SetButtonEnable).
+			CreateGuildButton _create = _contain._objectNewGuild.GetComponent<NewGuild>()._objectGuildCreateButton.GetComponent<CreateGuildButton>();
+			Labels(_create._objectLockText);
+			Fill(Add<ChildLabelSort>(_create._objectSort));
+			Add<ButtonEnable>(_create.gameObject)._collider = Add<BoxCollider>(_create.gameObject);
+			Activate(_create);
 
 			FindGuildContain _find = AddChild<FindGuildContain>(_main, "FindGuildContain", false);
 			_find._objectGuildWindow = _window;
@@ -463,6 +470,8 @@ namespace Host
 			GuildInfoModal _modal = AddChild<GuildInfoModal>(s_modals, "GuildInfoModal", false);
 			_modal._objectGuildWindow = _window;
 			Add<ModalWindow>(_modal.gameObject);
+			// Its member count takes its text.
+			Labels(_modal._objectMemberCount);
 			Labels(Fill(Add<GuildBaseInfoView>(_modal._objectGuildBaseInfoView))._objectExp);
 			_modal._objectGuildBaseInfoView.SetActive(true);
 			GameObject _panel = ListPanel(_modal._objectGrid);

@@ -17,6 +17,13 @@ namespace Host
 			_button._objectMainQuestWindow = _guide.gameObject;
 			Fill(_button);
 			Sprites(_button._objectNpcIcon);
+			// The campaign window's quest button, as the lobby's: the window sends it its season's quest (GetCurrentMission) as it
+			// opens.
+			GameObject _campaignWindow = s_uiMoveController._targetWindowList[(int)UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON1_LOBBY];
+			MainQuestMenuButton _campaignButton = Add<MainQuestMenuButton>(_campaignWindow.GetComponent<CampaignChapterSelect>()._objectMainQuestButton);
+			_campaignButton._objectMainQuestWindow = _guide.gameObject;
+			Activate(Fill(_campaignButton));
+			Sprites(_campaignButton._objectNpcIcon);
 			BuildSettingsSavingMode();
 			LobbyArarmObject(_info._objectLobbyArarm);
 			BuildReturnAttendanceList();

@@ -15,6 +15,9 @@ namespace Host
 		/// </summary>
 		static void BuildMissionRewardInfo(MissionWindow _window)
 		{
+			// The achievement tab's score badge: its grade's icon and the score.
+			Labels(_window._objectAchievement);
+			Sprites(_window._objectAchievement);
 			GameObject _dailyPopup = Child(s_modals, "DailyMissionRewardInfoPopup", false);
 			DailyMissionRewardInfoPopup _daily = Add<DailyMissionRewardInfoPopup>(_dailyPopup);
 			_daily._transformRewardArray = new[] { Child(_dailyPopup, "Reward0", true).transform };

@@ -32,7 +32,7 @@ namespace Host
 			_manager._objectCreateNickName = _nickName.gameObject;
 
 			RandomBoxUseWindow _bonus = AddChild<RandomBoxUseWindow>(_root, "RandomBoxUseWindow", false);
-			Sprites(Fill(Add<RandomBoxViewer>(_bonus._objectTouchCard))._objectGoodsImageExtend);
+			RandomBoxViewerImages(Fill(Add<RandomBoxViewer>(_bonus._objectTouchCard)));
 			_manager._objectRandomBoxUseWindow = _bonus.gameObject;
 			Activate(Fill(_manager));
 		}

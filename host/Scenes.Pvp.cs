@@ -682,7 +682,8 @@ namespace Host
 			Sprites(_guild._objectMarkIcon, _guild._objectMarkLine);
 			Fill(Add<ChildLabelSort>(_info._objectGuild));
 			PlayerUserInfoDuelContain _duel = _card._objectContainList[1].GetComponent<PlayerUserInfoDuelContain>();
-			Fill(Add<GamePlayerInfoDeck>(_duel._objectPlayerDeck));
+			// The duel tab's deck: a grid of icons, the blue side's, as the new-star duel tab's.
+			Fill(Add<DuelHistoryDeckGrid>(Fill(Add<GamePlayerInfoDeck>(_duel._objectPlayerDeck))._objectDeckGrid))._battleTeamType = TeamType.TEAM_BLUE;
 			// The duel tab's tiers (the duel's, the week's and the last week's top): tier name, rating and rank labels, the
 			// tier icon, their sort.
 			foreach (GameObject _tierObject in new[] { _duel._objectDuel, _duel._objectWeekDuel, _duel._objectEndTopDuel })

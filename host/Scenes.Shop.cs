@@ -234,6 +234,8 @@ namespace Host
 			{
 				ScoutTabButton _tab = AddChild<ScoutTabButton>(_scout, "ScoutTab" + i, true);
 				_tab._objectScoutWindow = _scout;
+				// Its new and buyable marks (SetGoodsTabIndex, OnClearNew).
+				Fill(Add<ScoutShopTabButtonChecknew>(_tab.gameObject));
 				RateUpRemainTime(_tab.gameObject, _scout);
 				_window._objectTabButtonList[i] = _tab.gameObject;
 			}
@@ -341,6 +343,8 @@ namespace Host
 			Fill(_gridList);
 			_window._costumeGrid = _grid;
 			_window._objectCostumeShopViewer = _viewer.gameObject;
+			// The viewer's buy and wear refresh the list's selection and marks (OnSelectItem).
+			_viewer._objectUiGrid = _grid;
 			Labels(Fill(_window)._objectWindowTitle);
 			// The sales (sort 0) and owned (sort 1) switch: each button's tap sends the window its sort index.
 			for (int i = 0; i < 2; i++)

@@ -18,6 +18,8 @@ namespace Host
 			SpecialModeWindow _window = Window<SpecialModeWindow>(_root, "SpecialModeWindow");
 			GameObject _object = _window.gameObject;
 			_window._objectSpecialModeBattleStater = _starter.gameObject;
+			// The mode's issue marks that its link hands on (SetIssueType), cleared once the window has been open a while.
+			Add<TotalIssueClear>(_window.gameObject)._issueType = new IssueType[0];
 			// A tab a week day (the growth mode's seven); each tab's panel selects its tab in the window.
 			GameObject[] _contains = new GameObject[7];
 			for (int i = 0; i < _contains.Length; i++)
