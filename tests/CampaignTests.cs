@@ -366,6 +366,9 @@ public class CampaignTests
 			Assert.True(_change._colliderButton.enabled);
 			_change.OnClickModeButton();
 			LobbyStart.RunUntil(() => UserCampaignManager.GetLastSelectModeSeason() == 1);
+			// The window's quest button names season 2's quest, in progress.
+			MainQuestMenuButton _questButton = LobbyStart.Find<CampaignChapterSelect>()._objectMainQuestButton.GetComponent<MainQuestMenuButton>();
+			LobbyStart.RunUntil(() => _questButton._objectCurrentQuest.activeSelf && _questButton._labelCurrentTitle.text == "Clear season 2's first stage");
 			PlayChapterStage();
 			LobbyStart.AutoDeckOnReadyScreen().OnMainButtonsByStartClick();
 			LobbyStart.RunUntil(() => _session.Requests("userCampaignSeason2StageClear").Count > 0, 60f);

@@ -72,6 +72,8 @@ public class ChallengeTests
 			_window.OnClickTopRanking();
 			LobbyStart.RunUntil(() => WorldBossManager.GetWorldBossTopRankingDataList().Count == 2);
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<WorldBossTopRankingGridItem>().Length == 2);
+			// A row names its player with his points.
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<WorldBossTopRankingGridItem>().Any(_row => LobbyStart.Text(_row._objectUserName) == "Rival" && LobbyStart.Text(_row._objectScore) == "2,000"));
 			_window.OnClickPointRefresh();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<WorldBossPointRefreshGridItem>() != null);
 			// Its rows stay shown once the list has placed them: the table's seven milestones (more than its view's five rows).
@@ -258,6 +260,8 @@ public class ChallengeTests
 			FloorRow(1).OnClickFriendList();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<DevilCastleFriendWindow>() != null);
 			Assert.Single(FriendManager.GetFriendListByDevilCastleStage(0));
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<DevilCastleFriendGridItem>() != null);
+			Assert.Equal("Member", LobbyStart.Text(LobbyStart.Find<DevilCastleFriendGridItem>()._objectUserName));
 
 			LobbyStart.Find<DevilCastleRewardInfo>().OnClickEnterCastle();
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_DEVIL_CASTLE);
@@ -454,6 +458,7 @@ public class ChallengeTests
 			OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<PartyRaidModeWindow>() != null && _session.Requests("selectPartyRaidUserDataList").Count > 0);
 			LobbyStart.Find<PartyRaidModeWindow>().GetComponent<TabWindow>()._objectButtonList[(int)PartyListTabType.PLTT_HISTORY].SendMessage("OnPress", true);
+			Assert.Equal("Rewards are kept for 10 hours.", LobbyStart.Text(LobbyStart.Find<PartyRaidHistoryTabContain>()._objectHelpText));
 			PartyRaidPartyGridItem _row = null;
 			LobbyStart.RunUntil(() => (_row = System.Array.Find(Object.FindObjectsOfType<PartyRaidPartyGridItem>(), _item => _item.transform.parent.name == "HistoryPartyList" && _item._objectEnable.activeSelf)) != null);
 
@@ -469,6 +474,9 @@ public class ChallengeTests
 			_row.OnClickGetReward();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<PartyRaidRewardWindow>() != null);
 			Assert.Contains("\"party_index\":\"104\"", Assert.Single(_session.Requests("partyRaidReward")));
+			// It names the dungeon, its level, the progress and the result.
+			PartyRaidRewardWindow _reward = LobbyStart.Find<PartyRaidRewardWindow>();
+			Assert.Equal(new[] { "Sunken Ruins", "Normal", "100%", "Cleared" }, new[] { _reward._objectDungeonName, _reward._objectDungeonLevel, _reward._objectProgressRate, _reward._objectRaidResultTitle }.Select(LobbyStart.Text));
 			PartyRaidRewardMemberSlot[] _slots = System.Array.FindAll(Object.FindObjectsOfType<PartyRaidRewardMemberSlot>(), _slot => _slot._objectActiveGroup.activeSelf);
 			Assert.Equal(new[] { "Player 2000", "Rival 50" }, System.Array.ConvertAll(_slots, _slot => _slot._objectMemberName.GetComponent<nguiTextChanger>()._uiLabel.text + " " + _slot._objectDamageText.GetComponent<nguiTextChanger>()._uiLabel.text).OrderBy(_text => _text));
 			EngineHost.RunFrames(90);
@@ -512,6 +520,10 @@ public class ChallengeTests
 			Assert.Single(_session.Requests("worldbossReward"));
 			Assert.Equal(_gold + 100, UserDataManager.UserData.GetGold());
 			Assert.False(WorldBossManager.UserInfo.IsRewardAcquire);
+			// Its card names the boss, the player's score and his group.
+			WorldBossGetReward _card = LobbyStart.Find<WorldBossGetReward>();
+			Assert.Equal(new[] { "Goblin Chief", "1500", "Group 1" }, new[] { _card._objectTitle, _card._objectTotalContain.GetComponent<WorldBossGetRewardTotalContain>()._objectScore,
+				_card._objectGroupContain.GetComponent<WorldBossGetRewardGroupContain>()._objectGroupNumber }.Select(LobbyStart.Text));
 
 			LobbyStart.Find<WorldBossGetReward>().OnClickClose();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<ViewerCardWindow>() != null);
@@ -534,6 +546,9 @@ public class ChallengeTests
 			// As the player sees the window: its fade done and its history asked (the lobby asked once), whose reply clears the
 			// player's parties before the new one is made.
 			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidHistoryDataList").Count == 2);
+			// The public list, with no party yet, says so.
+			GameObject _empty = LobbyStart.Find<PartyRaidPublicTabContain>()._objectItemGrid.GetComponent<PartyRaidPartyList>()._objectEmptyMessage;
+			LobbyStart.RunUntil(() => LobbyStart.Text(_empty) == "No parties to join.");
 			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickCreateParty();
 			LobbyStart.Find<PartyRaidCreateWindow>().OnClickCreate();
 			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 1);

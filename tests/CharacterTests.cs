@@ -1158,6 +1158,9 @@ public class CharacterTests
 			{
 				Cell<CharGridItem>(_index).OnClickCharIcon();
 			}
+			// The two materials name the box they make, and the button its gold.
+			Assert.Equal("[ffffff]Hero Box[-]", LobbyStart.Text(LobbyStart.Find<CharShythesisTargetGridItem>()._objectRandomBoxName));
+			Assert.Equal("1000", LobbyStart.Text(_synthesis._objectSynthesisGold));
 			int _gold = UserDataManager.UserData.GetGold();
 			_synthesis.OnClickSynthesis();
 			Yes();
@@ -1185,6 +1188,7 @@ public class CharacterTests
 			Cell<CharGridItem>(5).OnClickCharIcon();
 			LobbyStart.RunUntil(() => Shows<CharGridItem>(1) != null);
 			Cell<CharGridItem>(1).OnClickCharIcon();
+			Assert.Equal("100", LobbyStart.Text(_transmission._objectTransmissionButton));
 			int _jewelry = UserDataManager.UserData.GetJewelry();
 			_transmission.OnClickTransmission();
 			Yes();
@@ -1350,6 +1354,8 @@ public class CharacterTests
 			Assert.Equal(2, CharInvenManager.GetCharInvenByIndex(3).GetLevel());
 			GrowEffectLevelup _effect = LobbyStart.Find<GrowEffectLevelup>();
 			LobbyStart.RunUntil(() => _effect._objectButtonClose.activeSelf, 30f);
+			// Its result icons show each target's level: 2's stays 5, 3's reaches 2.
+			Assert.Equal(new[] { "5", "2" }, _effect._transformCharIconArray.Take(2).Select(_icon => LobbyStart.Text(_icon.GetComponentInChildren<GrowEffectLevelupCharItem>()._objectLevel)));
 			_effect.OnClose();
 			_levelUp._objectMainModalWindow.GetComponent<ModalWindow>().OnClose();
 			_card.GetComponent<ModalWindow>().OnClose();

@@ -669,6 +669,9 @@ public class CommunityTests
 			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 2 && MailManager.GetMailList().Count == 3);
 			Assert.Equal(1021, CharInvenManager.GetCharInvenByIndex(906).GetCode());
 			Assert.True(LobbyStart.Find<RandomBoxUseWindow>().gameObject.activeSelf);
+			// Its card shows the box's title and picture (the table's box 1).
+			RandomBoxViewer _box = LobbyStart.Find<RandomBoxUseWindow>()._objectTouchCard.GetComponent<RandomBoxViewer>();
+			Assert.Equal(new[] { "box_title_1", "box_1" }, new[] { _box._objectGoodsTitle, _box._objectGoodsImage }.Select(_image => _image.GetComponent<UISprite>().spriteName));
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}

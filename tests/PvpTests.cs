@@ -471,6 +471,9 @@ public class PvpTests
 			Assert.Equal(new[] { "Bronze", "Rating 1250", "1" }, new[] { _duelTier._objectTierName, _duelTier._objectRating, _duelTier._objectRank }.Select(LobbyStart.Text));
 			Assert.Equal("tier_bronze", _duelTier._objectTierIcon.GetComponent<UISprite>().spriteName);
 			Assert.True(_duelTab._objectEndTopDuel.GetComponent<PlayerInfoDuelContaionDuelTier>()._objectEmptyText.activeSelf);
+			// His deck: an icon a hero on the grid.
+			GameObject _duelDeck = _duelTab._objectPlayerDeck.GetComponent<GamePlayerInfoDeck>()._objectDeckGrid;
+			LobbyStart.RunUntil(() => _duelDeck.GetComponentsInChildren<IconStar>().Count(_i => _i._spriteStar.gameObject.activeSelf) == 2);
 
 			_window.OnClickPopularChar();
 			LobbyStart.RunUntil(() => _session.Requests("selectDuelCharRank").Count == 3);
@@ -682,6 +685,7 @@ public class PvpTests
 			ArenaBattleHistoryGridItem _row = null;
 			LobbyStart.RunUntil(() => (_row = Object.FindObjectOfType<ArenaBattleHistoryGridItem>()) != null);
 			Assert.Contains("\"rating_range_type\":\"3\"", _session.Requests("arenaPrevPhaseBattleHistory")[0]);
+			Assert.Contains(Object.FindObjectsOfType<BattleHistoryTabItem>(), _tab => LobbyStart.Text(_tab._objectTitle) == "Arena");
 			ArenaBattleHistoryBasic _match = BattleHistoryManager.GetArenaHistoryBasicList(1, 3).Single();
 			Assert.Equal(5, _match.ViewCount);
 			// The row's and its detail's labels read.
@@ -695,6 +699,10 @@ public class PvpTests
 			Assert.Contains("\"battle_index\":\"101\"", _session.Requests("arenaBattleHistoryData")[0]);
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_ARENA_HISTORY, BattlePlayManager.GetBattleModeType());
 			Assert.Equal(7, _match.RandSeed);
+			// Its intro names both players.
+			BattleReadyExtendArenaHistoryMatchEffect _intro = null;
+			LobbyStart.RunUntil(() => (_intro = Object.FindObjectOfType<BattleReadyExtendArenaHistoryMatchEffect>()) != null, 30f);
+			Assert.Equal(new[] { "rival", "champion" }, new[] { _intro._objectBlueID, _intro._objectRedID }.Select(LobbyStart.Text));
 			// Scene 7 places both recorded decks and plays the replay to its end banner, which names the recorded winner (blue).
 			HistoryBattleEnd _end = null;
 			LobbyStart.RunUntil(() => (_end = Object.FindObjectOfType<HistoryBattleEnd>()) != null, 120f);
@@ -1209,6 +1217,9 @@ public class PvpTests
 			EngineHost.frameStep = 0.2f;
 			HistoryBattleEnd _end = null;
 			LobbyStart.RunUntil(() => (_end = Object.FindObjectOfType<HistoryBattleEnd>()) != null, 120f);
+			// Each side's rank and tier icon.
+			Assert.Equal(new[] { "3", "2" }, new[] { _end._objectBlueRank, _end._objectRedRank }.Select(LobbyStart.Text));
+			Assert.Equal(new[] { "tier_silver", "tier_bronze" }, new[] { _end._objectBlueTierIcon, _end._objectRedTierIcon }.Select(_icon => _icon.GetComponent<UISprite>().spriteName));
 			// Its battle log's "how to get stronger" opens the battle guide on its first tab, its first topic selected.
 			_end.OnclickBattleLogView();
 			LobbyStart.Find<BattleLogMainContain>().OnClickHowToStronger();

@@ -827,6 +827,8 @@ public class ShopTests
 			Assert.Equal("10", _score._labelScore.text);
 			Assert.Equal("currency_achievescore", _score._objectIcon.GetComponent<UISprite>().spriteName);
 			int _points = UserDataManager.UserData.GetAchievementScore();
+			// The window's badge shows the player's score.
+			Assert.Equal(_points + " points", LobbyStart.Text(LobbyStart.Find<MissionWindow>()._objectAchievement));
 			_row.OnBtnReward();
 			LobbyStart.RunUntil(() => UserDataManager.UserData.GetAchievementScore() == _points + 10);
 			Assert.Empty(EngineHost.exceptions);

@@ -131,6 +131,7 @@ public class SpecialModeTests
 			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
 			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
 			Assert.Equal("No plays left today.", _box._labelMent.text);
+			Assert.Equal("No plays left", LobbyStart.Text(LobbyStart.Find<BattleReadyExtendStartButton>()._objectDisableTitle));
 			// The back key closes the box, and pressed again opens the pause window.
 			EngineHost.RunFrames(10);
 			BackButtonChecker.instance.OnBackClick();
