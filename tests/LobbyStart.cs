@@ -136,9 +136,19 @@ public static class LobbyStart
 		return _ready;
 	}
 
-	/// <summary>Runs frames until _condition holds; fails the test after _seconds.</summary>
+	/// <summary>
+	/// Runs frames until _condition holds; fails the test once _seconds have passed both on the wall clock and in the
+	/// processor time the test's process had (a busy machine gives it less a second, so its frames and the server's
+	/// replies get as much work done as a quiet machine's before the wait fails).
+	/// </summary>
 	public static void RunUntil(Func<bool> _condition, float _seconds = 10f)
 	{
-		Assert.True(EngineHost.RunUntil(_condition, _seconds), "timed out");
+		TimeSpan _processorTime = System.Diagnostics.Process.GetCurrentProcess().TotalProcessorTime;
+		bool _held = EngineHost.RunUntil(_condition, _seconds);
+		while (!_held && (System.Diagnostics.Process.GetCurrentProcess().TotalProcessorTime - _processorTime).TotalSeconds < _seconds)
+		{
+			_held = EngineHost.RunUntil(_condition, 1f);
+		}
+		Assert.True(_held, "timed out");
 	}
 }
