@@ -78,6 +78,7 @@ public class CommunityTests
 		{
 			_other.Client.ReceiveTimeout = 5000;
 			_member.Client.ReceiveTimeout = 5000;
+			UntilInChannel(_session);
 			Send(_other, "{\"t\":\"2\",\"u\":\"77\",\"i\":\"other\",\"g\":\"0\"}");
 			Receive(_other);
 			Send(_member, "{\"t\":\"2\",\"u\":\"78\",\"i\":\"member\",\"g\":\"" + GuildManager.GetGuildMyInfoPlayerPrefs().GetGuildIndex() + "\"}");
@@ -947,7 +948,7 @@ public class CommunityTests
 	/// Runs frames until the player is in the chat channel (its entry messages have come: the hot deal they name was asked
 	/// for), so that what another player sends from then reaches the player (the chat stand-in drops it before).
 	/// </summary>
-	static void UntilInChannel(Program.Session _session)
+	internal static void UntilInChannel(Program.Session _session)
 	{
 		LobbyStart.RunUntil(() => _session.Requests("selectHotdeal").Count > 0, 30f);
 	}

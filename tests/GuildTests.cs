@@ -146,6 +146,7 @@ public class GuildTests
 		{
 			_guildless.Client.ReceiveTimeout = 5000;
 			_member.Client.ReceiveTimeout = 5000;
+			CommunityTests.UntilInChannel(_session);
 			CommunityTests.Send(_guildless, "{\"t\":\"2\",\"u\":\"77\",\"i\":\"other\",\"g\":\"0\"}");
 			CommunityTests.Receive(_guildless);
 			OpenNewGuild();

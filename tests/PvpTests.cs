@@ -646,6 +646,7 @@ public class PvpTests
 			Open<ArenaMenuButtonLink>().OnClick();
 			LobbyStart.RunUntil(() => _session.Requests("arenaReward").Count == 1 && _session.Requests("arenaUsableCharSelect").Count == 1);
 			_other.Client.ReceiveTimeout = 5000;
+			CommunityTests.UntilInChannel(_session);
 			CommunityTests.Send(_other, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"Rival\",\"g\":\"0\"}");
 			CommunityTests.Receive(_other);
 			CommunityTests.Send(_other, "{\"t\":\"5\",\"u\":\"2\",\"tu\":\"" + UserDataManager.UserData.GetUserIndex() + "\",\"st\":\"" + (int)ChannelRelayType.CRT_ARENA_INVITE + "\",\"s\":\"Rival@2*0*0*0*0*0*0*0*0\"}");
