@@ -515,9 +515,8 @@ public class BattleReadyScreenTests
 			_window.RequestBackgroundBattleStart();
 			LobbyStart.RunUntil(() => UnityEngine.Object.FindObjectsOfType<MessageBox>().Any(_box => _box.name == "MessageBox"));
 			UnityEngine.Object.FindObjectsOfType<MessageBox>().First(_box => _box.name == "MessageBox").OnOk();
-			LobbyStart.RunUntil(() => _session.Requests("backgroundBattleStart").Count > 0);
-			EngineHost.RunFrames(2);
-			Assert.False(_window.gameObject.activeInHierarchy);
+			// The start's reply closes the window (and the open ones behind it).
+			LobbyStart.RunUntil(() => _session.Requests("backgroundBattleStart").Count > 0 && !_window.gameObject.activeInHierarchy);
 			Assert.Null(UnityEngine.Object.FindObjectOfType<SpecialModeWindow>());
 			// Once its end's refund (the cancel's reply) is counted with the battle's rewards.
 			LobbyStart.RunUntil(() => _session.Requests("backgroundBattleCancel").Count > 0

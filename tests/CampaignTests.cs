@@ -478,8 +478,9 @@ public class CampaignTests
 			LobbyStart.RunUntil(() => (_cells = Object.FindObjectsOfType<BattleRepeatSimpleGridItem>()).Length > 0);
 			// The first run's 10 exp and 100 gold.
 			Assert.Equal(new[] { "10", "100" }, _cells.Select(_cell => _cell._labelItemCount.text));
-			LobbyStart.RunUntil(() => _session.Requests("backgroundBattleCancel").Count > 0, 20f);
-			EngineHost.RunFrames(5);
+			// Once its end's refund (the cancel's reply) is counted with the runs' rewards.
+			LobbyStart.RunUntil(() => _session.Requests("backgroundBattleCancel").Count > 0
+				&& BackgroundBattleManager.Instance.GetBackgroundBattleRepeatDataByMode((int)BattleModeType.BATTLE_MODE_RUNE_DUNGEON).GetRepeatResultList().Count == 3, 20f);
 
 			Assert.Contains("\"repeat_battle_count\":\"2\"", _session.Requests("backgroundBattleStart")[0]);
 			Assert.Equal(2, _session.Requests("backgroundBattleTermResult").Count);

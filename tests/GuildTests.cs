@@ -259,7 +259,7 @@ public class GuildTests
 			LobbyStart.RunUntil(() => (_point = Object.FindObjectOfType<GuildwarBattleReadyExtendPointInfo>()) != null, 30f);
 			_point.RefreshOnClick();
 			LobbyStart.RunUntil(() => _session.Requests("requestGuildwarObjectBattleHistory").Count == 1);
-			EngineHost.RunFrames(10);
+			LobbyStart.UntilAnswered();
 			Assert.Equal("10", _point._labelPoint.text);
 			int _gold = UserDataManager.UserData.GetGold();
 			PlayBattle(_session, "requestGuildwarBattleEnd");

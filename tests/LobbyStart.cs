@@ -136,6 +136,13 @@ public static class LobbyStart
 		return _ready;
 	}
 
+	/// <summary>Runs frames until the game has taken the replies to the requests it sent (none waits on the server).</summary>
+	public static void UntilAnswered()
+	{
+		FieldInfo _sending = typeof(WebServerModule).GetField("_isSending", BindingFlags.Instance | BindingFlags.NonPublic);
+		RunUntil(() => !(bool)_sending.GetValue(WebServerModule.instance));
+	}
+
 	/// <summary>
 	/// Runs frames until _condition holds; fails the test once _seconds have passed both on the wall clock and in the
 	/// processor time the test's process had (a busy machine gives it less a second, so its frames and the server's

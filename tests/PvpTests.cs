@@ -1091,6 +1091,7 @@ public class PvpTests
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_ARENA_TOURNAMENT_OBSERVER, BattlePlayManager.GetBattleModeType());
 			// The draft's six steps end, each side's placements read at its step's end.
 			LobbyStart.RunUntil(() => ArenaBattleManager.instance != null && ArenaBattleManager.instance.GetState() >= ArenaRoomState.ARS_START && _session.Requests("arenaMatchAllUserDeckData").Count == 6, 60f);
+			LobbyStart.UntilAnswered();
 			EngineHost.RunFrames(10);
 			GameWidgetMain _widget = LobbyStart.Find<GameWidgetMain>();
 			Assert.Equal(new[] { "rival", "champion" }, new[] { _widget._labelBlueID.text, _widget._labelRedID.text });
