@@ -146,13 +146,15 @@ public static class LobbyStart
 	/// <summary>
 	/// Runs frames until _condition holds; fails the test once _seconds have passed both on the wall clock and in the
 	/// processor time the test's process had (a busy machine gives it less a second, so its frames and the server's
-	/// replies get as much work done as a quiet machine's before the wait fails).
+	/// replies get as much work done as a quiet machine's before the wait fails), or four times _seconds on the wall clock
+	/// (a wait that runs light frames while nothing comes uses little processor time).
 	/// </summary>
 	public static void RunUntil(Func<bool> _condition, float _seconds = 10f)
 	{
 		TimeSpan _processorTime = System.Diagnostics.Process.GetCurrentProcess().TotalProcessorTime;
+		System.Diagnostics.Stopwatch _watch = System.Diagnostics.Stopwatch.StartNew();
 		bool _held = EngineHost.RunUntil(_condition, _seconds);
-		while (!_held && (System.Diagnostics.Process.GetCurrentProcess().TotalProcessorTime - _processorTime).TotalSeconds < _seconds)
+		while (!_held && _watch.Elapsed.TotalSeconds < 4 * _seconds && (System.Diagnostics.Process.GetCurrentProcess().TotalProcessorTime - _processorTime).TotalSeconds < _seconds)
 		{
 			_held = EngineHost.RunUntil(_condition, 1f);
 		}
