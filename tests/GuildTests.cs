@@ -148,6 +148,7 @@ public class GuildTests
 		{
 			_guildless.Client.ReceiveTimeout = 5000;
 			_member.Client.ReceiveTimeout = 5000;
+			CommunityTests.UntilInChannel(_session);
 			CommunityTests.Send(_guildless, "{\"t\":\"2\",\"u\":\"77\",\"i\":\"other\",\"g\":\"0\"}");
 			CommunityTests.Receive(_guildless);
 			OpenNewGuild();
@@ -264,7 +265,7 @@ public class GuildTests
 			LobbyStart.RunUntil(() => (_point = Object.FindObjectOfType<GuildwarBattleReadyExtendPointInfo>()) != null, 30f);
 			_point.RefreshOnClick();
 			LobbyStart.RunUntil(() => _session.Requests("requestGuildwarObjectBattleHistory").Count == 1);
-			EngineHost.RunFrames(10);
+			LobbyStart.UntilAnswered();
 			Assert.Equal("10", _point._labelPoint.text);
 			int _gold = UserDataManager.UserData.GetGold();
 			PlayBattle(_session, "requestGuildwarBattleEnd");

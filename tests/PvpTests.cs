@@ -656,6 +656,7 @@ public class PvpTests
 			Open<ArenaMenuButtonLink>().OnClick();
 			LobbyStart.RunUntil(() => _session.Requests("arenaReward").Count == 1 && _session.Requests("arenaUsableCharSelect").Count == 1);
 			_other.Client.ReceiveTimeout = 5000;
+			CommunityTests.UntilInChannel(_session);
 			CommunityTests.Send(_other, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"Rival\",\"g\":\"0\"}");
 			CommunityTests.Receive(_other);
 			CommunityTests.Send(_other, "{\"t\":\"5\",\"u\":\"2\",\"tu\":\"" + UserDataManager.UserData.GetUserIndex() + "\",\"st\":\"" + (int)ChannelRelayType.CRT_ARENA_INVITE + "\",\"s\":\"Rival@2*0*0*0*0*0*0*0*0\"}");
@@ -1108,6 +1109,7 @@ public class PvpTests
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_ARENA_TOURNAMENT_OBSERVER, BattlePlayManager.GetBattleModeType());
 			// The draft's six steps end, each side's placements read at its step's end.
 			LobbyStart.RunUntil(() => ArenaBattleManager.instance != null && ArenaBattleManager.instance.GetState() >= ArenaRoomState.ARS_START && _session.Requests("arenaMatchAllUserDeckData").Count == 6, 60f);
+			LobbyStart.UntilAnswered();
 			EngineHost.RunFrames(10);
 			GameWidgetMain _widget = LobbyStart.Find<GameWidgetMain>();
 			Assert.Equal(new[] { "rival", "champion" }, new[] { _widget._labelBlueID.text, _widget._labelRedID.text });
