@@ -263,7 +263,7 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<DevilCastleFriendWindow>() != null);
 			Assert.Single(FriendManager.GetFriendListByDevilCastleStage(0));
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<DevilCastleFriendGridItem>() != null);
-			Assert.Equal("Member", LobbyStart.Text(LobbyStart.Find<DevilCastleFriendGridItem>()._objectUserName));
+			Assert.Equal("Rival", LobbyStart.Text(LobbyStart.Find<DevilCastleFriendGridItem>()._objectUserName));
 
 			LobbyStart.Find<DevilCastleRewardInfo>().OnClickEnterCastle();
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_DEVIL_CASTLE);

@@ -752,9 +752,9 @@ public class PvpTests
 			ArenaTournamentRefreshButton _refresh = LobbyStart.Find<ArenaTournamentRefreshButton>();
 			Assert.Equal("Refresh", LobbyStart.Text(_refresh._objectButtonText));
 			_refresh.OnClickMatchInfoRefresh();
+			Assert.Equal("15s", LobbyStart.Text(_refresh._objectButtonText));
 			LobbyStart.RunUntil(() => _session.Requests("arenaTournamentEntryInfoList").Count == 2);
 			Assert.Contains("\"group_index\":\"1\"", _session.Requests("arenaTournamentEntryInfoList")[1]);
-			Assert.Equal("15s", LobbyStart.Text(_refresh._objectButtonText));
 			Assert.False(_refresh.GetComponent<BoxCollider>().enabled);
 			// The match's tap opens its detail, which names both players.
 			_matches[0].OnClickMatchInfo();
