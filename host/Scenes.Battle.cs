@@ -141,6 +141,10 @@ namespace Host
 			_resultScript._objectDuelBattleStart = StartButton(_resultScript._objectDuelModeButtonList);
 			BuildResultParts(_resultScript, _uiRoot, _msgBox, _currencyBox, _starter.gameObject, _largeTalk);
 			Fill(_resultScript);
+			// Its tutorial button (the win's or the loss's group), whose tap opens the tutorial window and its lessons, as the lobby's.
+			Fill(Add<TutorialPopButton>(_resultScript._objectTutorialButton));
+			TutorialWindow();
+			BuildTutorialReplay();
 			BuildBattleRepeat(_uiRoot, _readyWindow, _resultStep, _resultWindow);
 			BuildLevelUpWindow(_uiRoot);
 

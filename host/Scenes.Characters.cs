@@ -92,6 +92,8 @@ namespace Host
 			Add<ModalWindow>(_card.gameObject)._parent = _modalManager;
 			_card._objectMsgBox = _messageBox;
 			_card.AwakenMessageBox = _awakenBox.GetComponent<CharNotAwakenMessage>();
+			// Its tutorial button, which the card sends its viewer's tutorial group (the player's hero, another's).
+			Fill(Add<TutorialPopButton>(_card._objectTutorialButton));
 			// The popular characters' lists (the pvp part's, built before) open this card for a row's hero.
 			foreach (PopularCharItemList _popular in s_modals.transform.parent.GetComponentsInChildren<PopularCharItemList>(true))
 			{

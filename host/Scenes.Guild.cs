@@ -83,6 +83,8 @@ namespace Host
 			_trade._objectUiMoveController = s_uiMoveController.gameObject;
 			_trade._objectGoodsList = GoodsPanel(_trade.gameObject);
 			Fill(_trade);
+			// Its tutorial button, which the tab sends the trade table's tutorial group.
+			Fill(Add<TutorialPopButton>(_trade._objectTutorialButton));
 			Part<TabUseGoodsList>(_trade._objectTabUseGoodsList).gameObject.SetActive(true);
 			TerritoryShopRefreshButton _refresh = Fill(Add<TerritoryShopRefreshButton>(_trade._objectRefreshButton));
 			Labels(_refresh._objectRefreshCount, _trade._objectTerritoryTradeRemainSec);

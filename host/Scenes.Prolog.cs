@@ -47,10 +47,7 @@ namespace Host
 
 		static partial void BuildLobbyTutorial()
 		{
-			GameObject _modal = Found(Child(s_modals, "TutorialWindow - Modal", false));
-			TutorialManagerModal _window = Fill(Add<TutorialManagerModal>(_modal));
-			Add<UIPanel>(_window._objectPanel);
-			Add<UIPanel>(_window._objectGridPanel);
+			TutorialWindow();
 
 			TutorialPopButton _button = AddChild<TutorialPopButton>(s_modals.transform.parent.gameObject, "TutorialButton", true);
 			_button._groupNum = TutorialNumber.Lobby;

@@ -604,6 +604,8 @@ namespace Host
 			_duel._objectBattleStartButton = StartButton(_window);
 			Fill(_duel);
 			_duel._objectTransfom = new GameObject[0];
+			// Its tutorial button, which the main and the deck setting screens send their tutorial groups.
+			Fill(Add<TutorialPopButton>(_duel._objectTutorialButton));
 			return _window;
 		}
 
@@ -623,6 +625,8 @@ namespace Host
 			_duel._objectBattleStartButton = StartButton(_window);
 			Fill(_duel);
 			_duel._objectTransfom = new GameObject[0];
+			// Its tutorial button, which the main and the deck setting screens send their tutorial groups.
+			Fill(Add<TutorialPopButton>(_duel._objectTutorialButton));
 			// The week's banned characters (SetData): an icon a ban of the reply's week list.
 			NewStarDuelBanCharWidget _banWidget = Add<NewStarDuelBanCharWidget>(_duel._objectBanCharWidget);
 			_banWidget._transformCharIcons = new[] { Child(_duel._objectBanCharWidget, "BanChar", true).transform };
@@ -658,6 +662,8 @@ namespace Host
 			Fill(_ranking);
 			// The notice of an empty ranking and the mode's help.
 			Labels(_ranking._objectEmptyRanking, _ranking._objectHelpText);
+			// Its tutorial button, which the ranking's mode sends its tutorial.
+			Fill(Add<TutorialPopButton>(_ranking._objectTutorialButton));
 			return _window;
 		}
 

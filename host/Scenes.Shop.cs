@@ -254,6 +254,8 @@ namespace Host
 			// The lobby's main info, whose currency bar shows the tab's and the bought goods' currencies.
 			_window._objectMainInfo = s_uiMoveController.transform.parent.GetComponent<LobbyCreator>()._objectMainInfo;
 			Fill(_window);
+			// Its tutorial button, which the tab's choice sends the table's tutorial group.
+			Fill(Add<TutorialPopButton>(_window._objectTutorialButton));
 			// The window's and the effect's mileage (gained and held), the effect's buy-again button (its buyable check) and price icon.
 			MileageInfo(_window._objectMileageInfo);
 			MileageInfo(_effect._objectMileageInfo);
@@ -413,6 +415,8 @@ namespace Host
 			// The lobby's mission button count, which a daily reward's claim refreshes.
 			_window._objectMissionButtonCount = s_uiMoveController.transform.parent.GetComponent<LobbyCreator>()._objectMainInfo.GetComponent<MainInfo>()._objectMissionButtonCount;
 			Fill(_window);
+			// Its tutorial button, which each tab sends its tutorial (daily, weekly, achievements).
+			Fill(Add<TutorialPopButton>(_window._objectTutorialButton));
 			BuildMissionRewardInfo(_window);
 			GameObject _daily = MissionList<MissionInventory>(_mission, "MissionInventory");
 			GameObject _week = MissionList<WeekMissionInventory>(_mission, "WeekMissionInventory");

@@ -42,6 +42,8 @@ namespace Host
 			_window._objectNpc = AddChild<SpecialModeNpc>(_object, "SpecialModeNpc", true).gameObject;
 			// Its time left and the growth mode's wins left take their texts.
 			Labels(_window._objectRemainSecLabel, _window._objectGrowthPlayCount);
+			// Its tutorial button, which the mode sends its tutorial group (rune, growth, event).
+			Fill(Add<TutorialPopButton>(_window._objectTutorialButton));
 			Fill(Add<BackButtonSetter>(_object));
 			Slot(UIMoveTargetWindowsType.UTWT_SPECIAL_MODE_RUNE_LOBBY, _object);
 

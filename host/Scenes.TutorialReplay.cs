@@ -1,4 +1,4 @@
-// The tutorial window's replays: its lesson list (TutorialGrid of TutorialGridListItem rows, scrolled by GridListScroll)
+// The tutorial window (which a tutorial button opens on its group) and its replays: its lesson list (TutorialGrid of TutorialGridListItem rows, scrolled by GridListScroll)
 // and the lesson player (NewbieTutorialManager) that a row's tap starts and that reopens the window at its end.
 using UnityEngine;
 using static Host.Kit;
@@ -7,6 +7,18 @@ namespace Host
 {
 	public static partial class Scenes
 	{
+		/// <summary>
+		/// The tutorial window (TutorialManagerModal, found by name), which a tutorial button's tap opens on its group: its panel
+		/// and its list's panel fade in.
+		/// </summary>
+		static void TutorialWindow()
+		{
+			GameObject _modal = Found(Child(s_modals, "TutorialWindow - Modal", false));
+			TutorialManagerModal _window = Fill(Add<TutorialManagerModal>(_modal));
+			Add<UIPanel>(_window._objectPanel);
+			Add<UIPanel>(_window._objectGridPanel);
+		}
+
 		static void BuildTutorialReplay()
 		{
 			GameObject _modal = s_findList.Find(_object => _object.name == "TutorialWindow - Modal");

@@ -1,8 +1,8 @@
 /// <summary>
-/// GNT_DUEL_START is 0 and the members count up from it.
+/// The duel window's tutorial groups: TutorialNumber values, as the new star duel's TutorialManager.TutorialGroupType.
 /// </summary>
 public enum GroupNumberType
 {
-	GNT_DUEL_START,
-	GNT_DUEL_DECK_SETTING
+	GNT_DUEL_START = (int)TutorialNumber.DuelMain,
+	GNT_DUEL_DECK_SETTING = (int)TutorialNumber.LobbyDeckSetting
 }
