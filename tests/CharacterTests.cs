@@ -174,6 +174,8 @@ public class CharacterTests
 			CharCostumeInfo _costume = _card.GetComponentInChildren<CharCostumeInfo>();
 			Assert.Equal("Parade Armor\nKnight", LobbyStart.Text(_costume._costumeName));
 			Assert.Equal("1/2", LobbyStart.Text(_costume._costumeCount));
+			// Its tutorial button opens the tutorial window on the player's hero card's lesson.
+			Assert.Equal("Your hero's card", LobbyStart.TutorialLesson(_card._objectTutorialButton));
 			_card.GetComponent<ModalWindow>().OnClose();
 			Cell<CharInventoryGridItem>(4).OnClickCharIcon();
 			Assert.Equal("Cleric", LobbyStart.Text(Cell<CharInventoryGridItem>(4)._objectCharName));
@@ -364,6 +366,7 @@ public class CharacterTests
 			CharCombinationContain _combination = LobbyStart.Find<CharCombinationContain>();
 			Assert.Equal(1, _combination.GetCurrentSelectCombinationType());
 			Assert.Equal("Piece combination", _combination._labelHighTitle.text);
+			Assert.Equal("Combining pieces", LobbyStart.TutorialLesson(_combination._objectTutorialButton));
 			FieldInfo _recipe = typeof(CharGridItem).GetField("_combinationBasic", BindingFlags.Instance | BindingFlags.NonPublic);
 			CharGridItem _cell = null;
 			LobbyStart.RunUntil(() => (_cell = _combination._objectInventory.GetComponentsInChildren<CharGridItem>().FirstOrDefault(_c => (_recipe.GetValue(_c) as CombinationBasic)?._index == 1)) != null);

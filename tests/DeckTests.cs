@@ -21,9 +21,12 @@ public class DeckTests
 			LobbyStart.Find<DuelManuButtonLink>().OnClick();
 			DuelModeWindow _window = null;
 			LobbyStart.RunUntil(() => (_window = UnityEngine.Object.FindObjectOfType<DuelModeWindow>()) != null && _window._objectDeckSettingButton.activeSelf);
+			// The tutorial button opens the duel's lesson on the main screen, the duel deck's on the deck setting.
+			Assert.Equal("Duels", LobbyStart.TutorialLesson(_window._objectTutorialButton));
 			_window.OnClickDeckSetting();
 			BattleReadyExtendWindow _ready = null;
 			LobbyStart.RunUntil(() => (_ready = UnityEngine.Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy);
+			Assert.Equal("Duel deck", LobbyStart.TutorialLesson(_window._objectTutorialButton));
 			Assert.True(BattlePlayManager.IsDuelBattleSettingMode());
 			// The duel deck of three, a hero taken off, saved short (the screen's Save button, on once the deck has changed) asks
 			// first: its box's OK reads "Save"; its X keeps the deck unsaved.
@@ -98,6 +101,7 @@ public class DeckTests
 			_window.OnClickDeckSetting();
 			BattleReadyExtendWindow _ready = null;
 			LobbyStart.RunUntil(() => (_ready = UnityEngine.Object.FindObjectOfType<BattleReadyExtendWindow>()) != null && _ready._objectMainButtons.activeInHierarchy);
+			Assert.Equal("Duel deck", LobbyStart.TutorialLesson(_window._objectTutorialButton));
 			LobbyStart.CharList(_ready);
 			LobbyStart.TakeOffFirstHero();
 			_window.OnClickDuelMain();

@@ -89,6 +89,23 @@ public static class LobbyStart
 	}
 
 	/// <summary>
+	/// The tap on a window's shown tutorial button: the title of the lesson that the tutorial window lists for the button's
+	/// group; then the window's close tap.
+	/// </summary>
+	public static string TutorialLesson(GameObject _button)
+	{
+		Assert.True(_button.activeInHierarchy);
+		_button.GetComponent<TutorialPopButton>().OnClickTutorialButton();
+		TutorialManagerModal _window = FindObjectManager.instance.GetObject("TutorialWindow - Modal").GetComponent<TutorialManagerModal>();
+		TutorialGridListItem _row = null;
+		RunUntil(() => (_row = _window.GetComponentsInChildren<TutorialGridListItem>().FirstOrDefault(_item => _item._labelTitle.gameObject.activeSelf)) != null);
+		string _title = _row._labelTitle.text;
+		_window.OnClickClose();
+		RunUntil(() => !_window.gameObject.activeSelf);
+		return _title;
+	}
+
+	/// <summary>
 	/// The row of the character _index (its icon's tap reports the character's index to the list), then the touch of the
 	/// player's grid cell _cell (counted among the cells of places) on the side _team.
 	/// </summary>

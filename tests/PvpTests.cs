@@ -453,6 +453,7 @@ public class PvpTests
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<TopRankingWindow>() != null);
 			Assert.Equal(2, _session.Requests("duelRankingList").Count);
 			Reads(LobbyStart.Find<TopRankingWindow>()._objectHelpText);
+			Assert.Equal("Duel ranking", LobbyStart.TutorialLesson(LobbyStart.Find<TopRankingWindow>()._objectTutorialButton));
 
 			// The reply's two rankers (the second page has none), and one season row: the current season, the reply lists no past one.
 			TopRankingGridItem[] _rows = Object.FindObjectsOfType<TopRankingGridItem>().Where(_r => _r.gameObject.activeInHierarchy).ToArray();
@@ -495,6 +496,8 @@ public class PvpTests
 			_heroes[0].OnClickInfo();
 			CharCardModalWindow _card = null;
 			LobbyStart.RunUntil(() => (_card = Object.FindObjectOfType<CharCardModalWindow>()) != null);
+			// Another's hero's card: its tutorial button opens that card's lesson.
+			Assert.Equal("A hero's card", LobbyStart.TutorialLesson(_card._objectTutorialButton));
 			_card.GetComponent<ModalWindow>().OnClose();
 
 			// The ranking window's first-place button: the mode's first-place list (duelRankingTopList) in its own window.

@@ -95,6 +95,8 @@ public class ResultTests
 			Assert.InRange(_stars1, 1, 3);
 			GameObject[] _buttons = Buttons(_r => _r._objectCampaignButtonList);
 			Assert.Equal(new[] { "NextStage", "Ok" }, _buttons.Select(_button => _button.name));
+			// The result's tutorial button opens the win's lesson (the loss's below).
+			Assert.Equal("After a victory", LobbyStart.TutorialLesson(LobbyStart.Find<ResultWindow>()._objectTutorialButton));
 			Tap(_buttons, "NextStage");
 			CampaignContain _contain = StageWindow();
 			Assert.Equal(2, UserCampaignManager.GetStageNumber(0, 0));
@@ -143,6 +145,7 @@ public class ResultTests
 			Assert.Contains("\"battle_result\":\"2\"", _session.Requests("userCampaignStageClear")[0]);
 			Assert.Equal(new[] { "Ok", "Retry" }, _buttons.Select(_button => _button.name));
 			ResultWindow _result = LobbyStart.Find<ResultWindow>();
+			Assert.Equal("After a defeat", LobbyStart.TutorialLesson(_result._objectTutorialButton));
 			// The battle log opens on its characters' page: a row each of the battle's characters, titled as computed.
 			_result.OnClickBattleLog();
 			EngineHost.RunFrames(2);

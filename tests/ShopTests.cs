@@ -138,6 +138,8 @@ public class ShopTests
 			Assert.Single(_session.Requests("selectMissionInven"));
 			int _gold = UserDataManager.UserData.GetGold();
 			MissionWindow _window = OpenMissionsOn(MissionTerm.MISSION_TERM_DAILY);
+			// Each tab's tutorial button opens its own lesson.
+			Assert.Equal("Daily missions", LobbyStart.TutorialLesson(_window._objectTutorialButton));
 			// The row shows its reward: the gold's icon, its image and its count.
 			CurrencyIcon _reward = MissionRow(1001)._objectRewardIconList[0].GetComponentInChildren<CurrencyIcon>();
 			Assert.Equal("icon_gold", _reward._objectIcon.GetComponent<UISprite>().spriteName);
@@ -150,6 +152,7 @@ public class ShopTests
 			Assert.Equal(string.Empty, LobbyStart.Find<MainInfo>()._objectMissionButtonCount.GetComponent<MissionMainButtonCount>()._labelmissionCount.text);
 			Close(_window.gameObject);
 			OpenMissionsOn(MissionTerm.MISSION_TERM_WEEK);
+			Assert.Equal("Weekly missions", LobbyStart.TutorialLesson(_window._objectTutorialButton));
 			int _jewelry = UserDataManager.UserData.GetJewelry();
 			MissionRow(4001).OnBtnReward();
 			LobbyStart.RunUntil(() => _session.Requests("missionReward").Count == 2);
@@ -163,6 +166,7 @@ public class ShopTests
 			Assert.Equal(1, UserDataManager.UserData.DailyMissionRewardOrder);
 			// The achievements' tab lists the achievement done (2001), whose reward is claimed: its row's 100 jewels.
 			_window.GetComponentsInChildren<TabButton>().Single(_tab => _tab._uniqueIndex == (int)MissionTerm.MISSION_TERM_ACHIEVEVEMNT).SendMessage("OnPress", true);
+			Assert.Equal("Achievements", LobbyStart.TutorialLesson(_window._objectTutorialButton));
 			MissionRow(2001).OnBtnReward();
 			LobbyStart.RunUntil(() => _session.Requests("missionReward").Count == 3 && UserDataManager.UserData.GetJewelry() == _jewelry + 150);
 			Assert.Contains("\"inven_index\":\"3\"", _session.Requests("missionReward")[2]);
@@ -310,6 +314,7 @@ public class ShopTests
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<ScoutTabButton>() != null && GameObject.Find("ScoutShopWindow") != null);
 			EngineHost.RunFrames(20);
 			LobbyStart.Find<ScoutTabButton>().OnClickGoodsTab();
+			Assert.Equal("Scouting heroes", LobbyStart.TutorialLesson(LobbyStart.Find<ScoutShopWindow>()._objectTutorialButton));
 			FieldInfo _goods = typeof(RandomBoxIcon).GetField("_goodsDataBasic", BindingFlags.Instance | BindingFlags.NonPublic);
 			RandomBoxIcon _icon = null;
 			LobbyStart.RunUntil(() => (_icon = Object.FindObjectsOfType<RandomBoxIcon>().FirstOrDefault(_item => (_goods.GetValue(_item) as GoodsDataBasic)?._index == 101)) != null);

@@ -52,6 +52,7 @@ public class SpecialModeTests
 			// Its one tab reads the mode's title.
 			TabButton _tab = LobbyStart.Find<SpecialModeWindow>()._tabButtonList[0].GetComponent<TabButton>();
 			Assert.Equal("Rune Dungeon", _tab._labelTitle.text);
+			Assert.Equal("Rune dungeon", LobbyStart.TutorialLesson(LobbyStart.Find<SpecialModeWindow>()._objectTutorialButton));
 			Assert.True(StageRow(2)._objectImpossibility.activeSelf);
 			PlayStage(_session, StageRow(1), "runeBattleClear");
 

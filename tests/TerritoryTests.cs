@@ -242,6 +242,7 @@ public class TerritoryTests
 			Assert.Equal(_table._refreshCount.ToString(), LobbyStart.Text(_shop._objectRefreshButton.GetComponent<TerritoryShopRefreshButton>()._objectRefreshCount));
 			// Each goods reads its price in the territory resource, which the shop's currency row holds.
 			Assert.Equal(_rows().Select(_r => ((GoodsDataBasic)_goods.GetValue(_r))._buyCount.ToString()), _rows().Select(_r => _r._labelPriceValue.text));
+			Assert.Equal("Territory shop", LobbyStart.TutorialLesson(_shop._objectTutorialButton));
 			MyInfoCurrency _held = _shop.GetComponentsInChildren<MyInfoCurrency>().Single();
 			LobbyStart.RunUntil(() => _held._labelCurrency.text == Resources().ToString("n0"));
 
