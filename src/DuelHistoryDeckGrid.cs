@@ -113,7 +113,7 @@ public class DuelHistoryDeckGrid : MonoBehaviour
                 _objectDeckIconList[i].SendMessage("SetCharPath", _iconPath);
                 _objectDeckIconList[i].SendMessage("SetStar", _basic);
                 _objectDeckIconList[i].SendMessage("SetCharType", _basic._type);
-                _objectDeckIconList[i].SendMessage("SetSequence", _charList[j]._sequence);
+                _objectDeckIconList[i].SendMessage("SetSequence", (int)_charList[j]._sequence);
                 _objectDeckIconList[i].SendMessage("SetLevelByData", new IconLevelData(_charList[j]._level, _basic._growthInfo._maxLevel));
             }
 

@@ -1221,6 +1221,8 @@ public class PvpTests
 			Assert.Equal("bg_lose", _deck._spriteBattleResult.spriteName);
 			Assert.Equal(2, _deck._objectBludeDeck.GetComponentsInChildren<IconSequence>().Count(_icon => _icon._objectSequenceLabel.activeSelf));
 			Assert.Equal(2, _deck._objectRedDeck.GetComponentsInChildren<IconSequence>().Count(_icon => _icon._objectSequenceLabel.activeSelf));
+			// Each deck's icons show their turns.
+			Assert.Equal(new[] { "1", "2", "1", "2" }, new[] { _deck._objectBludeDeck, _deck._objectRedDeck }.SelectMany(_side => _side.GetComponentsInChildren<IconSequence>().Where(_icon => _icon._objectSequenceLabel.activeSelf)).Select(_icon => LobbyStart.Text(_icon._objectSequenceLabel)));
 
 			_deck.OnClickHitoryReplay();
 			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW && BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_DUEL_HISTORY, 30f);
