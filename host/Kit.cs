@@ -253,6 +253,32 @@ namespace Host
 			}
 		}
 
+		/// <summary>An NPC's place that takes its NPC by prefab name (QusetNpcController: SetNpc), active.</summary>
+		public static QusetNpcController QuestNpc(GameObject _object)
+		{
+			_object.SetActive(true);
+			return Add<QusetNpcController>(_object);
+		}
+
+		/// <summary>A package window's NPC (PackageWindowBase: _npcName shown on _objectNpc as it opens): the guide npc1_6.</summary>
+		public static void PackageNpc(PackageWindowBase _window)
+		{
+			_window._npcName = "npc1_6";
+			QuestNpc(_window._objectNpc);
+		}
+
+		/// <summary>
+		/// An NPC's place that slides its NPC in (LobbyNpcController: ShowNpc, StopTalkNpc), as the lobby's: the guide npc1_6 by
+		/// default, in and out in 0.3 s.
+		/// </summary>
+		public static LobbyNpcController NpcViewer(GameObject _object)
+		{
+			LobbyNpcController _npc = Add<LobbyNpcController>(_object);
+			_npc._defaultNpc = "npc1_6";
+			_npc._inDuration = _npc._outDuration = 0.3f;
+			return _npc;
+		}
+
 		public static void Activate(Component _component)
 		{
 			_component.gameObject.SetActive(true);

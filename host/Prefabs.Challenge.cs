@@ -84,6 +84,8 @@ namespace Host
 			PartyRaidPartyGridItem _party = Script<PartyRaidPartyGridItem>("Prefabs/PartyRaid/PartyRaidPartyGridItem");
 			Kit.Labels(_party._objectLevelName, _party._objectPartyName, _party._objectProgressRate, _party._objectCompleteSuccess, _party._objectCompleteFail,
 				_party._objectButtonText, _party._objectMemberCount, _party._objectRemainTime);
+			// Its level takes its level's colour.
+			Scenes.RaidLevelColor(_party._objectLevelName);
 			// A dungeon row of the hunt info: its name takes its text, its icon its image.
 			PartyRaidHuntInfoGridItem _dungeonRow = Script<PartyRaidHuntInfoGridItem>("Prefabs/PartyRaid/PartyRaidHuntInfoGridItem");
 			Kit.Labels(_dungeonRow._objectDungeonName);

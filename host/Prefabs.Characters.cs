@@ -17,6 +17,8 @@ namespace Host
 			_detail._colorAwakenCompletCharName = Kit.NameColors(Kit.NameAwakenComplete);
 			// Its picture takes the character's card image, its type background the type's.
 			Kit.Sprites(_detail._objectCharacter, _detail._objectCharTypeBack);
+			// Its illustration shows the character's NPC (ShowNpc).
+			Kit.NpcViewer(_detail._objectCharIllustviewer);
 			// The viewer's view is the CharDisplay that names the character, as the battle pause card's.
 			Kit.ViewerDisplay(Kit.Fill(Resource("Prefabs/ViewerGUI/CharacterViewer").AddComponent<CharacterViewer>()));
 

@@ -22,6 +22,7 @@ namespace Host
 			Kit.Labels(_board._objectBalloonText);
 			_board._objectBalloonText.SetActive(false);
 			Kit.Fill(_board);
+			Kit.QuestNpc(_board._objectNpc);
 			Kit.Fill(_newbie.AddComponent<ModalWindow>());
 			Resource("Prefabs/PackageGUI/PackageChar");
 			// A day: its number, its two rewards' texts and images, its next-day flag and its claimed mark (filled as it is got).
@@ -48,6 +49,7 @@ namespace Host
 			}
 			typeof(EscapeNewbiePackageWindow).GetField("_packageContainer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(_escapeWindow, BuyButton(_escape));
 			Kit.Fill(_escapeWindow);
+			Kit.PackageNpc(_escapeWindow);
 			Kit.Fill(_escape.AddComponent<ModalWindow>());
 			LevelupPackage();
 			CharEventMission();
@@ -68,7 +70,7 @@ namespace Host
 				_window._transformGridItem[i] = Kit.Child(_event, "Mission" + (i + 1), true).transform;
 			}
 			_window._transformPieceIcon = Kit.Child(_event, "PieceIcon", true).transform;
-			Kit.Fill(_window);
+			Kit.PackageNpc(Kit.Fill(_window));
 			Kit.Fill(_window._objectCharIcon.AddComponent<IconStar>()).gameObject.SetActive(true);
 			// Its picture and type (SetCharPath, SetCharType).
 			Kit.Sprites(Kit.Fill(_window._objectCharIcon.AddComponent<IconChar>())._objectChar);
@@ -100,7 +102,7 @@ namespace Host
 			_window._objectLeftGrid = LevelupRewardList(_levelup, "FreeRewards");
 			_window._objectRightGrid = LevelupRewardList(_levelup, "CashRewards");
 			typeof(LevelupPackageWindow).GetField("_packageContainer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(_window, BuyButton(_levelup));
-			Kit.Fill(_window);
+			Kit.PackageNpc(Kit.Fill(_window));
 			Kit.Fill(_levelup.AddComponent<ModalWindow>());
 			// A reward row: the reward's name, image and count, the level it waits for, its claim button and claimed marks.
 			LevelupPackageListGridItem _row = Script<LevelupPackageListGridItem>("Prefabs/Festival/LevelupPackageListGridItem");

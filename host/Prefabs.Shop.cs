@@ -35,6 +35,7 @@ namespace Host
 				_objectPriceText = Kit.Child(_buy.gameObject, "PriceText", true), _objectLimitCountText = Kit.Child(_buy.gameObject, "LimitCountText", false) });
 			_package._objectBuyButton = Kit.Fill(_buy).gameObject;
 			_hotdealWindow._objectHotDealPackage = Kit.Fill(_package).gameObject;
+			Kit.QuestNpc(_package._objectNpc);
 			// The package's title, its price and buy limit take their texts.
 			HotdealPackageContainer _buyTexts = (HotdealPackageContainer)typeof(HotdealPackageButton).GetField("_container", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_buy);
 			Kit.Labels(_package._objectTitle, _buyTexts._objectPriceText, _buyTexts._objectLimitCountText);
@@ -70,11 +71,17 @@ namespace Host
 			_first.AddComponent<FirstPackageWindow>()._packageTimeContainers = System.Array.ConvertAll(Scenes.TimeTexts(_first), _text => new FirstPackageTimeContainer { _objectTimeText = _text });
 			Kit.Fill(_first.GetComponent<FirstPackageWindow>()).gameObject.AddComponent<ModalWindow>();
 			Kit.Labels(_first.GetComponent<FirstPackageWindow>()._objectInfoText);
-			Kit.Fill(Bundle("MonthlyPackageWindow").AddComponent<MonthlyPackageWindow>()).gameObject.AddComponent<ModalWindow>();
+			GameObject _monthly = Bundle("MonthlyPackageWindow");
+			Kit.Fill(_monthly.AddComponent<MonthlyPackageWindow>()).gameObject.AddComponent<ModalWindow>();
 			GameObject _event = Bundle("EventPackageWindow");
 			_event.AddComponent<EventPackageWindow>()._packageTimeContainers = System.Array.ConvertAll(Scenes.TimeTexts(_event), _text => new PackageTimeContainer { _objectTimeText = _text });
 			Kit.Fill(_event.GetComponent<EventPackageWindow>()).gameObject.AddComponent<ModalWindow>();
 			Kit.Labels(_event.GetComponent<EventPackageWindow>()._objectInfoText);
+			// Each shows its NPC.
+			foreach (GameObject _packageWindow in new[] { _day200, _first, _monthly, _event })
+			{
+				Kit.PackageNpc(_packageWindow.GetComponent<PackageWindowBase>());
+			}
 			// The week's mission popup that the festival popups' chain ends with (on a lobby entry after the first).
 			WeekMissionPopup _weekPopup = Kit.Fill(Bundle("WeekMissionPopup").AddComponent<WeekMissionPopup>());
 			Kit.Labels(_weekPopup._objectMission, _weekPopup._objectTitle);

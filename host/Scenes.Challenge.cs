@@ -141,7 +141,7 @@ namespace Host
 		/// A party raid level's label, whose PartyRaidLevelTextColor gives it its level's gradation (SetLevelColor): Normal's green,
 		/// Hard's orange, Hell's red (the table's three levels).
 		/// </summary>
-		static void RaidLevelColor(GameObject _label)
+		internal static void RaidLevelColor(GameObject _label)
 		{
 			PartyRaidLevelTextColor _color = Add<PartyRaidLevelTextColor>(_label);
 			_color._objectLevelText = _label;
@@ -300,7 +300,11 @@ namespace Host
 			GameObject _object = Child(_root, "PartyRaidModeWindow", false);
 			Add<TabWindow>(_object);
 			PartyRaidModeWindow _window = Fill(Add<PartyRaidModeWindow>(_object));
-			Part<PartyRaidNpcContainer>(_window._objectNpcContainer).gameObject.SetActive(true);
+			PartyRaidNpcContainer _npc = Part<PartyRaidNpcContainer>(_window._objectNpcContainer);
+			_npc.gameObject.SetActive(true);
+			// Its NPC, the guide.
+			_npc._npcName = "npc1_6";
+			QuestNpc(_npc._objectNpc);
 
 			// The reward window the history list opens, and the lists of the three tabs (public, guild, history).
 			PartyRaidRewardWindow _reward = Window<PartyRaidRewardWindow>(_root, "PartyRaidRewardWindow");
@@ -340,6 +344,7 @@ namespace Host
 			Add<ModalWindow>(_info.gameObject)._disableOnCloseFun = true;
 			// Its labels, its wave count's and its buttons' take their text.
 			Labels(_info._objectTitle, _info._objectDungeonLevel, _info._objectPartyName, _info._objectProgressRate, _info._objectRemainTime);
+			RaidLevelColor(_info._objectDungeonLevel);
 			PartyRaidWaveInfo _wave = AddChild<PartyRaidWaveInfo>(_info.gameObject, "WaveInfo", true);
 			Labels(_wave._objectWaveCount);
 			_info._objectWaveInfo = _wave.gameObject;

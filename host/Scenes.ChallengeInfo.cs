@@ -242,6 +242,7 @@ namespace Host
 			PlayerCard(_info.gameObject);
 			// The reward window's dungeon name and level, its progress rate and its result's title take their texts.
 			Labels(_reward._objectDungeonName, _reward._objectDungeonLevel, _reward._objectProgressRate, _reward._objectRaidResultTitle);
+			RaidLevelColor(_reward._objectDungeonLevel);
 			_info._objectDamageTooltip = DamageTooltip(_info.gameObject);
 			_reward._objectDamageTooltip = DamageTooltip(_reward.gameObject);
 		}

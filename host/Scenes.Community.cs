@@ -149,6 +149,9 @@ namespace Host
 		{
 			GameObject _card = Lobby("PlayerInfoCardWindow");
 			PlayerUserInfoContain _info = _card.GetComponentInChildren<PlayerUserInfoContain>(true);
+			// Its NPC (the main character's, ShowNpc) with its voice (SetVoiceFile).
+			NpcViewer(_info._objectNpc);
+			Add<LobbyVoicePlayer>(_info._objectNpc);
 			PlayerInfoIntroduceItem _introduce = Fill(Add<PlayerInfoIntroduceItem>(_info._objectUserIntroduce));
 			Fill(Add<ChildLabelSort>(_introduce._obejctSort));
 			_introduce._obejctSort.SetActive(true);

@@ -42,6 +42,8 @@ namespace Host
 				_tab._tabIndex = i;
 				_tab._objectTabWindow = _window;
 				_tab._callFunction = string.Empty;
+				// Its title (TabButton: SetTitle); its press takes the selected look, and gives the other tab the normal one.
+				Add<TabButton>(_tab.gameObject)._labelTitle = Add<UILabel>(Child(_tab.gameObject, "Title", true));
 				_guide._tabButtonList[i] = _tab.gameObject;
 			}
 			_guide._objectGrid = PanelList<GuideItemList>(_window, "GuideItemList", "_objectParent", _window, false).gameObject;

@@ -48,9 +48,7 @@ namespace Host
 		static void LobbyArarmObject(GameObject _object)
 		{
 			LobbyArarm _ararm = Add<LobbyArarm>(_object);
-			LobbyNpcController _npc = Add<LobbyNpcController>(Child(_object, "LobbyNpc", false));
-			_npc._defaultNpc = "npc1_6";
-			_npc._inDuration = _npc._outDuration = 0.3f;
+			LobbyNpcController _npc = NpcViewer(Child(_object, "LobbyNpc", false));
 			_ararm._lobbyNpcObject = _npc.gameObject;
 			LobbySpeechBalloon _balloon = Add<LobbySpeechBalloon>(Child(_object, "SpeechBalloon", false));
 			_balloon._objectCampaignStageStarter = s_uiMoveController._objectCampaignStageStarter;

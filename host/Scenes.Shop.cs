@@ -393,7 +393,7 @@ namespace Host
 			AddChild<LobbyButtonAttendance>(s_modals.transform.parent.gameObject, "AttendanceButton", true)._objectTabWindow = _attendance;
 
 			GameObject _return = Found(Child(s_modals, "ReturnAttendanceCheckWindow - Modal", false));
-			Fill(Add<ReturnAttendanceCheckWindow>(_return));
+			PackageNpc(Fill(Add<ReturnAttendanceCheckWindow>(_return)));
 			ShopModal(_return);
 		}
 

@@ -392,6 +392,8 @@ public class ChallengeTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			System.Diagnostics.Stopwatch _sinceListAsked = EnterPartyRaidList();
+			// The raid's guide shows beside its help.
+			Assert.StartsWith("npc1_6", LobbyStart.Find<PartyRaidNpcContainer>()._objectNpc.transform.GetChild(0).name);
 
 			// The new party's window names the party and its dungeon, and so does its own window once made.
 			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickCreateParty();
@@ -407,6 +409,8 @@ public class ChallengeTests
 			PartyRaidPartyInfoWindow _info = LobbyStart.Find<PartyRaidPartyInfoWindow>();
 			Assert.Contains("\"dungeon_level\":\"2\"", _session.Requests("createPartyRaid").Single());
 			Assert.Equal(new[] { "Brave party", "Sunken Ruins", "Hard", "0%" }, new[] { _info._objectPartyName, _info._objectTitle, _info._objectDungeonLevel, _info._objectProgressRate }.Select(LobbyStart.Text));
+			// Its level in Hard's colour.
+			Assert.Equal(new Color(1f, 0.85f, 0.4f), _info._objectDungeonLevel.GetComponent<UILabel>().gradientTop);
 			Assert.Equal(101u, PartyRaidManager.CurrentPartyIndex);
 			Assert.Null(Object.FindObjectOfType<PartyRaidCreateWindow>());
 			Assert.Single(_session.Requests("selectPartyRaidUserDataList"));
@@ -481,6 +485,8 @@ public class ChallengeTests
 			// It names the dungeon, its level, the progress and the result.
 			PartyRaidRewardWindow _reward = LobbyStart.Find<PartyRaidRewardWindow>();
 			Assert.Equal(new[] { "Sunken Ruins", "Normal", "100%", "Cleared" }, new[] { _reward._objectDungeonName, _reward._objectDungeonLevel, _reward._objectProgressRate, _reward._objectRaidResultTitle }.Select(LobbyStart.Text));
+			// The history row's level and the window's in Normal's colour.
+			Assert.All(new[] { _row._objectLevelName, _reward._objectDungeonLevel }, _level => Assert.Equal(new Color(0.7f, 1f, 0.6f), _level.GetComponent<UILabel>().gradientTop));
 			PartyRaidRewardMemberSlot[] _slots = System.Array.FindAll(Object.FindObjectsOfType<PartyRaidRewardMemberSlot>(), _slot => _slot._objectActiveGroup.activeSelf);
 			Assert.Equal(new[] { "Player 2000", "Rival 50" }, System.Array.ConvertAll(_slots, _slot => _slot._objectMemberName.GetComponent<nguiTextChanger>()._uiLabel.text + " " + _slot._objectDamageText.GetComponent<nguiTextChanger>()._uiLabel.text).OrderBy(_text => _text));
 			EngineHost.RunFrames(90);

@@ -168,6 +168,8 @@ public class CharacterTests
 			// value 0.5), and none of character 1's slots.
 			CharCardModalWindow _card = OpenCharacterCard(1);
 			CharAbilltySoulItemInfo _soulItems = _card.GetComponentInChildren<CharAbilltySoulItemInfo>();
+			// Its illustration shows the knight's NPC.
+			Assert.StartsWith("npc101_1", _card.GetComponentInChildren<CharDetailViewer>()._objectCharIllustviewer.transform.GetChild(0).name);
 			Assert.Equal("Weapon", _soulItems._labelSlotName[0].text);
 			Assert.True(_soulItems._labelSlotName[0].gameObject.activeInHierarchy);
 			// Its costume panel names the knight's costume (by his design) and counts the looks he has of it.

@@ -840,6 +840,8 @@ public class CommunityTests
 			Say(LobbyStart.Find<ChannelWindow>(), ChannelTabType.CTT_NORMAL, "my line");
 			PlayerUserInfoContain _info = OpenCardOfLine(UserDataManager.UserData.GetUserIndex());
 			PlayerInfoIntroduceItem _introduce = _info._objectUserIntroduce.GetComponent<PlayerInfoIntroduceItem>();
+			// It shows his main character's NPC, the guide while he wears no costume.
+			Assert.StartsWith("npc1_6", _info._objectNpc.transform.GetChild(0).name);
 			Assert.True(_introduce._objectButtonIcon.activeSelf);
 			Assert.Equal("No introduction yet.", _introduce._label.text);
 			_introduce._inputScript.value = string.Empty;

@@ -97,6 +97,7 @@ public class LobbyTests
 			LobbyStart.Find<GuideNewbieHoneyTipButton>().SendMessage("OnClick");
 			GuideWindow _guide = LobbyStart.Find<GuideWindow>();
 			LobbyStart.RunUntil(() => _guide._labelTitle.text == "Hero power");
+			Assert.Equal(new[] { "Adventure", "Getting stronger" }, System.Array.ConvertAll(_guide._tabButtonList, _tab => _tab.GetComponent<TabButton>()._labelTitle.text));
 			Assert.Equal("Level up, evolve and awaken your heroes to raise their power.", _guide._labelInfo.text);
 			_guide.OnClickNextButton();
 			Assert.Equal("Runes", _guide._labelTitle.text);

@@ -762,6 +762,8 @@ public class ShopTests
 			OpensAndCloses<FirstPackageWindow>(_window =>
 			{
 				CountsDown(_window);
+				// It shows its NPC.
+				Assert.StartsWith("npc1_6", _window._objectNpc.transform.GetChild(0).name);
 				_window.OnClickBuyLeftPackage();
 				GameObject _box = FindObjectManager.instance.GetObject("MessageBox");
 				LobbyStart.RunUntil(() => _box.activeInHierarchy && _box.GetComponent<MessageBox>()._labelMent.text.EndsWith("?"));
