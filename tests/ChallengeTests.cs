@@ -556,9 +556,12 @@ public class ChallengeTests
 			// As the player sees the window: its fade done and its history asked (the lobby asked once), whose reply clears the
 			// player's parties before the new one is made.
 			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidHistoryDataList").Count == 2);
-			// The public list, with no party yet, says so.
-			GameObject _empty = LobbyStart.Find<PartyRaidPublicTabContain>()._objectItemGrid.GetComponent<PartyRaidPartyList>()._objectEmptyMessage;
-			LobbyStart.RunUntil(() => LobbyStart.Text(_empty) == "No parties to join.");
+			// The history, with no party yet, says so (its tab asks it again); then back to the public list.
+			GameObject[] _tabs = LobbyStart.Find<PartyRaidModeWindow>().GetComponent<TabWindow>()._objectButtonList;
+			_tabs[(int)PartyListTabType.PLTT_HISTORY].SendMessage("OnPress", true);
+			GameObject _empty = LobbyStart.Find<PartyRaidHistoryTabContain>()._objectItemGrid.GetComponent<PartyRaidPartyList>()._objectEmptyMessage;
+			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidHistoryDataList").Count == 3 && LobbyStart.Text(_empty) == "No party history.");
+			_tabs[(int)PartyListTabType.PLTT_PUBLIC].SendMessage("OnPress", true);
 			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickCreateParty();
 			LobbyStart.Find<PartyRaidCreateWindow>().OnClickCreate();
 			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 1);
