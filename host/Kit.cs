@@ -243,6 +243,30 @@ namespace Host
 			return _enable;
 		}
 
+		/// <summary>
+		/// A button the player taps: active, with its collider and the UIButton whose tap calls _handler on _target (as a saved
+		/// button's click list does).
+		/// </summary>
+		public static GameObject Tap(GameObject _button, MonoBehaviour _target, string _handler)
+		{
+			Add<BoxCollider>(_button);
+			Add<UIButton>(_button).onClick.Add(new EventDelegate(_target, _handler));
+			_button.SetActive(true);
+			return _button;
+		}
+
+		/// <summary>
+		/// A tapped button (as Tap) that takes its state: a ButtonEnable (SetButtonEnable, SetWidgetColor, SetColliderEnable)
+		/// whose collider is the button's, so that a disabled one takes no tap.
+		/// </summary>
+		public static ButtonEnable TapButton(GameObject _button, MonoBehaviour _target, string _handler)
+		{
+			Tap(_button, _target, _handler);
+			ButtonEnable _enable = Add<ButtonEnable>(_button);
+			_enable._collider = _button.GetComponent<BoxCollider>();
+			return _enable;
+		}
+
 		/// <summary>Sprites that take their images (ChangeSpriteByPath, ChangeSpriteByName): each active, with its UISprite and nguiSpriteChanger.</summary>
 		public static void Sprites(params GameObject[] _sprites)
 		{

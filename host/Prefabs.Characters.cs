@@ -17,6 +17,10 @@ namespace Host
 			_detail._colorAwakenCompletCharName = Kit.NameColors(Kit.NameAwakenComplete);
 			// Its picture takes the character's card image, its type background the type's.
 			Kit.Sprites(_detail._objectCharacter, _detail._objectCharTypeBack);
+			// Its illustration and battle image buttons switch its view; each takes no tap while its own view shows
+			// (SetColliderEnable), the illustration's none for a character without one (SetButtonEnable).
+			Kit.TapButton(_detail._objectIllustViewButton, _detail, "OnCharIllustration");
+			Kit.TapButton(_detail._objectBattleImageViewButton, _detail, "OnBattleImage");
 			// The viewer's view is the CharDisplay that names the character, as the battle pause card's.
 			Kit.ViewerDisplay(Kit.Fill(Resource("Prefabs/ViewerGUI/CharacterViewer").AddComponent<CharacterViewer>()));
 
@@ -342,7 +346,9 @@ namespace Host
 			// The card's windows' rows: a skill preview row (its range icon and four buff icons), a place
 			// where the character is got, a post (its title's labels sorted).
 			Kit.Fill(Resource("Prefabs/SkillPreviewWindow/SkillPreviewGridItem").AddComponent<SkillPreviewGridItem>());
-			Kit.Fill(Resource("Prefabs/CharacterViewerGetCharPlaceWindow/PlaceListItem").AddComponent<PlaceGridItem>());
+			// A place's go button, whose tap takes the player there.
+			PlaceGridItem _place = Kit.Fill(Resource("Prefabs/CharacterViewerGetCharPlaceWindow/PlaceListItem").AddComponent<PlaceGridItem>());
+			Kit.Tap(_place._objectButton, _place, "OnClickPlaceGo");
 			GameObject _postPrefab = Resource("Prefabs/ReviewWindowGui/ReviewGridItem");
 			ReviewGridItem _post = _postPrefab.AddComponent<ReviewGridItem>();
 			_post._objectTitleSort = Part<ChildLabelSort>(_postPrefab, "TitleSort").gameObject;

@@ -41,6 +41,8 @@ namespace Host
 			Kit.Labels(Kit.Fill(Resource("Prefabs/BattleHistory/BattleHistoryTabItem").AddComponent<BattleHistoryTabItem>())._objectTitle);
 			ArenaBattleHistoryGridItem _history = Kit.Fill(Resource("Prefabs/BattleHistory/ArenaBattleHistoryGridItem").AddComponent<ArenaBattleHistoryGridItem>());
 			Kit.Labels(_history._objectTitle, _history._objectViewCount, _history._objectBlueID, _history._objectRedID, _history._objectBlueRank, _history._objectRedRank, _history._objectBlueRating, _history._objectRedRating);
+			// Its info button opens the match's detail, dimmed once the match was viewed (SetWidgetColor).
+			Kit.TapButton(_history._objectInfoButton, _history, "OnClickHistoryInfo");
 			ArenaTournamentGroupGridItem _group = Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaTournamentGroupGridItem").AddComponent<ArenaTournamentGroupGridItem>());
 			Kit.Labels(_group._objectGroupTitle, _group._objectUpperRoundGroupTitle, _group._objectCheerUserName);
 			MatchInfoLabels(Kit.Fill(Resource("Prefabs/ArenaGUI/ArenaTournamentMatchInfoItem").AddComponent<ArenaTournamentMatchInfoItem>()));

@@ -109,6 +109,10 @@ namespace Host
 				_inventory._objectSlotList.Add(_slot.gameObject);
 			}
 			_save._objectItemList = _inventory.gameObject;
+			// Its page buttons (each tap shows the slots of the page before or after) and its save button (into the chosen slot).
+			Tap(_save._objectPrevPageButton, _save, "OnClickPrevPage");
+			Tap(_save._objectNextPageButton, _save, "OnClickNextPage");
+			Tap(_inventory._objectSaveButton, _save, "OnSaveClick");
 			return _save.gameObject;
 		}
 

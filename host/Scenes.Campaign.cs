@@ -50,6 +50,13 @@ namespace Host
 			Labels(_change._objectCoution, _change._objectSeasonTitleText);
 			_select._objectSeasonChangeButton = _change.gameObject;
 			Fill(_select);
+			// The previous and next chapter buttons, on its interface (shown once the window has opened, before the buttons take
+			// their state): each tap moves the map to the chapter before or after (up to the player's current one).
+			foreach ((GameObject _button, string _handler) in new[] { (_select._objectPrevButton, "OnClickPrevChapter"), (_select._objectNextButton, "OnClickNextChapter") })
+			{
+				_button.transform.SetParent(_select._objectInterface.transform, false);
+				Tap(_button, _select, _handler);
+			}
 			SeasonStarInfo(_select._objectSeasonStarInfo);
 			Slot(UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON1_LOBBY, _window);
 			Slot(UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON2_LOBBY, _window);

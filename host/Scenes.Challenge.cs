@@ -217,6 +217,8 @@ namespace Host
 			Fill(_window);
 			// The mission line under the boss.
 			Labels(_window._objectMissionNoticeText);
+			// The enter button: its tap enters the boss's battle; it takes no tap once the boss has no health left (SetButtonEnable).
+			TapButton(_window._objectEnterButton, _window, "OnClickBattleEnter");
 			WorldBossCards(_window);
 			BackButton(_object);
 			Slot(UIMoveTargetWindowsType.UTWT_WORLD_BOSS, _object);
@@ -347,6 +349,14 @@ namespace Host
 			Labels(_buttons._objectJoinText, _buttons._objectAdvertiseText, _buttons._objectBattleEnterText);
 			_buttons._objectPartyRaidModeWindow = _object;
 			_buttons._objectPartyRaidInfoWindow = _info.gameObject;
+			// Its join, advertise and battle buttons, each taking its state (SetButtonEnable), hidden until the window's state shows
+			// it (SetButton).
+			foreach ((GameObject _button, string _handler) in new[] { (_buttons._objectJoinButton, "OnClickJoin"), (_buttons._objectAdvertiseButton, "OnClickAdvertise"),
+				(_buttons._objectBattleEnterButton, "OnClickBattleEnter") })
+			{
+				TapButton(_button, _buttons, _handler);
+				_button.SetActive(false);
+			}
 			_info._objectButtonContainer = _buttons.gameObject;
 			PartyRaidInviteWindow _invite = Fill(Add<PartyRaidInviteWindow>(Found(Child(s_modals, "PartyRaidInviteWindow", false))));
 			Fill(Add<ModalWindow>(_invite.gameObject));

@@ -69,6 +69,9 @@ namespace Host
 				}
 			}
 			_charInventory._objectCharInvenController = Fill(_charController).gameObject;
+			// Its simple and detailed view buttons switch the view, the shown view's lit (SetWidgetColor).
+			TapButton(_charController._objectSimpleViewButton, _charController, "OnClickSimpleView");
+			TapButton(_charController._objectDetailViewButton, _charController, "OnClickDetailView");
 			// Its title's count (a label its text is set on, sorted by its row) and its sell footer, as the soul item window's.
 			Labels(_charInventory._objectTitleInvenCount);
 			ChildLabelSort _countSort = Add<ChildLabelSort>(_charInventory._objectTitleInvenCount);
@@ -217,6 +220,9 @@ namespace Host
 			CharSkillTransmissionContaion _transmission = AddChild<CharSkillTransmissionContaion>(_grow.gameObject, "SkillTransmissionContain", false);
 			// The list's title, the counts left, and the button's jewel price take their texts.
 			Labels(_transmission._objectCharListTitle, _transmission._objectTotalRemainCountInfo, _transmission._objectTransmissionButton);
+			// The ticket button (shown once a giver is chosen): its tap transmits with a ticket; greyed while the player has none
+			// (SetButtonEnable), its collider kept on (SetColliderEnable).
+			TapButton(_transmission._objectTransmissionTicketButton, _transmission, "OnClickTransmissionTicket");
 			_grow._objectContainList[(int)GrowthWindowType.GWT_SKILL_TRANSMISSION] = _transmission.gameObject;
 			_transmission._objectInventory = _growInventory.gameObject;
 			_transmission._objectMainModalWindow = _grow.gameObject;
@@ -243,6 +249,7 @@ namespace Host
 			Labels(_soulItemWindow._objectTitleInvenCount);
 			// Its sell and dismantle footer: the type label with the count (a label its texts are set on).
 			SellFooter(_soulItemWindow._objectSellUI);
+			InvenSelectButtons(_soulItemWindow, _soulItemWindow._objectCharChangeButton, _soulItemWindow._objectInvenSelectPrev, _soulItemWindow._objectInvenSelectNext);
 			_card._objectSoulItemWindow = _soulItemWindow.gameObject;
 			AddChild<LobbyButtonSoulItem>(_lobbyRoot, "SoulItemButton", true)._objectTabWindow = _soulItemWindow.gameObject;
 			SoulItemSlotSelectWindow _slotSelect = AddChild<SoulItemSlotSelectWindow>(s_modals, "SoulItemSlotSelectWindow", false);
@@ -323,6 +330,7 @@ namespace Host
 			// Its title's rune count, and its sell footer (sell and dismantle modes).
 			Labels(_equipmentWindow._objectTitleInvenCount);
 			SellFooter(_equipmentWindow._objectSellUI);
+			InvenSelectButtons(_equipmentWindow, _equipmentWindow._objectCharChangeButton, _equipmentWindow._objectInvenSelectPrev, _equipmentWindow._objectInvenSelectNext);
 			AddChild<LobbyButtonRune>(_lobbyRoot, "RuneButton", true)._objectTabWindow = _equipmentWindow.gameObject;
 			// The rune slot picker that the equipment menu finds by name; it answers the menu with the slot tapped.
 			Found(AddChild<EquipSlotSelectWindow>(s_modals, "EquipmentSlotSelectWindow", false).gameObject);
@@ -431,6 +439,8 @@ namespace Host
 					DictionaryCharCollectionButton _collection = Add<DictionaryCharCollectionButton>(Child(_cardItem.gameObject, "CollectionButton", true));
 					_collection._objectOwner = _cardItem.gameObject;
 					_cardItem._objectCollectionButton = Fill(_collection).gameObject;
+					// Its tap opens the character's collection rewards; none for a character without any (SetColliderEnable).
+					TapButton(_collection.gameObject, _collection, "OnClickDictionaryReward");
 					// Its progress ("1/2") takes its text.
 					Labels(_collection._objectProgress);
 					DictionaryCharStoryButton _story = Add<DictionaryCharStoryButton>(Child(_cardItem.gameObject, "StoryButton", true));
@@ -544,6 +554,19 @@ namespace Host
 				}
 			}
 			return _rows;
+		}
+
+		/// <summary>
+		/// A rune or soul item window's previous and next character buttons (OnClickPrev, OnClickNext), which stand with its
+		/// character change (shown for a character's window): each takes its state (SetButtonEnable), off at the list's ends.
+		/// </summary>
+		static void InvenSelectButtons(MonoBehaviour _window, GameObject _charChange, GameObject _prev, GameObject _next)
+		{
+			foreach ((GameObject _button, string _handler) in new[] { (_prev, "OnClickPrev"), (_next, "OnClickNext") })
+			{
+				_button.transform.SetParent(_charChange.transform, false);
+				TapButton(_button, _window, _handler);
+			}
 		}
 
 		/// <summary>

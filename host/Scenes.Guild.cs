@@ -503,6 +503,8 @@ namespace Host
 			_my._objectGuildWindow = _window;
 			GuildButtons _buttons = Fill(Add<GuildButtons>(_my._objectGuildButtons));
 			Labels(_buttons._objectSecession);
+			// The master's level-up button: its tap levels the guild up, while it has the exp (SetButtonEnable).
+			TapButton(_buttons._objectGuildLevelUp, _my, "OnClickGuildLevelUp");
 			AdmissionSwitch(_buttons._objectAdmissionTypeButton);
 			Labels(Fill(Add<GuildBaseInfoView>(_my._objectGuildBaseInfoView))._objectExp);
 			GameObject _memberPanel = ListPanel(_my._objectGuildMemberList);
@@ -514,6 +516,9 @@ namespace Host
 			Fill(_members);
 			GuildAttendanceInfo _attendance = Fill(Add<GuildAttendanceInfo>(_my._objectAttendanceInfo));
 			_attendance._objectMyGuildContaion = _my.gameObject;
+			// Its receive button: its tap takes today's attendance reward, once the player has checked in and not yet taken it
+			// (SetButtonEnable).
+			TapButton(_attendance._objectReciveButton, _my, "OnClickReward");
 			// The guild levels' reward list (GuildRewardGridList with its scroll) on its panel beside the view, switched with the
 			// view (GuildModalOnOff); a row's claim tells MyGuild to check today's reward again.
 			GameObject _rewardGrid = Child(_contain, "GuildRewardGridList", false);

@@ -241,6 +241,8 @@ namespace Host
 			ArenaFriendlyMatchingButton _button = AddChild<ArenaFriendlyMatchingButton>(_owner, "FriendlyMatchingButton", true);
 			_button._objectEventTrigger = _owner;
 			Labels(_button._objectButtonText);
+			// Its tap opens the list; it takes no tap during the match's cool time (SetButtonEnable).
+			TapButton(_button.gameObject, _button, "OnClickFriendlyMatching");
 
 			Fill(Add<BackButtonSetter>(_window));
 			Add<GrowTabWindowSelecter>(_window)._objectTabWindow = _window;

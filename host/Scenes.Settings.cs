@@ -60,6 +60,8 @@ namespace Host
 			_contain._objectGoogleLoginButton = LinkButton(_setting, "GoogleLinkButton", PlatformLoginType.PLT_GOOGLE);
 			_contain._objectGameCenterLoginButton = LinkButton(_setting, "GameCenterLinkButton", PlatformLoginType.PLT_GAME_CENTER);
 			Fill(_contain);
+			// The recovery button, on while the window has its recovery reward window (SetButtonEnable): its tap opens it.
+			TapButton(_contain._objectRecoveryButton, _contain, "OnClickRecoveryRewardButton");
 			AddTabWindow(_window, _setting, NotificationTab(_window));
 
 			GameLogOutWindow _logOut = AddChild<GameLogOutWindow>(s_modals, "GameLogOutWindow - Modal", false);

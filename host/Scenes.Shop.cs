@@ -181,8 +181,11 @@ namespace Host
 			_resolveList._objectPanel = _resolveList.transform.parent.gameObject;
 			_resolveList._objectWindow = s_recoveryRewardWindow;
 			_window._objectResolve = _resolveList.gameObject;
-			_window._objectCharResolve = AddChild<ResolveDataViewer>(s_recoveryRewardWindow, "ResolveDataViewer", false).gameObject;
-			Labels(_window._objectCharResolve.GetComponent<ResolveDataViewer>()._objectSkillBookCount);
+			ResolveDataViewer _resolve = AddChild<ResolveDataViewer>(s_recoveryRewardWindow, "ResolveDataViewer", false);
+			_window._objectCharResolve = _resolve.gameObject;
+			Labels(_resolve._objectSkillBookCount);
+			// Its resolve button, on once a character is chosen (SetButtonEnable): its tap asks to recover his skill books.
+			TapButton(_resolve._objectResolveButton, _resolve, "OnClickResolve");
 			Fill(_window);
 		}
 
@@ -333,6 +336,23 @@ namespace Host
 			CostumeShopViewer _viewer = AddChild<CostumeShopViewer>(_costume, "CostumeShopViewer", false);
 			Labels(_viewer._labelCostumeName, _viewer._labelKeep, _viewer._objectEtcTitleLabel, _viewer._objectSmallBuyCountLabel, _viewer._objectBigBuyCountLabel, _viewer._objectTimeLabel);
 			Sprites(_viewer._objectBattleImage, _viewer._objectBigButtonCurrencyIcon);
+			// Its illustration and battle image buttons switch its view; each takes no tap while its own view shows
+			// (SetColliderEnable), the illustration's none for a costume without one (SetButtonEnable).
+			TapButton(_viewer._buttonIllust, _viewer, "OnCharIllustration");
+			TapButton(_viewer._buttonBattleImage, _viewer, "OnBattleImage");
+			// The sales (sort 0) and owned (sort 1) switch: each button's tap sends the window its sort index; the list turns the
+			// chosen sort's button off (SetColliderEnable).
+			_window._objectButtonList = new List<GameObject>();
+			for (int i = 0; i < 2; i++)
+			{
+				GridItemSortButton _sort = Add<GridItemSortButton>(Child(_costume, "SortButton" + i, false));
+				_sort._sortTypeIndex = i;
+				_sort._objectEventTrigger = _costume;
+				Fill(Add<ChildLabelSort>(Fill(_sort).gameObject));
+				TapButton(_sort.gameObject, _sort, "OnClickButton");
+				_sort.gameObject.SetActive(false);
+				_window._objectButtonList.Add(_sort.gameObject);
+			}
 			GameObject _grid = Child(_costume, "CostumeGrid", false);
 			Add<UIPanel>(_grid);
 			Add<UIWrapContent>(_grid);
@@ -340,23 +360,14 @@ namespace Host
 			_gridList._objectCostumeWindow = _costume;
 			_gridList._objectCostumeViewer = _viewer.gameObject;
 			_gridList._objectPanel = Child(_costume, "CostumePanel", false);
-			_gridList._objectArraySort = Child(_costume, "ArraySort", true);
-			_gridList._objectInvenSort = Child(_costume, "InvenSort", true);
+			_gridList._objectArraySort = _window._objectButtonList[0];
+			_gridList._objectInvenSort = _window._objectButtonList[1];
 			Fill(_gridList);
 			_window._costumeGrid = _grid;
 			_window._objectCostumeShopViewer = _viewer.gameObject;
 			// The viewer's buy and wear refresh the list's selection and marks (OnSelectItem).
 			_viewer._objectUiGrid = _grid;
 			Labels(Fill(_window)._objectWindowTitle);
-			// The sales (sort 0) and owned (sort 1) switch: each button's tap sends the window its sort index.
-			for (int i = 0; i < 2; i++)
-			{
-				GridItemSortButton _sort = Add<GridItemSortButton>(Child(_costume, "SortButton" + i, false));
-				_sort._sortTypeIndex = i;
-				_sort._objectEventTrigger = _costume;
-				Fill(Add<ChildLabelSort>(Fill(_sort).gameObject));
-				_window._objectButtonList.Add(_sort.gameObject);
-			}
 			return _costume;
 		}
 

@@ -5,8 +5,10 @@ using UnityEngine;
 
 /// <summary>
 /// A call of a parameterless method, by name, on a MonoBehaviour. Button, toggle, input and slider
-/// lists of these run when the widget fires.
+/// lists of these run when the widget fires. Serializable, as NGUI's: a copy of a prefab keeps its lists, their targets
+/// pointing at the copy's own scripts.
 /// </summary>
+[System.Serializable]
 public class EventDelegate
 {
 	private MonoBehaviour _target;
