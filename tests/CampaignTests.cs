@@ -413,6 +413,17 @@ public class CampaignTests
 		{
 			OpenCampaign().OnClickModeButton();
 			LobbyStart.RunUntil(() => UserCampaignManager.GetLastSelectModeSeason() == 1);
+			// The map shows the last played stage's chapter, 1; the next chapter button moves it to chapter 2 (the player's
+			// current), the previous back to 1.
+			CampaignChapterSelect _chapters = LobbyStart.Find<CampaignChapterSelect>();
+			Transform _mapCamera = LobbyStart.Find<CampaignChapterItemList>()._camera.transform;
+			// Once the map has season 2's two chapters, and has focused one (0.3 s after the window's change).
+			LobbyStart.RunUntil(() => _chapters._objectNextButton.activeInHierarchy && Object.FindObjectsOfType<CampaignModeTile>().Length == 2);
+			EngineHost.RunFrames(15);
+			LobbyStart.TapWhenOn(_chapters._objectNextButton);
+			LobbyStart.RunUntil(() => _mapCamera.localPosition.x == 300f);
+			LobbyStart.TapWhenOn(_chapters._objectPrevButton);
+			LobbyStart.RunUntil(() => _mapCamera.localPosition.x == 0f);
 			PlayChapterStage();
 			LargeTalkWindow _talk = null;
 			LobbyStart.RunUntil(() => (_talk = Object.FindObjectOfType<LargeTalkWindow>()) != null && _talk._talkLabel.text != "" && _talk._talkLabel.alpha == 1f, 30f);

@@ -83,7 +83,8 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => WorldBossManager.UserInfo.PointRewardCount == 1);
 
 			int _points = WorldBossManager.UserInfo.TotalPoint;
-			_window.OnClickBattleEnter();
+			// The window's enter button (on: the boss has health left) enters its battle.
+			LobbyStart.TapWhenOn(_window._objectEnterButton);
 			LobbyStart.RunUntil(() => _session.Requests("worldbossBattleEnter").Count == 1 && BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_WORLD_BOSS);
 			PlayBattle(_session, "worldbossBattleClear");
 			Assert.Single(_session.Requests("worldbossBattleStart"));
@@ -413,7 +414,7 @@ public class ChallengeTests
 			Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberInfo.activeSelf).Length);
 
 			int _playCount = UserDataManager.DailyData.GetPartyRaidPlayCount();
-			_buttons.OnClickBattleEnter();
+			LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_PARTY_RAID);
 			Assert.Single(_session.Requests("partyRaidEnter"));
 			// The battle's raid widget names the dungeon and the party's level, and the wave to play.

@@ -422,7 +422,7 @@ public class CharacterTests
 			OpenEquipmentInventory().SendMessage("OnClose");
 			// The inventory's detailed view: character 2's empty rune slot opens the equipment inventory for it.
 			LobbyStart.Find<LobbyButtonLeaderChar>().SendMessage("OnClick");
-			LobbyStart.Find<CharInventoryController>().OnClickDetailView();
+			LobbyStart.TapWhenOn(LobbyStart.Find<CharInventoryController>()._objectDetailViewButton);
 			LobbyStart.RunUntil(() => Shows<CharInventoryDetailGridItem>(2) != null);
 			Assert.Equal("Guardian", LobbyStart.Text(Cell<CharInventoryDetailGridItem>(2)._objectCharName));
 			// Its soul item slots stand empty for a character not awakened: the notice says why.
@@ -446,6 +446,13 @@ public class CharacterTests
 
 			Assert.Contains("\"inven_index\":\"2\",\"equip_index\":\"1\",\"slot_type\":\"1\"", _session.Requests("charEquipment").Single());
 			Assert.Equal(101001, CharInvenManager.GetCharInvenByIndex(2).GetSlot1());
+			// Its next character button shows the runes of the character after him in the list (its count reads the place), its
+			// previous button those of the character before.
+			Assert.Equal("4/11", _equipment._labelInvenCount.text);
+			LobbyStart.TapWhenOn(_equipment._objectInvenSelectNext);
+			Assert.Equal("5/11", _equipment._labelInvenCount.text);
+			LobbyStart.TapWhenOn(_equipment._objectInvenSelectPrev);
+			Assert.Equal("4/11", _equipment._labelInvenCount.text);
 			// The equipment window closes by its own close tap; the character's rune slot opens the rune's card, whose menu takes it off.
 			_equipment.SendMessage("OnClose");
 			Assert.False(_equipment.gameObject.activeSelf);
@@ -909,7 +916,7 @@ public class CharacterTests
 			DictionaryCharCollectionButton _collection = UnityEngine.Object.FindObjectsOfType<DictionaryCharCollectionButton>().Single(_button => _button.gameObject.activeInHierarchy
 				&& ((CharBasic)_shown.GetValue(_button._objectOwner.GetComponent<DictionaryCharGridItem>())).GetUniqueCode() == 102);
 			Assert.Equal("1/2", Regex.Replace(LobbyStart.Text(_collection._objectProgress), @"\[[^\]]*\]", string.Empty));
-			_collection.OnClickDictionaryReward();
+			LobbyStart.TapWhenOn(_collection.gameObject);
 			// Its rows read their conditions: the hero's collection, then its evolution.
 			Assert.Equal(new[] { "Collect this hero", "Evolve this hero" }, Rows<DictionaryCharRewardGridItem>().Select(_row => LobbyStart.Text(_row._objectSuccessConditionText)));
 			int _resources = ItemInvenManager.GetItemInvenByCode(1).GetCount();
@@ -1225,6 +1232,15 @@ public class CharacterTests
 		{
 			// Character 1's skill preview: a row for each level of its skill, its own level (1) marked.
 			CharCardModalWindow _card = OpenCharacterCard(1u);
+			// The card's view opens on the knight's illustration; its battle image button shows his card image instead (and takes
+			// no tap while it shows), its illustration button the illustration again.
+			CharDetailViewer _view = _card.GetComponentInChildren<CharDetailViewer>();
+			Assert.True(_view._objectCharIllustviewer.activeSelf && !_view._objectCharacter.activeSelf);
+			LobbyStart.TapWhenOn(_view._objectBattleImageViewButton);
+			Assert.True(_view._objectCharacter.activeSelf && !_view._objectCharIllustviewer.activeSelf);
+			Assert.False(_view._objectBattleImageViewButton.GetComponent<Collider>().enabled);
+			LobbyStart.TapWhenOn(_view._objectIllustViewButton);
+			Assert.True(_view._objectCharIllustviewer.activeSelf && !_view._objectCharacter.activeSelf);
 			_card.OnClickSkillPreview();
 			LobbyStart.RunUntil(() => Rows<SkillPreviewGridItem>().Length > 0);
 			Assert.Equal(new[] { "+0", "+1", "+2", "+3" }, Rows<SkillPreviewGridItem>().Select(_row => _row._labelSkillLevel.text));

@@ -590,7 +590,10 @@ public class CommunityTests
 			Assert.Equal("[Party raid Brave party]", Link(_window, false)._labelLinkItem.text);
 			Link(_window, false).OnLinkItemButtonClick();
 			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 1);
-			LobbyStart.Find<PartyRaidPartyInfoButtonContainer>().OnClickJoin();
+			// The invite's join button, once the party's window shows it.
+			GameObject _join = LobbyStart.Find<PartyRaidPartyInfoButtonContainer>()._objectJoinButton;
+			LobbyStart.RunUntil(() => _join.activeInHierarchy);
+			LobbyStart.TapWhenOn(_join);
 			LobbyStart.RunUntil(() => !FindObjectManager.instance.GetObject("PartyRaidPartyInfoWindow").activeSelf);
 			Assert.Contains("\"is_invite\":\"1\"", _session.Requests("joinPartyRaid")[0]);
 			Assert.Equal(101u, PartyRaidManager.CurrentPartyIndex);

@@ -65,7 +65,7 @@ public class DeckTests
 			CustomDeckSaveWindow _save = LobbyStart.Find<CustomDeckSaveWindow>();
 			Assert.Equal("Save deck (10/12 slots)", _save._labelTitle.text);
 			_save.GetComponentsInChildren<CustomDeckSaveButton>()[1].OnSelectClick();
-			_save.OnSaveClick();
+			LobbyStart.TapWhenOn(_save.GetComponentInChildren<CustomDeckSaveInventory>()._objectSaveButton);
 			Assert.EndsWith("] The deck has been saved.", _box._labelMent.text);
 			LobbyStart.RunUntil(() => _session.Requests("saveUserDeckList").Count == 1);
 			Assert.Contains("\"no\":\"2\"", _session.Requests("saveUserDeckList")[0]);

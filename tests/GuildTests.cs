@@ -69,9 +69,12 @@ public class GuildTests
 			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
 
 			int _gold = UserDataManager.UserData.GetGold();
-			_my.OnClickReward();
+			// The attendance's receive button (on: checked in today, not yet taken) takes the reward, then takes no tap.
+			GameObject _receive = _my._objectAttendanceInfo.GetComponent<GuildAttendanceInfo>()._objectReciveButton;
+			LobbyStart.TapWhenOn(_receive);
 			LobbyStart.RunUntil(() => _session.Requests("guildTodayReward").Count == 1 && GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(1).GetRewardDay() == "2026-01-01");
 			Assert.Equal(_gold + 100, UserDataManager.UserData.GetGold());
+			LobbyStart.RunUntil(() => !_receive.GetComponent<Collider>().enabled);
 
 			_my._inputScriptIntroduct.value = "Hello all";
 			_my.OnChangeIntroduct();
@@ -85,7 +88,7 @@ public class GuildTests
 
 			// The level-up posts its notice (the saved introduction's own notice may still be on its way).
 			string _levelUpPost = "\"content\":\"" + (int)BoardWriteSystemMentType.LEVELUP + "\"";
-			_my.OnClickGuildLevelUp();
+			LobbyStart.TapWhenOn(_my._objectGuildButtons.GetComponent<GuildButtons>()._objectGuildLevelUp);
 			LobbyStart.RunUntil(() => GuildManager.GetMyGuildHomeInfo().GetLevel() == 2);
 			LobbyStart.RunUntil(() => _session.Requests("writeBoard").Count(_body => _body.Contains(_levelUpPost)) == 1);
 

@@ -624,7 +624,7 @@ public class PvpTests
 			LobbyStart.RunUntil(() => _session.Requests("arenaReward").Count == 1);
 			ArenaFriendlyMatchingButton _button = LobbyStart.Find<ArenaFriendlyMatchingButton>();
 			Reads(_button._objectButtonText);
-			_button.OnClickFriendlyMatching();
+			LobbyStart.TapWhenOn(_button.gameObject);
 			// One row a friend (selectFriendList's one, index 2), its name and last access read.
 			ArenaFriendlyMatchGridItem _row = Object.FindObjectsOfType<ArenaFriendlyMatchGridItem>().Single();
 			Reads(_row._objectUserName, _row._objectAccessTime);
@@ -698,7 +698,7 @@ public class PvpTests
 			// The row's and its detail's labels read.
 			Reads(_row._objectTitle, _row._objectViewCount, _row._objectBlueID, _row._objectRedID, _row._objectBlueRating, _row._objectRedRating);
 
-			_row.OnClickHistoryInfo();
+			LobbyStart.TapWhenOn(_row._objectInfoButton);
 			ArenaBattleHistoryDetailWindow _detail = LobbyStart.Find<ArenaBattleHistoryDetailWindow>();
 			Reads(_detail._objectTitle, _detail._objectBlueID, _detail._objectRedID, _detail._objectBlueRating, _detail._objectRedRating);
 			_detail.OnClickShowHistory();

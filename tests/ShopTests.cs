@@ -459,7 +459,7 @@ public class ShopTests
 			Assert.Contains("\"costume_code\":\"10101\"", _session.Requests("requestCostumeBuy")[0]);
 			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
 			// The owned switch (sort 1) lists the costume bought, and nothing else.
-			LobbyStart.Find<CostumeShopWindow>()._objectButtonList[1].GetComponent<GridItemSortButton>().OnClickButton();
+			LobbyStart.TapWhenOn(LobbyStart.Find<CostumeShopWindow>()._objectButtonList[1]);
 			FieldInfo _list = typeof(CostumeShopGridList).GetField("_costumeBaiscList", BindingFlags.Instance | BindingFlags.NonPublic);
 			Assert.Equal(new[] { 10101 }, ((System.Collections.Generic.List<CostumeBasic>)_list.GetValue(LobbyStart.Find<CostumeShopGridList>())).Select(_costume => _costume._costumeCode));
 		}
@@ -800,15 +800,18 @@ public class ShopTests
 			GameObject.Find("OptionButton").SendMessage("OnClick");
 			GameSettingContain _setting = null;
 			LobbyStart.RunUntil(() => (_setting = Object.FindObjectOfType<GameSettingContain>()) != null);
-			_setting.OnClickRecoveryRewardButton();
+			LobbyStart.TapWhenOn(_setting._objectRecoveryButton);
 			RecoveryRewardGridItem _event = null;
 			LobbyStart.RunUntil(() => (_event = Object.FindObjectOfType<RecoveryRewardGridItem>()) != null);
 			_event.OnClickSkillBookResolveButton();
 			ResolveGridItem _char = null;
 			LobbyStart.RunUntil(() => (_char = Object.FindObjectOfType<ResolveGridItem>()) != null);
+			// The resolve button takes no tap until a character is chosen.
+			GameObject _resolve = LobbyStart.Find<ResolveDataViewer>()._objectResolveButton;
+			Assert.False(_resolve.GetComponent<Collider>().enabled);
 			// The character icon's tap sends its inventory index to its grid cell.
 			LobbyStart.TapIcon(_char.transform.parent, 3u);
-			LobbyStart.Find<ResolveDataViewer>().OnClickResolve();
+			LobbyStart.TapWhenOn(_resolve);
 			PressOk();
 			LobbyStart.RunUntil(() => RecoveryRewardManager.IsRecoveryEventData(2));
 			Assert.Contains("\"create_index\":\"2\"", _session.Requests("recoveryReward")[0]);
