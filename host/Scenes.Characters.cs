@@ -97,6 +97,9 @@ namespace Host
 			_card.AwakenMessageBox = _awakenBox.GetComponent<CharNotAwakenMessage>();
 			// Its tutorial button, which the card sends its viewer's tutorial group (the player's hero, another's).
 			Fill(Add<TutorialPopButton>(_card._objectTutorialButton));
+			// Its voice button, which the card sends the character's voice (SetVoiceFile: the design's NPC), plays it on a tap.
+			LobbyVoicePlayer _voice = Fill(Add<LobbyVoicePlayer>(_card._objectVoicePlay));
+			Tap(_voice.gameObject, _voice, "OnclickVoicePlay");
 			// The popular characters' lists (the pvp part's, built before) open this card for a row's hero.
 			foreach (PopularCharItemList _popular in s_modals.transform.parent.GetComponentsInChildren<PopularCharItemList>(true))
 			{

@@ -168,6 +168,9 @@ namespace Host
 			Activate(Fill(Add<ChildWidgetSort>(_myTeam._objectSort)));
 			CastleLog(_myTeam._objectLogList);
 			CastleEnemyTeam(_castleInfo._objectEnemyTeam);
+			// The enemy castle's battle button (SetButtonEnable: on while the castle can be attacked) enters its battle.
+			GameObject _battleButton = _castleInfo._objectEnemyTeam.GetComponent<GuildWarsCastleInfoEnemyTeam>()._objectBattleButton;
+			_battleButton.GetComponent<ButtonEnable>()._collider = Tap(_battleButton, _castleInfo, "OnClickBattleEnter").GetComponent<BoxCollider>();
 			GuildwarMapWindow _map = Add<GuildwarMapWindow>(_manager._objectGuildwarMapWindow);
 			_map._objectCastleInfo = _castleInfo.gameObject;
 			// The scene's castle marker, copied for each castle.

@@ -259,7 +259,7 @@ public class GuildTests
 			// The tab names his guild and its level.
 			LobbyStart.RunUntil(() => LobbyStart.Find<PlayerUserInfoGuildWarContain>()._objectGuild.GetComponent<GamePlayerInfoCardGuild>() is GamePlayerInfoCardGuild _guild && _guild._labelGuildName.text == "Rival" && _guild._labelGuildLevel.text == "Lv.1");
 			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
-			_castleInfo.OnClickBattleEnter();
+			LobbyStart.TapWhenOn(_castleInfo._objectEnemyTeam.GetComponent<GuildWarsCastleInfoEnemyTeam>()._objectBattleButton);
 			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW);
 			Assert.Contains("\"enemy_index\":\"6\"", _session.Requests("requestGuildwarBattleJoin").Single());
 			Assert.Equal((int)BattleModeType.BATTLE_MODE_GUILDWARS, BattlePlayManager.GetBattleModeType());
