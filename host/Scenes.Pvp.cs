@@ -266,7 +266,7 @@ namespace Host
 		static GameObject NpcContain(GameObject _window)
 		{
 			ArenaNpcContain _npc = AddChild<ArenaNpcContain>(_window, "NpcContain", true);
-			Add<QusetNpcController>(_npc._objectNpc).gameObject.SetActive(true);
+			QuestNpc(_npc._objectNpc);
 			Labels(_npc._objectNpcName);
 			return _npc.gameObject;
 		}
@@ -692,13 +692,11 @@ namespace Host
 			PlayerUserInfoContain _info = _card._objectContainList[0].GetComponent<PlayerUserInfoContain>();
 			Labels(_info._otherUserLeaderFrameShowButton, _info._objectThankyouPoint, _info._objectGuild, _info._objectAchievement);
 			Sprites(_info._objectAchievement);
-			// The guild's name, level and mark (GamePlayerInfoCardGuild), its labels' sort.
-			GamePlayerInfoCardGuild _guild = Fill(Add<GamePlayerInfoCardGuild>(_info._objectGuild));
-			Sprites(_guild._objectMarkIcon, _guild._objectMarkLine);
+			// The guild's name, level and mark, its labels' sort.
+			CardGuild(_info._objectGuild);
 			Fill(Add<ChildLabelSort>(_info._objectGuild));
 			PlayerUserInfoDuelContain _duel = _card._objectContainList[1].GetComponent<PlayerUserInfoDuelContain>();
-			// The duel tab's deck: a grid of icons, the blue side's, as the new-star duel tab's.
-			Fill(Add<DuelHistoryDeckGrid>(Fill(Add<GamePlayerInfoDeck>(_duel._objectPlayerDeck))._objectDeckGrid))._battleTeamType = TeamType.TEAM_BLUE;
+			PlayerDeck(_duel._objectPlayerDeck);
 			// The duel tab's tiers (the duel's, the week's and the last week's top): tier name, rating and rank labels, the
 			// tier icon, their sort.
 			foreach (GameObject _tierObject in new[] { _duel._objectDuel, _duel._objectWeekDuel, _duel._objectEndTopDuel })
@@ -711,12 +709,24 @@ namespace Host
 			// The guild war tab (GPIUT_GUILDWAR): the player's deck (the blue side's grid), his name and level with their sort, the
 			// mode's background, and his guild as the first tab's.
 			PlayerUserInfoGuildWarContain _guildWar = _card._objectContainList[2].GetComponent<PlayerUserInfoGuildWarContain>();
-			Fill(Add<DuelHistoryDeckGrid>(Fill(Add<GamePlayerInfoDeck>(_guildWar._objectPlayerDeck))._objectDeckGrid))._battleTeamType = TeamType.TEAM_BLUE;
+			PlayerDeck(_guildWar._objectPlayerDeck);
 			Fill(Add<ChildLabelSort>(_guildWar._objectUserTitleSort));
 			Sprites(_guildWar._objectBackground);
-			GamePlayerInfoCardGuild _guildWarGuild = Fill(Add<GamePlayerInfoCardGuild>(_guildWar._objectGuild));
-			Sprites(_guildWarGuild._objectMarkIcon, _guildWarGuild._objectMarkLine);
+			CardGuild(_guildWar._objectGuild);
 			NewStarDuelTab(_card._objectContainList[3].GetComponent<PlayerUserInfoNewStarDuelContain>());
+		}
+
+		/// <summary>A card tab's deck (GamePlayerInfoDeck): a grid of icons, the blue side's.</summary>
+		static void PlayerDeck(GameObject _object)
+		{
+			Fill(Add<DuelHistoryDeckGrid>(Fill(Add<GamePlayerInfoDeck>(_object))._objectDeckGrid))._battleTeamType = TeamType.TEAM_BLUE;
+		}
+
+		/// <summary>A card's guild (GamePlayerInfoCardGuild: SetGuildName, SetGuildLevel, SetInfo, SetMarkLine): its mark's images.</summary>
+		static void CardGuild(GameObject _object)
+		{
+			GamePlayerInfoCardGuild _guild = Fill(Add<GamePlayerInfoCardGuild>(_object));
+			Sprites(_guild._objectMarkIcon, _guild._objectMarkLine);
 		}
 
 		/// <summary>
@@ -725,8 +735,7 @@ namespace Host
 		/// </summary>
 		static void NewStarDuelTab(PlayerUserInfoNewStarDuelContain _newStar)
 		{
-			GamePlayerInfoDeck _deck = Fill(Add<GamePlayerInfoDeck>(_newStar._objectPlayerDeck));
-			Fill(Add<DuelHistoryDeckGrid>(_deck._objectDeckGrid))._battleTeamType = TeamType.TEAM_BLUE;
+			PlayerDeck(_newStar._objectPlayerDeck);
 			Fill(Add<ChildLabelSort>(_newStar._objectUserTitleSort));
 			Sprites(_newStar._objectBackground);
 			foreach (GameObject _tierObject in new[] { _newStar._objectNewStarDuel, _newStar._objectWeekNewStarDuel, _newStar._objectEndTopNewStarDuel })
