@@ -86,7 +86,9 @@ namespace Host
 			WeekMissionPopup _weekPopup = Kit.Fill(Bundle("WeekMissionPopup").AddComponent<WeekMissionPopup>());
 			Kit.Labels(_weekPopup._objectMission, _weekPopup._objectTitle);
 			// The recovery reward window's rows (recovery events; characters to resolve, each with its icon).
-			Kit.LabelButton(Kit.Fill(Resource("Prefabs/RecoverReward/RecoveryRewardGridItem").AddComponent<RecoveryRewardGridItem>())._objectButton);
+			// A row's button opens its character's resolve, and takes no tap once recovered (SetButtonEnable false).
+			RecoveryRewardGridItem _recoveryRow = Kit.Fill(Resource("Prefabs/RecoverReward/RecoveryRewardGridItem").AddComponent<RecoveryRewardGridItem>());
+			Kit.LabelButton(Kit.Tap(_recoveryRow._objectButton, _recoveryRow, "OnClickSkillBookResolveButton"))._collider = _recoveryRow._objectButton.GetComponent<BoxCollider>();
 			Resource("Prefabs/RecoverReward/ResolveGirdItem").AddComponent<ResolveGridItem>();
 			// The scout shop's salesman where its table names none.
 			Bundle("npc_none");

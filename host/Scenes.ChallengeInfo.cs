@@ -173,8 +173,8 @@ namespace Host
 			for (int i = 0; i < _topUser._objectDeckCharIconList.Length; i++)
 			{
 				GameObject _button = Child(_topUser._objectTopUserInfo, "DeckCharIcon" + i, true);
-				Add<BoxCollider>(_button);
 				DevilCastleDeckCharIconButton _icon = Fill(Add<DevilCastleDeckCharIconButton>(_button));
+				Tap(_button, _icon, "OnIconClick");
 				Sprites(_icon._objectCharIcon);
 				_icon._objectMainWindow = _topUser.gameObject;
 				_topUser._objectDeckCharIconList[i] = _button;

@@ -46,8 +46,8 @@ namespace Host
 			for (int i = 0; i < _info._objectCharIconList.Length; i++)
 			{
 				GameObject _button = Child(_info.gameObject, "CharButton" + i, true);
-				Add<BoxCollider>(_button);
 				TerritorialOccupiedInfoCharButton _slot = Fill(Add<TerritorialOccupiedInfoCharButton>(_button));
+				Tap(_button, _slot, "OnIconClick");
 				Sprites(_slot._objectCharIcon);
 				_slot._objectMainWindow = _info.gameObject;
 				_info._objectCharIconList[i] = _button;

@@ -243,7 +243,7 @@ public class ChallengeTests
 			Assert.Single(_session.Requests("selectCastleList"));
 			Assert.Equal(0, UserDataManager.UserData.DevilCastleClearStage);
 			// Floor 1's score tooltip opens and closes; the top user's info opens his card, and his deck's one hero (1011) the
-			// card of that hero.
+			// card of that hero; an empty icon takes no tap.
 			LobbyStart.Find<DevilCastleRewardInfo>().OnClickScoreTooltip();
 			LobbyStart.Find<DevilCastleScoreTooltip>().OnClickClose();
 			Assert.Null(Object.FindObjectOfType<DevilCastleScoreTooltip>());
@@ -255,7 +255,9 @@ public class ChallengeTests
 			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
 			DevilCastleDeckCharIconButton[] _deckIcons = _topUser.GetComponentsInChildren<DevilCastleDeckCharIconButton>();
 			Assert.Equal(new[] { true, false, false, false, false }, _deckIcons.Select(_icon => _icon._objectCharIcon.activeSelf));
-			_deckIcons[0].OnIconClick();
+			_deckIcons[1].SendMessage("OnClick");
+			Assert.Null(Object.FindObjectOfType<CharCardSimpleWindow>());
+			_deckIcons[0].SendMessage("OnClick");
 			CharCardSimpleWindow _heroCard = LobbyStart.Find<CharCardSimpleWindow>();
 			Assert.Equal(CharInfoData.GetCharBasicByCode(1011)._name, _heroCard._objectCharacterViewer.GetComponent<CharacterViewer>()._objectView.GetComponent<CharDisplay>()._labelName.text);
 			_heroCard.GetComponent<ModalWindow>().OnClose();

@@ -810,7 +810,7 @@ public class ShopTests
 			LobbyStart.TapWhenOn(_setting._objectRecoveryButton);
 			RecoveryRewardGridItem _event = null;
 			LobbyStart.RunUntil(() => (_event = Object.FindObjectOfType<RecoveryRewardGridItem>()) != null);
-			_event.OnClickSkillBookResolveButton();
+			LobbyStart.TapWhenOn(_event._objectButton);
 			ResolveGridItem _char = null;
 			LobbyStart.RunUntil(() => (_char = Object.FindObjectOfType<ResolveGridItem>()) != null);
 			// The resolve button takes no tap until a character is chosen.
@@ -824,6 +824,11 @@ public class ShopTests
 			Assert.Contains("\"create_index\":\"2\"", _session.Requests("recoveryReward")[0]);
 			Assert.Contains("\"inven_index\":\"3\"", _session.Requests("recoveryReward")[0]);
 			Assert.Equal(0, CharInvenManager.GetCharInvenByIndex(3).GetSkillLevel());
+			// The recovered row, listed again, takes no tap: the resolve stays closed.
+			GameObject _row = null;
+			LobbyStart.RunUntil(() => (_row = Object.FindObjectOfType<RecoveryRewardGridItem>()?._objectButton) != null && !_row.GetComponent<Collider>().enabled);
+			_row.SendMessage("OnClick");
+			Assert.False(LobbyStart.Find<RecoveryRewardWindow>()._objectResolvePanel.activeSelf);
 			Close(LobbyStart.Find<RecoveryRewardWindow>().gameObject);
 		}
 	}

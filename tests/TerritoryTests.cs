@@ -146,10 +146,13 @@ public class TerritoryTests
 			_expansion._objectTerritoryDefenceRelocationWindow.GetComponent<TerritoryDefenceRelocationWindow>().OnClickBackButton();
 			LobbyStart.RunUntil(() => !_expansion._objectTerritoryDefenceRelocationWindow.activeSelf);
 
-			// Area 2's panel shows its two defenders (characters 10 and 11) in its slots; the second's tap shows his card.
+			// Area 2's panel shows its two defenders (characters 10 and 11) in its slots; an empty slot takes no tap, the second's
+			// tap shows his card.
 			TerritorialOccupiedInfoCharButton[] _slots = TapArea<TerritorialObjectInfoExtraction>("Area 2").transform.parent.GetComponentsInChildren<TerritorialOccupiedInfoCharButton>();
 			Assert.Equal(new[] { "icon_101", "icon_102", null, null, null }, _slots.Select(_s => _s._objectCharIcon.activeSelf ? _s._objectCharIcon.GetComponent<UISprite>().spriteName : null));
-			_slots[1].OnIconClick();
+			_slots[2].SendMessage("OnClick");
+			Assert.Null(Object.FindObjectOfType<CharCardSimpleWindow>());
+			_slots[1].SendMessage("OnClick");
 			Assert.Equal("Guardian", LobbyStart.Find<CharCardSimpleWindow>()._objectCharacterViewer.GetComponent<CharacterViewer>()._objectView.GetComponent<CharDisplay>()._labelName.text);
 			LobbyStart.Find<CharCardSimpleWindow>().GetComponent<ModalWindow>().OnClose();
 
