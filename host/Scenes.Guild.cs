@@ -330,13 +330,13 @@ namespace Host
 			_guild._objectGuildContain = _contain.gameObject;
 			_contain._objectMyGuild = BuildMyGuild(_contain.gameObject, _window);
 			_contain._objectNewGuild = BuildNewGuild(_contain.gameObject, _window);
-			// The new guild's create button, shown: its price and the player's gold, or below the level its lock line (UpdateGuildButton),
-			// its state (SetButtonEnable).
-			CreateGuildButton _create = _contain._objectNewGuild.GetComponent<NewGuild>()._objectGuildCreateButton.GetComponent<CreateGuildButton>();
+			// The new guild's create button, shown: its price and the player's gold, or below the level its lock line (UpdateGuildButton);
+			// its tap creates the guild while its state (SetButtonEnable) is on.
+			NewGuild _new = _contain._objectNewGuild.GetComponent<NewGuild>();
+			CreateGuildButton _create = _new._objectGuildCreateButton.GetComponent<CreateGuildButton>();
 			Labels(_create._objectLockText);
 			Fill(Add<ChildLabelSort>(_create._objectSort));
-			Add<ButtonEnable>(_create.gameObject)._collider = Add<BoxCollider>(_create.gameObject);
-			Activate(_create);
+			TapButton(_create.gameObject, _new, "CreateGuild");
 
 			FindGuildContain _find = AddChild<FindGuildContain>(_main, "FindGuildContain", false);
 			_find._objectGuildWindow = _window;
@@ -499,6 +499,8 @@ namespace Host
 			_members._objectPanel = _panel;
 			_members._objectParent = _modal.gameObject;
 			Fill(_members);
+			// A member row's Info opens his player card.
+			PlayerCard(_modal.gameObject);
 			return _modal.gameObject;
 		}
 
@@ -510,7 +512,7 @@ namespace Host
 			Labels(_buttons._objectSecession);
 			// The master's level-up button: its tap levels the guild up, while it has the exp (SetButtonEnable).
 			TapButton(_buttons._objectGuildLevelUp, _my, "OnClickGuildLevelUp");
-			AdmissionSwitch(_buttons._objectAdmissionTypeButton);
+			AdmissionSwitch(_buttons._objectAdmissionTypeButton, _my);
 			Labels(Fill(Add<GuildBaseInfoView>(_my._objectGuildBaseInfoView))._objectExp);
 			GameObject _memberPanel = ListPanel(_my._objectGuildMemberList);
 			Add<UIWrapContent>(_my._objectGuildMemberList);
@@ -556,17 +558,20 @@ namespace Host
 			_marks._ownerWindow = _new.gameObject;
 			Fill(_marks);
 			Fill(Add<CreateGuildButton>(_new._objectGuildCreateButton));
-			AdmissionSwitch(_new._objectAdmissionTypeButton);
+			AdmissionSwitch(_new._objectAdmissionTypeButton, _new);
 			return _new.gameObject;
 		}
 
 		/// <summary>
 		/// The join-type switch (ToggleButton), active: its icon shows the state it is set to (SetCheck), on for free joining, off
-		/// for joining by approval.
+		/// for joining by approval; its tap flips it and tells _target's SelectedGuildAdmission.
 		/// </summary>
-		static void AdmissionSwitch(GameObject _button)
+		static void AdmissionSwitch(GameObject _button, MonoBehaviour _target)
 		{
 			ToggleButton _switch = Add<ToggleButton>(_button);
+			Add<BoxCollider>(_button);
+			_switch._targetObject = _target.gameObject;
+			_switch._callFunction = "SelectedGuildAdmission";
 			_switch._itemIcon = Child(_button, "Icon", true);
 			Sprites(_switch._itemIcon);
 			_switch._checkItemName = "button_on";

@@ -53,8 +53,14 @@ public class GuildTests
 			Assert.True(_session.Requests("guildMemberList").Count > _memberLists);
 			Assert.Equal(GuildMemberPosition.GMP_MASTER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(1).GetMemberType());
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<MemberGridItem>().Length == 2);
-			// The master's join-type switch shows the guild's free joining.
-			Assert.Equal("button_on", _my._objectGuildButtons.GetComponent<GuildButtons>()._objectAdmissionTypeButton.GetComponentInChildren<UISprite>().spriteName);
+			// The master's join-type switch shows the guild's free joining; its tap asks for joining by approval, which the reply makes
+			// the guild's.
+			GameObject _admission = _my._objectGuildButtons.GetComponent<GuildButtons>()._objectAdmissionTypeButton;
+			Assert.Equal("button_on", _admission.GetComponentInChildren<UISprite>().spriteName);
+			LobbyStart.TapWhenOn(_admission);
+			LobbyStart.RunUntil(() => GuildManager.GetMyGuildHomeInfo().GetAdmissionType() == GuildAdmissionType.Acceptance);
+			Assert.Contains("\"guild_type\":\"1\"", _session.Requests("guildTypeChange").Single());
+			Assert.Equal("button_off", _admission.GetComponentInChildren<UISprite>().spriteName);
 			// Its exp line: the guild's exp and the level's need (100 + level squared), coloured.
 			Assert.Equal("[FFFFFFFF]Guild EXP 150/[-][A9A9A9FF]101[-]", LobbyStart.Text(_my._objectGuildBaseInfoView.GetComponent<GuildBaseInfoView>()._objectExp));
 			GuildItemUserInfo[] _rows = Object.FindObjectsOfType<GuildItemUserInfo>();
@@ -165,6 +171,11 @@ public class GuildTests
 			LobbyStart.RunUntil(() => (_info = Object.FindObjectOfType<GuildInfoModal>()) != null && _info._objectRegistButton.activeSelf);
 			Assert.Equal(2, Object.FindObjectsOfType<MemberGridItem>().Length);
 			Assert.DoesNotContain(UserDataManager.UserData.GetID(), Object.FindObjectsOfType<GuildItemUserInfo>().Select(_row => _row._labelname.text));
+			// A member row's Info opens his card.
+			Object.FindObjectsOfType<GuildItemUserInfo>().Single(_row => _row._labelname.text == "rival").GetComponentInParent<MemberGridItem>().OnClickMemberButton();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() != null && _session.Requests("selectOtherUserData").Count > 0);
+			Assert.Contains("\"user_index\":\"2\"", _session.Requests("selectOtherUserData").Single());
+			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
 			_info.OnClickRegister();
 			LobbyStart.Find<MessageBox>().OnOk();
 			LobbyStart.RunUntil(() => GuildManager.IsGuild() && Object.FindObjectOfType<MyGuild>() != null);
@@ -201,7 +212,7 @@ public class GuildTests
 		_new.OnChangeName();
 		_new._inputScriptIntroduct.value = "Hello";
 		_new.OnChangeIntroduct();
-		_new.CreateGuild();
+		LobbyStart.TapWhenOn(_new._objectGuildCreateButton);
 	}
 
 	[Fact]
@@ -220,11 +231,16 @@ public class GuildTests
 			int _gold = UserDataManager.UserData.GetGold();
 			// The second mark's icon (its cell gave it the mark's index): its tap picks that mark for the guild.
 			LobbyStart.TapIcon(LobbyStart.Find<GuildMarkGridList>(), 2);
+			// The join-type switch (off: by approval) tapped on: the guild is made for free joining.
+			Assert.Equal("button_off", _new._objectAdmissionTypeButton.GetComponentInChildren<UISprite>().spriteName);
+			LobbyStart.TapWhenOn(_new._objectAdmissionTypeButton);
 			CreateGuild(_new);
 			LobbyStart.Find<MessageBox>().OnOk();
 			LobbyStart.RunUntil(() => GuildManager.IsGuild() && GuildManager.GetMyGuildHomeInfo().GetGuildIndex() == 3);
 			Assert.Contains("\"guild_name\":\"Guild\"", _session.Requests("guildCreate").Single());
 			Assert.Contains("\"guild_mark\":\"2\"", _session.Requests("guildCreate").Single());
+			Assert.Contains("\"guild_type\":\"0\"", _session.Requests("guildCreate").Single());
+			Assert.Equal(GuildAdmissionType.Freedom, GuildManager.GetMyGuildHomeInfo().GetAdmissionType());
 			Assert.Equal(_gold - GuildInfoData.GetInfo()._guildCreateGold, UserDataManager.UserData.GetGold());
 			LobbyStart.RunUntil(() => _session.Requests("guildRegisterByGuild").Count > 0);
 			Assert.Contains("\"guild_index\":\"3\"", _session.Requests("guildMemberList").Single());
