@@ -119,7 +119,9 @@ namespace Host
 			Labels(Fill(Add<CharAbilltyInfo>(_abillty._objectAbilltyInfo))._objectCharExpRate);
 			Fill(Add<ChildLabelSort>(Fill(Add<CharAbilltySkillInfo>(_abillty._objectSkillInfo))._objectSort));
 			CharCostumeInfo _costumeInfo = Fill(Add<CharCostumeInfo>(_abillty._objectCharCostumeInfo));
-			// Its costume's name and owned count take their texts, its icon the costume's image.
+			// Its costume's name and owned count take their texts, its icon the costume's image; the count stands under the
+			// costume button, which the panel hides for a character with no costume.
+			_costumeInfo._costumeCount.transform.SetParent(_costumeInfo._costumeButton.transform, false);
 			Labels(_costumeInfo._costumeName, _costumeInfo._costumeCount);
 			Sprites(_costumeInfo._charCostumeIcon);
 			// Its evolution and awakening panels: the stars now and next (or the completed text), the evolve and awaken buttons

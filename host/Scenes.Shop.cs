@@ -231,6 +231,8 @@ namespace Host
 			GameObject _scout = Child(s_modals, "ScoutShopWindow", false);
 			ScoutShopWindow _window = Add<ScoutShopWindow>(_scout);
 			ShopModal(_scout);
+			// The lobby's top bar takes the shop's currencies while it is open, and its own again once it closes.
+			LobbyBarWindow(_scout, BackgroundType.BG_SHOP);
 			// A button for each of the scout table's tabs: 1 to 5, and 6, the rate-up event's (its time left shown on it).
 			_window._objectTabButtonList = new GameObject[6];
 			for (int i = 0; i < _window._objectTabButtonList.Length; i++)
@@ -336,6 +338,10 @@ namespace Host
 			// It has no close of its own: its modal's close closes it.
 			ShopModal(_costume);
 			CostumeShopViewer _viewer = AddChild<CostumeShopViewer>(_costume, "CostumeShopViewer", false);
+			// Its note and buy counts stand under the parts that the viewer shows and hides (the note, the buy buttons).
+			_viewer._objectEtcTitleLabel.transform.SetParent(_viewer._objectEtcTitle.transform, false);
+			_viewer._objectSmallBuyCountLabel.transform.SetParent(_viewer._objectSmallBuyButton.transform, false);
+			_viewer._objectBigBuyCountLabel.transform.SetParent(_viewer._objectBigBuyButton.transform, false);
 			Labels(_viewer._labelCostumeName, _viewer._labelKeep, _viewer._objectEtcTitleLabel, _viewer._objectSmallBuyCountLabel, _viewer._objectBigBuyCountLabel, _viewer._objectTimeLabel);
 			Sprites(_viewer._objectBattleImage, _viewer._objectBigButtonCurrencyIcon);
 			// Its illustration and battle image buttons switch its view; each takes no tap while its own view shows

@@ -189,6 +189,8 @@ public class CharacterTests
 			Assert.Equal("Max Lv.30", _card.GetComponentInChildren<CharAbilltyInfo>()._labelCharMaxLevel.text);
 			// The cleric has no costume: the panel reads the basic look with his name.
 			Assert.Equal("Basic costume\nCleric", LobbyStart.Text(_costume._costumeName));
+			// And no count of looks: the knight's stays hidden with the costume button.
+			Assert.False(_costume._costumeCount.activeInHierarchy);
 			Assert.Equal("Recovery", _card.GetComponentInChildren<CharDetailViewer>()._labelTypeName.text);
 			CharAbilltySkillInfo _skill = _card.GetComponentInChildren<CharAbilltySkillInfo>();
 			Assert.Equal("4 turns", _skill._labelSkillCool.text);

@@ -467,8 +467,8 @@ public class PvpTests
 			// The card's frame, thanks, guild and achievement labels read.
 			PlayerUserInfoContain _info = LobbyStart.Find<PlayerUserInfoContain>();
 			Reads(_info._otherUserLeaderFrameShowButton, _info._objectThankyouPoint, _info._objectGuild, _info._objectAchievement);
-			// His achievement's picture is his score's (0).
-			Assert.Equal("icon_score_0", _info._objectAchievement.GetComponent<UISprite>().spriteName);
+			// His achievement's picture is that of the highest score his 150 reaches (100).
+			Assert.Equal("icon_score_100", _info._objectAchievement.GetComponent<UISprite>().spriteName);
 
 			LobbyStart.Find<PlayerInfoCardWindow>()._objectButtonList[(int)GamePlayerInfoUITab.GPIUT_DUEL].SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => GamePlayerInfoManager.GetPlayerInfoCardByIndex(2).GetSimpleBattleDataList(GamePlayerInfoUITab.GPIUT_DUEL).Count == 2);

@@ -301,7 +301,8 @@ public class ShopTests
 	/// From the lobby's shop menu, a scout: a tab's goods (two random boxes) are drawn, their cards reading their boxes'
 	/// names, help and prices, and both bought; each one's jewels go (100, then 300) and a character comes for each; the
 	/// first's result list names it, and its row opens its card; every other tab lists its goods, and the weapons tab's box
-	/// brings its soul item; the scout shop closes.
+	/// brings its soul item; the lobby's top bar shows the jewels the shop's goods cost, and its own currencies again once the
+	/// scout shop closes.
 	/// </summary>
 	[Fact]
 	public void AScoutBuysACharacterWithJewels()
@@ -310,10 +311,15 @@ public class ShopTests
 		{
 			int _jewelry = UserDataManager.UserData.GetJewelry();
 			int _chars = CharInvenManager.GetCount();
+			// The lobby's top bar; in the shop, on opening and on the goods' tab, the jewels its goods cost.
+			System.Func<string[]> _bar = () => LobbyStart.Find<MainInfo>().GetComponentsInChildren<MyInfoCurrency>().Where(_c => _c.gameObject.activeSelf).Select(_c => _c._labelCurrency.text).ToArray();
+			string _movement = _bar()[2];
 			ShopMenu().OnClickScoutShop();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<ScoutTabButton>() != null && GameObject.Find("ScoutShopWindow") != null);
 			EngineHost.RunFrames(20);
+			Assert.Equal(new[] { _jewelry.ToString() }, _bar());
 			LobbyStart.Find<ScoutTabButton>().OnClickGoodsTab();
+			Assert.Equal(new[] { _jewelry.ToString() }, _bar());
 			Assert.Equal("Scouting heroes", LobbyStart.TutorialLesson(LobbyStart.Find<ScoutShopWindow>()._objectTutorialButton));
 			FieldInfo _goods = typeof(RandomBoxIcon).GetField("_goodsDataBasic", BindingFlags.Instance | BindingFlags.NonPublic);
 			RandomBoxIcon _icon = null;
@@ -365,9 +371,16 @@ public class ShopTests
 			Assert.Contains("\"goods_index\":\"104\"", _session.Requests("scoutShopBuy")[2]);
 			Assert.Equal(_jewelry - 100 - 300 - 100, UserDataManager.UserData.GetJewelry());
 			// The lobby's top bar shows the bought box's currency alone: the jewels left.
-			Assert.Equal(new[] { UserDataManager.UserData.GetJewelry().ToString() }, LobbyStart.Find<MainInfo>().GetComponentsInChildren<MyInfoCurrency>().Where(_c => _c.gameObject.activeSelf).Select(_c => _c._labelCurrency.text));
+			Assert.Equal(new[] { UserDataManager.UserData.GetJewelry().ToString() }, _bar());
 			Assert.Empty(EngineHost.exceptions);
 			Close(_window.gameObject);
+			// The lobby's bar is back once the scout shop closes, and stays so in the shop opened next.
+			string[] _lobbyBar = { UserDataManager.UserData.GetJewelry().ToString(), UserDataManager.UserData.GetGold().ToString("n0"), _movement };
+			LobbyStart.RunUntil(() => _bar().Length == 3);
+			Assert.Equal(_lobbyBar, _bar());
+			OpenShop();
+			EngineHost.RunFrames(20);
+			Assert.Equal(_lobbyBar, _bar());
 		}
 	}
 
@@ -440,7 +453,7 @@ public class ShopTests
 		}
 	}
 
-	/// <summary>The shop menu's costume shop shows the first costume on sale, named in its viewer; its buy button asks for it by name and buys it with jewels; the viewer then reads it owned.</summary>
+	/// <summary>The shop menu's costume shop shows the first costume on sale, named in its viewer; its buy button asks for it by name and buys it with jewels; the viewer then reads it owned, and the second costume's its price alone.</summary>
 	[Fact]
 	public void ACostumeBuyAddsTheCostume()
 	{
@@ -463,6 +476,13 @@ public class ShopTests
 			LobbyStart.RunUntil(() => CostumeInvenManager.IsInvenCostume(10101) && LobbyStart.Text(_viewer._objectEtcTitleLabel) == "Already owned");
 			Assert.Contains("\"costume_code\":\"10101\"", _session.Requests("requestCostumeBuy")[0]);
 			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
+			// Its buy count goes with its buy button; the second costume's cell shows its price and no note of the first.
+			Assert.False(_viewer._objectBigBuyCountLabel.activeInHierarchy);
+			LobbyStart.Find<CostumeShopGridList>().GetComponentsInChildren<CostumeShopGridItem>().First(_cell => _cell.gameObject.activeInHierarchy && LobbyStart.Text(_cell._costumeName) == "Festival Robe\nKnight").OnClickCharCostumeChange();
+			LobbyStart.RunUntil(() => LobbyStart.Text(_viewer._labelCostumeName) == "Festival Robe\nKnight");
+			Assert.Equal("150", LobbyStart.Text(_viewer._objectBigBuyCountLabel));
+			Assert.True(_viewer._objectBigBuyCountLabel.activeInHierarchy);
+			Assert.False(_viewer._objectEtcTitleLabel.activeInHierarchy);
 			// The owned switch (sort 1) lists the costume bought, and nothing else.
 			LobbyStart.TapWhenOn(LobbyStart.Find<CostumeShopWindow>()._objectButtonList[1]);
 			FieldInfo _list = typeof(CostumeShopGridList).GetField("_costumeBaiscList", BindingFlags.Instance | BindingFlags.NonPublic);
