@@ -549,13 +549,14 @@ public class GuildTests
 			LobbyStart.RunUntil(() => _session.Requests("requestGuildwarDailyReward").Count == 1 && Object.FindObjectOfType<MessageBox>() != null);
 			Assert.Equal("Yesterday's guild war: Victory. Its reward has been given.", LobbyStart.Find<MessageBox>()._labelMent.text);
 			Assert.Equal(_gold + 100, UserDataManager.UserData.GetGold());
-			// Its OK goes on to the season reward that the alarm says is due: its window names the season and the guild's points.
+			// Its OK goes on to the season reward that the alarm says is due: its window names the season, the guild's points and the rank the season's rankings give it.
 			int _jewels = UserDataManager.UserData.GetJewelry();
 			LobbyStart.Find<MessageBox>().OnOk();
 			GuildwarSeasonRewardEff _season = null;
 			LobbyStart.RunUntil(() => (_season = Object.FindObjectOfType<GuildwarSeasonRewardEff>()) != null && _session.Requests("requestGuildwarSeasonReward").Count == 1);
 			Assert.Equal("Season 1 has ended", _season._labelSeasonEndTitle.text);
 			Assert.Equal("Guild war points 1200", _season._labelSeasonPoint.text);
+			Assert.Equal("Rank 1", _season._labelSeasonRank.text);
 			Assert.Equal(_jewels + 50, UserDataManager.UserData.GetJewelry());
 		}
 	}
