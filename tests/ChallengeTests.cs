@@ -73,7 +73,7 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => WorldBossManager.GetWorldBossTopRankingDataList().Count == 2);
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<WorldBossTopRankingGridItem>().Length == 2);
 			// A row names its player with his points.
-			LobbyStart.RunUntil(() => Object.FindObjectsOfType<WorldBossTopRankingGridItem>().Any(_row => LobbyStart.Text(_row._objectUserName) == "Rival" && LobbyStart.Text(_row._objectScore) == "2,000"));
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<WorldBossTopRankingGridItem>().Any(_row => LobbyStart.Text(_row._objectUserName) == "rival" && LobbyStart.Text(_row._objectScore) == "2,000"));
 			_window.OnClickPointRefresh();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<WorldBossPointRefreshGridItem>() != null);
 			// Its rows stay shown once the list has placed them: the table's seven milestones (more than its view's five rows).
@@ -264,7 +264,7 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<DevilCastleFriendWindow>() != null);
 			Assert.Single(FriendManager.GetFriendListByDevilCastleStage(0));
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<DevilCastleFriendGridItem>() != null);
-			Assert.Equal("Rival", LobbyStart.Text(LobbyStart.Find<DevilCastleFriendGridItem>()._objectUserName));
+			Assert.Equal("rival", LobbyStart.Text(LobbyStart.Find<DevilCastleFriendGridItem>()._objectUserName));
 
 			LobbyStart.Find<DevilCastleRewardInfo>().OnClickEnterCastle();
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_DEVIL_CASTLE);
@@ -489,7 +489,7 @@ public class ChallengeTests
 			// The history row's level and the window's in Normal's colour.
 			Assert.All(new[] { _row._objectLevelName, _reward._objectDungeonLevel }, _level => Assert.Equal(new Color(0.7f, 1f, 0.6f), _level.GetComponent<UILabel>().gradientTop));
 			PartyRaidRewardMemberSlot[] _slots = System.Array.FindAll(Object.FindObjectsOfType<PartyRaidRewardMemberSlot>(), _slot => _slot._objectActiveGroup.activeSelf);
-			Assert.Equal(new[] { "Player 2000", "Rival 50" }, System.Array.ConvertAll(_slots, _slot => _slot._objectMemberName.GetComponent<nguiTextChanger>()._uiLabel.text + " " + _slot._objectDamageText.GetComponent<nguiTextChanger>()._uiLabel.text).OrderBy(_text => _text));
+			Assert.Equal(new[] { "Player 2000", "rival 50" }, System.Array.ConvertAll(_slots, _slot => _slot._objectMemberName.GetComponent<nguiTextChanger>()._uiLabel.text + " " + _slot._objectDamageText.GetComponent<nguiTextChanger>()._uiLabel.text).OrderBy(_text => _text));
 			EngineHost.RunFrames(90);
 			LobbyStart.Find<PartyRaidRewardWindow>().OnClickClose();
 			EngineHost.RunFrames(10);
@@ -552,7 +552,7 @@ public class ChallengeTests
 		{
 			// The friend of selectFriendList (user 2) in the chat channel, played by the test.
 			_friend.Client.ReceiveTimeout = 5000;
-			CommunityTests.Send(_friend, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"Rival\",\"g\":\"0\"}");
+			CommunityTests.Send(_friend, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"rival\",\"g\":\"0\"}");
 			OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
 			// As the player sees the window: its fade done and its history asked (the lobby asked once), whose reply clears the
 			// player's parties before the new one is made.
@@ -742,7 +742,7 @@ public class ChallengeTests
 			Assert.Equal("You have joined the party.", _box._labelMent.text);
 			_box.OnOk();
 			PartyRaidMemberInfoItem _rival = null;
-			LobbyStart.RunUntil(() => (_rival = Object.FindObjectsOfType<PartyRaidMemberInfoItem>().FirstOrDefault(_item => _item._objectMemberInfo.activeSelf && LobbyStart.Text(_item._objectMemberName) == "Rival")) != null);
+			LobbyStart.RunUntil(() => (_rival = Object.FindObjectsOfType<PartyRaidMemberInfoItem>().FirstOrDefault(_item => _item._objectMemberInfo.activeSelf && LobbyStart.Text(_item._objectMemberName) == "rival")) != null);
 
 			_rival.OnClickDamageHelp();
 			Assert.Equal("Deal at least 100 damage to earn the party's reward.", LobbyStart.Text(LobbyStart.Find<PartyRaidCutLineDamageTooltip>()._objectHelpText));
@@ -754,7 +754,7 @@ public class ChallengeTests
 			EngineHost.RunFrames(30);
 			_rival.OnClickBanMember();
 			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
-			Assert.Equal("Remove Rival from the party?", _box._labelMent.text);
+			Assert.Equal("Remove rival from the party?", _box._labelMent.text);
 			_box.OnOk();
 			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 2);
 			Assert.Contains("\"party_index\":\"102\",\"owner_index\":\"2\"", Assert.Single(_session.Requests("banPartyRaid")));
@@ -773,10 +773,10 @@ public class ChallengeTests
 			Assert.Equal(0u, PartyRaidManager.CurrentPartyIndex);
 			_box.OnOk();
 
-			_public._input.value = "Rival";
+			_public._input.value = "rival";
 			_public.OnClickSearch();
 			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1 && PartyRaidManager.GetJoinablePartyInvenBasicList()[0].Index == 103);
-			Assert.Contains("\"user_id\":\"Rival\"", Assert.Single(_session.Requests("partyRaidUserNameSearch")));
+			Assert.Contains("\"user_id\":\"rival\"", Assert.Single(_session.Requests("partyRaidUserNameSearch")));
 			PartyRaidPartyGridItem _found = null;
 			LobbyStart.RunUntil(() => (_found = Object.FindObjectsOfType<PartyRaidPartyGridItem>().FirstOrDefault(_row => _row._objectEnable.activeSelf && LobbyStart.Text(_row._objectProgressRate) == "60%")) != null);
 			// The found party, which the player did not make, opens on its own level and progress.

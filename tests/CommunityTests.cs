@@ -260,15 +260,16 @@ public class CommunityTests
 			FriendListItem _row = Row("MyFriendListContain");
 			Assert.Equal(new[] { "Remove", "Gift", "Info" }, new[] { _row._buttonLabel1.text, _row._buttonLabel2.text, _row._buttonLabel3.text });
 			// It names the friend and his level.
-			Assert.Equal(new[] { "Rival", "Lv.30" }, new[] { LobbyStart.Text(_row._objectFriendID), LobbyStart.Text(_row._objectFriendLevel) });
+			Assert.Equal(new[] { "rival", "Lv.10" }, new[] { LobbyStart.Text(_row._objectFriendID), LobbyStart.Text(_row._objectFriendLevel) });
 			Row("MyFriendListContain").Button2OnClick();
 			LobbyStart.RunUntil(() => FriendManager.GetMyFriendByIndex(1).GetGiftSeconds() < FriendInfoData.Data._friendGiftTime);
 			Assert.Contains("\"inven_index\":\"1\"", _session.Requests("friendshipPresent")[0]);
 			Row("MyFriendListContain").Button3OnClick();
 			Assert.True(FindObjectManager.instance.GetObject("PlayerInfoCardWindow").activeSelf);
 			LobbyStart.RunUntil(() => _session.Requests("selectOtherUserData").Exists(_body => _body.Contains("\"" + FriendManager.GetMyFriendByIndex(1).GetPlayerInfoData().GetUserIndex() + "\"")));
-			// The card shows the friend's guild mark.
+			// The card shows the friend's guild mark, and names him as his row does.
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<GamePlayerInfoCardGuild>()?._objectMarkIcon.GetComponent<UISprite>().spriteName == "guild_mark1");
+			Assert.Equal(new[] { "rival", "Lv.10" }, new[] { LobbyStart.Find<PlayerUserInfoContain>()._labelUserName.text, LobbyStart.Find<PlayerUserInfoContain>()._labelUserLevel.text });
 
 			GameObject.Find("TabButton1").SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => Row("FindFriendContain") != null);
@@ -570,10 +571,10 @@ public class CommunityTests
 		{
 			_other.Client.ReceiveTimeout = 5000;
 			UntilInChannel(_session);
-			Send(_other, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"Rival\",\"g\":\"0\"}");
+			Send(_other, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"rival\",\"g\":\"0\"}");
 			Receive(_other);
 			Send(_other, "{\"t\":\"3\",\"u\":\"2\",\"c\":\"look\",\"et\":\"1\",\"ec\":\"1011*1*1*0*0*0*0*0*0\"}");
-			Send(_other, "{\"t\":\"5\",\"u\":\"2\",\"tu\":\"1\",\"st\":\"" + (int)ChannelRelayType.CRT_PARTY_INVITE + "\",\"s\":\"Rival@101*2*0*2927*2*0*0*0*0\"}");
+			Send(_other, "{\"t\":\"5\",\"u\":\"2\",\"tu\":\"1\",\"st\":\"" + (int)ChannelRelayType.CRT_PARTY_INVITE + "\",\"s\":\"rival@101*2*0*2927*2*0*0*0*0\"}");
 			// Relays are taken after ChatInfoData's relay wait (a minute), run in a few frames of ten seconds each.
 			EngineHost.frameStep = 10f;
 			LobbyStart.RunUntil(() => ChannelManager.instance.GetChatList((int)ChannelTabType.CTT_NORMAL).Exists(_item => _item.GetChatType() == ChannelChatItemType.CCIT_INVITE), 30f);
@@ -614,7 +615,7 @@ public class CommunityTests
 		{
 			_other.Client.ReceiveTimeout = 5000;
 			UntilInChannel(_session);
-			Send(_other, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"Rival\",\"g\":\"0\"}");
+			Send(_other, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"rival\",\"g\":\"0\"}");
 			Receive(_other);
 			Send(_other, "{\"t\":\"5\",\"u\":\"2\",\"tu\":\"" + UserDataManager.UserData.GetUserIndex() + "\",\"st\":\"" + (int)ChannelRelayType.CRT_THANKS_POINT + "\",\"s\":\"\"}");
 			// Relays are taken after ChatInfoData's relay wait (a minute), run in a few frames of ten seconds each.

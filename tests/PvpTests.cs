@@ -660,19 +660,19 @@ public class PvpTests
 			LobbyStart.RunUntil(() => _session.Requests("arenaReward").Count == 1 && _session.Requests("arenaUsableCharSelect").Count == 1);
 			_other.Client.ReceiveTimeout = 5000;
 			CommunityTests.UntilInChannel(_session);
-			CommunityTests.Send(_other, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"Rival\",\"g\":\"0\"}");
+			CommunityTests.Send(_other, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"rival\",\"g\":\"0\"}");
 			CommunityTests.Receive(_other);
-			CommunityTests.Send(_other, "{\"t\":\"5\",\"u\":\"2\",\"tu\":\"" + UserDataManager.UserData.GetUserIndex() + "\",\"st\":\"" + (int)ChannelRelayType.CRT_ARENA_INVITE + "\",\"s\":\"Rival@2*0*0*0*0*0*0*0*0\"}");
+			CommunityTests.Send(_other, "{\"t\":\"5\",\"u\":\"2\",\"tu\":\"" + UserDataManager.UserData.GetUserIndex() + "\",\"st\":\"" + (int)ChannelRelayType.CRT_ARENA_INVITE + "\",\"s\":\"rival@2*0*0*0*0*0*0*0*0\"}");
 			// Relays are taken after ChatInfoData's relay wait (a minute).
 			EngineHost.frameStep = 1f;
 			LobbyEventAlarm _alarm = LobbyStart.Find<LobbyEventAlarm>();
-			LobbyStart.RunUntil(() => LobbyStart.Text(_alarm._objectMessage) == "Rival invites you to a friendly match.", 30f);
+			LobbyStart.RunUntil(() => LobbyStart.Text(_alarm._objectMessage) == "rival invites you to a friendly match.", 30f);
 			EngineHost.frameStep = 1f / 30f;
 
 			_alarm.OnClickAccept();
 			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
 			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
-			Assert.Equal("Rival invites you to a friendly match. Accept?", _box._labelMent.text);
+			Assert.Equal("rival invites you to a friendly match. Accept?", _box._labelMent.text);
 			_box.OnOk();
 			LobbyStart.RunUntil(BattleLoading);
 			Assert.Contains("\"target_owner_index\":\"2\"", _session.Requests("arenaFriendlyMatch").Single());
