@@ -561,7 +561,8 @@ public class CommunityTests
 	/// A chat row's links: another player of the channel (the test, user 2 of party 101, which the player is
 	/// not in: overlay partyInvite) links a character and invites the player; in the chat window the
 	/// character's link shows its card (its viewer names the character and its type), the sender's id that player's card, and the invite's link opens the
-	/// party as an invite, whose join goes to the server as one and makes it the player's party.
+	/// party as an invite, whose join goes to the server as one and makes it the player's party: reopened, it lists him
+	/// and shows him the battle button, and the party raid opens it, whose battle button enters its battle.
 	/// </summary>
 	[Fact]
 	public void AChatRowsInviteOpensThePartyToJoinAndItsCharacterLinkItsCard()
@@ -599,6 +600,25 @@ public class CommunityTests
 			LobbyStart.RunUntil(() => !FindObjectManager.instance.GetObject("PartyRaidPartyInfoWindow").activeSelf);
 			Assert.Contains("\"is_invite\":\"1\"", _session.Requests("joinPartyRaid")[0]);
 			Assert.Equal(101u, PartyRaidManager.CurrentPartyIndex);
+			FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
+			// Reopened from the invitation, the party lists the player beside its leader and shows him the battle button.
+			Link(_window, false).OnLinkItemButtonClick();
+			PartyRaidPartyInfoButtonContainer _buttons = LobbyStart.Find<PartyRaidPartyInfoButtonContainer>();
+			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 2 && _buttons._objectBattleEnterButton.activeSelf);
+			Assert.Equal(new[] { "local", "rival" }, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberInfo.activeSelf).Select(_item => LobbyStart.Text(_item._objectMemberName)).OrderBy(_name => _name));
+			Assert.False(_buttons._objectJoinButton.activeSelf);
+			// The party raid, opened from the lobby, opens the player's party, whose battle button enters its battle.
+			EngineHost.RunFrames(30);
+			BackButtonChecker.instance.OnBackClick();
+			Assert.False(_buttons.gameObject.activeInHierarchy);
+			_window.GetComponent<ModalWindow>().OnClose();
+			GameObject.Find("ChallengeButton").SendMessage("OnClick");
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PartyRaidModeButtonLink>() != null);
+			LobbyStart.Find<PartyRaidModeButtonLink>().OnClickEnter();
+			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 3 && _buttons._objectBattleEnterButton.activeInHierarchy);
+			LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
+			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_PARTY_RAID);
+			Assert.Contains("\"party_index\":\"101\"", Assert.Single(_session.Requests("partyRaidEnter")));
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
