@@ -260,15 +260,16 @@ public class CommunityTests
 			FriendListItem _row = Row("MyFriendListContain");
 			Assert.Equal(new[] { "Remove", "Gift", "Info" }, new[] { _row._buttonLabel1.text, _row._buttonLabel2.text, _row._buttonLabel3.text });
 			// It names the friend and his level.
-			Assert.Equal(new[] { "Rival", "Lv.30" }, new[] { LobbyStart.Text(_row._objectFriendID), LobbyStart.Text(_row._objectFriendLevel) });
+			Assert.Equal(new[] { "rival", "Lv.10" }, new[] { LobbyStart.Text(_row._objectFriendID), LobbyStart.Text(_row._objectFriendLevel) });
 			Row("MyFriendListContain").Button2OnClick();
 			LobbyStart.RunUntil(() => FriendManager.GetMyFriendByIndex(1).GetGiftSeconds() < FriendInfoData.Data._friendGiftTime);
 			Assert.Contains("\"inven_index\":\"1\"", _session.Requests("friendshipPresent")[0]);
 			Row("MyFriendListContain").Button3OnClick();
 			Assert.True(FindObjectManager.instance.GetObject("PlayerInfoCardWindow").activeSelf);
 			LobbyStart.RunUntil(() => _session.Requests("selectOtherUserData").Exists(_body => _body.Contains("\"" + FriendManager.GetMyFriendByIndex(1).GetPlayerInfoData().GetUserIndex() + "\"")));
-			// The card shows the friend's guild mark.
+			// The card shows the friend's guild mark, and names him as his row does.
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<GamePlayerInfoCardGuild>()?._objectMarkIcon.GetComponent<UISprite>().spriteName == "guild_mark1");
+			Assert.Equal(new[] { "rival", "Lv.10" }, new[] { LobbyStart.Find<PlayerUserInfoContain>()._labelUserName.text, LobbyStart.Find<PlayerUserInfoContain>()._labelUserLevel.text });
 
 			GameObject.Find("TabButton1").SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => Row("FindFriendContain") != null);
@@ -560,7 +561,8 @@ public class CommunityTests
 	/// A chat row's links: another player of the channel (the test, user 2 of party 101, which the player is
 	/// not in: overlay partyInvite) links a character and invites the player; in the chat window the
 	/// character's link shows its card (its viewer names the character and its type), the sender's id that player's card, and the invite's link opens the
-	/// party as an invite, whose join goes to the server as one and makes it the player's party.
+	/// party as an invite, whose join goes to the server as one and makes it the player's party: reopened, it lists him
+	/// and shows him the battle button, and the party raid opens it, whose battle button enters its battle.
 	/// </summary>
 	[Fact]
 	public void AChatRowsInviteOpensThePartyToJoinAndItsCharacterLinkItsCard()
@@ -570,10 +572,10 @@ public class CommunityTests
 		{
 			_other.Client.ReceiveTimeout = 5000;
 			UntilInChannel(_session);
-			Send(_other, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"Rival\",\"g\":\"0\"}");
+			Send(_other, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"rival\",\"g\":\"0\"}");
 			Receive(_other);
 			Send(_other, "{\"t\":\"3\",\"u\":\"2\",\"c\":\"look\",\"et\":\"1\",\"ec\":\"1011*1*1*0*0*0*0*0*0\"}");
-			Send(_other, "{\"t\":\"5\",\"u\":\"2\",\"tu\":\"1\",\"st\":\"" + (int)ChannelRelayType.CRT_PARTY_INVITE + "\",\"s\":\"Rival@101*2*0*2927*2*0*0*0*0\"}");
+			Send(_other, "{\"t\":\"5\",\"u\":\"2\",\"tu\":\"1\",\"st\":\"" + (int)ChannelRelayType.CRT_PARTY_INVITE + "\",\"s\":\"rival@101*2*0*2927*2*0*0*0*0\"}");
 			// Relays are taken after ChatInfoData's relay wait (a minute), run in a few frames of ten seconds each.
 			EngineHost.frameStep = 10f;
 			LobbyStart.RunUntil(() => ChannelManager.instance.GetChatList((int)ChannelTabType.CTT_NORMAL).Exists(_item => _item.GetChatType() == ChannelChatItemType.CCIT_INVITE), 30f);
@@ -598,6 +600,25 @@ public class CommunityTests
 			LobbyStart.RunUntil(() => !FindObjectManager.instance.GetObject("PartyRaidPartyInfoWindow").activeSelf);
 			Assert.Contains("\"is_invite\":\"1\"", _session.Requests("joinPartyRaid")[0]);
 			Assert.Equal(101u, PartyRaidManager.CurrentPartyIndex);
+			FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
+			// Reopened from the invitation, the party lists the player beside its leader and shows him the battle button.
+			Link(_window, false).OnLinkItemButtonClick();
+			PartyRaidPartyInfoButtonContainer _buttons = LobbyStart.Find<PartyRaidPartyInfoButtonContainer>();
+			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 2 && _buttons._objectBattleEnterButton.activeSelf);
+			Assert.Equal(new[] { "local", "rival" }, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberInfo.activeSelf).Select(_item => LobbyStart.Text(_item._objectMemberName)).OrderBy(_name => _name));
+			Assert.False(_buttons._objectJoinButton.activeSelf);
+			// The party raid, opened from the lobby, opens the player's party, whose battle button enters its battle.
+			EngineHost.RunFrames(30);
+			BackButtonChecker.instance.OnBackClick();
+			Assert.False(_buttons.gameObject.activeInHierarchy);
+			_window.GetComponent<ModalWindow>().OnClose();
+			GameObject.Find("ChallengeButton").SendMessage("OnClick");
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PartyRaidModeButtonLink>() != null);
+			LobbyStart.Find<PartyRaidModeButtonLink>().OnClickEnter();
+			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 3 && _buttons._objectBattleEnterButton.activeInHierarchy);
+			LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
+			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_PARTY_RAID);
+			Assert.Contains("\"party_index\":\"101\"", Assert.Single(_session.Requests("partyRaidEnter")));
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
@@ -614,7 +635,7 @@ public class CommunityTests
 		{
 			_other.Client.ReceiveTimeout = 5000;
 			UntilInChannel(_session);
-			Send(_other, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"Rival\",\"g\":\"0\"}");
+			Send(_other, "{\"t\":\"2\",\"u\":\"2\",\"i\":\"rival\",\"g\":\"0\"}");
 			Receive(_other);
 			Send(_other, "{\"t\":\"5\",\"u\":\"2\",\"tu\":\"" + UserDataManager.UserData.GetUserIndex() + "\",\"st\":\"" + (int)ChannelRelayType.CRT_THANKS_POINT + "\",\"s\":\"\"}");
 			// Relays are taken after ChatInfoData's relay wait (a minute), run in a few frames of ten seconds each.
