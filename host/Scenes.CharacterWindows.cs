@@ -285,8 +285,9 @@ namespace Host
 			_illustration._objectNpcPrefab.SetActive(true);
 			Fill(Add<ChildLabelSort>(_illustration._objectSort));
 			_illustration._objectSort.SetActive(true);
-			Fill(Add<LobbyVoicePlayer>(_illustration._objectPlayVoice));
-			_illustration._objectPlayVoice.SetActive(true);
+			// Its voice button plays the illustration's voice (SetVoiceFile) on a tap.
+			LobbyVoicePlayer _voice = Fill(Add<LobbyVoicePlayer>(_illustration._objectPlayVoice));
+			Tap(_voice.gameObject, _voice, "OnclickVoicePlay");
 			IllustrationMainStoryContain _story = Add<IllustrationMainStoryContain>(_illustration._objectMainStoryContain);
 			_story._objectPanel = ScrollPanel(_story.gameObject, "Panel", UIScrollView.Movement.Vertical);
 			Labels(Fill(_story)._objectCharText);

@@ -55,8 +55,9 @@ namespace Host
 			_balloon._fadeInDelay = _balloon._fadeInDuration = 0.2f;
 			_balloon._objectNpcChange = NpcChangeWindow(_object);
 			Fill(_balloon);
-			Fill(Add<LobbyVoicePlayer>(_balloon._objectVoiceButton));
-			_balloon._objectVoiceButton.SetActive(true);
+			// Its voice button plays the chosen hero's voice (SetVoiceFile: his design's NPC) on a tap.
+			LobbyVoicePlayer _voice = Fill(Add<LobbyVoicePlayer>(_balloon._objectVoiceButton));
+			Tap(_voice.gameObject, _voice, "OnclickVoicePlay");
 			// The NPC button (shown while the balloon is) opens the NPC change window.
 			Add<UIButton>(_balloon._objectillerButton).onClick.Add(new EventDelegate(_balloon, "OnClickNpcChangeButton"));
 			// Its campaign button quick-starts the last stage.

@@ -393,8 +393,9 @@ public class ChallengeTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			System.Diagnostics.Stopwatch _sinceListAsked = EnterPartyRaidList();
-			// The raid's guide shows beside its help.
+			// The raid's guide shows beside its help, with the public tab's line.
 			Assert.StartsWith("npc1_6", LobbyStart.Find<PartyRaidNpcContainer>()._objectNpc.transform.GetChild(0).name);
+			Assert.Equal("Join a party or make your own, and take on the dungeon together.", LobbyStart.Find<PartyRaidNpcContainer>()._contentLabel.text);
 
 			// The new party's window names the party and its dungeon, and so does its own window once made.
 			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickCreateParty();
@@ -470,6 +471,8 @@ public class ChallengeTests
 			Assert.Equal("Rewards are kept for 10 hours.", LobbyStart.Text(LobbyStart.Find<PartyRaidHistoryTabContain>()._objectHelpText));
 			PartyRaidPartyGridItem _row = null;
 			LobbyStart.RunUntil(() => (_row = System.Array.Find(Object.FindObjectsOfType<PartyRaidPartyGridItem>(), _item => _item.transform.parent.name == "HistoryPartyList" && _item._objectEnable.activeSelf)) != null);
+			// The guide's line is the history tab's.
+			Assert.Equal("Your parties' battles. Claim a finished party's reward here.", LobbyStart.Find<PartyRaidNpcContainer>()._contentLabel.text);
 
 			// Its info opens on the finished party: its level, full progress and its time up.
 			_row.OnClickPartyInfo();

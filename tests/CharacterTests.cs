@@ -178,6 +178,8 @@ public class CharacterTests
 			Assert.Equal("1/2", LobbyStart.Text(_costume._costumeCount));
 			// Its tutorial button opens the tutorial window on the player's hero card's lesson.
 			Assert.Equal("Your hero's card", LobbyStart.TutorialLesson(_card._objectTutorialButton));
+			// Its voice button steps through the knight's lines (the voice each tap plays), then from the first again.
+			Assert.Equal(new[] { "voice101_1", "voice101_2", "voice101_3", "voice101_1" }, Enumerable.Range(0, 4).Select(_tap => { _card._objectVoicePlay.SendMessage("OnClick"); return SoundManager.instance.GetCurrentAudioClipName(SoundType.ST_VOICE); }));
 			_card.GetComponent<ModalWindow>().OnClose();
 			Cell<CharInventoryGridItem>(4).OnClickCharIcon();
 			Assert.Equal("Cleric", LobbyStart.Text(Cell<CharInventoryGridItem>(4)._objectCharName));
@@ -194,6 +196,10 @@ public class CharacterTests
 			Assert.Equal("4 turns", _skill._labelSkillCool.text);
 			Assert.Equal("Front", _skill._labelSkillTarget.text);
 			Assert.Equal("50%", _card.GetComponentInChildren<CharAbilltyInfo>()._labelMagicValueTotal.text);
+			// The Mage's panel names his look's costume.
+			_card.GetComponent<ModalWindow>().OnClose();
+			Cell<CharInventoryGridItem>(3).OnClickCharIcon();
+			Assert.Equal("Tower Robe\nMage", LobbyStart.Text(_costume._costumeName));
 		}
 	}
 
@@ -1272,6 +1278,10 @@ public class CharacterTests
 			IllustrationWindow _illustration = LobbyStart.Find<IllustrationWindow>();
 			Assert.Equal("Knight", LobbyStart.Text(_illustration._objectCharName));
 			Assert.StartsWith("npc101_1", _illustration._objectNpcPrefab.transform.GetChild(0).name);
+			// Its voice's actor, and its voice button plays the knight's first line.
+			Assert.Equal("Voice: Aren Hale", LobbyStart.Text(_illustration._objectActorName));
+			_illustration._objectPlayVoice.SendMessage("OnClick");
+			Assert.Equal("voice101_1", SoundManager.instance.GetCurrentAudioClipName(SoundType.ST_VOICE));
 			Assert.Equal("A knight sworn to guard the frontier.", LobbyStart.Text(_illustration.GetComponentInChildren<IllustrationMainStoryContain>()._objectCharText));
 			// Its sub-story tab lists the knight's story, with its two heroes' icons.
 			_illustration.GetComponent<TabWindow>()._objectButtonList[1].SendMessage("OnPress", true);

@@ -241,6 +241,8 @@ public class LobbyTests
 			Assert.Equal("The stars say the day is ours.", _balloon._contentLabel.text);
 			LobbyStart.RunUntil(() => LobbyStart.Find<LobbyNpcController>().transform.GetChild(0).name.StartsWith("npc103_1"));
 			Assert.Equal(1031, PlayerPrefs.GetInt("_MainIllustCharCode" + UserDataManager.UserData.GetUserIndex()));
+			// The balloon's voice button steps through the Mage's lines.
+			Assert.Equal(new[] { "voice103_1", "voice103_2" }, Enumerable.Range(0, 2).Select(_tap => { _balloon._objectVoiceButton.SendMessage("OnClick"); return SoundManager.instance.GetCurrentAudioClipName(SoundType.ST_VOICE); }));
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}

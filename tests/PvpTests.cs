@@ -309,6 +309,10 @@ public class PvpTests
 			_window.OnClickPopularChar();
 			LobbyStart.RunUntil(() => _session.Requests("selectNewStarDuelCharRank").Count == 3);
 			Assert.Equal("The heroes most picked in new star duels, by week.", LobbyStart.Text(_window._objectPopularCharWindow.GetComponent<PopularCharWindow>()._objectHelpText));
+			// The new-star tab's gauges read the same shares of the top 50 (its reply's counts).
+			PopularCharDuelContain _popular = Object.FindObjectsOfType<PopularCharDuelContain>().Single(_c => _c._tabType == PopularCharTabType.PCTT_NEWSTAR_DUEL);
+			LobbyStart.RunUntil(() => _popular.GetComponentsInChildren<PopularCharGridItem>().Length > 0);
+			Assert.Equal(new[] { "10.00%", "14.00%", "18.00%", "24.00%" }, _popular.GetComponentsInChildren<PopularCharGridItem>().Select(_h => LobbyStart.Text(_h._objectGaugeArray[0].GetComponent<PopularCharGauge>()._objectValue)).OrderBy(_v => _v));
 			_window._objectPopularCharWindow.SendMessage("OnClose");
 
 			// The mode's ranking (its two pages), a row a ranker.
@@ -492,6 +496,8 @@ public class PvpTests
 			Assert.Equal(PopularCharManager.GetPopularCharList(PopularCharTabType.PCTT_DUEL, CharType.CT_MAX).Count, _heroes.Length);
 			Reads(_heroes.SelectMany(_h => new[] { _h._objectCharName, _h._objectRank }).ToArray());
 			Assert.Equal("The heroes most picked in duels, by week.", LobbyStart.Text(LobbyStart.Find<PopularCharWindow>()._objectHelpText));
+			// This week's gauges read the heroes' shares of the top 50 ranks' decks (the reply's counts 12, 9, 7 and 5).
+			Assert.Equal(new[] { "10.00%", "14.00%", "18.00%", "24.00%" }, _heroes.Select(_h => LobbyStart.Text(_h._objectGaugeArray[0].GetComponent<PopularCharGauge>()._objectValue)).OrderBy(_v => _v));
 			// A row's info opens the hero's card; its close closes it.
 			_heroes[0].OnClickInfo();
 			CharCardModalWindow _card = null;

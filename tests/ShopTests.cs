@@ -818,6 +818,8 @@ public class ShopTests
 			Assert.False(_resolve.GetComponent<Collider>().enabled);
 			// The character icon's tap sends its inventory index to its grid cell.
 			LobbyStart.TapIcon(_char.transform.parent, 3u);
+			// The view shows the skill book the recovery gives back: the event's, the Mage's.
+			Assert.Equal("icon_103", LobbyStart.Find<ResolveDataViewer>()._transformRightChar.GetComponentInChildren<IconChar>()._objectChar.GetComponent<UISprite>().spriteName);
 			LobbyStart.TapWhenOn(_resolve);
 			PressOk();
 			LobbyStart.RunUntil(() => RecoveryRewardManager.IsRecoveryEventData(2));
