@@ -1281,7 +1281,7 @@ public class CharacterTests
 			Assert.Equal("Knight", LobbyStart.Text(_illustration._objectCharName));
 			Assert.StartsWith("npc101_1", _illustration._objectNpcPrefab.transform.GetChild(0).name);
 			// Its voice's actor, and its voice button plays the knight's first line.
-			Assert.Equal("Voice: Aren Hale", LobbyStart.Text(_illustration._objectActorName));
+			Assert.Equal("Voice: the Knight's actor", LobbyStart.Text(_illustration._objectActorName));
 			_illustration._objectPlayVoice.SendMessage("OnClick");
 			Assert.Equal("voice101_1", SoundManager.instance.GetCurrentAudioClipName(SoundType.ST_VOICE));
 			Assert.Equal("A knight sworn to guard the frontier.", LobbyStart.Text(_illustration.GetComponentInChildren<IllustrationMainStoryContain>()._objectCharText));
