@@ -494,7 +494,7 @@ public class ChallengeTests
 			// The history row's level and the window's in Normal's colour.
 			Assert.All(new[] { _row._objectLevelName, _reward._objectDungeonLevel }, _level => Assert.Equal(new Color(0.7f, 1f, 0.6f), _level.GetComponent<UILabel>().gradientTop));
 			PartyRaidRewardMemberSlot[] _slots = System.Array.FindAll(Object.FindObjectsOfType<PartyRaidRewardMemberSlot>(), _slot => _slot._objectActiveGroup.activeSelf);
-			Assert.Equal(new[] { "Player 2000", "rival 50" }, System.Array.ConvertAll(_slots, _slot => _slot._objectMemberName.GetComponent<nguiTextChanger>()._uiLabel.text + " " + _slot._objectDamageText.GetComponent<nguiTextChanger>()._uiLabel.text).OrderBy(_text => _text));
+			Assert.Equal(new[] { "local 2000", "rival 50" }, System.Array.ConvertAll(_slots, _slot => _slot._objectMemberName.GetComponent<nguiTextChanger>()._uiLabel.text + " " + _slot._objectDamageText.GetComponent<nguiTextChanger>()._uiLabel.text).OrderBy(_text => _text));
 			EngineHost.RunFrames(90);
 			LobbyStart.Find<PartyRaidRewardWindow>().OnClickClose();
 			EngineHost.RunFrames(10);
