@@ -18,6 +18,9 @@ public static class LobbyStart
 		// Afresh as a new process: the devil castle's top data sync (a ten-minute wall clock that no ReGameInit resets, while
 		// it clears the data) starts unsynced, so each test's castle asks for its top data.
 		typeof(DevilCastleManager).GetField("_syncTicks", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0L);
+		// The party list's refresh cool time (a wall clock that no ReGameInit resets), which a new process starts without: an
+		// earlier test's list would keep the party raid's entry from asking for the list and opening the player's party.
+		typeof(PartyRaidManager).GetField("_refreshCoolTime", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
 		// The quest helper's singleton, which an earlier test's lobby (dropped, not destroyed, by the next start) would hold.
 		typeof(MainQuestHelper).GetField("s_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		// The settings, which a new process makes at their defaults: an earlier test's (the saving mode's auto switch) would
