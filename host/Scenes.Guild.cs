@@ -489,8 +489,8 @@ namespace Host
 			GuildInfoModal _modal = AddChild<GuildInfoModal>(s_modals, "GuildInfoModal", false);
 			_modal._objectGuildWindow = _window;
 			Add<ModalWindow>(_modal.gameObject);
-			// Its member count takes its text.
-			Labels(_modal._objectMemberCount);
+			// Its member count and an application's remaining time take their texts.
+			Labels(_modal._objectMemberCount, _modal._objectRemainingText);
 			Labels(Fill(Add<GuildBaseInfoView>(_modal._objectGuildBaseInfoView))._objectExp);
 			_modal._objectGuildBaseInfoView.SetActive(true);
 			GameObject _panel = ListPanel(_modal._objectGrid);

@@ -489,14 +489,22 @@ public class CharacterTests
 			LobbyStart.Find<CharCostumeInfo>().OnClickCostumeListButton();
 			CostumeShopViewer _viewer = null;
 			LobbyStart.RunUntil(() => (_viewer = UnityEngine.Object.FindObjectOfType<CostumeShopViewer>()) != null);
+			// The knight's second costume (10102, 150 jewels) chosen from its cell.
+			CostumeShopGridItem _cell = null;
+			LobbyStart.RunUntil(() => (_cell = LobbyStart.Find<CostumeShopGridList>().GetComponentsInChildren<CostumeShopGridItem>().Where(_item => _item.gameObject.activeInHierarchy).Skip(1).FirstOrDefault()) != null);
+			_cell.OnClickCharCostumeChange();
+			int _jewelry = UserDataManager.UserData.GetJewelry();
 			_viewer.OnClickCostumeBuyButton();
 			Yes();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(1).GetCostumeCode() != 0);
 
-			int _costume = CostumeData.GetCostumeBasicListByCharUniqueCode(101)[0]._costumeCode;
+			int _costume = CostumeData.GetCostumeBasicListByCharUniqueCode(101)[1]._costumeCode;
 			Assert.Contains("\"costume_code\":\"" + _costume + "\"", _session.Requests("requestCostumeBuy").Single());
 			Assert.Contains("\"char_inven_index\":\"1\",\"costume_code\":\"" + _costume + "\"", _session.Requests("requestCostumeUpdate").Single());
 			Assert.Equal(_costume, CharInvenManager.GetCharInvenByIndex(1).GetCostumeCode());
+			// The bag holds the costume he wears, bought for its own price.
+			Assert.True(CostumeInvenManager.IsInvenCostume(_costume));
+			Assert.Equal(_jewelry - CostumeData.GetCostumeBasicListByCharUniqueCode(101)[1]._buyCount, UserDataManager.UserData.GetJewelry());
 			// The costume shop closes by its own close tap.
 			GameObject _shop = LobbyStart.Find<CostumeShopWindow>().gameObject;
 			_shop.GetComponent<ModalWindow>().OnClose();

@@ -241,7 +241,7 @@ public class CommunityTests
 	/// <summary>
 	/// The friends job: the friend window lists the friend of selectFriendList, one row; a gift goes to him and
 	/// his card opens from his row; a player found by his typed name is asked (friendAcceptRequest, relayed to him
-	/// through the chat stand-in), a received request is accepted (friendRequestOK),
+	/// through the chat stand-in), a received request is accepted (friendRequestOK), a sent one cancelled (friendAcceptCancel),
 	/// and the friend is removed after the yes/no (friendDelete, allowed by the daily data of the login).
 	/// </summary>
 	[Fact]
@@ -294,6 +294,13 @@ public class CommunityTests
 			Assert.Contains("\"302\"", _session.Requests("friendRequestOK")[0]);
 			// Its one request accepted, the tab's empty list reads so.
 			Assert.Equal("No friend requests received.", LobbyStart.Text(GameObject.Find("AcceptFriendContain").transform.Find("Empty").gameObject));
+			// The sent tab's request cancelled, its row goes and the tab's empty list reads so.
+			GameObject.Find("TabButton3").SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Row("RequestFriendContain") != null);
+			Row("RequestFriendContain").Button2OnClick();
+			LobbyStart.RunUntil(() => Row("RequestFriendContain") == null);
+			Assert.Contains("\"304\"", _session.Requests("friendAcceptCancel").Single());
+			Assert.Equal("No friend requests.", LobbyStart.Text(GameObject.Find("RequestFriendContain").transform.Find("Empty").gameObject));
 
 			GameObject.Find("TabButton0").SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => Row("MyFriendListContain") != null && _session.Requests("selectFriendList").Count == 3);

@@ -657,6 +657,21 @@ public class GuildTests
 			Assert.Empty(GuildManager.GetInvitationGuildList());
 
 			PressGuildTab((int)GuildWindowMainMenuIndex.GWMMI_FIND_BUTTON);
+			// Applying to guild 2 (by approval) from its row's info files the application: the info reads it pending, and the
+			// player is not among its members.
+			GuildListGridItem _approval = null;
+			LobbyStart.RunUntil(() => (_approval = LobbyStart.Find<FindGuildContain>().GetComponentsInChildren<GuildListGridItem>().FirstOrDefault(_row => _row._labelName.text == "Rival")) != null);
+			_approval.OnClickInfo();
+			GuildInfoModal _info = null;
+			LobbyStart.RunUntil(() => (_info = Object.FindObjectOfType<GuildInfoModal>()) != null && _info._objectRegistButton.activeSelf);
+			_info.OnClickRegister();
+			LobbyStart.Find<MessageBox>().OnOk();
+			LobbyStart.RunUntil(() => _info._objectRemainingText.activeSelf && Object.FindObjectOfType<MessageBox>() == null);
+			Assert.Contains("\"register_type\":\"1\"", _session.Requests("guildRegister").Single());
+			Assert.Equal("Pending\n2 hours left", LobbyStart.Text(_info._objectRemainingText));
+			Assert.False(GuildManager.IsGuild());
+			Assert.DoesNotContain(UserDataManager.UserData.GetID(), _info.GetComponentsInChildren<GuildItemUserInfo>().Select(_row => _row._labelname.text));
+			_info.GetComponent<ModalWindow>().OnClose();
 			FindGuildContain _find = LobbyStart.Find<FindGuildContain>();
 			_find._inputLabel.value = "Nobody";
 			_find.SearchOnClick();
