@@ -94,14 +94,17 @@ namespace GameServer
 			// field with that value (e.g. a ranking's second page), beside the endpoint's own file; one named
 			// <endpoint>.<field>=<value>.<field>=<value>...json, those that send each of its fields so, and of
 			// several that match, one that names the most fields. A value written $<endpoint>.<field> is
-			// that field as the last request to that endpoint sent it (as in a reply, below).
+			// that field as the last request to that endpoint sent it (as in a reply, below); a field so written
+			// asks that the last request to that endpoint sent it with that value.
 			if (!_path.StartsWith("AssetBundles/", StringComparison.Ordinal) && Directory.Exists(Path.GetDirectoryName(_file)))
 			{
 				int _matched = 0;
 				foreach (string _variant in Directory.GetFiles(Path.GetDirectoryName(_file), _endpoint + ".*=*.json"))
 				{
-					string[] _pairs = Regex.Split(Path.GetFileNameWithoutExtension(_variant).Substring(_endpoint.Length + 1), "\\.(?=\\w+=)");
-					if (_pairs.Length >= _matched && Array.TrueForAll(_pairs, _pair => _body.Contains(TakeFields("\"" + _pair.Replace("=", "\":\"") + "\""), StringComparison.Ordinal)))
+					string[] _pairs = Regex.Split(Path.GetFileNameWithoutExtension(_variant).Substring(_endpoint.Length + 1), "(?<!\\$\\w+)\\.(?=\\$?\\w+(?:\\.\\w+)?=)");
+					if (_pairs.Length >= _matched && Array.TrueForAll(_pairs, _pair => _pair.StartsWith("$", StringComparison.Ordinal)
+						? TakeFields("\"" + _pair.Substring(0, _pair.IndexOf('=')) + "\"") == "\"" + _pair.Substring(_pair.IndexOf('=') + 1) + "\""
+						: _body.Contains(TakeFields("\"" + _pair.Replace("=", "\":\"") + "\""), StringComparison.Ordinal)))
 					{
 						_file = _variant;
 						_matched = _pairs.Length;
