@@ -128,6 +128,9 @@ namespace Host
 			Add<ObjectMoveShowAndHide>(_object);
 			BattleReadyExtendMainButtons _buttons = Add<BattleReadyExtendMainButtons>(_object);
 			_buttons._objectStartButton = ReadyStartButton(_object);
+			// The start button's tap starts the battle; it takes none while its mode has it off (its collider: the party raid's
+			// wave not in play).
+			Add<UIButton>(_buttons._objectStartButton).onClick.Add(new EventDelegate(_ready, "OnMainButtonsByStartClick"));
 			_ready._objectMainButtonsByStart = _buttons._objectStartButton;
 			_buttons._objectCharChange = AddChild<BattleReadyExtendCharChangeButton>(_object, "CharChangeButton", true).gameObject;
 			_buttons._objectSequence = Child(_object, "SequenceButton", true);
@@ -165,11 +168,12 @@ namespace Host
 		/// <summary>
 		/// A start button (BattleReadyExtendStartButton) that shows the mode's cost and the movement owned, sorting its labels: its
 		/// cost icon and count (or the line that no plays are left), and the spend effect that rises from it at the start (its
-		/// icon with no sprite yet, its labels sorted).
+		/// icon with no sprite yet, its labels sorted), and its own collider, which it turns off where its mode can't start.
 		/// </summary>
 		static GameObject ReadyStartButton(GameObject _parent)
 		{
 			BattleReadyExtendStartButton _start = Add<BattleReadyExtendStartButton>(Child(_parent, "StartButton", true));
+			_start._boxCollider = Add<BoxCollider>(_start.gameObject);
 			Fill(_start);
 			Sprites(_start._objectIcon);
 			Labels(_start._objectCount, _start._objectDisableTitle);

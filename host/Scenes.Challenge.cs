@@ -108,12 +108,10 @@ namespace Host
 			Labels(_partyRaid._objectDungeonName, _partyRaid._objectDungeonLevel, _partyRaid._objectWaveText, _partyRaid._objectProgressRate);
 			Sprites(_partyRaid._objectDungeonIcon);
 			RaidLevelColor(_partyRaid._objectDungeonLevel);
-			// Each arrow takes its state (SetButtonEnable: its collider off past the waves it can show).
-			foreach (GameObject _arrow in new[] { _partyRaid._objectPrevWaveArrow, _partyRaid._objectNextWaveArrow })
-			{
-				Add<ButtonEnable>(_arrow)._collider = Add<BoxCollider>(_arrow);
-				_arrow.SetActive(true);
-			}
+			// Each arrow's tap shows the wave before or after; it takes its state (SetButtonEnable: its collider off past the waves it
+			// can show).
+			TapButton(_partyRaid._objectPrevWaveArrow, _partyRaid, "OnClickPrevWave");
+			TapButton(_partyRaid._objectNextWaveArrow, _partyRaid, "OnClickNextWave");
 			_partyRaid.gameObject.SetActive(true);
 			// The devil castle's widget on the main widget itself, which the condition updates (SetDevilCastleIcon) go to:
 			// its root, hidden outside the mode, holds a place for each condition icon (the clear's, then terms 1-3).

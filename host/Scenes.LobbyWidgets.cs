@@ -27,14 +27,15 @@ namespace Host
 			Add<UIButton>(_helpButton).onClick.Add(new EventDelegate(_arena, "OnClickUsableCharTooltip"));
 
 			// The tournament window in its shortcut slot, which the alarm moves to while the player's match is ready (its large
-			// and small timers each slide in and count down); the bracket's refresh button asks for its group's matches again.
+			// and small timers each slide in and count down); the bracket's refresh button asks for its group's matches again (its
+			// tap, whose collider its cool time turns off).
 			GameObject _tournament = s_uiMoveController.transform.parent.GetComponent<LobbyCreator>()._objectMainWindowList[(int)LobbyWindowType.LWT_ARENA_TOURNAMENT - 1];
 			Slot(UIMoveTargetWindowsType.UTWT_ARENA_TOURNAMENT, _tournament);
 			TournamentAlarm(_uiRoot)._objectUiMoveController = s_uiMoveController.gameObject;
 			GameObject _matchInfo = _tournament.GetComponent<ArenaTournamentWindow>()._objectMatchInfoContain;
 			ArenaTournamentRefreshButton _refresh = Add<ArenaTournamentRefreshButton>(Child(_matchInfo, "RefreshButton", true));
 			_refresh._objectEventTrigger = _matchInfo;
-			LabelButton(_refresh.gameObject)._collider = Add<BoxCollider>(_refresh.gameObject);
+			LabelButton(_refresh.gameObject)._collider = Tap(_refresh.gameObject, _refresh, "OnClickMatchInfoRefresh").GetComponent<BoxCollider>();
 			_refresh._objectButtonText = _refresh.gameObject;
 
 			// The lobby's event alarm (a friendly match invite from the chat): its message and background fade in and out.

@@ -1,6 +1,7 @@
 /// <summary>
-/// Battle play states in the order a battle goes through them; the ready state has five names (its readers take
-/// BPST_NONE for the ready screen, as the back key's and the repeat setting's checks do).
+/// Battle play states in the order a battle goes through them; the ready state has six names (its readers take
+/// BPST_NONE for the ready screen, as the back key's and the repeat setting's checks do, and BPST_NORMAL, as the party
+/// raid's wave arrows, which that screen sets, do).
 /// </summary>
 public enum BattlePlayStateType
 {
@@ -13,5 +14,5 @@ public enum BattlePlayStateType
 	BPST_BATTLE_PLAY = 3,
 	BPST_BATTLE_RESULT = 4,
 	BPST_BATTLE_RESULT_END = 5,
-	BPST_NORMAL = 6
+	BPST_NORMAL = BPST_READY
 }

@@ -25,7 +25,7 @@ public class ChallengeTests
 	{
 		BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
 		Assert.NotEqual(0, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
-		_ready.OnMainButtonsByStartClick();
+		LobbyStart.TapWhenOn(_ready._objectMainButtonsByStart);
 		LobbyStart.RunUntil(() => _session.Requests(_clearEndpoint).Count > 0, 60f);
 	}
 
@@ -189,7 +189,7 @@ public class ChallengeTests
 
 	/// <summary>
 	/// The party raid's ready screen: its refresh asks for the party's state, then counts its cool time down on its label,
-	/// and a tap meanwhile is refused.
+	/// and a tap meanwhile is refused; its wave arrows show the waves to come.
 	/// </summary>
 	[Fact]
 	public void PartyRaid_ReadyScreensRefreshAsksForThePartyAndWaitsItsCoolTime()
@@ -214,6 +214,27 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
 			Assert.Equal("Please wait a moment and try again.", _box._labelMent.text);
 			Assert.Single(_session.Requests("partyRaidRefresh"));
+
+			// The wave arrows show the dungeon's waves (3 at its level), no arrow past the first or the last; the start button
+			// starts only the wave in play.
+			GameWidgetPartyRaid _raid = LobbyStart.Find<GameWidgetPartyRaid>();
+			System.Func<string> _shown = () => LobbyStart.Text(_raid._objectWaveText) + "/" + PartyRaidManager.CurrentUIDisplayWave;
+			Assert.Equal("Wave 1/1", _shown());
+			_raid._objectPrevWaveArrow.SendMessage("OnClick");
+			Assert.Equal("Wave 1/1", _shown());
+			_raid._objectNextWaveArrow.SendMessage("OnClick");
+			_raid._objectNextWaveArrow.SendMessage("OnClick");
+			Assert.Equal("Wave 3/3", _shown());
+			_raid._objectNextWaveArrow.SendMessage("OnClick");
+			Assert.Equal("Wave 3/3", _shown());
+			Assert.False(_raid._objectBattleReadyExtendStartButton.GetComponent<BoxCollider>().enabled);
+			_raid._objectBattleReadyExtendStartButton.SendMessage("OnClick");
+			_raid._objectPrevWaveArrow.SendMessage("OnClick");
+			_raid._objectPrevWaveArrow.SendMessage("OnClick");
+			Assert.Equal("Wave 1/1", _shown());
+			Assert.True(_raid._objectBattleReadyExtendStartButton.GetComponent<BoxCollider>().enabled);
+			LobbyStart.UntilAnswered();
+			Assert.Empty(_session.Requests("partyRaidBattleStart"));
 		}
 	}
 

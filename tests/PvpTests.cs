@@ -751,14 +751,20 @@ public class PvpTests
 			LobbyStart.RunUntil(() => (_matches = Object.FindObjectsOfType<ArenaTournamentMatchInfoItem>().Where(_i => _i._objectPlayerName1.activeSelf && _i._objectPlayerName2.activeSelf).ToArray()).Length == 1);
 			Assert.Equal(new[] { _group.GetPlayerInfo(1).Name, _group.GetPlayerInfo(2).Name }, new[] { LobbyStart.Text(_matches[0]._objectPlayerName1), LobbyStart.Text(_matches[0]._objectPlayerName2) });
 			Reads(LobbyStart.Find<ArenaTournamentMatchInfoContain>()._objectGroupTitle, _matches[0]._objectPlayerRank1, _matches[0]._objectPlayerRank2);
-			// The bracket's refresh asks for the group's matches again, then waits its cool time (15 seconds), greyed.
+			// The bracket's refresh (its tap) asks for the group's matches again, then waits its cool time (15 seconds), greyed:
+			// a tap meanwhile asks nothing.
 			ArenaTournamentRefreshButton _refresh = LobbyStart.Find<ArenaTournamentRefreshButton>();
 			Assert.Equal("Refresh", LobbyStart.Text(_refresh._objectButtonText));
-			_refresh.OnClickMatchInfoRefresh();
+			LobbyStart.UntilAnswered();
+			int _asked = _session.Requests("arenaTournamentEntryInfoList").Count;
+			_refresh.SendMessage("OnClick");
 			Assert.Equal("15s", LobbyStart.Text(_refresh._objectButtonText));
-			LobbyStart.RunUntil(() => _session.Requests("arenaTournamentEntryInfoList").Count == 2);
-			Assert.Contains("\"group_index\":\"1\"", _session.Requests("arenaTournamentEntryInfoList")[1]);
+			LobbyStart.RunUntil(() => _session.Requests("arenaTournamentEntryInfoList").Count == _asked + 1);
+			Assert.Contains("\"group_index\":\"1\"", _session.Requests("arenaTournamentEntryInfoList").Last());
 			Assert.False(_refresh.GetComponent<BoxCollider>().enabled);
+			_refresh.SendMessage("OnClick");
+			LobbyStart.UntilAnswered();
+			Assert.Equal(_asked + 1, _session.Requests("arenaTournamentEntryInfoList").Count);
 			// The match's tap opens its detail, which names both players.
 			_matches[0].OnClickMatchInfo();
 			ArenaTournamentMatchDetailInfoWindow _detail = LobbyStart.Find<ArenaTournamentMatchDetailInfoWindow>();
