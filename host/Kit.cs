@@ -267,6 +267,14 @@ namespace Host
 			return _enable;
 		}
 
+		/// <summary>A tapped label button (as Tap) that takes its state (as LabelButton), its collider the button's: a disabled one takes no tap.</summary>
+		public static ButtonEnable TapLabelButton(GameObject _button, MonoBehaviour _target, string _handler)
+		{
+			ButtonEnable _enable = LabelButton(Tap(_button, _target, _handler));
+			_enable._collider = _button.GetComponent<BoxCollider>();
+			return _enable;
+		}
+
 		/// <summary>Sprites that take their images (ChangeSpriteByPath, ChangeSpriteByName): each active, with its UISprite and nguiSpriteChanger.</summary>
 		public static void Sprites(params GameObject[] _sprites)
 		{

@@ -92,10 +92,11 @@ namespace Host
 			Kit.Sprites(_dungeonRow._objectDungeonIcon);
 			// A wave's enemy: its portrait takes the character's image.
 			Kit.Sprites(Script<PartyRaidWaveInfoCharIcon>("Prefabs/PartyRaid/PartyRaidWaveInfoCharIcon")._objectCharIcon);
-			// A row of nine enemy icons of the hunt info: each a button (its collider) whose icon takes the character's image.
+			// A row of nine enemy icons of the hunt info: each a button (its collider, on while it shows a character) whose icon
+			// takes the character's image and whose tap opens the character's card.
 			Row<SimpleCharIconButton>("Prefabs/PartyRaid/PartyRaidSimpleCharIcon_x9", 9, _cell =>
 			{
-				_cell.gameObject.AddComponent<BoxCollider>();
+				Kit.Tap(_cell.gameObject, _cell, "OnIconClick");
 				_cell._objectCharIcon = Part<Transform>(_cell.gameObject, "CharIcon").gameObject;
 				Kit.Sprites(_cell._objectCharIcon);
 			});

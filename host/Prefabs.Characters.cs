@@ -92,10 +92,10 @@ namespace Host
 			Kit.Sprites(_legendButton._objectCharIcon, _legendButton._objectCurrenyIcon);
 			Kit.Labels(_legendButton._objectBuyCount);
 			Kit.Fill(_legendButton._objectBuyButton.AddComponent<ChildLabelSort>());
-			// The dictionary's character reward row: its button as the book's story button (greyed, and no tap, once claimed), its
-			// button's word and its condition take their texts.
+			// The dictionary's character reward row: its button as the book's story button (greyed, and no tap, once claimed; its
+			// tap claims the reward), its button's word and its condition take their texts.
 			DictionaryCharRewardGridItem _rewardRow = Kit.Fill(Resource("Prefabs/DictionaryGUI/DictionaryCharRewardGridItem").AddComponent<DictionaryCharRewardGridItem>());
-			Kit.LabelButton(_rewardRow._objectRewardButton)._collider = _rewardRow._objectRewardButton.AddComponent<BoxCollider>();
+			Kit.TapLabelButton(_rewardRow._objectRewardButton, _rewardRow, "OnClickGetReward");
 			Kit.Labels(_rewardRow._objectRewardButtonText, _rewardRow._objectSuccessConditionText);
 			// The rune icon: its tap sends its row's OnSelectTrigger with its unique index (a viewer's rune slot opens the rune's
 			// card or tooltip); its images take the rune's, its level its text, its background the grade's (by grade 1-7).
@@ -331,10 +331,10 @@ namespace Host
 			// Each slot's level label takes its text ("Lv." and the level).
 			Kit.Labels(_charSelect._objectLevel);
 			_charSelect._objectSlotButton = Icons(_charSelectItem, 3);
-			// Its slot buttons take their state and texts; a disabled one takes no tap.
-			foreach (GameObject _slotButton in _charSelect._objectSlotButton)
+			// Its slot buttons take their state and texts, each tap choosing its slot; a disabled one takes no tap.
+			for (int i = 0; i < _charSelect._objectSlotButton.Length; i++)
 			{
-				Kit.LabelButton(_slotButton)._collider = _slotButton.AddComponent<BoxCollider>();
+				Kit.TapLabelButton(_charSelect._objectSlotButton[i], _charSelect, "OnClickSlot" + (i + 1));
 			}
 			_charSelect._parent = System.Array.ConvertAll(Icons(_charSelectItem, 3), _icon => _icon.transform);
 			// Name colours by star (1-7), read as star - 1.
@@ -381,11 +381,12 @@ namespace Host
 			// a player not yet entered (the NPC's last character 5).
 			Bundle("npc101_1");
 			Bundle("npc101_5");
-			// The illustration's sub-story row: its title takes its text, its show button its state (SetWidgetColor).
+			// The illustration's sub-story row: its title takes its text, its show button its state (SetWidgetColor; a tap on a
+			// greyed one tells the story is locked).
 			IllustrationSubStoryGridItem _subStory = Kit.Fill(Resource("Prefabs/IllustartionWindow/IllustrationSubStoryGridItem").AddComponent<IllustrationSubStoryGridItem>());
 			_subStory._charIconScale = Vector3.one;
 			Kit.Labels(_subStory._objectTitle);
-			Kit.LabelButton(_subStory._objectShowButton);
+			Kit.LabelButton(Kit.Tap(_subStory._objectShowButton, _subStory, "OnClickShowStory"));
 		}
 
 		/// <summary>A pooled grid row: its GridItemListOut lists _count cells, each a child carrying T (set up by _setup, then filled).</summary>

@@ -47,7 +47,7 @@ namespace Host
 				_escapeWindow._objectModeArray[i] = Kit.Child(_escape, ((EscapeNewbiePackageModeState)i).ToString(), false);
 				_escapeWindow._objectButtonArray[i] = Kit.Child(_escape, ((EscapeNewbiePackageButtonState)i).ToString(), false);
 			}
-			typeof(EscapeNewbiePackageWindow).GetField("_packageContainer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(_escapeWindow, BuyButton(_escape));
+			typeof(EscapeNewbiePackageWindow).GetField("_packageContainer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(_escapeWindow, BuyButton(_escape, _escapeWindow));
 			Kit.Fill(_escapeWindow);
 			Kit.PackageNpc(_escapeWindow);
 			Kit.Fill(_escape.AddComponent<ModalWindow>());
@@ -101,7 +101,7 @@ namespace Host
 			_window._packageType = FestivalPackageType.FPT_LEVELUP1;
 			_window._objectLeftGrid = LevelupRewardList(_levelup, "FreeRewards");
 			_window._objectRightGrid = LevelupRewardList(_levelup, "CashRewards");
-			typeof(LevelupPackageWindow).GetField("_packageContainer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(_window, BuyButton(_levelup));
+			typeof(LevelupPackageWindow).GetField("_packageContainer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(_window, BuyButton(_levelup, _window));
 			Kit.PackageNpc(Kit.Fill(_window));
 			Kit.Fill(_levelup.AddComponent<ModalWindow>());
 			// A reward row: the reward's name, image and count, the level it waits for, its claim button and claimed marks.
@@ -115,10 +115,13 @@ namespace Host
 			return Scenes.PanelList<LevelupPackageItemList>(_window, _name, "_objectParent", _window, false).gameObject;
 		}
 
-		/// <summary>A package window's buy button (PackageContainer): its ButtonEnable, image, price and limit texts, complete text.</summary>
-		static PackageContainer BuyButton(GameObject _window)
+		/// <summary>
+		/// A package window's buy button (PackageContainer): its tap buys (_buy's OnClickBuyPackage), its
+		/// ButtonEnable (at the goods' limit no tap), image, price and limit texts, complete text.
+		/// </summary>
+		static PackageContainer BuyButton(GameObject _window, MonoBehaviour _buy)
 		{
-			PackageContainer _container = new PackageContainer { _objectButton = Kit.AddChild<ButtonEnable>(_window, "BuyButton", true).gameObject, _objectBuyButtonImage = Kit.Child(_window, "BuyButtonImage", true),
+			PackageContainer _container = new PackageContainer { _objectButton = Kit.Fill(Kit.TapButton(Kit.Child(_window, "BuyButton", true), _buy, "OnClickBuyPackage")).gameObject, _objectBuyButtonImage = Kit.Child(_window, "BuyButtonImage", true),
 				_objectCompleteText = Kit.Child(_window, "CompleteText", false), _objectPriceText = Kit.Child(_window, "PriceText", true), _objectLimitCountText = Kit.Child(_window, "LimitCountText", true) };
 			Kit.Labels(_container._objectPriceText, _container._objectLimitCountText);
 			return _container;

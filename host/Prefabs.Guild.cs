@@ -106,12 +106,14 @@ namespace Host
 			Kit.Sprites(_tierReward._objectTierIcon, _tierReward._objectRewardIcon);
 			Kit.Fill(Resource("Prefabs/TerritorialGUI/TerritorialObject").AddComponent<TerritoryObjectAnimationPlay>());
 			Kit.Fill(Resource("Prefabs/TerritorialGUI/TerritorialNewbieWindow").AddComponent<TerritorialNewbieWindow>());
-			// The battle log's row: its buttons ([0] the revenge, which takes its state; the review; the character info), the
-			// area's icon, the result's stars and loot with the resource's icon, laid out by its sort.
+			// The battle log's row: its buttons, each tapped ([0] the revenge, which takes its state: greyed, no tap; the review; the
+			// character info), the area's icon, the result's stars and loot with the resource's icon, laid out by its sort.
 			GameObject _logRow = Resource("Prefabs/TerritorialGUI/TerritoryLogGridItem");
 			TerritoryLogGridItem _logItem = _logRow.AddComponent<TerritoryLogGridItem>();
 			_logItem._objectButtonList = new System.Collections.Generic.List<GameObject> { Kit.Child(_logRow, "RevengeButton", true), Kit.Child(_logRow, "ReviewButton", true), Kit.Child(_logRow, "CharInfoButton", true) };
-			Kit.LabelButton(_logItem._objectButtonList[0]);
+			Kit.TapLabelButton(_logItem._objectButtonList[0], _logItem, "OnClickRevenge");
+			Kit.Tap(_logItem._objectButtonList[1], _logItem, "OnClickBattleReviw");
+			Kit.Tap(_logItem._objectButtonList[2], _logItem, "OnClickCharInfo");
 			Kit.Fill(_logItem);
 			Kit.Labels(_logItem._objectResourceCount, _logItem._objectResultStar);
 			Kit.Sprites(_logItem._objectIconSprite, _logItem._objectResourcesIcon);

@@ -30,7 +30,7 @@ namespace Host
 			HotdealPackage _package = Kit.Child(_hotdeal, "HotdealPackage", false).AddComponent<HotdealPackage>();
 			HotdealPackageButton _buy = Kit.Child(_package.gameObject, "BuyButton", true).AddComponent<HotdealPackageButton>();
 			_buy._objectParent = _hotdeal;
-			typeof(HotdealPackageButton).GetField("_container", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(_buy, new HotdealPackageContainer { _objectButton = Kit.AddChild<ButtonEnable>(_buy.gameObject, "Button", true).gameObject,
+			typeof(HotdealPackageButton).GetField("_container", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(_buy, new HotdealPackageContainer { _objectButton = Kit.Fill(Kit.TapButton(Kit.Child(_buy.gameObject, "Button", true), _buy, "OnClickBuyGoods")).gameObject,
 				_objectBuyButtonImage = Kit.Child(_buy.gameObject, "ButtonImage", true), _objectCompleteText = Kit.Child(_buy.gameObject, "CompleteText", false),
 				_objectPriceText = Kit.Child(_buy.gameObject, "PriceText", true), _objectLimitCountText = Kit.Child(_buy.gameObject, "LimitCountText", false) });
 			_package._objectBuyButton = Kit.Fill(_buy).gameObject;
@@ -47,7 +47,7 @@ namespace Host
 			Kit.Labels(_hotdealRow._objectTitle);
 			Kit.Fill(Resource("Prefabs/HotdealPackageWindow/HotdealPackageItem").AddComponent<HotdealPackageItem>());
 			// The festival list's rows, and the day-memory package window (a festival's window, from its
-			// bundle): the free package (its button's ButtonEnable takes SetButtonEnable: at its limit it takes no tap), no paid
+			// bundle): the free package (its button's tap claims it; its ButtonEnable takes SetButtonEnable: at its limit no tap), no paid
 			// ones shown, and the countdown's two looks (default, warning).
 			// A festival row's mark of a reward waiting (TotalIssueButton: the row sends it its issue type, SetIssueType, and a check).
 			GameObject _festivalRow = Resource("Prefabs/Festival/FestivalListGridItem");
@@ -58,7 +58,7 @@ namespace Host
 			Kit.Fill(_festivalIssue);
 			GameObject _day200 = Bundle("Day200PackageWindow");
 			Day200PackageWindow _day200Window = _day200.AddComponent<Day200PackageWindow>();
-			_day200Window._freePackageContainer = new PackageContainer { _objectButton = Kit.AddChild<ButtonEnable>(_day200, "FreeButton", true).gameObject, _objectBuyButtonImage = Kit.Child(_day200, "FreeButtonImage", true),
+			_day200Window._freePackageContainer = new PackageContainer { _objectButton = Kit.Fill(Kit.TapButton(Kit.Child(_day200, "FreeButton", true), _day200Window, "OnClickGetFreePackage")).gameObject, _objectBuyButtonImage = Kit.Child(_day200, "FreeButtonImage", true),
 				_objectCompleteText = Kit.Child(_day200, "FreeCompleteText", false), _objectPriceText = Kit.Child(_day200, "FreePriceText", true) };
 			// Its countdown's two time texts take their texts (SetText) each second, as the package buttons' do.
 			_day200Window._packageTimeContainers = System.Array.ConvertAll(Scenes.TimeTexts(_day200), _text => new FirstPackageTimeContainer { _objectTimeText = _text });

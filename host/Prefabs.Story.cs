@@ -25,16 +25,16 @@ namespace Host
 			_window.AddComponent<StoryModeTabWindow>()._objectSeason2TabButton = _tabs._objectButtonList[3];
 			_window.AddComponent<ModalWindow>();
 
-			// The book window: its page buttons (SetButtonEnable), page label, the art's and the text's parents, its scroll
-			// panel; closed by its ModalWindow. The pages the tables name are blank bundle placeholders.
+			// The book window: its page buttons (their taps turn the page; SetButtonEnable: no tap past the first or last), page
+			// label, the art's and the text's parents, its scroll panel; closed by its ModalWindow. The pages the tables name are blank bundle placeholders.
 			GameObject _book = Resource("Prefabs/StoryMode/StoryBookWindow - Modal");
 			StoryBookWindow _bookWindow = _book.AddComponent<StoryBookWindow>();
 			_bookWindow._objectScrollPanel = Scenes.ScrollPanel(_book, "Panel", UIScrollView.Movement.Vertical);
 			_bookWindow._objectWebNovelArt = Kit.Child(_bookWindow._objectScrollPanel, "WebNovelArt", true);
 			_bookWindow._objectNovelText = Kit.Child(_bookWindow._objectScrollPanel, "NovelText", true);
 			Kit.Fill(_bookWindow);
-			Kit.LabelButton(_bookWindow._objectNextPage);
-			Kit.LabelButton(_bookWindow._objectPrevPage);
+			Kit.TapLabelButton(_bookWindow._objectNextPage, _bookWindow, "OnClickNextPage");
+			Kit.TapLabelButton(_bookWindow._objectPrevPage, _bookWindow, "OnClickPrevPage");
 			_book.AddComponent<ModalWindow>();
 			foreach (string _page in new[] { "STORY_01", "STORY_01_TEXT", "STORY_02", "STORY_11" })
 			{

@@ -261,28 +261,29 @@ namespace Host
 		}
 
 		/// <summary>
-		/// The repeat settings' max-level options (the stop check, and its all-max and one-max types), active: each a
+		/// The repeat settings' max-level options (the stop check, and its all-max and one-max types), active and tapped: each a
 		/// ButtonEnableByType that takes its state (SetButtonByType: locked, selected, unselected, read as the state's value),
 		/// its collider off while locked, its lock or check mark shown, its background coloured by state; the count's minus and
 		/// plus buttons and the battle button.
 		/// </summary>
 		static void RepeatOptionButtons(BattleRepeatSettingWindow _setting)
 		{
-			foreach (GameObject _option in new[] { _setting._objectBattleCharMaxLevelStopCheck, _setting._objectBattleCharMaxLevelStopType[0], _setting._objectBattleCharMaxLevelStopType[1] })
+			foreach ((GameObject _option, string _handler) in new[] { (_setting._objectBattleCharMaxLevelStopCheck, "OnClickMaxLevelOption"),
+				(_setting._objectBattleCharMaxLevelStopType[0], "OnClickAllMax"), (_setting._objectBattleCharMaxLevelStopType[1], "OnClickOneMax") })
 			{
-				_option.SetActive(true);
-				ButtonEnableByType _button = Add<ButtonEnableByType>(_option);
-				_button._collider = Add<BoxCollider>(_option);
+				ButtonEnableByType _button = Add<ButtonEnableByType>(Tap(_option, _setting, _handler));
+				_button._collider = _option.GetComponent<BoxCollider>();
 				_button._objectIcons = new[] { Child(_option, "LockMark", false), Child(_option, "CheckMark", false), null };
 				_button._buttonBackColors = new[] { Color.gray, Color.white, Color.white };
 				_button._buttonLabelTopColors = new[] { Color.gray, Color.white, Color.white };
 				_button._buttonLabelBotColors = new[] { Color.gray, Color.white, Color.white };
 				Fill(_button);
 			}
-			// Its count's minus and plus buttons take their state, and its battle button shows the stage's cost.
+			// Its count's minus and plus buttons take their state, and its battle button shows the stage's cost; its tap starts the repeat.
 			LabelButton(_setting._objectMinusButton);
 			LabelButton(_setting._objectPlusButton);
 			_setting._objectBattleButton = ReadyStartButton(_setting.gameObject);
+			Add<UIButton>(_setting._objectBattleButton).onClick.Add(new EventDelegate(_setting, "OnClickBattleStart"));
 			_setting._objectBattleButton.SetActive(false);
 		}
 

@@ -275,7 +275,8 @@ namespace Host
 			_reward._objectScoreRewardPopup = _scoreReward.gameObject;
 			_scoreReward._objectRewardInfoWindow = _reward.gameObject;
 			_scoreReward._objectGridItemList = _list.gameObject;
-			Part<ButtonEnable>(_scoreReward._objectRewardButton).gameObject.SetActive(true);
+			// Its reward button's tap claims the reached tiers (greyed, it tells there is none to claim).
+			Fill(TapButton(_scoreReward._objectRewardButton, _scoreReward, "OnClickReward"));
 			Labels(_scoreReward._objectTitle);
 			DevilCastleFriendWindow _friend = Window<DevilCastleFriendWindow>(_object, "DevilCastleFriendWindow");
 			_friend._objectFriendList = WrapList<DevilCastleFriendList>(_friend.gameObject, "FriendList").gameObject;

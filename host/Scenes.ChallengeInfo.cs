@@ -219,8 +219,8 @@ namespace Host
 			_public._input.label = _public._findID;
 			Labels(_setting._objectDungeonName, _setting._objectDungeonLevelText, _setting._objectMemberCountText, _setting._objectSortButtonText);
 			Sprites(_setting._objectDungeonIcon);
-			Add<ButtonEnable>(_setting._objectSortButton);
-			_setting._objectSortButton.SetActive(true);
+			// Its search button's tap searches by the terms chosen (greyed while they are unchanged, SetWidgetColor).
+			Add<ButtonEnable>(Tap(_setting._objectSortButton, _setting, "OnClickSort"));
 
 			// The hunt info's tabs (one a level, 1-3, shown as far as the dungeon has levels): their taps and the window's
 			// SelectTabIndex (through its GrowTabWindowSelecter) reach the window's OnSelect, which sets the level.

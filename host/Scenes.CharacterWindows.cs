@@ -68,10 +68,10 @@ namespace Host
 			ReviewWindowObject(s_modals, _messageBox).GetComponent<ModalWindow>()._parent = _modalManager;
 
 			// The next and previous character buttons, under their parent: each takes its state, and a disabled one no tap.
-			foreach (GameObject _button in new[] { _card._objectInvenSelectPrev, _card._objectInvenSelectNext })
+			foreach ((GameObject _button, string _handler) in new[] { (_card._objectInvenSelectPrev, "OnClickPrev"), (_card._objectInvenSelectNext, "OnClickNext") })
 			{
 				_button.transform.SetParent(_card._objectInvenSelectButtonParent.transform, false);
-				LabelButton(_button)._collider = Add<BoxCollider>(_button);
+				TapLabelButton(_button, _card, _handler);
 			}
 		}
 
@@ -294,8 +294,8 @@ namespace Host
 			Add<GrowTabWindowSelecter>(_illustration.gameObject)._objectTabWindow = _illustration.gameObject;
 			AddTabWindow(_illustration.gameObject, _story.gameObject, IllustrationSubStories(_illustration, _card));
 			_card._objectIllustrationWindow = _illustration.gameObject;
-			// The card's illustration button takes its state: greyed, and no tap, for a character with no illustration.
-			LabelButton(_card._objectIllustrationButton)._collider = Add<BoxCollider>(_card._objectIllustrationButton);
+			// The card's illustration button opens it; it takes its state: greyed, and no tap, for a character with no illustration.
+			TapLabelButton(_card._objectIllustrationButton, _card, "OnClickIllustration");
 			_charSet._objectIllustrationWindow = _illustration.gameObject;
 		}
 

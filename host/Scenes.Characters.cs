@@ -258,10 +258,11 @@ namespace Host
 			_card._objectSoulItemWindow = _soulItemWindow.gameObject;
 			AddChild<LobbyButtonSoulItem>(_lobbyRoot, "SoulItemButton", true)._objectTabWindow = _soulItemWindow.gameObject;
 			SoulItemSlotSelectWindow _slotSelect = AddChild<SoulItemSlotSelectWindow>(s_modals, "SoulItemSlotSelectWindow", false);
-			// Its three slot buttons take their state and texts; a disabled one takes no tap.
-			foreach (GameObject _slotButton in new[] { _slotSelect._objectSlot1Button, _slotSelect._objectSlot2Button, _slotSelect._objectSlot3Button })
+			// Its three slot buttons take their state and texts, each tap choosing its slot; a disabled one takes no tap.
+			foreach ((GameObject _slotButton, string _handler) in new[] { (_slotSelect._objectSlot1Button, "OnClickSlot1"), (_slotSelect._objectSlot2Button, "OnClickSlot2"),
+				(_slotSelect._objectSlot3Button, "OnClickSlot3") })
 			{
-				LabelButton(_slotButton)._collider = Add<BoxCollider>(_slotButton);
+				TapLabelButton(_slotButton, _slotSelect, _handler);
 			}
 			Found(_slotSelect.gameObject);
 			Fill(Add<BackButtonSetter>(_slotSelect.gameObject));
@@ -451,8 +452,8 @@ namespace Host
 					DictionaryCharStoryButton _story = Add<DictionaryCharStoryButton>(Child(_cardItem.gameObject, "StoryButton", true));
 					_story._objectOwner = _cardItem.gameObject;
 					_cardItem._objectStoryButton = Fill(_story).gameObject;
-					// As the card's illustration button: greyed, and no tap, for a character with no illustration.
-					LabelButton(_story.gameObject)._collider = Add<BoxCollider>(_story.gameObject);
+					// As the card's illustration button: its tap opens it; greyed, and no tap, for a character with no illustration.
+					TapLabelButton(_story.gameObject, _story, "OnClickStory");
 					// Its progress ("2/2": the illustration and sub-stories seen) takes its text.
 					Labels(_story._objectProgress);
 					// Its "new" badge (DictionaryNewIcon) shows its sub-stories' title.

@@ -174,7 +174,7 @@ namespace Host
 			GameObject _other = _info._objectOtherUserInfo;
 			PlayerInfoOtherUserThankyou _thanks = Add<PlayerInfoOtherUserThankyou>(_other);
 			_thanks._objectContain = _info.gameObject;
-			_thanks._objectButton = SortedLabelButton(_other, "ThanksButton");
+			_thanks._objectButton = SortedLabelButton(_other, "ThanksButton", _thanks, "OnClickThankYouPoint");
 			_thanks._objectRemainText = Child(_other, "ThanksRemainText", true);
 			Labels(_thanks._objectRemainText);
 			// The guild button of a player in a guild shows his guild (ShowGuildInfoByData) in the guild window's info modal.
@@ -187,7 +187,7 @@ namespace Host
 			_guild._objectContain = _info.gameObject;
 			_guild._obejctButtonIcon = Child(_other, "GuildButtonIcon", true);
 			Sprites(_guild._obejctButtonIcon);
-			_guild._objectButton = SortedLabelButton(_other, "GuildButton");
+			_guild._objectButton = SortedLabelButton(_other, "GuildButton", _guild, "OnClickGuildButton");
 			PlayerInfoOtherUserFriend _friend = Add<PlayerInfoOtherUserFriend>(_other);
 			_friend._objectCardWindow = _card;
 			_friend._objectButton = Child(_other, "FriendButton", true);
@@ -198,11 +198,11 @@ namespace Host
 			Labels(_friend._objectButton, _block._objectButton, _access._objectAccessTime);
 		}
 
-		/// <summary>A label button (SetText, SetButtonEnable) that lays its labels out (Sort).</summary>
-		static GameObject SortedLabelButton(GameObject _parent, string _name)
+		/// <summary>A label button (SetText, SetButtonEnable; its tap calls _handler on _target while on) that lays its labels out (Sort).</summary>
+		static GameObject SortedLabelButton(GameObject _parent, string _name, MonoBehaviour _target, string _handler)
 		{
 			GameObject _button = Child(_parent, _name, true);
-			LabelButton(_button);
+			TapLabelButton(_button, _target, _handler);
 			Fill(Add<ChildLabelSort>(_button));
 			return _button;
 		}

@@ -48,8 +48,8 @@ namespace Host
 			}
 			_guide._objectGrid = PanelList<GuideItemList>(_window, "GuideItemList", "_objectParent", _window, false).gameObject;
 			Fill(_guide);
-			LabelButton(_guide._objectNextGuideButton);
-			LabelButton(_guide._objectPrevGuideButton);
+			TapLabelButton(_guide._objectNextGuideButton, _guide, "OnClickNextButton");
+			TapLabelButton(_guide._objectPrevGuideButton, _guide, "OnClickPrevButton");
 			return _window;
 		}
 	}

@@ -59,21 +59,21 @@ namespace Host
 			TerritorialObjectInfoEmpty _empty = Fill(Add<TerritorialObjectInfoEmpty>(_info._objectEmpty));
 			_empty._objectExpansion = _window;
 			Labels(_empty._objectInfo, _empty._objectExpInfo);
-			// The extracting and finished panels' texts take their texts; the instant return's button its colours and layout.
+			// The extracting and finished panels' texts take their texts; the instant return's button (its tap) its colours and layout.
 			TerritorialObjectInfoExtraction _extraction = Fill(Add<TerritorialObjectInfoExtraction>(_info._objectExtraction));
 			_extraction._objectExpansion = _window;
 			Labels(_extraction._objectTimeInfo, _extraction._objectLootingInfo, _extraction._objectExpInfo, _extraction._objectReturnCoolTimeText);
-			Activate(Fill(Add<ButtonEnable>(_extraction._objectReturnButton)));
+			Fill(Add<ButtonEnable>(Tap(_extraction._objectReturnButton, _extraction, "OnClickImmediatelyComplete")));
 			Fill(Add<ChildWidgetSort>(_extraction._objectReturnButton));
 			TerritorialObjectInfoComplete _complete = Fill(Add<TerritorialObjectInfoComplete>(_info._objectComplete));
 			_complete._objectExpansion = _window;
 			Labels(_complete._objectLootingInfo, _complete._objectExpInfo);
 			TerritorialObjectInfoLooting _looting = Fill(Add<TerritorialObjectInfoLooting>(_info._objectLooting));
 			_looting._objectExpansion = _window;
-			// The looting panel's info and time take their texts, its enter button its colours (SetWidgetColor), and its
+			// The looting panel's info and time take their texts, its enter button (its tap) its colours (SetWidgetColor), and its
 			// star rewards (the loot of a one-, two- and three-star win) their amounts.
 			Labels(_looting._objectInfo, _looting._objectCompleteTime);
-			Activate(Fill(Add<ButtonEnable>(_looting._objectEnterButton)));
+			Fill(Add<ButtonEnable>(Tap(_looting._objectEnterButton, _looting, "OnClickEnter")));
 			StarRewardInfo(_looting._objectStarRewardInfo);
 			BuildTerritorialRewardList(_expansion._objectRewardListWindow);
 
@@ -290,7 +290,6 @@ namespace Host
 			_changer._objDeckSetting.SetActive(true);
 			GuildwarLobbyMatchingState _state = Fill(Add<GuildwarLobbyMatchingState>(_changer._objLobby));
 			_state._objectGuildBattleLobbyWindow = _lobby;
-			Fill(Add<ButtonEnable>(_state._objectJoinButton));
 			GameObject _members = Child(_changer._objLobby, "MemberGrid", true);
 			GameObject _panel = ListPanel(_members);
 			Add<UIWrapContent>(_members);
@@ -299,6 +298,9 @@ namespace Host
 			_list._objectLobbyWindow = _lobby;
 			Fill(_list);
 			GuildwarLobbyWindow _window = Add<GuildwarLobbyWindow>(_lobby);
+			// The join button's tap applies; it takes its state (SetButtonEnable: off until enough members are chosen), hidden
+			// until the state shows it.
+			Fill(TapButton(_state._objectJoinButton, _window, "OnClickJoin")).gameObject.SetActive(false);
 			_window._objectGuildWarObjectManager = _manager.gameObject;
 			_window._objectMatchingState = _state.gameObject;
 			_window._objectMemberGridList = _members;

@@ -35,7 +35,7 @@ namespace Host
 			GameObject _matchInfo = _tournament.GetComponent<ArenaTournamentWindow>()._objectMatchInfoContain;
 			ArenaTournamentRefreshButton _refresh = Add<ArenaTournamentRefreshButton>(Child(_matchInfo, "RefreshButton", true));
 			_refresh._objectEventTrigger = _matchInfo;
-			LabelButton(_refresh.gameObject)._collider = Tap(_refresh.gameObject, _refresh, "OnClickMatchInfoRefresh").GetComponent<BoxCollider>();
+			TapLabelButton(_refresh.gameObject, _refresh, "OnClickMatchInfoRefresh");
 			_refresh._objectButtonText = _refresh.gameObject;
 
 			// The lobby's event alarm (a friendly match invite from the chat): its message and background fade in and out.

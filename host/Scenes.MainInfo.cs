@@ -116,7 +116,7 @@ namespace Host
 			MainQuestSeasonChangeButton _season = Add<MainQuestSeasonChangeButton>(_guide._objectSeasonButton);
 			_season._objectQuestWindow = _object;
 			Fill(_season);
-			Fill(Add<ButtonEnable>(_guide._objectSeasonButton));
+			Fill(TapButton(_guide._objectSeasonButton, _season, "OnClickChangeSeason"));
 			Sprites(_season._objectIcon);
 			Labels(_season._objectQuestCount, _season._objectSeasonTitle, _season._objectLimitText);
 			Fill(_guide);

@@ -148,7 +148,7 @@ namespace Host
 			ArenaTournamentCheerCompleteRewardButton _reward = Add<ArenaTournamentCheerCompleteRewardButton>(Child(_window, "CheerCompleteRewardButton", true));
 			// Its two buttons are the cheer buttons (BuildArenaMoreWindows), which it sets again after the reward.
 			_reward._objectIssue = Child(_reward.gameObject, "Issue", false);
-			Fill(Add<ButtonEnable>(_reward.gameObject));
+			Fill(TapButton(_reward.gameObject, _reward, "OnClickGetReward"));
 			_status._objectCheerCompleteRewardButton = _reward.gameObject;
 			_status._objectPrevCheerRewardInfo = PrevCheerRewardInfo(_window);
 			// Its help tooltip (the help button's) with the line its saved label holds; its close.
@@ -334,7 +334,7 @@ namespace Host
 			ArenaTournamentObserverButton _observer = AddChild<ArenaTournamentObserverButton>(_window, "ObserverButton", false);
 			_observer._objectDetailInfoWindow = _window;
 			_observer._objectArenaTournamentWindow = _tournament.gameObject;
-			LabelButton(_observer.gameObject);
+			TapLabelButton(_observer.gameObject, _observer, "OnClickObserverEnter");
 			Labels(_observer._objectStateText);
 			_detail._objectObserverButton = _observer.gameObject;
 			Fill(_detail);
@@ -350,9 +350,11 @@ namespace Host
 			Labels(_info._objectPlayerRank, _info._objectPlayerName, _info._objectReceiveCheerCount, _info._objectDuelTierName, _info._objectAccessTime, _info._objectPrevTournamentRank);
 			Sprites(_info._objectDuelTierIcon);
 			Fill(Add<ChildLabelSort>(_info._objectDuelSort));
-			foreach (GameObject _button in new[] { _info._objectInfoButton, _info._objectCheerButton, _info._objectCheerCancelButton, _info._objectChampionVoteButton, _info._objectChampionVoteCancelButton })
+			// Its buttons, each tapped and taking its state (SetButtonEnable), hidden until the player's details show them.
+			foreach ((GameObject _button, string _handler) in new[] { (_info._objectInfoButton, "OnClickInfo"), (_info._objectCheerButton, "OnClickCheer"),
+				(_info._objectCheerCancelButton, "OnClickCheerCancel"), (_info._objectChampionVoteButton, "OnClickChampionVote"), (_info._objectChampionVoteCancelButton, "OnClickChampionVoteCancel") })
 			{
-				Fill(Add<ButtonEnable>(_button));
+				Fill(TapButton(_button, _info, _handler)).gameObject.SetActive(false);
 			}
 			_info._objectInfoButton.SetActive(true);
 			return _info.gameObject;
@@ -809,7 +811,7 @@ namespace Host
 			ArenaBattleEmoticonButton _button = Add<ArenaBattleEmoticonButton>(Child(_widget.gameObject, "EmoticonButton", true));
 			_button._objectBattleEmoticonContain = _contain.gameObject;
 			Labels(Fill(_button)._objectButtonText);
-			Fill(Add<ButtonEnable>(_button.gameObject));
+			Fill(TapButton(_button.gameObject, _button, "OnClickEmoticon"));
 			_contain._objectEmoticonButton = _button.gameObject;
 			_widget._objectBattleEmoticonContain = Fill(_contain).gameObject;
 			_widget._objectEmoticonButton = _button.gameObject;

@@ -435,11 +435,16 @@ public class BattleReadyScreenTests
 			ButtonEnableByType[] _options = { _setting._objectBattleCharMaxLevelStopCheck.GetComponent<ButtonEnableByType>(),
 				_setting._objectBattleCharMaxLevelStopType[0].GetComponent<ButtonEnableByType>(), _setting._objectBattleCharMaxLevelStopType[1].GetComponent<ButtonEnableByType>() };
 			Assert.Equal(new[] { true, true, false }, _options.Select(_option => _option._objectIcons[(int)ButtonEnableStateType.BEST_SELECT].activeSelf));
-			_setting.OnClickOneMax();
+			_setting._objectBattleCharMaxLevelStopType[1].SendMessage("OnClick");
 			Assert.Equal(new[] { true, false, true }, _options.Select(_option => _option._objectIcons[(int)ButtonEnableStateType.BEST_SELECT].activeSelf));
-			_setting.OnClickMaxLevelOption();
+			_setting._objectBattleCharMaxLevelStopCheck.SendMessage("OnClick");
 			Assert.Equal(new[] { false, true, true }, _options.Select(_option => _option._objectIcons[(int)ButtonEnableStateType.BEST_LOCK].activeSelf));
 			Assert.False(_options[1]._collider.enabled);
+			// A locked type takes no tap: the stop checked again keeps the one-max type.
+			_setting._objectBattleCharMaxLevelStopType[0].SendMessage("OnClick");
+			_setting._objectBattleCharMaxLevelStopCheck.SendMessage("OnClick");
+			Assert.Equal(new[] { true, false, true }, _options.Select(_option => _option._objectIcons[(int)ButtonEnableStateType.BEST_SELECT].activeSelf));
+			_setting._objectBattleCharMaxLevelStopCheck.SendMessage("OnClick");
 
 			_setting.OnClickKeyPadShow();
 			NumberKeyPadWindow _keyPad = LobbyStart.Find<NumberKeyPadWindow>();
@@ -448,7 +453,7 @@ public class BattleReadyScreenTests
 			_keyPad.OnClickConfim();
 			Assert.False(_keyPad.gameObject.activeSelf);
 			Assert.Equal("3", _setting._labelCurrentOptionCount.text);
-			_setting.OnClickBattleStart();
+			_setting._objectBattleButton.SendMessage("OnClick");
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattlePlayStateType() == BattlePlayStateType.BPST_BATTLE_PLAY, 30f);
 			Assert.Equal(3, BattleRepeatManager.GetRepeatOptionCount());
 

@@ -508,7 +508,7 @@ public class CampaignTests
 
 	/// <summary>
 	/// Story mode from the lobby's button: its story books' tab lists the book, whose tap opens its pages in the book
-	/// window (next page); the relationships' tab opens its page; each season's talk book lists its campaign chapters. A
+	/// window (next page; none before the first or past the last); the relationships' tab opens its page; each season's talk book lists its campaign chapters. A
 	/// player who has cleared season 2 (reply overlay "season2Cleared") replays its second chapter's stage's talk from it.
 	/// </summary>
 	[Fact]
@@ -527,10 +527,14 @@ public class CampaignTests
 			Assert.Equal("1 / 2", _pages._labelPage.text);
 			Assert.Equal(new[] { "STORY_01" }, ActivePages(_pages._objectWebNovelArt));
 			Assert.Equal(new[] { "STORY_01_TEXT" }, ActivePages(_pages._objectNovelText));
-			_pages.OnClickNextPage();
+			_pages._objectPrevPage.SendMessage("OnClick");
+			_pages._objectNextPage.SendMessage("OnClick");
+			_pages._objectNextPage.SendMessage("OnClick");
 			Assert.Equal("2 / 2", _pages._labelPage.text);
 			Assert.Equal(new[] { "STORY_02" }, ActivePages(_pages._objectWebNovelArt));
 			Assert.Empty(ActivePages(_pages._objectNovelText));
+			_pages._objectPrevPage.SendMessage("OnClick");
+			Assert.Equal(new[] { "STORY_01" }, ActivePages(_pages._objectWebNovelArt));
 			_pages.GetComponent<ModalWindow>().OnClose();
 			Assert.False(_pages.gameObject.activeSelf);
 			EngineHost.RunFrames(1);

@@ -377,9 +377,9 @@ public class ChallengeTests
 			Assert.Equal(new[] { "100 points", "2000 points", "3000 points" }, _scoreReward._transformScoreRewardInfoItems.Select(_item => LobbyStart.Text(_item.GetComponentInChildren<DevilCastleScoreRewardInfoItem>()._objectTitle)));
 			// The score the clear sent reached all three: each row shows its reward ready (the reply claims the three).
 			Assert.All(_scoreReward._transformScoreRewardInfoItems.Select(_item => _item.GetComponentInChildren<DevilCastleScoreRewardInfoItem>()), _row => Assert.True(_row._objectFocus.activeSelf && !_row._objectGetIcon.activeSelf));
-			_scoreReward.OnClickReward();
+			_scoreReward._objectRewardButton.SendMessage("OnClick");
 			LobbyStart.RunUntil(() => DevilCastleManager.GetCastleInvenBasic(1)._getScoreRewardCount == 3);
-			_scoreReward.OnClickReward();
+			_scoreReward._objectRewardButton.SendMessage("OnClick");
 			EngineHost.RunFrames(30);
 			Assert.Contains("\"stage_index\":\"1\"", Assert.Single(_session.Requests("castleReward")));
 			_scoreReward.OnClickClose();
@@ -741,6 +741,11 @@ public class ChallengeTests
 			_public.OnClickSetting();
 			PartyRaidSettingWindow _setting = LobbyStart.Find<PartyRaidSettingWindow>();
 			Assert.Equal(new[] { "All", "All", "All" }, new[] { _setting._objectDungeonName, _setting._objectDungeonLevelText, _setting._objectMemberCountText }.Select(LobbyStart.Text));
+			// Its search, within the list's refresh cool time, is refused.
+			_setting._objectSortButton.SendMessage("OnClick");
+			MessageBox _wait = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			LobbyStart.RunUntil(() => _wait.gameObject.activeInHierarchy && _wait._labelMent.text == "Please wait a moment and try again.");
+			_wait.OnOk();
 			_setting.GetComponent<ModalWindow>().OnClose();
 			LobbyStart.Find<PartyRaidModeWindow>().OnClickRaidInfo();
 			EngineHost.RunFrames(5);
@@ -751,7 +756,7 @@ public class ChallengeTests
 			_hunt._objectTabButtonArray[0].SendMessage("OnPress", true);
 			SimpleCharIconButton[] _enemies = _hunt.GetComponentsInChildren<SimpleCharIconButton>().Where(_icon => _icon._objectCharIcon.activeSelf).ToArray();
 			Assert.NotEmpty(_enemies);
-			_enemies[0].OnIconClick();
+			_enemies[0].SendMessage("OnClick");
 			Assert.Equal("Goblin Chief", LobbyStart.Find<CharCardSimpleWindow>()._objectCharacterViewer.GetComponent<CharacterViewer>()._objectView.GetComponent<CharDisplay>()._labelName.text);
 			LobbyStart.Find<CharCardSimpleWindow>().GetComponent<ModalWindow>().OnClose();
 			_hunt.GetComponent<ModalWindow>().OnClose();

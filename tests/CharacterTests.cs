@@ -522,7 +522,8 @@ public class CharacterTests
 				&& ((SoulItemCharSelectGridData)typeof(SoulItemCharSelectGridItem).GetField("_soulItemCharSelectGridData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_r))._charInvenBasic.GetIndex() == 1);
 			Assert.Equal(new[] { "Equip", "Can't equip", "Can't equip" }, _row._objectSlotButton.Select(LobbyStart.Text));
 			Assert.False(_row._objectSlotButton[1].GetComponent<ButtonEnable>()._collider.enabled);
-			_row.OnClickSlot1();
+			_row._objectSlotButton[1].SendMessage("OnClick");
+			_row._objectSlotButton[0].SendMessage("OnClick");
 			Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>().OnOk();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(1).GetSoulItem1().GetFullCode() != 0);
 
@@ -577,7 +578,8 @@ public class CharacterTests
 					Assert.False(_other.GetComponent<ButtonEnable>()._collider.enabled);
 					Assert.Equal(Color.gray, _other.GetComponent<UILabel>().gradientTop);
 				}
-				_slots.OnClickSlot1();
+				_slots._objectSlot2Button.SendMessage("OnClick");
+				_slots._objectSlot1Button.SendMessage("OnClick");
 			}
 			PutOnSlot1(1u);
 			_box.OnOk();
@@ -927,7 +929,7 @@ public class CharacterTests
 			int _resources = ItemInvenManager.GetItemInvenByCode(1).GetCount();
 			Assert.Equal("Claim", LobbyStart.Text(ClaimableDictionaryReward()._objectRewardButtonText));
 			Assert.True(ClaimableDictionaryReward()._objectRewardButton.GetComponent<BoxCollider>().enabled);
-			ClaimableDictionaryReward().OnClickGetReward();
+			ClaimableDictionaryReward()._objectRewardButton.SendMessage("OnClick");
 			LobbyStart.RunUntil(() => CharInvenManager.GetCollectionCharRewardState(102) == 1);
 
 			Assert.Contains("\"char_unique_code\":\"102\",\"collection_state\":\"0\"", _session.Requests("rewardCharCollection").Single());
@@ -937,6 +939,9 @@ public class CharacterTests
 			DictionaryCharRewardGridItem _claimed = Rows<DictionaryCharRewardGridItem>().Single(_row => _row._objectGetIcon.activeSelf);
 			Assert.Equal("Claimed", LobbyStart.Text(_claimed._objectRewardButtonText));
 			Assert.False(_claimed._objectRewardButton.GetComponent<BoxCollider>().enabled);
+			_claimed._objectRewardButton.SendMessage("OnClick");
+			LobbyStart.UntilAnswered();
+			Assert.Single(_session.Requests("rewardCharCollection"));
 			// The soul item book's tab (1) fills its grid with the character's cell.
 			_dictionary.GetComponent<TabWindow>()._objectButtonList[1].SendMessage("OnPress", true);
 			Assert.Equal("Knight", LobbyStart.Text(UnityEngine.Object.FindObjectOfType<DictionarySoulItemGridItem>()._objectCharName));
@@ -1268,7 +1273,7 @@ public class CharacterTests
 			Assert.Equal(new[] { false, true }, LobbyStart.Find<CharAbilltyHelpWindow>()._objectHelpWindow.Select(_page => _page.activeSelf));
 			// Its illustration: its name, its illustration and its story.
 			Assert.True(_card._objectIllustrationButton.GetComponent<BoxCollider>().enabled);
-			_card.OnClickIllustration();
+			_card._objectIllustrationButton.SendMessage("OnClick");
 			IllustrationWindow _illustration = LobbyStart.Find<IllustrationWindow>();
 			Assert.Equal("Knight", LobbyStart.Text(_illustration._objectCharName));
 			Assert.StartsWith("npc101_1", _illustration._objectNpcPrefab.transform.GetChild(0).name);
@@ -1280,7 +1285,7 @@ public class CharacterTests
 			Assert.Equal(2, _story.GetComponentsInChildren<IconSelectTrigger>().Length);
 			Assert.False(_illustration.GetComponentInChildren<IllustrationSubStoryContain>()._objectEmptyMessage.activeSelf);
 			// Its show button tells the story: the knight's line.
-			_story.OnClickShowStory();
+			_story._objectShowButton.SendMessage("OnClick");
 			LargeTalkWindow _talk = null;
 			LobbyStart.RunUntil(() => (_talk = Object.FindObjectOfType<LargeTalkWindow>()) != null && _talk._talkLabel.text != "" && _talk._talkLabel.alpha == 1f, 30f);
 			Assert.Equal("Knight: I swore to hold this frontier. While I stand, it will not fall.", LobbyStart.Text(_talk._leftNameObject) + ": " + _talk._talkLabel.text);
@@ -1316,7 +1321,7 @@ public class CharacterTests
 			// The card's next button shows the next character of the inventory, whom its leader button makes the leader.
 			int _array = CharInvenManager.GetCharItemSortArrayByIndex(1);
 			Assert.Equal(_array > 0, _card._objectInvenSelectPrev.GetComponent<BoxCollider>().enabled);
-			_card.OnClickNext();
+			_card._objectInvenSelectNext.SendMessage("OnClick");
 			Assert.True(_card._objectInvenSelectPrev.GetComponent<BoxCollider>().enabled);
 			uint _next = CharInvenManager.GetCharSortInvenBasicByArray(_array + 1).GetIndex();
 			_card.OnClickLeader();
@@ -1337,7 +1342,9 @@ public class CharacterTests
 			Assert.False(_storyButton(102).GetComponent<BoxCollider>().enabled);
 			Assert.True(_storyButton(102)._objectShadow.activeSelf);
 			Assert.True(_storyButton(101).GetComponent<BoxCollider>().enabled);
-			_storyButton(101).OnClickStory();
+			_storyButton(102).SendMessage("OnClick");
+			Assert.False(_illustration.gameObject.activeSelf);
+			_storyButton(101).SendMessage("OnClick");
 			Assert.True(_illustration.gameObject.activeSelf);
 			Assert.Equal("Knight", LobbyStart.Text(_illustration._objectCharName));
 		}

@@ -785,14 +785,14 @@ public class CommunityTests
 			PlayerInfoOtherUserThankyou _thanks = _info._objectOtherUserInfo.GetComponent<PlayerInfoOtherUserThankyou>();
 			int _left = UserDataManager.DailyData.GetThanksGivePoint();
 			Assert.Equal("Thanks left today: " + _left, LobbyStart.Text(_thanks._objectRemainText));
-			_thanks.OnClickThankYouPoint();
+			_thanks._objectButton.SendMessage("OnClick");
 			LobbyStart.RunUntil(() => LobbyStart.Text(_thanks._objectRemainText) == "Thanks left today: " + (_left - 1));
 			Assert.Contains("\"user_index\":\"9005\"", _session.Requests("giveToOthersThanksPoint")[0]);
 			Assert.Equal("♥ " + GamePlayerInfoManager.GetPlayerInfoCardByIndex(9005).GetPlayerThanksPoint(), LobbyStart.Text(_info._objectThankyouPoint));
 
 			PlayerInfoOtherUserGuild _guild = _info._objectOtherUserInfo.GetComponent<PlayerInfoOtherUserGuild>();
 			Assert.Equal("Invite to guild", LobbyStart.Text(_guild._objectButton));
-			_guild.OnClickGuildButton();
+			_guild._objectButton.SendMessage("OnClick");
 			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
 			Assert.Equal("Invite Loner to your guild?", _box._labelMent.text);
 			_box.OnOk();
@@ -823,7 +823,7 @@ public class CommunityTests
 			LobbyStart.RunUntil(() => Row("MyFriendListContain") != null);
 			Row("MyFriendListContain").Button3OnClick();
 			LobbyStart.RunUntil(() => LobbyStart.Text(_guild._objectButton) == "Another");
-			_guild.OnClickGuildButton();
+			_guild._objectButton.SendMessage("OnClick");
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<GuildInfoModal>() != null && _session.Requests("guildInfoRequest").Exists(_body => _body.Contains("\"guild_index\":\"4\"")));
 			// It lists its members: the friend among them, not the player.
 			LobbyStart.RunUntil(() => LobbyStart.Find<GuildInfoModal>().GetComponentsInChildren<GuildItemUserInfo>().Select(_row => _row._labelname.text).OrderBy(_name => _name, System.StringComparer.Ordinal).SequenceEqual(new[] { "Founder", "rival" }));

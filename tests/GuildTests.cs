@@ -344,7 +344,7 @@ public class GuildTests
 			Assert.EndsWith("left", LobbyStart.Text(_looting._objectCompleteTime));
 			int _resource = ItemInvenManager.GetItemInvenByCode(1).GetCount();
 			string[] _promised = _stars._objectStarReward.Select(LobbyStart.Text).ToArray();
-			_looting.OnClickEnter();
+			_looting._objectEnterButton.SendMessage("OnClick");
 			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW && BattlePlayManager.IsTerritorialExpansion());
 			PlayBattle(_session, "territoryBattleResult");
 			Assert.Single(_session.Requests("territoryBattleStart"));
@@ -427,7 +427,7 @@ public class GuildTests
 			// Both members chosen: the war's one mode takes one, so the server refuses with its limit.
 			_member.OnClickMemberSelect();
 			Assert.True(_state._objectJoinButton.GetComponent<ButtonEnable>()._collider.enabled);
-			_lobby.OnClickJoin();
+			_state._objectJoinButton.SendMessage("OnClick");
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<MessageBox>() != null && _session.Requests("requestGuildwarJoinApply").Count == 1);
 			Assert.Equal("Up to 1 members can take part.", LobbyStart.Find<MessageBox>()._labelMent.text);
 			LobbyStart.Find<MessageBox>().OnOk();
@@ -435,7 +435,7 @@ public class GuildTests
 
 			_member.OnClickMemberSelect();
 			Assert.True(_state._objectJoinButton.GetComponent<ButtonEnable>()._collider.enabled);
-			_lobby.OnClickJoin();
+			_state._objectJoinButton.SendMessage("OnClick");
 			LobbyStart.RunUntil(() => _state._objectCancelButton.activeSelf);
 			string _apply = _session.Requests("requestGuildwarJoinApply").Last();
 			Assert.Contains("\"user_list\":{\"0\":{\"index\":\"1\"},\"list_count\":\"1\"}", _apply);
@@ -514,7 +514,7 @@ public class GuildTests
 			GuildwarLobbyWindow _lobby = null;
 			LobbyStart.RunUntil(() => (_lobby = Object.FindObjectOfType<GuildwarLobbyWindow>()) != null && LobbyStart.Find<GuildwarLobbyMatchingState>()._objectJoinButton.activeInHierarchy);
 
-			_lobby.OnClickJoin();
+			LobbyStart.TapWhenOn(LobbyStart.Find<GuildwarLobbyMatchingState>()._objectJoinButton);
 			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
 			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy && GuildWarManager.GetGuildWarMatchType() == GuildWarMatchType.GWMT_MATCH);
 			Assert.Equal("The guild war match has already been made.", _box._labelMent.text);

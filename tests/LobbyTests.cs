@@ -99,7 +99,9 @@ public class LobbyTests
 			LobbyStart.RunUntil(() => _guide._labelTitle.text == "Hero power");
 			Assert.Equal(new[] { "Adventure", "Getting stronger" }, System.Array.ConvertAll(_guide._tabButtonList, _tab => _tab.GetComponent<TabButton>()._labelTitle.text));
 			Assert.Equal("Level up, evolve and awaken your heroes to raise their power.", _guide._labelInfo.text);
-			_guide.OnClickNextButton();
+			_guide._objectPrevGuideButton.SendMessage("OnClick");
+			Assert.Equal("Hero power", _guide._labelTitle.text);
+			_guide._objectNextGuideButton.SendMessage("OnClick");
 			Assert.Equal("Runes", _guide._labelTitle.text);
 			Assert.Equal(Color.white, _guide._objectNextGuideButton.GetComponent<UILabel>().gradientTop);
 
@@ -150,12 +152,12 @@ public class LobbyTests
 			// button then offers season 1, whose tap brings the quest done back.
 			MainQuestSeasonChangeButton _season = _guide._objectSeasonButton.GetComponent<MainQuestSeasonChangeButton>();
 			Assert.Equal("The Ashen Road 0/1", LobbyStart.Text(_season._objectSeasonTitle).Trim() + " " + LobbyStart.Text(_season._objectQuestCount));
-			_season.OnClickChangeSeason();
+			LobbyStart.TapWhenOn(_season.gameObject);
 			LobbyStart.RunUntil(() => _guide._labelQuestText.text == "Clear season 2's first stage");
 			Assert.Equal("Guide: Season 2 is open. Win its first stage.", _guide._labelTitleNpcName.text + ": " + _guide._labelNpcDescription.text);
 			Assert.False(_guide._objectGetRewardButton.activeSelf);
 			Assert.Equal("The Border War 1/2", LobbyStart.Text(_season._objectSeasonTitle).Trim() + " " + LobbyStart.Text(_season._objectQuestCount));
-			_season.OnClickChangeSeason();
+			LobbyStart.TapWhenOn(_season.gameObject);
 			LobbyStart.RunUntil(() => _guide._labelQuestText.text == "Welcome to the lobby" && BlackScene.instance.GetCurrentState() == BlackSceneState.BSS_FADE_OUT);
 			Assert.True(_guide._objectGetRewardButton.activeSelf);
 			// Its list shows season 1's two quests, a row each along the list (its number and reward), and hides the rows past

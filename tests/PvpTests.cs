@@ -772,7 +772,7 @@ public class PvpTests
 			// Once his details are in (his duel tier), the champion's info opens his card: his name and level.
 			ArenaTournamentPlayerDetailInfo _champion = _detail._objectPlayerDetailInfo2.GetComponent<ArenaTournamentPlayerDetailInfo>();
 			LobbyStart.RunUntil(() => LobbyStart.Text(_champion._objectDuelTierName) is string _tier && _tier.Length > 0 && _tier != "-");
-			_champion.OnClickInfo();
+			_champion._objectInfoButton.SendMessage("OnClick");
 			PlayerUserInfoContain _card = null;
 			LobbyStart.RunUntil(() => (_card = Object.FindObjectOfType<PlayerUserInfoContain>()) != null && _card._labelUserName.text == "champion");
 			Assert.Contains("\"user_index\":\"3\"", _session.Requests("selectOtherUserData").Last());
@@ -782,18 +782,20 @@ public class PvpTests
 			ArenaTournamentPlayerDetailInfo _rival = _detail._objectPlayerDetailInfo1.GetComponent<ArenaTournamentPlayerDetailInfo>();
 			System.Func<GameObject, bool> _enabled = _button => _button.activeSelf && _button.GetComponent<ButtonEnable>()._collider.enabled;
 			Assert.Equal(new[] { true, true, false }, new[] { _rival._objectCheerCancelButton, _rival._objectChampionVoteButton, _champion._objectCheerButton }.Select(_enabled));
-			_rival.OnClickChampionVote();
+			// The champion's cheer, off while the rival is cheered, takes no tap.
+			_champion._objectCheerButton.SendMessage("OnClick");
+			_rival._objectChampionVoteButton.SendMessage("OnClick");
 			LobbyStart.RunUntil(() => _enabled(_rival._objectChampionVoteCancelButton));
 			Assert.Contains("\"cheer_type\":\"2\",\"target_owner_index\":\"2\",\"group_index\":\"1\"", _session.Requests("arenaTournamentCheer").Single());
 			Assert.False(_enabled(_rival._objectCheerCancelButton));
-			_rival.OnClickChampionVoteCancel();
+			_rival._objectChampionVoteCancelButton.SendMessage("OnClick");
 			LobbyStart.RunUntil(() => _enabled(_rival._objectChampionVoteButton));
 			Assert.Contains("\"cheer_type\":\"2\"", _session.Requests("arenaTournamentCheerCancel").Single());
 			Assert.Equal(0u, ArenaTournamentManager.ChampionCheerTargetOwnerIndex);
-			_rival.OnClickCheerCancel();
+			_rival._objectCheerCancelButton.SendMessage("OnClick");
 			LobbyStart.RunUntil(() => _enabled(_champion._objectCheerButton) && _enabled(_rival._objectCheerButton));
 			Assert.Contains("\"cheer_type\":\"1\",\"target_owner_index\":\"2\"", _session.Requests("arenaTournamentCheerCancel")[1]);
-			_champion.OnClickCheer();
+			_champion._objectCheerButton.SendMessage("OnClick");
 			LobbyStart.RunUntil(() => _enabled(_champion._objectCheerCancelButton));
 			Assert.Contains("\"cheer_type\":\"1\",\"target_owner_index\":\"3\",\"group_index\":\"1\"", _session.Requests("arenaTournamentCheer")[1]);
 			Assert.False(_enabled(_rival._objectCheerButton));
@@ -813,6 +815,11 @@ public class PvpTests
 			Assert.Equal("1/17", LobbyStart.Text(_cheer._objectCheerStatus));
 			_cheer.OnClickCheerStatus();
 			ArenaTournamentCheerStatusWindow _status = LobbyStart.Find<ArenaTournamentCheerStatusWindow>();
+			// Its cheer reward button, with no reward to take, takes no tap.
+			int _cheerRewards = _session.Requests("arenaTournamentCheerReward").Count;
+			_status._objectCheerCompleteRewardButton.SendMessage("OnClick");
+			LobbyStart.UntilAnswered();
+			Assert.Equal(_cheerRewards, _session.Requests("arenaTournamentCheerReward").Count);
 			ArenaTournamentGroupGridItem[] _statusCells = _status.GetComponentsInChildren<ArenaTournamentGroupGridItem>();
 			Assert.Equal(16, _statusCells.Length);
 			Assert.Equal("champion", LobbyStart.Text(_statusCells[0]._objectCheerUserName));
@@ -920,11 +927,14 @@ public class PvpTests
 			LobbyStart.RunUntil(BattleLoading);
 			ArenaBattleEmoticonButton _button = null;
 			LobbyStart.RunUntil(() => (_button = Object.FindObjectOfType<ArenaBattleEmoticonButton>()) != null && ArenaBattleManager.instance != null, 30f);
-			_button.OnClickEmoticon();
+			_button.SendMessage("OnClick");
 			Object.FindObjectsOfType<ArenaBattleEmoticonGridItem>().OrderBy(_c => _c.transform.localPosition.x).First().OnClickEmoticonSend();
 			ArenaBattleEmoticonContain _contain = LobbyStart.Find<ArenaBattleEmoticonContain>();
 			Transform _side = BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_BLUE ? _contain._transformBlueEmoticon : _contain._transformRedEmoticon;
 			Assert.Equal("ArenaEmoticon1", _side.GetComponentInChildren<ArenaEmoticonAnimationPlay>().name);
+			Assert.False(_contain._objectEmoticonSelectWindow.activeSelf);
+			// During its cool time the button takes no tap.
+			_button.SendMessage("OnClick");
 			Assert.False(_contain._objectEmoticonSelectWindow.activeSelf);
 
 			LobbyStart.Find<GameWidgetArena>().OnClickGiveUp();
@@ -1104,7 +1114,7 @@ public class PvpTests
 			Assert.Matches(@"^Spectators \d+/8$", LobbyStart.Text(_watch._objectStateText));
 			Assert.Contains("\"owner_index_list\":\"2*3\"", _session.Requests("arenaTournamentMatchWaitRoomObserverCount").Single());
 
-			_watch.OnClickObserverEnter();
+			_watch.SendMessage("OnClick");
 			ArenaTournamentWaitingRoomWindow _room = null;
 			LobbyStart.RunUntil(() => (_room = Object.FindObjectOfType<ArenaTournamentWaitingRoomWindow>()) != null);
 			Assert.Contains("\"flag\":\"1\"", _session.Requests("arenaTournamentMatchWaitRoomObserverEnter")[0]);

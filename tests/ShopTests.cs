@@ -556,7 +556,7 @@ public class ShopTests
 			ShopMenu().OnClickPackageShop();
 			Day200PackageWindow _window = null;
 			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<Day200PackageWindow>()) != null);
-			_window.OnClickGetFreePackage();
+			_window._freePackageContainer._objectButton.SendMessage("OnClick");
 			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold + 500);
 			Assert.Contains("\"festival_index\":\"1\"", _session.Requests("festivalFreeItem")[0]);
 			Assert.Equal(1, ShopBuyLimitManager.GetLimitCount(10001));
@@ -566,10 +566,7 @@ public class ShopTests
 			LobbyStart.Find<LobbyButtonDay200Package>().OnClickButton();
 			LobbyStart.RunUntil(() => (_window = Object.FindObjectOfType<Day200PackageWindow>()) != null);
 			// The free button is tapped again: its collider, off, lets no tap through to the window.
-			if (_window._freePackageContainer._objectButton.GetComponent<ButtonEnable>()._collider.enabled)
-			{
-				_window.OnClickGetFreePackage();
-			}
+			_window._freePackageContainer._objectButton.SendMessage("OnClick");
 			EngineHost.RunFrames(30);
 			Assert.Single(_session.Requests("festivalFreeItem"));
 		}
@@ -612,7 +609,7 @@ public class ShopTests
 	/// <summary>
 	/// The level-up package's festival row opens its window: its free rewards (level 1's, claimable, and level 99's, which
 	/// waits for its level) and its paid ones; level 1's free reward is claimed (rewardLevelUpPackage), its 100 gold
-	/// come and the row reads claimed.
+	/// come and the row reads claimed. Its buy button goes to the store.
 	/// </summary>
 	[Fact]
 	public void ALevelupPackageRewardIsClaimedFromItsFestivalRow()
@@ -633,6 +630,9 @@ public class ShopTests
 			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold + 100);
 			Assert.Contains("\"reward_index\":\"1\"", _session.Requests("rewardLevelUpPackage").Single());
 			LobbyStart.RunUntil(() => _free.Count(_row => _row._objectComplete.activeSelf) == 1 && !_free.Any(_row => _row._objectButton.activeSelf));
+			// Its buy button's tap takes its cash goods (5) to the store's check.
+			_window.transform.Find("BuyButton").SendMessage("OnClick");
+			LobbyStart.RunUntil(() => _session.Requests("checkPayable").Count == 1);
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
@@ -716,7 +716,8 @@ public class ShopTests
 			GameObject _remain = LobbyStart.Find<HotdealPackage>()._objectRemainTime.GetComponent<HotdealPackageTimeIssue>()._objectRemainTime;
 			LobbyStart.RunUntil(() => !string.IsNullOrEmpty(LobbyStart.Text(_remain)) && !LobbyStart.Text(_remain).StartsWith("1d"));
 			Assert.StartsWith("23h59m", LobbyStart.Text(_remain));
-			_button.OnClickBuyGoods();
+			HotdealPackageContainer _texts = (HotdealPackageContainer)typeof(HotdealPackageButton).GetField("_container", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_button);
+			_texts._objectButton.SendMessage("OnClick");
 			PressOk();
 			LobbyStart.RunUntil(() => HotDealManager.IsBuyHotDealPackageBasic(1u));
 			Assert.Single(_session.Requests("selectHotdealPackage"));
@@ -725,7 +726,6 @@ public class ShopTests
 			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
 			HotdealPackageWindow _window = LobbyStart.Find<HotdealPackageWindow>();
 			// The package showed its title and its price, the jewels it took.
-			HotdealPackageContainer _texts = (HotdealPackageContainer)typeof(HotdealPackageButton).GetField("_container", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_button);
 			Assert.Equal(new[] { "Package", "100" }, new[] { LobbyStart.Text(LobbyStart.Find<HotdealPackage>()._objectTitle), LobbyStart.Text(_texts._objectPriceText) });
 			_window.OnClickClose();
 			LobbyStart.RunUntil(() => !_window.gameObject.activeSelf);

@@ -78,7 +78,7 @@ public class TerritoryTests
 			TerritoryObjectStarRewardInfo _panelStars = TapArea<TerritorialObjectInfoLooting>("Area 1")._objectStarRewardInfo.GetComponent<TerritoryObjectStarRewardInfo>();
 			LobbyStart.RunUntil(() => LobbyStart.Text(_panelStars._objectStarReward[2]) != string.Empty);
 			string[] _promised = _panelStars._objectStarReward.Select(LobbyStart.Text).ToArray();
-			LobbyStart.Find<TerritorialObjectInfoLooting>().OnClickEnter();
+			LobbyStart.Find<TerritorialObjectInfoLooting>()._objectEnterButton.SendMessage("OnClick");
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<TerritoryBattleRewardInfo>() != null, 30f);
 			TerritoryBattleRewardInfo _rewardInfo = LobbyStart.Find<TerritoryBattleRewardInfo>();
 			_rewardInfo.OnClickTooltip();
@@ -155,7 +155,7 @@ public class TerritoryTests
 
 			// Area 2, half its time passed, returns at once for its share of the reward, once confirmed.
 			int _resources = Resources();
-			TapArea<TerritorialObjectInfoExtraction>("Area 2").OnClickImmediatelyComplete();
+			TapArea<TerritorialObjectInfoExtraction>("Area 2")._objectReturnButton.SendMessage("OnClick");
 			MessageBox _box = LobbyStart.Find<MessageBox>();
 			Assert.Equal("Bring your characters back now? 50% of the reward will be received.", _box._labelMent.text);
 			_box.OnOk();
@@ -180,11 +180,12 @@ public class TerritoryTests
 			Assert.Equal(new[] { "seeker", "rival" }, _rows.Select(_r => _r._labelID.text));
 			Assert.Equal("-10", LobbyStart.Text(_rows[1]._objectResourceCount));
 			Assert.Equal(new[] { false, true }, _rows.Select(_r => _r._objectButtonList[0].GetComponent<UILabel>().gradientTop != Color.gray));
+			_rows[0]._objectButtonList[0].SendMessage("OnClick");
 
 			// The first row's character info opens the player's card; its review finds the replay gone and deletes it.
-			_rows[0].OnClickCharInfo();
+			_rows[0]._objectButtonList[2].SendMessage("OnClick");
 			Assert.True(FindObjectManager.instance.GetObject("PlayerInfoCardWindow").activeSelf);
-			_rows[0].OnClickBattleReviw();
+			_rows[0]._objectButtonList[1].SendMessage("OnClick");
 			LobbyStart.RunUntil(() => _session.Requests("deleteTerritoryBattleHistory").Count == 1);
 			Assert.Contains("\"battle_index\":\"2\"", _session.Requests("selectBattleHistory").Single());
 			Assert.Contains("\"battle_index\":\"2\"", _session.Requests("deleteTerritoryBattleHistory").Single());
@@ -192,7 +193,7 @@ public class TerritoryTests
 			Assert.Equal("rival", _rival._labelID.text);
 
 			// The rival's row's revenge: the log closes on the rival's territory, to be looted, with no re-search.
-			_rival.OnClickRevenge();
+			_rival._objectButtonList[0].SendMessage("OnClick");
 			LobbyStart.RunUntil(() => TerritorialManager.CurrentOwnerIndex == 2);
 			Assert.Contains("\"battle_index\":\"1\"", _session.Requests("revengeEnemyTerritory").Single());
 			Assert.Equal(1u, TerritorialManager.RevengeBattleIndex);
@@ -202,7 +203,7 @@ public class TerritoryTests
 			// Reopened, the log's review of that row replays its battle (the recorded decks and seed) to the end banner.
 			_expansion.OnClickBattleLogButton();
 			LobbyStart.RunUntil(() => _rival.gameObject.activeInHierarchy);
-			_rival.OnClickBattleReviw();
+			_rival._objectButtonList[1].SendMessage("OnClick");
 			LobbyStart.RunUntil(() => LoadingManager.GetLoadLevel() == (int)LevelType.LT_BATTLE_VIEW && BattlePlayManager.IsTerritorialHistory(), 30f);
 			Assert.Contains("\"battle_index\":\"1\"", _session.Requests("selectBattleHistory").Last());
 			EngineHost.frameStep = 0.2f;
