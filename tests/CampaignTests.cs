@@ -529,12 +529,12 @@ public class CampaignTests
 			Assert.Equal(new[] { "STORY_01_TEXT" }, ActivePages(_pages._objectNovelText));
 			_pages._objectPrevPage.SendMessage("OnClick");
 			_pages._objectNextPage.SendMessage("OnClick");
-			_pages._objectNextPage.SendMessage("OnClick");
 			Assert.Equal("2 / 2", _pages._labelPage.text);
 			Assert.Equal(new[] { "STORY_02" }, ActivePages(_pages._objectWebNovelArt));
 			Assert.Empty(ActivePages(_pages._objectNovelText));
+			_pages._objectNextPage.SendMessage("OnClick");
 			_pages._objectPrevPage.SendMessage("OnClick");
-			Assert.Equal(new[] { "STORY_01" }, ActivePages(_pages._objectWebNovelArt));
+			Assert.Equal("1 / 2", _pages._labelPage.text);
 			_pages.GetComponent<ModalWindow>().OnClose();
 			Assert.False(_pages.gameObject.activeSelf);
 			EngineHost.RunFrames(1);

@@ -218,6 +218,8 @@ public class ChallengeTests
 			// The wave arrows show the dungeon's waves (3 at its level), no arrow past the first or the last; the start button
 			// starts only the wave in play.
 			GameWidgetPartyRaid _raid = LobbyStart.Find<GameWidgetPartyRaid>();
+			BoxCollider _start = _raid._objectBattleReadyExtendStartButton.GetComponent<BoxCollider>();
+			LobbyStart.RunUntil(() => _start.enabled);
 			System.Func<string> _shown = () => LobbyStart.Text(_raid._objectWaveText) + "/" + PartyRaidManager.CurrentUIDisplayWave;
 			Assert.Equal("Wave 1/1", _shown());
 			_raid._objectPrevWaveArrow.SendMessage("OnClick");
@@ -227,12 +229,12 @@ public class ChallengeTests
 			Assert.Equal("Wave 3/3", _shown());
 			_raid._objectNextWaveArrow.SendMessage("OnClick");
 			Assert.Equal("Wave 3/3", _shown());
-			Assert.False(_raid._objectBattleReadyExtendStartButton.GetComponent<BoxCollider>().enabled);
+			Assert.False(_start.enabled);
 			_raid._objectBattleReadyExtendStartButton.SendMessage("OnClick");
 			_raid._objectPrevWaveArrow.SendMessage("OnClick");
 			_raid._objectPrevWaveArrow.SendMessage("OnClick");
 			Assert.Equal("Wave 1/1", _shown());
-			Assert.True(_raid._objectBattleReadyExtendStartButton.GetComponent<BoxCollider>().enabled);
+			Assert.True(_start.enabled);
 			LobbyStart.UntilAnswered();
 			Assert.Empty(_session.Requests("partyRaidBattleStart"));
 		}

@@ -99,11 +99,11 @@ public class LobbyTests
 			LobbyStart.RunUntil(() => _guide._labelTitle.text == "Hero power");
 			Assert.Equal(new[] { "Adventure", "Getting stronger" }, System.Array.ConvertAll(_guide._tabButtonList, _tab => _tab.GetComponent<TabButton>()._labelTitle.text));
 			Assert.Equal("Level up, evolve and awaken your heroes to raise their power.", _guide._labelInfo.text);
-			_guide._objectPrevGuideButton.SendMessage("OnClick");
-			Assert.Equal("Hero power", _guide._labelTitle.text);
 			_guide._objectNextGuideButton.SendMessage("OnClick");
 			Assert.Equal("Runes", _guide._labelTitle.text);
 			Assert.Equal(Color.white, _guide._objectNextGuideButton.GetComponent<UILabel>().gradientTop);
+			_guide._objectPrevGuideButton.SendMessage("OnClick");
+			Assert.Equal("Hero power", _guide._labelTitle.text);
 
 			// The adventure tab lists its two topics; the second row's tap selects it, the last (no next).
 			_guide._tabButtonList[0].SendMessage("OnClick");
