@@ -128,6 +128,9 @@ namespace Host
 			Add<ObjectMoveShowAndHide>(_object);
 			BattleReadyExtendMainButtons _buttons = Add<BattleReadyExtendMainButtons>(_object);
 			_buttons._objectStartButton = ReadyStartButton(_object);
+			// The start button's tap starts the battle; it takes none while its mode has it off (its collider: the party raid's
+			// wave not in play).
+			Add<UIButton>(_buttons._objectStartButton).onClick.Add(new EventDelegate(_ready, "OnMainButtonsByStartClick"));
 			_ready._objectMainButtonsByStart = _buttons._objectStartButton;
 			_buttons._objectCharChange = AddChild<BattleReadyExtendCharChangeButton>(_object, "CharChangeButton", true).gameObject;
 			_buttons._objectSequence = Child(_object, "SequenceButton", true);
@@ -165,11 +168,12 @@ namespace Host
 		/// <summary>
 		/// A start button (BattleReadyExtendStartButton) that shows the mode's cost and the movement owned, sorting its labels: its
 		/// cost icon and count (or the line that no plays are left), and the spend effect that rises from it at the start (its
-		/// icon with no sprite yet, its labels sorted).
+		/// icon with no sprite yet, its labels sorted), and its own collider, which it turns off where its mode can't start.
 		/// </summary>
 		static GameObject ReadyStartButton(GameObject _parent)
 		{
 			BattleReadyExtendStartButton _start = Add<BattleReadyExtendStartButton>(Child(_parent, "StartButton", true));
+			_start._boxCollider = Add<BoxCollider>(_start.gameObject);
 			Fill(_start);
 			Sprites(_start._objectIcon);
 			Labels(_start._objectCount, _start._objectDisableTitle);
@@ -257,28 +261,29 @@ namespace Host
 		}
 
 		/// <summary>
-		/// The repeat settings' max-level options (the stop check, and its all-max and one-max types), active: each a
+		/// The repeat settings' max-level options (the stop check, and its all-max and one-max types), active and tapped: each a
 		/// ButtonEnableByType that takes its state (SetButtonByType: locked, selected, unselected, read as the state's value),
 		/// its collider off while locked, its lock or check mark shown, its background coloured by state; the count's minus and
 		/// plus buttons and the battle button.
 		/// </summary>
 		static void RepeatOptionButtons(BattleRepeatSettingWindow _setting)
 		{
-			foreach (GameObject _option in new[] { _setting._objectBattleCharMaxLevelStopCheck, _setting._objectBattleCharMaxLevelStopType[0], _setting._objectBattleCharMaxLevelStopType[1] })
+			foreach ((GameObject _option, string _handler) in new[] { (_setting._objectBattleCharMaxLevelStopCheck, "OnClickMaxLevelOption"),
+				(_setting._objectBattleCharMaxLevelStopType[0], "OnClickAllMax"), (_setting._objectBattleCharMaxLevelStopType[1], "OnClickOneMax") })
 			{
-				_option.SetActive(true);
-				ButtonEnableByType _button = Add<ButtonEnableByType>(_option);
-				_button._collider = Add<BoxCollider>(_option);
+				ButtonEnableByType _button = Add<ButtonEnableByType>(Tap(_option, _setting, _handler));
+				_button._collider = _option.GetComponent<BoxCollider>();
 				_button._objectIcons = new[] { Child(_option, "LockMark", false), Child(_option, "CheckMark", false), null };
 				_button._buttonBackColors = new[] { Color.gray, Color.white, Color.white };
 				_button._buttonLabelTopColors = new[] { Color.gray, Color.white, Color.white };
 				_button._buttonLabelBotColors = new[] { Color.gray, Color.white, Color.white };
 				Fill(_button);
 			}
-			// Its count's minus and plus buttons take their state, and its battle button shows the stage's cost.
+			// Its count's minus and plus buttons take their state, and its battle button shows the stage's cost; its tap starts the repeat.
 			LabelButton(_setting._objectMinusButton);
 			LabelButton(_setting._objectPlusButton);
 			_setting._objectBattleButton = ReadyStartButton(_setting.gameObject);
+			Add<UIButton>(_setting._objectBattleButton).onClick.Add(new EventDelegate(_setting, "OnClickBattleStart"));
 			_setting._objectBattleButton.SetActive(false);
 		}
 

@@ -25,7 +25,7 @@ public class ChallengeTests
 	{
 		BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
 		Assert.NotEqual(0, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
-		_ready.OnMainButtonsByStartClick();
+		LobbyStart.TapWhenOn(_ready._objectMainButtonsByStart);
 		LobbyStart.RunUntil(() => _session.Requests(_clearEndpoint).Count > 0, 60f);
 	}
 
@@ -189,7 +189,7 @@ public class ChallengeTests
 
 	/// <summary>
 	/// The party raid's ready screen: its refresh asks for the party's state, then counts its cool time down on its label,
-	/// and a tap meanwhile is refused.
+	/// and a tap meanwhile is refused; its wave arrows show the waves to come.
 	/// </summary>
 	[Fact]
 	public void PartyRaid_ReadyScreensRefreshAsksForThePartyAndWaitsItsCoolTime()
@@ -214,6 +214,29 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
 			Assert.Equal("Please wait a moment and try again.", _box._labelMent.text);
 			Assert.Single(_session.Requests("partyRaidRefresh"));
+
+			// The wave arrows show the dungeon's waves (3 at its level), no arrow past the first or the last; the start button
+			// starts only the wave in play.
+			GameWidgetPartyRaid _raid = LobbyStart.Find<GameWidgetPartyRaid>();
+			BoxCollider _start = _raid._objectBattleReadyExtendStartButton.GetComponent<BoxCollider>();
+			LobbyStart.RunUntil(() => _start.enabled);
+			System.Func<string> _shown = () => LobbyStart.Text(_raid._objectWaveText) + "/" + PartyRaidManager.CurrentUIDisplayWave;
+			Assert.Equal("Wave 1/1", _shown());
+			_raid._objectPrevWaveArrow.SendMessage("OnClick");
+			Assert.Equal("Wave 1/1", _shown());
+			_raid._objectNextWaveArrow.SendMessage("OnClick");
+			_raid._objectNextWaveArrow.SendMessage("OnClick");
+			Assert.Equal("Wave 3/3", _shown());
+			_raid._objectNextWaveArrow.SendMessage("OnClick");
+			Assert.Equal("Wave 3/3", _shown());
+			Assert.False(_start.enabled);
+			_raid._objectBattleReadyExtendStartButton.SendMessage("OnClick");
+			_raid._objectPrevWaveArrow.SendMessage("OnClick");
+			_raid._objectPrevWaveArrow.SendMessage("OnClick");
+			Assert.Equal("Wave 1/1", _shown());
+			Assert.True(_start.enabled);
+			LobbyStart.UntilAnswered();
+			Assert.Empty(_session.Requests("partyRaidBattleStart"));
 		}
 	}
 
@@ -358,9 +381,9 @@ public class ChallengeTests
 			Assert.Equal(new[] { "100 points", "2000 points", "3000 points" }, _scoreReward._transformScoreRewardInfoItems.Select(_item => LobbyStart.Text(_item.GetComponentInChildren<DevilCastleScoreRewardInfoItem>()._objectTitle)));
 			// The score the clear sent reached all three: each row shows its reward ready (the reply claims the three).
 			Assert.All(_scoreReward._transformScoreRewardInfoItems.Select(_item => _item.GetComponentInChildren<DevilCastleScoreRewardInfoItem>()), _row => Assert.True(_row._objectFocus.activeSelf && !_row._objectGetIcon.activeSelf));
-			_scoreReward.OnClickReward();
+			_scoreReward._objectRewardButton.SendMessage("OnClick");
 			LobbyStart.RunUntil(() => DevilCastleManager.GetCastleInvenBasic(1)._getScoreRewardCount == 3);
-			_scoreReward.OnClickReward();
+			_scoreReward._objectRewardButton.SendMessage("OnClick");
 			EngineHost.RunFrames(30);
 			Assert.Contains("\"stage_index\":\"1\"", Assert.Single(_session.Requests("castleReward")));
 			_scoreReward.OnClickClose();
@@ -725,6 +748,11 @@ public class ChallengeTests
 			_public.OnClickSetting();
 			PartyRaidSettingWindow _setting = LobbyStart.Find<PartyRaidSettingWindow>();
 			Assert.Equal(new[] { "All", "All", "All" }, new[] { _setting._objectDungeonName, _setting._objectDungeonLevelText, _setting._objectMemberCountText }.Select(LobbyStart.Text));
+			// Its search, within the list's refresh cool time, is refused.
+			_setting._objectSortButton.SendMessage("OnClick");
+			MessageBox _wait = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			LobbyStart.RunUntil(() => _wait.gameObject.activeInHierarchy && _wait._labelMent.text == "Please wait a moment and try again.");
+			_wait.OnOk();
 			_setting.GetComponent<ModalWindow>().OnClose();
 			LobbyStart.Find<PartyRaidModeWindow>().OnClickRaidInfo();
 			EngineHost.RunFrames(5);
@@ -735,7 +763,7 @@ public class ChallengeTests
 			_hunt._objectTabButtonArray[0].SendMessage("OnPress", true);
 			SimpleCharIconButton[] _enemies = _hunt.GetComponentsInChildren<SimpleCharIconButton>().Where(_icon => _icon._objectCharIcon.activeSelf).ToArray();
 			Assert.NotEmpty(_enemies);
-			_enemies[0].OnIconClick();
+			_enemies[0].SendMessage("OnClick");
 			Assert.Equal("Goblin Chief", LobbyStart.Find<CharCardSimpleWindow>()._objectCharacterViewer.GetComponent<CharacterViewer>()._objectView.GetComponent<CharDisplay>()._labelName.text);
 			LobbyStart.Find<CharCardSimpleWindow>().GetComponent<ModalWindow>().OnClose();
 			_hunt.GetComponent<ModalWindow>().OnClose();
