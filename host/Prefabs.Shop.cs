@@ -88,7 +88,7 @@ namespace Host
 			// The recovery reward window's rows (recovery events; characters to resolve, each with its icon).
 			// A row's button opens its character's resolve, and takes no tap once recovered (SetButtonEnable false).
 			RecoveryRewardGridItem _recoveryRow = Kit.Fill(Resource("Prefabs/RecoverReward/RecoveryRewardGridItem").AddComponent<RecoveryRewardGridItem>());
-			Kit.LabelButton(Kit.Tap(_recoveryRow._objectButton, _recoveryRow, "OnClickSkillBookResolveButton"))._collider = _recoveryRow._objectButton.GetComponent<BoxCollider>();
+			Kit.TapLabelButton(_recoveryRow._objectButton, _recoveryRow, "OnClickSkillBookResolveButton");
 			Resource("Prefabs/RecoverReward/ResolveGirdItem").AddComponent<ResolveGridItem>();
 			// The scout shop's salesman where its table names none.
 			Bundle("npc_none");

@@ -149,9 +149,9 @@ namespace Host
 		{
 			GameObject _card = Lobby("PlayerInfoCardWindow");
 			PlayerUserInfoContain _info = _card.GetComponentInChildren<PlayerUserInfoContain>(true);
-			// Its NPC (the main character's, ShowNpc) with its voice (SetVoiceFile).
+			// Its NPC (the main character's, ShowNpc) with its voice (SetVoiceFile), which a tap on the NPC plays.
 			NpcViewer(_info._objectNpc);
-			Add<LobbyVoicePlayer>(_info._objectNpc);
+			Tap(_info._objectNpc, Add<LobbyVoicePlayer>(_info._objectNpc), "OnclickVoicePlay");
 			PlayerInfoIntroduceItem _introduce = Fill(Add<PlayerInfoIntroduceItem>(_info._objectUserIntroduce));
 			Fill(Add<ChildLabelSort>(_introduce._obejctSort));
 			_introduce._obejctSort.SetActive(true);

@@ -270,6 +270,10 @@ public class CommunityTests
 			// The card shows the friend's guild mark, and names him as his row does.
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<GamePlayerInfoCardGuild>()?._objectMarkIcon.GetComponent<UISprite>().spriteName == "guild_mark1");
 			Assert.Equal(new[] { "rival", "Lv.10" }, new[] { LobbyStart.Find<PlayerUserInfoContain>()._labelUserName.text, LobbyStart.Find<PlayerUserInfoContain>()._labelUserLevel.text });
+			// His card shows his main character's NPC, the knight's in his costume, whose tap plays its voice.
+			Assert.StartsWith("npc101_1", LobbyStart.Find<PlayerUserInfoContain>()._objectNpc.transform.GetChild(0).name);
+			LobbyStart.Find<PlayerUserInfoContain>()._objectNpc.SendMessage("OnClick");
+			Assert.Equal("voice101_1", SoundManager.instance.GetCurrentAudioClipName(SoundType.ST_VOICE));
 
 			GameObject.Find("TabButton1").SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => Row("FindFriendContain") != null);
