@@ -399,13 +399,12 @@ public class ChallengeTests
 	}
 
 	/// <summary>
-	/// The party raid's entry once the party list's refresh cool time (a static one, which an earlier test's list in this
-	/// process may have started) is over, so its public tab asks for the list; then frames until the list's party shows.
-	/// Returns a clock started before the list was asked (the new cool time starts at its reply, later).
+	/// The party raid's entry, its public tab asking for the list (no refresh cool time runs at a test's start); then frames
+	/// until the list's party shows. Returns a clock started before the list was asked (the new cool time starts at its reply,
+	/// later).
 	/// </summary>
 	static System.Diagnostics.Stopwatch EnterPartyRaidList()
 	{
-		LobbyStart.RunUntil(() => PartyRaidManager.RefreshCoolTime == 0, 20f);
 		System.Diagnostics.Stopwatch _sinceAsked = System.Diagnostics.Stopwatch.StartNew();
 		OpenMode<PartyRaidModeButtonLink>().OnClickEnter();
 		LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1);
