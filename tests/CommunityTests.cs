@@ -612,10 +612,11 @@ public class CommunityTests
 			Assert.Contains("\"is_invite\":\"1\"", _session.Requests("joinPartyRaid")[0]);
 			Assert.Equal(101u, PartyRaidManager.CurrentPartyIndex);
 			FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
-			// Reopened from the invitation, the party lists the player beside its leader and shows him the battle button.
+			// Reopened from the invitation, the party lists the player beside its leader and shows him the battle button, greyed.
 			Link(_window, false).OnLinkItemButtonClick();
 			PartyRaidPartyInfoButtonContainer _buttons = LobbyStart.Find<PartyRaidPartyInfoButtonContainer>();
 			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 2 && _buttons._objectBattleEnterButton.activeSelf);
+			Assert.Equal("Not available", LobbyStart.Text(_buttons._objectBattleEnterText));
 			Assert.Equal(new[] { "local", "rival" }, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberInfo.activeSelf).Select(_item => LobbyStart.Text(_item._objectMemberName)).OrderBy(_name => _name));
 			Assert.False(_buttons._objectJoinButton.activeSelf);
 			// The party raid, opened from the lobby, opens the player's party, whose battle button enters its battle.
