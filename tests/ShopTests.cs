@@ -816,7 +816,7 @@ public class ShopTests
 	/// <summary>
 	/// The recovery event (a game event of the recovery data type) is listed; its character is chosen
 	/// and its skill books recovered: the server gets the event and the character, the event is marked
-	/// claimed and the character's skill level is 0. The settings window's recovery button opens it; its close closes it.
+	/// claimed and the character's skill level is 0; the mail then asked for brings its skill books. The settings window's recovery button opens it; its close closes it.
 	/// </summary>
 	[Fact]
 	public void ARecoveryRewardIsClaimed()
@@ -852,6 +852,16 @@ public class ShopTests
 			_row.SendMessage("OnClick");
 			Assert.False(LobbyStart.Find<RecoveryRewardWindow>()._objectResolvePanel.activeSelf);
 			Close(LobbyStart.Find<RecoveryRewardWindow>().gameObject);
+			// The mail asked for after the recovery brings its skill books: the mailbox lists the Mage's mail, its count (2) as the icon's level; receiving it adds the two books.
+			LobbyStart.RunUntil(() => MailManager.GetMailList().Count == 6);
+			GameObject.Find("MailButton").SendMessage("OnClick");
+			MailGridItem _books = Object.FindObjectsOfType<MailGridItem>().Single(_mail => _mail._labelTitle.gameObject.activeInHierarchy && _mail._labelTitle.text == "Mage");
+			Assert.Equal("Lv.2", LobbyStart.Text(_books.GetComponentInChildren<IconLevel>()._objectLevel));
+			int _chars = CharInvenManager.GetCount();
+			_books.ColliderClick();
+			_books.ReceiveClick();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 2);
+			Assert.Contains("\"inven_index\":\"106\"", Assert.Single(_session.Requests("mailInvenRecv")));
 		}
 	}
 
