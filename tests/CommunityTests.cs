@@ -10,7 +10,7 @@ using Xunit;
 public class CommunityTests
 {
 	/// <summary>Taps the shown mail row of that mail (its cell), then its receive button.</summary>
-	static void TapMailReceive(uint _mailIndex)
+	internal static void TapMailReceive(uint _mailIndex)
 	{
 		FieldInfo _basic = typeof(MailGridItem).GetField("_invenBasic", BindingFlags.Instance | BindingFlags.NonPublic);
 		MailGridItem _row = null;

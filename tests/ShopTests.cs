@@ -852,16 +852,18 @@ public class ShopTests
 			_row.SendMessage("OnClick");
 			Assert.False(LobbyStart.Find<RecoveryRewardWindow>()._objectResolvePanel.activeSelf);
 			Close(LobbyStart.Find<RecoveryRewardWindow>().gameObject);
-			// The mail asked for after the recovery brings its skill books: the mailbox lists the Mage's mail, its count (2) as the icon's level; receiving it adds the two books.
-			LobbyStart.RunUntil(() => MailManager.GetMailList().Count == 6);
+			// The mail asked for after the recovery brings its two skill books, a mail each: the mailbox lists two Mages (a character mail's count is its level, 1);
+			// receiving them adds the two books.
+			LobbyStart.RunUntil(() => MailManager.GetMailList().Count == 7);
 			GameObject.Find("MailButton").SendMessage("OnClick");
-			MailGridItem _books = Object.FindObjectsOfType<MailGridItem>().Single(_mail => _mail._labelTitle.gameObject.activeInHierarchy && _mail._labelTitle.text == "Mage");
-			Assert.Equal("Lv.2", LobbyStart.Text(_books.GetComponentInChildren<IconLevel>()._objectLevel));
+			MailGridItem _book = Object.FindObjectsOfType<MailGridItem>().First(_mail => _mail._labelTitle.gameObject.activeInHierarchy && _mail._labelTitle.text == "Mage");
+			Assert.Equal("Lv.1", LobbyStart.Text(_book.GetComponentInChildren<IconLevel>()._objectLevel));
 			int _chars = CharInvenManager.GetCount();
-			_books.ColliderClick();
-			_books.ReceiveClick();
+			CommunityTests.TapMailReceive(106);
+			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 1);
+			CommunityTests.TapMailReceive(107);
 			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 2);
-			Assert.Contains("\"inven_index\":\"106\"", Assert.Single(_session.Requests("mailInvenRecv")));
+			Assert.Equal(2, _session.Requests("mailInvenRecv").Count(_body => _body.Contains("\"inven_index\":\"106\"") || _body.Contains("\"inven_index\":\"107\"")));
 		}
 	}
 
