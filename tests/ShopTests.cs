@@ -816,7 +816,7 @@ public class ShopTests
 	/// <summary>
 	/// The recovery event (a game event of the recovery data type) is listed; its character is chosen
 	/// and its skill books recovered: the server gets the event and the character, the event is marked
-	/// claimed and the character's skill level is 0. The settings window's recovery button opens it; its close closes it.
+	/// claimed and the character's skill level is 0; the mail then asked for brings its skill books. The settings window's recovery button opens it; its close closes it.
 	/// </summary>
 	[Fact]
 	public void ARecoveryRewardIsClaimed()
@@ -852,6 +852,18 @@ public class ShopTests
 			_row.SendMessage("OnClick");
 			Assert.False(LobbyStart.Find<RecoveryRewardWindow>()._objectResolvePanel.activeSelf);
 			Close(LobbyStart.Find<RecoveryRewardWindow>().gameObject);
+			// The mail asked for after the recovery brings its two skill books, a mail each: the mailbox lists two Mages (a character mail's count is its level, 1);
+			// receiving them adds the two books.
+			LobbyStart.RunUntil(() => MailManager.GetMailList().Count == 7);
+			GameObject.Find("MailButton").SendMessage("OnClick");
+			MailGridItem _book = Object.FindObjectsOfType<MailGridItem>().First(_mail => _mail._labelTitle.gameObject.activeInHierarchy && _mail._labelTitle.text == "Mage");
+			Assert.Equal("Lv.1", LobbyStart.Text(_book.GetComponentInChildren<IconLevel>()._objectLevel));
+			int _chars = CharInvenManager.GetCount();
+			CommunityTests.TapMailReceive(106);
+			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 1);
+			CommunityTests.TapMailReceive(107);
+			LobbyStart.RunUntil(() => CharInvenManager.GetCount() == _chars + 2);
+			Assert.Equal(2, _session.Requests("mailInvenRecv").Count(_body => _body.Contains("\"inven_index\":\"106\"") || _body.Contains("\"inven_index\":\"107\"")));
 		}
 	}
 
