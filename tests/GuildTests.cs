@@ -124,6 +124,16 @@ public class GuildTests
 			_board.OnClose();
 			Named("GuildWindow - Modal").GetComponent<GuildWindow>().OnClose();
 			Assert.Null(Object.FindObjectOfType<GuildWindow>());
+			// Reopened, My guild shows the join type set (by approval); the guild war rank tab's own row reads guild 1's rank and points.
+			int _infos = _session.Requests("ownerGuildInfo").Count;
+			LobbyStart.Find<LobbyButtonGuild>().SendMessage("OnClick");
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<MyGuild>() != null && _session.Requests("ownerGuildInfo").Count > _infos);
+			Assert.Equal("button_off", _admission.GetComponentInChildren<UISprite>().spriteName);
+			PressGuildTab(3);
+			SmallGuildRankingContain _ranking = null;
+			LobbyStart.RunUntil(() => (_ranking = Object.FindObjectOfType<SmallGuildRankingContain>()) != null && _ranking._objectMyGuildItem.activeSelf);
+			SmallGuildRankingGridListItem _own = _ranking._objectMyGuildItem.GetComponent<SmallGuildRankingGridListItem>();
+			Assert.Equal(new[] { "1", "Guild", "1200" }, new[] { _own._labelRank.text, _own._labelName.text, _own._labelPoint.text });
 		}
 	}
 
@@ -262,6 +272,10 @@ public class GuildTests
 			Assert.Equal(2u, GuildWarManager.GetEnemyGuildIndex());
 			Assert.Equal("Rival", GuildManager.GetGuildHomeByIndex(2).GetName());
 			Assert.Equal(2, _session.Requests("requestMyGuildwarRanking").Count);
+			// The first entry's match effect: each guild's rank as the guild war's ranking list has it.
+			GuildwarMatchEffect _match = null;
+			LobbyStart.RunUntil(() => (_match = Object.FindObjectOfType<GuildwarMatchEffect>()) != null);
+			Assert.Equal(new[] { "Rank 1", "Rank 2" }, new[] { _match._labelOwnerGuildRank.text, _match._labelEnemyGuildRank.text });
 
 			GuildWarsCastle[] _castles = null;
 			LobbyStart.RunUntil(() => (_castles = Object.FindObjectsOfType<GuildWarsCastle>()).Length == 2);
