@@ -650,7 +650,8 @@ public class ShopTests
 			LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold + 100);
 			Assert.Contains("\"reward_index\":\"1\"", _session.Requests("rewardLevelUpPackage").Single());
 			LobbyStart.RunUntil(() => _free.Count(_row => _row._objectComplete.activeSelf) == 1 && !_free.Any(_row => _row._objectButton.activeSelf));
-			// Its buy button's tap takes its cash goods (5) to the store's check.
+			// Its buy button reads its cash goods' (5) price as the store names it (here none), and its tap takes it to the store's check.
+			Assert.Equal("Price unavailable", LobbyStart.Text(_window.transform.Find("PriceText").gameObject));
 			_window.transform.Find("BuyButton").SendMessage("OnClick");
 			LobbyStart.RunUntil(() => _session.Requests("checkPayable").Count == 1);
 			Assert.Empty(EngineHost.exceptions);
