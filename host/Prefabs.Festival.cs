@@ -116,14 +116,15 @@ namespace Host
 		}
 
 		/// <summary>
-		/// A package window's buy button (PackageContainer): its tap buys (_buy's OnClickBuyPackage), its
-		/// ButtonEnable (at the goods' limit no tap), image, price and limit texts, complete text.
+		/// A package window's buy button (PackageContainer): its tap buys (_buy's _handler, OnClickBuyPackage unless named), its
+		/// ButtonEnable (at the goods' limit no tap), image, price's icon (a currency's) and texts, limit text, complete text.
 		/// </summary>
-		static PackageContainer BuyButton(GameObject _window, MonoBehaviour _buy)
+		static PackageContainer BuyButton(GameObject _window, MonoBehaviour _buy, string _handler = "OnClickBuyPackage")
 		{
-			PackageContainer _container = new PackageContainer { _objectButton = Kit.Fill(Kit.TapButton(Kit.Child(_window, "BuyButton", true), _buy, "OnClickBuyPackage")).gameObject, _objectBuyButtonImage = Kit.Child(_window, "BuyButtonImage", true),
-				_objectCompleteText = Kit.Child(_window, "CompleteText", false), _objectPriceText = Kit.Child(_window, "PriceText", true), _objectLimitCountText = Kit.Child(_window, "LimitCountText", true) };
+			PackageContainer _container = new PackageContainer { _objectButton = Kit.Fill(Kit.TapButton(Kit.Child(_window, "BuyButton", true), _buy, _handler)).gameObject, _objectBuyButtonImage = Kit.Child(_window, "BuyButtonImage", true),
+				_objectCompleteText = Kit.Child(_window, "CompleteText", false), _objectPriceIcon = Kit.Child(_window, "PriceIcon", false), _objectPriceText = Kit.Child(_window, "PriceText", true), _objectLimitCountText = Kit.Child(_window, "LimitCountText", true) };
 			Kit.Labels(_container._objectPriceText, _container._objectLimitCountText);
+			Kit.Sprites(_container._objectPriceIcon);
 			return _container;
 		}
 	}

@@ -65,16 +65,19 @@ namespace Host
 			Kit.Fill(_day200Window);
 			Kit.Labels(_day200Window._objectInfoText, _day200Window._freePackageContainer._objectPriceText);
 			Kit.Fill(_day200.AddComponent<ModalWindow>());
-			// The lobby package buttons' windows (festivals 2-4, from their bundles), no packages shown; the first
-			// package's and the event package's count down in one of two time texts (normal, warning), as the day-memory's.
+			// The lobby package buttons' windows (festivals 2-4, from their bundles); the first package's and the event
+			// package's count down in one of two time texts (normal, warning), as the day-memory's, and show the goods their
+			// festival row names (its first slot) on a buy button, as the level-up package's, whose tap buys that slot.
 			GameObject _first = Bundle("FirstPackageWindow");
 			_first.AddComponent<FirstPackageWindow>()._packageTimeContainers = System.Array.ConvertAll(Scenes.TimeTexts(_first), _text => new FirstPackageTimeContainer { _objectTimeText = _text });
+			_first.GetComponent<FirstPackageWindow>()._packageContainers = new[] { BuyButton(_first, _first.GetComponent<FirstPackageWindow>(), "OnClickBuyLeftPackage") };
 			Kit.Fill(_first.GetComponent<FirstPackageWindow>()).gameObject.AddComponent<ModalWindow>();
 			Kit.Labels(_first.GetComponent<FirstPackageWindow>()._objectInfoText);
 			GameObject _monthly = Bundle("MonthlyPackageWindow");
 			Kit.Fill(_monthly.AddComponent<MonthlyPackageWindow>()).gameObject.AddComponent<ModalWindow>();
 			GameObject _event = Bundle("EventPackageWindow");
 			_event.AddComponent<EventPackageWindow>()._packageTimeContainers = System.Array.ConvertAll(Scenes.TimeTexts(_event), _text => new PackageTimeContainer { _objectTimeText = _text });
+			_event.GetComponent<EventPackageWindow>()._packageContainers = new[] { BuyButton(_event, _event.GetComponent<EventPackageWindow>(), "OnClickBuyPackage1") };
 			Kit.Fill(_event.GetComponent<EventPackageWindow>()).gameObject.AddComponent<ModalWindow>();
 			Kit.Labels(_event.GetComponent<EventPackageWindow>()._objectInfoText);
 			// Each shows its NPC.

@@ -774,9 +774,9 @@ public class ShopTests
 
 	/// <summary>
 	/// The lobby's package buttons, shown on entry while their festivals are on, each open their festival's package
-	/// window, which closes by its close: the first package's (timed by selectFirstPackage, counting down; its cash
-	/// goods 5, after the store check, is asked for by its name and count), the monthly package's, the day-memory
-	/// package's (counting down) and the event package's (counting down; its gold goods 3 is bought).
+	/// window, which closes by its close: the first package's (timed by selectFirstPackage, counting down; its buy button's
+	/// cash goods 5, after the store check, is asked for by its name and count), the monthly package's, the day-memory
+	/// package's (counting down) and the event package's (counting down; its buy button's gold goods 3 is bought, once a day).
 	/// </summary>
 	[Fact]
 	public void TheLobbyPackageButtonsOpenTheirWindows()
@@ -790,7 +790,10 @@ public class ShopTests
 				CountsDown(_window);
 				// It shows its NPC.
 				Assert.StartsWith("npc1_6", _window._objectNpc.transform.GetChild(0).name);
-				_window.OnClickBuyLeftPackage();
+				// Its buy button shows its goods' price (the store names none) and limit; its tap buys.
+				PackageContainer _goods = _window._packageContainers[0];
+				Assert.Equal(new[] { "Price unavailable", "Buy limit (Monthly): 5/5" }, new[] { _goods._objectPriceText, _goods._objectLimitCountText }.Select(LobbyStart.Text));
+				_goods._objectButton.SendMessage("OnClick");
 				GameObject _box = FindObjectManager.instance.GetObject("MessageBox");
 				LobbyStart.RunUntil(() => _box.activeInHierarchy && _box.GetComponent<MessageBox>()._labelMent.text.EndsWith("?"));
 				Assert.Single(_session.Requests("checkPayable"));
@@ -805,9 +808,19 @@ public class ShopTests
 			OpensAndCloses<EventPackageWindow>(_window =>
 			{
 				CountsDown(_window);
-				_window.OnClickBuyPackage1();
+				int _gold = UserDataManager.UserData.GetGold();
+				PackageContainer _goods = _window._packageContainers[0];
+				Assert.Equal(new[] { "1000", "Buy limit (Daily): 1/1" }, new[] { _goods._objectPriceText, _goods._objectLimitCountText }.Select(LobbyStart.Text));
+				_goods._objectButton.SendMessage("OnClick");
 				PressOk();
 				LobbyStart.RunUntil(() => _session.Requests("shopBuy").Count == 1);
+				// Its gold is paid and the day's one buy used: the button reads complete and takes no more taps (no new question).
+				UILabel _ment = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>()._labelMent;
+				LobbyStart.RunUntil(() => UserDataManager.UserData.GetGold() == _gold - 1000 && _goods._objectCompleteText.activeSelf && _ment.text.StartsWith("Purchase complete."));
+				Assert.False(_goods._objectButton.GetComponent<ButtonEnable>()._collider.enabled);
+				_goods._objectButton.SendMessage("OnClick");
+				EngineHost.RunFrames(30);
+				Assert.StartsWith("Purchase complete.", _ment.text);
 			});
 			Assert.Contains("\"goods_index\":\"3\"", Assert.Single(_session.Requests("shopBuy")));
 			Assert.Empty(EngineHost.exceptions);
