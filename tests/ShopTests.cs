@@ -357,12 +357,13 @@ public class ShopTests
 			Assert.Contains("\"goods_index\":\"102\"", _session.Requests("scoutShopBuy")[1]);
 			Assert.Equal(_jewelry - 100 - 300, UserDataManager.UserData.GetJewelry());
 			LobbyStart.Find<CharScoutEffect>().OnClose();
-			// Every other tab shown lists its goods (the last tapped, tab 2's, the weapons); tab 2's box is bought: its soul item comes.
+			// Every other tab shown lists its goods, its bar the jewels they cost (the last tapped, tab 2's, the weapons); tab 2's box is bought: its soul item comes.
 			RandomBoxIcon _tabGoods = null;
 			foreach (ScoutTabButton _tab in Object.FindObjectsOfType<ScoutTabButton>().Where(_tab => _tab.gameObject.activeSelf && _tab._goodsTabIndex != 1).OrderByDescending(_tab => _tab._goodsTabIndex))
 			{
 				_tab.OnClickGoodsTab();
 				LobbyStart.RunUntil(() => (_tabGoods = Object.FindObjectsOfType<RandomBoxIcon>().FirstOrDefault(_item => _item.gameObject.activeInHierarchy && (_goods.GetValue(_item) as GoodsDataBasic)?._goodsTab == _tab._goodsTabIndex)) != null);
+				Assert.Equal(new[] { UserDataManager.UserData.GetJewelry().ToString() }, _bar());
 			}
 			Assert.Equal("Soul Item Box", _tabGoods._labelName.text);
 			_tabGoods.OnClickBuy();
