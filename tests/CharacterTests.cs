@@ -517,6 +517,8 @@ public class CharacterTests
 			GameObject _shop = LobbyStart.Find<CostumeShopWindow>().gameObject;
 			_shop.GetComponent<ModalWindow>().OnClose();
 			Assert.False(_shop.activeSelf);
+			// His card counts his looks: his base look and the costume bought.
+			Assert.Equal("2/2", LobbyStart.Text(LobbyStart.Find<CharCostumeInfo>()._costumeCount));
 		}
 	}
 

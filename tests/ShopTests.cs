@@ -454,7 +454,7 @@ public class ShopTests
 		}
 	}
 
-	/// <summary>The shop menu's costume shop shows the first costume on sale, named in its viewer; its buy button asks for it by name and buys it with jewels; the viewer then reads it owned, and the second costume's its price alone.</summary>
+	/// <summary>The shop menu's costume shop shows the costume on sale (the knight's base look is in no shop), named in its viewer with its price; its buy button asks for it by name and buys it with jewels; the viewer then reads it owned.</summary>
 	[Fact]
 	public void ACostumeBuyAddsTheCostume()
 	{
@@ -464,30 +464,27 @@ public class ShopTests
 			ShopMenu().OnClickCostumeShop();
 			CostumeShopViewer _viewer = null;
 			LobbyStart.RunUntil(() => (_viewer = Object.FindObjectOfType<CostumeShopViewer>()) != null);
-			Assert.Equal("Parade Armor\nKnight", LobbyStart.Text(_viewer._labelCostumeName));
+			Assert.Equal("Festival Robe\nKnight", LobbyStart.Text(_viewer._labelCostumeName));
 			// The second counter is the costume ticket's (resource 8109), with its icon.
 			MyInfoCurrency[] _counters = LobbyStart.Find<CostumeShopWindow>()._transformCurrencyParent.GetComponentsInChildren<MyInfoCurrency>();
 			LobbyStart.RunUntil(() => !string.IsNullOrEmpty(_counters[0]._objectIcon.GetComponent<UISprite>().spriteName));
 			Assert.Equal("res_8109", _counters[1]._objectIcon.GetComponent<UISprite>().spriteName);
+			Assert.Equal("150", LobbyStart.Text(_viewer._objectBigBuyCountLabel));
+			Assert.True(_viewer._objectBigBuyCountLabel.activeInHierarchy);
 			_viewer.OnClickCostumeBuyButton();
 			GameObject _box = FindObjectManager.instance.GetObject("MessageBox");
 			LobbyStart.RunUntil(() => _box.activeInHierarchy);
-			Assert.Contains("Parade Armor Knight", _box.GetComponent<MessageBox>()._labelMent.text);
+			Assert.Contains("Festival Robe Knight", _box.GetComponent<MessageBox>()._labelMent.text);
 			PressOk();
-			LobbyStart.RunUntil(() => CostumeInvenManager.IsInvenCostume(10101) && LobbyStart.Text(_viewer._objectEtcTitleLabel) == "Already owned");
-			Assert.Contains("\"costume_code\":\"10101\"", _session.Requests("requestCostumeBuy")[0]);
-			Assert.Equal(_jewelry - 100, UserDataManager.UserData.GetJewelry());
-			// Its buy count goes with its buy button; the second costume's cell shows its price and no note of the first.
+			LobbyStart.RunUntil(() => CostumeInvenManager.IsInvenCostume(10102) && LobbyStart.Text(_viewer._objectEtcTitleLabel) == "Already owned");
+			Assert.Contains("\"costume_code\":\"10102\"", _session.Requests("requestCostumeBuy")[0]);
+			Assert.Equal(_jewelry - 150, UserDataManager.UserData.GetJewelry());
+			// Its buy count goes with its buy button.
 			Assert.False(_viewer._objectBigBuyCountLabel.activeInHierarchy);
-			LobbyStart.Find<CostumeShopGridList>().GetComponentsInChildren<CostumeShopGridItem>().First(_cell => _cell.gameObject.activeInHierarchy && LobbyStart.Text(_cell._costumeName) == "Festival Robe\nKnight").OnClickCharCostumeChange();
-			LobbyStart.RunUntil(() => LobbyStart.Text(_viewer._labelCostumeName) == "Festival Robe\nKnight");
-			Assert.Equal("150", LobbyStart.Text(_viewer._objectBigBuyCountLabel));
-			Assert.True(_viewer._objectBigBuyCountLabel.activeInHierarchy);
-			Assert.False(_viewer._objectEtcTitleLabel.activeInHierarchy);
 			// The owned switch (sort 1) lists the costume bought, and nothing else.
 			LobbyStart.TapWhenOn(LobbyStart.Find<CostumeShopWindow>()._objectButtonList[1]);
 			FieldInfo _list = typeof(CostumeShopGridList).GetField("_costumeBaiscList", BindingFlags.Instance | BindingFlags.NonPublic);
-			Assert.Equal(new[] { 10101 }, ((System.Collections.Generic.List<CostumeBasic>)_list.GetValue(LobbyStart.Find<CostumeShopGridList>())).Select(_costume => _costume._costumeCode));
+			Assert.Equal(new[] { 10102 }, ((System.Collections.Generic.List<CostumeBasic>)_list.GetValue(LobbyStart.Find<CostumeShopGridList>())).Select(_costume => _costume._costumeCode));
 		}
 	}
 
@@ -882,18 +879,21 @@ public class ShopTests
 	}
 
 	/// <summary>
-	/// The costume shop's rows hold a cell for each costume on sale (the knight's two); the second's cell tapped shows it in
-	/// the viewer, and its cell takes the selection.
+	/// The costume shop's rows, opened from the knight's card, hold a cell for each of his looks (his base look and his
+	/// costume on sale); the second's cell tapped shows it in the viewer, and its cell takes the selection.
 	/// </summary>
 	[Fact]
 	public void ASecondCostumeIsChosenFromTheShopsCells()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
-			ShopMenu().OnClickCostumeShop();
+			CharacterTests.OpenCharacterCard(1u);
+			LobbyStart.Find<CharCostumeInfo>().OnClickCostumeListButton();
 			CostumeShopViewer _viewer = null;
 			LobbyStart.RunUntil(() => (_viewer = Object.FindObjectOfType<CostumeShopViewer>()) != null);
 			Assert.Equal("Parade Armor\nKnight", LobbyStart.Text(_viewer._labelCostumeName));
+			// His base look is in no shop: it reads worn, with no price.
+			Assert.Equal("Now wearing", LobbyStart.Text(_viewer._objectEtcTitleLabel));
 			CostumeShopGridItem[] _cells = null;
 			LobbyStart.RunUntil(() => (_cells = LobbyStart.Find<CostumeShopGridList>().GetComponentsInChildren<CostumeShopGridItem>().Where(_cell => _cell.gameObject.activeInHierarchy).ToArray()).Length == 2);
 			Assert.Equal(new[] { "Parade Armor\nKnight", "Festival Robe\nKnight" }, _cells.Select(_cell => LobbyStart.Text(_cell._costumeName)));
