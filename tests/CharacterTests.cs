@@ -1321,7 +1321,11 @@ public class CharacterTests
 			Assert.Contains("\"select_type\":\"0\",\"board_main\":\"0\",\"board_sub\":\"101\"", _session.Requests("selectBoard").Single());
 			Assert.Equal("Knight", _review._labelTitle.text);
 			ReviewGridItem[] _posts = Rows<ReviewGridItem>();
-			Assert.Equal(new[] { "[Rookie] Lv.12 2h", "[Veteran] Lv.20 1d" }, _posts.Select(_row => _row._labelWriterId.text + " " + _row._labelWriterLevel.text + " " + _row._writeSecText.text));
+			Assert.Equal(new[] { "[Rookie] Lv.12 2h", "[Searched] Lv.30 1d" }, _posts.Select(_row => _row._labelWriterId.text + " " + _row._labelWriterLevel.text + " " + _row._writeSecText.text));
+			// A writer's name opens his card, which names him as his post does.
+			_posts[0].OnIDButtonClick();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerUserInfoContain>()?._labelUserName.text == "Rookie");
+			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
 			Assert.Equal(new[] { true, false }, _posts.Select(_row => _row._objectBestIcon.activeSelf));
 			// A like on the second post counts it.
 			_posts[1].OnClickButton();

@@ -241,7 +241,8 @@ public class CommunityTests
 	/// <summary>
 	/// The friends job: the friend window lists the friend of selectFriendList, one row; a gift goes to him and
 	/// his card opens from his row; a player found by his typed name is asked (friendAcceptRequest, relayed to him
-	/// through the chat stand-in), a received request is accepted (friendRequestOK), a sent one cancelled (friendAcceptCancel),
+	/// through the chat stand-in), of two received requests the one tapped is accepted (friendRequestOK) and the other refused
+	/// (friendRequestCancel), the sent ones cancelled (friendAcceptCancel), each card a row opens names that row's player,
 	/// and the friend is removed after the yes/no (friendDelete, allowed by the daily data of the login).
 	/// </summary>
 	[Fact]
@@ -282,6 +283,8 @@ public class CommunityTests
 			_find.SearchOnClick();
 			LobbyStart.RunUntil(() => FriendManager.GetFindFriendsList().Exists(_friend => _friend.GetPlayerInfoData().GetUserIndex() == 9004));
 			Assert.Contains("\"search_id\":\"Searched\"", _session.Requests("refreshFriendFindIdList")[0]);
+			Row("FindFriendContain").Button3OnClick();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerUserInfoContain>()._labelUserName.text == "Searched");
 			Row("FindFriendContain").Button2OnClick();
 			LobbyStart.RunUntil(() => FriendManager.IsAcceptFriend(9004));
 			Assert.Contains("9004", _session.Requests("friendAcceptRequest")[0]);
@@ -293,18 +296,25 @@ public class CommunityTests
 			Assert.Equal(((int)ChannelRelayType.CRT_FRIEND_REQUEST).ToString(), _relay["st"].str);
 
 			GameObject.Find("TabButton2").SendMessage("OnPress", true);
-			LobbyStart.RunUntil(() => Row("AcceptFriendContain") != null);
-			Row("AcceptFriendContain").Button1OnClick();
-			LobbyStart.RunUntil(() => FriendManager.IsFriend(9002));
-			Assert.Contains("\"302\"", _session.Requests("friendRequestOK")[0]);
-			// Its one request accepted, the tab's empty list reads so.
+			LobbyStart.RunUntil(() => Row("AcceptFriendContain", "champion") != null);
+			Row("AcceptFriendContain", "champion").Button1OnClick();
+			LobbyStart.RunUntil(() => FriendManager.IsFriend(3) && Row("AcceptFriendContain", "champion") == null);
+			Assert.Contains("\"301\"", _session.Requests("friendRequestOK")[0]);
+			Row("AcceptFriendContain", "Newcomer").Button2OnClick();
+			LobbyStart.RunUntil(() => Row("AcceptFriendContain") == null);
+			Assert.False(FriendManager.IsFriend(9002));
+			Assert.Contains("\"302\"", _session.Requests("friendRequestCancel").Single());
+			// Its requests answered, the tab's empty list reads so.
 			Assert.Equal("No friend requests received.", LobbyStart.Text(GameObject.Find("AcceptFriendContain").transform.Find("Empty").gameObject));
-			// The sent tab's request cancelled, its row goes and the tab's empty list reads so.
+			// The sent tab lists the request just sent beside the earlier one; each cancelled, its row goes and the tab's empty list reads so.
 			GameObject.Find("TabButton3").SendMessage("OnPress", true);
-			LobbyStart.RunUntil(() => Row("RequestFriendContain") != null);
-			Row("RequestFriendContain").Button2OnClick();
+			LobbyStart.RunUntil(() => Row("RequestFriendContain", "Searched") != null && Row("RequestFriendContain", "Loner") != null);
+			Row("RequestFriendContain", "Searched").Button2OnClick();
+			LobbyStart.RunUntil(() => Row("RequestFriendContain", "Searched") == null);
+			Assert.Contains("\"305\"", _session.Requests("friendAcceptCancel").Single());
+			Row("RequestFriendContain", "Loner").Button2OnClick();
 			LobbyStart.RunUntil(() => Row("RequestFriendContain") == null);
-			Assert.Contains("\"304\"", _session.Requests("friendAcceptCancel").Single());
+			Assert.Contains("\"304\"", _session.Requests("friendAcceptCancel")[1]);
 			Assert.Equal("No friend requests.", LobbyStart.Text(GameObject.Find("RequestFriendContain").transform.Find("Empty").gameObject));
 
 			GameObject.Find("TabButton0").SendMessage("OnPress", true);
@@ -980,10 +990,10 @@ public class CommunityTests
 	}
 
 	/// <summary>The first shown row of a friend tab's list.</summary>
-	static FriendListItem Row(string _contain)
+	static FriendListItem Row(string _contain, string _name = null)
 	{
 		GameObject _tab = GameObject.Find(_contain);
-		return _tab == null ? null : System.Array.Find(_tab.GetComponentsInChildren<FriendListItem>(), _item => _item.gameObject.activeInHierarchy);
+		return _tab == null ? null : System.Array.Find(_tab.GetComponentsInChildren<FriendListItem>(), _item => _item.gameObject.activeInHierarchy && (_name == null || LobbyStart.Text(_item._objectFriendID) == _name));
 	}
 
 	/// <summary>

@@ -176,6 +176,10 @@ public class GuildTests
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() != null && _session.Requests("selectOtherUserData").Count > 0);
 			Assert.Contains("\"user_index\":\"2\"", _session.Requests("selectOtherUserData").Single());
 			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
+			// The founder's row's Info opens his card, which names him as his row does.
+			Object.FindObjectsOfType<GuildItemUserInfo>().Single(_row => _row._labelname.text == "Founder").GetComponentInParent<MemberGridItem>().OnClickMemberButton();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerUserInfoContain>()?._labelUserName.text == "Founder");
+			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
 			_info.OnClickRegister();
 			LobbyStart.Find<MessageBox>().OnOk();
 			LobbyStart.RunUntil(() => GuildManager.IsGuild() && Object.FindObjectOfType<MyGuild>() != null);

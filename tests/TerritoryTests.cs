@@ -180,14 +180,15 @@ public class TerritoryTests
 			Assert.Equal("Records are kept for 24 hours.", LobbyStart.Text(_log._objectInfoText));
 			TerritoryLogGridItem[] _rows = _log.GetComponentsInChildren<TerritoryLogGridItem>();
 			// The newest first: the player's failed raid, then the rival who looted the player's area (10 lost, revenge open).
-			Assert.Equal(new[] { "seeker", "rival" }, _rows.Select(_r => _r._labelID.text));
+			Assert.Equal(new[] { "champion", "rival" }, _rows.Select(_r => _r._labelID.text));
 			Assert.Equal("-10", LobbyStart.Text(_rows[1]._objectResourceCount));
 			Assert.Equal(new[] { false, true }, _rows.Select(_r => _r._objectButtonList[0].GetComponent<UILabel>().gradientTop != Color.gray));
 			_rows[0]._objectButtonList[0].SendMessage("OnClick");
 
-			// The first row's character info opens the player's card; its review finds the replay gone and deletes it.
+			// The first row's character info opens that player's card; its review finds the replay gone and deletes it.
 			_rows[0]._objectButtonList[2].SendMessage("OnClick");
 			Assert.True(FindObjectManager.instance.GetObject("PlayerInfoCardWindow").activeSelf);
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerUserInfoContain>()?._labelUserName.text == "champion");
 			_rows[0]._objectButtonList[1].SendMessage("OnClick");
 			LobbyStart.RunUntil(() => _session.Requests("deleteTerritoryBattleHistory").Count == 1);
 			Assert.Contains("\"battle_index\":\"2\"", _session.Requests("selectBattleHistory").Single());
