@@ -241,8 +241,8 @@ public class CommunityTests
 	/// <summary>
 	/// The friends job: the friend window lists the friend of selectFriendList, one row; a gift goes to him and
 	/// his card opens from his row; a player found by his typed name is asked (friendAcceptRequest, relayed to him
-	/// through the chat stand-in), of two received requests the one tapped is accepted (friendRequestOK) and the other refused
-	/// (friendRequestCancel), the sent ones cancelled (friendAcceptCancel), each card a row opens names that row's player,
+	/// through the chat stand-in), of three received requests the one tapped is accepted (friendRequestOK) and the others refused
+	/// (friendRequestCancel), each acting on its own row, the sent ones cancelled (friendAcceptCancel), each card a row opens names that row's player,
 	/// and the friend is removed after the yes/no (friendDelete, allowed by the daily data of the login).
 	/// </summary>
 	[Fact]
@@ -300,10 +300,14 @@ public class CommunityTests
 			Row("AcceptFriendContain", "champion").Button1OnClick();
 			LobbyStart.RunUntil(() => FriendManager.IsFriend(3) && Row("AcceptFriendContain", "champion") == null);
 			Assert.Contains("\"301\"", _session.Requests("friendRequestOK")[0]);
+			Row("AcceptFriendContain", "Elder").Button2OnClick();
+			LobbyStart.RunUntil(() => Row("AcceptFriendContain", "Elder") == null);
+			Assert.NotNull(Row("AcceptFriendContain", "Newcomer"));
 			Row("AcceptFriendContain", "Newcomer").Button2OnClick();
 			LobbyStart.RunUntil(() => Row("AcceptFriendContain") == null);
-			Assert.False(FriendManager.IsFriend(9002));
-			Assert.Contains("\"302\"", _session.Requests("friendRequestCancel").Single());
+			Assert.False(FriendManager.IsFriend(9002) || FriendManager.IsFriend(6));
+			Assert.Contains("\"303\"", _session.Requests("friendRequestCancel")[0]);
+			Assert.Contains("\"302\"", _session.Requests("friendRequestCancel")[1]);
 			// Its requests answered, the tab's empty list reads so.
 			Assert.Equal("No friend requests received.", LobbyStart.Text(GameObject.Find("AcceptFriendContain").transform.Find("Empty").gameObject));
 			// The sent tab lists the request just sent beside the earlier one; each cancelled, its row goes and the tab's empty list reads so.
