@@ -200,12 +200,14 @@ namespace Host
 			_upgradeRepeat._objectEquipUpgradeWindow = _upgrade.gameObject;
 			Fill(_upgradeRepeat);
 			RepeatCountButtons(_upgradeRepeat._objectMinusButton, _upgradeRepeat._objectPlusButton);
-			// Each target grade's button by state (ButtonEnableStateType: its colours and icons by state).
-			foreach (GameObject _option in new[] { _upgradeRepeat._objectOption1, _upgradeRepeat._objectOption2, _upgradeRepeat._objectOption3 })
+			// Each target grade's button, tapped, by state (ButtonEnableStateType: its colours by state, its lock or check mark
+			// shown, its collider off while locked).
+			foreach ((GameObject _option, string _handler) in new[] { (_upgradeRepeat._objectOption1, "OnClickOption1"),
+				(_upgradeRepeat._objectOption2, "OnClickOption2"), (_upgradeRepeat._objectOption3, "OnClickOption3") })
 			{
-				ButtonEnableByType _byType = Add<ButtonEnableByType>(_option);
-				_byType._collider = Add<BoxCollider>(_option);
-				_option.SetActive(true);
+				ButtonEnableByType _byType = Add<ButtonEnableByType>(Tap(_option, _upgradeRepeat, _handler));
+				_byType._collider = _option.GetComponent<BoxCollider>();
+				_byType._objectIcons = new[] { Child(_option, "LockMark", false), Child(_option, "CheckMark", false), null };
 				Fill(_byType);
 			}
 			Fill(Add<EquipUpgradeActionButton>(_upgradeRepeat._objectUpgradeActionButton));

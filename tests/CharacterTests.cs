@@ -1454,7 +1454,20 @@ public class CharacterTests
 			Assert.Equal((GameDefaultData.Data._repeatRuneUpgradeCount + 1).ToString(), _repeat._labelCurrentOptionCount.text);
 			_repeat.OnClose();
 			Assert.False(_repeat.gameObject.activeSelf);
-			_upgrade.OnClickUpgradeClose();
+			// Opened again, its target grades: rune 40 (+0) has reached none, so the tapped +6 is the one checked, and the repeat
+			// that its upgrade tap starts runs to +6 (its alarm); the rune's one grade up ends it, and its result's OK the window.
+			_upgrade.OnClickRepeatSetting();
+			ButtonEnableByType[] _options = new[] { _repeat._objectOption1, _repeat._objectOption2, _repeat._objectOption3 }.Select(_option => _option.GetComponent<ButtonEnableByType>()).ToArray();
+			_repeat._objectOption2.SendMessage("OnClick");
+			Assert.Equal(new[] { false, true, false }, _options.Select(_option => _option._objectIcons[(int)ButtonEnableStateType.BEST_SELECT].activeSelf));
+			_repeat.OnClickUpGrade();
+			EquipUpgradeRepeatAlarm _alarm = _upgrade._objectEquipUpgradeRepeatAlarm.GetComponent<EquipUpgradeRepeatAlarm>();
+			LobbyStart.RunUntil(() => _alarm.gameObject.activeSelf);
+			Assert.Equal("Target +6: " + GameDefaultData.Data._repeatRuneUpgradeCount + " left", _alarm._labelRemainText.text);
+			EquipUpgradeResultEffect _result = _upgrade._objectResultEff.GetComponent<EquipUpgradeResultEffect>();
+			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
+			_result.OnClose();
+			Assert.False(_upgrade.gameObject.activeSelf);
 
 			// Rune 41's smelting: its preview names the rune and shows each option grade's value at +3, then +6.
 			LobbyStart.RunUntil(() => Shows<EquipGridItem>(41) != null);
