@@ -448,7 +448,7 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => Shows<EquipGridItem>(1) != null);
 			// The window's title counts the runes held out of the bag's room; the rune's cell reads its upgrade level.
 			Assert.Equal(_runes + "/100", LobbyStart.Text(_equipment._objectTitleInvenCount));
-			Assert.Equal("+1", LobbyStart.Text(Cell<EquipGridItem>(1)._objectEquipLevel));
+			Assert.Equal("+4", LobbyStart.Text(Cell<EquipGridItem>(1)._objectEquipLevel));
 			Cell<EquipGridItem>(1).OnClickEquipIcon();
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickEquipped();
 			LobbyStart.Find<EquipSlotSelectWindow>().OnClickSlot1();
@@ -857,7 +857,7 @@ public class CharacterTests
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickUpgrade();
 			_previewed = _mainOption._labelNextMaxValue[0].text.Trim();
 			_upgrade.OnClickUpGrade();
-			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(3).GetCode() != 101100 && _result._objectOkButton.activeSelf);
+			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(3).GetCode() != 101003 && _result._objectOkButton.activeSelf);
 
 			Assert.Contains("\"inven_index\":\"3\",\"promote_index\":\"0\",\"slot_type\":\"0\"", _session.Requests("equipGrowUp").Last());
 			Assert.Equal(_previewed, _mainOption._labelCurrentValue[0].text);
@@ -1471,6 +1471,24 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => _alarm.gameObject.activeSelf);
 			Assert.Equal("Target +6: " + GameDefaultData.Data._repeatRuneUpgradeCount + " left", _alarm._labelRemainText.text);
 			EquipUpgradeResultEffect _result = _upgrade._objectResultEff.GetComponent<EquipUpgradeResultEffect>();
+			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
+			_result.OnClose();
+			Assert.False(_upgrade.gameObject.activeSelf);
+			// Rune 3 (+3)'s repeat setting, opened on the target +9: its +3 stands locked and takes no tap (the target stays +9),
+			// the tapped +6 is the target its repeat runs to.
+			LobbyStart.RunUntil(() => Shows<EquipGridItem>(3) != null);
+			Cell<EquipGridItem>(3).OnClickEquipIcon();
+			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickUpgrade();
+			_upgrade.OnClickRepeatSetting();
+			Assert.True(_options[0]._objectIcons[(int)ButtonEnableStateType.BEST_LOCK].activeSelf);
+			_repeat._objectOption1.SendMessage("OnClick");
+			Assert.True(_options[0]._objectIcons[(int)ButtonEnableStateType.BEST_LOCK].activeSelf);
+			Assert.Equal(new[] { false, false, true }, _options.Select(_option => _option._objectIcons[(int)ButtonEnableStateType.BEST_SELECT].activeSelf));
+			_repeat._objectOption2.SendMessage("OnClick");
+			Assert.Equal(new[] { false, true, false }, _options.Select(_option => _option._objectIcons[(int)ButtonEnableStateType.BEST_SELECT].activeSelf));
+			_repeat.OnClickUpGrade();
+			LobbyStart.RunUntil(() => _alarm.gameObject.activeSelf);
+			Assert.StartsWith("Target +6: ", _alarm._labelRemainText.text);
 			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
 			_result.OnClose();
 			Assert.False(_upgrade.gameObject.activeSelf);
