@@ -831,8 +831,8 @@ public class CharacterTests
 			Assert.Equal("Grade 1", _upgrade._objectRuneGradeMainIcon.GetComponent<EquipMainGradeIcon>()._labelGradeText.text);
 			Assert.Equal("Attack", _mainOption._labelCurrentName[0].text);
 			Assert.Equal("15", _mainOption._labelCurrentValue[0].text);
-			Assert.Equal(" 25", _mainOption._labelNextMaxValue[0].text);
-			Assert.Equal("(▲10)", _mainOption._labelUpgradeValue[0].text);
+			Assert.Equal(" 20", _mainOption._labelNextMaxValue[0].text);
+			Assert.Equal("(▲5)", _mainOption._labelUpgradeValue[0].text);
 			// Its random option rows: the third slot locked until +9.
 			Assert.Equal("+9", _upgrade._objectRanOptionList[2].GetComponent<EquipSubGradeIcon>()._labelLockText.text);
 			string _previewed = _mainOption._labelNextMaxValue[0].text.Trim();
@@ -843,15 +843,19 @@ public class CharacterTests
 			Assert.Contains("\"inven_index\":\"40\",\"promote_index\":\"0\",\"slot_type\":\"0\"", _session.Requests("equipGrowUp").Single());
 			Assert.Equal(_gold - 300, UserDataManager.UserData.GetGold());
 			// Its result effect plays on the frame clock and then shows its OK, while the window reads the upgraded rune: its main
-			// option is what the window previewed. The OK's tap closes the effect; the rune now has no next grade, so the window
-			// then closes by its own close.
+			// option is what the window previewed. The OK's tap closes the effect; the rune (+1) has a next grade, so the window
+			// stays open and previews +2.
 			EquipUpgradeResultEffect _result = _upgrade._objectResultEff.GetComponent<EquipUpgradeResultEffect>();
 			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
 			Assert.Equal(_previewed, _mainOption._labelCurrentValue[0].text);
 			_result.OnClose();
 			Assert.False(_result.gameObject.activeSelf);
-			Assert.False(_upgrade.gameObject.activeSelf);
-			// Rune 3's upgrade (a rune of rune 40's kind) gives rune 3 what its window previewed, and leaves rune 40 as it was.
+			Assert.True(_upgrade.gameObject.activeSelf);
+			Assert.Equal(" 21", _mainOption._labelNextMaxValue[0].text);
+			_upgrade.OnClickUpgradeClose();
+			Assert.Equal("+1", LobbyStart.Text(Cell<EquipGridItem>(40)._objectEquipLevel));
+			// Rune 3's upgrade (+3, a rune of rune 40's kind) gives rune 3 what its window previewed, and leaves rune 40 as it was;
+			// at +4 it has no next grade, so the OK's tap closes the window by its own close.
 			int _upgraded = EquipInvenManager.GetEquipInvenByIndex(40).GetCode();
 			Cell<EquipGridItem>(3).OnClickEquipIcon();
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickUpgrade();
@@ -862,6 +866,8 @@ public class CharacterTests
 			Assert.Contains("\"inven_index\":\"3\",\"promote_index\":\"0\",\"slot_type\":\"0\"", _session.Requests("equipGrowUp").Last());
 			Assert.Equal(_previewed, _mainOption._labelCurrentValue[0].text);
 			Assert.Equal(_upgraded, EquipInvenManager.GetEquipInvenByIndex(40).GetCode());
+			_result.OnClose();
+			Assert.False(_upgrade.gameObject.activeSelf);
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
@@ -1460,22 +1466,16 @@ public class CharacterTests
 			Assert.Equal((GameDefaultData.Data._repeatRuneUpgradeCount + 1).ToString(), _repeat._labelCurrentOptionCount.text);
 			_repeat.OnClose();
 			Assert.False(_repeat.gameObject.activeSelf);
-			// Opened again, its target grades: rune 40 (+0) has reached none, so the tapped +6 is the one checked, and the repeat
-			// that its upgrade tap starts runs to +6 (its alarm); the rune's one grade up ends it, and its result's OK the window.
+			// Opened again, its target grades: rune 40 (+0) has reached none, so the tapped +6 is the one checked.
 			_upgrade.OnClickRepeatSetting();
 			ButtonEnableByType[] _options = new[] { _repeat._objectOption1, _repeat._objectOption2, _repeat._objectOption3 }.Select(_option => _option.GetComponent<ButtonEnableByType>()).ToArray();
 			_repeat._objectOption2.SendMessage("OnClick");
 			Assert.Equal(new[] { false, true, false }, _options.Select(_option => _option._objectIcons[(int)ButtonEnableStateType.BEST_SELECT].activeSelf));
-			_repeat.OnClickUpGrade();
-			EquipUpgradeRepeatAlarm _alarm = _upgrade._objectEquipUpgradeRepeatAlarm.GetComponent<EquipUpgradeRepeatAlarm>();
-			LobbyStart.RunUntil(() => _alarm.gameObject.activeSelf);
-			Assert.Equal("Target +6: " + GameDefaultData.Data._repeatRuneUpgradeCount + " left", _alarm._labelRemainText.text);
-			EquipUpgradeResultEffect _result = _upgrade._objectResultEff.GetComponent<EquipUpgradeResultEffect>();
-			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
-			_result.OnClose();
-			Assert.False(_upgrade.gameObject.activeSelf);
+			_repeat.OnClose();
+			_upgrade.OnClickUpgradeClose();
 			// Rune 3 (+3)'s repeat setting, opened on the target +9: its +3 stands locked and takes no tap (the target stays +9),
-			// the tapped +6 is the target its repeat runs to.
+			// the tapped +6 is the target its repeat runs to (its alarm); the rune's one grade up (+4, the top) ends it, and its
+			// result's OK the window.
 			LobbyStart.RunUntil(() => Shows<EquipGridItem>(3) != null);
 			Cell<EquipGridItem>(3).OnClickEquipIcon();
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickUpgrade();
@@ -1487,8 +1487,10 @@ public class CharacterTests
 			_repeat._objectOption2.SendMessage("OnClick");
 			Assert.Equal(new[] { false, true, false }, _options.Select(_option => _option._objectIcons[(int)ButtonEnableStateType.BEST_SELECT].activeSelf));
 			_repeat.OnClickUpGrade();
+			EquipUpgradeRepeatAlarm _alarm = _upgrade._objectEquipUpgradeRepeatAlarm.GetComponent<EquipUpgradeRepeatAlarm>();
 			LobbyStart.RunUntil(() => _alarm.gameObject.activeSelf);
-			Assert.StartsWith("Target +6: ", _alarm._labelRemainText.text);
+			Assert.Equal("Target +6: " + (GameDefaultData.Data._repeatRuneUpgradeCount - 1) + " left", _alarm._labelRemainText.text);
+			EquipUpgradeResultEffect _result = _upgrade._objectResultEff.GetComponent<EquipUpgradeResultEffect>();
 			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
 			_result.OnClose();
 			Assert.False(_upgrade.gameObject.activeSelf);
