@@ -861,7 +861,7 @@ public class CharacterTests
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickUpgrade();
 			_previewed = _mainOption._labelNextMaxValue[0].text.Trim();
 			_upgrade.OnClickUpGrade();
-			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(3).GetCode() != 101003 && _result._objectOkButton.activeSelf);
+			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(3).GetCode() != 101300 && _result._objectOkButton.activeSelf);
 
 			Assert.Contains("\"inven_index\":\"3\",\"promote_index\":\"0\",\"slot_type\":\"0\"", _session.Requests("equipGrowUp").Last());
 			Assert.Equal(_previewed, _mainOption._labelCurrentValue[0].text);
