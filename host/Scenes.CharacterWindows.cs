@@ -196,6 +196,8 @@ namespace Host
 			Activate(_promote);
 			Sprites(_promote._objectPromoteIcon);
 			ActionButton(_upgrade._objectSortActionButton).SetActive(true);
+			// Its result's retry button (shown while the rune has a next grade) shows the gold the next upgrade takes, as the smeltings'.
+			ActionButton(_upgrade._objectResultEff.GetComponent<EquipUpgradeResultEffect>()._objectRetryButton);
 			EquipUpgradeRepeatSettingWindow _upgradeRepeat = Add<EquipUpgradeRepeatSettingWindow>(Child(s_modals, "EquipUpgradeRepeatSettingWindow", false));
 			_upgradeRepeat._objectEquipUpgradeWindow = _upgrade.gameObject;
 			Fill(_upgradeRepeat);

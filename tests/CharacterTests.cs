@@ -848,6 +848,10 @@ public class CharacterTests
 			EquipUpgradeResultEffect _result = _upgrade._objectResultEff.GetComponent<EquipUpgradeResultEffect>();
 			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
 			Assert.Equal(_previewed, _mainOption._labelCurrentValue[0].text);
+			// Its retry shows (a next grade) with the gold the next upgrade takes, as the upgrade button reads it.
+			string _nextGold = _upgrade._objectSortActionButton.GetComponent<EquipUpgradeActionButton>()._labelGold.text;
+			Assert.True(_result._objectRetryButton.activeSelf);
+			Assert.Equal(new[] { "100", "100" }, new[] { _nextGold, _result._objectRetryButton.GetComponent<EquipUpgradeActionButton>()._labelGold.text });
 			_result.OnClose();
 			Assert.False(_result.gameObject.activeSelf);
 			Assert.True(_upgrade.gameObject.activeSelf);
