@@ -4,11 +4,12 @@
 public static class ReviewPostsData
 {
 	/// <summary>
-	/// Tab numbers of the review window, compared with ReviewPostsListData.GetReviewPostsTabType.
+	/// Tab numbers of the review window, compared with ReviewPostsListData.GetReviewPostsTabType: the same tabs as
+	/// ReviewPostsWindowTabType (0 all posts, best first; 1 the player's own).
 	/// </summary>
 	public static class ReviewPostsTabButtonType
 	{
-		public const int RPTBT_BEST = 1;
-		public const int RPTBT_MY = 2;
+		public const int RPTBT_BEST = 0;
+		public const int RPTBT_MY = 1;
 	}
 }

@@ -1352,6 +1352,13 @@ public class CharacterTests
 			Assert.Equal("Delete this post?", Yes());
 			LobbyStart.RunUntil(() => Rows<ReviewGridItem>().Length == 0);
 			Assert.Contains("\"board_index\":\"6\",\"user_index\":\"1\"", _session.Requests("deleteBoard").Single());
+			// Back on all posts, a post the player writes shows in the list, below the best post.
+			_review._objectTabTypeButton[0].SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Rows<ReviewGridItem>().Length == 2);
+			_review._inputScript.value = "Guard first, then strike.";
+			_review.OnSubmit();
+			LobbyStart.RunUntil(() => Rows<ReviewGridItem>().Length == 3);
+			Assert.Equal("Guard first, then strike.", Rows<ReviewGridItem>()[1]._labelDocument.text);
 			_review.GetComponent<ModalWindow>().OnClose();
 
 			// The card's next button shows the next character of the inventory, whom its leader button makes the leader.
