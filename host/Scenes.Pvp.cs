@@ -420,7 +420,7 @@ namespace Host
 
 		/// <summary>
 		/// The ranking window's first-place button (Top1stButton) and "Top1stRankingWindow - Modal", whose grid
-		/// (a TopRankingGrid) lists the mode's first-place history.
+		/// (a TopRankingGrid) lists the mode's first-place history, and the card opener its player rows send ShowPlayerInfoCard.
 		/// </summary>
 		static void BuildTop1stRankingWindow(GameObject _root)
 		{
@@ -429,6 +429,7 @@ namespace Host
 
 			GameObject _window = Modal(Found(Child(_root, "Top1stRankingWindow - Modal", false)));
 			Top1stRankingWindow _top1st = Add<Top1stRankingWindow>(_window);
+			Add<ShowGamePlayerInfoCard>(_window);
 			_top1st._objectRankingGrid = Child(_window, "RankingGrid", false);
 			Add<UIWrapContent>(_top1st._objectRankingGrid);
 			TopRankingGrid _grid = Add<TopRankingGrid>(_top1st._objectRankingGrid);

@@ -515,6 +515,9 @@ public class PvpTests
 			Reads(_top1st._objectTitle, _top1st._objectHelpText);
 			Reads(_top1st._objectRankingGrid.GetComponentsInChildren<TopRankingGridItem>().Select(_r => _r._objectScore).ToArray());
 			Assert.Equal(new[] { 1, 2 }, ModeTopRankingManager.GetModeTop1stRankingDictionary((int)TopRankingModeType.TRMT_RANK_DUEL).Select(_r => _r._rank));
+			// A first place's row opens the card of the player it names.
+			_top1st._objectRankingGrid.GetComponentsInChildren<TopRankingGridItem>().Single(_r => LobbyStart.Text(_r._objectName) == "champion").OnClickInfo();
+			LobbyStart.RunUntil(() => _session.Requests("selectOtherUserData").Count == 2 && LobbyStart.Find<PlayerUserInfoContain>()._labelUserName.text == "champion");
 			CloseByItsOwnTap(_top1st.gameObject);
 		}
 	}
