@@ -584,8 +584,9 @@ public class CommunityTests
 
 	/// <summary>
 	/// A chat row's links: another player of the channel (the test, user 2 of party 101, which the player is
-	/// not in: overlay partyInvite) links a character and invites the player; in the chat window the
-	/// character's link shows its card (its viewer names the character and its type), the sender's id that player's card, and the invite's link opens the
+	/// not in: overlay partyInvite) links a character, advertises the party and invites the player; in the chat window the
+	/// character's link shows its card (its viewer names the character and its type), the sender's id that player's card,
+	/// the advert's link (on the alarm tab, from that player) opens the party to join, and the invite's link opens the
 	/// party as an invite, whose join goes to the server as one and makes it the player's party: reopened, it lists him
 	/// and shows him the battle button, and the party raid opens it, whose battle button enters its battle.
 	/// </summary>
@@ -601,6 +602,7 @@ public class CommunityTests
 			Receive(_other);
 			Send(_other, "{\"t\":\"3\",\"u\":\"2\",\"c\":\"look\",\"et\":\"1\",\"ec\":\"1011*1*1*0*0*0*0*0*0\"}");
 			Send(_other, "{\"t\":\"5\",\"u\":\"2\",\"tu\":\"1\",\"st\":\"" + (int)ChannelRelayType.CRT_PARTY_INVITE + "\",\"s\":\"rival@101*2*0*2927*2*0*0*0*0\"}");
+			Send(_other, "{\"t\":\"8\",\"u\":\"2\",\"et\":\"" + (int)ElementType.ET_PARTY_ADVERTISE + "\",\"ec\":\"101*1*0*0*0*0*0*0*0\",\"c\":\"join us\"}");
 			// Relays are taken after ChatInfoData's relay wait (a minute), run in a few frames of ten seconds each.
 			EngineHost.frameStep = 10f;
 			LobbyStart.RunUntil(() => ChannelManager.instance.GetChatList((int)ChannelTabType.CTT_NORMAL).Exists(_item => _item.GetChatType() == ChannelChatItemType.CCIT_INVITE), 30f);
@@ -614,12 +616,20 @@ public class CommunityTests
 			Assert.Equal(new[] { "Knight", "Attack" }, new[] { _display._labelName.text, _display._labelTypeName.text });
 			Link(_window, true).OnIDButtonClick();
 			LobbyStart.RunUntil(() => _session.Requests("selectOtherUserData").Exists(_body => _body.Contains("\"2\"")));
+			// The advert, on the alarm tab (2), names its sender; its link opens the party over the advert's backdrop, to join.
+			System.Array.Find(_window.GetComponentsInChildren<TabButton>(), _button => _button._uniqueIndex == 2).SendMessage("OnPress", true);
+			Assert.Equal(new[] { "[rival]:", "join us" }, new[] { Link(_window, false)._labelID.text, Link(_window, false)._labelChatText.text });
+			Link(_window, false).OnLinkItemButtonClick();
+			PartyRaidPartyInfoWindow _info = LobbyStart.Find<PartyRaidPartyInfoWindow>();
+			GameObject _join = LobbyStart.Find<PartyRaidPartyInfoButtonContainer>()._objectJoinButton;
+			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 1 && _join.activeInHierarchy && _info._objectSpecialBlack.activeSelf);
+			_info.SendMessage("OnClose");
+			System.Array.Find(_window.GetComponentsInChildren<TabButton>(), _button => _button._uniqueIndex == (int)ChannelTabType.CTT_NORMAL).SendMessage("OnPress", true);
 
 			Assert.Equal("[Party raid Brave party]", Link(_window, false)._labelLinkItem.text);
 			Link(_window, false).OnLinkItemButtonClick();
-			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 1);
+			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 2);
 			// The invite's join button, once the party's window shows it.
-			GameObject _join = LobbyStart.Find<PartyRaidPartyInfoButtonContainer>()._objectJoinButton;
 			LobbyStart.RunUntil(() => _join.activeInHierarchy);
 			LobbyStart.TapWhenOn(_join);
 			LobbyStart.RunUntil(() => !FindObjectManager.instance.GetObject("PartyRaidPartyInfoWindow").activeSelf);
@@ -629,7 +639,7 @@ public class CommunityTests
 			// Reopened from the invitation, the party lists the player beside its leader and shows him the battle button, greyed.
 			Link(_window, false).OnLinkItemButtonClick();
 			PartyRaidPartyInfoButtonContainer _buttons = LobbyStart.Find<PartyRaidPartyInfoButtonContainer>();
-			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 2 && _buttons._objectBattleEnterButton.activeSelf);
+			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 3 && _buttons._objectBattleEnterButton.activeSelf);
 			Assert.Equal("Not available", LobbyStart.Text(_buttons._objectBattleEnterText));
 			Assert.Equal(new[] { "local", "rival" }, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberInfo.activeSelf).Select(_item => LobbyStart.Text(_item._objectMemberName)).OrderBy(_name => _name));
 			Assert.False(_buttons._objectJoinButton.activeSelf);
@@ -641,7 +651,7 @@ public class CommunityTests
 			GameObject.Find("ChallengeButton").SendMessage("OnClick");
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<PartyRaidModeButtonLink>() != null);
 			LobbyStart.Find<PartyRaidModeButtonLink>().OnClickEnter();
-			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 3 && _buttons._objectBattleEnterButton.activeInHierarchy);
+			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 4 && _buttons._objectBattleEnterButton.activeInHierarchy);
 			LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_PARTY_RAID);
 			Assert.Contains("\"party_index\":\"101\"", Assert.Single(_session.Requests("partyRaidEnter")));

@@ -1,10 +1,10 @@
 // Plain stand-in for the game's chat channel server (another program, not rebuilt here): one channel on a
 // UDP port of 127.0.0.1, speaking the client's UTF-8 JSON datagrams with string fields. A client that
 // pings ("t" 2: "u" user index, "i" id, "g" guild) is in the channel; it gets a ping back, and on its first
-// ping the messages of the enter file (one JSON message a line). A chat line ("t" 3) goes to the other
-// clients of the channel, a guild line ("t" 6) to the other clients of the same guild, each with the
-// sender's id ("i"); a relay ("t" 5) goes to the client whose user index is its "tu"; a channel move ("t" 7)
-// takes the client out. No game rules.
+// ping the messages of the enter file (one JSON message a line). A chat line ("t" 3) and a party advert
+// ("t" 8) go to the other clients of the channel, a guild line ("t" 6) to the other clients of the same
+// guild, each with the sender's id ("i"); a relay ("t" 5) goes to the client whose user index is its
+// "tu"; a channel move ("t" 7) takes the client out. No game rules.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -110,10 +110,11 @@ namespace ChatServer
 				break;
 			case "3":
 			case "6":
+			case "8":
 				JsonObject _line2 = new JsonObject { ["t"] = _type, ["u"] = Field(_packet, "u"), ["i"] = _sender == null ? string.Empty : _sender._id, ["c"] = Field(_packet, "c"), ["et"] = Field(_packet, "et"), ["ec"] = Field(_packet, "ec") };
 				foreach (Client _client in Clients())
 				{
-					if (_client != _sender && (_type == "3" || (_sender != null && _client._guild == _sender._guild)))
+					if (_client != _sender && (_type != "6" || (_sender != null && _client._guild == _sender._guild)))
 					{
 						Send((JsonObject)_line2.DeepClone(), _client._endPoint);
 					}
