@@ -81,6 +81,11 @@ namespace Host
 			// A member's row and a party's row: their names and other texts take their text by SetText.
 			PartyRaidMemberInfoItem _member = Script<PartyRaidMemberInfoItem>("Prefabs/PartyRaid/PartyRaidMemberInfoItem");
 			Kit.Labels(_member._objectMemberName, _member._objectDamageText);
+			// The card's parts stand under its member info, which an empty slot hides (its empty message beside it).
+			foreach (GameObject _part in new[] { _member._objectLeaderIcon, _member._objectMemberName, _member._objectMemberNameSort, _member._uiProgressBar.gameObject, _member._objectDamageText, _member._objectBanButton })
+			{
+				_part.transform.SetParent(_member._objectMemberInfo.transform, false);
+			}
 			PartyRaidPartyGridItem _party = Script<PartyRaidPartyGridItem>("Prefabs/PartyRaid/PartyRaidPartyGridItem");
 			Kit.Labels(_party._objectLevelName, _party._objectPartyName, _party._objectProgressRate, _party._objectCompleteSuccess, _party._objectCompleteFail,
 				_party._objectButtonText, _party._objectMemberCount, _party._objectRemainTime);

@@ -441,6 +441,8 @@ public class ChallengeTests
 			Assert.Null(Object.FindObjectOfType<PartyRaidCreateWindow>());
 			Assert.Single(_session.Requests("selectPartyRaidUserDataList"));
 			Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberInfo.activeSelf).Length);
+			// Its empty slots show no name: those shown are its two members'.
+			Assert.Equal(new[] { "local", "rival" }, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberName.activeInHierarchy).Select(_item => LobbyStart.Text(_item._objectMemberName)).OrderBy(_name => _name));
 
 			int _playCount = UserDataManager.DailyData.GetPartyRaidPlayCount();
 			LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
