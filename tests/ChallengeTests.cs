@@ -481,6 +481,14 @@ public class ChallengeTests
 			Assert.True(!_askedAgain || _sinceListAsked.Elapsed.TotalSeconds >= 15);
 			Assert.Equal(_askedAgain ? 1 : 2, _rows.Length);
 			Assert.All(_rows, _row => Assert.Equal("Brave party", LobbyStart.Text(_row._objectPartyName)));
+			// Kept, the player's own row (at the clear's progress) opens the party as its clear left it: that progress and the wave it ended at.
+			if (!_askedAgain)
+			{
+				System.Array.Find(_rows, _row => LobbyStart.Text(_row._objectProgressRate) == _sent + "%").OnClickPartyInfo();
+				LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidData").Count == 2);
+				LobbyStart.UntilAnswered();
+				Assert.Equal(new[] { _sent + "%", "Wave " + new JSONObject(_session.Requests("partyRaidBattleClear")[0]).GetField("end_wave").str }, new[] { LobbyStart.Find<PartyRaidPartyInfoWindow>()._objectProgressRate, LobbyStart.Find<PartyRaidWaveInfo>()._objectWaveCount }.Select(LobbyStart.Text));
+			}
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
