@@ -240,8 +240,9 @@ public class CommunityTests
 
 	/// <summary>
 	/// The friends job: the friend window lists the friend of selectFriendList, one row; a gift goes to him and
-	/// his card opens from his row; a player found by his typed name is asked (friendAcceptRequest, relayed to him
-	/// through the chat stand-in), of three received requests the one tapped is accepted (friendRequestOK) and the others refused
+	/// his card opens from his row; the recommended player and a player found by his typed name are asked (friendAcceptRequest, relayed to him
+	/// through the chat stand-in), each request listed in the sent tab, of three received requests the one tapped is accepted (friendRequestOK,
+	/// then listed among the friends) and the others refused
 	/// (friendRequestCancel), each acting on its own row, the sent ones cancelled (friendAcceptCancel), each card a row opens names that row's player,
 	/// and the friend is removed after the yes/no (friendDelete, allowed by the daily data of the login).
 	/// </summary>
@@ -278,6 +279,16 @@ public class CommunityTests
 
 			GameObject.Find("TabButton1").SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => Row("FindFriendContain") != null);
+			// The recommended "Rookie" asked, the sent tab lists his request (an index of its own) beside "Loner"'s; cancelled, it goes.
+			Row("FindFriendContain", "Rookie").Button2OnClick();
+			LobbyStart.RunUntil(() => FriendManager.IsAcceptFriend(9003));
+			GameObject.Find("TabButton3").SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Row("RequestFriendContain", "Rookie") != null && Row("RequestFriendContain", "Loner") != null);
+			Row("RequestFriendContain", "Rookie").Button2OnClick();
+			LobbyStart.RunUntil(() => Row("RequestFriendContain", "Rookie") == null);
+			Assert.Contains("\"306\"", _session.Requests("friendAcceptCancel")[0]);
+			GameObject.Find("TabButton1").SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Row("FindFriendContain") != null);
 			FindFriendContain _find = LobbyStart.Find<FindFriendContain>();
 			_find._input.value = "Searched";
 			_find.SearchOnClick();
@@ -287,7 +298,7 @@ public class CommunityTests
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerUserInfoContain>()._labelUserName.text == "Searched");
 			Row("FindFriendContain").Button2OnClick();
 			LobbyStart.RunUntil(() => FriendManager.IsAcceptFriend(9004));
-			Assert.Contains("9004", _session.Requests("friendAcceptRequest")[0]);
+			Assert.Contains("9004", _session.Requests("friendAcceptRequest")[1]);
 			JSONObject _relay = Receive(_found);
 			while (_relay["t"].str != "5")
 			{
@@ -315,15 +326,17 @@ public class CommunityTests
 			LobbyStart.RunUntil(() => Row("RequestFriendContain", "Searched") != null && Row("RequestFriendContain", "Loner") != null);
 			Row("RequestFriendContain", "Searched").Button2OnClick();
 			LobbyStart.RunUntil(() => Row("RequestFriendContain", "Searched") == null);
-			Assert.Contains("\"305\"", _session.Requests("friendAcceptCancel").Single());
+			Assert.Contains("\"305\"", _session.Requests("friendAcceptCancel")[1]);
 			Row("RequestFriendContain", "Loner").Button2OnClick();
 			LobbyStart.RunUntil(() => Row("RequestFriendContain") == null);
-			Assert.Contains("\"304\"", _session.Requests("friendAcceptCancel")[1]);
+			Assert.Contains("\"304\"", _session.Requests("friendAcceptCancel")[2]);
 			Assert.Equal("No friend requests.", LobbyStart.Text(GameObject.Find("RequestFriendContain").transform.Find("Empty").gameObject));
 
 			GameObject.Find("TabButton0").SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => Row("MyFriendListContain") != null && _session.Requests("selectFriendList").Count == 3);
-			Row("MyFriendListContain").Button1OnClick();
+			// The accepted "champion" is listed beside "rival".
+			Assert.Equal("Lv.12", LobbyStart.Text(Row("MyFriendListContain", "champion")._objectFriendLevel));
+			Row("MyFriendListContain", "rival").Button1OnClick();
 			FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
 			LobbyStart.RunUntil(() => !FriendManager.IsFriend(2));
 			Assert.Equal(FriendInfoData.Data._friendMaxDeleteOneDay - 1, UserDataManager.DailyData.GetDeleteFriendCount());

@@ -828,7 +828,7 @@ public class ShopTests
 	/// <summary>
 	/// The recovery event (a game event of the recovery data type) is listed; its character is chosen
 	/// and its skill books recovered: the server gets the event and the character, the event is marked
-	/// claimed and the character's skill level is 0; the mail then asked for brings its skill books. The settings window's recovery button opens it; its close closes it.
+	/// claimed and the character's skill level is 0; the mail then asked for (the hero box mail, the last held, taken first) brings its skill books. The settings window's recovery button opens it; its close closes it.
 	/// </summary>
 	[Fact]
 	public void ARecoveryRewardIsClaimed()
@@ -836,6 +836,11 @@ public class ShopTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			Assert.Single(_session.Requests("selectRecoveryLimitList"));
+			// The hero box mail (105, the last held) taken first.
+			GameObject.Find("MailButton").SendMessage("OnClick");
+			CommunityTests.TapMailReceive(105);
+			LobbyStart.RunUntil(() => MailManager.GetMailList().Count == 4);
+			Close(LobbyStart.Find<MailContain>().GetComponentInParent<ModalWindow>().gameObject);
 			GameObject.Find("OptionButton").SendMessage("OnClick");
 			GameSettingContain _setting = null;
 			LobbyStart.RunUntil(() => (_setting = Object.FindObjectOfType<GameSettingContain>()) != null);
@@ -866,7 +871,7 @@ public class ShopTests
 			Close(LobbyStart.Find<RecoveryRewardWindow>().gameObject);
 			// The mail asked for after the recovery brings its two skill books, a mail each: the mailbox lists two Mages (a character mail's count is its level, 1);
 			// receiving them adds the two books.
-			LobbyStart.RunUntil(() => MailManager.GetMailList().Count == 7);
+			LobbyStart.RunUntil(() => MailManager.GetMailList().Count == 6);
 			GameObject.Find("MailButton").SendMessage("OnClick");
 			MailGridItem _book = Object.FindObjectsOfType<MailGridItem>().First(_mail => _mail._labelTitle.gameObject.activeInHierarchy && _mail._labelTitle.text == "Mage");
 			Assert.Equal("Lv.1", LobbyStart.Text(_book.GetComponentInChildren<IconLevel>()._objectLevel));
