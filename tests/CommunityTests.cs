@@ -244,7 +244,7 @@ public class CommunityTests
 	/// through the chat stand-in), each request listed in the sent tab, of three received requests the one tapped is accepted (friendRequestOK,
 	/// then listed among the friends) and the others refused
 	/// (friendRequestCancel), each acting on its own row, the sent ones cancelled (friendAcceptCancel), each card a row opens names that row's player,
-	/// and the friend is removed after the yes/no (friendDelete, allowed by the daily data of the login).
+	/// and the friend tapped is removed after the yes/no (friendDelete, allowed by the daily data of the login).
 	/// </summary>
 	[Fact]
 	public void FriendsAreListedGiftedRequestedAcceptedAndRemoved()
@@ -336,9 +336,11 @@ public class CommunityTests
 			LobbyStart.RunUntil(() => Row("MyFriendListContain") != null && _session.Requests("selectFriendList").Count == 3);
 			// The accepted "champion" is listed beside "rival".
 			Assert.Equal("Lv.12", LobbyStart.Text(Row("MyFriendListContain", "champion")._objectFriendLevel));
-			Row("MyFriendListContain", "rival").Button1OnClick();
+			// The removal of the friend tapped ("champion") leaves the other.
+			Row("MyFriendListContain", "champion").Button1OnClick();
 			FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
-			LobbyStart.RunUntil(() => !FriendManager.IsFriend(2));
+			LobbyStart.RunUntil(() => !FriendManager.IsFriend(3));
+			Assert.True(FriendManager.IsFriend(2));
 			Assert.Equal(FriendInfoData.Data._friendMaxDeleteOneDay - 1, UserDataManager.DailyData.GetDeleteFriendCount());
 			Assert.Empty(EngineHost.exceptions);
 		}
