@@ -153,6 +153,18 @@ public class GuildTests
 		Named("GuildWindow - Modal").GetComponentsInChildren<GuildTabbutton>().Single(_tab => _tab._uniqueIndex == _index).SendMessage("OnPress", true);
 	}
 
+	/// <summary>The guild window's close, then the lobby's guild button once more: My guild shows the guild held again; its view's name.</summary>
+	static string ReopenGuildWindow(Program.Session _session)
+	{
+		Named("GuildWindow - Modal").GetComponent<GuildWindow>().OnClose();
+		int _infos = _session.Requests("ownerGuildInfo").Count;
+		LobbyStart.Find<LobbyButtonGuild>().SendMessage("OnClick");
+		LobbyStart.RunUntil(() => _session.Requests("ownerGuildInfo").Count > _infos && (Object.FindObjectOfType<MyGuild>() != null || Object.FindObjectOfType<NewGuild>() != null));
+		LobbyStart.UntilAnswered();
+		Assert.Equal("My guild", Named("GuildWindow - Modal").GetComponent<GuildWindow>()._labelMainTapTitle.text);
+		return LobbyStart.Find<GuildBaseInfoView>()._labelName.text;
+	}
+
 	/// <summary>
 	/// Without a guild, a found guild's row opens its info and the player joins it; the player's next chat ping tells the
 	/// chat the joined guild, so a guild line reaches that guild's member and not a guildless player, whose first line is
@@ -202,6 +214,8 @@ public class GuildTests
 			Assert.Equal(GuildMemberPosition.GMP_MEMBER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(1).GetMemberType());
 			Assert.Contains("\"guild_index\":\"" + _joined + "\"", _session.Requests("guildRegister").Single());
 			Assert.Contains("\"register_type\":\"0\"", _session.Requests("guildRegister").Single());
+			// Reopened, the guild window still holds the joined guild.
+			Assert.Equal(GuildManager.GetMyGuildHomeInfo().GetName(), ReopenGuildWindow(_session));
 
 			CommunityTests.Send(_member, "{\"t\":\"2\",\"u\":\"78\",\"i\":\"member\",\"g\":\"" + _joined + "\"}");
 			CommunityTests.Receive(_member);
@@ -260,6 +274,8 @@ public class GuildTests
 			Assert.Contains("\"guild_index\":\"3\"", _session.Requests("guildMemberList").Single());
 			Assert.Contains("\"guild_index\":\"3\"", _session.Requests("guildRegisterByGuild").Single());
 			Assert.Equal(GuildMemberPosition.GMP_MASTER, GuildManager.GetGuildMyInfoPlayerPrefs().GetMemberType());
+			// Reopened, the guild window still holds the made guild as its request sent it.
+			Assert.Equal(new object[] { "Guild", "Hello", GuildAdmissionType.Freedom, 2 }, new object[] { ReopenGuildWindow(_session), LobbyStart.Find<GuildBaseInfoView>()._labelIntroduction.text, GuildManager.GetMyGuildHomeInfo().GetAdmissionType(), GuildManager.GetMyGuildHomeInfo().GetMark() });
 		}
 	}
 
@@ -634,11 +650,20 @@ public class GuildTests
 			Assert.Contains("\"comment\":\"Hi all\"", _session.Requests("guildMemberSetComment").Single());
 
 			_my.OnClickManagement();
-			// An applicant waits: the join requests' tab opens first.
-			Row<ManagementItem>("Applicant").OnClickButton1();
+			// An applicant waits: the join requests' tab opens first. His row's card names him as his row does.
+			ManagementItem _applicant = Row<ManagementItem>("Applicant");
+			_applicant.OnClickButton3();
+			PlayerUserInfoContain _card = null;
+			LobbyStart.RunUntil(() => (_card = Object.FindObjectOfType<PlayerUserInfoContain>()) != null && _card._labelUserName.text != "");
+			GuildItemUserInfo _applicantInfo = _applicant.GetComponentInChildren<GuildItemUserInfo>();
+			Assert.Equal(new[] { _applicantInfo._labelname.text, _applicantInfo._labelLevel.text }, new[] { _card._labelUserName.text, _card._labelUserLevel.text });
+			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
+			_applicant.OnClickButton1();
 			LobbyStart.RunUntil(() => GuildManager.GetMyGuildHomeInfo().GetMemberBasicList().Count == 3);
 			Assert.Contains("\"user_index\":\"9006\"", _session.Requests("guildRegisterAgree").Single());
 			Assert.Equal(GuildMemberPosition.GMP_MEMBER, GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(9006).GetMemberType());
+			// The card took his own reply: the duel rating it holds is the one his application listed.
+			Assert.Equal(GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(9006).GetGuildwarSortRating(), GuildManager.GetMyGuildHomeInfo().GetMemberByIndex(9006).GetPlayerInfoData().GetPlayerDuelRating());
 			ManagementContain _waiting = Object.FindObjectOfType<ManagementContain>();
 			Assert.Equal("Join requests 0", _waiting._labelTitle.text);
 
@@ -728,6 +753,8 @@ public class GuildTests
 			_invitation.OnClickButton1();
 			LobbyStart.RunUntil(() => GuildManager.IsGuild() && Object.FindObjectOfType<MyGuild>() != null);
 			Assert.Equal("My guild", Named("GuildWindow - Modal").GetComponent<GuildWindow>()._labelMainTapTitle.text);
+			// Reopened, the guild window still holds guild 2.
+			Assert.Equal(GuildManager.GetMyGuildHomeInfo().GetName(), ReopenGuildWindow(_session));
 		}
 	}
 
