@@ -448,7 +448,7 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => Shows<EquipGridItem>(1) != null);
 			// The window's title counts the runes held out of the bag's room; the rune's cell reads its upgrade level.
 			Assert.Equal(_runes + "/100", LobbyStart.Text(_equipment._objectTitleInvenCount));
-			Assert.Equal("+4", LobbyStart.Text(Cell<EquipGridItem>(1)._objectEquipLevel));
+			Assert.Equal("+9", LobbyStart.Text(Cell<EquipGridItem>(1)._objectEquipLevel));
 			Cell<EquipGridItem>(1).OnClickEquipIcon();
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickEquipped();
 			LobbyStart.Find<EquipSlotSelectWindow>().OnClickSlot1();
@@ -458,7 +458,7 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(2).GetSlot1() != 0);
 
 			Assert.Contains("\"inven_index\":\"2\",\"equip_index\":\"1\",\"slot_type\":\"1\"", _session.Requests("charEquipment").Single());
-			Assert.Equal(101001, CharInvenManager.GetCharInvenByIndex(2).GetSlot1());
+			Assert.Equal(102345, CharInvenManager.GetCharInvenByIndex(2).GetSlot1());
 			// Its next character button shows the runes of the character after him in the list (its count reads the place), its
 			// previous button those of the character before.
 			Assert.Equal("4/11", _equipment._labelInvenCount.text);
@@ -474,11 +474,11 @@ public class CharacterTests
 			// The slot reads the rune's grade and its option lines.
 			Assert.Equal("Grade 1", _slot._objectRuneMainGradeIcon.GetComponent<EquipMainGradeIcon>()._labelGradeText.text);
 			Assert.Equal("20", LobbyStart.Text(_slot._objectRuneOptionInfoArray[0].GetComponent<CharInventoryRuneOptionInfo>()._objectOptionText));
-			Assert.Equal(new[] { true, false, false }, _slot._objectRuneOptionInfoArray.Select(_row => _row.activeSelf));
+			Assert.Equal(new[] { true, true, false }, _slot._objectRuneOptionInfoArray.Select(_row => _row.activeSelf));
 			_slot.OnClickRuneInfo();
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickDetachEquip();
 			// The take-off box names its cost and the rune.
-			Assert.Equal("Unequipping costs 10 gold. Unequip " + EquipmentInfoData.GetEquipmentByCode(101001)._mainBasic._name + "?", Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>()._labelList[0]._labelTitle.text);
+			Assert.Equal("Unequipping costs 10 gold. Unequip " + EquipmentInfoData.GetEquipmentByCode(102345)._mainBasic._name + "?", Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>()._labelList[0]._labelTitle.text);
 			Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>().OnOk();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(2).GetSlot1() == 0);
 
@@ -707,7 +707,7 @@ public class CharacterTests
 			Assert.Contains("\"inven_index\":\"1\",\"stuff_list\"", _request);
 			Assert.Contains("\"list_count\":\"10\"", _request);
 			// The rune takes its grade up's result in its place, and the materials are gone.
-			Assert.NotEqual(101001, EquipInvenManager.GetEquipInvenByIndex(1).GetCode());
+			Assert.NotEqual(102345, EquipInvenManager.GetEquipInvenByIndex(1).GetCode());
 			Assert.Equal(_runes - 10, EquipInvenManager.GetCount());
 			Assert.Equal(_gold - 100, UserDataManager.UserData.GetGold());
 			// Its effect reads the rune's grade and main option value.
@@ -858,14 +858,17 @@ public class CharacterTests
 			Assert.Equal(" 21", _mainOption._labelNextMaxValue[0].text);
 			_upgrade.OnClickUpgradeClose();
 			Assert.Equal("+1", LobbyStart.Text(Cell<EquipGridItem>(40)._objectEquipLevel));
-			// Rune 3's upgrade (+3, a rune of rune 40's kind) gives rune 3 what its window previewed, and leaves rune 40 as it was;
-			// at +4 it has no next grade, so the OK's tap closes the window by its own close.
+			// Rune 3's upgrade (+8, a rune of rune 40's kind, its grade beside its option slots: two open, the third locked until
+			// +9) gives rune 3 what its window previewed, and leaves rune 40 as it was; at +9 it has no next grade, so the OK's tap
+			// closes the window by its own close.
 			int _upgraded = EquipInvenManager.GetEquipInvenByIndex(40).GetCode();
 			Cell<EquipGridItem>(3).OnClickEquipIcon();
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickUpgrade();
+			Assert.Equal("+8", LobbyStart.Text(_upgrade._equipIconTrans.GetComponentInChildren<EquipIcon>()._objectLevel));
+			Assert.Equal(new[] { false, false, true }, _upgrade._objectRanOptionList.Select(_row => _row.GetComponent<EquipSubGradeIcon>()._objectLock.activeSelf));
 			_previewed = _mainOption._labelNextMaxValue[0].text.Trim();
 			_upgrade.OnClickUpGrade();
-			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(3).GetCode() != 101300 && _result._objectOkButton.activeSelf);
+			LobbyStart.RunUntil(() => EquipInvenManager.GetEquipInvenByIndex(3).GetCode() != 101348 && _result._objectOkButton.activeSelf);
 
 			Assert.Contains("\"inven_index\":\"3\",\"promote_index\":\"0\",\"slot_type\":\"0\"", _session.Requests("equipGrowUp").Last());
 			Assert.Equal(_previewed, _mainOption._labelCurrentValue[0].text);
@@ -1477,25 +1480,24 @@ public class CharacterTests
 			Assert.Equal(new[] { false, true, false }, _options.Select(_option => _option._objectIcons[(int)ButtonEnableStateType.BEST_SELECT].activeSelf));
 			_repeat.OnClose();
 			_upgrade.OnClickUpgradeClose();
-			// Rune 3 (+3)'s repeat setting, opened on the target +9: its +3 stands locked and takes no tap (the target stays +9),
-			// the tapped +6 is the target its repeat runs to (its alarm); the rune's one grade up (+4, the top) ends it, and its
-			// result's OK the window.
+			// Rune 3 (+8)'s repeat setting, opened on the target +9: its +3 and +6 stand locked and take no tap, so +9 stays the
+			// target its repeat runs to (its alarm); the rune's one grade up reaches it, so the run ends on its words, and its
+			// result's OK (+9, the top) closes the window.
 			LobbyStart.RunUntil(() => Shows<EquipGridItem>(3) != null);
 			Cell<EquipGridItem>(3).OnClickEquipIcon();
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickUpgrade();
 			_upgrade.OnClickRepeatSetting();
-			Assert.True(_options[0]._objectIcons[(int)ButtonEnableStateType.BEST_LOCK].activeSelf);
 			_repeat._objectOption1.SendMessage("OnClick");
-			Assert.True(_options[0]._objectIcons[(int)ButtonEnableStateType.BEST_LOCK].activeSelf);
-			Assert.Equal(new[] { false, false, true }, _options.Select(_option => _option._objectIcons[(int)ButtonEnableStateType.BEST_SELECT].activeSelf));
 			_repeat._objectOption2.SendMessage("OnClick");
-			Assert.Equal(new[] { false, true, false }, _options.Select(_option => _option._objectIcons[(int)ButtonEnableStateType.BEST_SELECT].activeSelf));
+			Assert.Equal(new[] { true, true, false }, _options.Select(_option => _option._objectIcons[(int)ButtonEnableStateType.BEST_LOCK].activeSelf));
+			Assert.Equal(new[] { false, false, true }, _options.Select(_option => _option._objectIcons[(int)ButtonEnableStateType.BEST_SELECT].activeSelf));
 			_repeat.OnClickUpGrade();
 			EquipUpgradeRepeatAlarm _alarm = _upgrade._objectEquipUpgradeRepeatAlarm.GetComponent<EquipUpgradeRepeatAlarm>();
 			LobbyStart.RunUntil(() => _alarm.gameObject.activeSelf);
-			Assert.Equal("Target +6: " + (GameDefaultData.Data._repeatRuneUpgradeCount - 1) + " left", _alarm._labelRemainText.text);
+			Assert.Equal("Target +9: " + (GameDefaultData.Data._repeatRuneUpgradeCount - 1) + " left", _alarm._labelRemainText.text);
 			EquipUpgradeResultEffect _result = _upgrade._objectResultEff.GetComponent<EquipUpgradeResultEffect>();
 			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
+			Assert.Equal("The equipment has already reached the target grade.", Window("MessageBox").GetComponent<MessageBox>()._labelMent.text);
 			_result.OnClose();
 			Assert.False(_upgrade.gameObject.activeSelf);
 
