@@ -877,6 +877,36 @@ public class CharacterTests
 			Assert.False(_upgrade.gameObject.activeSelf);
 			Assert.Empty(EngineHost.exceptions);
 		}
+		// Rune 40 worn: equipped into character 1's first slot from his card, then upgraded from that slot (the request names
+		// the character and the slot), it takes the grade its window previewed.
+		using (Program.Session _session = LobbyStart.Start())
+		{
+			CharCardModalWindow _card = OpenCharacterCard(1u);
+			_card.OnClickRuneButton();
+			GameObject _equipment = Window("EquipmentWindow");
+			_equipment.GetComponent<TabWindow>()._objectButtonList[0].SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Shows<EquipGridItem>(40) != null);
+			Cell<EquipGridItem>(40).OnClickEquipIcon();
+			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickEquipped();
+			LobbyStart.Find<EquipSlotSelectWindow>().OnClickSlot1();
+			Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>().OnOk();
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(1).GetSlot1() != 0);
+			_equipment.SendMessage("OnClose");
+			CharAbilltySlotInfo _slots = _card.GetComponentInChildren<CharAbilltySlotInfo>();
+			LobbyStart.RunUntil(() => !_slots._objectEmptySlot[0].activeSelf);
+			LobbyStart.TapIcon(_slots, 1);
+			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickUpgrade();
+			EquipUpgradeContain _upgrade = Window("EquipmentUpgradeWindow").GetComponent<EquipUpgradeContain>();
+			EquipUpgradeMainOption _mainOption = _upgrade._objectMainOption.GetComponent<EquipUpgradeMainOption>();
+			string _previewed = _mainOption._labelNextMaxValue[0].text.Trim();
+			_upgrade.OnClickUpGrade();
+			EquipUpgradeResultEffect _result = _upgrade._objectResultEff.GetComponent<EquipUpgradeResultEffect>();
+			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
+
+			Assert.Contains("\"inven_index\":\"1\",\"promote_index\":\"0\",\"slot_type\":\"1\"", _session.Requests("equipGrowUp").Single());
+			Assert.Equal(_previewed, _mainOption._labelCurrentValue[0].text);
+			Assert.Empty(EngineHost.exceptions);
+		}
 	}
 
 	[Fact]
