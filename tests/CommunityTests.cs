@@ -832,7 +832,7 @@ public class CommunityTests
 	/// Another player's card, opened from his chat line's id: it reads his introduction and last access; the player
 	/// thanks him (giveToOthersThanksPoint: one thanks fewer left, his total on the card), invites him, guildless, to
 	/// the player's guild after the yes/no (guildInvitationByUser), and blocks his chat. A friend's card's guild button
-	/// shows the friend's guild.
+	/// shows the friend's guild, whose founder's card asks him as a friend, his request then listed in the sent tab.
 	/// </summary>
 	[Fact]
 	public void AnotherPlayersCardThanksInvitesAndBlocksHim()
@@ -899,6 +899,14 @@ public class CommunityTests
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<GuildInfoModal>() != null && _session.Requests("guildInfoRequest").Exists(_body => _body.Contains("\"guild_index\":\"4\"")));
 			// It lists its members: the friend among them, not the player.
 			LobbyStart.RunUntil(() => LobbyStart.Find<GuildInfoModal>().GetComponentsInChildren<GuildItemUserInfo>().Select(_row => _row._labelname.text).OrderBy(_name => _name, System.StringComparer.Ordinal).SequenceEqual(new[] { "Founder", "rival" }));
+			// Its founder's row opens his card, whose friend button asks him; the sent tab then lists his request beside Loner's.
+			Object.FindObjectsOfType<GuildItemUserInfo>().Single(_row => _row._labelname.text == "Founder").GetComponentInParent<MemberGridItem>().OnClickMemberButton();
+			LobbyStart.RunUntil(() => _info._labelUserName.text == "Founder");
+			_friend.OnClickFriend();
+			LobbyStart.RunUntil(() => _session.Requests("friendAcceptRequest").Count == 2 && _box._labelMent.text == "Friend request sent.");
+			_box.OnOk();
+			GameObject.Find("TabButton3").SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Row("RequestFriendContain", "Founder") != null && Row("RequestFriendContain", "Loner") != null);
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
