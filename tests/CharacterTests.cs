@@ -483,8 +483,9 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(2).GetSlot1() == 0);
 
 			Assert.Contains("\"inven_index\":\"2\",\"slot_type\":\"1\"", _session.Requests("charDetachEquip").Single());
-			// The rune is back in the inventory.
+			// The rune is back in the inventory: rune 1 again, at its index and as it went on.
 			Assert.Equal(_runes, EquipInvenManager.GetCount());
+			Assert.Equal(102345, EquipInvenManager.GetEquipInvenByIndex(1)?.GetCode());
 		}
 	}
 
@@ -877,24 +878,24 @@ public class CharacterTests
 			Assert.False(_upgrade.gameObject.activeSelf);
 			Assert.Empty(EngineHost.exceptions);
 		}
-		// Rune 40 worn: equipped into character 1's first slot from his card, then upgraded from that slot (the request names
-		// the character and the slot), it takes the grade its window previewed.
+		// Rune 3 worn: equipped into character 1's second slot from his card, then upgraded from that slot (the request names
+		// the character and the slot), it takes the grade its window previewed (+8 -> +9).
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			CharCardModalWindow _card = OpenCharacterCard(1u);
 			_card.OnClickRuneButton();
 			GameObject _equipment = Window("EquipmentWindow");
 			_equipment.GetComponent<TabWindow>()._objectButtonList[0].SendMessage("OnPress", true);
-			LobbyStart.RunUntil(() => Shows<EquipGridItem>(40) != null);
-			Cell<EquipGridItem>(40).OnClickEquipIcon();
+			LobbyStart.RunUntil(() => Shows<EquipGridItem>(3) != null);
+			Cell<EquipGridItem>(3).OnClickEquipIcon();
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickEquipped();
-			LobbyStart.Find<EquipSlotSelectWindow>().OnClickSlot1();
+			LobbyStart.Find<EquipSlotSelectWindow>().OnClickSlot2();
 			Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>().OnOk();
-			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(1).GetSlot1() != 0);
+			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(1).GetSlot2() != 0);
 			_equipment.SendMessage("OnClose");
 			CharAbilltySlotInfo _slots = _card.GetComponentInChildren<CharAbilltySlotInfo>();
-			LobbyStart.RunUntil(() => !_slots._objectEmptySlot[0].activeSelf);
-			LobbyStart.TapIcon(_slots, 1);
+			LobbyStart.RunUntil(() => !_slots._objectEmptySlot[1].activeSelf);
+			LobbyStart.TapIcon(_slots, 2);
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickUpgrade();
 			EquipUpgradeContain _upgrade = Window("EquipmentUpgradeWindow").GetComponent<EquipUpgradeContain>();
 			EquipUpgradeMainOption _mainOption = _upgrade._objectMainOption.GetComponent<EquipUpgradeMainOption>();
@@ -903,7 +904,7 @@ public class CharacterTests
 			EquipUpgradeResultEffect _result = _upgrade._objectResultEff.GetComponent<EquipUpgradeResultEffect>();
 			LobbyStart.RunUntil(() => _result._objectOkButton.activeSelf);
 
-			Assert.Contains("\"inven_index\":\"1\",\"promote_index\":\"0\",\"slot_type\":\"1\"", _session.Requests("equipGrowUp").Single());
+			Assert.Contains("\"inven_index\":\"1\",\"promote_index\":\"0\",\"slot_type\":\"2\"", _session.Requests("equipGrowUp").Single());
 			Assert.Equal(_previewed, _mainOption._labelCurrentValue[0].text);
 			Assert.Empty(EngineHost.exceptions);
 		}
