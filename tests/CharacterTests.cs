@@ -721,6 +721,11 @@ public class CharacterTests
 			GameObject _growWindow = Window("EquipmentGrowWindow - Modal");
 			_growWindow.GetComponent<GrowthWindow>().OnClose();
 			Assert.False(_growWindow.activeSelf);
+			// The result's upgrade window previews its next grade's attack above its own.
+			Cell<EquipGridItem>(1).OnClickEquipIcon();
+			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickUpgrade();
+			EquipUpgradeMainOption _mainOption = Window("EquipmentUpgradeWindow").GetComponent<EquipUpgradeContain>()._objectMainOption.GetComponent<EquipUpgradeMainOption>();
+			Assert.Equal("20 21 (▲1)", _mainOption._labelCurrentValue[0].text + _mainOption._labelNextMaxValue[0].text + " " + _mainOption._labelUpgradeValue[0].text);
 		}
 		// Another rune's grade up, in a session of its own (the first took most runes as its materials): rune 14 takes its
 		// result in its place, and the rune that was neither its target nor its material stays as it was.
@@ -873,6 +878,10 @@ public class CharacterTests
 			Assert.Contains("\"inven_index\":\"3\",\"promote_index\":\"0\",\"slot_type\":\"0\"", _session.Requests("equipGrowUp").Last());
 			Assert.Equal(_previewed, _mainOption._labelCurrentValue[0].text);
 			Assert.Equal(_upgraded, EquipInvenManager.GetEquipInvenByIndex(40).GetCode());
+			// Its effect shows the third slot, which +9 opens: unlocked, under the new option's mark.
+			EquipmentUpgradeEffect _effect = _result.GetComponentInChildren<EquipmentUpgradeEffect>();
+			Assert.False(_effect._objectRanOptionList[2].GetComponent<EquipSubGradeIcon>()._objectLock.activeSelf);
+			Assert.Equal(_effect._objectRanOptionList[2].transform, _effect._objectNewOption.transform.parent);
 			_result.OnClose();
 			Assert.False(_upgrade.gameObject.activeSelf);
 			Assert.Empty(EngineHost.exceptions);
