@@ -1392,6 +1392,13 @@ public class CharacterTests
 			_review.OnSubmit();
 			LobbyStart.RunUntil(() => Rows<ReviewGridItem>().Length == 3);
 			Assert.Equal("Guard first, then strike.", Rows<ReviewGridItem>()[1]._labelDocument.text);
+			// A second post is a post of its own: the own posts' tab lists both, the newest first.
+			_review._inputScript.value = "Then strike again.";
+			_review.OnSubmit();
+			LobbyStart.RunUntil(() => Rows<ReviewGridItem>().Length == 4);
+			_review._objectTabTypeButton[1].SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Rows<ReviewGridItem>().Length > 0);
+			Assert.Equal(new[] { "Then strike again.", "Guard first, then strike." }, Rows<ReviewGridItem>().Select(_row => _row._labelDocument.text));
 			_review.GetComponent<ModalWindow>().OnClose();
 
 			// The card's next button shows the next character of the inventory, whom its leader button makes the leader.
