@@ -233,6 +233,18 @@ public class GuildTests
 		}
 	}
 
+	/// <summary>A found guild's row: its info's join and the box's OK; the window opens on My guild, then the info's close.</summary>
+	static void JoinGuild(GuildListGridItem _row)
+	{
+		_row.OnClickInfo();
+		GuildInfoModal _info = null;
+		LobbyStart.RunUntil(() => (_info = Object.FindObjectOfType<GuildInfoModal>()) != null && _info._objectRegistButton.activeSelf);
+		_info.OnClickRegister();
+		LobbyStart.Find<MessageBox>().OnOk();
+		LobbyStart.RunUntil(() => GuildManager.IsGuild() && Object.FindObjectOfType<MyGuild>() != null);
+		_info.GetComponent<ModalWindow>().OnClose();
+	}
+
 	/// <summary>The new guild panel's name and introduction typed, then its create button and the confirmation's OK.</summary>
 	static void CreateGuild(NewGuild _new)
 	{
@@ -251,8 +263,16 @@ public class GuildTests
 			CreateGuild(OpenNewGuild());
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<ShopMoveMessageBox>() != null);
 			Assert.Empty(_session.Requests("guildCreate"));
+			// The free guild 4, which costs nothing, is joined all the same; reopened, the window still holds it.
+			LobbyStart.Find<ShopMoveMessageBox>().OnClose();
+			PressGuildTab((int)GuildWindowMainMenuIndex.GWMMI_FIND_BUTTON);
+			GuildListGridItem _free = null;
+			LobbyStart.RunUntil(() => (_free = Object.FindObjectsOfType<GuildListGridItem>().SingleOrDefault(_row => _row._objectAdmission.activeSelf)) != null);
+			JoinGuild(_free);
+			Assert.Equal("Another", ReopenGuildWindow(_session));
 		}
-		using (Program.Session _session = LobbyStart.Start("noGuild"))
+		// "guildInvitation" is "noGuild" with an invitation: the guild is made all the same.
+		using (Program.Session _session = LobbyStart.Start("guildInvitation"))
 		{
 			NewGuild _new = OpenNewGuild();
 			Assert.Equal(GuildInfoData.GetGuildMarkBasicList().Count, Object.FindObjectsOfType<GuildMarkGridItem>().Length);
@@ -276,6 +296,12 @@ public class GuildTests
 			Assert.Equal(GuildMemberPosition.GMP_MASTER, GuildManager.GetGuildMyInfoPlayerPrefs().GetMemberType());
 			// Reopened, the guild window still holds the made guild as its request sent it.
 			Assert.Equal(new object[] { "Guild", "Hello", GuildAdmissionType.Freedom, 2 }, new object[] { ReopenGuildWindow(_session), LobbyStart.Find<GuildBaseInfoView>()._labelIntroduction.text, GuildManager.GetMyGuildHomeInfo().GetAdmissionType(), GuildManager.GetMyGuildHomeInfo().GetMark() });
+			// The new guild's own row of the guild war rank tab: no rank, no points.
+			PressGuildTab(3);
+			SmallGuildRankingContain _ranking = null;
+			LobbyStart.RunUntil(() => (_ranking = Object.FindObjectOfType<SmallGuildRankingContain>()) != null && _ranking._objectMyGuildItem.activeSelf);
+			SmallGuildRankingGridListItem _own = _ranking._objectMyGuildItem.GetComponent<SmallGuildRankingGridListItem>();
+			Assert.Equal(new[] { "-", "Guild", "0" }, new[] { _own._labelRank.text, _own._labelName.text, _own._labelPoint.text });
 		}
 	}
 
@@ -742,6 +768,9 @@ public class GuildTests
 			_find.SearchOnClick();
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<GuildListGridItem>().Select(_row => _row._labelName.text).SequenceEqual(new[] { "Another" }));
 			Assert.Contains("\"search_name\":\"Another\"", _session.Requests("refreshGuildFindIdList").Last());
+			// The found guild is joined; reopened, the window still holds it.
+			JoinGuild(Object.FindObjectsOfType<GuildListGridItem>().Single());
+			Assert.Equal("Another", ReopenGuildWindow(_session));
 		}
 		// The invitation's Accept joins guild 2, whose list then holds the player as a member: the window opens on his guild.
 		using (Program.Session _session = LobbyStart.Start("guildInvitation"))
