@@ -412,7 +412,7 @@ public class ChallengeTests
 	}
 
 	[Fact]
-	public void PartyRaid_CreatesAPartyFromTheMenu_ShowsItsMembers_AndPlaysItsBattleToTheClear()
+	public void PartyRaid_CreatesAPartyFromTheMenu_ShowsItsMembers_BansOne_AndPlaysItsBattleToTheClear()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
@@ -443,6 +443,17 @@ public class ChallengeTests
 			Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberInfo.activeSelf).Length);
 			// Its empty slots show no name: those shown are its two members'.
 			Assert.Equal(new[] { "local", "rival" }, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberName.activeInHierarchy).Select(_item => LobbyStart.Text(_item._objectMemberName)).OrderBy(_name => _name));
+			// The player leads it: a member is banned after the box's yes (the members asked again).
+			PartyRaidMemberInfoItem _rival = System.Array.Find(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberName.activeInHierarchy && LobbyStart.Text(_item._objectMemberName) == "rival");
+			EngineHost.RunFrames(30);
+			Assert.True(_rival._objectBanButton.activeSelf);
+			_rival.OnClickBanMember();
+			MessageBox _box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
+			Assert.Equal("Remove rival from the party?", _box._labelMent.text);
+			_box.OnOk();
+			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 2);
+			Assert.Contains("\"party_index\":\"101\",\"owner_index\":\"2\"", Assert.Single(_session.Requests("banPartyRaid")));
 
 			int _playCount = UserDataManager.DailyData.GetPartyRaidPlayCount();
 			LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
@@ -488,7 +499,33 @@ public class ChallengeTests
 				LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidData").Count == 2);
 				LobbyStart.UntilAnswered();
 				Assert.Equal(new[] { _sent + "%", "Wave " + new JSONObject(_session.Requests("partyRaidBattleClear")[0]).GetField("end_wave").str }, new[] { LobbyStart.Find<PartyRaidPartyInfoWindow>()._objectProgressRate, LobbyStart.Find<PartyRaidWaveInfo>()._objectWaveCount }.Select(LobbyStart.Text));
+				LobbyStart.Find<PartyRaidPartyInfoWindow>().SendMessage("OnClose");
 			}
+
+			// The listed party, joined by quick join, played with its deck cut to one hero: its clear below full. Past the list's
+			// cool time, the public tab's refresh lists it again, and its row opens it at the progress and wave the clear sent.
+			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickQuickJoinParty();
+			LobbyStart.RunUntil(() => PartyRaidManager.CurrentPartyIndex == 102 && (_buttons = Object.FindObjectOfType<PartyRaidPartyInfoButtonContainer>()) != null && _buttons._objectBattleEnterButton.activeInHierarchy);
+			FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
+			LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
+			BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
+			LobbyStart.CharList(_ready);
+			for (int i = 0; i < 4; i++)
+				LobbyStart.TakeOffFirstHero();
+			LobbyStart.TapWhenOn(_ready._objectMainButtonsByStart);
+			LobbyStart.RunUntil(() => _session.Requests("partyRaidBattleClear").Count == 2, 60f);
+			JSONObject _clear = new JSONObject(_session.Requests("partyRaidBattleClear")[1]);
+			ReturnToLobby();
+			LobbyStart.RunUntil(() => PartyRaidManager.RefreshCoolTime == 0, 20f);
+			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickRefresh();
+			PartyRaidPartyGridItem _listed = null;
+			LobbyStart.RunUntil(() => (_listed = System.Array.Find(LobbyStart.Find<PartyRaidModeWindow>().GetComponentsInChildren<PartyRaidPartyGridItem>(), _row => _row._objectEnable.activeSelf && LobbyStart.Text(_row._objectLevelName) == "Normal")) != null);
+			int _asked = _session.Requests("selectPartyRaidData").Count;
+			_listed.OnClickPartyInfo();
+			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidData").Count == _asked + 1);
+			LobbyStart.UntilAnswered();
+			Assert.InRange(int.Parse(_clear.GetField("progress").str), 0, 99);
+			Assert.Equal(new[] { _clear.GetField("progress").str + "%", "Wave " + _clear.GetField("end_wave").str }, new[] { LobbyStart.Find<PartyRaidPartyInfoWindow>()._objectProgressRate, LobbyStart.Find<PartyRaidWaveInfo>()._objectWaveCount }.Select(LobbyStart.Text));
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
@@ -742,12 +779,12 @@ public class ChallengeTests
 	}
 
 	/// <summary>
-	/// The party raid's hunt info, a tab a level; its public tab: its quick join joins a party, whose window opens; there a member is banned after the
-	/// box's yes (the members asked again), his info opens his card and the damage help names the level's cut line. Then
-	/// the name typed in the tab's search finds that member's party.
+	/// The party raid's hunt info, a tab a level; its public tab: its quick join joins a party, whose window opens; there its
+	/// leader's info opens his card and the damage help names the level's cut line. Then the name typed in the tab's search
+	/// finds that member's party, which the player joins.
 	/// </summary>
 	[Fact]
-	public void PartyRaid_JoinedByQuickJoin_AMemberBanned_AndFoundByAMembersName()
+	public void PartyRaid_JoinedByQuickJoin_AndAMembersPartyFoundByHisNameJoined()
 	{
 		using (Program.Session _session = LobbyStart.Start())
 		{
@@ -793,13 +830,8 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() != null);
 			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
 
-			EngineHost.RunFrames(30);
-			_rival.OnClickBanMember();
-			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy);
-			Assert.Equal("Remove rival from the party?", _box._labelMent.text);
-			_box.OnOk();
-			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 2);
-			Assert.Contains("\"party_index\":\"102\",\"owner_index\":\"2\"", Assert.Single(_session.Requests("banPartyRaid")));
+			// rival leads the party joined: the player has no ban button on him.
+			Assert.False(_rival._objectBanButton.activeSelf);
 
 			// The party's window closed by the back key before the attack asks to leave (the raid window behind it stays); the yes
 			// leaves the party, and the window closes.
@@ -826,6 +858,13 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => _info.gameObject.activeSelf && LobbyStart.Text(_info._objectProgressRate) == "60%");
 			Assert.Contains("\"party_index\":\"103\"", _session.Requests("selectPartyRaidData").Last());
 			Assert.Equal("Normal", LobbyStart.Text(_info._objectDungeonLevel));
+			// Its members are its own, rival leading, the player not among them: its join is sent.
+			LobbyStart.RunUntil(() => Object.FindObjectsOfType<PartyRaidMemberInfoItem>().Count(_item => _item._objectMemberName.activeInHierarchy) == 2);
+			Assert.Equal(new[] { "champion", "rival" }, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberName.activeInHierarchy).Select(_item => LobbyStart.Text(_item._objectMemberName)).OrderBy(_name => _name));
+			LobbyStart.TapWhenOn(LobbyStart.Find<PartyRaidPartyInfoButtonContainer>()._objectJoinButton);
+			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy && _box._labelMent.text == "You have joined the party.");
+			Assert.Contains("\"party_index\":\"103\"", Assert.Single(_session.Requests("joinPartyRaid")));
+			_box.OnOk();
 			EngineHost.RunFrames(10);
 			BackButtonChecker.instance.OnBackClick();
 			Assert.False(_info.gameObject.activeSelf);
