@@ -832,7 +832,8 @@ public class CommunityTests
 	/// Another player's card, opened from his chat line's id: it reads his introduction and last access; the player
 	/// thanks him (giveToOthersThanksPoint: one thanks fewer left, his total on the card), invites him, guildless, to
 	/// the player's guild after the yes/no (guildInvitationByUser), and blocks his chat. A friend's card's guild button
-	/// shows the friend's guild, whose founder's card asks him as a friend, his request then listed in the sent tab.
+	/// shows the friend's guild, whose founder's card asks him as a friend, his request then listed in the sent tab; the friend's
+	/// card removes him and asks him again, his request listed likewise.
 	/// </summary>
 	[Fact]
 	public void AnotherPlayersCardThanksInvitesAndBlocksHim()
@@ -907,6 +908,19 @@ public class CommunityTests
 			_box.OnOk();
 			GameObject.Find("TabButton3").SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => Row("RequestFriendContain", "Founder") != null && Row("RequestFriendContain", "Loner") != null);
+			// The friend's card removes him (friendDelete) and then asks him again; the sent tab lists his request beside Loner's.
+			GameObject.Find("TabButton0").SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Row("MyFriendListContain", "rival") != null);
+			Row("MyFriendListContain", "rival").Button3OnClick();
+			LobbyStart.RunUntil(() => _info._labelUserName.text == "rival" && LobbyStart.Text(_friend._objectButton) == "Remove friend");
+			_friend.OnClickFriend();
+			_box.OnOk();
+			LobbyStart.RunUntil(() => LobbyStart.Text(_friend._objectButton) == "Add friend");
+			_friend.OnClickFriend();
+			LobbyStart.RunUntil(() => _session.Requests("friendAcceptRequest").Count == 3 && _box._labelMent.text == "Friend request sent.");
+			_box.OnOk();
+			GameObject.Find("TabButton3").SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Row("RequestFriendContain", "rival") != null && Row("RequestFriendContain", "Loner") != null);
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
