@@ -302,6 +302,11 @@ public class GuildTests
 			LobbyStart.RunUntil(() => (_ranking = Object.FindObjectOfType<SmallGuildRankingContain>()) != null && _ranking._objectMyGuildItem.activeSelf);
 			SmallGuildRankingGridListItem _own = _ranking._objectMyGuildItem.GetComponent<SmallGuildRankingGridListItem>();
 			Assert.Equal(new[] { "-", "Guild", "0" }, new[] { _own._labelRank.text, _own._labelName.text, _own._labelPoint.text });
+			// Guild 1's row (rank 1) opens its info: its own members, without the player and without guild 2's master.
+			LobbyStart.RunUntil(() => _ranking._objectGrid.GetComponentsInChildren<SmallGuildRankingGridListItem>().Any(_row => _row._labelRank.text == "1"));
+			_ranking._objectGrid.GetComponentsInChildren<SmallGuildRankingGridListItem>().Single(_row => _row._labelRank.text == "1").OnClickInfo();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<GuildInfoModal>()?.GetComponentsInChildren<GuildItemUserInfo>().Length > 0);
+			Assert.Equal(new[] { "Member Master" }, LobbyStart.Find<GuildInfoModal>().GetComponentsInChildren<GuildItemUserInfo>().Select(_row => _row._labelname.text + " " + _row._labelMemberType.text));
 		}
 	}
 
