@@ -32,10 +32,16 @@ namespace Host
 				_slots._objectSlotName[i] = Child(_slots.gameObject, "SlotName" + i, false);
 				Labels(_slots._objectSlotName[i]);
 				_slots._objectSlotName[i].SetActive(false);
-				_slots._objectMainGradeIcon[i] = Child(_slots.gameObject, "MainGradeIcon" + i, false);
+				_slots._objectMainGradeIcon[i] = RuneGradeIcon(Child(_slots.gameObject, "MainGradeIcon" + i, false)).gameObject;
 			}
-			_slots._objectSubGradeIconSlot1 = new GameObject[0];
-			_slots._objectSubGradeIconSlot2 = new GameObject[0];
+			// Each slot's random option icons, one for each of a rune's three random options (the sub code's digits).
+			_slots._objectSubGradeIconSlot1 = new GameObject[3];
+			_slots._objectSubGradeIconSlot2 = new GameObject[3];
+			for (int i = 0; i < 3; i++)
+			{
+				_slots._objectSubGradeIconSlot1[i] = RuneSubGradeIcon(Child(_slots.gameObject, "SubGradeIcon0" + i, false)).gameObject;
+				_slots._objectSubGradeIconSlot2[i] = RuneSubGradeIcon(Child(_slots.gameObject, "SubGradeIcon1" + i, false)).gameObject;
+			}
 			Fill(_slots);
 			Add<FadeEffectRecursive>(_slots.gameObject);
 

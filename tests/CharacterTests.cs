@@ -904,6 +904,8 @@ public class CharacterTests
 			_equipment.SendMessage("OnClose");
 			CharAbilltySlotInfo _slots = _card.GetComponentInChildren<CharAbilltySlotInfo>();
 			LobbyStart.RunUntil(() => !_slots._objectEmptySlot[1].activeSelf);
+			// The card's slot shows the rune's grade and its two open options' icons (the third locked).
+			Assert.Equal(new[] { "Grade 1", "True", "True", "False" }, _slots._objectSubGradeIconSlot2.Select(_icon => _icon.GetComponent<EquipSubGradeSimpleIcon>()._objectIcon.activeSelf.ToString()).Prepend(_slots._objectMainGradeIcon[1].GetComponent<EquipMainGradeIcon>()._labelGradeText.text));
 			LobbyStart.TapIcon(_slots, 2);
 			LobbyStart.Find<CharEquipmentSmallMenu>().OnClickUpgrade();
 			EquipUpgradeContain _upgrade = Window("EquipmentUpgradeWindow").GetComponent<EquipUpgradeContain>();
