@@ -443,7 +443,7 @@ public class ChallengeTests
 			Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberInfo.activeSelf).Length);
 			// Its empty slots show no name: those shown are its two members'.
 			Assert.Equal(new[] { "local", "rival" }, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberName.activeInHierarchy).Select(_item => LobbyStart.Text(_item._objectMemberName)).OrderBy(_name => _name));
-			// The player leads it: a member is banned after the box's yes (the members asked again).
+			// The player leads it: a member is banned after the box's yes (the members asked again, without him).
 			PartyRaidMemberInfoItem _rival = System.Array.Find(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberName.activeInHierarchy && LobbyStart.Text(_item._objectMemberName) == "rival");
 			EngineHost.RunFrames(30);
 			Assert.True(_rival._objectBanButton.activeSelf);
@@ -454,6 +454,8 @@ public class ChallengeTests
 			_box.OnOk();
 			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 2);
 			Assert.Contains("\"party_index\":\"101\",\"owner_index\":\"2\"", Assert.Single(_session.Requests("banPartyRaid")));
+			LobbyStart.UntilAnswered();
+			Assert.Equal(new[] { "local" }, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberName.activeInHierarchy).Select(_item => LobbyStart.Text(_item._objectMemberName)).OrderBy(_name => _name));
 
 			int _playCount = UserDataManager.DailyData.GetPartyRaidPlayCount();
 			LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
@@ -779,7 +781,7 @@ public class ChallengeTests
 	}
 
 	/// <summary>
-	/// The party raid's hunt info, a tab a level; its public tab: its quick join joins a party, whose window opens; there its
+	/// The party raid's hunt info, a tab a level; its public tab: its quick join joins a party, whose window opens listing him; there its
 	/// leader's info opens his card and the damage help names the level's cut line. Then the name typed in the tab's search
 	/// finds that member's party, which the player joins.
 	/// </summary>
@@ -822,6 +824,7 @@ public class ChallengeTests
 			_box.OnOk();
 			PartyRaidMemberInfoItem _rival = null;
 			LobbyStart.RunUntil(() => (_rival = Object.FindObjectsOfType<PartyRaidMemberInfoItem>().FirstOrDefault(_item => _item._objectMemberInfo.activeSelf && LobbyStart.Text(_item._objectMemberName) == "rival")) != null);
+			Assert.Equal(new[] { "local", "rival" }, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberName.activeInHierarchy).Select(_item => LobbyStart.Text(_item._objectMemberName)).OrderBy(_name => _name));
 
 			_rival.OnClickDamageHelp();
 			Assert.Equal("Deal at least 100 damage to earn the party's reward.", LobbyStart.Text(LobbyStart.Find<PartyRaidCutLineDamageTooltip>()._objectHelpText));
@@ -858,13 +861,14 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => _info.gameObject.activeSelf && LobbyStart.Text(_info._objectProgressRate) == "60%");
 			Assert.Contains("\"party_index\":\"103\"", _session.Requests("selectPartyRaidData").Last());
 			Assert.Equal("Normal", LobbyStart.Text(_info._objectDungeonLevel));
-			// Its members are its own, rival leading, the player not among them: its join is sent.
+			// Its members are its own, rival leading, the player not among them: its join is sent, and the party reloaded lists him too.
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<PartyRaidMemberInfoItem>().Count(_item => _item._objectMemberName.activeInHierarchy) == 2);
 			Assert.Equal(new[] { "champion", "rival" }, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberName.activeInHierarchy).Select(_item => LobbyStart.Text(_item._objectMemberName)).OrderBy(_name => _name));
 			LobbyStart.TapWhenOn(LobbyStart.Find<PartyRaidPartyInfoButtonContainer>()._objectJoinButton);
 			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy && _box._labelMent.text == "You have joined the party.");
 			Assert.Contains("\"party_index\":\"103\"", Assert.Single(_session.Requests("joinPartyRaid")));
 			_box.OnOk();
+			LobbyStart.RunUntil(() => System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberName.activeInHierarchy).Select(_item => LobbyStart.Text(_item._objectMemberName)).OrderBy(_name => _name).SequenceEqual(new[] { "champion", "local", "rival" }));
 			EngineHost.RunFrames(10);
 			BackButtonChecker.instance.OnBackClick();
 			Assert.False(_info.gameObject.activeSelf);
