@@ -21,7 +21,7 @@ public class ChallengeTests
 	}
 
 	/// <summary>Scene 7's ready window: once its first second (real time) has passed, the auto deck through its tip's OK, then start; the battle in longer frame steps until the clear request went (its reply follows).</summary>
-	static void PlayBattle(Program.Session _session, string _clearEndpoint)
+	internal static void PlayBattle(Program.Session _session, string _clearEndpoint)
 	{
 		BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
 		Assert.NotEqual(0, BattlePlayManager.GetOwnerPlayData().GetDeckCharDataCount(true));
@@ -30,7 +30,7 @@ public class ChallengeTests
 	}
 
 	/// <summary>The battle's result window once it shows, its OK, then the lobby's frames until the level change is over.</summary>
-	static void ReturnToLobby()
+	internal static void ReturnToLobby()
 	{
 		LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
 		EngineHost.RunFrames(30);
@@ -503,12 +503,14 @@ public class ChallengeTests
 			}
 
 			// The listed party, joined by quick join, played with its deck cut to one hero: its clear below full. Past the list's
-			// cool time, the public tab's refresh lists it again, and its row opens it at the progress and wave the clear sent.
+			// cool time, the public tab's refresh lists it again at the progress its clear sent, and its row opens it at that progress and wave.
 			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickQuickJoinParty();
 			LobbyStart.RunUntil(() => PartyRaidManager.CurrentPartyIndex == 102 && (_buttons = Object.FindObjectOfType<PartyRaidPartyInfoButtonContainer>()) != null && _buttons._objectBattleEnterButton.activeInHierarchy);
 			FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
 			LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
 			BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
+			// Its enemies' health left is the progress its ready screen reads, as a clear computes it.
+			Assert.Equal(LobbyStart.Text(LobbyStart.Find<GameWidgetPartyRaid>()._objectProgressRate), PartyRaidData.GetProgressRate(BattlePlayManager.GetPartyInvenBasic(), BattlePlayManager.GetEnemyBattleCharList().Where(_enemy => _enemy != null && _enemy.GetChar() != null).Sum(_enemy => (int)_enemy.GetTotalStat().GetCurrentHealth())) + "%");
 			LobbyStart.CharList(_ready);
 			for (int i = 0; i < 4; i++)
 				LobbyStart.TakeOffFirstHero();
@@ -520,6 +522,7 @@ public class ChallengeTests
 			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickRefresh();
 			PartyRaidPartyGridItem _listed = null;
 			LobbyStart.RunUntil(() => (_listed = System.Array.Find(LobbyStart.Find<PartyRaidModeWindow>().GetComponentsInChildren<PartyRaidPartyGridItem>(), _row => _row._objectEnable.activeSelf && LobbyStart.Text(_row._objectLevelName) == "Normal")) != null);
+			Assert.Equal(_clear.GetField("progress").str + "%", LobbyStart.Text(_listed._objectProgressRate));
 			int _asked = _session.Requests("selectPartyRaidData").Count;
 			_listed.OnClickPartyInfo();
 			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidData").Count == _asked + 1);
@@ -853,10 +856,11 @@ public class ChallengeTests
 			Assert.Contains("\"user_id\":\"rival\"", Assert.Single(_session.Requests("partyRaidUserNameSearch")));
 			PartyRaidPartyGridItem _found = null;
 			LobbyStart.RunUntil(() => (_found = Object.FindObjectsOfType<PartyRaidPartyGridItem>().FirstOrDefault(_row => _row._objectEnable.activeSelf && LobbyStart.Text(_row._objectProgressRate) == "60%")) != null);
-			// The found party, which the player did not make, opens on its own level and progress.
+			// The found party, which the player did not make, opens on its own level and progress, which its enemies' health left computes.
 			_found.OnClickPartyInfo();
 			LobbyStart.RunUntil(() => _info.gameObject.activeSelf && LobbyStart.Text(_info._objectProgressRate) == "60%");
 			Assert.Contains("\"party_index\":\"103\"", _session.Requests("selectPartyRaidData").Last());
+			Assert.Equal(LobbyStart.Text(_info._objectProgressRate), PartyRaidData.GetProgressRate(PartyRaidManager.GetJoinablePartyInvenBasic(103), PartyRaidManager.GetJoinablePartyInvenBasic(103).EnemyHpList.Sum(_enemy => _enemy._health)) + "%");
 			Assert.Equal("Normal", LobbyStart.Text(_info._objectDungeonLevel));
 			// Its members are its own, rival leading, the player not among them: its join is sent.
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<PartyRaidMemberInfoItem>().Count(_item => _item._objectMemberName.activeInHierarchy) == 2);

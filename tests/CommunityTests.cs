@@ -670,6 +670,14 @@ public class CommunityTests
 			LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_PARTY_RAID);
 			Assert.Contains("\"party_index\":\"101\"", Assert.Single(_session.Requests("partyRaidEnter")));
+			// Its clear played, the invitation reopens the party as the clear left it.
+			ChallengeTests.PlayBattle(_session, "partyRaidBattleClear");
+			ChallengeTests.ReturnToLobby();
+			GameObject.Find("ChannelButton").SendMessage("OnClick");
+			Link(LobbyStart.Find<ChannelWindow>(), false).OnLinkItemButtonClick();
+			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidData").Count == 4);
+			LobbyStart.UntilAnswered();
+			Assert.Equal(new JSONObject(_session.Requests("partyRaidBattleClear")[0]).GetField("progress").str + "%", LobbyStart.Text(LobbyStart.Find<PartyRaidPartyInfoWindow>()._objectProgressRate));
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
