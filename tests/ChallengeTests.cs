@@ -273,7 +273,7 @@ public class ChallengeTests
 			DevilCastleTopUserInfo _topUser = LobbyStart.Find<DevilCastleTopUserInfo>();
 			LobbyStart.RunUntil(() => _topUser._objectTopUserInfo.activeSelf);
 			_topUser.OnClickUserInfo();
-			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() != null);
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PlayerInfoCardWindow>() != null && _session.Requests("selectOtherUserData").Count > 0);
 			Assert.Contains("\"user_index\":\"2\"", _session.Requests("selectOtherUserData").Last());
 			LobbyStart.Find<PlayerInfoCardWindow>().GetComponent<ModalWindow>().OnClose();
 			DevilCastleDeckCharIconButton[] _deckIcons = _topUser.GetComponentsInChildren<DevilCastleDeckCharIconButton>();
