@@ -785,8 +785,8 @@ public class ChallengeTests
 
 	/// <summary>
 	/// The party raid's hunt info, a tab a level; its public tab: its quick join joins a party, whose window opens listing him; there its
-	/// leader's info opens his card and the damage help names the level's cut line. Then the name typed in the tab's search
-	/// finds that member's party, which the player joins.
+	/// leader's info opens his card and the damage help names the level's cut line; joined again and cleared in full, it leaves the
+	/// list. Then the name typed in the tab's search finds that member's party, which the player joins.
 	/// </summary>
 	[Fact]
 	public void PartyRaid_JoinedByQuickJoin_AndAMembersPartyFoundByHisNameJoined()
@@ -853,6 +853,25 @@ public class ChallengeTests
 			Assert.Equal(0u, PartyRaidManager.CurrentPartyIndex);
 			_box.OnOk();
 
+			// Joined again and played with its whole deck, the party is cleared in full: an ended party is no party to join, and
+			// past the list's cool time the refresh lists it no more.
+			_public.OnClickQuickJoinParty();
+			PartyRaidPartyInfoButtonContainer _buttons = null;
+			LobbyStart.RunUntil(() => PartyRaidManager.CurrentPartyIndex == 102 && (_buttons = Object.FindObjectOfType<PartyRaidPartyInfoButtonContainer>()) != null && _buttons._objectBattleEnterButton.activeInHierarchy);
+			_box.OnOk();
+			LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
+			PlayBattle(_session, "partyRaidBattleClear");
+			Assert.Equal("100", new JSONObject(_session.Requests("partyRaidBattleClear").Single()).GetField("progress").str);
+			ReturnToLobby();
+			LobbyStart.RunUntil(() => PartyRaidManager.RefreshCoolTime == 0, 20f);
+			int _lists = _session.Requests("selectPartyRaidDataList").Count;
+			(_public = LobbyStart.Find<PartyRaidPublicTabContain>()).OnClickRefresh();
+			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidDataList").Count == _lists + 1);
+			LobbyStart.UntilAnswered();
+			Assert.DoesNotContain(LobbyStart.Find<PartyRaidModeWindow>().GetComponentsInChildren<PartyRaidPartyGridItem>(), _row => _row._objectEnable.activeSelf);
+			_info = FindObjectManager.instance.GetObject("PartyRaidPartyInfoWindow").GetComponent<PartyRaidPartyInfoWindow>();
+			_box = FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>();
+
 			_public._input.value = "rival";
 			_public.OnClickSearch();
 			LobbyStart.RunUntil(() => PartyRaidManager.GetJoinablePartyInvenBasicList().Count == 1 && PartyRaidManager.GetJoinablePartyInvenBasicList()[0].Index == 103);
@@ -880,7 +899,7 @@ public class ChallengeTests
 			// The hunt info opened again: each tab shows its level's enemies, in any order of taps.
 			LobbyStart.Find<PartyRaidModeWindow>().OnClickRaidInfo();
 			EngineHost.RunFrames(5);
-			Assert.Equal(new[] { 15, 12, 9, 12 }, HuntInfoEnemies(_hunt, 3, 2, 1, 2));
+			Assert.Equal(new[] { 15, 12, 9, 12 }, HuntInfoEnemies(LobbyStart.Find<PartyRaidHuntInfoWindow>(), 3, 2, 1, 2));
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
