@@ -398,6 +398,12 @@ public class ChallengeTests
 		}
 	}
 
+	/// <summary>The names that the party window's member slots show, in order.</summary>
+	static IOrderedEnumerable<string> MemberNames()
+	{
+		return System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberName.activeInHierarchy).Select(_item => LobbyStart.Text(_item._objectMemberName)).OrderBy(_name => _name);
+	}
+
 	/// <summary>
 	/// The party raid's entry, its public tab asking for the list (no refresh cool time runs at a test's start); then frames
 	/// until the list's party shows. Returns a clock started before the list was asked (the new cool time starts at its reply,
@@ -442,7 +448,7 @@ public class ChallengeTests
 			Assert.Single(_session.Requests("selectPartyRaidUserDataList"));
 			Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberInfo.activeSelf).Length);
 			// Its empty slots show no name: those shown are its two members'.
-			Assert.Equal(new[] { "local", "rival" }, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberName.activeInHierarchy).Select(_item => LobbyStart.Text(_item._objectMemberName)).OrderBy(_name => _name));
+			Assert.Equal(new[] { "local", "rival" }, MemberNames());
 			// The player leads it: a member is banned after the box's yes (the members asked again, without him).
 			PartyRaidMemberInfoItem _rival = System.Array.Find(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberName.activeInHierarchy && LobbyStart.Text(_item._objectMemberName) == "rival");
 			EngineHost.RunFrames(30);
@@ -455,7 +461,7 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidUserDataList").Count == 2);
 			Assert.Contains("\"party_index\":\"101\",\"owner_index\":\"2\"", Assert.Single(_session.Requests("banPartyRaid")));
 			LobbyStart.UntilAnswered();
-			Assert.Equal(new[] { "local" }, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberName.activeInHierarchy).Select(_item => LobbyStart.Text(_item._objectMemberName)).OrderBy(_name => _name));
+			Assert.Equal(new[] { "local" }, MemberNames());
 
 			int _playCount = UserDataManager.DailyData.GetPartyRaidPlayCount();
 			LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
@@ -827,7 +833,7 @@ public class ChallengeTests
 			_box.OnOk();
 			PartyRaidMemberInfoItem _rival = null;
 			LobbyStart.RunUntil(() => (_rival = Object.FindObjectsOfType<PartyRaidMemberInfoItem>().FirstOrDefault(_item => _item._objectMemberInfo.activeSelf && LobbyStart.Text(_item._objectMemberName) == "rival")) != null);
-			Assert.Equal(new[] { "local", "rival" }, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberName.activeInHierarchy).Select(_item => LobbyStart.Text(_item._objectMemberName)).OrderBy(_name => _name));
+			Assert.Equal(new[] { "local", "rival" }, MemberNames());
 
 			_rival.OnClickDamageHelp();
 			Assert.Equal("Deal at least 100 damage to earn the party's reward.", LobbyStart.Text(LobbyStart.Find<PartyRaidCutLineDamageTooltip>()._objectHelpText));
@@ -886,12 +892,12 @@ public class ChallengeTests
 			Assert.Equal("Normal", LobbyStart.Text(_info._objectDungeonLevel));
 			// Its members are its own, rival leading, the player not among them: its join is sent, and the party reloaded lists him too.
 			LobbyStart.RunUntil(() => Object.FindObjectsOfType<PartyRaidMemberInfoItem>().Count(_item => _item._objectMemberName.activeInHierarchy) == 2);
-			Assert.Equal(new[] { "champion", "rival" }, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberName.activeInHierarchy).Select(_item => LobbyStart.Text(_item._objectMemberName)).OrderBy(_name => _name));
+			Assert.Equal(new[] { "champion", "rival" }, MemberNames());
 			LobbyStart.TapWhenOn(LobbyStart.Find<PartyRaidPartyInfoButtonContainer>()._objectJoinButton);
 			LobbyStart.RunUntil(() => _box.gameObject.activeInHierarchy && _box._labelMent.text == "You have joined the party.");
 			Assert.Contains("\"party_index\":\"103\"", Assert.Single(_session.Requests("joinPartyRaid")));
 			_box.OnOk();
-			LobbyStart.RunUntil(() => System.Array.FindAll(Object.FindObjectsOfType<PartyRaidMemberInfoItem>(), _item => _item._objectMemberName.activeInHierarchy).Select(_item => LobbyStart.Text(_item._objectMemberName)).OrderBy(_name => _name).SequenceEqual(new[] { "champion", "local", "rival" }));
+			LobbyStart.RunUntil(() => MemberNames().SequenceEqual(new[] { "champion", "local", "rival" }));
 			EngineHost.RunFrames(10);
 			BackButtonChecker.instance.OnBackClick();
 			Assert.False(_info.gameObject.activeSelf);
