@@ -398,6 +398,16 @@ public class ChallengeTests
 		}
 	}
 
+	/// <summary>The public tab's quick join (party 102), the join's box closed, then its window's battle entry.</summary>
+	static void QuickJoinAndEnter()
+	{
+		LobbyStart.Find<PartyRaidPublicTabContain>().OnClickQuickJoinParty();
+		PartyRaidPartyInfoButtonContainer _buttons = null;
+		LobbyStart.RunUntil(() => PartyRaidManager.CurrentPartyIndex == 102 && (_buttons = Object.FindObjectOfType<PartyRaidPartyInfoButtonContainer>()) != null && _buttons._objectBattleEnterButton.activeInHierarchy);
+		FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
+		LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
+	}
+
 	/// <summary>The names that the party window's member slots show, in order.</summary>
 	static IOrderedEnumerable<string> MemberNames()
 	{
@@ -512,10 +522,7 @@ public class ChallengeTests
 
 			// The listed party, joined by quick join, played with its deck cut to one hero: its clear below full. Past the list's
 			// cool time, the public tab's refresh lists it again at the progress its clear sent, and its row opens it at that progress and wave.
-			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickQuickJoinParty();
-			LobbyStart.RunUntil(() => PartyRaidManager.CurrentPartyIndex == 102 && (_buttons = Object.FindObjectOfType<PartyRaidPartyInfoButtonContainer>()) != null && _buttons._objectBattleEnterButton.activeInHierarchy);
-			FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
-			LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
+			QuickJoinAndEnter();
 			BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
 			// Its enemies' health left is the progress its ready screen reads, as a clear computes it.
 			Assert.Equal(LobbyStart.Text(LobbyStart.Find<GameWidgetPartyRaid>()._objectProgressRate), PartyRaidData.GetProgressRate(BattlePlayManager.GetPartyInvenBasic(), BattlePlayManager.GetEnemyBattleCharList().Where(_enemy => _enemy != null && _enemy.GetChar() != null).Sum(_enemy => (int)_enemy.GetTotalStat().GetCurrentHealth())) + "%");
@@ -861,11 +868,7 @@ public class ChallengeTests
 
 			// Joined again and played with its whole deck, the party is cleared in full: an ended party is no party to join, and
 			// past the list's cool time the refresh lists it no more.
-			_public.OnClickQuickJoinParty();
-			PartyRaidPartyInfoButtonContainer _buttons = null;
-			LobbyStart.RunUntil(() => PartyRaidManager.CurrentPartyIndex == 102 && (_buttons = Object.FindObjectOfType<PartyRaidPartyInfoButtonContainer>()) != null && _buttons._objectBattleEnterButton.activeInHierarchy);
-			_box.OnOk();
-			LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
+			QuickJoinAndEnter();
 			PlayBattle(_session, "partyRaidBattleClear");
 			Assert.Equal("100", new JSONObject(_session.Requests("partyRaidBattleClear").Single()).GetField("progress").str);
 			ReturnToLobby();
