@@ -1091,6 +1091,8 @@ public class CharacterTests
 			int _evolvable = CharInvenManager.GetCharInvenByIndex(5).GetCode();
 			// The card's awakening panel shows the awakened form's icon, whose tap opens that form's card (1092's violet stars).
 			CharCardModalWindow _card = OpenCharacterCard(30u);
+			// Its evolution panel: a limit hero takes no next form (his next code is his awakened form) and is not at his max evolution.
+			Assert.Equal("No further evolution in this form", LobbyStart.Text(_card.GetComponentInChildren<CharAbilltyEvolutionInfo>()._objectComplete));
 			// Its costume panel counts its own looks: its base look, worn.
 			Assert.Equal("1/1", LobbyStart.Text(_card.GetComponentInChildren<CharCostumeInfo>()._costumeCount));
 			CharAilltyAwakenInfo _awakenInfo = _card.GetComponentInChildren<CharAilltyAwakenInfo>();
