@@ -256,6 +256,12 @@ namespace Host
 			Fill(_script);
 			// A row's card button asks the grid's object for the player's card.
 			PlayerCard(_grid.gameObject);
+			MyFriendListContain _mine = _script as MyFriendListContain;
+			if (_mine != null)
+			{
+				// The friends tab's no-friend label takes its text (SetText) while the list is empty.
+				Labels(_mine._nullLabel);
+			}
 			FindFriendContain _find = _script as FindFriendContain;
 			if (_find != null)
 			{

@@ -842,7 +842,7 @@ public class CommunityTests
 	/// thanks him (giveToOthersThanksPoint: one thanks fewer left, his total on the card), invites him, guildless, to
 	/// the player's guild after the yes/no (guildInvitationByUser), and blocks his chat. A friend's card's guild button
 	/// shows the friend's guild, whose founder's card asks him as a friend, his request then listed in the sent tab; the friend's
-	/// card removes him and asks him again, his request listed likewise.
+	/// card removes him and asks him again, his request listed likewise, and the friends tab, reloaded, lists him no more.
 	/// </summary>
 	[Fact]
 	public void AnotherPlayersCardThanksInvitesAndBlocksHim()
@@ -930,6 +930,10 @@ public class CommunityTests
 			_box.OnOk();
 			GameObject.Find("TabButton3").SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => Row("RequestFriendContain", "rival") != null && Row("RequestFriendContain", "Loner") != null);
+			// The friends tab, reloaded, lists him no more: the player has no friend left.
+			GameObject.Find("TabButton0").SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => LobbyStart.Find<MyFriendListContain>()._nullLabel.activeSelf && LobbyStart.Text(LobbyStart.Find<MyFriendListContain>()._nullLabel) == "No friends to show.");
+			Assert.Null(Row("MyFriendListContain", "rival"));
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
