@@ -521,7 +521,8 @@ public class ChallengeTests
 			}
 
 			// The listed party, joined by quick join, played with its deck cut to one hero: its clear below full. Past the list's
-			// cool time, the public tab's refresh lists it again at the progress its clear sent, and its row opens it at that progress and wave.
+			// cool time, the public tab's refresh lists it again at the progress its clear sent, counting him among its members, and its row
+			// opens it at that progress and wave.
 			QuickJoinAndEnter();
 			BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
 			// Its enemies' health left is the progress its ready screen reads, as a clear computes it.
@@ -538,6 +539,7 @@ public class ChallengeTests
 			PartyRaidPartyGridItem _listed = null;
 			LobbyStart.RunUntil(() => (_listed = System.Array.Find(LobbyStart.Find<PartyRaidModeWindow>().GetComponentsInChildren<PartyRaidPartyGridItem>(), _row => _row._objectEnable.activeSelf && LobbyStart.Text(_row._objectLevelName) == "Normal")) != null);
 			Assert.Equal(_clear.GetField("progress").str + "%", LobbyStart.Text(_listed._objectProgressRate));
+			Assert.Equal("2/4", LobbyStart.Text(_listed._objectMemberCount));
 			int _asked = _session.Requests("selectPartyRaidData").Count;
 			_listed.OnClickPartyInfo();
 			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidData").Count == _asked + 1);
