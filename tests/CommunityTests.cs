@@ -342,6 +342,12 @@ public class CommunityTests
 			LobbyStart.RunUntil(() => !FriendManager.IsFriend(3));
 			Assert.True(FriendManager.IsFriend(2));
 			Assert.Equal(FriendInfoData.Data._friendMaxDeleteOneDay - 1, UserDataManager.DailyData.GetDeleteFriendCount());
+			// The friends tab, reloaded (the sent tab, then it again), lists him no more: "rival" alone.
+			GameObject.Find("TabButton3").SendMessage("OnPress", true);
+			GameObject.Find("TabButton0").SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Row("MyFriendListContain") != null && _session.Requests("selectFriendList").Count == 4);
+			Assert.Null(Row("MyFriendListContain", "champion"));
+			Assert.Equal("Friends 1", LobbyStart.Find<MyFriendListContain>()._friendCount.text);
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
