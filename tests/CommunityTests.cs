@@ -311,6 +311,11 @@ public class CommunityTests
 			Row("AcceptFriendContain", "champion").Button1OnClick();
 			LobbyStart.RunUntil(() => FriendManager.IsFriend(3) && Row("AcceptFriendContain", "champion") == null);
 			Assert.Contains("\"301\"", _session.Requests("friendRequestOK")[0]);
+			// The tab reloaded (another tab, then it again), the accepted request is listed no more.
+			GameObject.Find("TabButton3").SendMessage("OnPress", true);
+			GameObject.Find("TabButton2").SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Row("AcceptFriendContain", "Elder") != null);
+			Assert.Null(Row("AcceptFriendContain", "champion"));
 			Row("AcceptFriendContain", "Elder").Button2OnClick();
 			LobbyStart.RunUntil(() => Row("AcceptFriendContain", "Elder") == null);
 			Assert.NotNull(Row("AcceptFriendContain", "Newcomer"));
