@@ -802,6 +802,7 @@ public class ChallengeTests
 	/// The party raid's hunt info, a tab a level; its public tab: its quick join joins a party, whose window opens listing him; there its
 	/// leader's info opens his card and the damage help names the level's cut line; joined again and cleared in full, it leaves the
 	/// list. Then the name typed in the tab's search finds that member's party, which the player joins.
+	/// Cleared by him below full, it is found again counting him, at its clear's progress.
 	/// </summary>
 	[Fact]
 	public void PartyRaid_JoinedByQuickJoin_AndAMembersPartyFoundByHisNameJoined()
@@ -906,6 +907,27 @@ public class ChallengeTests
 			EngineHost.RunFrames(10);
 			BackButtonChecker.instance.OnBackClick();
 			Assert.False(_info.gameObject.activeSelf);
+			// His party, hidden from the lists while current, opens past the list's cool time from its refresh; played with his deck
+			// cut to one hero, it is cleared below full, and the search finds it counting him at the progress its clear sent.
+			LobbyStart.RunUntil(() => PartyRaidManager.RefreshCoolTime == 0, 20f);
+			_public.OnClickRefresh();
+			PartyRaidPartyInfoButtonContainer _buttons = null;
+			LobbyStart.RunUntil(() => (_buttons = Object.FindObjectOfType<PartyRaidPartyInfoButtonContainer>()) != null && _buttons._objectBattleEnterButton.activeInHierarchy);
+			LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
+			BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
+			LobbyStart.CharList(_ready);
+			for (int i = 0; i < 4; i++)
+				LobbyStart.TakeOffFirstHero();
+			LobbyStart.TapWhenOn(_ready._objectMainButtonsByStart);
+			LobbyStart.RunUntil(() => _session.Requests("partyRaidBattleClear").Count == 2, 60f);
+			ReturnToLobby();
+			LobbyStart.UntilAnswered();
+			(_public = LobbyStart.Find<PartyRaidPublicTabContain>())._input.value = "rival";
+			_public.OnClickSearch();
+			LobbyStart.RunUntil(() => _session.Requests("partyRaidUserNameSearch").Count == 2);
+			LobbyStart.UntilAnswered();
+			_found = System.Array.Find(LobbyStart.Find<PartyRaidModeWindow>().GetComponentsInChildren<PartyRaidPartyGridItem>(), _row => _row._objectEnable.activeSelf);
+			Assert.Equal(new[] { new JSONObject(_session.Requests("partyRaidBattleClear")[1]).GetField("progress").str + "%", "3/4" }, new[] { _found._objectProgressRate, _found._objectMemberCount }.Select(LobbyStart.Text));
 
 			// The hunt info opened again: each tab shows its level's enemies, in any order of taps.
 			LobbyStart.Find<PartyRaidModeWindow>().OnClickRaidInfo();
