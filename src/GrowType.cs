@@ -22,8 +22,8 @@ public enum GrowType
     GT_NO_GROW = GT_STUFF,
     /// <summary>CharacterViewer.SetBattleCharData's window line shows it gold beside the complete one: awakening open.</summary>
     GT_GROW_AVAILABLE = GT_AWAKEN,
-    /// <summary>CharAilltyAwakenInfo.SetCharIcon looks up the awakened character by it.</summary>
-    GT_GROW_COMPLETE = GT_AWAKEN_COMPLETE,
+    /// <summary>The gold form that awakens: CharAilltyAwakenInfo.SetCharIcon compares it with the awakened one (an awakened character has none: "Awakening complete"), and CharacterViewer.SetBattleCharData draws it gold.</summary>
+    GT_GROW_COMPLETE = GT_AWAKEN,
     /// <summary>SkillUseCharListItem.SetSkillIcon reads it apart from the grown ones; the readers that skip growth (CharCardModalWindow, SortUtil: _growType &lt; 0) take negative types: the next below GT_EVOLUTION_STUFF.</summary>
     GT_NPC = -6
 }

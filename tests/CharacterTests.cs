@@ -1127,17 +1127,12 @@ public class CharacterTests
 			// The effect shows the character before and after, and the awakened skill's buff icon.
 			GrowEffectWakeup _effect = LobbyStart.Find<GrowEffectWakeup>();
 			Assert.True(_effect._awakenSkillIconParnet.GetChild(0).gameObject.activeInHierarchy);
-			// Awakening the awakened character again shows the awakening's message box with its costs (the gold row after the materials).
-			Window("CharCardWindow").GetComponent<CharCardModalWindow>().OnAwakenClick();
-			CharNotAwakenMessage _box = Window("AwakenMessageBox").GetComponent<CharNotAwakenMessage>();
-			Assert.True(_box.gameObject.activeSelf);
-			int _rows = _box._requireResourceList.Count;
-			// A material's owned count is the resource's held.
-			Assert.Contains(ItemInvenManager.GetItemInvenCountByCode(1, _box._requireResourceList[0]._code).ToString(), _box.ItemOwnCount[0].GetComponent<UILabel>().text);
-			Assert.True(_box.ItemName[_rows].activeSelf);
-			// The gold row's name, needed and owned counts read their texts.
-			Assert.All(new[] { _box.ItemName[_rows], _box.ItemCount[_rows], _box.ItemOwnCount[_rows] }, _label => Assert.DoesNotContain("None Code", _label.GetComponent<UILabel>().text));
-			Assert.Single(_session.Requests("charGrowsUp"));
+			// Its close and the grow window's close tap bring the card back: its awakening panel reads the awakening complete, with
+			// no forms to compare.
+			_effect.OnClose();
+			LobbyStart.Find<GrowthWindow>().GetComponent<ModalWindow>().OnClose();
+			Assert.Equal("Awakening complete", LobbyStart.Text(_awakenInfo._objectComplete));
+			Assert.False(_awakenInfo._objectIconContain.activeSelf);
 		}
 	}
 
