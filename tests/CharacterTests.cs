@@ -461,11 +461,11 @@ public class CharacterTests
 			Assert.Equal(102345, CharInvenManager.GetCharInvenByIndex(2).GetSlot1());
 			// Its next character button shows the runes of the character after him in the list (its count reads the place), its
 			// previous button those of the character before.
-			Assert.Equal("4/11", _equipment._labelInvenCount.text);
+			Assert.Equal("5/12", _equipment._labelInvenCount.text);
 			LobbyStart.TapWhenOn(_equipment._objectInvenSelectNext);
-			Assert.Equal("5/11", _equipment._labelInvenCount.text);
+			Assert.Equal("6/12", _equipment._labelInvenCount.text);
 			LobbyStart.TapWhenOn(_equipment._objectInvenSelectPrev);
-			Assert.Equal("4/11", _equipment._labelInvenCount.text);
+			Assert.Equal("5/12", _equipment._labelInvenCount.text);
 			// The equipment window closes by its own close tap; the character's rune slot opens the rune's card, whose menu takes it off.
 			_equipment.SendMessage("OnClose");
 			Assert.False(_equipment.gameObject.activeSelf);
@@ -1089,13 +1089,31 @@ public class CharacterTests
 		using (Program.Session _session = LobbyStart.Start())
 		{
 			int _evolvable = CharInvenManager.GetCharInvenByIndex(5).GetCode();
-			// The card's awakening panel shows the awakened form's icon, whose tap opens that form's card (1092's violet stars).
-			CharCardModalWindow _card = OpenCharacterCard(30u);
-			// Its evolution panel: a limit hero takes no next form (his next code is his awakened form) and is not at his max evolution.
-			Assert.Equal("No further evolution in this form", LobbyStart.Text(_card.GetComponentInChildren<CharAbilltyEvolutionInfo>()._objectComplete));
+			// The knight before his gold form (hero 31, 1090): his card's awakening panel compares that form with the awakened one,
+			// and its awaken button shows the awakening's message box with its costs (the gold row after the materials).
+			CharCardModalWindow _card = OpenCharacterCard(31u);
+			CharAilltyAwakenInfo _awakenInfo = _card.GetComponentInChildren<CharAilltyAwakenInfo>();
+			Assert.Equal(new[] { "icon_star_gold5", "icon_star_violet5" }, new[] { _awakenInfo._spriteCurrentStar.spriteName, _awakenInfo._spriteNextStar.spriteName });
+			Assert.True(_awakenInfo._objectButton.activeInHierarchy);
+			_awakenInfo._objectButton.SendMessage("OnClick");
+			CharNotAwakenMessage _box = Window("AwakenMessageBox").GetComponent<CharNotAwakenMessage>();
+			Assert.True(_box.gameObject.activeSelf);
+			int _rows = _box._requireResourceList.Count;
+			// A material's owned count is the resource's held.
+			Assert.Contains(ItemInvenManager.GetItemInvenCountByCode(1, _box._requireResourceList[0]._code).ToString(), _box.ItemOwnCount[0].GetComponent<UILabel>().text);
+			Assert.True(_box.ItemName[_rows].activeSelf);
+			// The gold row's name, needed and owned counts read their texts.
+			Assert.All(new[] { _box.ItemName[_rows], _box.ItemCount[_rows], _box.ItemOwnCount[_rows] }, _label => Assert.DoesNotContain("None Code", _label.GetComponent<UILabel>().text));
+			_card.GetComponent<ModalWindow>().OnClose();
+			// Hero 30's card's awakening panel shows the awakened form's icon, whose tap opens that form's card (1092's violet stars).
+			Cell<CharInventoryGridItem>(30).OnClickCharIcon();
+			// Its evolution panel: a limit hero takes no next form (his next code is his awakened form) and is not at his max evolution;
+			// no evolve button stays from the card before.
+			CharAbilltyEvolutionInfo _evolutionInfo = _card.GetComponentInChildren<CharAbilltyEvolutionInfo>();
+			Assert.Equal("No further evolution in this form", LobbyStart.Text(_evolutionInfo._objectComplete));
+			Assert.False(_evolutionInfo._objectButton.activeInHierarchy);
 			// Its costume panel counts its own looks: its base look, worn.
 			Assert.Equal("1/1", LobbyStart.Text(_card.GetComponentInChildren<CharCostumeInfo>()._costumeCount));
-			CharAilltyAwakenInfo _awakenInfo = _card.GetComponentInChildren<CharAilltyAwakenInfo>();
 			Assert.True(_awakenInfo._objectIconAwaken.activeInHierarchy);
 			_awakenInfo._objectIconAwaken.SendMessage("OnClick");
 			GameObject _formCard = Window("CharCardSimpleWindow");
@@ -1128,11 +1146,11 @@ public class CharacterTests
 			GrowEffectWakeup _effect = LobbyStart.Find<GrowEffectWakeup>();
 			Assert.True(_effect._awakenSkillIconParnet.GetChild(0).gameObject.activeInHierarchy);
 			// Its close and the grow window's close tap bring the card back: its awakening panel reads the awakening complete, with
-			// no forms to compare.
+			// no forms to compare and no awaken button.
 			_effect.OnClose();
 			LobbyStart.Find<GrowthWindow>().GetComponent<ModalWindow>().OnClose();
 			Assert.Equal("Awakening complete", LobbyStart.Text(_awakenInfo._objectComplete));
-			Assert.False(_awakenInfo._objectIconContain.activeSelf);
+			Assert.False(_awakenInfo._objectIconContain.activeSelf || _awakenInfo._objectButton.activeInHierarchy);
 		}
 	}
 
