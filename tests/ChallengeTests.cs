@@ -408,6 +408,17 @@ public class ChallengeTests
 		LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
 	}
 
+	/// <summary>The party raid's ready screen played with its deck cut to one hero, which clears below full: the second clear sent.</summary>
+	static JSONObject ClearWithOneHero(Program.Session _session, BattleReadyExtendWindow _ready)
+	{
+		LobbyStart.CharList(_ready);
+		for (int i = 0; i < 4; i++)
+			LobbyStart.TakeOffFirstHero();
+		LobbyStart.TapWhenOn(_ready._objectMainButtonsByStart);
+		LobbyStart.RunUntil(() => _session.Requests("partyRaidBattleClear").Count == 2, 60f);
+		return new JSONObject(_session.Requests("partyRaidBattleClear")[1]);
+	}
+
 	/// <summary>The names that the party window's member slots show, in order.</summary>
 	static IOrderedEnumerable<string> MemberNames()
 	{
@@ -527,12 +538,7 @@ public class ChallengeTests
 			BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
 			// Its enemies' health left is the progress its ready screen reads, as a clear computes it.
 			Assert.Equal(LobbyStart.Text(LobbyStart.Find<GameWidgetPartyRaid>()._objectProgressRate), PartyRaidData.GetProgressRate(BattlePlayManager.GetPartyInvenBasic(), BattlePlayManager.GetEnemyBattleCharList().Where(_enemy => _enemy != null && _enemy.GetChar() != null).Sum(_enemy => (int)_enemy.GetTotalStat().GetCurrentHealth())) + "%");
-			LobbyStart.CharList(_ready);
-			for (int i = 0; i < 4; i++)
-				LobbyStart.TakeOffFirstHero();
-			LobbyStart.TapWhenOn(_ready._objectMainButtonsByStart);
-			LobbyStart.RunUntil(() => _session.Requests("partyRaidBattleClear").Count == 2, 60f);
-			JSONObject _clear = new JSONObject(_session.Requests("partyRaidBattleClear")[1]);
+			JSONObject _clear = ClearWithOneHero(_session, _ready);
 			ReturnToLobby();
 			LobbyStart.RunUntil(() => PartyRaidManager.RefreshCoolTime == 0, 20f);
 			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickRefresh();
@@ -914,12 +920,7 @@ public class ChallengeTests
 			PartyRaidPartyInfoButtonContainer _buttons = null;
 			LobbyStart.RunUntil(() => (_buttons = Object.FindObjectOfType<PartyRaidPartyInfoButtonContainer>()) != null && _buttons._objectBattleEnterButton.activeInHierarchy);
 			LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
-			BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
-			LobbyStart.CharList(_ready);
-			for (int i = 0; i < 4; i++)
-				LobbyStart.TakeOffFirstHero();
-			LobbyStart.TapWhenOn(_ready._objectMainButtonsByStart);
-			LobbyStart.RunUntil(() => _session.Requests("partyRaidBattleClear").Count == 2, 60f);
+			JSONObject _clear = ClearWithOneHero(_session, LobbyStart.AutoDeckOnReadyScreen());
 			ReturnToLobby();
 			LobbyStart.UntilAnswered();
 			(_public = LobbyStart.Find<PartyRaidPublicTabContain>())._input.value = "rival";
@@ -927,7 +928,7 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => _session.Requests("partyRaidUserNameSearch").Count == 2);
 			LobbyStart.UntilAnswered();
 			_found = System.Array.Find(LobbyStart.Find<PartyRaidModeWindow>().GetComponentsInChildren<PartyRaidPartyGridItem>(), _row => _row._objectEnable.activeSelf);
-			Assert.Equal(new[] { new JSONObject(_session.Requests("partyRaidBattleClear")[1]).GetField("progress").str + "%", "3/4" }, new[] { _found._objectProgressRate, _found._objectMemberCount }.Select(LobbyStart.Text));
+			Assert.Equal(new[] { _clear.GetField("progress").str + "%", "3/4" }, new[] { _found._objectProgressRate, _found._objectMemberCount }.Select(LobbyStart.Text));
 
 			// The hunt info opened again: each tab shows its level's enemies, in any order of taps.
 			LobbyStart.Find<PartyRaidModeWindow>().OnClickRaidInfo();
