@@ -132,9 +132,14 @@ namespace Host
 			CharAilltyAwakenInfo _awakenInfo = Fill(Add<CharAilltyAwakenInfo>(_abillty._objectAwakenInfo));
 			Labels(_awakenInfo._objectComplete);
 			Add<UIButton>(_awakenInfo._objectButton).onClick.Add(new EventDelegate(_card, "OnAwakenClick"));
-			// Each button stands in its panel's icon part, which the panel hides with the forms it compares (the completed text shows).
+			// Each button and the compared stars stand in their panel's icon part, which the panel hides with the forms it compares
+			// (the completed text shows).
 			_evolutionInfo._objectButton.transform.SetParent(_evolutionInfo._objectIconContain.transform, false);
 			_awakenInfo._objectButton.transform.SetParent(_awakenInfo._objectIconContain.transform, false);
+			_evolutionInfo._spriteCurrentStar.transform.SetParent(_evolutionInfo._objectIconContain.transform, false);
+			_evolutionInfo._spriteNextStar.transform.SetParent(_evolutionInfo._objectIconContain.transform, false);
+			_awakenInfo._spriteCurrentStar.transform.SetParent(_awakenInfo._objectIconContain.transform, false);
+			_awakenInfo._spriteNextStar.transform.SetParent(_awakenInfo._objectIconContain.transform, false);
 			CharDisplayIconItem _awakenIcon = Fill(Add<CharDisplayIconItem>(_awakenInfo._objectIconAwaken));
 			// It shows in the panel's icon part, which the panel shows when the character has an awakened form.
 			_awakenIcon.transform.SetParent(_awakenInfo._objectIconContain.transform, false);

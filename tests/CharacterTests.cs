@@ -1094,7 +1094,7 @@ public class CharacterTests
 			CharCardModalWindow _card = OpenCharacterCard(31u);
 			CharAilltyAwakenInfo _awakenInfo = _card.GetComponentInChildren<CharAilltyAwakenInfo>();
 			Assert.Equal(new[] { "icon_star_gold5", "icon_star_violet5" }, new[] { _awakenInfo._spriteCurrentStar.spriteName, _awakenInfo._spriteNextStar.spriteName });
-			Assert.True(_awakenInfo._objectButton.activeInHierarchy);
+			Assert.True(_awakenInfo._objectButton.activeInHierarchy && _awakenInfo._spriteCurrentStar.gameObject.activeInHierarchy && _awakenInfo._spriteNextStar.gameObject.activeInHierarchy);
 			_awakenInfo._objectButton.SendMessage("OnClick");
 			CharNotAwakenMessage _box = Window("AwakenMessageBox").GetComponent<CharNotAwakenMessage>();
 			Assert.True(_box.gameObject.activeSelf);
@@ -1108,10 +1108,10 @@ public class CharacterTests
 			// Hero 30's card's awakening panel shows the awakened form's icon, whose tap opens that form's card (1092's violet stars).
 			Cell<CharInventoryGridItem>(30).OnClickCharIcon();
 			// Its evolution panel: a limit hero takes no next form (his next code is his awakened form) and is not at his max evolution;
-			// no evolve button stays from the card before.
+			// no evolve button or stars stay from the card before.
 			CharAbilltyEvolutionInfo _evolutionInfo = _card.GetComponentInChildren<CharAbilltyEvolutionInfo>();
 			Assert.Equal("No further evolution in this form", LobbyStart.Text(_evolutionInfo._objectComplete));
-			Assert.False(_evolutionInfo._objectButton.activeInHierarchy);
+			Assert.False(_evolutionInfo._objectButton.activeInHierarchy || _evolutionInfo._spriteCurrentStar.gameObject.activeInHierarchy || _evolutionInfo._spriteNextStar.gameObject.activeInHierarchy);
 			// Its costume panel counts its own looks: its base look, worn.
 			Assert.Equal("1/1", LobbyStart.Text(_card.GetComponentInChildren<CharCostumeInfo>()._costumeCount));
 			Assert.True(_awakenInfo._objectIconAwaken.activeInHierarchy);
@@ -1146,11 +1146,12 @@ public class CharacterTests
 			GrowEffectWakeup _effect = LobbyStart.Find<GrowEffectWakeup>();
 			Assert.True(_effect._awakenSkillIconParnet.GetChild(0).gameObject.activeInHierarchy);
 			// Its close and the grow window's close tap bring the card back: its awakening panel reads the awakening complete, with
-			// no forms to compare and no awaken button.
+			// no forms to compare (no stars) and no awaken button.
 			_effect.OnClose();
 			LobbyStart.Find<GrowthWindow>().GetComponent<ModalWindow>().OnClose();
 			Assert.Equal("Awakening complete", LobbyStart.Text(_awakenInfo._objectComplete));
 			Assert.False(_awakenInfo._objectIconContain.activeSelf || _awakenInfo._objectButton.activeInHierarchy);
+			Assert.False(_awakenInfo._spriteCurrentStar.gameObject.activeInHierarchy || _awakenInfo._spriteNextStar.gameObject.activeInHierarchy);
 		}
 	}
 
