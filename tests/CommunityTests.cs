@@ -318,7 +318,11 @@ public class CommunityTests
 			Assert.Null(Row("AcceptFriendContain", "champion"));
 			Row("AcceptFriendContain", "Elder").Button2OnClick();
 			LobbyStart.RunUntil(() => Row("AcceptFriendContain", "Elder") == null);
-			Assert.NotNull(Row("AcceptFriendContain", "Newcomer"));
+			// Reloaded, the refused request is listed no more either.
+			GameObject.Find("TabButton3").SendMessage("OnPress", true);
+			GameObject.Find("TabButton2").SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => Row("AcceptFriendContain", "Newcomer") != null);
+			Assert.Null(Row("AcceptFriendContain", "Elder"));
 			Row("AcceptFriendContain", "Newcomer").Button2OnClick();
 			LobbyStart.RunUntil(() => Row("AcceptFriendContain") == null);
 			Assert.False(FriendManager.IsFriend(9002) || FriendManager.IsFriend(6));
