@@ -531,9 +531,9 @@ public class ChallengeTests
 				LobbyStart.Find<PartyRaidPartyInfoWindow>().SendMessage("OnClose");
 			}
 
-			// The listed party, joined by quick join, played with its deck cut to one hero: its clear below full. Past the list's
-			// cool time, the public tab's refresh lists it again at the progress its clear sent, counting him among its members, and its row
-			// opens it at that progress and wave.
+			// The listed party, joined by quick join, played with its deck cut to one hero: its clear below full. It stays his (the
+			// raid window's history keeps it, out of the list): past the list's cool time, the public tab's refresh opens it at the
+			// progress its clear sent and the wave it ended at.
 			QuickJoinAndEnter();
 			BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
 			// Its enemies' health left is the progress its ready screen reads, as a clear computes it.
@@ -541,13 +541,8 @@ public class ChallengeTests
 			JSONObject _clear = ClearWithOneHero(_session, _ready);
 			ReturnToLobby();
 			LobbyStart.RunUntil(() => PartyRaidManager.RefreshCoolTime == 0, 20f);
-			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickRefresh();
-			PartyRaidPartyGridItem _listed = null;
-			LobbyStart.RunUntil(() => (_listed = System.Array.Find(LobbyStart.Find<PartyRaidModeWindow>().GetComponentsInChildren<PartyRaidPartyGridItem>(), _row => _row._objectEnable.activeSelf && LobbyStart.Text(_row._objectLevelName) == "Normal")) != null);
-			Assert.Equal(_clear.GetField("progress").str + "%", LobbyStart.Text(_listed._objectProgressRate));
-			Assert.Equal("2/4", LobbyStart.Text(_listed._objectMemberCount));
 			int _asked = _session.Requests("selectPartyRaidData").Count;
-			_listed.OnClickPartyInfo();
+			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickRefresh();
 			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidData").Count == _asked + 1);
 			LobbyStart.UntilAnswered();
 			Assert.InRange(int.Parse(_clear.GetField("progress").str), 0, 99);
@@ -808,7 +803,7 @@ public class ChallengeTests
 	/// The party raid's hunt info, a tab a level; its public tab: its quick join joins a party, whose window opens listing him; there its
 	/// leader's info opens his card and the damage help names the level's cut line; joined again and cleared in full, it leaves the
 	/// list. Then the name typed in the tab's search finds that member's party, which the player joins.
-	/// Cleared by him below full, it is found again counting him, at its clear's progress.
+	/// Cleared by him below full, it stays his: the reopened raid window opens it at its clear's progress, and he enters it again.
 	/// </summary>
 	[Fact]
 	public void PartyRaid_JoinedByQuickJoin_AndAMembersPartyFoundByHisNameJoined()
@@ -922,18 +917,21 @@ public class ChallengeTests
 			LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
 			JSONObject _clear = ClearWithOneHero(_session, LobbyStart.AutoDeckOnReadyScreen());
 			ReturnToLobby();
-			LobbyStart.UntilAnswered();
-			(_public = LobbyStart.Find<PartyRaidPublicTabContain>())._input.value = "rival";
-			_public.OnClickSearch();
-			LobbyStart.RunUntil(() => _session.Requests("partyRaidUserNameSearch").Count == 2);
-			LobbyStart.UntilAnswered();
-			_found = System.Array.Find(LobbyStart.Find<PartyRaidModeWindow>().GetComponentsInChildren<PartyRaidPartyGridItem>(), _row => _row._objectEnable.activeSelf);
-			Assert.Equal(new[] { _clear.GetField("progress").str + "%", "3/4" }, new[] { _found._objectProgressRate, _found._objectMemberCount }.Select(LobbyStart.Text));
 
 			// The hunt info opened again: each tab shows its level's enemies, in any order of taps.
 			LobbyStart.Find<PartyRaidModeWindow>().OnClickRaidInfo();
 			EngineHost.RunFrames(5);
 			Assert.Equal(new[] { 15, 12, 9, 12 }, HuntInfoEnemies(LobbyStart.Find<PartyRaidHuntInfoWindow>(), 3, 2, 1, 2));
+			LobbyStart.Find<PartyRaidHuntInfoWindow>().GetComponent<ModalWindow>().OnClose();
+			// The reopened raid window's history keeps 103 his party: past the list's cool time its refresh opens it at the progress
+			// its clear sent, and its battle button enters it a second time.
+			LobbyStart.RunUntil(() => PartyRaidManager.RefreshCoolTime == 0, 20f);
+			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickRefresh();
+			LobbyStart.RunUntil(() => (_buttons = Object.FindObjectOfType<PartyRaidPartyInfoButtonContainer>()) != null && _buttons._objectBattleEnterButton.activeInHierarchy
+				&& LobbyStart.Text(LobbyStart.Find<PartyRaidPartyInfoWindow>()._objectProgressRate) == _clear.GetField("progress").str + "%");
+			LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
+			LobbyStart.RunUntil(() => _session.Requests("partyRaidEnter").Count == 3);
+			Assert.Contains("\"party_index\":\"103\"", _session.Requests("partyRaidEnter")[2]);
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
