@@ -447,6 +447,9 @@ public class ChallengeTests
 			// The raid's guide shows beside its help, with the public tab's line.
 			Assert.StartsWith("npc1_6", LobbyStart.Find<PartyRaidNpcContainer>()._objectNpc.transform.GetChild(0).name);
 			Assert.Equal("Join a party or make your own, and take on the dungeon together.", LobbyStart.Find<PartyRaidNpcContainer>()._contentLabel.text);
+			// The window's history asked after its fade (the lobby asked once) before the party is made: it lists no party of his (one
+			// asked after the make would list it as his, which keeps it out of the public list that the window keeps below).
+			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidHistoryDataList").Count == 2);
 
 			// The new party's window names the party and its dungeon, and so does its own window once made.
 			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickCreateParty();
