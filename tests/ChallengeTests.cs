@@ -408,6 +408,20 @@ public class ChallengeTests
 		LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
 	}
 
+	/// <summary>
+	/// Past the list's cool time, the public tab's refresh, which opens the player's own party (at the progress given, if one is),
+	/// then its window's battle entry.
+	/// </summary>
+	static void RefreshAndEnterOwnParty(string _progress = null)
+	{
+		LobbyStart.RunUntil(() => PartyRaidManager.RefreshCoolTime == 0, 20f);
+		LobbyStart.Find<PartyRaidPublicTabContain>().OnClickRefresh();
+		PartyRaidPartyInfoButtonContainer _buttons = null;
+		LobbyStart.RunUntil(() => (_buttons = Object.FindObjectOfType<PartyRaidPartyInfoButtonContainer>()) != null && _buttons._objectBattleEnterButton.activeInHierarchy
+			&& (_progress == null || LobbyStart.Text(LobbyStart.Find<PartyRaidPartyInfoWindow>()._objectProgressRate) == _progress));
+		LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
+	}
+
 	/// <summary>The party raid's ready screen played with its deck cut to one hero, which clears below full: the second clear sent.</summary>
 	static JSONObject ClearWithOneHero(Program.Session _session, BattleReadyExtendWindow _ready)
 	{
@@ -912,12 +926,8 @@ public class ChallengeTests
 			BackButtonChecker.instance.OnBackClick();
 			Assert.False(_info.gameObject.activeSelf);
 			// His party, hidden from the lists while current, opens past the list's cool time from its refresh; played with his deck
-			// cut to one hero, it is cleared below full, and the search finds it counting him at the progress its clear sent.
-			LobbyStart.RunUntil(() => PartyRaidManager.RefreshCoolTime == 0, 20f);
-			_public.OnClickRefresh();
-			PartyRaidPartyInfoButtonContainer _buttons = null;
-			LobbyStart.RunUntil(() => (_buttons = Object.FindObjectOfType<PartyRaidPartyInfoButtonContainer>()) != null && _buttons._objectBattleEnterButton.activeInHierarchy);
-			LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
+			// cut to one hero, it is cleared below full.
+			RefreshAndEnterOwnParty();
 			JSONObject _clear = ClearWithOneHero(_session, LobbyStart.AutoDeckOnReadyScreen());
 			ReturnToLobby();
 
@@ -928,11 +938,7 @@ public class ChallengeTests
 			LobbyStart.Find<PartyRaidHuntInfoWindow>().GetComponent<ModalWindow>().OnClose();
 			// The reopened raid window's history keeps 103 his party: past the list's cool time its refresh opens it at the progress
 			// its clear sent, and its battle button enters it a second time.
-			LobbyStart.RunUntil(() => PartyRaidManager.RefreshCoolTime == 0, 20f);
-			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickRefresh();
-			LobbyStart.RunUntil(() => (_buttons = Object.FindObjectOfType<PartyRaidPartyInfoButtonContainer>()) != null && _buttons._objectBattleEnterButton.activeInHierarchy
-				&& LobbyStart.Text(LobbyStart.Find<PartyRaidPartyInfoWindow>()._objectProgressRate) == _clear.GetField("progress").str + "%");
-			LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
+			RefreshAndEnterOwnParty(_clear.GetField("progress").str + "%");
 			LobbyStart.RunUntil(() => _session.Requests("partyRaidEnter").Count == 3);
 			Assert.Contains("\"party_index\":\"103\"", _session.Requests("partyRaidEnter")[2]);
 			Assert.Empty(EngineHost.exceptions);
