@@ -242,8 +242,8 @@ public class CommunityTests
 	/// The friends job: the friend window lists the friend of selectFriendList, one row; a gift goes to him and
 	/// his card opens from his row; the recommended player and a player found by his typed name are asked (friendAcceptRequest, relayed to him
 	/// through the chat stand-in), each request listed in the sent tab, of three received requests the one tapped is accepted (friendRequestOK,
-	/// then listed among the friends) and the others refused
-	/// (friendRequestCancel), each acting on its own row, the sent ones cancelled (friendAcceptCancel), each card a row opens names that row's player,
+	/// then listed among the friends), another refused (friendRequestCancel, listed among them no more after "Accept all" accepts
+	/// the last), each acting on its own row, the sent ones cancelled (friendAcceptCancel), each card a row opens names that row's player,
 	/// and the friend tapped is removed after the yes/no (friendDelete, allowed by the daily data of the login).
 	/// </summary>
 	[Fact]
@@ -314,20 +314,20 @@ public class CommunityTests
 			// The tab reloaded (another tab, then it again), the accepted request is listed no more.
 			GameObject.Find("TabButton3").SendMessage("OnPress", true);
 			GameObject.Find("TabButton2").SendMessage("OnPress", true);
-			LobbyStart.RunUntil(() => Row("AcceptFriendContain", "Elder") != null);
+			LobbyStart.RunUntil(() => Row("AcceptFriendContain", "Newcomer") != null);
 			Assert.Null(Row("AcceptFriendContain", "champion"));
-			Row("AcceptFriendContain", "Elder").Button2OnClick();
-			LobbyStart.RunUntil(() => Row("AcceptFriendContain", "Elder") == null);
-			// Reloaded, the refused request is listed no more either.
+			Row("AcceptFriendContain", "Newcomer").Button2OnClick();
+			LobbyStart.RunUntil(() => Row("AcceptFriendContain", "Newcomer") == null);
+			// Reloaded, the refused request is listed no more either; "Accept all" accepts the one left, Elder's.
 			GameObject.Find("TabButton3").SendMessage("OnPress", true);
 			GameObject.Find("TabButton2").SendMessage("OnPress", true);
-			LobbyStart.RunUntil(() => Row("AcceptFriendContain", "Newcomer") != null);
-			Assert.Null(Row("AcceptFriendContain", "Elder"));
-			Row("AcceptFriendContain", "Newcomer").Button2OnClick();
+			LobbyStart.RunUntil(() => Row("AcceptFriendContain", "Elder") != null);
+			Assert.Null(Row("AcceptFriendContain", "Newcomer"));
+			LobbyStart.Find<AcceptFriendContain>().AllAcceptedOnClick();
 			LobbyStart.RunUntil(() => Row("AcceptFriendContain") == null);
-			Assert.False(FriendManager.IsFriend(9002) || FriendManager.IsFriend(6));
-			Assert.Contains("\"303\"", _session.Requests("friendRequestCancel")[0]);
-			Assert.Contains("\"302\"", _session.Requests("friendRequestCancel")[1]);
+			Assert.True(FriendManager.IsFriend(6) && !FriendManager.IsFriend(9002));
+			Assert.Contains("\"302\"", _session.Requests("friendRequestCancel")[0]);
+			Assert.Contains("\"303\"", _session.Requests("friendRequestOK")[1]);
 			// Its requests answered, the tab's empty list reads so.
 			Assert.Equal("No friend requests received.", LobbyStart.Text(GameObject.Find("AcceptFriendContain").transform.Find("Empty").gameObject));
 			// The sent tab lists the request just sent beside the earlier one; each cancelled, its row goes and the tab's empty list reads so.
@@ -343,20 +343,22 @@ public class CommunityTests
 
 			GameObject.Find("TabButton0").SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => Row("MyFriendListContain") != null && _session.Requests("selectFriendList").Count == 3);
-			// The accepted "champion" is listed beside "rival".
+			// The accepted "champion" and "Elder" are listed beside "rival", the refused "Newcomer" not.
 			Assert.Equal("Lv.12", LobbyStart.Text(Row("MyFriendListContain", "champion")._objectFriendLevel));
+			Assert.Null(Row("MyFriendListContain", "Newcomer"));
+			Assert.Equal("Friends 3", LobbyStart.Find<MyFriendListContain>()._friendCount.text);
 			// The removal of the friend tapped ("champion") leaves the other.
 			Row("MyFriendListContain", "champion").Button1OnClick();
 			FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
 			LobbyStart.RunUntil(() => !FriendManager.IsFriend(3));
 			Assert.True(FriendManager.IsFriend(2));
 			Assert.Equal(FriendInfoData.Data._friendMaxDeleteOneDay - 1, UserDataManager.DailyData.GetDeleteFriendCount());
-			// The friends tab, reloaded (the sent tab, then it again), lists him no more: "rival" alone.
+			// The friends tab, reloaded (the sent tab, then it again), lists him no more: "rival" and "Elder".
 			GameObject.Find("TabButton3").SendMessage("OnPress", true);
 			GameObject.Find("TabButton0").SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => Row("MyFriendListContain") != null && _session.Requests("selectFriendList").Count == 4);
 			Assert.Null(Row("MyFriendListContain", "champion"));
-			Assert.Equal("Friends 1", LobbyStart.Find<MyFriendListContain>()._friendCount.text);
+			Assert.Equal("Friends 2", LobbyStart.Find<MyFriendListContain>()._friendCount.text);
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
