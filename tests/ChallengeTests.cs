@@ -547,6 +547,29 @@ public class ChallengeTests
 				Assert.Equal(new[] { _sent + "%", "Wave " + new JSONObject(_session.Requests("partyRaidBattleClear")[0]).GetField("end_wave").str }, new[] { LobbyStart.Find<PartyRaidPartyInfoWindow>()._objectProgressRate, LobbyStart.Find<PartyRaidWaveInfo>()._objectWaveCount }.Select(LobbyStart.Text));
 				LobbyStart.Find<PartyRaidPartyInfoWindow>().SendMessage("OnClose");
 			}
+			// Cleared in full (his whole deck's clear), his party is in his history, finished: its reward button takes its reward,
+			// whose window shows him with the damage his clear sent, and the history asked again (its tab pressed again) lists it no more.
+			Assert.Equal(100, _sent);
+			GameObject[] _tabs = LobbyStart.Find<PartyRaidModeWindow>().GetComponent<TabWindow>()._objectButtonList;
+			_tabs[(int)PartyListTabType.PLTT_HISTORY].SendMessage("OnPress", true);
+			PartyRaidPartyGridItem _finished = null;
+			LobbyStart.RunUntil(() => (_finished = System.Array.Find(Object.FindObjectsOfType<PartyRaidPartyGridItem>(), _item => _item.transform.parent.name == "HistoryPartyList" && _item._objectEnable.activeSelf)) != null);
+			Assert.True(_finished._objectRewardButton.activeSelf);
+			_finished.OnClickGetReward();
+			LobbyStart.RunUntil(() => Object.FindObjectOfType<PartyRaidRewardWindow>() != null);
+			Assert.Contains("\"party_index\":\"101\"", Assert.Single(_session.Requests("partyRaidReward")));
+			Assert.Equal(new[] { "local " + new JSONObject(_session.Requests("partyRaidBattleClear")[0]).GetField("damage").str }, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidRewardMemberSlot>(), _slot => _slot._objectActiveGroup.activeSelf).Select(_slot => LobbyStart.Text(_slot._objectMemberName) + " " + LobbyStart.Text(_slot._objectDamageText)));
+			EngineHost.RunFrames(90);
+			LobbyStart.Find<PartyRaidRewardWindow>().OnClickClose();
+			int _histories = _session.Requests("selectPartyRaidHistoryDataList").Count;
+			_tabs[(int)PartyListTabType.PLTT_PUBLIC].SendMessage("OnPress", true);
+			_tabs[(int)PartyListTabType.PLTT_HISTORY].SendMessage("OnPress", true);
+			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidHistoryDataList").Count == _histories + 1);
+			LobbyStart.UntilAnswered();
+			GameObject _empty = LobbyStart.Find<PartyRaidHistoryTabContain>()._objectItemGrid.GetComponent<PartyRaidPartyList>()._objectEmptyMessage;
+			Assert.True(_empty.activeSelf);
+			Assert.Equal("No party history.", LobbyStart.Text(_empty));
+			_tabs[(int)PartyListTabType.PLTT_PUBLIC].SendMessage("OnPress", true);
 
 			// The listed party, joined by quick join, played with its deck cut to one hero: its clear below full. It stays his (the
 			// raid window's history keeps it, out of the list): past the list's cool time, the public tab's refresh opens it at the
