@@ -619,7 +619,8 @@ public class CommunityTests
 	/// character's link shows its card (its viewer names the character and its type), the sender's id that player's card,
 	/// the advert's link (on the alarm tab, from that player) opens the party to join, and the invite's link opens the
 	/// party as an invite, whose join goes to the server as one and makes it the player's party: reopened, it lists him
-	/// and shows him the battle button, and the party raid opens it, whose battle button enters its battle.
+	/// and shows him the battle button, and the party raid opens it, whose battle button enters its battle; played below full,
+	/// it opens again from the party raid, ready to enter.
 	/// </summary>
 	[Fact]
 	public void AChatRowsInviteOpensThePartyToJoinAndItsCharacterLinkItsCard()
@@ -686,14 +687,27 @@ public class CommunityTests
 			LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_PARTY_RAID);
 			Assert.Contains("\"party_index\":\"101\"", Assert.Single(_session.Requests("partyRaidEnter")));
-			// Its clear played, the invitation reopens the party as the clear left it.
-			ChallengeTests.PlayBattle(_session, "partyRaidBattleClear");
+			// Its clear played with his deck cut to one hero, below full, the invitation reopens the party as the clear left it.
+			BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
+			LobbyStart.CharList(_ready);
+			for (int i = 0; i < 4; i++)
+				LobbyStart.TakeOffFirstHero();
+			LobbyStart.TapWhenOn(_ready._objectMainButtonsByStart);
+			LobbyStart.RunUntil(() => _session.Requests("partyRaidBattleClear").Count == 1, 60f);
 			ChallengeTests.ReturnToLobby();
 			GameObject.Find("ChannelButton").SendMessage("OnClick");
 			Link(LobbyStart.Find<ChannelWindow>(), false).OnLinkItemButtonClick();
 			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidData").Count == 4);
 			LobbyStart.UntilAnswered();
 			Assert.Equal(new JSONObject(_session.Requests("partyRaidBattleClear")[0]).GetField("progress").str + "%", LobbyStart.Text(LobbyStart.Find<PartyRaidPartyInfoWindow>()._objectProgressRate));
+			// The battle's start let the current party go; the history names it his again, so past the list's cool time the raid
+			// window's refresh opens it, its battle button on.
+			_buttons = LobbyStart.Find<PartyRaidPartyInfoButtonContainer>();
+			BackButtonChecker.instance.OnBackClick();
+			LobbyStart.Find<ChannelWindow>().GetComponent<ModalWindow>().OnClose();
+			LobbyStart.RunUntil(() => PartyRaidManager.RefreshCoolTime == 0, 20f);
+			LobbyStart.Find<PartyRaidPublicTabContain>().OnClickRefresh();
+			LobbyStart.RunUntil(() => _buttons._objectBattleEnterButton.activeInHierarchy && LobbyStart.Text(_buttons._objectBattleEnterText) == "Enter the battle");
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
