@@ -422,15 +422,16 @@ public class ChallengeTests
 		LobbyStart.TapWhenOn(_buttons._objectBattleEnterButton);
 	}
 
-	/// <summary>The party raid's ready screen played with its deck cut to one hero, which clears below full: the second clear sent.</summary>
-	static JSONObject ClearWithOneHero(Program.Session _session, BattleReadyExtendWindow _ready)
+	/// <summary>The party raid's ready screen played with its deck cut to one hero, which clears below full: the clear it sent.</summary>
+	internal static JSONObject ClearWithOneHero(Program.Session _session, BattleReadyExtendWindow _ready)
 	{
+		int _sent = _session.Requests("partyRaidBattleClear").Count;
 		LobbyStart.CharList(_ready);
 		for (int i = 0; i < 4; i++)
 			LobbyStart.TakeOffFirstHero();
 		LobbyStart.TapWhenOn(_ready._objectMainButtonsByStart);
-		LobbyStart.RunUntil(() => _session.Requests("partyRaidBattleClear").Count == 2, 60f);
-		return new JSONObject(_session.Requests("partyRaidBattleClear")[1]);
+		LobbyStart.RunUntil(() => _session.Requests("partyRaidBattleClear").Count == _sent + 1, 60f);
+		return new JSONObject(_session.Requests("partyRaidBattleClear")[_sent]);
 	}
 
 	/// <summary>The names that the party window's member slots show, in order.</summary>

@@ -690,12 +690,7 @@ public class CommunityTests
 			LobbyStart.RunUntil(() => BattlePlayManager.GetBattleModeType() == (int)BattleModeType.BATTLE_MODE_PARTY_RAID);
 			Assert.Contains("\"party_index\":\"101\"", Assert.Single(_session.Requests("partyRaidEnter")));
 			// Its clear played with his deck cut to one hero, below full, the invitation reopens the party as the clear left it.
-			BattleReadyExtendWindow _ready = LobbyStart.AutoDeckOnReadyScreen();
-			LobbyStart.CharList(_ready);
-			for (int i = 0; i < 4; i++)
-				LobbyStart.TakeOffFirstHero();
-			LobbyStart.TapWhenOn(_ready._objectMainButtonsByStart);
-			LobbyStart.RunUntil(() => _session.Requests("partyRaidBattleClear").Count == 1, 60f);
+			ChallengeTests.ClearWithOneHero(_session, LobbyStart.AutoDeckOnReadyScreen());
 			ChallengeTests.ReturnToLobby();
 			GameObject.Find("ChannelButton").SendMessage("OnClick");
 			Link(LobbyStart.Find<ChannelWindow>(), false).OnLinkItemButtonClick();
