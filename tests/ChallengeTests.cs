@@ -434,6 +434,18 @@ public class ChallengeTests
 		return new JSONObject(_session.Requests("partyRaidBattleClear")[_sent]);
 	}
 
+	/// <summary>The history tab's party row that shows, or null.</summary>
+	static PartyRaidPartyGridItem HistoryRow()
+	{
+		return System.Array.Find(Object.FindObjectsOfType<PartyRaidPartyGridItem>(), _item => _item.transform.parent.name == "HistoryPartyList" && _item._objectEnable.activeSelf);
+	}
+
+	/// <summary>The reward window's member slots that show, each as its name and damage, in order.</summary>
+	static IOrderedEnumerable<string> RewardSlots()
+	{
+		return System.Array.FindAll(Object.FindObjectsOfType<PartyRaidRewardMemberSlot>(), _slot => _slot._objectActiveGroup.activeSelf).Select(_slot => LobbyStart.Text(_slot._objectMemberName) + " " + LobbyStart.Text(_slot._objectDamageText)).OrderBy(_text => _text);
+	}
+
 	/// <summary>The names that the party window's member slots show, in order.</summary>
 	static IOrderedEnumerable<string> MemberNames()
 	{
@@ -554,12 +566,12 @@ public class ChallengeTests
 			GameObject[] _tabs = LobbyStart.Find<PartyRaidModeWindow>().GetComponent<TabWindow>()._objectButtonList;
 			_tabs[(int)PartyListTabType.PLTT_HISTORY].SendMessage("OnPress", true);
 			PartyRaidPartyGridItem _finished = null;
-			LobbyStart.RunUntil(() => (_finished = System.Array.Find(Object.FindObjectsOfType<PartyRaidPartyGridItem>(), _item => _item.transform.parent.name == "HistoryPartyList" && _item._objectEnable.activeSelf)) != null);
+			LobbyStart.RunUntil(() => (_finished = HistoryRow()) != null);
 			Assert.True(_finished._objectRewardButton.activeSelf);
 			_finished.OnClickGetReward();
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<PartyRaidRewardWindow>() != null);
 			Assert.Contains("\"party_index\":\"101\"", Assert.Single(_session.Requests("partyRaidReward")));
-			Assert.Equal(new[] { "local " + new JSONObject(_session.Requests("partyRaidBattleClear")[0]).GetField("damage").str }, System.Array.FindAll(Object.FindObjectsOfType<PartyRaidRewardMemberSlot>(), _slot => _slot._objectActiveGroup.activeSelf).Select(_slot => LobbyStart.Text(_slot._objectMemberName) + " " + LobbyStart.Text(_slot._objectDamageText)));
+			Assert.Equal(new[] { "local " + new JSONObject(_session.Requests("partyRaidBattleClear")[0]).GetField("damage").str }, RewardSlots());
 			EngineHost.RunFrames(90);
 			LobbyStart.Find<PartyRaidRewardWindow>().OnClickClose();
 			int _histories = _session.Requests("selectPartyRaidHistoryDataList").Count;
@@ -603,7 +615,7 @@ public class ChallengeTests
 			LobbyStart.Find<PartyRaidModeWindow>().GetComponent<TabWindow>()._objectButtonList[(int)PartyListTabType.PLTT_HISTORY].SendMessage("OnPress", true);
 			Assert.Equal("Rewards are kept for 10 hours.", LobbyStart.Text(LobbyStart.Find<PartyRaidHistoryTabContain>()._objectHelpText));
 			PartyRaidPartyGridItem _row = null;
-			LobbyStart.RunUntil(() => (_row = System.Array.Find(Object.FindObjectsOfType<PartyRaidPartyGridItem>(), _item => _item.transform.parent.name == "HistoryPartyList" && _item._objectEnable.activeSelf)) != null);
+			LobbyStart.RunUntil(() => (_row = HistoryRow()) != null);
 			// The guide's line is the history tab's.
 			Assert.Equal("Your parties' battles. Claim a finished party's reward here.", LobbyStart.Find<PartyRaidNpcContainer>()._contentLabel.text);
 
@@ -624,8 +636,7 @@ public class ChallengeTests
 			Assert.Equal(new[] { "Sunken Ruins", "Normal", "100%", "Cleared" }, new[] { _reward._objectDungeonName, _reward._objectDungeonLevel, _reward._objectProgressRate, _reward._objectRaidResultTitle }.Select(LobbyStart.Text));
 			// The history row's level and the window's in Normal's colour.
 			Assert.All(new[] { _row._objectLevelName, _reward._objectDungeonLevel }, _level => Assert.Equal(new Color(0.7f, 1f, 0.6f), _level.GetComponent<UILabel>().gradientTop));
-			PartyRaidRewardMemberSlot[] _slots = System.Array.FindAll(Object.FindObjectsOfType<PartyRaidRewardMemberSlot>(), _slot => _slot._objectActiveGroup.activeSelf);
-			Assert.Equal(new[] { "local 2000", "rival 50" }, System.Array.ConvertAll(_slots, _slot => _slot._objectMemberName.GetComponent<nguiTextChanger>()._uiLabel.text + " " + _slot._objectDamageText.GetComponent<nguiTextChanger>()._uiLabel.text).OrderBy(_text => _text));
+			Assert.Equal(new[] { "local 2000", "rival 50" }, RewardSlots());
 			EngineHost.RunFrames(90);
 			LobbyStart.Find<PartyRaidRewardWindow>().OnClickClose();
 			EngineHost.RunFrames(10);
