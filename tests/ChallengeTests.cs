@@ -446,6 +446,20 @@ public class ChallengeTests
 		return System.Array.FindAll(Object.FindObjectsOfType<PartyRaidRewardMemberSlot>(), _slot => _slot._objectActiveGroup.activeSelf).Select(_slot => LobbyStart.Text(_slot._objectMemberName) + " " + LobbyStart.Text(_slot._objectDamageText)).OrderBy(_text => _text);
 	}
 
+	/// <summary>The raid window's history tab pressed again (its public tab, then its own): once the history asked so is answered, it lists no party.</summary>
+	static void HistoryTabListsNoParty(Program.Session _session)
+	{
+		GameObject[] _tabs = LobbyStart.Find<PartyRaidModeWindow>().GetComponent<TabWindow>()._objectButtonList;
+		int _histories = _session.Requests("selectPartyRaidHistoryDataList").Count;
+		_tabs[(int)PartyListTabType.PLTT_PUBLIC].SendMessage("OnPress", true);
+		_tabs[(int)PartyListTabType.PLTT_HISTORY].SendMessage("OnPress", true);
+		LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidHistoryDataList").Count == _histories + 1);
+		LobbyStart.UntilAnswered();
+		GameObject _empty = LobbyStart.Find<PartyRaidHistoryTabContain>()._objectItemGrid.GetComponent<PartyRaidPartyList>()._objectEmptyMessage;
+		Assert.True(_empty.activeSelf);
+		Assert.Equal("No party history.", LobbyStart.Text(_empty));
+	}
+
 	/// <summary>The names that the party window's member slots show, in order.</summary>
 	static IOrderedEnumerable<string> MemberNames()
 	{
@@ -574,14 +588,7 @@ public class ChallengeTests
 			Assert.Equal(new[] { "local " + new JSONObject(_session.Requests("partyRaidBattleClear")[0]).GetField("damage").str }, RewardSlots());
 			EngineHost.RunFrames(90);
 			LobbyStart.Find<PartyRaidRewardWindow>().OnClickClose();
-			int _histories = _session.Requests("selectPartyRaidHistoryDataList").Count;
-			_tabs[(int)PartyListTabType.PLTT_PUBLIC].SendMessage("OnPress", true);
-			_tabs[(int)PartyListTabType.PLTT_HISTORY].SendMessage("OnPress", true);
-			LobbyStart.RunUntil(() => _session.Requests("selectPartyRaidHistoryDataList").Count == _histories + 1);
-			LobbyStart.UntilAnswered();
-			GameObject _empty = LobbyStart.Find<PartyRaidHistoryTabContain>()._objectItemGrid.GetComponent<PartyRaidPartyList>()._objectEmptyMessage;
-			Assert.True(_empty.activeSelf);
-			Assert.Equal("No party history.", LobbyStart.Text(_empty));
+			HistoryTabListsNoParty(_session);
 			_tabs[(int)PartyListTabType.PLTT_PUBLIC].SendMessage("OnPress", true);
 
 			// The listed party, joined by quick join, played with its deck cut to one hero: its clear below full. It stays his (the
@@ -604,7 +611,7 @@ public class ChallengeTests
 		}
 	}
 
-	/// <summary>A finished party in the raid's history (overlay raidHistory: the party and its members' damage): its reward, whose window shows a slot a member, with the member's name and damage.</summary>
+	/// <summary>A finished party in the raid's history (overlay raidHistory: the party and its members' damage): its reward, whose window shows a slot a member, with the member's name and damage; rewarded, the history lists it no more.</summary>
 	[Fact]
 	public void PartyRaid_HistoryReward_ShowsTheMembersSlots()
 	{
@@ -641,6 +648,8 @@ public class ChallengeTests
 			LobbyStart.Find<PartyRaidRewardWindow>().OnClickClose();
 			EngineHost.RunFrames(10);
 			Assert.Null(Object.FindObjectOfType<PartyRaidRewardWindow>());
+			// Rewarded, 104 is in the history no more: the history tab, pressed again, lists no party.
+			HistoryTabListsNoParty(_session);
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
