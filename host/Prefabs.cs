@@ -112,12 +112,12 @@ namespace Host
 			return EngineHost.CreateBundlePrefab(_name);
 		}
 
-		/// <summary>A child of a placeholder carrying T, filled as Kit.Fill does.</summary>
+		/// <summary>A child of a placeholder carrying T (a Transform: its own), filled as Kit.Fill does.</summary>
 		public static T Part<T>(GameObject _prefab, string _name) where T : Component
 		{
 			GameObject _child = new GameObject(_name);
 			_child.transform.SetParent(_prefab.transform, false);
-			return Kit.Fill(_child.AddComponent<T>());
+			return Kit.Fill(_child.GetComponent<T>() ?? _child.AddComponent<T>());
 		}
 	}
 }
