@@ -586,7 +586,9 @@ public class ChallengeTests
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<PartyRaidRewardWindow>() != null);
 			Assert.Contains("\"party_index\":\"101\"", Assert.Single(_session.Requests("partyRaidReward")));
 			Assert.Equal(new[] { "local " + new JSONObject(_session.Requests("partyRaidBattleClear")[0]).GetField("damage").str }, RewardSlots());
+			LobbyStart.Find<PartyRaidRewardWindow>().OnClickRewardResult();
 			EngineHost.RunFrames(90);
+			Assert.Equal(new[] { "300" }, System.Array.Find(Object.FindObjectsOfType<PartyRaidRewardMemberSlot>(), _slot => _slot._objectActiveGroup.activeSelf && LobbyStart.Text(_slot._objectMemberName) == "local").GetComponentsInChildren<PartyRaidRewardItemIcon>().SelectMany(_icon => _icon.GetComponentsInChildren<CurrencyIcon>()).Select(_icon => LobbyStart.Text(_icon._objectCount)));
 			LobbyStart.Find<PartyRaidRewardWindow>().OnClickClose();
 			HistoryTabListsNoParty(_session);
 			_tabs[(int)PartyListTabType.PLTT_PUBLIC].SendMessage("OnPress", true);
