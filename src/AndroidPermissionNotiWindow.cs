@@ -26,9 +26,10 @@ public class AndroidPermissionNotiWindow : MonoBehaviour
 	}
 	public void OnClose()
 	{
-		// With no trigger set, the window stays open.
+		// With no trigger set, the window is hidden without a callback.
 		if (_objectEventTrigger == null)
 		{
+			base.gameObject.SetActive(false);
 			return;
 		}
 		// The callback is sent only if the trigger is active and a method name is set; the window
