@@ -180,16 +180,16 @@ public static class AppLocaleData
         }
 
         if (_defaultFont != null && _defaultFont.name == _baseFont.name)
-            return _baseFont;
+            return _defaultFont;
 
         if (_localeFont1 != null && _localeFont1.name == _baseFont.name)
-            return _baseFont;
+            return _localeFont1;
 
         if (_localeFont2 != null && _localeFont2.name == _baseFont.name)
-            return _baseFont;
+            return _localeFont2;
 
         if (_localeFont3 != null && _localeFont3.name == _baseFont.name)
-            return _baseFont;
+            return _localeFont3;
                 
         // Compares against the configured names in the public fields, not the XML names, so those
         // fields must match the asset names exactly.
