@@ -33,7 +33,8 @@ public class ArchiveContain : MonoBehaviour
 	void OnDisable()
 	{
 		_objectInventory.SetActive(false);
-		_objectArchiveItemViewer.SetActive(false);
+		if(_objectArchiveItemViewer)
+			_objectArchiveItemViewer.SetActive(false);
 		_objectRandomBoxUseWindow.SetActive(false);
         _objectReciveTargetItemWindow.SetActive(false);
 	}
