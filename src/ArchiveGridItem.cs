@@ -126,6 +126,7 @@ public class ArchiveGridItem : MonoBehaviour
 
 	public void ReceiveClick()
 	{
+		_objectEventTrigger.SendMessage("OnSelectItem", (uint)_itemInvenBasic.GetIndex());
 		_objectEventTrigger.SendMessage("ReceiveButton");
 		
 		// Use requires a filled row, since _itemInvenBasic is dereferenced without a null check.

@@ -265,6 +265,7 @@ public class MailGridItem : MonoBehaviour {
 	}
 
 	public void					ReceiveClick() {
+		_objectEventTrigger.SendMessage("OnSelectItem", _itemArray);
 		_objectEventTrigger.SendMessage("ReceiveButton");
 	}
 
