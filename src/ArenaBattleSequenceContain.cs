@@ -205,7 +205,7 @@ public class ArenaBattleSequenceContain : MonoBehaviour
 		_redFixedIndex = GetPossibleCountByState(arenaRoomState - 1, TeamType.TEAM_RED);
 		_blueFixedIndex = GetPossibleCountByState(arenaRoomState - 1, TeamType.TEAM_BLUE);
 
-		for (int i = 0, count = _redLastSequence; i < count; ++i)
+		for (int i = 0, count = _redFixedIndex; i < count; ++i)
 		{
 			_redSequenceItemList[i].SendMessage("SetFocus", false);
 			if (i < _redLastSequence)
@@ -214,11 +214,11 @@ public class ArenaBattleSequenceContain : MonoBehaviour
 			}
 			else
 			{
-				_redSequenceItemList[i].SendMessage("SetData", -1);
+				_redSequenceItemList[i].SendMessage("SetData", GameUtil.ParseInt(0));
 			}
 		}
 
-		for (int i = 0, count = _blueLastSequence; i < count; ++i)
+		for (int i = 0, count = _blueFixedIndex; i < count; ++i)
 		{
 			_blueSequenceItemList[i].SendMessage("SetFocus", false);
 			if (i < _blueLastSequence)
@@ -227,7 +227,7 @@ public class ArenaBattleSequenceContain : MonoBehaviour
 			}
 			else
 			{
-				_blueSequenceItemList[i].SendMessage("SetData", -1);
+				_blueSequenceItemList[i].SendMessage("SetData", GameUtil.ParseInt(0));
 			}
 		}
 	}
