@@ -180,9 +180,9 @@ public class ArenaPhaseInfo
 				if (_curPhaseData != null)
 				{
 					// Countdown runs from the current phase start to the first phase start plus
-					// one day, without adding the server's remaining seconds.
+					// one day, added to the server's remaining seconds.
 					System.DateTime _nextDateTime = _phaseDataList[0].GetStartDateTime().AddDays(1);
-					_startRemainSeconds = (int)((_nextDateTime.Ticks - _curPhaseData.GetStartDateTime().Ticks) /
+					_startRemainSeconds += (int)((_nextDateTime.Ticks - _curPhaseData.GetStartDateTime().Ticks) /
 						System.TimeSpan.TicksPerMillisecond / 1000);
 				}
 
