@@ -264,6 +264,8 @@ public static class ArenaTournamentData
     // #16835 FUI_ArenaTournament_Victory
     public static string GetRoundTitleByWinCount(int _winCount)
     {
+        LoadXml();
+
         if (_winCount >= _arenaTournamentBasicList._maxWinCount - 1)
         {
             return LocalTextData.GetLocalText(1948);
