@@ -45,8 +45,8 @@ public class ArenaUsableCharIcon : MonoBehaviour
 		{
 			FindObjectManager.instance.SetSimpleCharWindow(this._charInvenBasic);
 		}
-		// _simpleBattleData is null until the SimpleBattleData overload runs, so this line throws
-		// for inventory-only icons.
+		// _simpleBattleData is a struct: until the SimpleBattleData overload runs, it has no
+		// character, so inventory-only icons skip this.
 		if (this._simpleBattleData.GetCharBasic() != null && FindObjectManager.instance)
 		{
 			FindObjectManager.instance.SetSimpleCharWindowByCharData(new BattleCharData(this._simpleBattleData));
