@@ -96,6 +96,7 @@ public class ArenaUsableCharSelectGridItem : MonoBehaviour
 
 	private void SetEmpty()
 	{
+		this._charInvenBasic = null;
 		this._objectCharName.SetActive(false);
 		this._objectSelect.SetActive(false);
 		this._objectCharIcon.SetActive(false);
