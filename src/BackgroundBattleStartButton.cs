@@ -49,8 +49,12 @@ public class BackgroundBattleStartButton : MonoBehaviour
 		_labelPossesionExtend.gameObject.SetActive(false);
 
 		_specialModeBattleBasic = _basic;
-		// The mode is read from the argument before the null check inside the case, so a null
-		// argument fails here first.
+		if( _specialModeBattleBasic == null )
+		{
+			gameObject.SetActive(false);
+			return;
+		}
+		// A null argument hides the button above, before the mode is read.
 		switch( _specialModeBattleBasic.GetModeType() )
 		{
 		case SpecialModeType.SMT_RUNE:
