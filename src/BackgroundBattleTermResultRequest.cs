@@ -151,9 +151,9 @@ public class BackgroundBattleTermResultRequest : WebRequestBasic
 
                     WebServerModule.instance.Request(new BackgroundBattleCancelRequest(_backgroundBattleRepeatData, GetCompleteDelegate()));
                 }
-                // Unlike the not-ready case, this path breaks, so RequestComplete also runs here,
-                // alongside the follow-up cancel.
-                break;
+                // Like the not-ready case, the caller is notified once the follow-up cancel
+                // completes rather than now.
+                return result;
 
             case BackgroundBattleTermResultRequestType.BBSRT_ALREADY_END:
                 _backgroundBattleRepeatData.SetEndType(BackgroundBattleEndType.BBET_COMPLETE_COUNT); //결과 받기 전인데, 남은 횟수가 0이 되어서 종료된 경우.
@@ -164,7 +164,7 @@ public class BackgroundBattleTermResultRequest : WebRequestBasic
 
             case BackgroundBattleTermResultRequestType.BBSRT_NOT_FOUND_INFO:                
                 // The record is dropped from the manager without notifying the caller.
-                if (_backgroundBattleRepeatData != null)
+                if (_backgroundBattleRepeatData != null && BackgroundBattleManager.Instance)
                     BackgroundBattleManager.Instance.RemoveBackgroundBattleRepeatData(_backgroundBattleRepeatData);
                 return result;
         }
