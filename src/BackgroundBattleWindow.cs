@@ -86,10 +86,8 @@ public class BackgroundBattleWindow : MonoBehaviour
 	/// </summary>
 	public void OnClose()
 	{
-		if(_data == null)
-			return;
 		
-		if(_data.GetEndType() != default(BackgroundBattleEndType))
+		if(_data != null && _data.GetEndType() != default(BackgroundBattleEndType))
 			BackgroundBattleManager.Instance.RemoveBackgroundBattleRepeatData(_data);
 		
 		_objectEventTrigger = null;
