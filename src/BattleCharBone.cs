@@ -72,7 +72,12 @@ public class BattleCharBone : MonoBehaviour
 	void LoadIdleBone()
 	{
 		if( _battleCharData.GetCharDesignBasic().GetIdleBoneByTeam(_teamType) == string.Empty || _battleCharData.GetCharDesignBasic().GetIdleBoneByTeam(_teamType) == "none" )
+		{
+			StopCoroutine("AnimationCallback");
+			_objectIdleBone = null;
+			_animationIdle = null;
 			return;
+		}
 
 		_objectIdleBone = GetBoneObject(_battleCharData.GetCharDesignBasic().GetIdleBoneByTeam(_teamType));
 		if( _objectIdleBone == null )
