@@ -69,9 +69,8 @@ public class BattleCharColor : MonoBehaviour
             _spriteList[0].gameObject.SetActive(false);
         }
 
-        // A saved grid colour of exactly white is treated as "nothing saved", so a white grid is
-        // left as it is.
-        if (_defaultGridColor != Color.white)
+        // The grid is restored only once defaults have been saved and a grid sprite exists.
+        if (_gridAdditive != null && _defaultColorList.Count > 0)
         {
             _gridAdditive.color = _defaultGridColor;
             _gridAdditive.gameObject.SetActive(false);
@@ -107,6 +106,7 @@ public class BattleCharColor : MonoBehaviour
         else
         {            
             // A zero or negative duration snaps back to the defaults but does not hide the sprite.
+            StopCoroutine("CharacterEffectProcess");
             _spriteList[0].color = _defaultColorList[0];
             if (_colorData._includeGridcolor == true)
             {
