@@ -106,7 +106,12 @@ public class BattleCharHealth : MonoBehaviour {
 		{
 			if (_maxHealth == 0f)
 			{
-				return;
+				_maxHealth = _battleCharData.GetMaxHealth();
+				_currentHealth = _current;
+				if (_maxHealth == 0f)
+				{
+					return;
+				}
 			}
 			
 			// Any value between 0 and 1 shows as 1 so a living unit never shows an empty bar or a
@@ -244,7 +249,11 @@ public class BattleCharHealth : MonoBehaviour {
 		// Zero max would divide by zero, so the bar is left as it was.
 		if (_maxEnergy == 0f)
 		{
-			return;
+			_maxEnergy = _battleCharData.GetMaxEnergy();
+			if (_maxEnergy == 0f)
+			{
+				return;
+			}
 		}
 		
 		if (_current < 1f && _current > 0f)
