@@ -86,8 +86,10 @@ public class BattleDeckButtonList : MonoBehaviour {
             int iSequence = 1;
             for (int i = 0; i < _deckList.Length; ++i) {
                 _deckList[i].SendMessage("HideChar");
-                _buttonList[i].SendMessage("SetPosition", iPosition++);
-                _buttonList[i].SendMessage("SetSequence", iSequence++);
+                if (i < _buttonList.Count) {
+                    _buttonList[i].SendMessage("SetPosition", iPosition++);
+                    _buttonList[i].SendMessage("SetSequence", iSequence++);
+                }
             }
         } else {
             _selectDeckBasic._deckList = new List<BattleDeckCharBasic>();
