@@ -1206,8 +1206,6 @@ public class BattlePlayData
                     if (_deckSetValueList == null)
                         continue;
 
-                    _setStat.Initialize();
-
                     for (int k = 0, count2 = _deckSetValueList.Count; k < count2; k++)
                     {
                         switch ((CharDeckSetValueType)_deckSetValueList[k]._type)
