@@ -54,6 +54,8 @@ public class BattleReadyExtendCurrencyEffect : MonoBehaviour
 		float _alpha = 0.0f;
 		Vector3 _endPos = new Vector3(0, 30, 0);
 		Transform _transform = this.transform;
+		_spriteIcon.alpha = 1.0f;
+		_labelAmount.alpha = 1.0f;
 	
 		while (true)
 		{
