@@ -14,6 +14,7 @@ public class BattleReadyExtendCustomBatchList : MonoBehaviour
 
 	private int _maxGridItem = 15;
 	private List<CustomDeckBasic> _itemSortList = new List<CustomDeckBasic>();
+	private List<int> _itemSlotKeys = new List<int>();
 	#region UNITY_FUNCTION
 	void Awake()
 	{
@@ -48,6 +49,7 @@ public class BattleReadyExtendCustomBatchList : MonoBehaviour
 	void SortList()
 	{
 		_itemSortList.Clear();
+		_itemSlotKeys.Clear();
 
 		// Slot keys run from 0 to the max save slot count minus one; empty slots are skipped, so
 		// list positions can differ from slot keys.
@@ -59,6 +61,7 @@ public class BattleReadyExtendCustomBatchList : MonoBehaviour
 				continue;
 
 			_itemSortList.Add(customDeckBasic);
+			_itemSlotKeys.Add(i);
 		}
 
 		_uiWrapContent.minIndex = 0;
@@ -101,7 +104,7 @@ public class BattleReadyExtendCustomBatchList : MonoBehaviour
 	void OnSelectTrigger(uint _index)
 	{
 		// The received index is the list position assigned in OnInitializeItem.
-		_ownerWindow.SendMessage("OnCustomDeckBatch", (int)_index);
+		_ownerWindow.SendMessage("OnCustomDeckBatch", _itemSlotKeys[(int)_index]);
 	}
 	#endregion
 }
