@@ -88,6 +88,8 @@ public class BattleReadyExtendSetEffectItem : MonoBehaviour
                 break;
             }
 
+            _objectIcons[i].SetActive(true);
+
             // 세트 효과 적용을 정하는 캐릭터 리스트를 수정 할 수 있기 때문에 위치 수정해줌.
             bool isContain = false;
             // Set member codes divided by 10 give the character unique code; for example, 12345
@@ -151,6 +153,11 @@ public class BattleReadyExtendSetEffectItem : MonoBehaviour
             {   
                 _objectIcons[i].SendMessage("HideLineEffect");
             }
+        }
+
+        for(int i = _charDeckSetBasic._charCodeList.Count; i < _objectIcons.Count; ++i)
+        {
+            _objectIcons[i].SetActive(false);
         }
     }
 
