@@ -1058,9 +1058,9 @@ public class BattleReadyExtendWindow : MonoBehaviour
 	/// </summary>
 	bool IsCustomDeckChangeLimit()
 	{
-		// Once the battle is starting, the throttle never blocks.
+		// Once the battle is starting, deck loading is always blocked.
 		if (_battleReadyState == BattleReadyState.BRS_BATTLE_START)
-			return false;
+			return true;
 		float _seconds;
 		System.DateTime _now = System.DateTime.Now;
 		// DateTime ticks are 100 ns, so dividing by 10,000,000 gives seconds. For example,
