@@ -242,7 +242,8 @@ public class BattleReadySlotToolTip : MonoBehaviour
 		{
 			// The boss uses the plain portrait image instead of the card icon, so the two objects
 			// are toggled the opposite way to SetCharBasic.
-			_objectCharIcon.SetActive(false);
+			if(null != _objectCharIcon)
+				_objectCharIcon.SetActive(false);
 			_objectCharImage.SetActive(true);
 			_objectCharImage.SendMessage("ChangeSpriteByPath",						charBasic.GetCharDesignBasic(0)._uiIconImageName);
 			_objectCharName.SendMessage("SetText",									charBasic._name);
