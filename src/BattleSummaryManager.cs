@@ -1108,7 +1108,7 @@ public static class BattleSummaryManager
 		float num = _mainLiveChar * (float)_mainPower;
 		float num2 = _subLiveChar * (float)_mainPower;
 		float num3 = _mainPower + _subPower;
-		float num4 = num * num - num2 * num2 - _mainPower * _mainPower + _subPower * _subPower;
+		float num4 = num * num - num2 * num2 - (float)_mainPower * (float)_mainPower + (float)_subPower * (float)_subPower;
 		float num5 = -2f * num3;
 		float num6 = num4 / num5;
 		return num6;
