@@ -128,7 +128,10 @@ public class BlackScene : MonoBehaviour
 		{
 			this.OnFadeInCompleteEvent();
 		}
-		this._blackSceneState = BlackSceneState.BSS_FADE_IN;
+		if (this._blackSceneState == BlackSceneState.BSS_FADE_IN_CALLFUN)
+		{
+			this._blackSceneState = BlackSceneState.BSS_FADE_IN;
+		}
 		yield break;
 	}
 	public void SetFadeOut(BlackScene.FadeCompleteDelegate _onDelegate, float _delaySec = 0.3f)
@@ -176,7 +179,10 @@ public class BlackScene : MonoBehaviour
 		{
 			this.OnFadeOutCompleteEvent();
 		}
-		this._blackSceneState = BlackSceneState.BSS_FADE_OUT;
+		if (this._blackSceneState == BlackSceneState.BSS_FADE_OUT_CALLFUN)
+		{
+			this._blackSceneState = BlackSceneState.BSS_FADE_OUT;
+		}
 		yield break;
 	}
 }
