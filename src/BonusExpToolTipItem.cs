@@ -101,7 +101,11 @@ public class BonusExpToolTipItem : MonoBehaviour {
 			resourceBasic = ResourcesData.GetResourcesBasicByCode(boostItemBasic.GetCode());
 		}
 		
-		// An empty buff list leaves resourceBasic null, so this line would throw.
+		// An empty buff list leaves resourceBasic null, and the row is then left untouched.
+		if(resourceBasic == null)
+		{
+			return;
+		}
 		_objectBonusName.SendMessage("SetText", resourceBasic._nameNoneBB);
 		// In the help text "$" becomes a space and "^" a line break.
 		_objectBonusContents.SendMessage("SetText", resourceBasic._help.Replace("$", " ").Replace("^", "\n"));
@@ -132,8 +136,12 @@ public class BonusExpToolTipItem : MonoBehaviour {
 			}
 		);
 		
-		// Find returns null when no mission matches the current week, and the next line would then
-		// throw.
+		// Find returns null when no mission matches the current week, and the row is then left
+		// untouched.
+		if(boostMission == null)
+		{
+			return;
+		}
 		_objectBonusName.SendMessage("SetText", boostMission._name);
 		_objectBonusContents.SendMessage("SetText", boostMission._endDescription);
 		_objectExpIcon.SendMessage("ChangeSpriteByPath", boostMission._iconFileName);
