@@ -334,7 +334,7 @@ public class CampaignChapterItemList : MonoBehaviour
 	void SetFocusChapterByChapterIndex(int _chapterIndex)
 	{
 		// Chapter indices are 1-based here, while the item list is 0-based.
-		if ((_chapterIndex-1) > CampaignModeData.Data(_seasonNum).GetCampaignSeasonModeData()._itemList.Count)
+		if ((_chapterIndex-1) >= CampaignModeData.Data(_seasonNum).GetCampaignSeasonModeData()._itemList.Count)
 		{
 			return;
 		}
@@ -794,7 +794,7 @@ public class CampaignChapterSelect : MonoBehaviour {
 			StoryDataBasic _basic = StoryData.GetStoryDataBasicByCode(CampaignModeData.Data(_checkSeason).GetSeasonPrologueStroyCode());
 			if (_basic != null)
 			{
-				if(UserCampaignManager.IsLargeTalkClear(_battleBasic._seasonType, _basic._startTalkStartCode) == false)
+				if(_battleBasic != null && UserCampaignManager.IsLargeTalkClear(_battleBasic._seasonType, _basic._startTalkStartCode) == false)
 				{
 					// The prologue is marked cleared before it is shown, so it plays only once
 					// even if the talk is cut short.
