@@ -60,8 +60,12 @@ public class CampaignItemList : MonoBehaviour {
 		int _levelLimit = _chapterBasic.GetLevelLimit(_stageLevel);
 		int _lockLevel = UserCampaignManager.LockLevel(_chapterBasic);
 		
-		// Only items up to the battle count are activated; unused pooled items keep their earlier
-		// state.
+		for ( int i = _itemBasicList.Count; i < _objectList.Count; i++ ) {
+			_objectList[i].SetActive(false);
+		}
+		
+		// Only items up to the battle count are activated; unused pooled items are deactivated
+		// above.
 		for ( int i = 0, _count = _itemBasicList.Count; i < _count; i++ ) {
 			_objectList[i].SetActive(true);
 			_objectList[i].SendMessage("SetItemIndex", i );
