@@ -109,9 +109,10 @@ public class CampaignModeTile : MonoBehaviour
         int _curCount = 0;
         for(int i = 0; i < 2; ++i)
         {
-            // _maxCount and _curCount add up across the loop, so star 1 needs the total over both
-            // difficulties. With 4 battles, star 0 needs 12 of 12 and star 1 needs 24 of 24.
-            _maxCount += (_chapterBasic._campaignModeBattleList.Count * 3);
+            // _maxCount and _curCount are counted per difficulty, so each star needs only its own
+            // difficulty. With 4 battles, star 0 needs 12 of 12 and star 1 needs 12 of 12.
+            _maxCount = (_chapterBasic._campaignModeBattleList.Count * 3);
+            _curCount = 0;
 
             for (int j = 0; j < _chapterBasic._campaignModeBattleList.Count; ++j)
             {
