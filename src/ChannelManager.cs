@@ -411,9 +411,9 @@ public class ChannelManager : MonoBehaviour
 		AddChannelItem( new ChannelChatItem( ++this._normalChatIndex, ChannelChatItemType.CCIT_NOTI, 0, string.Empty, sendText, 0, string.Empty ) );
 		AddChannelItem( new ChannelChatItem( ++this._alramChatIndex, ChannelChatItemType.CCIT_ALARM, 0, string.Empty, sendText, 0, string.Empty ) );
 
-		// StopAllCoroutines also stops announcement, relay and chat-off coroutines. Only the ping
-		// loop is restarted here.
-		StopAllCoroutines();
+		// Only the ping loop is restarted; the announcement, relay and chat-off coroutines keep
+		// running.
+		StopCoroutine( "ServerPingPong" );
 		StartCoroutine( "ServerPingPong" );
 	}
 
