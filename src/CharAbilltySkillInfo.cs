@@ -93,7 +93,7 @@ public class CharAbilltySkillInfo : MonoBehaviour {
 		CharGrowthBasic	charGrowthBasic		= _charData.GetChar()._growthInfo;
 
 		int	currentSkillLevel				= _charData.GetTotalSkillLevel();
-		int	maxSkillLevel					= charGrowthBasic._skillGrowMaxLevel + _charData.GetAddSoulItemSkillLevel();
+		int	maxSkillLevel					= (charGrowthBasic != null ? charGrowthBasic._skillGrowMaxLevel : 0) + _charData.GetAddSoulItemSkillLevel();
 
 		_skillBasic							= _charData.GetSkill();
 
