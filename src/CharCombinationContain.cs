@@ -108,9 +108,9 @@ public class CharCombinationContain : MonoBehaviour
 	{
 		// The button is hidden first, then shown again with the tutorial group for the current
 		// combination type (51 for type 1, otherwise 15).
-		_objectTutorialButton.SetActive(false);
 		if( _objectTutorialButton )
 		{
+			_objectTutorialButton.SetActive(false);
 			int groupNumber = 15;
 
 			if( _selectCombinationType == 1 )
@@ -482,13 +482,13 @@ public class CharCombinationContain : MonoBehaviour
 			{
 				CharInvenBasic charInven = CharInvenManager.GetCharInvenByIndex(_stuffIndexList[i]);
 
-				// All materials must be at max level. When charInven is null the message still
-				// reads its growth info to fill "@".
+				// All materials must be at max level. When charInven is null the "@" in the
+				// message is filled with an empty string.
 				if (charInven == null || !charInven.IsMaxLevel())
 				{
 					// 재료로 쓸 캐릭터는 만랩이어야 합니다 ;;
 					errorMsg = LocalTextData.GetLocalText(1387);
-					errorMsg = errorMsg.Replace("@", charInven.GetGrowthInfo()._maxLevel.ToString());
+					errorMsg = errorMsg.Replace("@", charInven != null ? charInven.GetGrowthInfo()._maxLevel.ToString() : string.Empty);
 					if (FindObjectManager.instance != null)
 						FindObjectManager.instance.SetMessageBox(new MessageBoxData(errorMsg, null, MsgBoxType.MSG_TIMECLOSE, 1.0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 					return;
