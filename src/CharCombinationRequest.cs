@@ -71,7 +71,7 @@ public class CharCombinationRequest : WebRequestBasic
 
                     // Material cards are removed only when cards were used; otherwise the table's
                     // material item amount is subtracted.
-                    if (_stuffIndexList != null && 0 < _stuffIndexList.Count)
+                    if (_stuffIndexList != null && _stuffIndexList.Exists(x => x != 0))
                     {
                         CharInvenManager.RemoveInvenByClient(_stuffIndexList, IssueUpdateStateType.NONE);
                         ChannelManager.instance.SendAlarm(ElementType.ET_CHAR, 4, baseInvenIndex);
