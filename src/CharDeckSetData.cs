@@ -187,7 +187,7 @@ public static class CharDeckSetData
 
 	/// <summary>
 	/// The set is looked up before LoadXML runs; GetDeckSetBasicByCode loads the table itself. An
-	/// unknown code returns the previous call's result without clearing it.
+	/// unknown code returns the shared list emptied.
 	/// </summary>
 	public static List<uint> GetInvenIndexArrayListBySetCode(int _setCode, ref List<uint> _invenIndexList)
 	{
@@ -196,6 +196,7 @@ public static class CharDeckSetData
 		{
 			if(_setCode != 0)
 				GameUtil.Log("CharDeckSetData is Null " + _setCode);
+			_tempIndex.Clear();
 			return _tempIndex;
 		}
 
