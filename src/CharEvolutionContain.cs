@@ -197,6 +197,7 @@ public class CharEvolutionContain : MonoBehaviour
                     // For item-based growth, _stuffMaxCount stays 0 and no material list is
                     // needed. That lets the count check in OnGrowthUpClick pass with an empty
                     // list.
+                    _stuffMaxCount = 0;
                     _requireResourceList = charGrowInfo.GetGrowthResourceList();
                     _objectCurrency.SendMessage("SetCurrencyResource", _requireResourceList);
                 }
@@ -218,7 +219,8 @@ public class CharEvolutionContain : MonoBehaviour
         {
             SetState(GrowInvenState.GIS_TARGET_SELECT);
 
-            // Unlike the select branch, this does not stop an earlier MoveProcess first.
+            // Like the select branch, this stops an earlier MoveProcess first.
+            StopCoroutine("MoveProcess");
             StartCoroutine("MoveProcess", 0f);
 
             StartCoroutine("DisableStuffProcess");
@@ -527,6 +529,11 @@ public class CharEvolutionContain : MonoBehaviour
             _requestList[0].TargetIndex = _slectCharinvenBasic.GetIndex();
             _requestList[0]._stuffList.Clear();
 
+        }
+
+        for (int i = 0; i < _stuffIndexList.Count; ++i)
+        {
+            _requestList[0]._stuffList.Add(_stuffIndexList[i]);
         }
 
         // The required gold goes with the request. OnCompleteEvolution runs on this object when
