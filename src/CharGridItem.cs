@@ -145,6 +145,7 @@ public class CharGridItem : MonoBehaviour
     void SetCharBasicByCombinationBasic(CombinationBasic _basic)
     {
         _combinationBasic = _basic;
+        _charInvenBasic = null;
         
         if (_combinationBasic == null)
         {
