@@ -65,7 +65,7 @@ public class CharGroupitem : MonoBehaviour
 			string _model = _charGroup._npcPrefeb;
 
 			// 우측 캐릭터를 따로 사용할 시 적용
-			if( _charGroup._npcPrefebR != "none" )
+			if( !string.IsNullOrEmpty( _charGroup._npcPrefebR ) && _charGroup._npcPrefebR != "none" )
 			{
 				_isReverse = true;
 				_model = _charGroup._npcPrefebR;
