@@ -56,6 +56,7 @@ public class CharGroupitemList : MonoBehaviour
 				FindObjectManager.instance.SetMessageBox( new MessageBoxData( "CharGroupitemList _groupType is none" , this.gameObject , MsgBoxType.MSG_TIMECLOSE , 1.0f , MsgCommandType.MCT_NONE , string.Empty , string.Empty , "GUI1*textbar_char1" ) );
 			}
 			GameUtil.LogWarning( "_groupType is none" );
+			_createList = new List<CharGroup>();
 		}
 
 		// Rounds up to whole rows, for example 11 characters at 5 per row gives (11+4)/5 = 3 rows.
