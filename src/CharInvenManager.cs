@@ -449,7 +449,10 @@ public static class CharInvenManager
             IssueUpdateProc.instance.ProcCheckNewInven();
         }
 
-        IssueUpdateProc.instance.IssueUpdate(new UpdateAbleToGrowCountData(IssueUpdateType.IUT_CHAR_UPDATE, IssueUpdateStateType.PLUS, new IssueProcCharData(_basic.GetIndex(), _basic.GetStar(), _basic.GetUniqueCode())));
+        if (IssueUpdateProc.instance)
+        {
+            IssueUpdateProc.instance.IssueUpdate(new UpdateAbleToGrowCountData(IssueUpdateType.IUT_CHAR_UPDATE, IssueUpdateStateType.PLUS, new IssueProcCharData(_basic.GetIndex(), _basic.GetStar(), _basic.GetUniqueCode())));
+        }
         return _basic;
     }
 
