@@ -139,6 +139,7 @@ public class CharInventoryDetailGridItem : MonoBehaviour {
 		_objectCharName.SetActive(false);
 		_objectImpossible.SetActive(false);
 		_objectSaleSelect.SetActive(false);
+		_objectLineEffect.SetActive(false);
 		_objectDeckStateLabel.SetActive(false);
 		_objectDisableSoulItemInfoText.SetActive(false);
 

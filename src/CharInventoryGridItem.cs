@@ -88,6 +88,7 @@ public class CharInventoryGridItem : MonoBehaviour
 		_objectCharName.SetActive(false);
 		_objectImpossible.SetActive(false);
 		_objectSaleSelect.SetActive(false);
+		_objectLineEffect.SetActive(false);
 		_objectDeckStateLabel.SetActive(false);
 	}
 
