@@ -14,8 +14,8 @@ public class CharSaleReward : WebRequestBasic
         _indexList = _list;
         for (int i = 0; i < _indexList.Count; ++i)
         {
-            // Zero indexes are not sent, but the mission count and local removal below use the
-            // full list, zeros included.
+            // Zero indexes are not sent or counted for the mission, but the local removal below
+            // uses the full list, zeros included.
             if(_indexList[i] == 0)
             {
                 continue;
@@ -38,7 +38,7 @@ public class CharSaleReward : WebRequestBasic
             case (int)CastleResultType.SUCCESS:
                 // 판매 보상 획득
                 UserDataManager.UserData.AddGoldByClient(System.Convert.ToInt32(GetJsonToString(_json, "sell_gold")));
-                MissionManager.CompleteMission((int)MissionEventType.MET_CHARACTER_SALE, 0, _indexList.Count);
+                MissionManager.CompleteMission((int)MissionEventType.MET_CHARACTER_SALE, 0, _indexList.FindAll(x => x != 0).Count);
                 // Characters are removed locally only on success, so a failed sale keeps them.
                 CharInvenManager.RemoveInvenByClient(_indexList, IssueUpdateStateType.MINUS);
 
