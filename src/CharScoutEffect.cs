@@ -374,7 +374,8 @@ public class CharScoutEffect : MonoBehaviour {
 				ShopDiscountBasic _shopDiscount = ShopDiscountManager.GetShopDiscountCheck(3, _goodsDataBasic);
 				// Once the discount has run out, the goods fall back to the entry the discount
 				// check returns.
-				_goodsDataBasic = ShopGoodsData.GetScoutShopGoodsByIndex(_shopDiscount._goodsIndex);
+				if(_shopDiscount != null)
+					_goodsDataBasic = ShopGoodsData.GetScoutShopGoodsByIndex(_shopDiscount._goodsIndex);
 				_objectNextGoodsIcon.SetActive(false);
 			}
 		}
@@ -402,6 +403,7 @@ public class CharScoutEffect : MonoBehaviour {
 			_objectNextGoodsIcon.SendMessage("ChangeSpriteByPath", _goodsDataBasic._extendGoodsIcon);
 			_frontText = LocalTextData.GetLocalText(6837);
 			
+			StopCoroutine("ProcessRemainTime");
 			StartCoroutine("ProcessRemainTime", GlobalDateManager.GetTodayRemainSeconds());
 		}
 	}

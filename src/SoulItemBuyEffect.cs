@@ -341,7 +341,8 @@ public class SoulItemBuyEffect : MonoBehaviour {
 				ShopDiscountBasic _discountBasic = ShopDiscountManager.GetShopDiscountCheck((int)ShopType.ST_SOULITEM, _data._goodsDataBasic);
     			// Once the discount has ended, the goods fall back to the index the discount
     			// record gives.
-    			_data._goodsDataBasic = ShopGoodsData.GetSoulItemShopGoodsByIndex(_discountBasic._goodsIndex);
+    			if (_discountBasic != null)
+    				_data._goodsDataBasic = ShopGoodsData.GetSoulItemShopGoodsByIndex(_discountBasic._goodsIndex);
     			
     			_objectNextGoodsIcon.SetActive(false);
    			}
