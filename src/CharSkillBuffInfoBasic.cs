@@ -61,9 +61,9 @@ public class CharSkillBuffInfoBasic
         // reference.
         for (int _buffProperty = 1; _buffProperty <= 3; _buffProperty++)
         {
-            for (int i = 0, iMax = _charSkillBuffExtendBasicList.Count; i < iMax; i = GetSkillBuffChangeIndex(_buffProperty, i))
+            for (int i = 0, iMax = _charSkillBuffExtendBasicList.Count, _nextSkillBuffChangeIndex; i < iMax; i = _nextSkillBuffChangeIndex)
             {
-                int _nextSkillBuffChangeIndex = GetSkillBuffChangeIndex(_buffProperty, i);
+                _nextSkillBuffChangeIndex = GetSkillBuffChangeIndex(_buffProperty, i);
                 if (_nextSkillBuffChangeIndex < _charSkillBuffExtendBasicList.Count)
                 {
                     // When a slot is empty before a buff appears, each earlier level shows that
@@ -79,7 +79,7 @@ public class CharSkillBuffInfoBasic
                         }
                         _charSkillBuffExtendBasicList[_nextSkillBuffChangeIndex]._itemList[_buffProperty]._charSkillBuffUpgradeDataType = CharSkillBuffUpgradeDataType.BuffDiscoverOpenSlot;
                     }
-                    else if (_charSkillBuffExtendBasicList[i]._itemList[_buffProperty]._buffBasic._buffBigIcon != _charSkillBuffExtendBasicList[_nextSkillBuffChangeIndex]._itemList[_buffProperty]._buffBasic._buffBigIcon)
+                    else if (_charSkillBuffExtendBasicList[_nextSkillBuffChangeIndex]._itemList[_buffProperty]._buffBasic == null || _charSkillBuffExtendBasicList[i]._itemList[_buffProperty]._buffBasic._buffBigIcon != _charSkillBuffExtendBasicList[_nextSkillBuffChangeIndex]._itemList[_buffProperty]._buffBasic._buffBigIcon)
                     {
                         _charSkillBuffExtendBasicList[_nextSkillBuffChangeIndex]._itemList[_buffProperty]._charSkillBuffUpgradeDataType = CharSkillBuffUpgradeDataType.BuffChange;
                     }
