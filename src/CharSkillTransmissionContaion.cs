@@ -50,8 +50,8 @@ public class CharSkillTransmissionContaion : MonoBehaviour
 	private CharSkillBuffInfoBasic _infoBasic;
 	private CharGrowthUpRequestData _growthUpRequestData = new CharGrowthUpRequestData();
 	/// <summary>
-	/// Guards OnMsgOk against a repeat request. It is only cleared in OnResultFail, and nothing
-	/// shown sets it to true.
+	/// Guards OnMsgOk against a repeat request. It is set when a request is sent and cleared in
+	/// OnResultFail, OnCompleteTransmissionRequest or SelectWindow.
 	/// </summary>
 	private bool _request = false;
 	private uint _ticketIndex = 0;
@@ -74,6 +74,7 @@ public class CharSkillTransmissionContaion : MonoBehaviour
 		_reserveSelectTargetIndex = 0;
 		_selectTransferIndex = 0;	// 전승하는
 		_selectReciverIndex = 0;	// 전승받는
+		_request = false;
 		_objectTransferCharItem.SetActive(false);
 		_objectReciverCharItem.SetActive(false);
 		_objectTransferAfterCharItem.SetActive(false);
@@ -287,9 +288,8 @@ public class CharSkillTransmissionContaion : MonoBehaviour
 		message = message.Replace("@", _reciverChar.GetCharBasic()._name);
 						
 		List<ResourcesBasic> _resourceBasicList = ResourcesData.GetResourceBasicListByResourcesType((int)ResourcesType.CHARACTER_TICKET);
-		// This ticket is matched to the receiving hero's group code, while the button state used
-		// the giving hero's code.
-		ResourcesBasic resourcesBasic = _resourceBasicList.Find(r => r._magicValue1 == _reciverChar.GetCharBasic()._groupCode);
+		// This ticket is matched to the giving hero's group code, as in the button state.
+		ResourcesBasic resourcesBasic = _resourceBasicList.Find(r => r._magicValue1 == transferChar.GetCharBasic()._groupCode);
 		if (resourcesBasic != null)
 		{	
 			ItemInvenBasic _itemInvenBasicInven = ItemInvenManager.GetItemInvenByCode(resourcesBasic._code, (int)ItemInvenType.IIT_INVEN);		
@@ -309,9 +309,17 @@ public class CharSkillTransmissionContaion : MonoBehaviour
 				return;
 			}
 		}
+		else
+		{
+			_ticketIndex = 0;
+			if (FindObjectManager.instance)
+			{
+				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1762), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
+			}
+			return;
+		}
 		
-		// If no ticket resource matches, the code still reaches the confirmation, with
-		// _ticketIndex keeping its current value.
+		// Only a matched ticket in the inventory reaches the confirmation.
 		FindObjectManager.instance.SetMessageBox(new MessageBoxData(message, this.gameObject, MsgBoxType.MSG_YESNO, 0f, (int)LOCALTEXT.WAVE_BUY_YES, (int)LOCALTEXT.WAVE_BUY_NO));
 	}
 	public void OnClickTransmission()
@@ -371,7 +379,7 @@ public class CharSkillTransmissionContaion : MonoBehaviour
 		{
 			return;
 		}
-		_request = false;
+		_request = true;
 		_growthUpRequestData.ClearData(_selectReciverIndex);
 		
 		// A transfer counts as one skill level here: only level before+1 is scanned. For example,
@@ -424,6 +432,7 @@ public class CharSkillTransmissionContaion : MonoBehaviour
 	{
 		// Clearing the ticket here keeps the next gem transfer from reusing it.
 		_ticketIndex = 0;
+		_request = false;
 		
 		// 스킬 강화 이펙트창 소환
 		_objectGrowEffectWindow.SetActive(true);
