@@ -239,7 +239,7 @@ public class CharSynthesisTargetItemList : MonoBehaviour
 			}
 		}
 		CharGrowthUpRequestData growthData = new CharGrowthUpRequestData();
-		growthData.ArrayIndex = ( uint )( _growthUpDataList.Count - 1 );
+		growthData.ArrayIndex = ( uint )_growthUpDataList.Count;
 		_growthUpDataList.Add( growthData );
 		return growthData;
 	}
