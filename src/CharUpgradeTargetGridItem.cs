@@ -45,8 +45,7 @@ public class CharUpgradeTargetGridItem : MonoBehaviour
 	{
 		for(int i = 0; i < _maxStuffCount; ++i)
 		{
-			// Checks the bound because _maxStuffCount can exceed the slot array when SetStuffChar
-			// leaves it unchanged after logging.
+			// Checks the bound so an index past the slot array is skipped.
 			if(i >= _objectStuffIconArray.Length || !_objectStuffIconArray[i].activeInHierarchy)
 			{
 				continue;
@@ -200,13 +199,14 @@ public class CharUpgradeTargetGridItem : MonoBehaviour
 	{
 		CharGrowthBasic charGrowthBasic = _targetCharInvenBasic.GetGrowthInfo();
 		if (charGrowthBasic == null) return;
-		_maxStuffCount = charGrowthBasic._growResourceCharCount;
+		int growResourceCount = charGrowthBasic._growResourceCharCount;
 
-		if (_maxStuffCount <= 0 || _maxStuffCount > _objectStuffIconArray.Length)
+		if (growResourceCount <= 0 || growResourceCount > _objectStuffIconArray.Length)
 		{
 			GameUtil.Log("_charGrowthBasic._growResourceCharCount is Invaild // Count : " + charGrowthBasic._growResourceCharCount);
 			return;
 		}
+		_maxStuffCount = growResourceCount;
 
 		// Centres the row on 0: icons are spaced 2 × distance apart, starting at -(n-1) ×
 		// distance. Example: with 3 slots, x = -100, 0, 100.
