@@ -204,10 +204,11 @@ public class CharacterGrowStuffIcon : MonoBehaviour
 
             SetInfoActive(true);
 
+            _charBasic = null;
             if(_invenBasic != null)
                 _charBasic = CharInfoData.GetCharBasicByCode(_invenBasic.GetCharBasic()._nextCharCode );
 
-            // If the lookup fails, _charBasic keeps its earlier value and the icon is left as it
+            // If the lookup fails, _charBasic stays null and the icon is left as it
             // was.
             if (_charBasic != null
                 && _objectCharIcon)
