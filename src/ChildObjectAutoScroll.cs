@@ -20,6 +20,7 @@ public class ChildObjectAutoScroll : MonoBehaviour
 		for( int i=0; i<parentTransform.childCount; ++i )
 			_childTransform.Add(parentTransform.GetChild(i));
 
+		StopAllCoroutines();
 		StartCoroutine("Process");
 	}
 
