@@ -364,6 +364,7 @@ public class CostumeShopViewer : MonoBehaviour {
 		_objectSmallPackage.SetActive(_active);
 		_objectCostumeUseButton.SetActive(_active);
 		_objectEtcTitle.SetActive(_active);
+		_objectTimeLabel.SetActive(_active);
 	}
 
 	#region button event func 
