@@ -141,11 +141,11 @@ public class DailyMissionWindow : MonoBehaviour {
 			// Linear fill from the start value, e.g. 0.2 toward 0.8 at 0.25s of 0.5s gives 0.5.
 			_curGauge = ( _fillGauge - startGauge ) * ( curTime / _gaugeProcessTime ) + startGauge;
 			// Stops early once full, leaving the bar at exactly 1 rather than overshooting.
-			if( _curGauge >= 1f ) {
+			if( _curGauge >= 1f && _fillGauge >= 1f ) {
 				_objectProcessGauge.transform.localScale = Vector3.one;
 				break;
 			}
-			_objectProcessGauge.transform.localScale = new Vector3( _curGauge, 1f, 1f );
+			_objectProcessGauge.transform.localScale = new Vector3( Mathf.Min( _curGauge, 1f ), 1f, 1f );
 			yield return null;
 		}
 		_objectRewardEffect.SetActive( false );
