@@ -327,12 +327,15 @@ public class DeckBatchManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// StopAllCoroutines also stops the set effect chain and the deck change polling, which must be
-	/// restarted by the caller.
+	/// StopAllCoroutines also stops the deck change polling, which must be restarted by the caller;
+	/// a pending set effect chain is restarted here.
 	/// </summary>
 	void MoveDeckSetting(DeckBatchCamMoveData _data)
 	{
 		StopAllCoroutines();
+
+		if (_ownerReadySetCodeEvent.Count > 0)
+			StartCoroutine("ProcessOwnerSetCodeEvent", _ownerReadySetCodeEvent[0]);
 
 		SetTilemapTransform(_data._deckBatchType);
 
@@ -352,6 +355,9 @@ public class DeckBatchManager : MonoBehaviour
 	void MoveNormal(DeckBatchCamMoveData _data)
 	{
 		StopAllCoroutines();
+
+		if (_ownerReadySetCodeEvent.Count > 0)
+			StartCoroutine("ProcessOwnerSetCodeEvent", _ownerReadySetCodeEvent[0]);
 
 		SetTilemapTransform(_data._deckBatchType);
 
