@@ -48,11 +48,12 @@ public class DictionaryCharRewardItemList : MonoBehaviour
 	private	void	Initialize(CharDictionaryBasic _dictionaryBasic)
 	{
 		this._dictionaryBasic = _dictionaryBasic;
-		_rewardBasicList = CharDictionaryData.GetRewardList(_dictionaryBasic._rewardGroupCode);
+		List<CharDictionaryReward> rewardList = CharDictionaryData.GetRewardList(_dictionaryBasic._rewardGroupCode);
 
 		// A null list leaves the previous list and count in place.
-		if (_rewardBasicList != null)
+		if (rewardList != null)
 		{
+			_rewardBasicList	= rewardList;
 			_maxItemCount		= _rewardBasicList.Count;
 
 			gameObject.SendMessage("ResetChildPositions");
