@@ -138,7 +138,7 @@ public class DuelHistoryBattleEnd : MonoBehaviour
 			_objectRank.SendMessage("SetText", _rank.ToString() + LocalTextData.GetLocalText(85));
 		}		
 		
-		_labelTierName.text = _tierBasic._tierName;
+		if(_tierBasic != null) _labelTierName.text = _tierBasic._tierName;
 		
 		_labelName.text = _id;
 				
