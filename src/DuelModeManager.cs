@@ -460,6 +460,7 @@ public static class DuelModeManager
 
   public static void SetMatchEnemyDeck(string _deck)
   {
+    _matchEnemyDeck = _deck;
     // Split always returns at least one element, so the early return never triggers.
     string[] _splitString = _deck.Split('*');
     if(_splitString.Length==0){
