@@ -175,7 +175,7 @@ public class DuelModeWindow : MonoBehaviour
 
     private void OnDisable()
 	{
-        // When no level change is under way, disabling this window leaves the deck manager, music
+        // While a level change is under way, disabling this window leaves the deck manager, music
         // and repeat flag untouched. The check below is then always true on the path that reaches
         // it.
         if (LoadingManager.IsNotChangeLevel() == true)
