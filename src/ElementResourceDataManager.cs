@@ -76,6 +76,7 @@ public static class ElementResourceData
 
 			// The first row whose cap covers the count wins, so rows of one type must be in
 			// ascending cap order. Resource rows must also match the resource code.
+			int lastIndex = -1;
 			for (int i = 0; i < eCount; ++i)
 			{
 				if ((ElementType)(_eType) == ElementType.ET_RESOURCES)
@@ -84,15 +85,19 @@ public static class ElementResourceData
 						continue;
 				}
 
+				lastIndex = i;
 				if (elementResourceList[i]._standardMaxCount >= _count)
 				{
 					return elementResourceList[i]._uiIconImagePath;
 				}
 			}
 
-			// A count above every cap uses the last row of the type, even when its resource code
-			// differs.
-			return elementResourceList[Mathf.Max(0, eCount-1)]._uiIconImagePath;
+			// A count above every cap uses the last matching row of the type.
+			if (lastIndex < 0)
+			{
+				return string.Empty;
+			}
+			return elementResourceList[lastIndex]._uiIconImagePath;
 		}
 
         return string.Empty;
@@ -112,6 +117,7 @@ public static class ElementResourceData
 				return string.Empty;
 			}
 
+			int lastIndex = -1;
 			for (int i = 0; i < eCount; ++i)
 			{
 				if ((ElementType)(_eType) == ElementType.ET_RESOURCES)
@@ -120,13 +126,18 @@ public static class ElementResourceData
 						continue;
 				}
 
+				lastIndex = i;
 				if (elementResourceList[i]._standardMaxCount >= _count)
 				{
 					return elementResourceList[i]._acquireSound;
 				}
 			}
 
-			return elementResourceList[Mathf.Max(0, eCount - 1)]._acquireSound;
+			if (lastIndex < 0)
+			{
+				return string.Empty;
+			}
+			return elementResourceList[lastIndex]._acquireSound;
 		}
 
         // Unknown types return "none", matching the field default for a missing sound.
