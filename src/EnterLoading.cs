@@ -372,7 +372,8 @@ public class EnterLoading : MonoBehaviour
 		for( int i = 0;i < _count;++i )
 		{
 			bool isLoad = false;
-			if( _charLoadList[ i ].GetCharBasic()._growType >= 0 )
+			if( _charLoadList[ i ].GetCharBasic() != null &&
+			    _charLoadList[ i ].GetCharBasic()._growType >= 0 )
 			{
 				if( _charLoadList[ i ].GetCharLoadType() == CharLoadType.CLT_LOW )
 				{
