@@ -58,9 +58,10 @@ public class EquipEnchantEffect : MonoBehaviour {
 			return;
 		}
 		System.Collections.Generic.List<EnchantResource> _resourceInfoList = _enchantGrowthBasic.GetResourceInfoeList();
-		// Slots beyond the material list are left untouched, so they keep whatever a previous item
+		// Slots beyond the material list are hidden, so they do not show what a previous item
 		// set in them.
 		for(int cnt = 0, max = _objectResourceList.Length; cnt < max; ++cnt){
+			_objectResourceList[cnt].SetActive(cnt < _resourceInfoList.Count);
 			if(cnt < _resourceInfoList.Count){				
 				_objectResourceList[cnt].SendMessage("SetResource", _resourceInfoList[cnt]);
 			}
