@@ -124,9 +124,13 @@ public class EquipGridItem : MonoBehaviour
 				}
 
 				List<int> randomOption = _equipInvenBasic.GetBasic()._subBasic.GetEquipRandomOptions();
-				// Rows are turned on for each random option, but rows beyond the option count are
-				// not hidden here; _objectRanOptionList must hold at least as many rows as there
+				// Rows are turned on for each random option and rows beyond the option count are
+				// hidden; _objectRanOptionList must hold at least as many rows as there
 				// are options.
+				for (int i = 0, length = _objectRanOptionList.Length; i < length; ++i)
+				{
+					_objectRanOptionList[i].SetActive(i < randomOption.Count);
+				}
 				for (int i = 0, randomOptionCount = randomOption.Count; i < randomOptionCount; ++i)
 				{
 					_objectRanOptionList[i].SetActive(true);
