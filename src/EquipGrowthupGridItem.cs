@@ -144,8 +144,12 @@ public class EquipGrowthupGridItem : MonoBehaviour
 
             // Fills option slots in order. An item with more options than _objectRanOptionList
             // holds would index past the end of the array. Slots beyond this item's options are
-            // not hidden here.
+            // hidden.
             List<int> ranOptionList = _equipInvenBasic.GetBasic()._subBasic.GetEquipRandomOptions();
+            for (int count = ranOptionList.Count, totalCount = _objectRanOptionList.Length; count < totalCount; count++ )
+            {
+                _objectRanOptionList[count].SetActive(false);
+            }
             for (int count = 0, maxCount = ranOptionList.Count; count < maxCount; count++ )
             {
                 _objectRanOptionList[count].SetActive(true);
