@@ -247,15 +247,15 @@ public class EquipUpgradeContain : MonoBehaviour
 		this.SetMainOption();
 		this.SetOptionList();
 		this._growthInfo = this._beforeBasic.GetEquipGrowthBasic();
-		// Cost is the base gold times the event sale multiplier, rounded. For example, 1500 times
-		// 0.7 gives 1050. A multiplier of 1 means no sale.
-		this._growGold = (int)Math.Round((double)(this._growthInfo._growGoldValue * EventDateManager.GetEventEquipUpgradeSale()));
 		if (this._growthInfo == null)
 		{
 			GameUtil.Log("EquipUpgradeContain : SetUpgradeInfo : Null EquipGrowthBasic");
 		}
 		else
 		{
+			// Cost is the base gold times the event sale multiplier, rounded. For example, 1500 times
+			// 0.7 gives 1050. A multiplier of 1 means no sale.
+			this._growGold = (int)Math.Round((double)(this._growthInfo._growGoldValue * EventDateManager.GetEventEquipUpgradeSale()));
 			this.UpdateGoldState();
 		}
 		this.SetPromote();
@@ -664,6 +664,11 @@ public class EquipUpgradeContain : MonoBehaviour
 				this._transformNewOption.parent = this._objectRanOptionList[i].transform;
 				this._transformNewOption.localPosition = Vector3.zero;
 			}
+			i++;
+		}
+		while (i < this._objectRanOptionList.Length)
+		{
+			this._objectRanOptionList[i].SetActive(false);
 			i++;
 		}
 	}

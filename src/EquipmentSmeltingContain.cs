@@ -223,12 +223,16 @@ public class EquipmentSmeltingContain : MonoBehaviour
 	{
 		System.Collections.Generic.List<int> optionList = _equipmentBasic._subBasic.GetEquipRandomOptions();
 		// Assumes _objectRanOptionList has at least as many entries as the equipment has options;
-		// entries beyond the option count are not turned off here.
+		// entries beyond the option count are turned off.
 		for( int i = 0, iend = optionList.Count; i < iend; ++i )
 		{
 			_objectRanOptionList[i].SetActive( true );
 			_objectRanOptionList[i].SendMessage( "SetRandomOptionIndex", i );
 			_objectRanOptionList[i].SendMessage( "SetEquipmentBasic", _equipmentBasic );
+		}
+		for( int i = optionList.Count, iend = _objectRanOptionList.Length; i < iend; ++i )
+		{
+			_objectRanOptionList[i].SetActive( false );
 		}
 	}
 
