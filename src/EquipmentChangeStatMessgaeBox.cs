@@ -138,6 +138,7 @@ public class EquipmentChangeStatMessgaeBox : MonoBehaviour
                     if ( _equipmentBasic == null )
                     {
                         GameUtil.Log ( "EquipmentBasic is null " + _slot1 );
+                        return;
                     }
                 }
                 else if (_infoData.GetCount() == 2)
@@ -148,6 +149,7 @@ public class EquipmentChangeStatMessgaeBox : MonoBehaviour
                     if ( _equipmentBasic == null )
                     {
                         GameUtil.Log ( "EquipmentBasic is null " + _slot2 );
+                        return;
                     }
                 }
                 else
@@ -190,6 +192,7 @@ public class EquipmentChangeStatMessgaeBox : MonoBehaviour
                 if ( _equipInvenBasic == null )
                 {
                     GameUtil.Log ( "_equipmentBasic is null infoData EquipInvenIndex :" + _infoData.GetOtherInvenIndex() );
+                    return;
                 }
 
                 _equipmentBasic                     = _equipInvenBasic.GetBasic();
@@ -332,6 +335,7 @@ public class EquipmentChangeStatMessgaeBox : MonoBehaviour
                 if ( _soulItemInvenBasic == null )
                 {
                     GameUtil.Log ( "_soulItemBasic is null infoData soulItemInvenIndex :" + _infoData.GetOtherInvenIndex() );
+                    return;
                 }
 
                 _soulItemBasic                  = _soulItemInvenBasic.GetBasic();
@@ -591,6 +595,7 @@ public class EquipmentChangeStatMessgaeBox : MonoBehaviour
     /// </summary>
     public void OnOk()
     {
+        if (_isHideProcess)     return;
         OnClose();
         if (_objectEventTrigger != null)    _objectEventTrigger.SendMessage("OnMsgOk");
     }
@@ -603,6 +608,7 @@ public class EquipmentChangeStatMessgaeBox : MonoBehaviour
     
     public void OnChangeOk()
     {
+        if (_isHideProcess)     return;
         OnClose();
         if (_objectEventTrigger != null)    _objectEventTrigger.SendMessage("OnChangeOk");
     }
