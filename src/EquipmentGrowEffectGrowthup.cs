@@ -117,8 +117,6 @@ public class EquipmentGrowEffectGrowthup : MonoBehaviour
         // valid index here.
         _listArray = _resultList.Count - 1;
 
-		EffectEnd();
-
         EquipGrowRequestData _requestData = _resultList[ _listArray ];
 
         // Pointing past the end makes the restarted coroutine call EffectEnd when it finishes,
@@ -128,6 +126,10 @@ public class EquipmentGrowEffectGrowthup : MonoBehaviour
 		if( _requestData != null && _requestData.GetEffectData() != null )
 		{
             SetProcessData( _requestData );   
+		}
+		else
+		{
+			EffectEnd();
 		}
 
 		_objectSkipButton.SetActive( false );
