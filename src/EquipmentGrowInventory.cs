@@ -123,6 +123,7 @@ public class EquipmentGrowInventory : MonoBehaviour
 		// 타겟은 맨 뒤로.
         if ( _targetEquipbasic != null && _curGrowthWindowType == ( int )EquipmentGrowWindowType.EGWT_GROW && IsContainItem( _targetEquipbasic ) )
         {  
+            _itemSortList.RemoveAll( delegate( EquipInvenBasic x ) { return x.GetIndex() == _targetEquipbasic.GetIndex(); } );
             _itemSortList.Add( _targetEquipbasic );
         }
 
