@@ -24,7 +24,7 @@ public class EquipmentSimulation : MonoBehaviour
             // Critical chance is compared as a percentage against a value from 0 to 100.
             if (GameUtil.GetRandomRange(0, 100) <= _defaultCritical + _equipmentCritical)
             {
-                magic += ((_defaultDamage + _equipmentDamage) * (_defaultCriticalEffect + _equipmentCriticalEffect));
+                magic += ((_defaultDamage + _equipmentDamage) * (_defaultCriticalEffect + _equipmentCriticalEffect) * 0.01f);
             }
         }
 
