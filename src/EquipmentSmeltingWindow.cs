@@ -113,7 +113,7 @@ public class EquipmentSmeltingWindow : MonoBehaviour
 	///   
 	void OnMoveScreenOut ()
 	{
-		CallFuction("OnMoveScreenIn");
+		CallFuction("OnMoveScreenOut");
 	}
 
 	///////////////////////////////////////////////////////////////////////////
