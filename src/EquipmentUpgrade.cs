@@ -41,7 +41,7 @@ public class EquipmentUpgrade : WebRequestBasic
 		EquipGrowthBasic equipGrowthBasic = _equipBasic.GetEquipGrowthBasic();
 		// The discounted gold cost, rounded to the nearest integer. For example, 1000 gold with a
 		// 0.8 sale factor gives 800.
-		int num2 = (int)Math.Round((double)(equipGrowthBasic._growGoldValue * EventDateManager.GetEventEquipUpgradeSale()));
+		int num2 = (equipGrowthBasic != null) ? (int)Math.Round((double)(equipGrowthBasic._growGoldValue * EventDateManager.GetEventEquipUpgradeSale())) : 0;
 		switch (num)
 		{
 		case 0:
