@@ -288,9 +288,9 @@ public class EquipmentViewer : MonoBehaviour
             _spriteGradeLine.spriteName = _stringGradeLine[_equipmentBasic._mainBasic._basicGrade - 1];
         }
 
-        // This index is not clamped; a grade of 0 or less, or above the effect array length,
-        // indexes outside the array.
-        SetGradeLineEffect(_equipmentBasic._mainBasic._basicGrade - 1);
+        // A grade of 0 or less uses index 0; a grade above the effect array length indexes
+        // outside the array.
+        SetGradeLineEffect(Mathf.Max(_equipmentBasic._mainBasic._basicGrade - 1, 0));
     }
 
     // 장비 아이템의 Grade (등급)에 따른 이펙트 이미지 핸들링
@@ -392,7 +392,7 @@ public class EquipmentViewer : MonoBehaviour
             _spriteGradeLine.spriteName = _stringGradeLine[_equipmentBasic._basicGrade - 1];
         }
 
-        // Same unclamped grade index as in CreateWindow.
-        SetGradeLineEffect(_equipmentBasic._basicGrade - 1);
+        // Same grade index as in CreateWindow.
+        SetGradeLineEffect(Mathf.Max(_equipmentBasic._basicGrade - 1, 0));
     }
 }
