@@ -84,9 +84,8 @@ public class EscortMapManager : MonoBehaviour
 
 	private void Awake()
 	{
-		// One item is created per point slot here. Later loops index _itemList by slot number, so
-		// a null point skipped here leaves the list shorter than _maxGridItem and shifts later
-		// indexes.
+		// One entry is added per point slot here. Later loops index _itemList by slot number, so
+		// a null point gets a null entry to keep the list as long as _maxGridItem.
 		_maxGridItem = EscortBattleInfoData.GetPointCount();
 		
 		for( int _index = 0; _index < _maxGridItem; _index++ )
@@ -94,7 +93,10 @@ public class EscortMapManager : MonoBehaviour
 			EscortBattlePointBasic _escortBattlePointBasic = EscortBattleInfoData.GetPointBasicByArray( _index );
 			
 			if( _escortBattlePointBasic == null )
+			{
+				_itemList.Add( null );
 				continue;
+			}
 			
 
 			GameObject _itemObject = Instantiate( Resources.Load( "Prefabs/EscortBattleGUI/EscortMapObjectItem", typeof( GameObject ) ) as GameObject, Vector3.zero, Quaternion.identity ) as GameObject;
@@ -468,7 +470,8 @@ public class EscortMapManager : MonoBehaviour
 	{
 		for( int _index = 0; _index < _maxGridItem; _index++ )
 		{
-			_itemList[_index].SendMessage( "UpdateItem" );
+			if( _itemList[_index] != null )
+				_itemList[_index].SendMessage( "UpdateItem" );
 		}
 	}
 
