@@ -445,12 +445,12 @@ public class FestivalDataBasicList
     }
 
     /// <summary>
-    /// Rows with equal _listSortValue compare as 0 even when their banner priorities differ.
+    /// Rows with equal _listSortValue compare as 0 unless banner priority is checked and differs.
     /// List.Sort is not stable, so their relative order is undefined.
     /// </summary>
     public int Compare(FestivalDataBasic _lhs, FestivalDataBasic _rhs)
     {
-        if (_lhs._listSortValue == _rhs._listSortValue)
+        if (!_checkPriority && _lhs._listSortValue == _rhs._listSortValue)
             return 0;
 
         if (_checkPriority)
