@@ -124,6 +124,7 @@ public class FindFriendContain : MonoBehaviour
 
         // The search term is read from the label, not from the input's value.
         _value = _findID.text;
+        if (_value == LocalTextData.GetLocalText(1014)) _value = string.Empty;
         if (_value == null || _value == string.Empty)
         {
             if (FindObjectManager.instance != null)

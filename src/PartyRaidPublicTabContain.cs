@@ -73,6 +73,7 @@ public class PartyRaidPublicTabContain : MonoBehaviour
 	public void OnClickSearch()
 	{
 		_value = _findID.text;
+		if (_value == LocalTextData.GetLocalText(1014)) _value = string.Empty;
 		// The length bounds and the NickCheck result are checked on the client, so no search
 		// request is sent for a name the checks reject.
 		if (_value == null || _value == string.Empty)
