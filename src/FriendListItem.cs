@@ -155,10 +155,13 @@ public class FriendListItem : MonoBehaviour {
 			DuelBattleTierBasic _tierBasic = DuelModeData.GetTierBasic (_playerInfoBasic.GetPlayerDuelRank (), _playerInfoBasic.GetPlayerDuelRating ());
 			if (_tierBasic != null) {
 				SetTierIcon (_tierBasic);
-			} 
+			} else {
+				_objectTierIcon.SetActive (false);
+			}
 		} else {
 			NGUITools.SetActive (_objectFriendRank, false);
 			NGUITools.SetActive (_objectFriendRating, false);
+			_objectTierIcon.SetActive (false);
 		}
 
 		SetNewStarTierIcon ();
