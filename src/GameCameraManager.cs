@@ -245,7 +245,7 @@ public class GameCameraManager : MonoBehaviour
 		
 		while (true)
 		{
-			if (CameraMode.CM_CUSTOM == _cameraMode ||
+			if ((CameraMode.CM_CUSTOM == _cameraMode && 0 == Input.touchCount) ||
 			    CameraMode.CM_EXTEND_MOVE == _cameraMode)
 			{
 				if (null == _targetTransform)
