@@ -97,7 +97,7 @@ public class GamePLayerCharInventory : MonoBehaviour
 			return;
 		}
 		_objectGrid.SetActive(true);
-		int count = _itemSortList.Count;
+		int count = (_itemSortList != null) ? _itemSortList.Count : 0;
 		// Real indices are zero or negative, so Abs gives the row number. Row -2 starts at slot
 		// 12.
 		int num = Mathf.Abs(_realIndex) * _itemInMaxItem;
