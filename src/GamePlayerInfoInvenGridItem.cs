@@ -47,6 +47,7 @@ public class GamePlayerInfoInvenGridItem : MonoBehaviour
 			return;
 		}
 		_objectInvenItemIcon.SetActive(true);
+		_objectNull.SetActive(false);
 		_objectInvenItemIcon.SendMessage("SetStar", charBasic);
 		_objectInvenItemIcon.SendMessage("SetCharPath", _charInvenBasic.GetCharDesignBasic()._uiIconImageName);
 		_objectInvenItemIcon.SendMessage("SetCharType", charBasic._type);
@@ -61,7 +62,7 @@ public class GamePlayerInfoInvenGridItem : MonoBehaviour
 	{
 		_charInvenBasic = null;
 		_objectInvenItemIcon.SetActive(false);
-		// _objectNull is only ever switched on here. CreateInvenBasic does not hide it again.
+		// _objectNull is switched on here. CreateInvenBasic hides it again.
 		_objectNull.SetActive(true);
 	}
 
