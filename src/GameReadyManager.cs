@@ -207,12 +207,14 @@ public class GameReadyManager : MonoBehaviour
 	/// <summary>
 	/// It clears the owner and enemy queues and stops every running coroutine before ReadyProcess
 	/// starts, so no pending set-code banner keeps running into the main turn. The blue and red
-	/// queues are not cleared here.
+	/// queues are cleared here as well.
 	/// </summary>
 	private void OnCompleteGameStart()
 	{
 		_ownerReadySetCodeEvent.Clear();
 		_enemyReadySetCodeEvent.Clear();
+		_blueReadySetCodeEvent.Clear();
+		_redReadySetCodeEvent.Clear();
 
 		_objectGameWidgetSetBlue.SetActive( false );
 		_objectGameWidgetSetRed.SetActive( false );
