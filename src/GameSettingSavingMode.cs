@@ -123,9 +123,10 @@ public class GameSettingSavingMode : MonoBehaviour {
 
     public void OnClickSavingModeButton()
     {
-        // bool.Parse throws if the key holds no valid boolean string, for example before anything
-        // has been saved.
-        bool result = bool.Parse(PlayerPrefs.GetString("_GameSettingSavingMode" + GameSettingManager.GetSettingVer().ToString()));
+        // A key that holds no valid boolean string, for example before anything has been saved,
+        // counts as false.
+        bool result;
+        bool.TryParse(PlayerPrefs.GetString("_GameSettingSavingMode" + GameSettingManager.GetSettingVer().ToString()), out result);
         PlayerPrefs.SetString("_GameSettingSavingMode" + GameSettingManager.GetSettingVer().ToString(), (!result).ToString());
         PlayerPrefs.Save();
     }
