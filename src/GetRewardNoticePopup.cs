@@ -49,9 +49,10 @@ public class GetRewardNoticePopup : MonoBehaviour
 	
 	private void OnDisable()
 	{
-		// Stopping the coroutines here also halts CheckNextDelay with _isShow still true, so later
-		// additions only queue until it is cleared.
+		// Stopping the coroutines here also halts CheckNextDelay, so _isShow is cleared here to let
+		// later additions show again.
 		StopAllCoroutines();		
+		_isShow = false;
 		// The callback is cleared on disable, so each showing must set it again.
 		_objectEndCallback = null;
 	}
