@@ -1125,6 +1125,13 @@ public class RandomBoxIcon : MonoBehaviour
                 _objectPriceIcon.SetActive(false);
                 _labelPriceValue.gameObject.SetActive(false);
             }
+            else {
+                //! 버튼 On
+                _boxColliderButton.enabled = true;
+
+                _objectLimitBlack.SetActive(false);
+                _objectLimitNextBuy.SetActive(false);
+            }
         }
         else {
             //! 버튼 On
