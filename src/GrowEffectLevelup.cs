@@ -188,7 +188,7 @@ public class GrowEffectLevelup : MonoBehaviour
 			// The queue can only hold as many entries as there are summary icon slots; later
 			// requests are dropped.
 			if (i >= _charIconList.Count)
-				return;
+				break;
 
 			// Index 0 and requests with no materials are skipped. OnCharIconList must apply the
 			// same filters so the icon slots line up with this list.
@@ -257,9 +257,9 @@ public class GrowEffectLevelup : MonoBehaviour
 		_animParent.Stop();
 		_animParent.Play();
 
-		// The flag toggles on each call, and is set only for a non-plain result. WaitNextEffect
+		// The flag is set on each call, only for a non-plain result. WaitNextEffect
 		// and PlayEffectSound read it to add the bonus time.
-		if(_isPlayBigSuccessSound == false && _requestData.LevelUpSuceesType != CharLevelUpSuccessType.CLUST_SUCCESS)
+		if(_requestData.LevelUpSuceesType != CharLevelUpSuccessType.CLUST_SUCCESS)
 		{
 			_isPlayBigSuccessSound = true;
 		}
@@ -332,6 +332,9 @@ public class GrowEffectLevelup : MonoBehaviour
 		int j = 0;
         for( int i = 0; i < _growthUpRequestDataList.Count; ++i)
 		{
+			if (j >= _charIconList.Count)
+				break;
+
 			if (_growthUpRequestDataList[i].GetGrowEffectWindowData() == null)
 				continue;
 
@@ -592,8 +595,8 @@ public class GrowEffectLevelup : MonoBehaviour
 		float timeSec = 0.5f;
 		float currentTime = 0f;
 
-		float prevMain = _beforeMainValue + _addMainValue;
-		float prevHealth = _beforeHealthValue + _addHealthValue;
+		float prevMain = _addMainValue;
+		float prevHealth = _addHealthValue;
 
 		float currentMain = prevMain;
 		float currentHealth = prevHealth;
