@@ -116,10 +116,12 @@ public class GrowEffectSkillTransmission : MonoBehaviour
 		CreateIcon();
 		_growthUpRequestData = _data;
 		SetSkillUpResultEffect();
-		// This sets the sprite again after SetSkillUpResultEffect, which has already done so. If
-		// CharInfo was null, _charInvenBasic still holds the previous character here, or null on
-		// first use.
-		ChangeSpriteByPath(_charInvenBasic.GetCharDesignBasic()._uiCardImageName);
+		// This sets the sprite again after SetSkillUpResultEffect, which has already done so. With
+		// no request data or no CharInfo the sprite is left as it is.
+		if (_growthUpRequestData != null && _growthUpRequestData.CharInfo != null)
+		{
+			ChangeSpriteByPath(_charInvenBasic.GetCharDesignBasic()._uiCardImageName);
+		}
 	}
 
 	private void SetSkillUpResultEffect()
