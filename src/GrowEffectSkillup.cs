@@ -152,10 +152,9 @@ public class GrowEffectSkillup : MonoBehaviour
 		_charInvenBasic = CharInvenManager.GetCharInvenByIndex(_skillupSuccesList[_listArray]);
 		ChangeSpriteByPath(_charInvenBasic.GetCharDesignBasic()._uiCardImageName);
 		_labelSkillLevel.text = string.Format("+{0}", _charInvenBasic.GetTotalSkillLevel().ToString());
-		// Indexes the request list with the success-list position; these only match when no
-		// request was filtered out in SetEffect. The post-increment leaves _listArray at Count, so
-		// the next WaitNextEffect ends the sequence.
-		CheckNewAndUpgradeSkill(_growthUpRequestDataList[_listArray++], true);
+		// Looks up the request by the last successful target index. The post-increment leaves
+		// _listArray at Count, so the next WaitNextEffect ends the sequence.
+		CheckNewAndUpgradeSkill(GetGrowthRequestData(_skillupSuccesList[_listArray++]), true);
 	}
 
 	public void OnSkillupResultWindow()
@@ -182,10 +181,14 @@ public class GrowEffectSkillup : MonoBehaviour
 			}
 		}
 		_listArray = 0;
+		_charInvenBasic = null;
 		SetSkillUpResultEffect();
-		// If the sequence ended at once, _charInvenBasic may be null or belong to a previous batch
-		// here.
-		ChangeSpriteByPath(_charInvenBasic.GetCharDesignBasic()._uiCardImageName);
+		// If the sequence ended at once, _charInvenBasic is null here and the sprite is not
+		// changed.
+		if (_charInvenBasic != null)
+		{
+			ChangeSpriteByPath(_charInvenBasic.GetCharDesignBasic()._uiCardImageName);
+		}
 	}
 
 	private CharGrowthUpRequestData GetGrowthRequestData(uint _index)
