@@ -173,7 +173,7 @@ public class GuideWindow : MonoBehaviour
 			_objectPrefabs.SetActive(false);
 		}
 
-		if(_prefabsContainDic.ContainsKey(_name))
+		if(_name != null && _prefabsContainDic.ContainsKey(_name))
 		{
 			_objectPrefabs = _prefabsContainDic[_name];
 			_objectPrefabs.SetActive(true);
