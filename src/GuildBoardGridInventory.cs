@@ -155,7 +155,7 @@ public class GuildBoardGridInventory : MonoBehaviour {
                         if (_reviewPostsListData.IsRequest(_item.GetPostsIndex()) == true)
 						{
 							// 이동 위치 셋팅
-							_targetArray = _nowScrollIndex;
+							_targetArray = _item.GetPostsIndex();
 							WebServerModule.instance.Request(new GuildBoardSelectRequest(_reviewPostsListData, OnCompleteRequest));
 							return;
 						}
@@ -304,7 +304,7 @@ public class GuildBoardGridInventory : MonoBehaviour {
 			{
 				for (int i = 0, count = _itemSortList.Count; i < count; i++)
 				{
-					if (_itemSortList[i].GetPostsIndex() != _targetArray)
+					if (_itemSortList[i] == null || _itemSortList[i].GetPostsIndex() != _targetArray)
 						continue;
 
 					// Target row counted from the far end, plus the _distanceArray back-off, in
