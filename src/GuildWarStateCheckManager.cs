@@ -94,7 +94,7 @@ public class GuildWarStateCheckManager : MonoBehaviour
 		{
 			// Inactive receivers are skipped, yet the list is cleared anyway, so they are not
 			// notified later.
-			if(_objectEventReceiveList[i].activeInHierarchy)
+			if(_objectEventReceiveList[i] != null && _objectEventReceiveList[i].activeInHierarchy)
 			{
 				_objectEventReceiveList[i].SendMessage("OnCompleteGlobalStateCheckProcess");	
 			}
