@@ -26,8 +26,7 @@ public class GuildWarsBattleEndResultWindow : MonoBehaviour
 
     /// <summary>
     /// Runs on every activation, so the result reflects the history cached at the moment the window
-    /// is shown. It never deactivates the other result objects, so repeated openings rely on them
-    /// being off already.
+    /// is shown. All result objects are turned off first, so only the current outcome is displayed.
     /// </summary>
     private void OnEnable()
     {
@@ -39,6 +38,10 @@ public class GuildWarsBattleEndResultWindow : MonoBehaviour
         int totalEnemyPoint = GetTotalPoint(_enemyTeamList);
 
         _labelTotalPoint.text = totalMyPoint.ToString();
+
+        _resultWin.SetActive(false);
+        _resultLose.SetActive(false);
+        _resultDrow.SetActive(false);
 
         // Equal totals, including both zero when neither guild attacked, show the draw object.
         if (totalMyPoint > totalEnemyPoint)
