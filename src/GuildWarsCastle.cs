@@ -187,7 +187,7 @@ public class GuildWarsCastle : MonoBehaviour
             _objectTransform.localScale = _objectScale;
             _objectTransform.localPosition = new Vector3(0, 0, 0);
             _object.SetActive(false);
-            _castleObjectDic.Add(_prefabsName, _object);
+            _castleObjectDic[_prefabsName] = _object;
         }
 
         return _object;

@@ -159,9 +159,9 @@ public class GuildWarsCastleInfoEnemyTeam : MonoBehaviour
             _objectTransform.localPosition = new Vector3(0, 0, 0);
 
             _getObject.SetActive(false);
-            // Add cannot throw here: a missing key or a null value is the only way in, and a null
-            // value means the key was absent.
-            _castleObjectDic.Add(_prefabsName, _getObject);
+            // A missing key or a destroyed cached copy is the only way in; either way the entry
+            // under this name is set to the new copy.
+            _castleObjectDic[_prefabsName] = _getObject;
         }
         return _getObject;
     }
