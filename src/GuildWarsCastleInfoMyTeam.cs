@@ -125,7 +125,7 @@ public class GuildWarsCastleInfoMyTeam : MonoBehaviour
             _objectTransform.localPosition = new Vector3(0, 0, 0);
 
             _getObject.SetActive(false);
-            _castleObjectDic.Add(_prefabsName, _getObject);
+            _castleObjectDic[_prefabsName] = _getObject;
         }
         return _getObject;
     }
