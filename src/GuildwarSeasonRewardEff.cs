@@ -20,6 +20,7 @@ public class GuildwarSeasonRewardEff : MonoBehaviour
     GameObject _objectGuildMark;
     GameObject _objectEventTrigger;
     public float _distance = 100;
+    List<GameObject> _rewardIcons = new List<GameObject>();
 
     /// <summary>
     /// Indexed by ElementType value; only the listed types have an icon prefab name.
@@ -57,6 +58,13 @@ public class GuildwarSeasonRewardEff : MonoBehaviour
     /// </summary>
     void SetGoodsList(List<RandomGoodsBasic> _rewardGoodList)
     {
+        foreach (GameObject _oldIcon in _rewardIcons)
+        {
+            if (_oldIcon != null)
+                Destroy(_oldIcon);
+        }
+        _rewardIcons.Clear();
+
         int i = 0;
         int _goodsCount = _rewardGoodList.Count;
 
@@ -72,6 +80,7 @@ public class GuildwarSeasonRewardEff : MonoBehaviour
                 _transform.parent = _rewardParent;
                 _transform.localScale = Vector3.one;
                 _transform.localPosition = new Vector3(_startPos + (_distance * i), 0.0f, 0.0f);
+                _rewardIcons.Add(_object);
             }
         }
 
