@@ -108,8 +108,12 @@ public static class ArenaTournamentManager
 		{
 			return ArenaTournamentOpenState.ATOS_ENTRY_WEEK;
 		}
-		// Once both entry counters have run out, the state depends on the tournament step, so
-		// ArenaTournamentInfo must not be null here or this throws.
+		// Once both entry counters have run out, the state depends on the tournament step; with
+		// no tournament info yet, the open week is assumed.
+		if (ArenaTournamentInfo == null)
+		{
+			return ArenaTournamentOpenState.ATOS_OPEN_WEEK;
+		}
 		ArenaTournamentStep currentStep = ArenaTournamentInfo.GetCurrentStep();
 		if ((int)currentStep >= 1 && (int)currentStep < 18)
 		{
