@@ -130,7 +130,12 @@ public class IllustrationSubStoryGridItem : MonoBehaviour
 
 			// Entries past the pooled icon count are not drawn.
 			if (i >= _charIconItemList.Count)
-				break;
+			{
+				CharBasic extraCharBasic = CharInfoData.GetCharBasicByCode (storyChar);
+				if (extraCharBasic != null && !CharInvenManager.IsCollection(extraCharBasic.GetUniqueCode()))
+					_isStoryShow = false;
+				continue;
+			}
 
 			_charIconItemList [i].SetActive (true);
 
