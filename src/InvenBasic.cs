@@ -219,7 +219,7 @@ public class CharInvenBasic : InvenBasic
             if (_charState < INVENTORY_CHARSTATE.ICS_NEW)
                 _charState += INVENTORY_CHARSTATE.ICS_NEW;
             else
-                _charState = _s;     // 이미 new인 상태에서 new 상태로 넣으려고 들어온 경우라면 new 플래그를 다시 뺄 필요가 없다.
+                return;     // 이미 new인 상태에서 new 상태로 넣으려고 들어온 경우라면 new 플래그를 다시 뺄 필요가 없다.
         }
         else
         {
