@@ -923,9 +923,10 @@ public static class IssueManager
 								continue;
 
 							// Find returns null when no inventory entry has this index, and that
-							// null is added to the result as is.
+							// entry is skipped.
 							CharInvenBasic _invenData				= _charInven.Find(r => r.GetIndex() == _list[i].GetInvenIndex());
-							_retList.Add(_invenData);
+							if (_invenData != null)
+								_retList.Add(_invenData);
 						}
 						break;
 					case IssueManagerFindType.UNIQUE:
