@@ -9,11 +9,13 @@ using UnityEngine;
 public class ItemInvenResourceUse : WebRequestBasic
 {  
     private ItemInvenBasic  _itemInvenBasic             = null;
+    private int             _requestUseCount            = 1;
 
     public ItemInvenResourceUse(ItemInvenBasic _basic, int _useCount, RequestCompleteDelegate _onDelegate) 
             : base("useActiveItem", _onDelegate)
     {
         _itemInvenBasic = _basic;
+        _requestUseCount = _useCount;
         _requestJson.AddField("inven_index", _itemInvenBasic.GetIndex().ToString());
         _requestJson.AddField("use_count", _useCount.ToString());
     }
@@ -54,8 +56,8 @@ public class ItemInvenResourceUse : WebRequestBasic
                     }
                 }
 
-                // Only one is subtracted locally, whatever _useCount was sent.
-                ItemInvenManager.AddInvenByClient(_itemInvenBasic.GetCode(), _itemInvenBasic.GetCategory(), -1);
+                // The use count that was sent is subtracted locally.
+                ItemInvenManager.AddInvenByClient(_itemInvenBasic.GetCode(), _itemInvenBasic.GetCategory(), -_requestUseCount);
                 break;
 
             // Returns without RequestComplete, so the delegate does not run; the player sees only
