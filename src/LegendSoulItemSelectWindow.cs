@@ -69,6 +69,7 @@ public class LegendSoulItemSelectWindow : MonoBehaviour {
 			}
 			else
 			{
+				_buttonList[i].SetActive(true);
 		        _buttonList[i].SendMessage("SetEventTrigger", gameObject);
 		        _buttonList[i].SendMessage("SetButton", _goodsList[i]);
 			}
