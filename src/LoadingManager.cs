@@ -86,7 +86,7 @@ public static class LoadingManager
 			ResourceManager.ProfileDicClearCheck(false);
 
 			// 기본 세팅 로드 및 적용
-			if (_beforeLoadLevel < (int)LevelType.LOBBY) {
+			if (_loadLevel < (int)LevelType.LOBBY) {
 				GameSettingManager.LoadNotificationUserDataPrefs ();
 				if (NotificationManager.instance != null)
 					NotificationManager.instance.ClearAllNoti ();
@@ -107,7 +107,7 @@ public static class LoadingManager
 		_loadingComplete = false;
 
 		LoadingBeforeProcess(_level);
-		// Must come after LoadingBeforeProcess, because that step reads _beforeLoadLevel, which
+		// Must come after LoadingBeforeProcess, because that step reads _loadLevel, which
 		// SetLoadLevel overwrites.
 		SetLoadLevel(_level);
 		SetLoadBackground(_background);
