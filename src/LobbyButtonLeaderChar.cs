@@ -39,7 +39,7 @@ public class LobbyButtonLeaderChar : MonoBehaviour
 			return;
 		}
 
-		if( _tempCharInven.GetCharBasic() == null )
+		if( _tempCharInven.GetCharDesignBasic() == null )
 		{
 			GameUtil.Log( "SetProfileGetLeaderCharBasic Fail" );
 			return;
