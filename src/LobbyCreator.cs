@@ -27,8 +27,8 @@ public class LobbyCreator : MonoBehaviour
     public Vector3 _bottomStartPos;
 
     /// <summary>
-    /// Resting local positions captured in Start, one per non-null transform; SetInPos and the
-    /// coroutines index these by the array index.
+    /// Resting local positions captured in Start, one per array entry (a placeholder for null
+    /// transforms); SetInPos and the coroutines index these by the array index.
     /// </summary>
     private List<Vector3> _topBlindScenePos = new List<Vector3>();
 
@@ -60,10 +60,12 @@ public class LobbyCreator : MonoBehaviour
             max = _transformTopBlind.Length;
             for (; i < max; ++i)
             {
-                // Null entries are skipped here and not added, so the list index only matches the
-                // array index while no null sits before a non-null entry.
+                // Null entries get a placeholder so the list index always matches the array index.
                 if (_transformTopBlind[i] == null)
+                {
+                    _topBlindScenePos.Add(Vector3.zero);
                     continue;
+                }
 
                 _topBlindScenePos.Add(_transformTopBlind[i].localPosition);
             }
@@ -76,7 +78,10 @@ public class LobbyCreator : MonoBehaviour
             for (; i < max; ++i)
             {
                 if (_transformLeftBlind[i] == null)
+                {
+                    _leftBlindScenePos.Add(Vector3.zero);
                     continue;
+                }
 
 
                 _leftBlindScenePos.Add(_transformLeftBlind[i].localPosition);
@@ -90,7 +95,10 @@ public class LobbyCreator : MonoBehaviour
             for (; i < max; ++i)
             {
                 if (_transformRightBlind[i] == null)
+                {
+                    _rightBlindScenePos.Add(Vector3.zero);
                     continue;
+                }
 
 
                 _rightBlindScenePos.Add(_transformRightBlind[i].localPosition);
@@ -104,7 +112,10 @@ public class LobbyCreator : MonoBehaviour
             for (; i < max; ++i)
             {
                 if (_transformBottomBlind[i] == null)
+                {
+                    _bottomBlindScenePos.Add(Vector3.zero);
                     continue;
+                }
 
 
                 _bottomBlindScenePos.Add(_transformBottomBlind[i].localPosition);
