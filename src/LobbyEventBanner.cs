@@ -316,24 +316,28 @@ public class LobbyEventBanner : MonoBehaviour {
 						_touchDistance = Mathf.Abs(_touchDistance);
 
 						if(_touchDistance <= _clickCheckDistance) {
-							if(_bannerList.Count < 0 && _bannerList.Count <= _currentIndex) {
+							if(_bannerList.Count <= _currentIndex) {
 								yield return null;
 							}
 							
-							if(_bannerList[_currentIndex] != null) {
+							else if(_bannerList[_currentIndex] != null) {
 								FestivalDataBasic _festivalDataBasic = _bannerList[_currentIndex];
+								bool _eventEnded = false;
 							
 								if(_festivalDataBasic._eventType != 0 || _festivalDataBasic._eventCode != 0) {
 									if(!EventDateManager.IsEventCheckByTypeAndCode(_festivalDataBasic._eventType, (uint)_festivalDataBasic._eventCode)) {
 										RefreshEvent();
 										_currentAutoSeconds = 0.0f;
 										_changeIndex = _currentIndex + 1;
+										_eventEnded = true;
 
 										yield return null;
 									}
 								}
 								
-								FestivalManager.Instance.OpenWindow(new ExtendFestivalWindowOpenData(FestivalWindowOpenType.MAIN_LOBBY, _bannerList[_currentIndex]));
+								if(!_eventEnded) {
+									FestivalManager.Instance.OpenWindow(new ExtendFestivalWindowOpenData(FestivalWindowOpenType.MAIN_LOBBY, _bannerList[_currentIndex]));
+								}
 							}
 						}
 					}
