@@ -90,9 +90,9 @@ public class LogoInterface : MonoBehaviour
 
 	void OnBlockUser()
 	{
-		// The remaining seconds are divided by 60 twice and then by 24, so the tiers below run in
-		// sixtieths of an hour and of a day. For example, 7200 seconds gives _hour 120, _day 2 and
-		// _month 0, which shows the day message with 2.
+		// The remaining seconds are divided by 60 twice and then by 24, so _hour, _day and _month
+		// hold minutes, hours and days, shown with the minute, hour and day texts (9, 10, 11). For
+		// example, 7200 seconds gives _hour 120, _day 2 and _month 0, which shows 2 hours.
 		int _seconds = UserDataManager.UserData.GetUserDataTypeRemainSeconds();
 		int _hour = _seconds / 60;
 		int _day = _hour / 60;
