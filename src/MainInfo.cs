@@ -160,9 +160,9 @@ public class MainInfo : MonoBehaviour
 
     void SetOutPos()
     {
-        // Also stops BlindIn and MyInfoMove, so a pending slide cannot move the bar back after it
+        // Also stops BlindIn, so a pending slide cannot move the bar back after it
         // is hidden.
-        StopAllCoroutines();
+        StopCoroutine("BlindIn");
 
         if (_topBlindScenePos.Count == 0)
             return;
