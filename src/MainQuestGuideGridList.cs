@@ -136,8 +136,8 @@ public class MainQuestGuideGridList : MonoBehaviour
 			float _positionWidth = (_position * _uiWrapContent.itemSize);
 	
 			// Clamped so the panel never scrolls past the end of the list; a list shorter than the
-			// view gives a negative limit.
-			float _setPosition = Mathf.Min(_maxMoveWidth, _positionWidth);
+			// view gives a negative limit, so the offset is also kept at zero or above.
+			float _setPosition = Mathf.Max(0f, Mathf.Min(_maxMoveWidth, _positionWidth));
 
 			/// <summary> 스크롤 패널의 수직 포지션 제어 </summary>
 			_objectPanel.SendMessage("Init");
