@@ -178,7 +178,7 @@ public class MessageBox : MonoBehaviour
 				_messageData._gameObject.SendMessage("OnMsgX");
 			}
 		}
-		else if(_messageData._gameObject != null && _messageData._gameObject.activeInHierarchy == true)
+		else if(_messageData != null && _messageData._gameObject != null && _messageData._gameObject.activeInHierarchy == true)
 		{
 			_messageData._gameObject.SendMessage("OnCloseMessageBox", SendMessageOptions.DontRequireReceiver);
 		}
