@@ -122,6 +122,8 @@ public static class MissionData
     public static bool IsCharEventMissionHappenDay(int _day)
     {
         FestivalDataBasic curBasic = FestivalData.GetFestivalDataBasicByPackageType(PackageLineType.EVENTLINE);
+        if (curBasic == null)
+            return false;
         EventDateData curEvent = EventDateManager.GetEventDateData(curBasic._eventType, curBasic._eventCode);
  
         if (curEvent == null)
