@@ -844,6 +844,8 @@ public static class MissionManager
                     continue;
 
                 missionInvenBasic = GetClearStateMainQuestByCampaignModeSeason(i);
+                if (missionInvenBasic != null)
+                    break;
             }
         }
 
@@ -887,6 +889,8 @@ public static class MissionManager
                     continue;
 
                 missionInvenBasic = GetNextMainQuestByCampaignModeSeasonType(i);
+                if (missionInvenBasic != null)
+                    break;
             }
         }
 
