@@ -24,7 +24,13 @@ public class MyInfoCurrency : MonoBehaviour
     void OnEnable()
     {
         if (_elementType != 0)
+        {
+            int _shopType = _resouceShopType;
+            bool _shopButtonActive = _objectShopButton.activeSelf;
             SetCurrencyElementType(_elementType);
+            _resouceShopType = _shopType;
+            _objectShopButton.SetActive(_shopButtonActive);
+        }
     }
 
     void OnDestroy()
