@@ -34,8 +34,8 @@ public class NewStarDuelBanCharWidget : MonoBehaviour
 		if (_banCharData.BanCharList.Count > _objectCharIcons.Length)
 			return;
 
-		// Loops over every slot, so the list needs an entry for each icon.
-		for (int i = 0, _max = _objectCharIcons.Length; i < _max; i++)
+		// Loops over the listed entries, each drawn in its own icon slot.
+		for (int i = 0, _max = _banCharData.BanCharList.Count; i < _max; i++)
 		{
 			CharBasic _charBasic = CharInfoData.GetCharBasicByUniqueCode(_banCharData.BanCharList[i]);
 			if (_charBasic != null)
