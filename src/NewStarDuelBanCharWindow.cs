@@ -78,7 +78,7 @@ public class NewStarDuelBanCharWindow : MonoBehaviour
 			return;
 
 		// 현재 주.
-		for (int i = 0, _max = _objectCurrentCharIcons.Length; i < _max; i++)
+		for (int i = 0, _max = _currentWeek.BanCharList.Count; i < _max; i++)
 		{
 			CharBasic _charBasic = CharInfoData.GetCharBasicByUniqueCode(_currentWeek.BanCharList[i]);
 			if (_charBasic == null)
@@ -88,7 +88,7 @@ public class NewStarDuelBanCharWindow : MonoBehaviour
 		}
 
 		// 다음 주
-		for (int i = 0, _max = _objectNextCharIcons.Length; i < _max; i++)
+		for (int i = 0, _max = _nextWeek.BanCharList.Count; i < _max; i++)
 		{
 			CharBasic _charBasic = CharInfoData.GetCharBasicByUniqueCode(_nextWeek.BanCharList[i]);
 			if (_charBasic == null)
