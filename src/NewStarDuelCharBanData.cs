@@ -22,9 +22,9 @@ public class NewStarDuelCharBanData
 	
 	private void ParseBanList( string _strBan )
 	{
-		// An empty string splits into one empty element, and Convert.ToInt32 then throws
-		// FormatException. A non-numeric entry throws the same way.
-		string[] banSplit = _strBan.Split( '*' );
+		// Empty entries, including those of an empty string, are skipped.
+		// A non-numeric entry makes Convert.ToInt32 throw FormatException.
+		string[] banSplit = _strBan.Split( new char[] { '*' }, System.StringSplitOptions.RemoveEmptyEntries );
 		_banCharUniqueCodeList.Clear();
 		for( int i = 0; i < banSplit.Length; i++ )
 		{
