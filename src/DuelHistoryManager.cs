@@ -54,13 +54,13 @@ public static class DuelHistoryManager
     bool _moveExpandCheck = _battleOutToDuelMainMove;
     _battleOutToDuelMainMove = false;
     // Only when a battle newer than the last seen index exists: defence takes priority if any
-    // unseen defence battle is at the list end, then attack when coming from battle.
+    // unseen defence battle is in the list, then attack when coming from battle.
     if( GetLastIndex() > GetLastUpdateBattleIndex() )
     {
-      // Walks from the end, assuming newer battles are appended last.
+      // Walks every entry, because the list order depends on where the battles came from.
       for (int i = _defenceHistoryList.Count - 1; i >=0; i --){
         if(_defenceHistoryList[i].GetBattleIndex()<=GetLastUpdateBattleIndex()){
-          break;
+          continue;
         }else if(_defenceHistoryList[i].GetBattleIndex() > GetLastUpdateBattleIndex()){
           return 0;
         }

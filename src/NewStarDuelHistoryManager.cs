@@ -58,12 +58,12 @@ public static class NewStarDuelHistoryManager
 		_battleOutToDuelMainMove = false;
 		if( GetLastIndex() > GetLastUpdateBattleIndex() )
 		{
-			// Scans from the end because newer battles are appended there. It stops at the first
-			// already-seen index.
+			// Scans every entry because the list order depends on where the battles came from.
+			// Already-seen indices are skipped.
 			for( int i = _defenceHistoryList.Count - 1; i >= 0; i-- )
 			{
 				if( _defenceHistoryList[i].GetBattleIndex() <= GetLastUpdateBattleIndex() )
-					break;
+					continue;
 					
 				if( _defenceHistoryList[i].GetBattleIndex() > GetLastUpdateBattleIndex() )
 					return 0;
