@@ -311,6 +311,7 @@ public static class NewStarDuelManager
 	//-------------------------------------------------------
 	public static void SetMatchEnemyDeck(string _deck)
 	{
+		_matchEnemyDeck = _deck;
 		_enemySimpleBattleDataList.Clear();
 		// Split always returns at least one element, even for an empty string, so the length check
 		// below never returns early. A null deck throws here.
