@@ -44,7 +44,7 @@ public class CheckBillingRquest : WebRequestBasic
         switch (result)
         {
             case (int)PaymentResultType.PRT_SUCCESS:
-                float cumulativePay = float.Parse(GetJsonToString(_json, "cumulative_pay"));
+                float cumulativePay = float.Parse(GetJsonToString(_json, "cumulative_pay"), System.Globalization.CultureInfo.InvariantCulture);
                 // A first-payment event fires only while the stored cumulative pay is zero or
                 // less.
                 if(UserDataManager.UserData.CumulativePay <= 0)

@@ -66,9 +66,9 @@ public class NewbieIDRequest : WebRequestBasic
                 UserDataManager.UserData.SetNewStarDuelSword(System.Convert.ToInt32(GetJsonToString(_json, "new_star_duel_sword")));
                 UserDataManager.UserData.SetNewStarDuelSwordSeconds(System.Convert.ToInt32(GetJsonToString(_json, "new_star_duel_sword_seconds")));
 
-                // float.Parse uses the current culture, so a decimal separator other than the
-                // device's makes this fail.
-                UserDataManager.UserData.CumulativePay = float.Parse(GetJsonToString(_json, "cumulative_pay"));
+                // float.Parse uses the invariant culture, so the reply's dot separator is read the
+                // same on every device.
+                UserDataManager.UserData.CumulativePay = float.Parse(GetJsonToString(_json, "cumulative_pay"), System.Globalization.CultureInfo.InvariantCulture);
                 UserDataManager.UserData.DailyMissionRewardOrder = System.Convert.ToInt32(GetJsonToString(_json, "mission_reward_count"));
                 UserDataManager.UserData.DevilCastleClearStage = System.Convert.ToInt32(GetJsonToString(_json, "castle_clear_stage"));
                 // The deck slot purchase count must fit in a byte, 0 to 255, or Convert throws.

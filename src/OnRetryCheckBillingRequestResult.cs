@@ -51,7 +51,7 @@ public class OnRetryCheckBillingRequestResult : WebRequestBasic
 		case (int)OnRetryCheckBillingResult.RESULT_SUCCESS_STYLE :
 		{
 			//구매 성공
-			float _curPay = float.Parse(GetJsonToString(_json, "cumulative_pay"));
+			float _curPay = float.Parse(GetJsonToString(_json, "cumulative_pay"), System.Globalization.CultureInfo.InvariantCulture);
 
 			// A stored cumulative pay of zero or less means this is the player's first payment,
 			// and it is tracked before the total is increased.
