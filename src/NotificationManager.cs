@@ -73,10 +73,12 @@ public class NotificationManager : MonoBehaviour {
             for (int i = 0, count = notificationBasicList.Count; i < count; ++i)
             {
                 PlatformManager.LocalNotificationCancel(notificationBasicList[i]._index);
-                // Only roulette and mining get their extra same-type ids cancelled here. Slot j is
+                // Roulette, mining, event dungeon and arena get their extra same-type ids cancelled
+                // here. Slot j is
                 // cancelled as j * SAME_TYPE_PUSH_INDEX + index, starting at 1 because slot 0 is
                 // the base index cancelled just above.
-                if(notificationBasicList[i]._index == (int)NotificationType.NT_ROULETTE || notificationBasicList[i]._index == (int)NotificationType.NT_TERRITORY_MINING_COMPLETE)
+                if(notificationBasicList[i]._index == (int)NotificationType.NT_ROULETTE || notificationBasicList[i]._index == (int)NotificationType.NT_TERRITORY_MINING_COMPLETE
+                    || notificationBasicList[i]._index == (int)NotificationType.NT_EVENT_DUNGEON_OPEN || notificationBasicList[i]._index == (int)NotificationType.NT_ARENA_OPEN_2)
                 {
                     int sameTypeMaxCount = isClearDone ? NotificationData.GetNotificationSameTypeContentsMaxCount() : 80;
 
@@ -475,8 +477,8 @@ public class NotificationManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Returns false when the fire time lies after _startHour on its own day and before that start
-    /// plus _addEndHour hours. The end may fall on the next day.
+    /// Returns false when the fire time lies after _startHour on its own day or the day before, and
+    /// before that start plus _addEndHour hours. The end may fall on the next day.
     /// </summary>
     bool CheckHour(double _startHour, double _addEndHour, double _remainSec)
     {
@@ -486,8 +488,12 @@ public class NotificationManager : MonoBehaviour {
         System.DateTime startTime = new System.DateTime(now.Year, now.Month, now.Day, (int)_startHour, 0, 0);
         GameUtil.Log("_dateTime " + now + " _start " + startTime);
 
-        // Times earlier than the start hour on the fire day are not checked against this window at
-        // all.
+        // Times earlier than the start hour on the fire day are checked against the window that
+        // began the day before.
+        if (now.Ticks < startTime.Ticks)
+        {
+            startTime = startTime.AddDays(-1);
+        }
         if (now.Ticks > startTime.Ticks)
         {
             System.DateTime endTime = startTime.AddHours(_addEndHour);
@@ -739,7 +745,7 @@ public class NotificationManager : MonoBehaviour {
                     }
 
                     int impendSec = eventTimeList[i].GetEventStartRemainSec();
-                    if (impendSec < minRemainSec)
+                    if (impendSec > 0 && impendSec < minRemainSec)
                     {
                         minRemainSec = impendSec;
                     }
@@ -865,11 +871,11 @@ public class NotificationManager : MonoBehaviour {
             && GuildWarManager.GetGuildWarGlobalStateType() == GuildWarGlobalStateType.GWST_OPEN)
         {
             int tempRemainSec = GuildWarManager.GetGlobalTypeRemainSec() % GlobalDateManager.DAY_SECONDS;
-            if (tempRemainSec <= _notificationBasic._pushEntryPointSeconds)
+            if (tempRemainSec <= _notificationBasic._alarmEntryPointSeconds)
             {
                 yield break;
             }
-            remainSec = tempRemainSec - _notificationBasic._pushEntryPointSeconds;
+            remainSec = tempRemainSec - _notificationBasic._alarmEntryPointSeconds;
         }
 
         if (remainSec <= 0)
