@@ -48,9 +48,9 @@ public class OnlyButtonFocus : MonoBehaviour
 
             Transform _transform = gameObject.transform;
             Vector3 outputPosition = _transform.position;
-            // TransformDirection is applied to forward, which is already in world space, so the
-            // ray follows the rotation twice.
-            Vector3 outputDirection = _transform.TransformDirection(_transform.forward);
+            // forward is already in world space, so it is used directly as the
+            // ray direction.
+            Vector3 outputDirection = _transform.forward;
     
 			Ray _ray = new Ray(outputPosition, outputDirection);
 			RaycastHit[] _hit = Physics.RaycastAll(_ray);
