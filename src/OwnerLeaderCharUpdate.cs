@@ -17,8 +17,12 @@ public class OwnerLeaderCharUpdate : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		// This runs whatever the result code is, so the leader is switched locally even if the
-		// server rejects the change.
+		// The leader is switched locally only when the server accepts the change.
+		int result = Convert.ToInt32(base.GetJsonToString(_json, "result"));
+		if (result != 0)
+		{
+			return base.RequestComplete(result);
+		}
 		List<IssueProcCharData> list = new List<IssueProcCharData>();
 		// The old leader is looked up before SetLeaderChar overwrites it, and both characters are
 		// queued for a state refresh.
@@ -38,6 +42,6 @@ public class OwnerLeaderCharUpdate : WebRequestBasic
 			IssueUpdateProc.instance.IssueUpdate(new UpdateAbleToGrowCountData(IssueUpdateType.IUT_CHAR_STATE_UPDATE, IssueUpdateStateType.NONE, list));
 		}
 		UserDataManager.LeaderCharChange = true;
-		return base.RequestComplete(Convert.ToInt32(base.GetJsonToString(_json, "result")));
+		return base.RequestComplete(result);
 	}
 }
