@@ -65,12 +65,13 @@ public class OwnerDuelModeStartRequest : WebRequestBasic
 			}
 			DuelModeManager.SetMatchSyncDelay(false);
 			return result;
-		// Result 5 leaves the sync delay set and returns before RequestComplete.
+		// Result 5 clears the sync delay like the other failures and returns before RequestComplete.
 		case 5:
 			if (FindObjectManager.instance != null)
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1821), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
+			DuelModeManager.SetMatchSyncDelay(false);
 			return result;
 		// Unknown results clear the delay but still reach RequestComplete.
 		default:

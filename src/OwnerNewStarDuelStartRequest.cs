@@ -88,12 +88,13 @@ public class OwnerNewStarDuelStartRequest : WebRequestBasic
                 NewStarDuelManager.SetMatchSyncDelay(false);
                 return requestResult;
 
-            // Unlike the other failures, case 5 leaves the match-sync delay set.
+            // Like the other failures, case 5 clears the match-sync delay.
             case 5:     // 보유하고있지 않은 캐릭터를 사용하려 함
                 if (FindObjectManager.instance != null)
                 {
                     FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1821), null, MsgBoxType.MSG_SHADOW_OK, 0.0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
                 }
+                NewStarDuelManager.SetMatchSyncDelay(false);
                 return requestResult;
 
             default:
