@@ -359,11 +359,11 @@ public static class PackageManager
     {
         if (_packageType == LEVELUP1)
         {
-            return _levelupPackageInfo1.CheckGetRewardComplete();
+            return GetPackageInfo(FestivalPackageType.FPT_LEVELUP1).CheckGetRewardComplete();
         }
         else if (_packageType == LEVELUP2)
         {
-            return _levelupPackageInfo2.CheckGetRewardComplete();
+            return GetPackageInfo(FestivalPackageType.FPT_LEVELUP2).CheckGetRewardComplete();
         }
         else
         {
