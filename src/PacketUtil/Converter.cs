@@ -45,6 +45,7 @@ namespace PacketUtil
         public static object ToObject(byte[] _buffer)
         {
             BinaryFormatter bf = new BinaryFormatter();
+            bf.Binder = new PacketBinder();
             MemoryStream ms = new MemoryStream(_buffer);
 
             try
@@ -55,6 +56,35 @@ namespace PacketUtil
             {
                 GameUtil.Log("ByteArrayToObject Exception : " + err.Message);
                 return null;
+            }
+        }
+
+        private sealed class PacketBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == null || !IsAllowed(type))
+                    throw new System.Runtime.Serialization.SerializationException("Type not allowed : " + typeName);
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                    return IsAllowed(type.GetElementType());
+                if (type.IsGenericType)
+                {
+                    foreach (Type arg in type.GetGenericArguments())
+                    {
+                        if (!IsAllowed(arg))
+                            return false;
+                    }
+                    Type def = type.GetGenericTypeDefinition();
+                    return def.Assembly == typeof(Converter).Assembly || def.Namespace == "System.Collections.Generic";
+                }
+                return type.Assembly == typeof(Converter).Assembly || type.IsPrimitive || type.IsEnum
+                    || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime);
             }
         }
     }
