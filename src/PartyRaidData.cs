@@ -211,7 +211,8 @@ public static class PartyRaidData {
 	private static void LoadXML() {
 		if (_partyRaidBattleModeData == null) {
 			_partyRaidBattleModeData = (XmlManager.LoadXML("PartyRaidBattleModeData", typeof(PartyRaidBattleModeData)) as PartyRaidBattleModeData);
-			_partyRaidBattleModeData.SetLocalText();
+			if (_partyRaidBattleModeData != null)
+				_partyRaidBattleModeData.SetLocalText();
 		}
 	}
 
