@@ -79,8 +79,8 @@ public class PartySearchTerms
     }
 
     /// <summary>
-    /// The in-memory fields are not updated here, so a second save with the same values is compared
-    /// against stale data and writes them again.
+    /// The in-memory fields are updated here, so a later save is compared against the last saved
+    /// values.
     /// </summary>
     public void SavePlayerPrefs(int _maxMemberCount, int _dungeonArrayIndex, PartySortType _sortType, PartyPrivateType _privateType, PartyDungeonLevel _dungeonLevel)
     {
@@ -105,6 +105,11 @@ public class PartySearchTerms
         {
             PlayerPrefs.SetInt("_pst_dl" + uid, (int)_dungeonLevel);
         }
+        this._maxMemberCount = _maxMemberCount;
+        this._dungeonArrayIndex = _dungeonArrayIndex;
+        this._sortType = _sortType;
+        this._privateType = _privateType;
+        this._dungeonLevel = _dungeonLevel;
         PlayerPrefs.Save();
     }
 }
