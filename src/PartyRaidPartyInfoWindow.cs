@@ -442,11 +442,11 @@ public class PartyRaidPartyInfoWindow : MonoBehaviour
 			PartyRaidManager.CurrentRelayType = ChannelRelayType.CRT_MAX;
 		}
 
-		// Every pooled slot is shown, and only slots up to the party's MaxMemberCount are reset to
-		// empty. Slots above that keep their prefab state.
+		// Only slots up to the party's MaxMemberCount are shown and reset to empty. Slots above
+		// that are hidden.
 		for (int i = 0, iMax = _memberInfoItemList.Count; i < iMax; ++i)
         {
-			_memberInfoItemList[i].SetActive(true);
+			_memberInfoItemList[i].SetActive(_partyInvenBasic.MaxMemberCount >= (i + 1));
 			if (_partyInvenBasic.MaxMemberCount >= (i + 1))
             {
 				_memberInfoItemList[i].SendMessage("SetEmpty");
