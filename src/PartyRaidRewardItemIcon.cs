@@ -17,21 +17,21 @@ public class PartyRaidRewardItemIcon : MonoBehaviour
 		string.Empty,
 		string.Empty,
 		string.Empty,
-		string.Empty,
+		"CurrencyIcon",
 		string.Empty,
 		"ItemIcon",
 		"CurrencyIcon",
 		"CurrencyIcon",
+		"CurrencyIcon",
+		"CurrencyIcon",
+		"CurrencyIcon",
+		"CurrencyIcon",
+		"CurrencyIcon",
+		"CurrencyIcon",
 		string.Empty,
 		string.Empty,
-		string.Empty,
-		string.Empty,
-		string.Empty,
-		string.Empty,
-		string.Empty,
-		string.Empty,
-		string.Empty,
-		string.Empty,
+		"CurrencyIcon",
+		"CurrencyIcon",
 		"SoulItemIcon",
 		string.Empty
 	};
@@ -73,11 +73,15 @@ public class PartyRaidRewardItemIcon : MonoBehaviour
 		// the previous star effect.
 		SetHighlight(0);
 		SetFailedIcon(_isFailed: false);
-		// GetItemIcon returns null for types with no prefab name, so only rewards of types 6, 7, 8
-		// and 19 have an icon object here.
+		// GetItemIcon returns null for types with no prefab name, so only rewards of the types
+		// handled below have an icon object here.
 		GameObject itemIcon = GetItemIcon(_rewardBasic._type);
-		itemIcon.SetActive(value: true);
 		_objectCharIcon.SetActive(value: false);
+		if (itemIcon == null)
+		{
+			return;
+		}
+		itemIcon.SetActive(value: true);
 		switch (_rewardBasic._type)
 		{
 		case 6:
