@@ -354,9 +354,8 @@ public class PartyRaidRewardWindow : MonoBehaviour
 				_memberSlotList[_slotNum - 1].SendMessage("SetItemGetProcess", _rewardGoodsList[i]);
 				_rewardGoodsList[i] = null;
 				yield return new WaitForSeconds(_iconEnableEffectSeconds);
-				// The per-click counter is compared with the reward count, so the results end once
-				// there have been as many clicks as items.
-				if (_focusingCount >= _rewardGoodsList.Count)
+				// The results end once no item owned by a cut-line member is left to hand out.
+				if (!HasRemainingCutLineReward())
 				{
 					SetMemberSlotFocus(0);
 					ProcessResultEnd();
@@ -365,8 +364,25 @@ public class PartyRaidRewardWindow : MonoBehaviour
 				yield break;
 			}
 		}
+		if (!HasRemainingCutLineReward())
+		{
+			SetMemberSlotFocus(0);
+			ProcessResultEnd();
+		}
 		// Also cleared when the member has no item left, so the button stays usable.
 		_isPlayingEffect = false;
+	}
+
+	private bool HasRemainingCutLineReward()
+	{
+		for (int i = 0; i < _rewardGoodsList.Count; i++)
+		{
+			if (_rewardGoodsList[i] != null && _focusingSlotList.Contains(_rewardGoodsList[i].GetSortValue()))
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 
 	private IEnumerator ProcessBatchResult()
