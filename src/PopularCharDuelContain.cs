@@ -15,6 +15,7 @@ public class PopularCharDuelContain : MonoBehaviour
     public PopularCharTabType _tabType;
     private PopularCharWeekType _requestWeekType;
     private PopularCharWeekType _requestMaxWeekType = PopularCharWeekType.PCWT_BEFORE_2WEEK;
+    private bool _isRequesting;
     //================================================================================
     //  Event
     //================================================================================
@@ -22,6 +23,10 @@ public class PopularCharDuelContain : MonoBehaviour
         PopularCharManager.InitTable(_tabType);
 
         SetSortButton();
+        // A chain still running from an earlier open goes on, and fills the list at its last week.
+        if (_isRequesting) {
+            return;
+        }
         if (PopularCharManager.IsData(_tabType)) {
             SetList();
         }
@@ -42,6 +47,8 @@ public class PopularCharDuelContain : MonoBehaviour
                 }
             }
 
+            _requestWeekType = PopularCharWeekType.PCWT_CURRENT;
+            _isRequesting = true;
             OnRequestPacket();
         }
     }
@@ -49,9 +56,8 @@ public class PopularCharDuelContain : MonoBehaviour
     private void OnDisable()
     {
         StopAllCoroutines();
-        // Reset so the next first-time load starts again from the current week, and the sort goes
-        // back to all.
-        _requestWeekType = PopularCharWeekType.PCWT_CURRENT;
+        // The sort goes back to all. A week request still pending keeps its chain going, and the
+        // next first-time load starts again from the current week.
         PopularCharManager.SortType = PopularCharSortType.PCST_ALL;
     }
     //================================================================================
@@ -88,6 +94,7 @@ public class PopularCharDuelContain : MonoBehaviour
             OnRequestPacket();
         }
         else {
+            _isRequesting = false;
             // Ranking is done only after every week has arrived, in this order.
             PopularCharManager.SetCollectionRank(_tabType);
             PopularCharManager.CheckFirstData(_tabType);
