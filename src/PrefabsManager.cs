@@ -106,9 +106,13 @@ public class PrefabsManager : MonoBehaviour
 				}
 			}
 
-			// Add throws if a name appears twice in the list, or if GetPrefabs has already created
-			// an entry for it before preloading reached it.
-			_prefabsMap.Add( _prefabsLoadNameList[i], _prefabsList );
+			// A name already in the map, from a repeat in the list or an earlier GetPrefabs call,
+			// has these instances appended to its existing list.
+			List<GameObject> _existingList;
+			if( _prefabsMap.TryGetValue( _prefabsLoadNameList[i], out _existingList ) == true )
+				_existingList.AddRange( _prefabsList );
+			else
+				_prefabsMap.Add( _prefabsLoadNameList[i], _prefabsList );
 		}
 
 		_isLoadingComplete = true;
