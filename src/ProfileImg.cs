@@ -26,6 +26,7 @@ public class ProfileImg : MonoBehaviour
 
         EmptyProfile();
 
+        StopCoroutine("SetProfileImgeByPlatformId");
         StartCoroutine("SetProfileImgeByPlatformId", _url);
     }
 
