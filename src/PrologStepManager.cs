@@ -92,6 +92,10 @@ public class PrologStepManager : MonoBehaviour
 			{
 				_objectPrevPrefabs = _prefabs[i];
 
+				if (_objectDisalbePrefabs == _objectPrevPrefabs) {
+					_objectDisalbePrefabs = null;
+				}
+
 				_objectPrevPrefabs.SetActive(true);
 
 				break;
