@@ -50,6 +50,7 @@ public class QuestRewardItem : MonoBehaviour {
 		switch( (ElementType)( _basic._elementType ) )
 		{
 		case ElementType.ET_CHAR:
+		case ElementType.ET_COSTUME:
 			if( _objectIcon[(int)ElementType.ET_CHAR] == null )
 			{
 				_objectIcon[(int)ElementType.ET_CHAR] = Instantiate(Resources.Load("Prefabs/Icon/" + _stringIconName[(int)ElementType.ET_CHAR], typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
@@ -199,8 +200,7 @@ public class QuestRewardItem : MonoBehaviour {
 				_objectIcon[(int)ElementType.ET_GOLD].SendMessage( "SetItemCount", _missionRewardProperties._count );
 			}
 			break;
-		// Costumes use the character slot, but CreateIcon makes nothing for this type, so the slot
-		// must already exist.
+		// Costumes use the character slot, which CreateIcon makes for this type.
 		case ElementType.ET_COSTUME:
 			_objectIcon[(int)ElementType.ET_CHAR].SetActive(true);
 			CostumeBasic costumeBasic = CostumeData.GetCostumeBasicByCostumeCode( _missionRewardProperties._resourceCode );
