@@ -39,11 +39,8 @@ public class RandomBoxBasic : ElementParent {
 	}
 		
 	public void CreateRestrictInvenType() {
-		// Split never returns an empty array, so an empty string reaches int.Parse, which throws
-		// FormatException.
-		string[]  itemTypeList = _restrictInvenType.Split('*');
-		if (itemTypeList.Length == 0)
-			return;
+		// Empty entries are dropped, so an empty string yields an empty list.
+		string[]  itemTypeList = _restrictInvenType.Split(new char[] { '*' }, StringSplitOptions.RemoveEmptyEntries);
 		if (_restrictInvenTypeList != null)
 			_restrictInvenTypeList.Clear();
 		else
