@@ -45,6 +45,8 @@ public class RecvIO
     // Write & Read
     public void Dispatch(int _len)              // 수신 버퍼를 전송 버퍼로 옮김
     {
+        if (m_BytesTransferred + _len > m_TransBuffer.Length)
+            Array.Resize(ref m_TransBuffer, Math.Max(m_TransBuffer.Length * 2, m_BytesTransferred + _len));
         Buffer.BlockCopy(m_Buffer, 0, m_TransBuffer, m_BytesTransferred, _len);
         m_BytesTransferred += _len;
     }
