@@ -19,13 +19,14 @@ public class CommunityTests
 		_row.ReceiveClick();
 	}
 
-	/// <summary>Taps the shown item row of that inventory index (its cell), then its use button; the row.</summary>
-	static ArchiveGridItem TapItemUse(uint _invenIndex)
+	/// <summary>Taps the shown item row of that inventory index (its cell, unless only its button), then its use button; the row.</summary>
+	static ArchiveGridItem TapItemUse(uint _invenIndex, bool _cellFirst = true)
 	{
 		FieldInfo _basic = typeof(ArchiveGridItem).GetField("_itemInvenBasic", BindingFlags.Instance | BindingFlags.NonPublic);
 		ArchiveGridItem _row = null;
 		LobbyStart.RunUntil(() => (_row = Object.FindObjectsOfType<ArchiveGridItem>().FirstOrDefault(_item => _item.gameObject.activeInHierarchy && _basic.GetValue(_item) is ItemInvenBasic _itemBasic && (uint)_itemBasic.GetIndex() == _invenIndex)) != null);
-		_row.ColliderClick();
+		if (_cellFirst)
+			_row.ColliderClick();
 		_row.ReceiveClick();
 		return _row;
 	}
@@ -185,7 +186,8 @@ public class CommunityTests
 
 	/// <summary>
 	/// The item inventory job: the mail window's second tab lists the items; a stamina charge is used
-	/// after its yes/no (useActiveItem), and a hero box is opened (itemInvenRandomBoxUse), its hero added.
+	/// after its yes/no (useActiveItem), and a hero box is opened (itemInvenRandomBoxUse), its hero added: by its row's
+	/// use button alone, while the charge's row is still the selected one.
 	/// </summary>
 	[Fact]
 	public void AnItemIsUsedAndABoxOpenedFromTheItemInventory()
@@ -205,7 +207,7 @@ public class CommunityTests
 			Assert.Contains("\"use_count\":\"1\"", _session.Requests("useActiveItem")[0]);
 			Assert.Equal(_movement + 50, UserDataManager.UserData.GetMovement());
 
-			TapItemUse(4);
+			TapItemUse(4, false);
 			LobbyStart.RunUntil(() => ItemInvenManager.GetItemInvenByIndex(4).GetCount() == 1);
 			Assert.Contains("\"inven_index\":\"4\"", _session.Requests("itemInvenRandomBoxUse")[0]);
 			Assert.Equal(_chars + 1, CharInvenManager.GetCount());
