@@ -791,7 +791,10 @@ public class CommunityTests
 		}
 	}
 
-	/// <summary>The lobby's chat bar: another player's line shows in it and stays; its X closes it.</summary>
+	/// <summary>
+	/// The lobby's chat bar: another player's line shows in it and stays; its X closes it for a while, and a channel moved
+	/// to meanwhile does not keep it closed: once the while is over, the next line shows in it again.
+	/// </summary>
 	[Fact]
 	public void AChatLineShowsInTheLobbyBarAndItsXClosesIt()
 	{
@@ -812,6 +815,17 @@ public class CommunityTests
 
 			_bar.GetComponent<ChannelChatButton>().OnClickChatX();
 			Assert.False(_bar.activeSelf);
+
+			GameObject.Find("ChannelButton").SendMessage("OnClick");
+			ChannelWindow _window = LobbyStart.Find<ChannelWindow>();
+			_window._inputChannel.value = "2";
+			_window.OnClickChannelMove();
+			LobbyStart.RunUntil(() => _session.Requests("enterChannel").Exists(_body => _body.Contains("\"channel\":\"2\"")));
+			_window.GetComponent<ModalWindow>().OnClose();
+			// Past the X's 5 seconds, and past the 10 seconds of the ping that joins the new channel.
+			EngineHost.RunFrames(30 * 11);
+			Send(_other, "{\"t\":\"3\",\"u\":\"77\",\"c\":\"hello again\",\"et\":\"0\",\"ec\":\"\"}");
+			LobbyStart.RunUntil(() => _bar.activeSelf && _line._labelChatText.text == "hello again");
 			Assert.Empty(EngineHost.exceptions);
 		}
 	}
