@@ -1307,6 +1307,10 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => Shows<CharGridItem>(1) != null);
 			Cell<CharGridItem>(1).OnClickCharIcon();
 			Assert.Equal("100", LobbyStart.Text(_transmission._objectTransmissionButton));
+			// The ticket button's tap, with no skill passing ticket held, says so and asks nothing.
+			LobbyStart.TapWhenOn(_transmission._objectTransmissionTicketButton);
+			Assert.Equal("You need a skill passing ticket.", Window("MessageBox").GetComponent<MessageBox>()._labelMent.text);
+			Window("MessageBox").GetComponent<MessageBox>().OnOk();
 			int _jewelry = UserDataManager.UserData.GetJewelry();
 			_transmission.OnClickTransmission();
 			Yes();
