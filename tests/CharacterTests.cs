@@ -480,7 +480,11 @@ public class CharacterTests
 			// The take-off box names its cost and the rune.
 			Assert.Equal("Unequipping costs 10 gold. Unequip " + EquipmentInfoData.GetEquipmentByCode(102345)._mainBasic._name + "?", Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>()._labelList[0]._labelTitle.text);
 			Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>().OnOk();
+			// A second tap while the box fades out takes the rune off no second time.
+			Assert.True(Window("EquipmentChangeStatMessageBox").activeSelf);
+			Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>().OnOk();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(2).GetSlot1() == 0);
+			LobbyStart.UntilAnswered();
 
 			Assert.Contains("\"inven_index\":\"2\",\"slot_type\":\"1\"", _session.Requests("charDetachEquip").Single());
 			// The rune is back in the inventory: rune 1 again, at its index and as it went on.
