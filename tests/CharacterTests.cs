@@ -268,10 +268,18 @@ public class CharacterTests
 			Assert.True(UserDataManager.UserData.GetGold() < _gold);
 			// The effect plays to its end, shows its close and closes by it.
 			GrowEffectLevelup _effect = LobbyStart.Find<GrowEffectLevelup>();
-			LobbyStart.RunUntil(() => _effect._objectButtonClose.activeSelf, 30f);
+			int _highestHealth = 0;
+			LobbyStart.RunUntil(() =>
+			{
+				int _shown;
+				if (int.TryParse(LobbyStart.Text(_effect._objectHealthValue), out _shown))
+					_highestHealth = System.Math.Max(_highestHealth, _shown);
+				return _effect._objectButtonClose.activeSelf;
+			}, 30f);
 			Assert.Equal("9", LobbyStart.Text(_effect._objectLevel));
-			// Its stats and their gains read the character's (its level-0 skill found).
+			// Its stats and their gains read the character's (its level-0 skill found); its health climbed to it, never above.
 			LobbyStart.RunUntil(() => _effect._objectAddHealthStat.activeSelf);
+			Assert.Equal(LobbyStart.Text(_effect._objectHealthValue), _highestHealth.ToString());
 			Assert.NotEqual("0", LobbyStart.Text(_effect._objectHealthValue));
 			Assert.NotEqual("▲0", LobbyStart.Text(_effect._objectAddMainStat));
 			Assert.NotEqual("▲0", LobbyStart.Text(_effect._objectAddHealthStat));
