@@ -307,12 +307,17 @@ public class PvpTests
 			CloseByItsOwnTap(_window._objectBanCharListWindow);
 			// The popular heroes open on the new-star duel's tab, which asks for its heroes.
 			_window.OnClickPopularChar();
+			// Its duel tab and back, tapped before the first week is answered: the new-star tab's weeks are asked once each.
+			GameObject[] _popularTabs = _window._objectPopularCharWindow.GetComponent<TabWindow>()._objectButtonList;
+			_popularTabs[0].SendMessage("OnPress", true);
+			_popularTabs[1].SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => _session.Requests("selectNewStarDuelCharRank").Count == 3);
 			Assert.Equal("The heroes most picked in new star duels, by week.", LobbyStart.Text(_window._objectPopularCharWindow.GetComponent<PopularCharWindow>()._objectHelpText));
 			// The new-star tab's gauges read the same shares of the top 50 (its reply's counts).
 			PopularCharDuelContain _popular = Object.FindObjectsOfType<PopularCharDuelContain>().Single(_c => _c._tabType == PopularCharTabType.PCTT_NEWSTAR_DUEL);
 			LobbyStart.RunUntil(() => _popular.GetComponentsInChildren<PopularCharGridItem>().Length > 0);
 			Assert.Equal(new[] { "10.00%", "14.00%", "18.00%", "24.00%" }, _popular.GetComponentsInChildren<PopularCharGridItem>().Select(_h => LobbyStart.Text(_h._objectGaugeArray[0].GetComponent<PopularCharGauge>()._objectValue)).OrderBy(_v => _v));
+			Assert.Equal(new[] { "0", "1", "2" }, _session.Requests("selectNewStarDuelCharRank").Select(_body => new JSONObject(_body).GetField("select_type").str));
 			_window._objectPopularCharWindow.SendMessage("OnClose");
 
 			// The mode's ranking (its two pages), a row a ranker.
