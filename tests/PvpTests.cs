@@ -387,8 +387,9 @@ public class PvpTests
 	}
 
 	/// <summary>
-	/// The new-star duel with no deck (reply overlay "emptyDuelDecks"): its newbie window shows (its guide's name and
-	/// line read) and its start button takes no tap; the duel, whose deck is empty too, shows its own newbie window.
+	/// The new-star duel with no deck and a week with no bans (reply overlay "emptyDuelDecks", its ban lists empty): the
+	/// window goes on past its ban list to its duel data, its newbie window shows (its guide's name and line read) and
+	/// its start button takes no tap; the duel, whose deck is empty too, shows its own newbie window.
 	/// </summary>
 	[Fact]
 	public void TheNewStarDuelWithAnEmptyDeckCannotStart()
@@ -398,6 +399,8 @@ public class PvpTests
 			Open<NewStarDuelModeButtonLink>().OnClick();
 			NewStarDuelNewbieWindow _newbie = null;
 			LobbyStart.RunUntil(() => (_newbie = Object.FindObjectOfType<NewStarDuelNewbieWindow>()) != null);
+			Assert.Single(_session.Requests("selectNewStarDuelBanList"));
+			Assert.NotEmpty(_session.Requests("userNewStarDuelData"));
 			// Its guide's name and line read.
 			Assert.All(new[] { _newbie._labelNpcName.text, _newbie._labelNpcMent.text }, _text => Assert.DoesNotContain("None Code", _text));
 			Assert.False(LobbyStart.Find<NewStarDuelWindow>()._objectBattleStartButton.GetComponent<DuelModeWindowStartButton>()._collider.enabled);
