@@ -268,10 +268,18 @@ public class CharacterTests
 			Assert.True(UserDataManager.UserData.GetGold() < _gold);
 			// The effect plays to its end, shows its close and closes by it.
 			GrowEffectLevelup _effect = LobbyStart.Find<GrowEffectLevelup>();
-			LobbyStart.RunUntil(() => _effect._objectButtonClose.activeSelf, 30f);
+			int _highestHealth = 0;
+			LobbyStart.RunUntil(() =>
+			{
+				int _shown;
+				if (int.TryParse(LobbyStart.Text(_effect._objectHealthValue), out _shown))
+					_highestHealth = System.Math.Max(_highestHealth, _shown);
+				return _effect._objectButtonClose.activeSelf;
+			}, 30f);
 			Assert.Equal("9", LobbyStart.Text(_effect._objectLevel));
-			// Its stats and their gains read the character's (its level-0 skill found).
+			// Its stats and their gains read the character's (its level-0 skill found); its health climbed to it, never above.
 			LobbyStart.RunUntil(() => _effect._objectAddHealthStat.activeSelf);
+			Assert.Equal(LobbyStart.Text(_effect._objectHealthValue), _highestHealth.ToString());
 			Assert.NotEqual("0", LobbyStart.Text(_effect._objectHealthValue));
 			Assert.NotEqual("▲0", LobbyStart.Text(_effect._objectAddMainStat));
 			Assert.NotEqual("▲0", LobbyStart.Text(_effect._objectAddHealthStat));
@@ -480,7 +488,11 @@ public class CharacterTests
 			// The take-off box names its cost and the rune.
 			Assert.Equal("Unequipping costs 10 gold. Unequip " + EquipmentInfoData.GetEquipmentByCode(102345)._mainBasic._name + "?", Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>()._labelList[0]._labelTitle.text);
 			Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>().OnOk();
+			// A second tap while the box fades out takes the rune off no second time.
+			Assert.True(Window("EquipmentChangeStatMessageBox").activeSelf);
+			Window("EquipmentChangeStatMessageBox").GetComponent<EquipmentChangeStatMessgaeBox>().OnOk();
 			LobbyStart.RunUntil(() => CharInvenManager.GetCharInvenByIndex(2).GetSlot1() == 0);
+			LobbyStart.UntilAnswered();
 
 			Assert.Contains("\"inven_index\":\"2\",\"slot_type\":\"1\"", _session.Requests("charDetachEquip").Single());
 			// The rune is back in the inventory: rune 1 again, at its index and as it went on.
@@ -1307,6 +1319,10 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => Shows<CharGridItem>(1) != null);
 			Cell<CharGridItem>(1).OnClickCharIcon();
 			Assert.Equal("100", LobbyStart.Text(_transmission._objectTransmissionButton));
+			// The ticket button's tap, with no skill passing ticket held, says so and asks nothing.
+			LobbyStart.TapWhenOn(_transmission._objectTransmissionTicketButton);
+			Assert.Equal("You need a skill passing ticket.", Window("MessageBox").GetComponent<MessageBox>()._labelMent.text);
+			Window("MessageBox").GetComponent<MessageBox>().OnOk();
 			int _jewelry = UserDataManager.UserData.GetJewelry();
 			_transmission.OnClickTransmission();
 			Yes();

@@ -307,12 +307,17 @@ public class PvpTests
 			CloseByItsOwnTap(_window._objectBanCharListWindow);
 			// The popular heroes open on the new-star duel's tab, which asks for its heroes.
 			_window.OnClickPopularChar();
+			// Its duel tab and back, tapped before the first week is answered: the new-star tab's weeks are asked once each.
+			GameObject[] _popularTabs = _window._objectPopularCharWindow.GetComponent<TabWindow>()._objectButtonList;
+			_popularTabs[0].SendMessage("OnPress", true);
+			_popularTabs[1].SendMessage("OnPress", true);
 			LobbyStart.RunUntil(() => _session.Requests("selectNewStarDuelCharRank").Count == 3);
 			Assert.Equal("The heroes most picked in new star duels, by week.", LobbyStart.Text(_window._objectPopularCharWindow.GetComponent<PopularCharWindow>()._objectHelpText));
 			// The new-star tab's gauges read the same shares of the top 50 (its reply's counts).
 			PopularCharDuelContain _popular = Object.FindObjectsOfType<PopularCharDuelContain>().Single(_c => _c._tabType == PopularCharTabType.PCTT_NEWSTAR_DUEL);
 			LobbyStart.RunUntil(() => _popular.GetComponentsInChildren<PopularCharGridItem>().Length > 0);
 			Assert.Equal(new[] { "10.00%", "14.00%", "18.00%", "24.00%" }, _popular.GetComponentsInChildren<PopularCharGridItem>().Select(_h => LobbyStart.Text(_h._objectGaugeArray[0].GetComponent<PopularCharGauge>()._objectValue)).OrderBy(_v => _v));
+			Assert.Equal(new[] { "0", "1", "2" }, _session.Requests("selectNewStarDuelCharRank").Select(_body => new JSONObject(_body).GetField("select_type").str));
 			_window._objectPopularCharWindow.SendMessage("OnClose");
 
 			// The mode's ranking (its two pages), a row a ranker.
@@ -382,8 +387,9 @@ public class PvpTests
 	}
 
 	/// <summary>
-	/// The new-star duel with no deck (reply overlay "emptyDuelDecks"): its newbie window shows (its guide's name and
-	/// line read) and its start button takes no tap; the duel, whose deck is empty too, shows its own newbie window.
+	/// The new-star duel with no deck and a week with no bans (reply overlay "emptyDuelDecks", its ban lists empty): the
+	/// window goes on past its ban list to its duel data, its newbie window shows (its guide's name and line read) and
+	/// its start button takes no tap; the duel, whose deck is empty too, shows its own newbie window.
 	/// </summary>
 	[Fact]
 	public void TheNewStarDuelWithAnEmptyDeckCannotStart()
@@ -393,6 +399,8 @@ public class PvpTests
 			Open<NewStarDuelModeButtonLink>().OnClick();
 			NewStarDuelNewbieWindow _newbie = null;
 			LobbyStart.RunUntil(() => (_newbie = Object.FindObjectOfType<NewStarDuelNewbieWindow>()) != null);
+			Assert.Single(_session.Requests("selectNewStarDuelBanList"));
+			Assert.NotEmpty(_session.Requests("userNewStarDuelData"));
 			// Its guide's name and line read.
 			Assert.All(new[] { _newbie._labelNpcName.text, _newbie._labelNpcMent.text }, _text => Assert.DoesNotContain("None Code", _text));
 			Assert.False(LobbyStart.Find<NewStarDuelWindow>()._objectBattleStartButton.GetComponent<DuelModeWindowStartButton>()._collider.enabled);
