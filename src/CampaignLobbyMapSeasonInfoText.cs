@@ -21,9 +21,8 @@ public class CampaignLobbyMapSeasonInfoText : MonoBehaviour {
 			int _allstarcount = 0;
 			
 			for ( int j = 0; j < 2; j++) {
-				_allcount = 0;
+				_allcount = ( _chapterBasic._campaignModeBattleList.Count * 3  );
 				_allstarcount = 0;
-				_allcount += ( _chapterBasic._campaignModeBattleList.Count * 3  );
 				
 				for ( int k = 0; k < _chapterBasic._campaignModeBattleList.Count; k++ ) {
 					_allstarcount += UserCampaignManager.GetStageClearStar( _season, j, _chapterBasic._campaignModeBattleList[k]._index );

@@ -531,10 +531,7 @@ public class CharEvolutionContain : MonoBehaviour
 
         }
 
-        for (int i = 0; i < _stuffIndexList.Count; ++i)
-        {
-            _requestList[0]._stuffList.Add(_stuffIndexList[i]);
-        }
+        _requestList[0]._stuffList.AddRange(_stuffIndexList);
 
         // The required gold goes with the request. OnCompleteEvolution runs on this object when
         // the request completes.

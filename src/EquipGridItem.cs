@@ -127,9 +127,9 @@ public class EquipGridItem : MonoBehaviour
 				// Rows are turned on for each random option and rows beyond the option count are
 				// hidden; _objectRanOptionList must hold at least as many rows as there
 				// are options.
-				for (int i = 0, length = _objectRanOptionList.Length; i < length; ++i)
+				for (int i = randomOption.Count, length = _objectRanOptionList.Length; i < length; ++i)
 				{
-					_objectRanOptionList[i].SetActive(i < randomOption.Count);
+					_objectRanOptionList[i].SetActive(false);
 				}
 				for (int i = 0, randomOptionCount = randomOption.Count; i < randomOptionCount; ++i)
 				{

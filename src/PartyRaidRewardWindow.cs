@@ -354,16 +354,10 @@ public class PartyRaidRewardWindow : MonoBehaviour
 				_memberSlotList[_slotNum - 1].SendMessage("SetItemGetProcess", _rewardGoodsList[i]);
 				_rewardGoodsList[i] = null;
 				yield return new WaitForSeconds(_iconEnableEffectSeconds);
-				// The results end once no item owned by a cut-line member is left to hand out.
-				if (!HasRemainingCutLineReward())
-				{
-					SetMemberSlotFocus(0);
-					ProcessResultEnd();
-				}
-				_isPlayingEffect = false;
-				yield break;
+				break;
 			}
 		}
+		// The results end once no item owned by a cut-line member is left to hand out.
 		if (!HasRemainingCutLineReward())
 		{
 			SetMemberSlotFocus(0);
