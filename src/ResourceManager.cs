@@ -284,9 +284,10 @@ public static class ResourceManager
 		if(originalObj == null)
 		{
 			Debug.LogError( "LoadBundleToGameObject Not Find Asset :" + _name);
+			return null;
 		}
 
-		// A missing asset is only logged, and Instantiate is then still called with null.
+		// A missing asset is logged and null is returned without calling Instantiate.
 		return GameObject.Instantiate(originalObj, Vector3.zero, Quaternion.identity) as GameObject;
 	}
 
