@@ -112,8 +112,8 @@ public class ResultDataText : MonoBehaviour
 
 				if (_objectTrigger1)
 				{
-					// The trigger receives the final value as an int, while the values sent during
-					// the count are floats. The receiver must accept both.
+					// The trigger receives the final value as an int, and the values sent during
+					// the count are ints as well.
 					_objectTrigger1.SendMessage(_stringTrigger1, _textNumber1._max);
 				}
 				break;
@@ -133,7 +133,7 @@ public class ResultDataText : MonoBehaviour
 
 			if (_objectTrigger1)
 			{
-				_objectTrigger1.SendMessage(_stringTrigger1, (_textNumber1._min + _gapNumber * percent));
+				_objectTrigger1.SendMessage(_stringTrigger1, (int)(_textNumber1._min + _gapNumber * percent));
 			}
 
 			yield return new WaitForSeconds(0.01f);
@@ -187,7 +187,7 @@ public class ResultDataText : MonoBehaviour
 
 			if (_objectTrigger2)
 			{
-				_objectTrigger2.SendMessage(_stringTrigger2, (_textNumber2._min + _gapNumber * percent));
+				_objectTrigger2.SendMessage(_stringTrigger2, (int)(_textNumber2._min + _gapNumber * percent));
 			}
 
 			yield return new WaitForSeconds(0.01f);
