@@ -157,8 +157,8 @@ public class ResultReward : MonoBehaviour
 		if( null != _selectRandomItem )
 		{
 			RandomBoxBasic _newGoodsBasic = RandomBoxData.GetRandomBoxBasic( _selectRandomItem._code );
-			// If the box has no table data, nothing is shown and no auto-open timer starts, but
-			// the item still leaves the queue.
+			// If the box has no table data, nothing is shown and no auto-open timer starts; the
+			// item still leaves the queue, and the next box is shown or the box step ends.
 			if( null != _newGoodsBasic )
 			{
 			    _objectRandomBoxShowWindow.SetActive(true);
@@ -172,6 +172,18 @@ public class ResultReward : MonoBehaviour
 			    StartCoroutine("AutoRandomBoxUse");
 			}
 			_randomBoxRewardList.Remove(_selectRandomItem);
+			if( null == _newGoodsBasic )
+			{
+				if( 0 < _randomBoxRewardList.Count )
+				{
+					SetRandomBoxViewer();
+				}
+				else
+				{
+					_objectRandomBoxShowWindow.SetActive( false );
+					_objectGameRsultStepManager.SendMessage( "SetGameResultStep", GameResultStepManagerState.GRSM_RANDOMBOX_USE_E );
+				}
+			}
 		}
 		else
 		{
