@@ -201,7 +201,9 @@ public class ReviewPostsListData {
 			}
 			++_maxBoardCount;
 			_reviewPostsBasicList.Insert(i, _newPosts);
-			break;
+			return;
 		}
+		++_maxBoardCount;
+		_reviewPostsBasicList.Add(_newPosts);
 	}
 }
