@@ -41,6 +41,7 @@ public class RouletteWindow : PackageWindowBase
 	private GameObject[] _objectViewer = new GameObject[21];
 	public GameObject _objectCardParent = null;
 	public Transform _transformCardParent = null;
+	private Vector3 _cardParentDefaultPos = Vector3.zero;
 
 	private RandomGoodsBasic _resultGoodsData = null;
 	private List<string> _animationNameList = new List<string>();
@@ -56,6 +57,7 @@ public class RouletteWindow : PackageWindowBase
 		// _objectNpc is not declared in this class, so it must come from PackageWindowBase and be
 		// assigned before Awake runs.
 		_transNpc = _objectNpc.transform;
+		_cardParentDefaultPos = _transformCardParent.localPosition;
 
 		// Reward slots are 1-based in TimeRetentionData, so slot i shows reward i+1.
 		int i = 0, j = _objectRewardList.Length;
@@ -215,8 +217,8 @@ public class RouletteWindow : PackageWindowBase
 	}
 
 	/// <summary>
-	/// Counts down locally by subtracting one per wait, so a 10 s wait still only takes one second
-	/// off; on resume SetButton restarts it from the server value.
+	/// Counts down locally by subtracting the length of each wait; on resume SetButton restarts it
+	/// from the server value.
 	/// </summary>
 	IEnumerator CheckRemainSecProcess(int _seconds)
 	{
@@ -273,7 +275,7 @@ public class RouletteWindow : PackageWindowBase
 			}
 
 			yield return new WaitForSeconds(_delaySec);
-			_seconds = Mathf.Max(0,_seconds-1);
+			_seconds = Mathf.Max(0,_seconds-(int)_delaySec);
 		}
 	}
 
@@ -388,9 +390,9 @@ public class RouletteWindow : PackageWindowBase
 	{
 		string _strOutput = string.Empty;
 		_objectCardParent.SetActive(true);
-		// Subtracts the window's own offset from the card parent's local position; OnDisable
+		// Subtracts the window's own offset from the card parent's original local position; OnDisable
 		// resets the window to the origin.
-		_transformCardParent.localPosition = new Vector3(_transformCardParent.localPosition.x-transform.localPosition.x,_transformCardParent.localPosition.y-transform.localPosition.y,_transformCardParent.localPosition.z-transform.localPosition.z);
+		_transformCardParent.localPosition = new Vector3(_cardParentDefaultPos.x-transform.localPosition.x,_cardParentDefaultPos.y-transform.localPosition.y,_cardParentDefaultPos.z-transform.localPosition.z);
 
 		// Hides every cached viewer so only the one for this reward stays visible.
 		for (int i= 0 ; i < _objectViewer.Length ; ++i)
