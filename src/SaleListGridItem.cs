@@ -136,6 +136,8 @@ public class SaleListGridItem : MonoBehaviour
 		// A missing costume only breaks out of the switch, so the price below is still updated.
 		case ElementType.ET_COSTUME:
 			CostumeBasic _costumeBasic				= CostumeData.GetCostumeBasicByCostumeCode(_saleBasic.GetGoodsBasic()._itemCode);
+			_objectLabelText1.SendMessage("SetText", string.Empty);
+			_objectLabelText2.SendMessage("SetText", string.Empty);
 			if(_costumeBasic != null)
 			{
 				// Costumes reuse the character icon with star, type and level hidden.
@@ -153,6 +155,7 @@ public class SaleListGridItem : MonoBehaviour
 			// The data key packs two values: code 12 with count 3 gives 12 * 100 + 3 = 1203, so
 			// the count must stay below 100.
 			SoulItemExtendsData _soulExtends		= new SoulItemExtendsData(_saleBasic.GetGoodsBasic()._itemCode * 100 + _saleBasic.GetGoodsBasic()._itemCount);	// "CODE", "CODE+COUNT"
+			_objectLabelText2.SendMessage("SetText", string.Empty);
 			if(_soulExtends.GetBasic() != null)
 			{
 				_objectIconList[(int)ElementType.ET_SOUL_ITEM].SetActive(true);
