@@ -55,9 +55,8 @@ public class SaleListWindow : MonoBehaviour
 	{
 		if(_basic == null) return;
 
-		StopAllCoroutines();
-		// A new request cancels the pending one, so only the last click opens a viewer; it also
-		// stops the countdown coroutine.
+		StopCoroutine("WaitForShowCharCardViewer");
+		// A new request cancels the pending one, so only the last click opens a viewer.
 		StartCoroutine("WaitForShowCharCardViewer", _basic);
 	}
 
