@@ -7,12 +7,14 @@ public class SavingThemeSelectWindow : MonoBehaviour
 	List<IdleModeDataBasic> _idleModeDataColorList;
 
 	int _selectThemeIndex;
+	bool _themeSelected;
 	GameObject _objectGameSettingWindow;
 
 	void OnEnable()
 	{
 		// The colour list is reloaded and pushed to the grid on every enable.
 		_idleModeDataColorList = IdleModeBasic.GetIdleModeDataColorList();
+		_themeSelected = false;
 
 		_objecThemeSelectGrid.SetActive(true);
 		_objecThemeSelectGrid.SendMessage("SetThemeList", _idleModeDataColorList);
@@ -30,7 +32,8 @@ public class SavingThemeSelectWindow : MonoBehaviour
 	public void OnClickSelect()
 	{
 		// 데이터 저장
-		UserDataManager.UserData.SaveIdleModeTheme(_selectThemeIndex);
+		if (_themeSelected)
+			UserDataManager.UserData.SaveIdleModeTheme(_selectThemeIndex);
 		_objectGameSettingWindow.SendMessage("SetThemeSelectIcon");
 		OnCloseWindow();
 	}
@@ -38,6 +41,7 @@ public class SavingThemeSelectWindow : MonoBehaviour
 	void SetSelectIllust(int _themeIndex)
 	{
 		_selectThemeIndex = _themeIndex;
+		_themeSelected = true;
 	}
 
 	void SetGameSettingWindow(GameObject objectGamesetting)

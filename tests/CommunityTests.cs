@@ -1128,14 +1128,16 @@ public class CommunityTests
 	/// The settings' saving-mode tab shows the default illustration (Elin) and the auto times; its saving button shows the
 	/// saving screen (the illustration's NPC, the sounds muted), which a press held unlocks (the sounds back). The
 	/// illustration's select window lists the choices: Random chosen shows on the tab and is kept in the player's prefs (the
-	/// saving screen then shows the NPC of the entry it draws); so is a theme chosen in the theme's select window. With the auto saving switch turned on, the screen comes on by itself when
+	/// saving screen then shows the NPC of the entry it draws); so is a theme chosen in the theme's select window (after a restart, its select with none tapped keeps it). With the auto saving switch turned on, the screen comes on by itself when
 	/// idle.
 	/// </summary>
 	[Fact]
 	public void SavingModeIsEnteredLeftAndItsIllustrationChosen()
 	{
+		string _folder;
 		using (Program.Session _session = LobbyStart.Start())
 		{
+			_folder = Application.persistentDataPath;
 			GameObject.Find("OptionButton").SendMessage("OnClick");
 			GameObject.Find("OptionWindow - Modal").transform.Find("TabButton2").SendMessage("OnPress", true);
 			GameSettingSavingMode _tab = LobbyStart.Find<GameSettingSavingMode>();
@@ -1199,6 +1201,17 @@ public class CommunityTests
 			Assert.Equal("Night", _tab._labelThemeName.text);
 			Assert.Equal(2, PlayerPrefs.GetInt("_IdleMOdeTheme" + UserDataManager.UserData.GetUserIndex()));
 			Assert.Empty(EngineHost.exceptions);
+		}
+		// Started again, the theme window's select with no theme tapped keeps the saved theme.
+		using (Program.Session _again = LobbyStart.Start(null, _folder))
+		{
+			GameObject.Find("OptionButton").SendMessage("OnClick");
+			GameObject.Find("OptionWindow - Modal").transform.Find("TabButton2").SendMessage("OnPress", true);
+			GameSettingSavingMode _tab = LobbyStart.Find<GameSettingSavingMode>();
+			_tab.OnClickThemeSelectButton();
+			LobbyStart.Find<SavingThemeSelectWindow>().OnClickSelect();
+			Assert.Equal("Night", _tab._labelThemeName.text);
+			Assert.Equal(2, PlayerPrefs.GetInt("_IdleMOdeTheme" + UserDataManager.UserData.GetUserIndex()));
 		}
 	}
 }

@@ -12,9 +12,9 @@ using Xunit;
 /// </summary>
 public static class LobbyStart
 {
-	public static Program.Session Start(string _replyOverlay = null)
+	public static Program.Session Start(string _replyOverlay = null, string _persistent = null)
 	{
-		string _persistent = Path.Combine(Path.GetTempPath(), "game-job-" + Guid.NewGuid().ToString("N"));
+		_persistent = _persistent ?? Path.Combine(Path.GetTempPath(), "game-job-" + Guid.NewGuid().ToString("N"));
 		// Afresh as a new process: the devil castle's top data sync (a ten-minute wall clock that no ReGameInit resets, while
 		// it clears the data) starts unsynced, so each test's castle asks for its top data.
 		typeof(DevilCastleManager).GetField("_syncTicks", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0L);
