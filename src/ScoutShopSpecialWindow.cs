@@ -261,13 +261,14 @@ public class ScoutShopSpecialWindow : MonoBehaviour
     }
 
     /// <summary>
-    /// Picks the live event whose banner code equals the current goods tab; if none matches, the
-    /// previous event stays in place.
+    /// Picks the live event whose banner code equals the current goods tab; if none matches, no
+    /// event is kept.
     /// </summary>
     private void SetCurrentEventDateData()
     {
         if (_currentBannerInfo == null) return;
 
+        _currentEventDateData = null;
         List<EventDateData> eventList = EventDateManager.GetEventListByType(EventType.ET_SCOUTTEN_TOURCHANGE);
         for (int i = 0, max = eventList.Count; i < max; ++i)
         {
