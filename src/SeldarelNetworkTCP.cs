@@ -206,8 +206,11 @@ public class NetworkTCP : MonoBehaviour
 			return false;
 
 		m_NS.PrepareSendMsg( _rkPacket );
-		m_SendIO.Write( _rkPacket.ToByte(), _rkPacket.ToByteSize() );
-		return WaitForPacketSend();
+		lock( m_SendIO )
+		{
+			m_SendIO.Write( _rkPacket.ToByte(), _rkPacket.ToByteSize() );
+			return WaitForPacketSend();
+		}
 	}
 
 	private bool WaitForPacketSend()
@@ -236,15 +239,28 @@ public class NetworkTCP : MonoBehaviour
 
 	private void SendComplete( IAsyncResult _ar )
 	{
-		if( m_Socket == null )
+		Socket socket = m_Socket;
+		if( socket == null )
 			return;
 		
-		m_SendIO.Using( false );
-		int bytesRead = m_Socket.EndSend( _ar );
-		m_SendIO.Complete( bytesRead );
+		lock( m_SendIO )
+		{
+			try
+			{
+				int bytesRead = socket.EndSend( _ar );
+				m_SendIO.Complete( bytesRead );
+				m_SendIO.Using( false );
 
-		if( m_SendIO.IsWritten() )
-			WaitForPacketSend();
+				if( m_SendIO.IsWritten() )
+					WaitForPacketSend();
+			}
+			catch( Exception e )
+			{
+				m_SendIO.Using( false );
+				GameUtil.Log( "NetworkTCP SendComplete Exception : " + e.Message );
+				Shutdown();
+			}
+		}
 	}
 
 	//--------------------------------------------------------------------------------------------
