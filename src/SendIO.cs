@@ -59,7 +59,7 @@ public class SendIO
         // 패킷 사이즈를 넘어서면 버퍼 재설정
         if(_len > GetRemaindSize())
         {
-            Array.Resize(ref m_Buffer, m_CurrentPos + BUFFER_SIZE);
+            Array.Resize(ref m_Buffer, m_CurrentPos + Math.Max(_len, BUFFER_SIZE));
         }
 
         Buffer.BlockCopy(_Buf, 0, m_Buffer, m_CurrentPos, _len);
