@@ -17,6 +17,7 @@ public class SimpleTalkWindow : MonoBehaviour
     private string _npcName = string.Empty;
     private bool _eventTriggerEnable;
     private bool _ableToSkip;
+    private bool _printStarted;
     private GameObject _objectNpc;
     public float _oneWordPrintDelay;
     public float _slideInDuration;
@@ -59,6 +60,7 @@ public class SimpleTalkWindow : MonoBehaviour
     void StartSimpleTalk()
     {
         _eventTriggerEnable = false;
+        _printStarted = false;
         if (_objectNpc != null)
             NpcPrefabsManager.Instance.ReturnNpcPrefab(_objectNpc, false);
         _objectNpc = null;
@@ -139,6 +141,9 @@ public class SimpleTalkWindow : MonoBehaviour
 
     IEnumerator SequencePrintText()
     {
+        if (_printStarted)
+            yield break;
+        _printStarted = true;
         int _count = 0;
 
         while(_count < _talkMent.Length)
@@ -147,7 +152,7 @@ public class SimpleTalkWindow : MonoBehaviour
             {
                 _count+=CARRIAGE_RETURN_JUMP_COUNT;
             }
-            else if (_talkMent[_count] == '[' && _talkMent[_count+1] == '-')
+            else if (_talkMent[_count] == '[' && _count + 1 < _talkMent.Length && _talkMent[_count+1] == '-')
             {
                 _count+=COLOR_END_JUMP_COUNT;
             }
@@ -160,7 +165,8 @@ public class SimpleTalkWindow : MonoBehaviour
                 _count++;
             }
 
-            // The count can overshoot the length after a skip, which would make Substring throw.
+            // The count can overshoot the length after a skip, so it is clamped before Substring.
+            _count = Mathf.Min(_count, _talkMent.Length);
             _labelMent.text = _talkMent.Substring(0, _count);
 
             yield return new WaitForSeconds(_oneWordPrintDelay);
