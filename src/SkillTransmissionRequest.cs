@@ -37,10 +37,16 @@ public class SkillTransmissionRequest : WebRequestBasic
 			CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(_transferCharIndex);
 			CharInvenBasic charInvenByIndex2 = CharInvenManager.GetCharInvenByIndex(_reciverCharIndex);
 			// Both characters are read for the update notice before their skill levels change, so
-			// the notice carries the earlier star and code. This runs before the null check below,
-			// so a missing character throws here.
-			list.Add(new IssueProcCharData(charInvenByIndex.GetIndex(), charInvenByIndex.GetStar(), charInvenByIndex.GetUniqueCode()));
-			list.Add(new IssueProcCharData(charInvenByIndex2.GetIndex(), charInvenByIndex2.GetStar(), charInvenByIndex2.GetUniqueCode()));
+			// the notice carries the earlier star and code. A character that is not found is
+			// left out of the notice.
+			if (charInvenByIndex != null)
+			{
+				list.Add(new IssueProcCharData(charInvenByIndex.GetIndex(), charInvenByIndex.GetStar(), charInvenByIndex.GetUniqueCode()));
+			}
+			if (charInvenByIndex2 != null)
+			{
+				list.Add(new IssueProcCharData(charInvenByIndex2.GetIndex(), charInvenByIndex2.GetStar(), charInvenByIndex2.GetUniqueCode()));
+			}
 			if (charInvenByIndex != null && charInvenByIndex2 != null)
 			{
 				charInvenByIndex.SetSkillLevel(int.Parse(GetJsonToString(_json, "transfer_skill_level")));
