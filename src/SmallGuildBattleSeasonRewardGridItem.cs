@@ -46,6 +46,8 @@ public class SmallGuildBattleSeasonRewardGridItem : MonoBehaviour
     /// </summary>
     private Dictionary<int, List<GameObject>> _objectIconListDic = new Dictionary<int, List<GameObject>>();
 
+    private List<GameObject> _costumeIconList = new List<GameObject>();
+
     private void InitIcon()
     {
         // All pooled icons are hidden before a reward row is rebuilt, freeing them for reuse.
@@ -55,6 +57,11 @@ public class SmallGuildBattleSeasonRewardGridItem : MonoBehaviour
             {
                 objectIconList[i].SetActive( false );
             }
+        }
+
+        for( int i = 0 , max = _costumeIconList.Count ; i < max; ++i )
+        {
+            _costumeIconList[i].SetActive( false );
         }
     }
 
@@ -154,9 +161,13 @@ public class SmallGuildBattleSeasonRewardGridItem : MonoBehaviour
                     CostumeBasic costumeBasic = CostumeData.GetCostumeBasicByCostumeCode( _goods._code );
                     if( null != costumeBasic )
                     {
-                        // Costume icons bypass the pool and create a new CharIcon every time, so
-                        // InitIcon never hides them.
-                        objectIcon = UnityEngine.Object.Instantiate( Resources.Load( "Prefabs/Icon/" + _stringIconName[ (int)ElementType.ET_CHAR ] , typeof( GameObject ) ) as GameObject , Vector3.zero , Quaternion.identity ) as GameObject;
+                        // Costume icons use their own CharIcon pool, which InitIcon also hides.
+                        objectIcon = _costumeIconList.Find( icon => false == icon.activeSelf );
+                        if( null == objectIcon )
+                        {
+                            objectIcon = UnityEngine.Object.Instantiate( Resources.Load( "Prefabs/Icon/" + _stringIconName[ (int)ElementType.ET_CHAR ] , typeof( GameObject ) ) as GameObject , Vector3.zero , Quaternion.identity ) as GameObject;
+                            _costumeIconList.Add( objectIcon );
+                        }
                         objectIcon.SetActive( true );
                         objectIcon.SendMessage("SetCharPath", costumeBasic.GetCharDesignBasic()._uiIconImageName);
                         objectIcon.SendMessage("DisableStar");
