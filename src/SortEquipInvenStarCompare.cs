@@ -20,7 +20,7 @@ public class SortEquipInvenStarCompare : IComparer
 
   public int Compare(object x, object y)
   {
-    // When ascending is false, the result is negated.
-    return Compare((EquipInvenBasic)x, (EquipInvenBasic)y) * (_ascending == false ? -1 : 1);
+    // When ascending is true, the result is negated.
+    return Compare((EquipInvenBasic)x, (EquipInvenBasic)y) * (_ascending == true ? -1 : 1);
   }
 }
