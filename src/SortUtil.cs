@@ -817,13 +817,13 @@ public static class SortUtil
                         switch (ET)
                         {
                             // The chosen stat gets 5 * 10^16 and the other stats step down.
-                            // Recovery sits lowest at 9 * 10^15.
+                            // Recovery sits lowest at 0.
                             case EquipType.ET_ATTCK:         sortValue += 50000000000000000; break;
                             case EquipType.ET_HEALTH:        sortValue += 40000000000000000; break;
                             case EquipType.ET_DEFENSE:       sortValue += 30000000000000000; break;
                             case EquipType.ET_CRITICAL:      sortValue += 20000000000000000; break;
                             case EquipType.ET_CRITICALEFFECT: sortValue += 10000000000000000; break;
-                            case EquipType.ET_RECOVERY:      sortValue += 9000000000000000; break;
+                            case EquipType.ET_RECOVERY:      sortValue += 0; break;
                         }
                         break;
                     case EquipSortType.EST_HELTH:
@@ -834,7 +834,7 @@ public static class SortUtil
                             case EquipType.ET_DEFENSE:       sortValue += 30000000000000000; break;
                             case EquipType.ET_CRITICAL:      sortValue += 20000000000000000; break;
                             case EquipType.ET_CRITICALEFFECT: sortValue += 10000000000000000; break;
-                            case EquipType.ET_RECOVERY:      sortValue += 9000000000000000; break;
+                            case EquipType.ET_RECOVERY:      sortValue += 0; break;
                         }
                         break;
                     case EquipSortType.EST_DEFFENCE:
@@ -845,7 +845,7 @@ public static class SortUtil
                             case EquipType.ET_HEALTH:        sortValue += 30000000000000000; break;
                             case EquipType.ET_CRITICAL:      sortValue += 20000000000000000; break;
                             case EquipType.ET_CRITICALEFFECT: sortValue += 10000000000000000; break;
-                            case EquipType.ET_RECOVERY:      sortValue += 9000000000000000; break;
+                            case EquipType.ET_RECOVERY:      sortValue += 0; break;
                         }
                         break;
                     case EquipSortType.EST_CRI_RATE:
@@ -856,7 +856,7 @@ public static class SortUtil
                             case EquipType.ET_HEALTH:        sortValue += 30000000000000000; break;
                             case EquipType.ET_DEFENSE:       sortValue += 20000000000000000; break;
                             case EquipType.ET_CRITICALEFFECT: sortValue += 10000000000000000; break;
-                            case EquipType.ET_RECOVERY:      sortValue += 9000000000000000; break;
+                            case EquipType.ET_RECOVERY:      sortValue += 0; break;
                         }
                         break;
                     case EquipSortType.EST_CRI_POWER_RATE:
@@ -867,7 +867,7 @@ public static class SortUtil
                             case EquipType.ET_HEALTH:        sortValue += 30000000000000000; break;
                             case EquipType.ET_DEFENSE:       sortValue += 20000000000000000; break;
                             case EquipType.ET_CRITICAL:      sortValue += 10000000000000000; break;
-                            case EquipType.ET_RECOVERY:      sortValue += 9000000000000000; break;
+                            case EquipType.ET_RECOVERY:      sortValue += 0; break;
                         }
                         break;
                 }
