@@ -209,7 +209,7 @@ public class SoulItemGrowEffectLevelup : MonoBehaviour
             // count are never animated.
             if (i >= _soulItemIconList.Count)
             {
-                return;
+                break;
             }
 
             // 강화 실패한 인덱스 pass
@@ -364,6 +364,11 @@ public class SoulItemGrowEffectLevelup : MonoBehaviour
             if (null == _growthUpRequestDataList[i].GetGrowEffectWindowData())
             {
                 continue;
+            }
+
+            if (_i >= _soulItemIconList.Count)
+            {
+                break;
             }
 
             _soulItemIconList[_i].SendMessage("SetIcon", _growthUpRequestDataList[i].TargetIndex);
