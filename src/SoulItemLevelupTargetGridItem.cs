@@ -216,7 +216,8 @@ public class SoulItemLevelupTargetGridItem : MonoBehaviour
 
         SetTargetSoulItem(); 
         SetStuffSoulItem(); //UI
-        SetExpInfo(); //UI
+        if (_targetSoulItemInvenBasic != null)
+            SetExpInfo(); //UI
         SetSelectIcon(false);
     }
 
