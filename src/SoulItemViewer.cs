@@ -113,14 +113,17 @@ public class SoulItemViewer : MonoBehaviour
 			if (_viewerInfo.GetCount() == 1)
 			{
 				_soulItemBasic = _charInvenBasic.GetSoulItem1().GetBasic();
+				_templevel = _charInvenBasic.GetSoulItem1().GetLevel();
 			}
 			else if (_viewerInfo.GetCount() == 2)
 			{
 				_soulItemBasic = _charInvenBasic.GetSoulItem2().GetBasic();
+				_templevel = _charInvenBasic.GetSoulItem2().GetLevel();
 			}
 			else
 			{
 				_soulItemBasic = _charInvenBasic.GetSoulItem3().GetBasic();
+				_templevel = _charInvenBasic.GetSoulItem3().GetLevel();
 			}
 		}
 		CreateWindow();
