@@ -98,8 +98,8 @@ public class SoulItemViewerSmallMenu : MonoBehaviour {
 				}
 				// other equiped, No dispatch char
 				else {
-					// The item is worn by a different character. No menu type is set here, so the
-					// buttons keep their previous active state.
+					// The item is worn by a different character, so every button stays hidden.
+					SetMenuButton (SoulItemMenuType.SIMT_DISPLAY);
 					GameUtil.Log(" other Char Equiped SoulItemUsingCharIndex :  " + _soulItemInvenBasic.GetUsingCharIndex() );
 				}
 				
