@@ -9,7 +9,7 @@ public class BattleResultBagButton : MonoBehaviour {
 	
 	/// <summary>
 	/// The button hides in all-season campaign battles and when the special mode has no bag icon
-	/// ("none").
+	/// or no bag item list ("none").
 	/// </summary>
 	void Awake() {
 		if(BattlePlayManager.IsCampaignBattleModeAllSeason()) {
@@ -17,7 +17,7 @@ public class BattleResultBagButton : MonoBehaviour {
 		} else {
 			SpecialModeBattleBasic		_basic = BattlePlayManager.GetSpecialModeBattleBasic();
 			if(_basic == null ||
-				_basic._resultBagIcon == "none") {
+				_basic.IsResultBag() == false) {
 				gameObject.SetActive(false);
 			} else {
 				_objectIcon.SendMessage("ChangeSpriteByPath", _basic._resultBagIcon);

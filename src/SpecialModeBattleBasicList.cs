@@ -181,7 +181,7 @@ public class SpecialModeBattleBasic
     public bool IsResultBag()
     {
         if (_resultBagIcon == "none") return false;
-        if (_resultBagItemList == string.Empty) return false;
+        if (_resultBagItemList == string.Empty || _resultBagItemList == "none") return false;
         return true;
     }
 }
