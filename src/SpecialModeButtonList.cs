@@ -20,6 +20,8 @@ public class SpecialModeButtonList : MonoBehaviour
 		_objectRetryButton.SetActive(true);
 		_objectOk.SetActive(true);
 		_sortList.Clear();
+		_sortList.Add(_objectRetryButton);
+		_sortList.Add(_objectOk);
 		EnableSortButton(_sortList);
 	}
 

@@ -112,6 +112,9 @@ public class SpecialModeTests
 			EngineHost.RunFrames(30);
 			Assert.Contains("\"battle_result\":\"1\"", _session.Requests("growthBattleClear")[0]);
 			Assert.Equal(_wins - 1, UserDataManager.DailyData.GetGrowthModeWinLimitCount());
+			// Its retry and OK stand side by side, right to left (each sprite 160 wide, 10 overlapping).
+			SpecialModeButtonList _buttons = LobbyStart.Find<SpecialModeButtonList>();
+			Assert.Equal(new[] { 0f, -150f }, new[] { _buttons._objectRetryButton.transform.localPosition.x, _buttons._objectOk.transform.localPosition.x });
 
 			// The result's retry opens the same stage's ready screen and plays it again, which takes the day's last win.
 			LobbyStart.Find<ResultWindow>().OnClickRetryStage();
