@@ -246,8 +246,8 @@ public static class SpecialModeData
 					eventMinLimit = (int)( tList[i].GetCode() );
 			}
 			
-			iResultMinLimit = eventMinLimit;
-			if( iResultMinLimit > tList.Count )
+			iResultMinLimit = ( eventMinLimit == int.MaxValue ) ? 0 : eventMinLimit;
+			if( iResultMinLimit > iCount )
 				return int.MaxValue;
 		}
 
