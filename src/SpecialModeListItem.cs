@@ -168,6 +168,7 @@ public class SpecialModeListItem : MonoBehaviour
 		}
 		else
 		{						
+			_labelLimit.gameObject.SetActive(false);
 			// If the limit stage exists in campaign data, chapter and stage numbers come from that
 			// data.
 			CampaignModeBattleBasic basic = CampaignModeData.Data(userType).GetCampaignBattleBasicByNumber(_specialModeBattleBasic._campaignStageLimit);
