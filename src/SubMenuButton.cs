@@ -35,9 +35,10 @@ public class SubMenuButton : MonoBehaviour {
 
 	private void OnDisable()
 	{
-		// When the level is not changing, the menu keeps its open or closed state and position
-		// across a disable.
+		// While a level change is under way, the menu keeps its open or closed state and position
+		// across a disable; only the slide's lock is cleared, as the disable stops the slide.
 		if (LoadingManager.IsNotChangeLevel()) {
+			_isAction = false;
 			return;
 		}
 
