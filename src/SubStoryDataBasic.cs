@@ -29,7 +29,7 @@ public class SubStoryDataBasic
 	{
 		_titleText = LocalTextData.GetLocalText( _titleTextCode );
 		
-		string[] sList = _charList.Split('*');
+		string[] sList = ( _charList ?? string.Empty ).Split('*');
 		for( int i=0, imax=sList.Length; i<imax; ++i )
 		{
 			int tempValue = 0;
