@@ -54,7 +54,7 @@ public class TeamSetItem : MonoBehaviour
 			tf.localScale			= new Vector3(0.9f, 0.9f, 0.0f);
 
 			// Each portrait reports its list position back through OnSelectTrigger, which uses it
-			// to index _charCodeList.
+			// to find the matching member in _charCodeList.
 			obj.SendMessage("SetUniqueIndex", (uint)_itemList.Count);
 			obj.SendMessage("SetEventTrigger", this.gameObject);
 
@@ -173,8 +173,8 @@ public class TeamSetItem : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The index is a portrait position, which matches a _charCodeList position only while no
-	/// earlier code was skipped as empty.
+	/// The index is a portrait position; it is mapped to a _charCodeList position by skipping
+	/// empty codes the same way SetParty does.
 	/// </summary>
 	void OnSelectTrigger(uint _uniqueIndex)
 	{
@@ -193,6 +193,20 @@ public class TeamSetItem : MonoBehaviour
 			return;
 		}
 
-		_objectEventTrigger.SendMessage("SelectCharacterViewByCode", _charDeckSetBasic._charCodeList[(int)_uniqueIndex]);
+		uint slot = 0;
+		for(int i=0; i<_charDeckSetBasic._charCodeList.Count; i++)
+		{
+			if(_charDeckSetBasic._charCodeList[i] / 10 == 0)
+			{
+				continue;
+			}
+
+			if(slot == _uniqueIndex)
+			{
+				_objectEventTrigger.SendMessage("SelectCharacterViewByCode", _charDeckSetBasic._charCodeList[i]);
+				return;
+			}
+			slot++;
+		}
 	}
 }
