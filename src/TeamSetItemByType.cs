@@ -133,8 +133,8 @@ public class TeamSetItemByType : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The index is a portrait position and only lines up with _charCodeList while no earlier entry
-	/// was skipped.
+	/// The index is a portrait position; it is mapped to a _charCodeList position by skipping
+	/// empty codes the same way SetParty does.
 	/// </summary>
 	void OnSelectTrigger(uint _uniqueIndex)
 	{
@@ -153,6 +153,22 @@ public class TeamSetItemByType : MonoBehaviour
 			return;
 		}
 
-		_objectEventTrigger.SendMessage("SelectCharacterViewByCode", _charDeckSetBasic._charCodeList[(int)_uniqueIndex]);
+		int nPortrait = 0;
+
+		for(int i=0; i<_charDeckSetBasic._charCodeList.Count; i++)
+		{
+			if(_charDeckSetBasic._charCodeList[i] / 10 == 0)
+			{
+				continue;
+			}
+
+			if(nPortrait == (int)_uniqueIndex)
+			{
+				_objectEventTrigger.SendMessage("SelectCharacterViewByCode", _charDeckSetBasic._charCodeList[i]);
+				return;
+			}
+
+			nPortrait++;
+		}
 	}
 }
