@@ -33,8 +33,8 @@ public class TerritorialFloorFlicker : MonoBehaviour
 
         while (true)
         {
-            // A _duration of zero or less never enters this loop, so the coroutine spins without
-            // yielding.
+            // A _duration of zero or less never enters this loop, so the outer loop waits a frame
+            // on each pass instead.
             while (_time < _duration)
             {
                 _time += Time.deltaTime;
@@ -50,6 +50,9 @@ public class TerritorialFloorFlicker : MonoBehaviour
 
             _reverse = !_reverse;
             _time = 0;
+
+            if (_duration <= 0)
+                yield return 0;
         }
     }
 }
