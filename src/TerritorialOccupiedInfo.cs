@@ -230,7 +230,8 @@ public class TerritorialOccupiedInfo : MonoBehaviour
     // 보상받기
     public void OnReturnReward()
     {
-        // Set before the request so the close button is ignored until the popup is disabled.
+        // Set before the request so the close button is ignored until result 1 rebuilds the
+        // popup or the popup is disabled.
         _isRewardProcess = true;
 
         WebServerModule.instance.Request(new TerritoryReturnDeck(_territoryInvenBasic, gameObject, OnReturnRewardComplete));
@@ -243,6 +244,7 @@ public class TerritorialOccupiedInfo : MonoBehaviour
             // Code 1 rebuilds the popup from current data; code 2 closes it and restarts the
             // invasion check. Other codes do nothing.
             case 1:   // 이미 회수 했음
+                _isRewardProcess = false;
                 SetTerritorialInvenBasic(_territoryInvenBasic);
                 break;
             case 2:   // 출격 패턴 변경
