@@ -30,6 +30,12 @@ public class TotalBuffManager : MonoBehaviour
 		}
 	}
 	
+	void OnEnable()
+	{
+		StopAllCoroutines();
+		StartCoroutine("CheckBuffState");
+	}
+	
 	void OnDisable()
 	{
 		StopAllCoroutines();
