@@ -186,6 +186,7 @@ public class TouchFocus : MonoBehaviour
 					if(_currentTime >= _playSec)
 					{
 						_transform.localPosition					= _positionUp;
+						yield return null;
 						break;
 					}
 					
@@ -233,6 +234,7 @@ public class TouchFocus : MonoBehaviour
 					{
 						_transform.localScale						= _scaleEnd;
 						_widget.alpha								= 0.0f;
+						yield return null;
 						break;
 					}
 					
