@@ -112,11 +112,11 @@ public static class UpdateEventNoticeData
     {
         if (_updateEventNoticeBasicList == null)
         {
-            // SetLocalText is called right after loading. A failed load makes it throw here, so
-            // the null check in IsNewUpdateEventNotice is only reached if the load returns
-            // non-null.
+            // SetLocalText is called right after a successful load. A failed load leaves the
+            // list null, which the null check in IsNewUpdateEventNotice then handles.
             _updateEventNoticeBasicList = XmlManager.LoadXML("UpdateEventNoticeBasicList", typeof(UpdateEventNoticeBasicList)) as UpdateEventNoticeBasicList;
-            _updateEventNoticeBasicList.SetLocalText();
+            if (_updateEventNoticeBasicList != null)
+                _updateEventNoticeBasicList.SetLocalText();
         }
     }
 }
