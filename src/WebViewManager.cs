@@ -183,6 +183,7 @@ public class WebViewManager : MonoBehaviour
 		_transform.localPosition = Vector3.zero;
 
 		_scriptWebView = _object.AddComponent<UniWebView>();
+		_scriptWebView.OnLoadComplete += OnLoadComplete;
 		// UniWebView insets come in top, left, bottom, right order, unlike the field order.
 		_scriptWebView.insets = new UniWebViewEdgeInsets(
 											_webViewMarginArray[(int)_webViewType]._top,

@@ -524,6 +524,8 @@ public class CommunityTests
 			Assert.Single(_session.Requests("webViewEventCheck"));
 			GameObject.Find("WebViewButton").GetComponent<LobbyButtonWebView>().OnOpenEvent();
 			Assert.Equal(GameDefaultData.Data.GetWebViewURL(), LobbyStart.Find<UniWebView>().url);
+			// The page's load ends its loading circle.
+			Assert.False(FindObjectManager.instance.GetObject("LoadingCircle").activeSelf);
 
 			LobbyStart.Find<WebViewObject>().OnClickClose();
 			LobbyStart.RunUntil(() => _session.Requests("selectMailInven").Count == 2);

@@ -4,6 +4,9 @@ using UnityEngine;
 
 public class UniWebView : MonoBehaviour
 {
+	public delegate void LoadCompleteDelegate(UniWebView webView, bool success, string errorMessage);
+	public event LoadCompleteDelegate OnLoadComplete;
+
 	public string url;
 	public UniWebViewEdgeInsets insets = new UniWebViewEdgeInsets(0, 0, 0, 0);
 	public bool backButtonEnable = true;
@@ -16,10 +19,14 @@ public class UniWebView : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Nothing is loaded: there is no web view to load into.
+	/// Nothing is loaded: there is no web view to load into, so the load is reported done at once.
 	/// </summary>
 	public void Load()
 	{
+		if(null != OnLoadComplete)
+		{
+			OnLoadComplete(this, true, null);
+		}
 	}
 
 	public void Show(bool _fade, UniWebViewTransitionEdge _direction, float _duration)
