@@ -61,6 +61,8 @@ public class WorldBossGetRewardTotalContain : MonoBehaviour
 		for(i = 0; i < _rewardList.Count; ++i) {
 
 			GameObject _objectRewardIcon = GetRewardIcon(_rewardList[i]._type);
+			if(_objectRewardIcon == null)
+				continue;
 			Transform _transformRewardIcon = _objectRewardIcon.transform;
 			_transformRewardIcon.parent = _transformRewardIconParent;
 			_transformRewardIcon.localScale = Vector3.one;
