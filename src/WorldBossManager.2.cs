@@ -123,6 +123,7 @@ public static class WorldBossManager
 			_bossLabInfoList.Clear();
 			_worldBossRankingDataTable.Clear();
 			_worldBossTopRankingDataList.Clear();
+			_worldBossTopRankingDataTable.Clear();
 
 			WorldBossBasic worldBossBasic = WorldBossData.GetWorldBossBasic(_worldBossInfo.BossCode);
 			if (worldBossBasic != null)
@@ -376,6 +377,9 @@ public static class WorldBossManager
 		List<BattleCharData> ownerBattleCharList = BattlePlayManager.GetOwnerBattleCharList();
 		for (int i = 0, iMax = ownerBattleCharList.Count; i < iMax; ++i)
 		{
+			if (ownerBattleCharList[i] == null)
+				continue;
+
 			if (ownerBattleCharList[i].GetChar() == null)
 				continue;
 
@@ -475,8 +479,8 @@ public static class WorldBossManager
 	//상위 랭킹 데이터 기준으로 정렬된 리스트로 얻기
 	public static List<WorldBossRankingData> GetWorldBossTopRankingDataList()
 	{
-		// This rebuild also clears the list emptied in SetModeInfo, so the top ranking table
-		// itself is only cleared by ReGameInit.
+		// This rebuild also clears the list emptied in SetModeInfo; the top ranking table itself
+		// is cleared by SetModeInfo on a boss change and by ReGameInit.
 		_worldBossTopRankingDataList.Clear();
 		Dictionary<uint, WorldBossRankingData>.Enumerator worldBossRankingDataEnum = _worldBossTopRankingDataTable.GetEnumerator();
 		while (worldBossRankingDataEnum.MoveNext())
