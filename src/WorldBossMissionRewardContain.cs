@@ -67,10 +67,13 @@ public class WorldBossMissionRewardContain : MonoBehaviour
 		if(_objectMissionReward == null)
 		{
 			_objectMissionReward = GetRewardIcon(worldBossRewardBasicList._completeRewardType);
-			transform = _objectMissionReward.transform;
-			transform.parent = _transformMissionReward;
-			transform.localPosition = Vector3.zero;
-			transform.localScale = Vector3.one;
+			if(_objectMissionReward != null)
+			{
+				transform = _objectMissionReward.transform;
+				transform.parent = _transformMissionReward;
+				transform.localPosition = Vector3.zero;
+				transform.localScale = Vector3.one;
+			}
 		}
 		SetRewardIconItem(_objectMissionReward, worldBossRewardBasicList._completeRewardType, worldBossRewardBasicList._completeRewardCode, worldBossRewardBasicList._completeRewardCount);
 		_objectMissionRewardText.SendMessage("SetText", GetRewardText(worldBossRewardBasicList._completeRewardType, worldBossRewardBasicList._completeRewardCode, worldBossRewardBasicList._completeRewardCount));
@@ -78,10 +81,13 @@ public class WorldBossMissionRewardContain : MonoBehaviour
 		if(_objectFinishReward == null)
 		{
 			_objectFinishReward = GetRewardIcon(worldBossRewardBasicList._finishRewardType);
-			transform = _objectFinishReward.transform;
-			transform.parent = _transformFinishReward;
-			transform.localPosition = Vector3.zero;
-			transform.localScale = Vector3.one;
+			if(_objectFinishReward != null)
+			{
+				transform = _objectFinishReward.transform;
+				transform.parent = _transformFinishReward;
+				transform.localPosition = Vector3.zero;
+				transform.localScale = Vector3.one;
+			}
 		}
 		SetRewardIconItem(_objectFinishReward, worldBossRewardBasicList._finishRewardType, worldBossRewardBasicList._finishRewardCode, worldBossRewardBasicList._finishRewardCount);
 		_objectFinishRewardText.SendMessage("SetText", GetRewardText(worldBossRewardBasicList._finishRewardType, worldBossRewardBasicList._finishRewardCode, worldBossRewardBasicList._finishRewardCount));
@@ -109,7 +115,7 @@ public class WorldBossMissionRewardContain : MonoBehaviour
 			return Object.Instantiate(Resources.Load("Prefabs/Icon/" + _stringIconName[7], typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity);
 		}
 
-		// Other reward types get no icon, and the parenting code that follows assumes one was
+		// Other reward types get no icon, and the caller skips parenting when none was
 		// made.
 		return null;
 	}

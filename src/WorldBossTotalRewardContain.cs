@@ -76,32 +76,37 @@ public class WorldBossTotalRewardContain : MonoBehaviour {
 		if(_objectRewardIcons[0] == null) {
 			_objectRewardIcons[0] = GetRewardIcon(data._pointRewardType1);
 
-			// GetRewardIcon returns null for types it does not map, which would make this
-			// transform access throw.
-			Transform t = _objectRewardIcons[0].transform;
-			t.parent = _transformRewardIcon[0];
-			t.localScale = Vector3.one;
-			t.localPosition = Vector3.zero;
+			// GetRewardIcon returns null for types it does not map; such a slot gets no icon.
+			if(_objectRewardIcons[0] != null) {
+				Transform t = _objectRewardIcons[0].transform;
+				t.parent = _transformRewardIcon[0];
+				t.localScale = Vector3.one;
+				t.localPosition = Vector3.zero;
+			}
 		}
 
 		if(_objectRewardIcons[1] == null) {
 
 			_objectRewardIcons[1] = GetRewardIcon(data._pointRewardType2);
 			
-			Transform t = _objectRewardIcons[1].transform;
-			t.parent = _transformRewardIcon[1];
-			t.localScale = Vector3.one;
-			t.localPosition = Vector3.zero;
+			if(_objectRewardIcons[1] != null) {
+				Transform t = _objectRewardIcons[1].transform;
+				t.parent = _transformRewardIcon[1];
+				t.localScale = Vector3.one;
+				t.localPosition = Vector3.zero;
+			}
 		}
 		
 		if(_objectRewardIcons[2] == null) {
 
 			_objectRewardIcons[2] = GetRewardIcon(data._pointRewardType3);
 			
-			Transform t = _objectRewardIcons[2].transform;
-			t.parent = _transformRewardIcon[2];
-			t.localScale = Vector3.one;
-			t.localPosition = Vector3.zero;
+			if(_objectRewardIcons[2] != null) {
+				Transform t = _objectRewardIcons[2].transform;
+				t.parent = _transformRewardIcon[2];
+				t.localScale = Vector3.one;
+				t.localPosition = Vector3.zero;
+			}
 		}
 
 		SetRewardIconItem(_objectRewardIcons[0], data._pointRewardType1, data._pointRewardCode1);
