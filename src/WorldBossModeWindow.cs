@@ -442,8 +442,8 @@ public class WorldBossModeWindow : MonoBehaviour
 
     void SetGroupReward(RandomGoodsBasic _basic)
     {
-        // The fields are copied into a reused instance. Its _type still tells
-        // OnCompleteGetRewardRequest whether a group reward came.
+        // The fields are copied into the instance ClearRewardInfo made for this request. Its _type
+        // tells OnCompleteGetRewardRequest whether a group reward came.
         _groupRewardBasic._type = _basic._type;
         _groupRewardBasic._code = _basic._code;
         _groupRewardBasic._count = _basic._count;
@@ -482,6 +482,8 @@ public class WorldBossModeWindow : MonoBehaviour
     {
         _totalScoreRewardList.Clear();
         _rewardGoodsList.Clear();
+        _groupRewardBasic = new RandomGoodsBasic();
+        _missionRewardBasic = new RandomGoodsBasic();
     }
 
     void ShowRewardViewer()
