@@ -59,6 +59,7 @@ public class WorldBossTopRankingList : MonoBehaviour
 		// The window-shift checks in OnInitializeItem stay off until the first player-info reply
 		// arrives.
 		_isCompleteUserInfoRequest = false;
+		_playerInfoRequestIndex = 0;
 
 		WebServerModule.instance.Request( new WorldBossGroupRankingRequest(1, OnCompleteRankingRequest, true) );
 	}
