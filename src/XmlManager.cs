@@ -18,10 +18,11 @@ public static class XmlManager
 		{
 			textAsset = (ResourceManager.Load(BundleType.XML, _fileName) as TextAsset);
 		}
-		// A missing asset is only logged; the textAsset.text read that follows still runs.
+		// A missing asset is logged and null is returned.
 		if (textAsset == null)
 		{
 			GameUtil.Log("null xml : " + _fileName);
+			return null;
 		}
 		DateTickCheck dateTickCheck = new DateTickCheck("OpenFileForRead " + _fileName + " : ");
 		TextReader textReader = new StringReader(textAsset.text);
