@@ -28,12 +28,14 @@ public class nguiSpriteFade : MonoBehaviour
 
     private void StartFadeIn()
     {
+        StopAllCoroutines();
         _color.a = 0.0f;
         StartCoroutine("FadeIn");
     }
 
     private void StartFadeOut(GameObject _objectComplete)
     {
+        StopAllCoroutines();
         _color.a = 1.0f;
         StartCoroutine("FadeOut");
         // The trigger is stored after the coroutine starts, which is fine because FadeOut first
