@@ -109,6 +109,7 @@ namespace Host
 			_focus.AddComponent<FadeEffectRecursive>();
 			nguiSpriteFlicker _flicker = Part<nguiSpriteFlicker>(_focus, "FocusSprite");
 			_flicker._fadeInSec = 0.5f;
+			_flicker._fadeOutSec = 0.5f;
 			_focus.AddComponent<AttendanceFocusEffect>()._objectFocusSprite = _flicker.gameObject;
 			ShopGridItem _shopItem = Kit.Fill(Resource("Prefabs/ShopGUI/ShopGridItem").AddComponent<ShopGridItem>());
 			Scenes.RepeatBonus(_shopItem._objectRepeatBounsItem);

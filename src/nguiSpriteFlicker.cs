@@ -59,9 +59,8 @@ public class nguiSpriteFlicker : MonoBehaviour
     {
         while (_spriteFlicker.alpha != 1.0f)
         {
-            // This uses _fadeInSec as well, so both directions run at the same speed and
-            // _fadeOutSec has no effect.
-            float _delta = Time.deltaTime * (1.0f / _fadeInSec);
+            // This uses _fadeOutSec, so each direction runs at its own speed.
+            float _delta = Time.deltaTime * (1.0f / _fadeOutSec);
             _spriteFlicker.alpha = Mathf.MoveTowards(_spriteFlicker.alpha, 1.0f, _delta);
             yield return null;
         }
