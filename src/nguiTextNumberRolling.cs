@@ -53,14 +53,10 @@ public class nguiTextNumberRolling : MonoBehaviour
         {
             _currentTime += Time.deltaTime;
 
-            // The loop exits without drawing the final value, so the last shown number can stop
-            // short of _afterValue.
-            if (_currentTime >= _rollingTime)
-            {
-                break;
-            }
+            // Once _rollingTime is reached, _afterValue is drawn before the loop exits.
+            bool _finished = _currentTime >= _rollingTime;
 
-            float _value = (_beforeValue + (_afterValue - _beforeValue) * Mathf.Sin(_currentTime / _rollingTime * (Mathf.PI / 2)));
+            float _value = _finished ? _afterValue : (_beforeValue + (_afterValue - _beforeValue) * Mathf.Sin(_currentTime / _rollingTime * (Mathf.PI / 2)));
 
             if (_numberOfComma)
             {
@@ -75,6 +71,11 @@ public class nguiTextNumberRolling : MonoBehaviour
             if (_sortObject)
             {
                 _sortObject.SendMessage("Sort");
+            }
+
+            if (_finished)
+            {
+                break;
             }
             
             yield return null;
