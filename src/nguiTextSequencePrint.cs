@@ -63,8 +63,7 @@ public class nguiTextSequencePrint : MonoBehaviour
         {
             foreach (UILabel _label in _labelList)
             {
-                // All labels are hidden first; only those whose text differs are shown again by
-                // the sequence.
+                // All labels are hidden first; the sequence shows them all again.
                 _label.gameObject.SetActive(false);
             }
             
@@ -108,11 +107,10 @@ public class nguiTextSequencePrint : MonoBehaviour
         {
             for (int _index = 0; _index < _labelList.Length; _index++)
             {
-                // Labels already holding the target text are left as they are and stay hidden if
-                // OnEnable hid them.
+                // Every label is shown again; labels already holding the target text keep it.
+                _labelList[_index].gameObject.SetActive(true);
                 if (_labelList[_index].text != _stringList[_index])
                 {
-                    _labelList[_index].gameObject.SetActive(true);
                     _labelList[_index].text = _stringList[_index];
                     _labelList[_index].alpha = 0.0f;
                     
@@ -163,8 +161,7 @@ public class nguiTextSequencePrint : MonoBehaviour
     }
 
     /// <summary>
-    /// Skips the animation and shows all text at once, but does not reset alpha or position of
-    /// labels stopped mid-fade.
+    /// Skips the animation and shows all text at once, at full alpha and rest position.
     /// </summary>
     public void AllTextProcess()
     {
@@ -176,6 +173,8 @@ public class nguiTextSequencePrint : MonoBehaviour
                 _labelList[_index].gameObject.SetActive(true);
                 _labelList[_index].text = _stringList[_index];
             }
+            _labelList[_index].alpha = 1.0f;
+            _tranformLabelList[_index].localPosition = new Vector3(_tranformLabelList[_index].localPosition.x, _targetPosListY[_index], _tranformLabelList[_index].localPosition.z);
         }
 
         if (_isSort)
