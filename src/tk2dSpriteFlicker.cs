@@ -101,8 +101,10 @@ public class tk2dSpriteFlicker : MonoBehaviour
 			yield return 0;
 		}
 
-		// Both durations at zero makes the coroutines restart each other within one frame and
-		// never yield.
+		// Both durations at zero would make the coroutines restart each other without
+		// yielding, so wait a frame when the loop was skipped.
+		if (_time <= 0.0f)
+			yield return 0;
 		StartCoroutine("FadeIn");
 	}
 
