@@ -174,15 +174,7 @@ public class ResultReward : MonoBehaviour
 			_randomBoxRewardList.Remove(_selectRandomItem);
 			if( null == _newGoodsBasic )
 			{
-				if( 0 < _randomBoxRewardList.Count )
-				{
-					SetRandomBoxViewer();
-				}
-				else
-				{
-					_objectRandomBoxShowWindow.SetActive( false );
-					_objectGameRsultStepManager.SendMessage( "SetGameResultStep", GameResultStepManagerState.GRSM_RANDOMBOX_USE_E );
-				}
+				ShowNextRandomBoxOrEnd();
 			}
 		}
 		else
@@ -245,6 +237,14 @@ public class ResultReward : MonoBehaviour
 		_selectRandomItem._code = _goodsBasic._code;
 		_selectRandomItem._count = _goodsBasic._count;
 
+		ShowNextRandomBoxOrEnd();
+	}
+
+	/// <summary>
+	/// Opens the next queued box, or ends the box step when none is left.
+	/// </summary>
+	void ShowNextRandomBoxOrEnd()
+	{
 		if( 0 < _randomBoxRewardList.Count )
 		{
 			SetRandomBoxViewer();
