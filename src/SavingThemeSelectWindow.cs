@@ -7,14 +7,14 @@ public class SavingThemeSelectWindow : MonoBehaviour
 	List<IdleModeDataBasic> _idleModeDataColorList;
 
 	int _selectThemeIndex;
-	bool _themeSelected;
 	GameObject _objectGameSettingWindow;
 
 	void OnEnable()
 	{
 		// The colour list is reloaded and pushed to the grid on every enable.
 		_idleModeDataColorList = IdleModeBasic.GetIdleModeDataColorList();
-		_themeSelected = false;
+		// Until a theme is tapped, select keeps the saved one.
+		_selectThemeIndex = UserDataManager.UserData.GetIdleModeTheme();
 
 		_objecThemeSelectGrid.SetActive(true);
 		_objecThemeSelectGrid.SendMessage("SetThemeList", _idleModeDataColorList);
@@ -32,8 +32,7 @@ public class SavingThemeSelectWindow : MonoBehaviour
 	public void OnClickSelect()
 	{
 		// 데이터 저장
-		if (_themeSelected)
-			UserDataManager.UserData.SaveIdleModeTheme(_selectThemeIndex);
+		UserDataManager.UserData.SaveIdleModeTheme(_selectThemeIndex);
 		_objectGameSettingWindow.SendMessage("SetThemeSelectIcon");
 		OnCloseWindow();
 	}
@@ -41,7 +40,6 @@ public class SavingThemeSelectWindow : MonoBehaviour
 	void SetSelectIllust(int _themeIndex)
 	{
 		_selectThemeIndex = _themeIndex;
-		_themeSelected = true;
 	}
 
 	void SetGameSettingWindow(GameObject objectGamesetting)
