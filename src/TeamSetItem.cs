@@ -53,8 +53,8 @@ public class TeamSetItem : MonoBehaviour
 			tf.localPosition		= new Vector3(_startXPos + (i * 92.0f), 0.0f, 0.0f);
 			tf.localScale			= new Vector3(0.9f, 0.9f, 0.0f);
 
-			// Each portrait reports its list position back through OnSelectTrigger, which uses it
-			// to find the matching member in _charCodeList.
+			// Each portrait reports its index back through OnSelectTrigger, which uses it to index
+			// _charCodeList; SetParty replaces this list position with its member's position.
 			obj.SendMessage("SetUniqueIndex", (uint)_itemList.Count);
 			obj.SendMessage("SetEventTrigger", this.gameObject);
 
@@ -124,6 +124,9 @@ public class TeamSetItem : MonoBehaviour
 				if(_itemList[j].activeSelf == false)
 				{
 					_itemList[j].SetActive(true);
+					// The portrait is tagged with its member's _charCodeList position, which
+					// OnSelectTrigger reads.
+					_itemList[j].SendMessage("SetUniqueIndex", (uint)i);
 
 					charBasic			= CharInfoData.GetCharBasicByCode(byteCode);
 
@@ -173,8 +176,7 @@ public class TeamSetItem : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The index is a portrait position; it is mapped to a _charCodeList position by skipping
-	/// empty codes the same way SetParty does.
+	/// The index is the _charCodeList position that SetParty tagged the portrait with.
 	/// </summary>
 	void OnSelectTrigger(uint _uniqueIndex)
 	{
@@ -193,20 +195,6 @@ public class TeamSetItem : MonoBehaviour
 			return;
 		}
 
-		uint slot = 0;
-		for(int i=0; i<_charDeckSetBasic._charCodeList.Count; i++)
-		{
-			if(_charDeckSetBasic._charCodeList[i] / 10 == 0)
-			{
-				continue;
-			}
-
-			if(slot == _uniqueIndex)
-			{
-				_objectEventTrigger.SendMessage("SelectCharacterViewByCode", _charDeckSetBasic._charCodeList[i]);
-				return;
-			}
-			slot++;
-		}
+		_objectEventTrigger.SendMessage("SelectCharacterViewByCode", _charDeckSetBasic._charCodeList[(int)_uniqueIndex]);
 	}
 }

@@ -107,6 +107,9 @@ public class TeamSetItemByType : MonoBehaviour
 				if(_itemList[j].activeSelf == false)
 				{
 					_itemList[j].SetActive(true);
+					// The portrait is tagged with its member's _charCodeList position, which
+					// OnSelectTrigger reads.
+					_itemList[j].SendMessage("SetUniqueIndex", (uint)i);
 
 					charBasic			= CharInfoData.GetCharBasicByCode(byteCode);
 
@@ -133,8 +136,7 @@ public class TeamSetItemByType : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The index is a portrait position; it is mapped to a _charCodeList position by skipping
-	/// empty codes the same way SetParty does.
+	/// The index is the _charCodeList position that SetParty tagged the portrait with.
 	/// </summary>
 	void OnSelectTrigger(uint _uniqueIndex)
 	{
@@ -153,22 +155,6 @@ public class TeamSetItemByType : MonoBehaviour
 			return;
 		}
 
-		int nPortrait = 0;
-
-		for(int i=0; i<_charDeckSetBasic._charCodeList.Count; i++)
-		{
-			if(_charDeckSetBasic._charCodeList[i] / 10 == 0)
-			{
-				continue;
-			}
-
-			if(nPortrait == (int)_uniqueIndex)
-			{
-				_objectEventTrigger.SendMessage("SelectCharacterViewByCode", _charDeckSetBasic._charCodeList[i]);
-				return;
-			}
-
-			nPortrait++;
-		}
+		_objectEventTrigger.SendMessage("SelectCharacterViewByCode", _charDeckSetBasic._charCodeList[(int)_uniqueIndex]);
 	}
 }
