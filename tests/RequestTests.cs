@@ -39,7 +39,7 @@ public class RequestTests
 	}
 
 	/// <summary>
-	/// WorldBossManager (WorldBossManager.2.cs) files the ranking rows as WorldBossRankingData (WorldBossManager.cs).
+	/// WorldBossManager (WorldBossManager.cs) files the ranking rows as WorldBossRankingData (WorldBossInfo.cs).
 	/// </summary>
 	[Fact]
 	public void WorldBossRankingRowsAreKeptPerOwnerInTheirListAndSortedByPoints()
