@@ -1,4 +1,4 @@
-// The festivals' windows of issue 95, from their bundles: the newbie attendance board (festival type 1) with its days, and
+// The festivals' windows, from their bundles: the newbie attendance board (festival type 1) with its days, and
 // the package windows: the newbie package (type 2), the level-up package (type 3) and the character event (type 10).
 using UnityEngine;
 

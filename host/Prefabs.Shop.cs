@@ -1,4 +1,4 @@
-// The shop's, missions' and festivals' prefabs (issue 19).
+// The shop's, missions' and festivals' prefabs.
 using System.Reflection;
 using UnityEngine;
 

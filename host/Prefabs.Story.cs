@@ -1,4 +1,4 @@
-// Story mode (issue 95), loaded by the lobby's StoryModeButton and its shortcut slot under "Modals": the window's tabs (the
+// Story mode, loaded by the lobby's StoryModeButton and its shortcut slot under "Modals": the window's tabs (the
 // story books, the relationships and a talk book a season), the book window its items open with its pages (bundle
 // placeholders), and the lists' rows.
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The total buff (issue 95): the buff buttons (BuffButtonChecker) of the lobby, the campaign select and the battle's
+// The total buff: the buff buttons (BuffButtonChecker) of the lobby, the campaign select and the battle's
 // result, which show while a boost runs, the buff window (TotalBuffWindow with its list, TotalBuffGrid) they open, and
 // the lobby's TotalBuffManager, which checks the boosts each second.
 using UnityEngine;

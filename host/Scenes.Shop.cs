@@ -1,4 +1,4 @@
-// The lobby's shop, mission, attendance, recovery and festival objects (issue 19): each window is an
+// The lobby's shop, mission, attendance, recovery and festival objects: each window is an
 // inactive modal (its ModalWindow answers its close) that the lobby's buttons, its shortcuts (UIMoveController
 // slots) and the found-by-name lookups open.
 using System.Collections.Generic;

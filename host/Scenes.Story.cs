@@ -1,4 +1,4 @@
-// Story mode's lobby button (issue 95): StoryModeButton, whose new title shows the story books' newest, and whose tap loads
+// Story mode's lobby button: StoryModeButton, whose new title shows the story books' newest, and whose tap loads
 // the story mode window under "Modals" on its first tab.
 using UnityEngine;
 using static Host.Kit;
