@@ -45,7 +45,7 @@ public class UIMoveController : MonoBehaviour
 		}
 		// Targets that IsLobbyObject reports false for, such as battle starters and review
 		// windows, skip the prompt and go straight to the unlock checks.
-		if (AppMonitor.instance.GetCurrentLevel() != 6 && this.IsLobbyObject())
+		if (AppMonitor.instance.GetCurrentLevel() != (int)LevelType.LT_LOBBY && this.IsLobbyObject())
 		{
 			string localText = LocalTextData.GetLocalText(1306);
 			if (FindObjectManager.instance)
@@ -86,50 +86,50 @@ public class UIMoveController : MonoBehaviour
 			return true;
 		case UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON2_LOBBY:
 		{
-			int num = 1;
-			CampaignModeSeasonData campaignModeSeasonData = CampaignModeData.Data(num);
+			int season = 1;
+			CampaignModeSeasonData campaignModeSeasonData = CampaignModeData.Data(season);
 			// A season that is not open stops everything else. "@" in the notice becomes the
 			// season name.
 			if (campaignModeSeasonData.GetOpenSeason() == 0)
 			{
-				string text = LocalTextData.GetLocalText(6895);
-				text = text.Replace("@", campaignModeSeasonData.GetSeasonLocalText());
+				string seasonClosedText = LocalTextData.GetLocalText(6895);
+				seasonClosedText = seasonClosedText.Replace("@", campaignModeSeasonData.GetSeasonLocalText());
 				if (FindObjectManager.instance)
 				{
-					FindObjectManager.instance.SetMessageBox(new MessageBoxData(text, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
+					FindObjectManager.instance.SetMessageBox(new MessageBoxData(seasonClosedText, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 				}
 				return false;
 			}
 			int checkSeasonType = campaignModeSeasonData.GetCheckSeasonType();
 			// Always 0 here, so the bracket label below always comes from text 1191 and the 1192
 			// branch never runs.
-			int num2 = 0;
+			int checkLevel = 0;
 			// The season 2 entry also needs the checked season's progress to pass its stage limit.
 			// The notice names that limit stage as "[label] chapter-stage", for example "[..]
 			// 3-5".
-			if (UserCampaignManager.GetStageNumber(checkSeasonType, num2) <= campaignModeSeasonData.GetStageLimit())
+			if (UserCampaignManager.GetStageNumber(checkSeasonType, checkLevel) <= campaignModeSeasonData.GetStageLimit())
 			{
 				CampaignModeBattleBasic campaignBattleBasicByNumber = CampaignModeData.Data(checkSeasonType).GetCampaignBattleBasicByNumber(campaignModeSeasonData.GetStageLimit(), false);
 				if (campaignBattleBasicByNumber != null)
 				{
 					int chapterIndex = campaignBattleBasicByNumber._chapterIndex;
 					int chapterStageNumberByNumber = CampaignModeData.Data(checkSeasonType).GetChapterStageNumberByNumber(campaignModeSeasonData.GetStageLimit());
-					string text2 = LocalTextData.GetLocalText(1467);
-					string str = string.Empty;
-					if (num2 == 0)
+					string noticeText = LocalTextData.GetLocalText(1467);
+					string levelLabel = string.Empty;
+					if (checkLevel == 0)
 					{
-						str = string.Format("[{0}]", LocalTextData.GetLocalText(1191));
+						levelLabel = string.Format("[{0}]", LocalTextData.GetLocalText(1191));
 					}
 					else
 					{
-						str = string.Format("[{0}]", LocalTextData.GetLocalText(1192));
+						levelLabel = string.Format("[{0}]", LocalTextData.GetLocalText(1192));
 					}
-					string str2 = string.Format("{2} {0}-{1}", chapterIndex, chapterStageNumberByNumber, str);
-					text2 = text2.Replace("$", CampaignModeData.Data(checkSeasonType).GetSeasonLocalText());
-					text2 = text2.Replace("@", str2);
+					string limitStageText = string.Format("{2} {0}-{1}", chapterIndex, chapterStageNumberByNumber, levelLabel);
+					noticeText = noticeText.Replace("$", CampaignModeData.Data(checkSeasonType).GetSeasonLocalText());
+					noticeText = noticeText.Replace("@", limitStageText);
 					if (FindObjectManager.instance)
 					{
-						FindObjectManager.instance.SetMessageBox(new MessageBoxData(text2, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
+						FindObjectManager.instance.SetMessageBox(new MessageBoxData(noticeText, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 					}
 				}
 				// Returns false even when no battle data exists for the limit stage, which means
@@ -142,16 +142,16 @@ public class UIMoveController : MonoBehaviour
 		{
 			// _windowSubIndex packs the stage number and a level digit as stage*10+level. For
 			// example, 123 means stage 12 at level 3. Progress is read per level.
-			int num3 = this._uiMoveControllerBasic._windowSubIndex / 10;
-			int num4 = this._uiMoveControllerBasic._windowSubIndex % 10;
-			GameUtil.Log("UserCampaignManager.GetStageNumber( _value ) : " + UserCampaignManager.GetStageNumber(0, num4) + " _basicNum " + num3 + " value : " + num4);
-			if (UserCampaignManager.GetStageNumber(0, num4) < num3)
+			int stageNumber = this._uiMoveControllerBasic._windowSubIndex / 10;
+			int stageLevel = this._uiMoveControllerBasic._windowSubIndex % 10;
+			GameUtil.Log("UserCampaignManager.GetStageNumber( _value ) : " + UserCampaignManager.GetStageNumber(0, stageLevel) + " _basicNum " + stageNumber + " value : " + stageLevel);
+			if (UserCampaignManager.GetStageNumber(0, stageLevel) < stageNumber)
 			{
 				if (FindObjectManager.instance)
 				{
 					// A stage number beyond the season's battle list gets the generic text 2799
 					// instead of the not-yet-cleared text.
-					if (num3 > CampaignModeData.Data(0).GetBattleListCount())
+					if (stageNumber > CampaignModeData.Data(0).GetBattleListCount())
 					{
 						FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(2799), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 					}
@@ -172,56 +172,56 @@ public class UIMoveController : MonoBehaviour
 		}
 		case UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON2_BATTLE:
 		{
-			int num5 = 1;
-			CampaignModeSeasonData campaignModeSeasonData2 = CampaignModeData.Data(num5);
-			if (campaignModeSeasonData2.GetOpenSeason() == 0)
+			int season = 1;
+			CampaignModeSeasonData campaignModeSeasonData = CampaignModeData.Data(season);
+			if (campaignModeSeasonData.GetOpenSeason() == 0)
 			{
-				string text3 = LocalTextData.GetLocalText(6895);
-				text3 = text3.Replace("@", CampaignModeData.Data(num5).GetSeasonLocalText());
+				string seasonClosedText = LocalTextData.GetLocalText(6895);
+				seasonClosedText = seasonClosedText.Replace("@", CampaignModeData.Data(season).GetSeasonLocalText());
 				if (FindObjectManager.instance)
 				{
-					FindObjectManager.instance.SetMessageBox(new MessageBoxData(text3, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
+					FindObjectManager.instance.SetMessageBox(new MessageBoxData(seasonClosedText, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 				}
 				return false;
 			}
-			int num6 = 0;
-			if (UserCampaignManager.GetStageNumber(campaignModeSeasonData2.GetCheckSeasonType(), num6) <= campaignModeSeasonData2.GetStageLimit())
+			int checkLevel = 0;
+			if (UserCampaignManager.GetStageNumber(campaignModeSeasonData.GetCheckSeasonType(), checkLevel) <= campaignModeSeasonData.GetStageLimit())
 			{
-				CampaignModeBattleBasic campaignBattleBasicByNumber2 = CampaignModeData.Data(campaignModeSeasonData2.GetCheckSeasonType()).GetCampaignBattleBasicByNumber(campaignModeSeasonData2.GetStageLimit(), false);
-				if (campaignBattleBasicByNumber2 != null)
+				CampaignModeBattleBasic campaignBattleBasicByNumber = CampaignModeData.Data(campaignModeSeasonData.GetCheckSeasonType()).GetCampaignBattleBasicByNumber(campaignModeSeasonData.GetStageLimit(), false);
+				if (campaignBattleBasicByNumber != null)
 				{
-					int chapterIndex2 = campaignBattleBasicByNumber2._chapterIndex;
-					int chapterStageNumberByNumber2 = CampaignModeData.Data(campaignModeSeasonData2.GetCheckSeasonType()).GetChapterStageNumberByNumber(campaignModeSeasonData2.GetStageLimit());
-					string text4 = LocalTextData.GetLocalText(1467);
-					string str3 = string.Empty;
-					if (num6 == 0)
+					int chapterIndex = campaignBattleBasicByNumber._chapterIndex;
+					int chapterStageNumberByNumber = CampaignModeData.Data(campaignModeSeasonData.GetCheckSeasonType()).GetChapterStageNumberByNumber(campaignModeSeasonData.GetStageLimit());
+					string noticeText = LocalTextData.GetLocalText(1467);
+					string levelLabel = string.Empty;
+					if (checkLevel == 0)
 					{
-						str3 = string.Format("[{0}]", LocalTextData.GetLocalText(1191));
+						levelLabel = string.Format("[{0}]", LocalTextData.GetLocalText(1191));
 					}
 					else
 					{
-						str3 = string.Format("[{0}]", LocalTextData.GetLocalText(1192));
+						levelLabel = string.Format("[{0}]", LocalTextData.GetLocalText(1192));
 					}
-					string str4 = string.Format("{2} {0}-{1}", chapterIndex2, chapterStageNumberByNumber2, str3);
-					text4 = text4.Replace("$", CampaignModeData.Data(campaignModeSeasonData2.GetCheckSeasonType()).GetSeasonLocalText());
-					text4 = text4.Replace("@", str4);
+					string limitStageText = string.Format("{2} {0}-{1}", chapterIndex, chapterStageNumberByNumber, levelLabel);
+					noticeText = noticeText.Replace("$", CampaignModeData.Data(campaignModeSeasonData.GetCheckSeasonType()).GetSeasonLocalText());
+					noticeText = noticeText.Replace("@", limitStageText);
 					if (FindObjectManager.instance)
 					{
-						FindObjectManager.instance.SetMessageBox(new MessageBoxData(text4, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
+						FindObjectManager.instance.SetMessageBox(new MessageBoxData(noticeText, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 					}
 				}
 				return false;
 			}
 			// The same stage*10+level unpacking as season 1, checked only after the season-open
 			// and season-limit gates have passed.
-			int num7 = this._uiMoveControllerBasic._windowSubIndex / 10;
-			int num8 = this._uiMoveControllerBasic._windowSubIndex % 10;
-			GameUtil.Log("UserCampaignManager.GetStageNumber( _value ) : " + UserCampaignManager.GetStageNumber(num5, num8) + " _basicNum " + num7 + " value : " + num8);
-			if (UserCampaignManager.GetStageNumber(num5, num8) < num7)
+			int stageNumber = this._uiMoveControllerBasic._windowSubIndex / 10;
+			int stageLevel = this._uiMoveControllerBasic._windowSubIndex % 10;
+			GameUtil.Log("UserCampaignManager.GetStageNumber( _value ) : " + UserCampaignManager.GetStageNumber(season, stageLevel) + " _basicNum " + stageNumber + " value : " + stageLevel);
+			if (UserCampaignManager.GetStageNumber(season, stageLevel) < stageNumber)
 			{
 				if (FindObjectManager.instance)
 				{
-					if (num7 > campaignModeSeasonData2.GetBattleListCount())
+					if (stageNumber > campaignModeSeasonData.GetBattleListCount())
 					{
 						FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(2799), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 					}
@@ -285,64 +285,64 @@ public class UIMoveController : MonoBehaviour
 			// _shopLimitCampaignStage as their unlock stage.
 			if (UserCampaignManager.GetStageNumber(0, 0) <= UIBanData.GetUiBanBaicList()._shopLimitCampaignStage)
 			{
-				int localCode2 = 21130;
+				int localCode = 21130;
 				if (this._uiMoveControllerBasic._windowSubIndex == 0)
 				{
-					localCode2 = 21131;
+					localCode = 21131;
 				}
 				else if (this._uiMoveControllerBasic._windowSubIndex == 1)
 				{
-					localCode2 = 21132;
+					localCode = 21132;
 				}
 				else if (this._uiMoveControllerBasic._windowSubIndex == 2)
 				{
-					localCode2 = 21133;
+					localCode = 21133;
 				}
 				else if (this._uiMoveControllerBasic._windowSubIndex == 3)
 				{
-					localCode2 = 21134;
+					localCode = 21134;
 				}
-				this.SetMsgBox(localCode2, UIBanData.GetUiBanBaicList()._shopLimitCampaignStage, 0);
+				this.SetMsgBox(localCode, UIBanData.GetUiBanBaicList()._shopLimitCampaignStage, 0);
 				return false;
 			}
 			break;
 		case UIMoveTargetWindowsType.UTWT_FRIEND:
 			if (UserCampaignManager.GetStageNumber(0, 0) <= UIBanData.GetUiBanBaicList()._shopLimitCampaignStage)
 			{
-				int localCode3 = 21210;
+				int localCode = 21210;
 				if (this._uiMoveControllerBasic._windowSubIndex == 0)
 				{
-					localCode3 = 21211;
+					localCode = 21211;
 				}
 				else if (this._uiMoveControllerBasic._windowSubIndex == 1)
 				{
-					localCode3 = 21212;
+					localCode = 21212;
 				}
 				else if (this._uiMoveControllerBasic._windowSubIndex == 2)
 				{
-					localCode3 = 21213;
+					localCode = 21213;
 				}
 				else if (this._uiMoveControllerBasic._windowSubIndex == 3)
 				{
-					localCode3 = 21214;
+					localCode = 21214;
 				}
-				this.SetMsgBox(localCode3, UIBanData.GetUiBanBaicList()._shopLimitCampaignStage, 0);
+				this.SetMsgBox(localCode, UIBanData.GetUiBanBaicList()._shopLimitCampaignStage, 0);
 				return false;
 			}
 			break;
 		case UIMoveTargetWindowsType.UTWT_MISSION:
 			if (UserCampaignManager.GetStageNumber(0, 0) <= UIBanData.GetUiBanBaicList()._shopLimitCampaignStage)
 			{
-				int localCode4 = 21020;
+				int localCode = 21020;
 				if (this._uiMoveControllerBasic._windowSubIndex == 0)
 				{
-					localCode4 = 21021;
+					localCode = 21021;
 				}
 				else if (this._uiMoveControllerBasic._windowSubIndex == 1)
 				{
-					localCode4 = 21022;
+					localCode = 21022;
 				}
-				this.SetMsgBox(localCode4, UIBanData.GetUiBanBaicList()._shopLimitCampaignStage, 0);
+				this.SetMsgBox(localCode, UIBanData.GetUiBanBaicList()._shopLimitCampaignStage, 0);
 				return false;
 			}
 			break;
@@ -356,28 +356,28 @@ public class UIMoveController : MonoBehaviour
 		case UIMoveTargetWindowsType.UTWT_SHOP_NORMAL:
 			if (UserCampaignManager.GetStageNumber(0, 0) <= UIBanData.GetUiBanBaicList()._shopLimitCampaignStage)
 			{
-				int localCode5 = 21080;
+				int localCode = 21080;
 				if (this._uiMoveControllerBasic._windowSubIndex == 0)
 				{
-					localCode5 = 21081;
+					localCode = 21081;
 				}
 				else if (this._uiMoveControllerBasic._windowSubIndex == 1)
 				{
-					localCode5 = 21082;
+					localCode = 21082;
 				}
 				else if (this._uiMoveControllerBasic._windowSubIndex == 2)
 				{
-					localCode5 = 21083;
+					localCode = 21083;
 				}
 				else if (this._uiMoveControllerBasic._windowSubIndex == 3)
 				{
-					localCode5 = 21084;
+					localCode = 21084;
 				}
 				else if (this._uiMoveControllerBasic._windowSubIndex == 4)
 				{
-					localCode5 = 21085;
+					localCode = 21085;
 				}
-				this.SetMsgBox(localCode5, UIBanData.GetUiBanBaicList()._shopLimitCampaignStage, 0);
+				this.SetMsgBox(localCode, UIBanData.GetUiBanBaicList()._shopLimitCampaignStage, 0);
 				return false;
 			}
 			break;
@@ -398,12 +398,12 @@ public class UIMoveController : MonoBehaviour
 		case UIMoveTargetWindowsType.UTWT_TERRITORY:
 			if (UserCampaignManager.GetStageNumber(0, 0) <= TerritorialData.GetOpenCampaignStageNum())
 			{
-				int localCode6 = 21040;
+				int localCode = 21040;
 				if (this._uiMoveControllerBasic._windowSubIndex == 0)
 				{
-					localCode6 = 21041;
+					localCode = 21041;
 				}
-				this.SetMsgBox(localCode6, TerritorialData.GetOpenCampaignStageNum(), 0);
+				this.SetMsgBox(localCode, TerritorialData.GetOpenCampaignStageNum(), 0);
 				return false;
 			}
 			break;
@@ -425,15 +425,15 @@ public class UIMoveController : MonoBehaviour
 			}
 			if (UserCampaignManager.GetStageNumber(0, 0) <= SpecialModeData.GetSpecialModeMinLimitCampaignStage(SpecialModeType.SMT_RUNE))
 			{
-				int localCode7 = 21090;
+				int localCode = 21090;
 				SpecialModeBattleBasicList specialModeBasicListByType = SpecialModeData.GetSpecialModeBasicListByType(SpecialModeType.SMT_RUNE);
 				// Tab title codes are used only when the sub-index is within the list. Otherwise
 				// the mode's default code is used.
 				if (this._uiMoveControllerBasic._windowSubIndex < specialModeBasicListByType._tabTitleListCode.Count)
 				{
-					localCode7 = specialModeBasicListByType._tabTitleListCode[this._uiMoveControllerBasic._windowSubIndex];
+					localCode = specialModeBasicListByType._tabTitleListCode[this._uiMoveControllerBasic._windowSubIndex];
 				}
-				this.SetMsgBox(localCode7, SpecialModeData.GetSpecialModeMinLimitCampaignStage(SpecialModeType.SMT_RUNE), 0);
+				this.SetMsgBox(localCode, SpecialModeData.GetSpecialModeMinLimitCampaignStage(SpecialModeType.SMT_RUNE), 0);
 				return false;
 			}
 			break;
@@ -445,13 +445,13 @@ public class UIMoveController : MonoBehaviour
 			}
 			if (UserCampaignManager.GetStageNumber(0, 0) <= SpecialModeData.GetSpecialModeMinLimitCampaignStage(SpecialModeType.SMT_GROWTH))
 			{
-				int localCode8 = 21100;
-				SpecialModeBattleBasicList specialModeBasicListByType2 = SpecialModeData.GetSpecialModeBasicListByType(SpecialModeType.SMT_GROWTH);
-				if (this._uiMoveControllerBasic._windowSubIndex < specialModeBasicListByType2._tabTitleListCode.Count)
+				int localCode = 21100;
+				SpecialModeBattleBasicList specialModeBasicListByType = SpecialModeData.GetSpecialModeBasicListByType(SpecialModeType.SMT_GROWTH);
+				if (this._uiMoveControllerBasic._windowSubIndex < specialModeBasicListByType._tabTitleListCode.Count)
 				{
-					localCode8 = specialModeBasicListByType2._tabTitleListCode[this._uiMoveControllerBasic._windowSubIndex];
+					localCode = specialModeBasicListByType._tabTitleListCode[this._uiMoveControllerBasic._windowSubIndex];
 				}
-				this.SetMsgBox(localCode8, SpecialModeData.GetSpecialModeMinLimitCampaignStage(SpecialModeType.SMT_GROWTH), 0);
+				this.SetMsgBox(localCode, SpecialModeData.GetSpecialModeMinLimitCampaignStage(SpecialModeType.SMT_GROWTH), 0);
 				return false;
 			}
 			break;
@@ -463,13 +463,13 @@ public class UIMoveController : MonoBehaviour
 			}
 			if (UserCampaignManager.GetStageNumber(0, 0) <= SpecialModeData.GetSpecialModeMinLimitCampaignStage(SpecialModeType.SMT_EVENT))
 			{
-				int localCode9 = 21110;
-				SpecialModeBattleBasicList specialModeBasicListByType3 = SpecialModeData.GetSpecialModeBasicListByType(SpecialModeType.SMT_EVENT);
-				if (this._uiMoveControllerBasic._windowSubIndex < specialModeBasicListByType3._tabTitleListCode.Count)
+				int localCode = 21110;
+				SpecialModeBattleBasicList specialModeBasicListByType = SpecialModeData.GetSpecialModeBasicListByType(SpecialModeType.SMT_EVENT);
+				if (this._uiMoveControllerBasic._windowSubIndex < specialModeBasicListByType._tabTitleListCode.Count)
 				{
-					localCode9 = specialModeBasicListByType3._tabTitleListCode[this._uiMoveControllerBasic._windowSubIndex];
+					localCode = specialModeBasicListByType._tabTitleListCode[this._uiMoveControllerBasic._windowSubIndex];
 				}
-				this.SetMsgBox(localCode9, SpecialModeData.GetSpecialModeMinLimitCampaignStage(SpecialModeType.SMT_EVENT), 0);
+				this.SetMsgBox(localCode, SpecialModeData.GetSpecialModeMinLimitCampaignStage(SpecialModeType.SMT_EVENT), 0);
 				return false;
 			}
 			break;
@@ -488,28 +488,28 @@ public class UIMoveController : MonoBehaviour
 				}
 				if (UserCampaignManager.GetStageNumber(0, 0) <= battleBasicByTypeAndIndex._campaignStageLimit)
 				{
-					string text5 = LocalTextData.GetLocalText(21170);
-					int localCode10 = 21090;
-					SpecialModeBattleBasicList specialModeBasicListByType4 = SpecialModeData.GetSpecialModeBasicListByType(SpecialModeType.SMT_RUNE);
-					if (this._uiMoveControllerBasic._windowSubIndex < specialModeBasicListByType4._tabTitleListCode.Count)
+					string noticeText = LocalTextData.GetLocalText(21170);
+					int localCode = 21090;
+					SpecialModeBattleBasicList specialModeBasicListByType = SpecialModeData.GetSpecialModeBasicListByType(SpecialModeType.SMT_RUNE);
+					if (this._uiMoveControllerBasic._windowSubIndex < specialModeBasicListByType._tabTitleListCode.Count)
 					{
-						localCode10 = specialModeBasicListByType4._tabTitleListCode[this._uiMoveControllerBasic._windowSubIndex];
+						localCode = specialModeBasicListByType._tabTitleListCode[this._uiMoveControllerBasic._windowSubIndex];
 					}
-					CampaignModeBattleBasic campaignBattleBasicByNumber3 = CampaignModeData.Data(0).GetCampaignBattleBasicByNumber(battleBasicByTypeAndIndex._campaignStageLimit, false);
-					if (campaignBattleBasicByNumber3 != null)
+					CampaignModeBattleBasic campaignBattleBasicByNumber = CampaignModeData.Data(0).GetCampaignBattleBasicByNumber(battleBasicByTypeAndIndex._campaignStageLimit, false);
+					if (campaignBattleBasicByNumber != null)
 					{
-						int chapterIndex3 = campaignBattleBasicByNumber3._chapterIndex;
-						int chapterStageNumberByNumber3 = CampaignModeData.Data(0).GetChapterStageNumberByNumber(battleBasicByTypeAndIndex._campaignStageLimit);
+						int chapterIndex = campaignBattleBasicByNumber._chapterIndex;
+						int chapterStageNumberByNumber = CampaignModeData.Data(0).GetChapterStageNumberByNumber(battleBasicByTypeAndIndex._campaignStageLimit);
 						// The notice reads "[base text] [tab title] [stage name]", then text
 						// 30000, then the campaign limit as "season chapter-stage".
-						text5 = text5 + " " + LocalTextData.GetLocalText(localCode10) + " " + battleBasicByTypeAndIndex._stageName;
-						string text6 = LocalTextData.GetLocalText(1495);
-						string str5 = string.Format("{0}-{1}", chapterIndex3, chapterStageNumberByNumber3);
-						text6 = text6.Replace("$", CampaignModeData.Data(0).GetSeasonLocalText());
-						text6 = text6.Replace("@", str5);
+						noticeText = noticeText + " " + LocalTextData.GetLocalText(localCode) + " " + battleBasicByTypeAndIndex._stageName;
+						string limitText = LocalTextData.GetLocalText(1495);
+						string limitStageText = string.Format("{0}-{1}", chapterIndex, chapterStageNumberByNumber);
+						limitText = limitText.Replace("$", CampaignModeData.Data(0).GetSeasonLocalText());
+						limitText = limitText.Replace("@", limitStageText);
 						if (FindObjectManager.instance)
 						{
-							FindObjectManager.instance.SetMessageBox(new MessageBoxData(text5 + LocalTextData.GetLocalText(30000) + " " + text6, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
+							FindObjectManager.instance.SetMessageBox(new MessageBoxData(noticeText + LocalTextData.GetLocalText(30000) + " " + limitText, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 						}
 					}
 					else if (FindObjectManager.instance)
@@ -531,33 +531,33 @@ public class UIMoveController : MonoBehaviour
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1787), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 				return false;
 			}
-			SpecialModeBattleBasic battleBasicByTypeAndIndex2 = SpecialModeData.GetBattleBasicByTypeAndIndex(SpecialModeType.SMT_GROWTH, this._uiMoveControllerBasic._windowSubIndex);
-			if (battleBasicByTypeAndIndex2 == null)
+			SpecialModeBattleBasic battleBasicByTypeAndIndex = SpecialModeData.GetBattleBasicByTypeAndIndex(SpecialModeType.SMT_GROWTH, this._uiMoveControllerBasic._windowSubIndex);
+			if (battleBasicByTypeAndIndex == null)
 			{
 				return false;
 			}
-			if (UserCampaignManager.GetStageNumber(0, 0) <= battleBasicByTypeAndIndex2._campaignStageLimit)
+			if (UserCampaignManager.GetStageNumber(0, 0) <= battleBasicByTypeAndIndex._campaignStageLimit)
 			{
-				string text7 = LocalTextData.GetLocalText(21170);
-				int localCode11 = 21100;
-				SpecialModeBattleBasicList specialModeBasicListByType5 = SpecialModeData.GetSpecialModeBasicListByType(SpecialModeType.SMT_GROWTH);
-				if (this._uiMoveControllerBasic._windowSubIndex < specialModeBasicListByType5._tabTitleListCode.Count)
+				string noticeText = LocalTextData.GetLocalText(21170);
+				int localCode = 21100;
+				SpecialModeBattleBasicList specialModeBasicListByType = SpecialModeData.GetSpecialModeBasicListByType(SpecialModeType.SMT_GROWTH);
+				if (this._uiMoveControllerBasic._windowSubIndex < specialModeBasicListByType._tabTitleListCode.Count)
 				{
-					localCode11 = specialModeBasicListByType5._tabTitleListCode[this._uiMoveControllerBasic._windowSubIndex];
+					localCode = specialModeBasicListByType._tabTitleListCode[this._uiMoveControllerBasic._windowSubIndex];
 				}
-				CampaignModeBattleBasic campaignBattleBasicByNumber4 = CampaignModeData.Data(0).GetCampaignBattleBasicByNumber(battleBasicByTypeAndIndex2._campaignStageLimit, false);
-				if (campaignBattleBasicByNumber4 != null)
+				CampaignModeBattleBasic campaignBattleBasicByNumber = CampaignModeData.Data(0).GetCampaignBattleBasicByNumber(battleBasicByTypeAndIndex._campaignStageLimit, false);
+				if (campaignBattleBasicByNumber != null)
 				{
-					int chapterIndex4 = campaignBattleBasicByNumber4._chapterIndex;
-					int chapterStageNumberByNumber4 = CampaignModeData.Data(0).GetChapterStageNumberByNumber(battleBasicByTypeAndIndex2._campaignStageLimit);
-					text7 = text7 + " " + LocalTextData.GetLocalText(localCode11) + " " + battleBasicByTypeAndIndex2._stageName;
-					string text8 = LocalTextData.GetLocalText(1495);
-					string str6 = string.Format("{0}-{1}", chapterIndex4, chapterStageNumberByNumber4);
-					text8 = text8.Replace("$", CampaignModeData.Data(0).GetSeasonLocalText());
-					text8 = text8.Replace("@", str6);
+					int chapterIndex = campaignBattleBasicByNumber._chapterIndex;
+					int chapterStageNumberByNumber = CampaignModeData.Data(0).GetChapterStageNumberByNumber(battleBasicByTypeAndIndex._campaignStageLimit);
+					noticeText = noticeText + " " + LocalTextData.GetLocalText(localCode) + " " + battleBasicByTypeAndIndex._stageName;
+					string limitText = LocalTextData.GetLocalText(1495);
+					string limitStageText = string.Format("{0}-{1}", chapterIndex, chapterStageNumberByNumber);
+					limitText = limitText.Replace("$", CampaignModeData.Data(0).GetSeasonLocalText());
+					limitText = limitText.Replace("@", limitStageText);
 					if (FindObjectManager.instance)
 					{
-						FindObjectManager.instance.SetMessageBox(new MessageBoxData(text7 + LocalTextData.GetLocalText(30000) + " " + text8, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
+						FindObjectManager.instance.SetMessageBox(new MessageBoxData(noticeText + LocalTextData.GetLocalText(30000) + " " + limitText, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 					}
 				}
 				else if (FindObjectManager.instance)
@@ -579,33 +579,33 @@ public class UIMoveController : MonoBehaviour
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1787), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 				return false;
 			}
-			SpecialModeBattleBasic battleBasicByTypeAndIndex3 = SpecialModeData.GetBattleBasicByTypeAndIndex(SpecialModeType.SMT_EVENT, this._uiMoveControllerBasic._windowSubIndex);
-			if (battleBasicByTypeAndIndex3 == null)
+			SpecialModeBattleBasic battleBasicByTypeAndIndex = SpecialModeData.GetBattleBasicByTypeAndIndex(SpecialModeType.SMT_EVENT, this._uiMoveControllerBasic._windowSubIndex);
+			if (battleBasicByTypeAndIndex == null)
 			{
 				return false;
 			}
-			if (UserCampaignManager.GetStageNumber(0, 0) <= battleBasicByTypeAndIndex3._campaignStageLimit)
+			if (UserCampaignManager.GetStageNumber(0, 0) <= battleBasicByTypeAndIndex._campaignStageLimit)
 			{
-				string text9 = LocalTextData.GetLocalText(21170);
-				int localCode12 = 21110;
-				SpecialModeBattleBasicList specialModeBasicListByType6 = SpecialModeData.GetSpecialModeBasicListByType(SpecialModeType.SMT_EVENT);
-				if (this._uiMoveControllerBasic._windowSubIndex < specialModeBasicListByType6._tabTitleListCode.Count)
+				string noticeText = LocalTextData.GetLocalText(21170);
+				int localCode = 21110;
+				SpecialModeBattleBasicList specialModeBasicListByType = SpecialModeData.GetSpecialModeBasicListByType(SpecialModeType.SMT_EVENT);
+				if (this._uiMoveControllerBasic._windowSubIndex < specialModeBasicListByType._tabTitleListCode.Count)
 				{
-					localCode12 = specialModeBasicListByType6._tabTitleListCode[this._uiMoveControllerBasic._windowSubIndex];
+					localCode = specialModeBasicListByType._tabTitleListCode[this._uiMoveControllerBasic._windowSubIndex];
 				}
-				CampaignModeBattleBasic campaignBattleBasicByNumber5 = CampaignModeData.Data(0).GetCampaignBattleBasicByNumber(battleBasicByTypeAndIndex3._campaignStageLimit, false);
-				if (campaignBattleBasicByNumber5 != null)
+				CampaignModeBattleBasic campaignBattleBasicByNumber = CampaignModeData.Data(0).GetCampaignBattleBasicByNumber(battleBasicByTypeAndIndex._campaignStageLimit, false);
+				if (campaignBattleBasicByNumber != null)
 				{
-					int chapterIndex5 = campaignBattleBasicByNumber5._chapterIndex;
-					int chapterStageNumberByNumber5 = CampaignModeData.Data(0).GetChapterStageNumberByNumber(battleBasicByTypeAndIndex3._campaignStageLimit);
-					text9 = text9 + " " + LocalTextData.GetLocalText(localCode12) + " " + battleBasicByTypeAndIndex3._stageName;
-					string text10 = LocalTextData.GetLocalText(1495);
-					string str7 = string.Format("{0}-{1}", chapterIndex5, chapterStageNumberByNumber5);
-					text10 = text10.Replace("$", CampaignModeData.Data(0).GetSeasonLocalText());
-					text10 = text10.Replace("@", str7);
+					int chapterIndex = campaignBattleBasicByNumber._chapterIndex;
+					int chapterStageNumberByNumber = CampaignModeData.Data(0).GetChapterStageNumberByNumber(battleBasicByTypeAndIndex._campaignStageLimit);
+					noticeText = noticeText + " " + LocalTextData.GetLocalText(localCode) + " " + battleBasicByTypeAndIndex._stageName;
+					string limitText = LocalTextData.GetLocalText(1495);
+					string limitStageText = string.Format("{0}-{1}", chapterIndex, chapterStageNumberByNumber);
+					limitText = limitText.Replace("$", CampaignModeData.Data(0).GetSeasonLocalText());
+					limitText = limitText.Replace("@", limitStageText);
 					if (FindObjectManager.instance)
 					{
-						FindObjectManager.instance.SetMessageBox(new MessageBoxData(text9 + LocalTextData.GetLocalText(30000) + " " + text10, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
+						FindObjectManager.instance.SetMessageBox(new MessageBoxData(noticeText + LocalTextData.GetLocalText(30000) + " " + limitText, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 					}
 				}
 				else if (FindObjectManager.instance)
@@ -677,18 +677,18 @@ public class UIMoveController : MonoBehaviour
 			// progress must exceed the limit.
 			if (devilCastleLimitCampaignStage >= UserCampaignManager.GetStageNumber(0, 0))
 			{
-				CampaignModeBattleBasic campaignBattleBasicByNumber6 = CampaignModeData.Data(0).GetCampaignBattleBasicByNumber(devilCastleLimitCampaignStage, false);
-				if (campaignBattleBasicByNumber6 != null)
+				CampaignModeBattleBasic campaignBattleBasicByNumber = CampaignModeData.Data(0).GetCampaignBattleBasicByNumber(devilCastleLimitCampaignStage, false);
+				if (campaignBattleBasicByNumber != null)
 				{
-					int chapterIndex6 = campaignBattleBasicByNumber6._chapterIndex;
-					int chapterStageNumberByNumber6 = CampaignModeData.Data(0).GetChapterStageNumberByNumber(devilCastleLimitCampaignStage);
-					string text11 = LocalTextData.GetLocalText(1459);
-					string str8 = string.Format("{0}-{1}", chapterIndex6, chapterStageNumberByNumber6);
-					text11 = text11.Replace("$", CampaignModeData.Data(0).GetSeasonLocalText());
-					text11 = text11.Replace("@", str8);
+					int chapterIndex = campaignBattleBasicByNumber._chapterIndex;
+					int chapterStageNumberByNumber = CampaignModeData.Data(0).GetChapterStageNumberByNumber(devilCastleLimitCampaignStage);
+					string noticeText = LocalTextData.GetLocalText(1459);
+					string limitStageText = string.Format("{0}-{1}", chapterIndex, chapterStageNumberByNumber);
+					noticeText = noticeText.Replace("$", CampaignModeData.Data(0).GetSeasonLocalText());
+					noticeText = noticeText.Replace("@", limitStageText);
 					if (FindObjectManager.instance)
 					{
-						FindObjectManager.instance.SetMessageBox(new MessageBoxData(text11, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
+						FindObjectManager.instance.SetMessageBox(new MessageBoxData(noticeText, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 					}
 				}
 				else if (FindObjectManager.instance)
@@ -707,18 +707,18 @@ public class UIMoveController : MonoBehaviour
 			int worldBossLimitCampaignStage = WorldBossData.GetLimitCampaignStage();
 			if (worldBossLimitCampaignStage >= UserCampaignManager.GetStageNumber(0, 0))
 			{
-				CampaignModeBattleBasic campaignBattleBasicByNumber7 = CampaignModeData.Data(0).GetCampaignBattleBasicByNumber(worldBossLimitCampaignStage, false);
-				if (campaignBattleBasicByNumber7 != null)
+				CampaignModeBattleBasic campaignBattleBasicByNumber = CampaignModeData.Data(0).GetCampaignBattleBasicByNumber(worldBossLimitCampaignStage, false);
+				if (campaignBattleBasicByNumber != null)
 				{
-					int chapterIndex7 = campaignBattleBasicByNumber7._chapterIndex;
-					int chapterStageNumberByNumber7 = CampaignModeData.Data(0).GetChapterStageNumberByNumber(worldBossLimitCampaignStage);
-					string text12 = LocalTextData.GetLocalText(1459);
-					string str9 = string.Format("{0}-{1}", chapterIndex7, chapterStageNumberByNumber7);
-					text12 = text12.Replace("$", CampaignModeData.Data(0).GetSeasonLocalText());
-					text12 = text12.Replace("@", str9);
+					int chapterIndex = campaignBattleBasicByNumber._chapterIndex;
+					int chapterStageNumberByNumber = CampaignModeData.Data(0).GetChapterStageNumberByNumber(worldBossLimitCampaignStage);
+					string noticeText = LocalTextData.GetLocalText(1459);
+					string limitStageText = string.Format("{0}-{1}", chapterIndex, chapterStageNumberByNumber);
+					noticeText = noticeText.Replace("$", CampaignModeData.Data(0).GetSeasonLocalText());
+					noticeText = noticeText.Replace("@", limitStageText);
 					if (FindObjectManager.instance)
 					{
-						FindObjectManager.instance.SetMessageBox(new MessageBoxData(text12, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
+						FindObjectManager.instance.SetMessageBox(new MessageBoxData(noticeText, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 					}
 				}
 				else if (FindObjectManager.instance)
@@ -776,18 +776,18 @@ public class UIMoveController : MonoBehaviour
 			int partyRaidLimitCampaignStage = PartyRaidData.Data._partyRaidLimitCampaignStage;
 			if (partyRaidLimitCampaignStage >= UserCampaignManager.GetStageNumber(0, 0))
 			{
-				CampaignModeBattleBasic campaignBattleBasicByNumber8 = CampaignModeData.Data(0).GetCampaignBattleBasicByNumber(partyRaidLimitCampaignStage, false);
-				if (campaignBattleBasicByNumber8 != null)
+				CampaignModeBattleBasic campaignBattleBasicByNumber = CampaignModeData.Data(0).GetCampaignBattleBasicByNumber(partyRaidLimitCampaignStage, false);
+				if (campaignBattleBasicByNumber != null)
 				{
-					int chapterIndex8 = campaignBattleBasicByNumber8._chapterIndex;
-					int chapterStageNumberByNumber8 = CampaignModeData.Data(0).GetChapterStageNumberByNumber(partyRaidLimitCampaignStage);
-					string text13 = LocalTextData.GetLocalText(1459);
-					string str10 = string.Format("{0}-{1}", chapterIndex8, chapterStageNumberByNumber8);
-					text13 = text13.Replace("$", CampaignModeData.Data(0).GetSeasonLocalText());
-					text13 = text13.Replace("@", str10);
+					int chapterIndex = campaignBattleBasicByNumber._chapterIndex;
+					int chapterStageNumberByNumber = CampaignModeData.Data(0).GetChapterStageNumberByNumber(partyRaidLimitCampaignStage);
+					string noticeText = LocalTextData.GetLocalText(1459);
+					string limitStageText = string.Format("{0}-{1}", chapterIndex, chapterStageNumberByNumber);
+					noticeText = noticeText.Replace("$", CampaignModeData.Data(0).GetSeasonLocalText());
+					noticeText = noticeText.Replace("@", limitStageText);
 					if (FindObjectManager.instance)
 					{
-						FindObjectManager.instance.SetMessageBox(new MessageBoxData(text13, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
+						FindObjectManager.instance.SetMessageBox(new MessageBoxData(noticeText, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 					}
 				}
 				else if (FindObjectManager.instance)
@@ -840,13 +840,13 @@ public class UIMoveController : MonoBehaviour
 				}
 				return;
 			}
-			string text = LocalTextData.GetLocalText(1495);
-			string str = string.Format("{0}-{1}", chapterIndex, chapterStageNumberByNumber);
-			text = text.Replace("$", CampaignModeData.Data(_checkSeasonType).GetSeasonLocalText());
-			text = text.Replace("@", str);
+			string limitText = LocalTextData.GetLocalText(1495);
+			string limitStageText = string.Format("{0}-{1}", chapterIndex, chapterStageNumberByNumber);
+			limitText = limitText.Replace("$", CampaignModeData.Data(_checkSeasonType).GetSeasonLocalText());
+			limitText = limitText.Replace("@", limitStageText);
 			if (FindObjectManager.instance)
 			{
-				FindObjectManager.instance.SetMessageBox(new MessageBoxData(localText + LocalTextData.GetLocalText(30000) + " " + text, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
+				FindObjectManager.instance.SetMessageBox(new MessageBoxData(localText + LocalTextData.GetLocalText(30000) + " " + limitText, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
 		}
 		else if (FindObjectManager.instance)
@@ -1109,8 +1109,8 @@ public class UIMoveController : MonoBehaviour
 			}
 			break;
 		}
-		int num = this._targetWindowList.Length;
-		for (int i = 0; i < num; i++)
+		int windowCount = this._targetWindowList.Length;
+		for (int i = 0; i < windowCount; i++)
 		{
 			if (this._targetWindowList[i] == null)
 			{
@@ -1230,22 +1230,22 @@ public class UIMoveController : MonoBehaviour
 			break;
 		case UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON1_LOBBY:
 		{
-			int num = 0;
+			int season = 0;
 			// Recording the season here keeps OnFadeIn and DisableAll in step on the next move.
-			UserCampaignManager.SetlastSelectModeSeason(num);
+			UserCampaignManager.SetlastSelectModeSeason(season);
 			// Sub-index 0 just opens the lobby at chapter 1. A packed stage*10+level value focuses
 			// that stage's chapter and preselects it.
 			if (this._uiMoveControllerBasic._windowSubIndex != 0)
 			{
-				int num2 = this._uiMoveControllerBasic._windowSubIndex / 10;
-				int num3 = this._uiMoveControllerBasic._windowSubIndex % 10;
-				CampaignModeBattleBasic campaignBattleBasicByNumber = CampaignModeData.Data(num).GetCampaignBattleBasicByNumber(num2, false);
+				int stageNumber = this._uiMoveControllerBasic._windowSubIndex / 10;
+				int stageLevel = this._uiMoveControllerBasic._windowSubIndex % 10;
+				CampaignModeBattleBasic campaignBattleBasicByNumber = CampaignModeData.Data(season).GetCampaignBattleBasicByNumber(stageNumber, false);
 				if (campaignBattleBasicByNumber != null)
 				{
-					int startIndexByChapter = CampaignModeData.Data(num).GetStartIndexByChapter(campaignBattleBasicByNumber._chapterIndex);
+					int startIndexByChapter = CampaignModeData.Data(season).GetStartIndexByChapter(campaignBattleBasicByNumber._chapterIndex);
 					// The notice is shown when the stage's chapter starts at or beyond the
 					// player's progress, but the lobby still opens on it.
-					if (startIndexByChapter >= UserCampaignManager.GetStageNumber(num, 0) && FindObjectManager.instance)
+					if (startIndexByChapter >= UserCampaignManager.GetStageNumber(season, 0) && FindObjectManager.instance)
 					{
 						FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1199), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 					}
@@ -1261,7 +1261,7 @@ public class UIMoveController : MonoBehaviour
 						this._targetWindowList[1].SetActive(true);
 					}
 					this._targetWindowList[1].SendMessage("SetFocusChapter", campaignBattleBasicByNumber._chapterIndex);
-					this._targetWindowList[1].SendMessage("SetCampaignLobbyData", new CampaignLobbyData(campaignBattleBasicByNumber, num3));
+					this._targetWindowList[1].SendMessage("SetCampaignLobbyData", new CampaignLobbyData(campaignBattleBasicByNumber, stageLevel));
 				}
 			}
 			else
@@ -1281,17 +1281,17 @@ public class UIMoveController : MonoBehaviour
 		}
 		case UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON2_LOBBY:
 		{
-			int num4 = 1;
-			UserCampaignManager.SetlastSelectModeSeason(num4);
+			int season = 1;
+			UserCampaignManager.SetlastSelectModeSeason(season);
 			if (this._uiMoveControllerBasic._windowSubIndex != 0)
 			{
-				int num5 = this._uiMoveControllerBasic._windowSubIndex / 10;
-				int num6 = this._uiMoveControllerBasic._windowSubIndex % 10;
-				CampaignModeBattleBasic campaignBattleBasicByNumber2 = CampaignModeData.Data(num4).GetCampaignBattleBasicByNumber(num5, false);
-				if (campaignBattleBasicByNumber2 != null)
+				int stageNumber = this._uiMoveControllerBasic._windowSubIndex / 10;
+				int stageLevel = this._uiMoveControllerBasic._windowSubIndex % 10;
+				CampaignModeBattleBasic campaignBattleBasicByNumber = CampaignModeData.Data(season).GetCampaignBattleBasicByNumber(stageNumber, false);
+				if (campaignBattleBasicByNumber != null)
 				{
-					int startIndexByChapter2 = CampaignModeData.Data(num4).GetStartIndexByChapter(campaignBattleBasicByNumber2._chapterIndex);
-					if (startIndexByChapter2 >= UserCampaignManager.GetStageNumber(num4, 0) && FindObjectManager.instance)
+					int startIndexByChapter = CampaignModeData.Data(season).GetStartIndexByChapter(campaignBattleBasicByNumber._chapterIndex);
+					if (startIndexByChapter >= UserCampaignManager.GetStageNumber(season, 0) && FindObjectManager.instance)
 					{
 						FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1199), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 					}
@@ -1304,8 +1304,8 @@ public class UIMoveController : MonoBehaviour
 					{
 						this._targetWindowList[44].SetActive(true);
 					}
-					this._targetWindowList[44].SendMessage("SetFocusChapter", campaignBattleBasicByNumber2._chapterIndex);
-					this._targetWindowList[44].SendMessage("SetCampaignLobbyData", new CampaignLobbyData(campaignBattleBasicByNumber2, num6));
+					this._targetWindowList[44].SendMessage("SetFocusChapter", campaignBattleBasicByNumber._chapterIndex);
+					this._targetWindowList[44].SendMessage("SetCampaignLobbyData", new CampaignLobbyData(campaignBattleBasicByNumber, stageLevel));
 				}
 			}
 			else
@@ -1334,20 +1334,20 @@ public class UIMoveController : MonoBehaviour
 			break;
 		case UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON1_BATTLE:
 		{
-			int num7 = 0;
-			UserCampaignManager.SetlastSelectModeSeason(num7);
+			int season = 0;
+			UserCampaignManager.SetlastSelectModeSeason(season);
 			// Sub-index 0 records the season only and starts nothing.
 			if (this._uiMoveControllerBasic._windowSubIndex != 0)
 			{
-				int num8 = this._uiMoveControllerBasic._windowSubIndex / 10;
-				int num9 = this._uiMoveControllerBasic._windowSubIndex % 10;
-				CampaignModeBattleBasic campaignBattleBasicByNumber3 = CampaignModeData.Data(num7).GetCampaignBattleBasicByNumber(num8, false);
-				if (campaignBattleBasicByNumber3 != null)
+				int stageNumber = this._uiMoveControllerBasic._windowSubIndex / 10;
+				int stageLevel = this._uiMoveControllerBasic._windowSubIndex % 10;
+				CampaignModeBattleBasic campaignBattleBasicByNumber = CampaignModeData.Data(season).GetCampaignBattleBasicByNumber(stageNumber, false);
+				if (campaignBattleBasicByNumber != null)
 				{
 					// The level digit of the sub-index selects the difficulty before the battle is
 					// prepared.
-					UserCampaignManager.SetSelectChapterLevel(num7, (StageLevelValue)num9);
-					this._objectCampaignStageStarter.SendMessage("StageBattleReady", campaignBattleBasicByNumber3);
+					UserCampaignManager.SetSelectChapterLevel(season, (StageLevelValue)stageLevel);
+					this._objectCampaignStageStarter.SendMessage("StageBattleReady", campaignBattleBasicByNumber);
 				}
 				else if (FindObjectManager.instance)
 				{
@@ -1358,17 +1358,17 @@ public class UIMoveController : MonoBehaviour
 		}
 		case UIMoveTargetWindowsType.UTWT_CAMPAIGN_SEASON2_BATTLE:
 		{
-			int num10 = 1;
-			UserCampaignManager.SetlastSelectModeSeason(num10);
+			int season = 1;
+			UserCampaignManager.SetlastSelectModeSeason(season);
 			if (this._uiMoveControllerBasic._windowSubIndex != 0)
 			{
-				int num11 = this._uiMoveControllerBasic._windowSubIndex / 10;
-				int num12 = this._uiMoveControllerBasic._windowSubIndex % 10;
-				CampaignModeBattleBasic campaignBattleBasicByNumber4 = CampaignModeData.Data(num10).GetCampaignBattleBasicByNumber(num11, false);
-				if (campaignBattleBasicByNumber4 != null)
+				int stageNumber = this._uiMoveControllerBasic._windowSubIndex / 10;
+				int stageLevel = this._uiMoveControllerBasic._windowSubIndex % 10;
+				CampaignModeBattleBasic campaignBattleBasicByNumber = CampaignModeData.Data(season).GetCampaignBattleBasicByNumber(stageNumber, false);
+				if (campaignBattleBasicByNumber != null)
 				{
-					UserCampaignManager.SetSelectChapterLevel(num10, (StageLevelValue)num12);
-					this._objectCampaignStageStarter.SendMessage("StageBattleReady", campaignBattleBasicByNumber4);
+					UserCampaignManager.SetSelectChapterLevel(season, (StageLevelValue)stageLevel);
+					this._objectCampaignStageStarter.SendMessage("StageBattleReady", campaignBattleBasicByNumber);
 				}
 				else if (FindObjectManager.instance)
 				{
@@ -1423,10 +1423,10 @@ public class UIMoveController : MonoBehaviour
 			break;
 		case UIMoveTargetWindowsType.UTWT_CHAR_CARD_WINDOW:
 		{
-			CharBasic charBasicByCode2 = CharInfoData.GetCharBasicByCode(this._uiMoveControllerBasic._windowSubIndex);
+			CharBasic charBasicByCode = CharInfoData.GetCharBasicByCode(this._uiMoveControllerBasic._windowSubIndex);
 			// The card is shown at the character's max level. An unknown code was already refused
 			// in IsMoveAble.
-			BattleCharData charData = new BattleCharData(GameUtil.ConvertSimpleByCharCode(charBasicByCode2._code, (short)charBasicByCode2._growthInfo._maxLevel, 0));
+			BattleCharData charData = new BattleCharData(GameUtil.ConvertSimpleByCharCode(charBasicByCode._code, (short)charBasicByCode._growthInfo._maxLevel, 0));
 			this._targetWindowList[28].SetActive(true);
 			this._targetWindowList[28].SendMessage("SetCharAbilltyGridInfo", new CharCardModalViewerInfo(4, charData));
 			break;
@@ -1439,37 +1439,37 @@ public class UIMoveController : MonoBehaviour
 		{
 			// The tab index sent to the card viewer does not follow the enum order: level 0, skill
 			// 1, rune 2, soul item 3, evolution 5.
-			int num22 = 0;
+			int tabIndex = 0;
 			CharSortType charSortType = CharSortType.NONE;
 			switch ((UIMoveTargetWindowsType)this._uiMoveControllerBasic.GetTransWindowType())
 			{
 			case UIMoveTargetWindowsType.UTWT_CHAR_CARD_TAB_LEVEL:
-				num22 = 0;
+				tabIndex = 0;
 				charSortType = CharSortType.CIST_TUTORIAL_LEVELUP;
 				break;
 			case UIMoveTargetWindowsType.UTWT_CHAR_CARD_TAB_SKILL:
-				num22 = 1;
+				tabIndex = 1;
 				charSortType = CharSortType.CIST_TUTORIAL_SKILLUP;
 				break;
 			case UIMoveTargetWindowsType.UTWT_CHAR_CARD_TAB_RUNE:
-				num22 = 2;
+				tabIndex = 2;
 				charSortType = CharSortType.CIST_TUTORIAL_RUNE;
 				break;
 			case UIMoveTargetWindowsType.UTWT_CHAR_CARD_TAB_EVOLUTION:
-				num22 = 5;
+				tabIndex = 5;
 				charSortType = CharSortType.CIST_TUTORIAL_EVOLUTION;
 				break;
 			case UIMoveTargetWindowsType.UTWT_CHAR_CARD_TAB_SOULITEM:
-				num22 = 3;
+				tabIndex = 3;
 				charSortType = CharSortType.CIST_TUTORIAL_SOUL_ITEM;
 				break;
 			}
 			CharInvenBasic charSortByCharCardTabType = CharInvenManager.GetCharSortByCharCardTabType(charSortType, this._uiMoveControllerBasic._windowSubIndex);
 			CharBasic charBasic = charSortByCharCardTabType.GetCharBasic();
-			BattleCharData charData2 = new BattleCharData(GameUtil.ConvertSimpleByCharInven(charSortByCharCardTabType, 0));
+			BattleCharData charData = new BattleCharData(GameUtil.ConvertSimpleByCharInven(charSortByCharCardTabType, 0));
 			this._targetWindowList[28].SetActive(true);
-			this._targetWindowList[28].SendMessage("SetCharAbilltyGridInfo", new CharCardModalViewerInfo(3, charData2));
-			this._targetWindowList[28].SendMessage("OnClickTabButton", num22);
+			this._targetWindowList[28].SendMessage("SetCharAbilltyGridInfo", new CharCardModalViewerInfo(3, charData));
+			this._targetWindowList[28].SendMessage("OnClickTabButton", tabIndex);
 			break;
 		}
 		case UIMoveTargetWindowsType.UTWT_RUNE_INVENTORY:
@@ -1545,36 +1545,36 @@ public class UIMoveController : MonoBehaviour
 	private void SetSpecialModeBattleStarter(SpecialModeType _type)
 	{
 		SpecialModeBattleBasic battleBasicByTypeAndIndex = SpecialModeData.GetBattleBasicByTypeAndIndex(_type, this._uiMoveControllerBasic._windowSubIndex);
-		int num = 0;
-		int num2 = 0;
+		int season = 0;
+		int checkLevel = 0;
 		if (battleBasicByTypeAndIndex == null)
 		{
 			GameUtil.Log("UIMoveController SetSpecialModeBattleStarterFail SpecialModeBattleBasic null");
 		}
-		else if (UserCampaignManager.GetStageNumber(num, num2) <= battleBasicByTypeAndIndex._campaignStageLimit)
+		else if (UserCampaignManager.GetStageNumber(season, checkLevel) <= battleBasicByTypeAndIndex._campaignStageLimit)
 		{
-			CampaignModeBattleBasic campaignBattleBasicByNumber = CampaignModeData.Data(num).GetCampaignBattleBasicByNumber(battleBasicByTypeAndIndex._campaignStageLimit, false);
+			CampaignModeBattleBasic campaignBattleBasicByNumber = CampaignModeData.Data(season).GetCampaignBattleBasicByNumber(battleBasicByTypeAndIndex._campaignStageLimit, false);
 			if (campaignBattleBasicByNumber != null)
 			{
 				int chapterIndex = campaignBattleBasicByNumber._chapterIndex;
-				int chapterStageNumberByNumber = CampaignModeData.Data(num).GetChapterStageNumberByNumber(battleBasicByTypeAndIndex._campaignStageLimit);
-				string text = LocalTextData.GetLocalText(1467);
-				string str = string.Empty;
-				// num2 is always 0, so the 1191 label is always used.
-				if (num2 == 0)
+				int chapterStageNumberByNumber = CampaignModeData.Data(season).GetChapterStageNumberByNumber(battleBasicByTypeAndIndex._campaignStageLimit);
+				string noticeText = LocalTextData.GetLocalText(1467);
+				string levelLabel = string.Empty;
+				// checkLevel is always 0, so the 1191 label is always used.
+				if (checkLevel == 0)
 				{
-					str = string.Format("[{0}]", LocalTextData.GetLocalText(1191));
+					levelLabel = string.Format("[{0}]", LocalTextData.GetLocalText(1191));
 				}
 				else
 				{
-					str = string.Format("[{0}]", LocalTextData.GetLocalText(1192));
+					levelLabel = string.Format("[{0}]", LocalTextData.GetLocalText(1192));
 				}
-				string str2 = string.Format("{2} {0}-{1}", chapterIndex, chapterStageNumberByNumber, str);
-				text = text.Replace("$", CampaignModeData.Data(num).GetSeasonLocalText());
-				text = text.Replace("@", str2);
+				string limitStageText = string.Format("{2} {0}-{1}", chapterIndex, chapterStageNumberByNumber, levelLabel);
+				noticeText = noticeText.Replace("$", CampaignModeData.Data(season).GetSeasonLocalText());
+				noticeText = noticeText.Replace("@", limitStageText);
 				if (FindObjectManager.instance)
 				{
-					FindObjectManager.instance.SetMessageBox(new MessageBoxData(text, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
+					FindObjectManager.instance.SetMessageBox(new MessageBoxData(noticeText, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 				}
 			}
 			else if (FindObjectManager.instance)
@@ -1748,7 +1748,7 @@ public class UIMoveController : MonoBehaviour
 
 	private void LoadLobbyScene()
 	{
-		LoadingManager.LoadLevelAsync(6, string.Empty);
+		LoadingManager.LoadLevelAsync((int)LevelType.LT_LOBBY, string.Empty);
 	}
 
 	/// <summary>
