@@ -125,29 +125,29 @@ public static class SpecialModeManager
 	/// </summary>
 	private static void LoadSpecialModePlayIndexPlayerPrefsByType(SpecialModeType _type)
 	{
-		List<int> list = null;
+		List<int> playIndexList = null;
 		switch (_type)
 		{
 		case SpecialModeType.SMT_RUNE:
-			list = _runeModeItemPlayIndexList;
+			playIndexList = _runeModeItemPlayIndexList;
 			break;
 		case SpecialModeType.SMT_EVENT:
-			list = _eventModeItemPlayIndexList;
+			playIndexList = _eventModeItemPlayIndexList;
 			break;
 		case SpecialModeType.SMT_GROWTH:
-			list = _growthModeItemPlayIndexList;
+			playIndexList = _growthModeItemPlayIndexList;
 			break;
 		}
-		if (list == null)
+		if (playIndexList == null)
 		{
 			return;
 		}
-		list.Clear();
-		int num = 0;
+		playIndexList.Clear();
+		int chunkNumber = 0;
 		while (true)
 		{
-			num++;
-			string key = "_SpecialModePlayIndexList_" + ((int)_type).ToString() + "_" + num + "_" + UserDataManager.UserData.GetUserIndex();
+			chunkNumber++;
+			string key = "_SpecialModePlayIndexList_" + ((int)_type).ToString() + "_" + chunkNumber + "_" + UserDataManager.UserData.GetUserIndex();
 			string savedText = PlayerPrefs.GetString(key);
 			if (string.IsNullOrEmpty(savedText))
 			{
@@ -155,17 +155,17 @@ public static class SpecialModeManager
 			}
 			// Each saved chunk ends with a trailing comma, so Split gives one more piece than
 			// there are values; the empty last piece is skipped below.
-			string[] array = savedText.Split(',');
-			for (int i = 0; i < array.Length; i++)
+			string[] savedPieces = savedText.Split(',');
+			for (int i = 0; i < savedPieces.Length; i++)
 			{
-				if (!string.IsNullOrEmpty(array[i]))
+				if (!string.IsNullOrEmpty(savedPieces[i]))
 				{
-					list.Add(int.Parse(array[i]));
+					playIndexList.Add(int.Parse(savedPieces[i]));
 				}
 			}
 			// A full chunk of 30 values splits into 31 pieces, so only a chunk holding fewer than
 			// 29 values ends the loop here; a missing next key ends it otherwise.
-			if (array.Length < _collectionSplitSize)
+			if (savedPieces.Length < _collectionSplitSize)
 			{
 				break;
 			}
@@ -175,21 +175,21 @@ public static class SpecialModeManager
 	public static void SaveSpecialModeNewStageState(SpecialModeType _type)
 	{
 		string key = "_specialModeNewStageState_" + ((int)_type).ToString() + "_" + UserDataManager.UserData.GetUserIndex();
-		int value = 0;
+		int state = 0;
 		switch (_type)
 		{
 		case SpecialModeType.SMT_RUNE:
-			value = _newStageRuneState;
+			state = _newStageRuneState;
 			break;
 		case SpecialModeType.SMT_EVENT:
-			value = _newStageEventState;
+			state = _newStageEventState;
 			break;
 		case SpecialModeType.SMT_GROWTH:
-			value = _newStageGrowthState;
+			state = _newStageGrowthState;
 			break;
 		}
-		PlayerPrefs.SetInt(key, value);
-		GameUtil.Log(key + " : " + value);
+		PlayerPrefs.SetInt(key, state);
+		GameUtil.Log(key + " : " + state);
 		PlayerPrefs.Save();
 	}
 
@@ -199,31 +199,31 @@ public static class SpecialModeManager
 	/// </summary>
 	public static void SaveSpecialModePlayIndexPlayerPrefs(SpecialModeType _type)
 	{
-		List<int> list = null;
+		List<int> playIndexList = null;
 		switch (_type)
 		{
 		case SpecialModeType.SMT_RUNE:
-			list = _runeModeItemPlayIndexList;
+			playIndexList = _runeModeItemPlayIndexList;
 			break;
 		case SpecialModeType.SMT_EVENT:
-			list = _eventModeItemPlayIndexList;
+			playIndexList = _eventModeItemPlayIndexList;
 			break;
 		case SpecialModeType.SMT_GROWTH:
-			list = _growthModeItemPlayIndexList;
+			playIndexList = _growthModeItemPlayIndexList;
 			break;
 		}
 		// Chunk number of the last element: 0 to 30 entries give chunk 0 (key suffix 1), 31 to 60
 		// give chunk 1 (key suffix 2).
-		int num = Mathf.Max(0, list.Count - 1) / _collectionSplitSize;
-		string key = "_SpecialModePlayIndexList_" + ((int)_type).ToString() + "_" + (num + 1) + "_" + UserDataManager.UserData.GetUserIndex();
-		string text = ",";
-		string text2 = string.Empty;
-		for (int i = num * _collectionSplitSize; i < list.Count; i++)
+		int chunkIndex = Mathf.Max(0, playIndexList.Count - 1) / _collectionSplitSize;
+		string key = "_SpecialModePlayIndexList_" + ((int)_type).ToString() + "_" + (chunkIndex + 1) + "_" + UserDataManager.UserData.GetUserIndex();
+		string separator = ",";
+		string savedText = string.Empty;
+		for (int i = chunkIndex * _collectionSplitSize; i < playIndexList.Count; i++)
 		{
-			text2 = text2 + list[i] + text;
+			savedText = savedText + playIndexList[i] + separator;
 		}
-		PlayerPrefs.SetString(key, text2);
-		GameUtil.Log(key + " : " + text2);
+		PlayerPrefs.SetString(key, savedText);
+		GameUtil.Log(key + " : " + savedText);
 		PlayerPrefs.Save();
 	}
 
@@ -249,24 +249,24 @@ public static class SpecialModeManager
 
 	public static bool IsPlayIndexCheck(SpecialModeType _t, int _index)
 	{
-		List<int> list = null;
+		List<int> playIndexList = null;
 		switch (_t)
 		{
 		case SpecialModeType.SMT_RUNE:
-			list = _runeModeItemPlayIndexList;
+			playIndexList = _runeModeItemPlayIndexList;
 			break;
 		case SpecialModeType.SMT_EVENT:
-			list = _eventModeItemPlayIndexList;
+			playIndexList = _eventModeItemPlayIndexList;
 			break;
 		case SpecialModeType.SMT_GROWTH:
-			list = _growthModeItemPlayIndexList;
+			playIndexList = _growthModeItemPlayIndexList;
 			break;
 		}
-		if (list == null)
+		if (playIndexList == null)
 		{
 			return false;
 		}
-		if (list.Contains(_index))
+		if (playIndexList.Contains(_index))
 		{
 			return true;
 		}
@@ -282,20 +282,20 @@ public static class SpecialModeManager
 		int specialModeMinLimitCampaignStage = SpecialModeData.GetSpecialModeMinLimitCampaignStage(_t);
 		if (specialModeMinLimitCampaignStage < UserCampaignManager.GetStageNumber())
 		{
-			int num = 0;
+			int newStageState = 0;
 			switch (_t)
 			{
 			case SpecialModeType.SMT_RUNE:
-				num = _newStageRuneState;
+				newStageState = _newStageRuneState;
 				break;
 			case SpecialModeType.SMT_EVENT:
-				num = _newStageEventState;
+				newStageState = _newStageEventState;
 				break;
 			case SpecialModeType.SMT_GROWTH:
-				num = _newStageGrowthState;
+				newStageState = _newStageGrowthState;
 				break;
 			}
-			if (num == 1)
+			if (newStageState == 1)
 			{
 				return true;
 			}
@@ -328,28 +328,28 @@ public static class SpecialModeManager
 	/// </summary>
 	public static void AddPlayIndexListByType(SpecialModeType _t, int _index)
 	{
-		List<int> list = null;
+		List<int> playIndexList = null;
 		switch (_t)
 		{
 		case SpecialModeType.SMT_RUNE:
-			list = _runeModeItemPlayIndexList;
+			playIndexList = _runeModeItemPlayIndexList;
 			break;
 		case SpecialModeType.SMT_EVENT:
-			list = _eventModeItemPlayIndexList;
+			playIndexList = _eventModeItemPlayIndexList;
 			break;
 		case SpecialModeType.SMT_GROWTH:
-			list = _growthModeItemPlayIndexList;
+			playIndexList = _growthModeItemPlayIndexList;
 			break;
 		}
-		if (list == null)
+		if (playIndexList == null)
 		{
 			return;
 		}
-		if (list.Contains(_index))
+		if (playIndexList.Contains(_index))
 		{
 			return;
 		}
-		list.Add(_index);
+		playIndexList.Add(_index);
 		SaveSpecialModePlayIndexPlayerPrefs(_t);
 	}
 
