@@ -17,15 +17,15 @@ public class TerritoryBattleResult : WebRequestBasic
 	/// </summary>
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		if (num != 0)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		if (result != 0)
 		{
-			return RequestComplete(num);
+			return RequestComplete(result);
 		}
-		int num2 = 0;
-		int num3 = Convert.ToInt32(GetJsonToString(_json, "battle_result"));
+		int lastGoodsCount = 0;
+		int battleResult = Convert.ToInt32(GetJsonToString(_json, "battle_result"));
 		// A win is battle_result 1 when the owner is blue or 2 when red.
-		if ((BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_BLUE && num3 == 1) || (BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_RED && num3 == 2))
+		if ((BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_BLUE && battleResult == 1) || (BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_RED && battleResult == 2))
 		{
 			// A revenge win closes that history entry's revenge and resets the index; a normal win
 			// instead refreshes the search count.
@@ -48,25 +48,25 @@ public class TerritoryBattleResult : WebRequestBasic
 			int count = _json.Count;
 			for (; i < count; i++)
 			{
-				JSONObject jSONObject = _json[i];
-				if (jSONObject.GetField("count") == null)
+				JSONObject jsonGoods = _json[i];
+				if (jsonGoods.GetField("count") == null)
 				{
 					continue;
 				}
 				RandomGoodsBasic goodsBasic = new RandomGoodsBasic();
-				uint uiIndex = Convert.ToUInt32(GetJsonToString(jSONObject, "index"));
-				goodsBasic._type = Convert.ToInt32(GetJsonToString(jSONObject, "type"));
-				goodsBasic._code = Convert.ToInt32(GetJsonToString(jSONObject, "code"));
-				goodsBasic._count = Convert.ToInt32(GetJsonToString(jSONObject, "count"));
+				uint uiIndex = Convert.ToUInt32(GetJsonToString(jsonGoods, "index"));
+				goodsBasic._type = Convert.ToInt32(GetJsonToString(jsonGoods, "type"));
+				goodsBasic._code = Convert.ToInt32(GetJsonToString(jsonGoods, "code"));
+				goodsBasic._count = Convert.ToInt32(GetJsonToString(jsonGoods, "count"));
 				// Keeps only the last goods entry's count; with two entries of 5 and 8 the result
 				// and mission use 8. It stays 0 if none arrive.
-				num2 = goodsBasic._count;
+				lastGoodsCount = goodsBasic._count;
 				UserDataManager.AddUserItemByClient(uiIndex, goodsBasic._type, goodsBasic._code, goodsBasic._count, false);
 				BattlePlayManager.ResultData.AddGoodsBasic(goodsBasic);
 			}
-			BattlePlayManager.ResultData.SetTerritoryResult(num2);
+			BattlePlayManager.ResultData.SetTerritoryResult(lastGoodsCount);
 			MissionManager.CompleteMission(23, 0, 1);
-			MissionManager.CompleteMission(22, 0, num2);
+			MissionManager.CompleteMission(22, 0, lastGoodsCount);
 		}
 		else
 		{
@@ -79,6 +79,6 @@ public class TerritoryBattleResult : WebRequestBasic
 			}
 			BattlePlayManager.ResultData.SetCurrency(0, 0u, 0, 0, 0);
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }

@@ -14,8 +14,8 @@ public class TerritoryBattleStart : WebRequestBasic
 		// The sent deck is recorded for BugCheckManager before filtering, including entries that
 		// are not sent.
 		BugCheckManager.InitLastSendCharDeck((BattleModeType)BattlePlayManager.GetBattleModeType());
-		int num = 0;
-		JSONObject jSONObject = new JSONObject();
+		int deckCount = 0;
+		JSONObject jsonDeckList = new JSONObject();
 		for (int i = 0; i < _battleCharDataList.Count; i++)
 		{
 			BattleCharData battleCharData = _battleCharDataList[i];
@@ -25,23 +25,21 @@ public class TerritoryBattleStart : WebRequestBasic
 			// 0..2 and list_count 3.
 			if (battleCharData != null && battleCharData.GetChar() != null && battleCharData.GetBattleInvenIndex() != 0)
 			{
-				JSONObject jSONObject2 = new JSONObject();
-				jSONObject2.AddField("index", battleCharData.GetBattleInvenIndex().ToString());
-				jSONObject2.AddField("position", battleCharData.GetGridIndex().ToString());
-				jSONObject2.AddField("sequence", battleCharData.GetSequence().ToString());
-				JSONObject jSONObject3 = jSONObject;
-				int num2 = num++;
-				jSONObject3.AddField(num2.ToString(), jSONObject2);
+				JSONObject jsonChar = new JSONObject();
+				jsonChar.AddField("index", battleCharData.GetBattleInvenIndex().ToString());
+				jsonChar.AddField("position", battleCharData.GetGridIndex().ToString());
+				jsonChar.AddField("sequence", battleCharData.GetSequence().ToString());
+				jsonDeckList.AddField((deckCount++).ToString(), jsonChar);
 			}
 		}
-		jSONObject.AddField("list_count", num.ToString());
-		_requestJson.AddField("deck_list", jSONObject);
+		jsonDeckList.AddField("list_count", deckCount.ToString());
+		_requestJson.AddField("deck_list", jsonDeckList);
 	}
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 			// The server random seed must be set before the battle plays so both sides use the
@@ -58,11 +56,11 @@ public class TerritoryBattleStart : WebRequestBasic
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(2631), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
-			return num;
+			return result;
 		// Result 2 returns silently, with no message and no RequestComplete.
 		case 2:
-			return num;
+			return result;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }

@@ -21,8 +21,8 @@ public class TerritoryDeckSettingRequest : WebRequestBasic
 		_battleCharDataList = _settingBattleCharDataList;
 		_requestJson.AddField("set_flag", _setFlag.ToString());
 		_requestJson.AddField("object_index", _objectIndex.ToString());
-		int num = 0;
-		JSONObject jSONObject = new JSONObject();
+		int deckCount = 0;
+		JSONObject jsonDeckList = new JSONObject();
 		for (int i = 0; i < _battleCharDataList.Count; i++)
 		{
 			BattleCharData battleCharData = _settingBattleCharDataList[i];
@@ -30,23 +30,21 @@ public class TerritoryDeckSettingRequest : WebRequestBasic
 			// entries without a character are skipped.
 			if (battleCharData != null && battleCharData.GetChar() != null)
 			{
-				JSONObject jSONObject2 = new JSONObject();
-				jSONObject2.AddField("index", battleCharData.GetBattleInvenIndex().ToString());
-				jSONObject2.AddField("position", battleCharData.GetGridIndex().ToString());
-				jSONObject2.AddField("sequence", battleCharData.GetSequence().ToString());
-				JSONObject jSONObject3 = jSONObject;
-				int num2 = num++;
-				jSONObject3.AddField(num2.ToString(), jSONObject2);
+				JSONObject jsonChar = new JSONObject();
+				jsonChar.AddField("index", battleCharData.GetBattleInvenIndex().ToString());
+				jsonChar.AddField("position", battleCharData.GetGridIndex().ToString());
+				jsonChar.AddField("sequence", battleCharData.GetSequence().ToString());
+				jsonDeckList.AddField((deckCount++).ToString(), jsonChar);
 			}
 		}
-		jSONObject.AddField("list_count", num.ToString());
-		_requestJson.AddField("deck_list", jSONObject);
+		jsonDeckList.AddField("list_count", deckCount.ToString());
+		_requestJson.AddField("deck_list", jsonDeckList);
 	}
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 		{
@@ -54,7 +52,7 @@ public class TerritoryDeckSettingRequest : WebRequestBasic
 			TerritoryInvenBasic territoryInvenBasicByObjectIndex = TerritorialManager.GetTerritoryInvenBasicByObjectIndex(_objectIndex, true);
 			if (territoryInvenBasicByObjectIndex == null)
 			{
-				return num;
+				return result;
 			}
 			// Only a new extraction resets loot, sets extraction state, timers and boost, and
 			// marks the characters as deployed.
@@ -79,10 +77,10 @@ public class TerritoryDeckSettingRequest : WebRequestBasic
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(2674), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
-			return num;
+			return result;
 		default:
-			return num;
+			return result;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }
