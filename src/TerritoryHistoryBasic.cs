@@ -96,25 +96,25 @@ public class TerritoryHistoryBasic
 		{
 			return;
 		}
-		string[] array = savedText.Split(',');
-		int num = 0;
-		_battleBalanceVersion = Convert.ToInt32(array[num++]);
-		_randSeed = Convert.ToInt32(array[num++]);
-		_blueDeck = array[num++];
+		string[] savedFields = savedText.Split(',');
+		int fieldIndex = 0;
+		_battleBalanceVersion = Convert.ToInt32(savedFields[fieldIndex++]);
+		_randSeed = Convert.ToInt32(savedFields[fieldIndex++]);
+		_blueDeck = savedFields[fieldIndex++];
 		ParseDeck(TeamType.TEAM_BLUE, _blueDeck);
-		_redDeck = array[num++];
+		_redDeck = savedFields[fieldIndex++];
 		ParseDeck(TeamType.TEAM_RED, _redDeck);
 	}
 
 	public void SaveBattleDeck()
 	{
-		string text = ",";
-		string text2 = string.Empty;
-		text2 = text2 + _battleBalanceVersion + text;
-		text2 = text2 + _randSeed + text;
-		text2 = text2 + _blueDeck + text;
-		text2 = text2 + _redDeck + text;
-		PlayerPrefs.SetString(UserDataManager.UserData.GetUserIndex() + "_territoryHistory_v1_" + GetBattleIndex(), text2);
+		string separator = ",";
+		string savedText = string.Empty;
+		savedText = savedText + _battleBalanceVersion + separator;
+		savedText = savedText + _randSeed + separator;
+		savedText = savedText + _blueDeck + separator;
+		savedText = savedText + _redDeck + separator;
+		PlayerPrefs.SetString(UserDataManager.UserData.GetUserIndex() + "_territoryHistory_v1_" + GetBattleIndex(), savedText);
 		PlayerPrefs.Save();
 	}
 
@@ -236,16 +236,16 @@ public class TerritoryHistoryBasic
 
 	public void ParseDeck(TeamType _teamType, string _parseTxt)
 	{
-		string[] array = _parseTxt.Split('*');
+		string[] deckEntries = _parseTxt.Split('*');
 		if (_teamType == TeamType.TEAM_BLUE)
 		{
 			_blueBattleDeck = null;
-			_blueBattleDeck = GameUtil.ConvertSimpleListByString(array);
+			_blueBattleDeck = GameUtil.ConvertSimpleListByString(deckEntries);
 		}
 		else if (_teamType == TeamType.TEAM_RED)
 		{
 			_redBattleDeck = null;
-			_redBattleDeck = GameUtil.ConvertSimpleListByString(array);
+			_redBattleDeck = GameUtil.ConvertSimpleListByString(deckEntries);
 		}
 	}
 
