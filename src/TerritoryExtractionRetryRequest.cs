@@ -21,17 +21,17 @@ public class TerritoryExtractionRetryRequest : WebRequestBasic
 	/// </summary>
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 		{
-			int num2 = Convert.ToInt32(GetJsonToString(_json, "reward_exp"));
+			int rewardExp = Convert.ToInt32(GetJsonToString(_json, "reward_exp"));
 			// _objectRequestWindow must be non-null here; it receives the exp and each granted
 			// goods entry.
-			_objectRequestWindow.SendMessage("AddResultExpert", num2);
+			_objectRequestWindow.SendMessage("AddResultExpert", rewardExp);
 			BattlePlayManager.ResultData.ClearRewardData();
-			BattlePlayManager.ResultData.BattleResultAddCharByTerritory(_territoryInvenBasic.GetObjectIndex(), num2);
+			BattlePlayManager.ResultData.BattleResultAddCharByTerritory(_territoryInvenBasic.GetObjectIndex(), rewardExp);
 			MissionManager.CompleteMission(68, 0, 1);
 			// The accumulated wins are credited to mission 69 before the counters are reset to
 			// zero for the next extraction run.
@@ -47,19 +47,19 @@ public class TerritoryExtractionRetryRequest : WebRequestBasic
 			_territoryInvenBasic.SetBoostFlag(Convert.ToInt32(GetJsonToString(_json, "boost_flag")));
 			for (int i = 0; i < _json.Count; i++)
 			{
-				JSONObject jSONObject = _json[i];
-				if (jSONObject.GetField("count") != null)
+				JSONObject jsonGoods = _json[i];
+				if (jsonGoods.GetField("count") != null)
 				{
 					RandomGoodsBasic randomGoodsBasic = new RandomGoodsBasic();
-					uint uiIndex = Convert.ToUInt32(GetJsonToString(jSONObject, "index"));
-					randomGoodsBasic._type = Convert.ToInt32(GetJsonToString(jSONObject, "type"));
-					randomGoodsBasic._code = Convert.ToInt32(GetJsonToString(jSONObject, "code"));
-					randomGoodsBasic._count = Convert.ToInt32(GetJsonToString(jSONObject, "count"));
+					uint uiIndex = Convert.ToUInt32(GetJsonToString(jsonGoods, "index"));
+					randomGoodsBasic._type = Convert.ToInt32(GetJsonToString(jsonGoods, "type"));
+					randomGoodsBasic._code = Convert.ToInt32(GetJsonToString(jsonGoods, "code"));
+					randomGoodsBasic._count = Convert.ToInt32(GetJsonToString(jsonGoods, "count"));
 					UserDataManager.AddUserItemByClient(uiIndex, randomGoodsBasic._type, randomGoodsBasic._code, randomGoodsBasic._count, false);
 					_objectRequestWindow.SendMessage("AddResultGoods", randomGoodsBasic);
 				}
 			}
-			if ((UnityEngine.Object)NotificationManager.instance != (UnityEngine.Object)null)
+			if (NotificationManager.instance != null)
 			{
 				NotificationManager.instance.SetInGameAlarm(NotificationData.GetNotificationBasic(17));
 			}
@@ -70,16 +70,16 @@ public class TerritoryExtractionRetryRequest : WebRequestBasic
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(2644), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
-			return num;
+			return result;
 		case 2:
 			if ((bool)FindObjectManager.instance)
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(2644), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
-			return num;
+			return result;
 		default:
-			return num;
+			return result;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }

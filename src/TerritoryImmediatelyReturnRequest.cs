@@ -20,8 +20,8 @@ public class TerritoryImmediatelyReturnRequest : WebRequestBasic
 	/// </summary>
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 		{
@@ -36,19 +36,19 @@ public class TerritoryImmediatelyReturnRequest : WebRequestBasic
 			CharInvenManager.ReturnTerritoryInven(_territoryInvenBasic.GetObjectIndex());
 			for (int i = 0; i < _json.Count; i++)
 			{
-				JSONObject jSONObject = _json[i];
-				if (jSONObject.GetField("count") != null)
+				JSONObject jsonGoods = _json[i];
+				if (jsonGoods.GetField("count") != null)
 				{
 					RandomGoodsBasic randomGoodsBasic = new RandomGoodsBasic();
-					uint uiIndex = Convert.ToUInt32(GetJsonToString(jSONObject, "index"));
-					randomGoodsBasic._type = Convert.ToInt32(GetJsonToString(jSONObject, "type"));
-					randomGoodsBasic._code = Convert.ToInt32(GetJsonToString(jSONObject, "code"));
-					randomGoodsBasic._count = Convert.ToInt32(GetJsonToString(jSONObject, "count"));
+					uint uiIndex = Convert.ToUInt32(GetJsonToString(jsonGoods, "index"));
+					randomGoodsBasic._type = Convert.ToInt32(GetJsonToString(jsonGoods, "type"));
+					randomGoodsBasic._code = Convert.ToInt32(GetJsonToString(jsonGoods, "code"));
+					randomGoodsBasic._count = Convert.ToInt32(GetJsonToString(jsonGoods, "count"));
 					UserDataManager.AddUserItemByClient(uiIndex, randomGoodsBasic._type, randomGoodsBasic._code, randomGoodsBasic._count, false);
 					_objectRequestWindow.SendMessage("AddResultGoods", randomGoodsBasic);
 				}
 			}
-			if ((UnityEngine.Object)NotificationManager.instance != (UnityEngine.Object)null)
+			if (NotificationManager.instance != null)
 			{
 				NotificationManager.instance.SetInGameAlarm(NotificationData.GetNotificationBasic(17));
 			}
@@ -59,16 +59,16 @@ public class TerritoryImmediatelyReturnRequest : WebRequestBasic
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(2637), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
-			return num;
+			return result;
 		case 2:
 			if ((bool)FindObjectManager.instance)
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(2644), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
-			return num;
+			return result;
 		default:
-			return num;
+			return result;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }
