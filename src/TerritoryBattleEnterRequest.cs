@@ -23,8 +23,8 @@ public class TerritoryBattleEnterRequest : WebRequestBasic
 	/// </summary>
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 		{
@@ -34,13 +34,13 @@ public class TerritoryBattleEnterRequest : WebRequestBasic
 			if (territoryInvenBasicByObjectIndex == null)
 			{
 				GameUtil.Log("TerritoryInvenBasic is null _objectIndex " + _objectIndex);
-				return num;
+				return result;
 			}
 			TerritorialObjectBasic objectData = TerritorialData.GetObjectData(_objectIndex);
 			if (objectData == null)
 			{
 				GameUtil.Log("_objectBasic is null _objectIndex " + _objectIndex);
-				return num;
+				return result;
 			}
 			territoryInvenBasicByObjectIndex.SetRewardLootingCount(Convert.ToInt32(GetJsonToString(_json, "looting_count")), true);
 			territoryInvenBasicByObjectIndex.SetDeckInfo(GetJsonToString(_json, "deck_info"), false);
@@ -51,7 +51,7 @@ public class TerritoryBattleEnterRequest : WebRequestBasic
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(2631), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
-			return num;
+			return result;
 		case 2:
 			if ((bool)FindObjectManager.instance)
 			{
@@ -63,16 +63,16 @@ public class TerritoryBattleEnterRequest : WebRequestBasic
 			{
 				_objectEventTrigger.SendMessage("OnFailedPacket", _objectIndex);
 			}
-			return num;
+			return result;
 		case 3:
 			if (_objectEventTrigger != null && _objectEventTrigger.activeInHierarchy)
 			{
 				_objectEventTrigger.SendMessage("OnFailedRevengeRequest");
 			}
-			return num;
+			return result;
 		default:
-			return num;
+			return result;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }

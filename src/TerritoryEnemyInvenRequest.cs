@@ -13,8 +13,8 @@ public class TerritoryEnemyInvenRequest : WebRequestBasic
 	/// </summary>
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 		{
@@ -23,10 +23,10 @@ public class TerritoryEnemyInvenRequest : WebRequestBasic
 			int i = 0;
 			for (int count = _json.Count; i < count; i++)
 			{
-				JSONObject jSONObject = _json[i];
-				if (jSONObject.GetField("object_index") != null)
+				JSONObject jsonInven = _json[i];
+				if (jsonInven.GetField("object_index") != null)
 				{
-					TerritorialManager.SetLootingInven(Convert.ToInt32(GetJsonToString(jSONObject, "object_index")), Convert.ToInt32(GetJsonToString(jSONObject, "looted_count")), Convert.ToInt32(GetJsonToString(jSONObject, "complete_seconds")), Convert.ToByte(GetJsonToString(jSONObject, "state")), Convert.ToInt32(GetJsonToString(jSONObject, "boost_flag")));
+					TerritorialManager.SetLootingInven(Convert.ToInt32(GetJsonToString(jsonInven, "object_index")), Convert.ToInt32(GetJsonToString(jsonInven, "looted_count")), Convert.ToInt32(GetJsonToString(jsonInven, "complete_seconds")), Convert.ToByte(GetJsonToString(jsonInven, "state")), Convert.ToInt32(GetJsonToString(jsonInven, "boost_flag")));
 				}
 			}
 			break;
@@ -38,8 +38,8 @@ public class TerritoryEnemyInvenRequest : WebRequestBasic
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1658), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
-			return num;
+			return result;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }

@@ -13,18 +13,18 @@ public class TerritoryHistoryRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		if (num == 0)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		if (result == 0)
 		{
 			int i = 0;
 			for (int count = _json.Count; i < count; i++)
 			{
-				JSONObject jSONObject = _json[i];
+				JSONObject jsonHistory = _json[i];
 				// Children with "battle_index" are history rows; expired rows are removed after
 				// all are inserted.
-				if (jSONObject.GetField("battle_index") != null)
+				if (jsonHistory.GetField("battle_index") != null)
 				{
-					TerritorialHistoryManager.InsertHistory(new TerritoryHistoryBasic(Convert.ToUInt32(GetJsonToString(jSONObject, "battle_index")), Convert.ToInt32(GetJsonToString(jSONObject, "object_index")), Convert.ToInt32(GetJsonToString(jSONObject, "revenge_flag")), Convert.ToInt32(GetJsonToString(jSONObject, "battle_looted_count")), Convert.ToUInt32(GetJsonToString(jSONObject, "date")), Convert.ToByte(GetJsonToString(jSONObject, "win_team")), Convert.ToByte(GetJsonToString(jSONObject, "territory_stars")), Convert.ToUInt32(GetJsonToString(jSONObject, "blue_index")), GetJsonToString(jSONObject, "blue_id"), Convert.ToInt16(GetJsonToString(jSONObject, "blue_level")), Convert.ToUInt32(GetJsonToString(jSONObject, "red_index")), GetJsonToString(jSONObject, "red_id"), Convert.ToInt16(GetJsonToString(jSONObject, "red_level"))));
+					TerritorialHistoryManager.InsertHistory(new TerritoryHistoryBasic(Convert.ToUInt32(GetJsonToString(jsonHistory, "battle_index")), Convert.ToInt32(GetJsonToString(jsonHistory, "object_index")), Convert.ToInt32(GetJsonToString(jsonHistory, "revenge_flag")), Convert.ToInt32(GetJsonToString(jsonHistory, "battle_looted_count")), Convert.ToUInt32(GetJsonToString(jsonHistory, "date")), Convert.ToByte(GetJsonToString(jsonHistory, "win_team")), Convert.ToByte(GetJsonToString(jsonHistory, "territory_stars")), Convert.ToUInt32(GetJsonToString(jsonHistory, "blue_index")), GetJsonToString(jsonHistory, "blue_id"), Convert.ToInt16(GetJsonToString(jsonHistory, "blue_level")), Convert.ToUInt32(GetJsonToString(jsonHistory, "red_index")), GetJsonToString(jsonHistory, "red_id"), Convert.ToInt16(GetJsonToString(jsonHistory, "red_level"))));
 				}
 			}
 			TerritorialHistoryManager.CheckForRemoveExpireLogData();
@@ -35,6 +35,6 @@ public class TerritoryHistoryRequest : WebRequestBasic
 		{
 			TerritorialHistoryManager._isLoginUpdate = false;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }

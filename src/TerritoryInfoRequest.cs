@@ -9,19 +9,18 @@ public class TerritoryInfoRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		RequestResult requestResult = (RequestResult)num;
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		RequestResult requestResult = (RequestResult)result;
 		// Any non-zero result is logged and returned without RequestComplete, so the callback only
 		// fires on success.
-		if (requestResult != 0)
+		if (requestResult != RequestResult.RR_OK)
 		{
-			GameUtil.Log("TerritoryInfoRequest _resultType : " + num);
-			return num;
+			GameUtil.Log("TerritoryInfoRequest _resultType : " + result);
+			return result;
 		}
-		int num2 = Convert.ToInt32(GetJsonToString(_json, "search_count"));
-		TerritorialManager.SearchCount = num2;
+		TerritorialManager.SearchCount = Convert.ToInt32(GetJsonToString(_json, "search_count"));
 		// The territory is open to a player whose territory info the server gives.
 		TerritorialManager.OpenTerritory = true;
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }

@@ -13,24 +13,24 @@ public class TerritoryInvenRequest : WebRequestBasic
 	/// </summary>
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		if (num != 0)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		if (result != 0)
 		{
-			return RequestComplete(num);
+			return RequestComplete(result);
 		}
 		int i = 0;
 		for (int count = _json.Count; i < count; i++)
 		{
-			JSONObject jSONObject = _json[i];
-			if (jSONObject.GetField("object_index") != null)
+			JSONObject jsonInven = _json[i];
+			if (jsonInven.GetField("object_index") != null)
 			{
-				TerritorialManager.InsertInven(new TerritoryInvenBasic(Convert.ToInt32(GetJsonToString(jSONObject, "object_index")), Convert.ToInt32(GetJsonToString(jSONObject, "looted_count")), Convert.ToInt32(GetJsonToString(jSONObject, "complete_seconds")), Convert.ToByte(GetJsonToString(jSONObject, "state")), Convert.ToInt32(GetJsonToString(jSONObject, "boost_flag"))));
+				TerritorialManager.InsertInven(new TerritoryInvenBasic(Convert.ToInt32(GetJsonToString(jsonInven, "object_index")), Convert.ToInt32(GetJsonToString(jsonInven, "looted_count")), Convert.ToInt32(GetJsonToString(jsonInven, "complete_seconds")), Convert.ToByte(GetJsonToString(jsonInven, "state")), Convert.ToInt32(GetJsonToString(jsonInven, "boost_flag"))));
 			}
 		}
 		if ((bool)NotificationManager.instance)
 		{
 			NotificationManager.instance.SetInGameAlarm(NotificationData.GetNotificationBasic(17));
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }
