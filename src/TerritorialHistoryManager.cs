@@ -26,15 +26,15 @@ public static class TerritorialHistoryManager
 
 	public static uint GetLastIndex()
 	{
-		uint num = 0u;
+		uint lastIndex = 0u;
 		for (int i = 0; i < _battleHistoryList.Count; i++)
 		{
-			if (num < _battleHistoryList[i].GetBattleIndex())
+			if (lastIndex < _battleHistoryList[i].GetBattleIndex())
 			{
-				num = _battleHistoryList[i].GetBattleIndex();
+				lastIndex = _battleHistoryList[i].GetBattleIndex();
 			}
 		}
-		return num;
+		return lastIndex;
 	}
 
 	public static int GetCount()
@@ -84,7 +84,7 @@ public static class TerritorialHistoryManager
 		}
 		string arg = string.Format("{0} {1}", LocalTextData.GetLocalText(1326), _basic.GetBlueID());
 		// Team 1 winning is treated as a defeat of the current user, who was red.
-		if (_basic.GetWinTeam() == 1)
+		if (_basic.GetWinTeam() == (int)TeamType.TEAM_BLUE)
 		{
 			EventAlarmManager.InsertEventAlarmItem(new EventAlarmBasic(0, EventAlarmType.ET_TERRITORIAL_DEFEAT, arg, LocalTextData.GetLocalText(1325)));
 		}
@@ -106,25 +106,25 @@ public static class TerritorialHistoryManager
 	/// </summary>
 	public static void CheckForRemoveExpireLogData()
 	{
-		List<TerritoryHistoryBasic> list = new List<TerritoryHistoryBasic>();
-		long num = 3600 * TerritorialData.GetReplayLimitTime();
+		List<TerritoryHistoryBasic> expiredList = new List<TerritoryHistoryBasic>();
+		long expireSeconds = 3600 * TerritorialData.GetReplayLimitTime();
 		for (int i = 0; i < _battleHistoryList.Count; i++)
 		{
-			if (_battleHistoryList[i].GetLastSeconds() >= num)
+			if (_battleHistoryList[i].GetLastSeconds() >= expireSeconds)
 			{
-				list.Add(_battleHistoryList[i]);
+				expiredList.Add(_battleHistoryList[i]);
 			}
 		}
-		if (list.Count > 0)
+		if (expiredList.Count > 0)
 		{
-			System.Collections.ArrayList arrayList = new System.Collections.ArrayList();
-			while (list.Count > 0)
+			System.Collections.ArrayList expiredIndexList = new System.Collections.ArrayList();
+			while (expiredList.Count > 0)
 			{
-				arrayList.Add(list[list.Count - 1].GetBattleIndex());
-				_battleHistoryList.Remove(list[list.Count - 1]);
-				list.RemoveAt(list.Count - 1);
+				expiredIndexList.Add(expiredList[expiredList.Count - 1].GetBattleIndex());
+				_battleHistoryList.Remove(expiredList[expiredList.Count - 1]);
+				expiredList.RemoveAt(expiredList.Count - 1);
 			}
-			WebServerModule.instance.Request(new TerritoryHistoryDelete(arrayList));
+			WebServerModule.instance.Request(new TerritoryHistoryDelete(expiredIndexList));
 		}
 	}
 

@@ -10,14 +10,12 @@ public class TerritoryHistoryDelete : WebRequestBasic
 	public TerritoryHistoryDelete(ArrayList _list, RequestCompleteDelegate _onDelegate = null)
 		: base("deleteTerritoryBattleHistory", _onDelegate)
 	{
-		int num = 0;
+		int historyCount = 0;
 		for (int i = 0; i < _list.Count; i++)
 		{
-			JSONObject jSONObject = new JSONObject();
-			jSONObject.AddField("battle_index", ((uint)_list[i]).ToString());
-			JSONObject jSONObject2 = _requestJson;
-			int num2 = num++;
-			jSONObject2.AddField(num2.ToString(), jSONObject);
+			JSONObject jsonHistory = new JSONObject();
+			jsonHistory.AddField("battle_index", ((uint)_list[i]).ToString());
+			_requestJson.AddField((historyCount++).ToString(), jsonHistory);
 		}
 		_requestJson.AddField("list_count", _list.Count.ToString());
 	}
