@@ -25,7 +25,7 @@ public class TerritoryBattleResult : WebRequestBasic
 		int lastGoodsCount = 0;
 		int battleResult = Convert.ToInt32(GetJsonToString(_json, "battle_result"));
 		// A win is battle_result 1 when the owner is blue or 2 when red.
-		if ((BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_BLUE && battleResult == 1) || (BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_RED && battleResult == 2))
+		if ((BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_BLUE && battleResult == (int)ResultType.RESULT_BLUE_WIN) || (BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_RED && battleResult == (int)ResultType.RESULT_RED_WIN))
 		{
 			// A revenge win closes that history entry's revenge and resets the index; a normal win
 			// instead refreshes the search count.
