@@ -7,21 +7,21 @@ public class SoulItemDictionaryRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = System.Convert.ToInt32(GetJsonToString(_json, "result"));
-		RequestResult requestResult = (RequestResult)num;
-		if ((int)requestResult != 0)
+		int result = System.Convert.ToInt32(GetJsonToString(_json, "result"));
+		RequestResult requestResult = (RequestResult)result;
+		if (requestResult != RequestResult.RR_OK)
 		{
-			return RequestComplete(num);
+			return RequestComplete(result);
 		}
 		// Collection codes are added without clearing first, so entries already held stay.
 		for (int i = 0; i < _json.Count; i++)
 		{
-			JSONObject jSONObject = _json[i];
-			if (jSONObject.GetField("code") != null)
+			JSONObject jsonCollection = _json[i];
+			if (jsonCollection.GetField("code") != null)
 			{
-				SoulItemInvenManager.InsertCollectionList(int.Parse(GetJsonToString(jSONObject, "code")));
+				SoulItemInvenManager.InsertCollectionList(int.Parse(GetJsonToString(jsonCollection, "code")));
 			}
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }

@@ -128,12 +128,12 @@ public class SoulItemAutoSelectData
                 // Expects at least five '*'-separated integer fields; fewer fields or a
                 // non-numeric one throws here.
                 string[] dataArray = loadString.Split('*');
-                int array = 0;
-                _saveSelectLimitCount = int.Parse(dataArray[array++]);
-                _saveSelectOption1 = Convert.ToBoolean(int.Parse(dataArray[array++]));
-                _saveSelectOption2 = Convert.ToBoolean(int.Parse(dataArray[array++]));
-                _saveSelectOption3 = Convert.ToBoolean(int.Parse(dataArray[array++]));
-                _saveSelectOption4 = Convert.ToBoolean(int.Parse(dataArray[array++]));
+                int fieldIndex = 0;
+                _saveSelectLimitCount = int.Parse(dataArray[fieldIndex++]);
+                _saveSelectOption1 = Convert.ToBoolean(int.Parse(dataArray[fieldIndex++]));
+                _saveSelectOption2 = Convert.ToBoolean(int.Parse(dataArray[fieldIndex++]));
+                _saveSelectOption3 = Convert.ToBoolean(int.Parse(dataArray[fieldIndex++]));
+                _saveSelectOption4 = Convert.ToBoolean(int.Parse(dataArray[fieldIndex++]));
             }
         }
 
