@@ -140,10 +140,10 @@ public class SpecialModeBattleBasic
     /// </summary>
     public void SetUsableCharTypeList()
     {
-        string[] array = _usableCharTypeCode.Split('*');
-        for (int i = 0; i < array.Length; i++)
+        string[] typeCodes = _usableCharTypeCode.Split('*');
+        for (int i = 0; i < typeCodes.Length; i++)
         {
-            _usableCharTypeCodeList.Add(int.Parse(array[i]));
+            _usableCharTypeCodeList.Add(int.Parse(typeCodes[i]));
         }
     }
     /// <summary>

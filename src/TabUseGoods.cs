@@ -16,13 +16,13 @@ public class TabUseGoods
 
 	public TabUseGoods(string[] _t)
 	{
-		int num = 0;
-		this._tabIndex = int.Parse(_t[num++]);
-		this._elementType = int.Parse(_t[num++]);
-		this._resourceCode = int.Parse(_t[num++]);
-		if (num < _t.Length)
+		int fieldIndex = 0;
+		this._tabIndex = int.Parse(_t[fieldIndex++]);
+		this._elementType = int.Parse(_t[fieldIndex++]);
+		this._resourceCode = int.Parse(_t[fieldIndex++]);
+		if (fieldIndex < _t.Length)
 		{
-			this._resourceShopType = int.Parse(_t[num++]);
+			this._resourceShopType = int.Parse(_t[fieldIndex++]);
 		}
 	}
 }

@@ -127,11 +127,11 @@ public class TerritoryInvenBasic
 	{
 		GameUtil.Log(_parseTxt);
 		_battleDeck.Clear();
-		string[] array = _parseTxt.Split('*');
+		string[] deckEntries = _parseTxt.Split('*');
 		// The list is replaced, so any reference taken earlier from GetDeckList still holds the
 		// old cleared list.
 		_battleDeck = null;
-		_battleDeck = GameUtil.ConvertSimpleListByString(array);
+		_battleDeck = GameUtil.ConvertSimpleListByString(deckEntries);
 	}
 
 	/// <summary>

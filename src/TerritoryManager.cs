@@ -597,14 +597,14 @@ public static class TotalRankingManage
         // The range is half-open, [_minRanking, _maxRanking). For example, 1 to 41 needs 40 rows.
         // Duplicate ranks would also be counted toward this total.
         int needcount = _maxRanking -_minRanking;
-        List<TotalRankingDataBasic> list = _rankingDictionary[(int)_type];
+        List<TotalRankingDataBasic> rankingList = _rankingDictionary[(int)_type];
 
-        for ( int i = 0; i < list.Count; ++i )
+        for ( int i = 0; i < rankingList.Count; ++i )
         {
-            if ( list[i].GetUserRank() < _minRanking )
+            if ( rankingList[i].GetUserRank() < _minRanking )
                 continue;
 
-            if ( list[i].GetUserRank() >= _maxRanking )
+            if ( rankingList[i].GetUserRank() >= _maxRanking )
                 continue;
 
             count++;
@@ -645,16 +645,16 @@ public static class TotalRankingManage
     
     public static void InsertRequestRankingListByType(TotalRankingItemType _type, uint _ownerIndex, int _userRank, int _userPrevRank, string _userID, Int16 _userLevel, int _userLeaderCode, int _userLeaderFrameCode, int _userRating)
     {
-        List<TotalRankingDataBasic> list = _rankingDictionary[(int)_type];
+        List<TotalRankingDataBasic> rankingList = _rankingDictionary[(int)_type];
 
-        for ( int i = 0; i < list.Count; ++i )
+        for ( int i = 0; i < rankingList.Count; ++i )
         {
             // An existing owner keeps their stored current rank; only the previous rank and the
             // player info are updated.
-            if ( list[i].GetOwnerIndex() == _ownerIndex )
+            if ( rankingList[i].GetOwnerIndex() == _ownerIndex )
             {
-                list[i].SetUserPrevRank ( _userPrevRank );
-                list[i].UpdatePlayerInfoBasic ( _ownerIndex, _userID, _userLevel, _userLeaderCode, _userLeaderFrameCode, _userRating );
+                rankingList[i].SetUserPrevRank ( _userPrevRank );
+                rankingList[i].UpdatePlayerInfoBasic ( _ownerIndex, _userID, _userLevel, _userLeaderCode, _userLeaderFrameCode, _userRating );
                 return;
             }
         }
@@ -671,7 +671,7 @@ public static class TotalRankingManage
                 _userLeaderFrameCode,
                 _userRating
             );
-        list.Add ( data );
+        rankingList.Add ( data );
     }
 
     public static void SetMaxRankingByType ( TotalRankingItemType _type, int _max )
