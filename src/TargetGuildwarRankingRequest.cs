@@ -17,8 +17,8 @@ public class TargetGuildwarRankingRequest : WebRequestBasic
 	/// </summary>
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 		{
@@ -42,6 +42,6 @@ public class TargetGuildwarRankingRequest : WebRequestBasic
 			GameUtil.Log("TargetGuildwarRankingRequestResult.TGRRR_NOT_FIND_GUILDINFO");
 			break;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }
