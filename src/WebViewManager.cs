@@ -428,11 +428,11 @@ public class WebViewManager : MonoBehaviour
 
 		if(false == GameUtil.IsFullScreen())
 		{
-			bool array = (UniWebViewHelper.screenWidth / 5 * 3) > UniWebViewHelper.screenHeight;
-			resultScreenWidth = array ? UniWebViewHelper.screenHeight / 3 * 5 : UniWebViewHelper.screenWidth;
-			resultScreenHeight = array ? UniWebViewHelper.screenHeight : UniWebViewHelper.screenWidth / 5 * 3;
-			initialIphonWidth = array ? (int)((UniWebViewHelper.screenWidth - (UniWebViewHelper.screenHeight / 3 * 5)) * 0.5f) : 0;
-			initialIphonHeight = array ? 0 : (int)((UniWebViewHelper.screenHeight - (UniWebViewHelper.screenWidth / 5 * 3)) * 0.5f);
+			bool isWiderThanBox = (UniWebViewHelper.screenWidth / 5 * 3) > UniWebViewHelper.screenHeight;
+			resultScreenWidth = isWiderThanBox ? UniWebViewHelper.screenHeight / 3 * 5 : UniWebViewHelper.screenWidth;
+			resultScreenHeight = isWiderThanBox ? UniWebViewHelper.screenHeight : UniWebViewHelper.screenWidth / 5 * 3;
+			initialIphonWidth = isWiderThanBox ? (int)((UniWebViewHelper.screenWidth - (UniWebViewHelper.screenHeight / 3 * 5)) * 0.5f) : 0;
+			initialIphonHeight = isWiderThanBox ? 0 : (int)((UniWebViewHelper.screenHeight - (UniWebViewHelper.screenWidth / 5 * 3)) * 0.5f);
 		}
 		// Runs once in Awake and overwrites the serialized values, so calling it again would scale
 		// them twice.

@@ -73,10 +73,10 @@ public class WindowManager : MonoBehaviour
 		// the intro coroutine runs only for the first window.
 		if (_backgroundWindowList.Count > 0)
 		{
-			GameObject gameObject = (GameObject)_backgroundWindowList[_backgroundWindowList.Count - 1];
-			if (gameObject != _value._gameObject)
+			GameObject topWindow = (GameObject)_backgroundWindowList[_backgroundWindowList.Count - 1];
+			if (topWindow != _value._gameObject)
 			{
-				gameObject.SendMessage("ScreenOut", _backgroundWindowList.Count);
+				topWindow.SendMessage("ScreenOut", _backgroundWindowList.Count);
 			}
 		}
 		else
@@ -105,12 +105,11 @@ public class WindowManager : MonoBehaviour
 		_objectBackground.SendMessage("HideLobbyBackground");
 		if (_backgroundWindowList.Count == 0)
 		{
-			GameObject[] objectWindowInActiveList = _objectWindowInActiveList;
-			foreach (GameObject gameObject in objectWindowInActiveList)
+			foreach (GameObject objectWindow in _objectWindowInActiveList)
 			{
-				if (!(gameObject == null))
+				if (!(objectWindow == null))
 				{
-					gameObject.SetActive(true);
+					objectWindow.SetActive(true);
 				}
 			}
 			_objectLobbyCreator.SendMessage("SetOutPos");
@@ -123,10 +122,10 @@ public class WindowManager : MonoBehaviour
 		}
 		else
 		{
-			GameObject gameObject2 = (GameObject)_backgroundWindowList[_backgroundWindowList.Count - 1];
-			if ((bool)gameObject2)
+			GameObject topWindow = (GameObject)_backgroundWindowList[_backgroundWindowList.Count - 1];
+			if ((bool)topWindow)
 			{
-				gameObject2.SendMessage("ScreenIn");
+				topWindow.SendMessage("ScreenIn");
 			}
 		}
 	}
@@ -144,12 +143,11 @@ public class WindowManager : MonoBehaviour
 	private IEnumerator ShowWindowEvent(WindowManagerValue _value)
 	{
 		yield return new WaitForSeconds(0.25f);
-		GameObject[] objectWindowInActiveList = _objectWindowInActiveList;
-		foreach (GameObject _gameObject2 in objectWindowInActiveList)
+		foreach (GameObject _objectWindow in _objectWindowInActiveList)
 		{
-			if (!(_gameObject2 == null))
+			if (!(_objectWindow == null))
 			{
-				_gameObject2.SetActive(false);
+				_objectWindow.SetActive(false);
 			}
 		}
 		if (!_value._scaleEvent)
