@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 using UnityEngine;
 public static class XmlManager
 {
-	public static object LoadXML(string _fileName, global::System.Type _anyType)
+	public static object LoadXML(string _fileName, System.Type _anyType)
 	{
 		TextAsset textAsset;
 		// These names load from built-in Resources, presumably because they are needed before
@@ -41,19 +41,18 @@ public static class XmlManager
 
 	public static string UTF8ByteArrayToString(byte[] _characters)
 	{
-		UTF8Encoding uTF8Encoding = new UTF8Encoding();
-		string result = uTF8Encoding.GetString(_characters);
-		return result;
+		UTF8Encoding utf8Encoding = new UTF8Encoding();
+		return utf8Encoding.GetString(_characters);
 	}
 	/// <summary>
 	/// Serializes to UTF-8 XML in memory and returns it as a string.
 	/// </summary>
-	public static string SerializeObject(object _object, global::System.Type _anyType)
+	public static string SerializeObject(object _object, System.Type _anyType)
 	{
 		string result = null;
 		MemoryStream memoryStream = new MemoryStream();
 		XmlSerializer xmlSerializer = new XmlSerializer(_anyType);
-		XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, global::System.Text.Encoding.UTF8);
+		XmlTextWriter xmlTextWriter = new XmlTextWriter(memoryStream, System.Text.Encoding.UTF8);
 		xmlSerializer.Serialize(xmlTextWriter, _object);
 		memoryStream = (MemoryStream)xmlTextWriter.BaseStream;
 		result = UTF8ByteArrayToString(memoryStream.ToArray());
@@ -63,7 +62,7 @@ public static class XmlManager
 	/// Any existing file is deleted and recreated, so the content is fully replaced rather than
 	/// appended.
 	/// </summary>
-	public static void SaveXML(string _fileName, object _obejct, global::System.Type _anyType)
+	public static void SaveXML(string _fileName, object _obejct, System.Type _anyType)
 	{
 		StreamWriter streamWriter;
 		FileInfo fileInfo = new FileInfo(_fileName);
