@@ -17,7 +17,6 @@ public class TerritoryHistoryReward : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		return RequestComplete(num);
+		return RequestComplete(Convert.ToInt32(GetJsonToString(_json, "result")));
 	}
 }
