@@ -107,7 +107,7 @@ public class WindowManager : MonoBehaviour
 		{
 			foreach (GameObject objectWindow in _objectWindowInActiveList)
 			{
-				if (!(objectWindow == null))
+				if (objectWindow != null)
 				{
 					objectWindow.SetActive(true);
 				}
@@ -145,7 +145,7 @@ public class WindowManager : MonoBehaviour
 		yield return new WaitForSeconds(0.25f);
 		foreach (GameObject _objectWindow in _objectWindowInActiveList)
 		{
-			if (!(_objectWindow == null))
+			if (_objectWindow != null)
 			{
 				_objectWindow.SetActive(false);
 			}
