@@ -139,14 +139,14 @@ public class GameResultManager : MonoBehaviour
         // _transformHistoryResultParent.
         if (BattlePlayManager.IsDuelBattleHistoryMode() || BattlePlayManager.IsTerritorialHistory() || BattlePlayManager.IsNewStarDuelHistoryMode() || BattlePlayManager.IsArenaHistory())
         {
-            GameObject gameObject = Instantiate<GameObject>(Resources.Load("Prefabs/DuelGUI/HistoryBattleEnd", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity);
-            Transform transform = gameObject.transform;
+            GameObject historyEndObject = Instantiate<GameObject>(Resources.Load("Prefabs/DuelGUI/HistoryBattleEnd", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity);
+            Transform historyEndTransform = historyEndObject.transform;
             // Setting parent keeps world position, so scale and local position are reset
             // afterwards to fit the banner into its parent.
-            transform.parent = this._transformHistoryResultParent;
-            transform.localScale = Vector3.one;
-            transform.localPosition = Vector3.zero;
-            gameObject.SetActive(true);
+            historyEndTransform.parent = this._transformHistoryResultParent;
+            historyEndTransform.localScale = Vector3.one;
+            historyEndTransform.localPosition = Vector3.zero;
+            historyEndObject.SetActive(true);
         }
         else
         {
@@ -171,7 +171,7 @@ public class GameResultManager : MonoBehaviour
             {
                 // Escort reports the escort target's remaining health, only when the owner's team
                 // won; a loss, or a missing play data or target, sends 0.
-                int num = 0;
+                int escortHealth = 0;
                 BattlePlayData ownerPlayData = BattlePlayManager.GetOwnerPlayData();
                 if (ownerPlayData != null)
                 {
@@ -182,11 +182,11 @@ public class GameResultManager : MonoBehaviour
                         {
                             // A winning escort always reports at least 1, even when health rounds
                             // down to 0; for example health 0.4 gives 1, and 57.9 gives 57.
-                            num = Mathf.Max(1, (int)escortTargetChar.GetCurrentHealth());
+                            escortHealth = Mathf.Max(1, (int)escortTargetChar.GetCurrentHealth());
                         }
                     }
                 }
-                WebServerModule.instance.Request(new EscortBattleClear((int)this._resultType, num, new WebRequestBasic.RequestCompleteDelegate(this.PlayResultReward)));
+                WebServerModule.instance.Request(new EscortBattleClear((int)this._resultType, escortHealth, new WebRequestBasic.RequestCompleteDelegate(this.PlayResultReward)));
             }
             else if (BattlePlayManager.IsSpecialRuneMode())
             {
@@ -275,7 +275,7 @@ public class GameResultManager : MonoBehaviour
             RandomGoodsBasic randomGoodsBasic = new RandomGoodsBasic();
             randomGoodsBasic._code = 1;
             randomGoodsBasic._count = 1;
-            randomGoodsBasic._type = 5;
+            randomGoodsBasic._type = (int)ElementType.ET_RANDOM_BOX;
             _data._resultBoxList.Add(randomGoodsBasic);
         }
         else if (BattlePlayManager.IsTerritorialExpansion())
@@ -290,8 +290,8 @@ public class GameResultManager : MonoBehaviour
             float escortRewardGoldValue = EscortBattleInfoData.Info._rewardGoldValue;
             float escortRewardGoldConstant = EscortBattleInfoData.Info._rewardGoldConstant;
             float createValue = EscortBattleManager.GetCreateValue();
-            float d = BattlePlayManager.GetEscortBattlePointBasic()._rewardMultiply;
-            _data._resultGold = (int)(escortRewardGoldValue * Mathf.Pow(createValue, escortRewardGoldConstant) * d);
+            float rewardMultiply = BattlePlayManager.GetEscortBattlePointBasic()._rewardMultiply;
+            _data._resultGold = (int)(escortRewardGoldValue * Mathf.Pow(createValue, escortRewardGoldConstant) * rewardMultiply);
         }
         else if (BattlePlayManager.IsCampaignSeason1BattleMode())
         {
@@ -417,22 +417,22 @@ public class GameResultManager : MonoBehaviour
         // This is read from BattlePlayManager, not from the _ownerTeamDieCount sent to the server;
         // missions use this value.
         int ownerDieCount = BattlePlayManager.GetOwnerDieCount();
-        // num is how many characters the other side lost; it counts toward campaign missions on
+        // enemyDiedCount is how many characters the other side lost; it counts toward campaign missions on
         // both wins and losses.
-        int num = 0;
+        int enemyDiedCount = 0;
         GameResultRewardData gameResultRewardData = new GameResultRewardData();
-        bool flag = false;
+        bool isWin = false;
         if (this._resultType == ResultType.RESULT_BLUE_WIN)
         {
             if (BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_BLUE)
             {
-                flag = true;
-                num = BattlePlayManager.GetDiedChar(TeamType.TEAM_RED);
+                isWin = true;
+                enemyDiedCount = BattlePlayManager.GetDiedChar(TeamType.TEAM_RED);
                 this.WinReward(gameResultRewardData);
             }
             else
             {
-                num = BattlePlayManager.GetDiedChar(TeamType.TEAM_BLUE);
+                enemyDiedCount = BattlePlayManager.GetDiedChar(TeamType.TEAM_BLUE);
                 this.LoseReward(gameResultRewardData);
             }
         }
@@ -440,23 +440,23 @@ public class GameResultManager : MonoBehaviour
         {
             if (BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_RED)
             {
-                flag = true;
-                num = BattlePlayManager.GetDiedChar(TeamType.TEAM_BLUE);
+                isWin = true;
+                enemyDiedCount = BattlePlayManager.GetDiedChar(TeamType.TEAM_BLUE);
                 this.WinReward(gameResultRewardData);
             }
             else
             {
-                num = BattlePlayManager.GetDiedChar(TeamType.TEAM_RED);
+                enemyDiedCount = BattlePlayManager.GetDiedChar(TeamType.TEAM_RED);
                 this.LoseReward(gameResultRewardData);
             }
         }
         else if (this._resultType == ResultType.RESULT_GAME_END)
         {
-            flag = true;
+            isWin = true;
             this.GameEndReward(gameResultRewardData);
         }
         // The no-losses mission counts only for a win where none of the owner's characters died.
-        if (flag && ownerDieCount == 0)
+        if (isWin && ownerDieCount == 0)
         {
             MissionManager.CompleteMission(51, 0, 1);
         }
@@ -467,51 +467,51 @@ public class GameResultManager : MonoBehaviour
         {
             MissionManager.CompleteMission(34, battleCharTypeList[i], 1);
         }
-        ResultData resultData = new ResultData(flag, this._allTurnCount, ownerDieCount, this._resultStar);
+        ResultData resultData = new ResultData(isWin, this._allTurnCount, ownerDieCount, this._resultStar);
         if (BattlePlayManager.IsArenaBattleMode())
         {
-            resultData.AddReward(new GameRewardItem(22, ArenaManager.GetIncreaseRating(), 0, LocalTextData.GetLocalText(1406)));
+            resultData.AddReward(new GameRewardItem((int)ElementType.ET_EX_ARENA_TIER, ArenaManager.GetIncreaseRating(), 0, LocalTextData.GetLocalText(1406)));
         }
         if (BattlePlayManager.IsDuelBattlePlayMode())
         {
-            resultData.AddReward(new GameRewardItem(23, DuelModeManager.GetIncreaseRating(), 0, LocalTextData.GetLocalText(1406)));
+            resultData.AddReward(new GameRewardItem((int)ElementType.ET_EX_DUEL_TIER, DuelModeManager.GetIncreaseRating(), 0, LocalTextData.GetLocalText(1406)));
         }
         // Guild-war rewards are added only when blue wins, not by the owner's team.
         if (BattlePlayManager.IsGuildWar() && this._resultType == ResultType.RESULT_BLUE_WIN)
         {
-            resultData.AddReward(new GameRewardItem(25, gameResultRewardData._resultGuildExp, 0, LocalTextData.GetLocalText(2994)));
-            resultData.AddReward(new GameRewardItem(26, gameResultRewardData._resultBattlePoint, 0, LocalTextData.GetLocalText(3065)));
+            resultData.AddReward(new GameRewardItem((int)ElementType.ET_EX_GUILD_EXP, gameResultRewardData._resultGuildExp, 0, LocalTextData.GetLocalText(2994)));
+            resultData.AddReward(new GameRewardItem((int)ElementType.ET_EX_GUILD_BATTLE_POINT, gameResultRewardData._resultBattlePoint, 0, LocalTextData.GetLocalText(3065)));
         }
         if (BattlePlayManager.IsDevilCastleMode())
         {
-            resultData.AddReward(new GameRewardItem(24, 0, 0, LocalTextData.GetLocalText(3135)));
+            resultData.AddReward(new GameRewardItem((int)ElementType.ET_EX_DEVIL_CASTLE_SCORE, 0, 0, LocalTextData.GetLocalText(3135)));
         }
         // A looting count of 0 adds no line.
         if (BattlePlayManager.IsTerritorialExpansion() && gameResultRewardData._resultLootingCount > 0)
         {
-            resultData.AddReward(new GameRewardItem(6, gameResultRewardData._resultLootingCount, TerritorialData.GetBasicList()._rewardResourceCode, LocalTextData.GetLocalText(2649)));
+            resultData.AddReward(new GameRewardItem((int)ElementType.ET_RESOURCES, gameResultRewardData._resultLootingCount, TerritorialData.GetBasicList()._rewardResourceCode, LocalTextData.GetLocalText(2649)));
         }
         if (BattlePlayManager.IsNewStarDuelPlayMode())
         {
-            resultData.AddReward(new GameRewardItem(28, NewStarDuelManager.GetIncreaseRating(), 0, LocalTextData.GetLocalText(1406)));
+            resultData.AddReward(new GameRewardItem((int)ElementType.ET_EX_NEW_STAR_DUEL_TIER, NewStarDuelManager.GetIncreaseRating(), 0, LocalTextData.GetLocalText(1406)));
         }
         if (gameResultRewardData._resultExp > 0U)
         {
-            resultData.AddReward(new GameRewardItem(15, (int)gameResultRewardData._resultExp, 0, LocalTextData.GetLocalText(1620)));
+            resultData.AddReward(new GameRewardItem((int)ElementType.ET_EXP, (int)gameResultRewardData._resultExp, 0, LocalTextData.GetLocalText(1620)));
         }
         // Arena uses a different text label for gold, honor and jewelry lines.
         int index = BattlePlayManager.IsArenaBattleMode() ? 1876 : 1624;
         if (gameResultRewardData._resultGold > 0)
         {
-            resultData.AddReward(new GameRewardItem(7, gameResultRewardData._resultGold, 0, LocalTextData.GetLocalText(index)));
+            resultData.AddReward(new GameRewardItem((int)ElementType.ET_GOLD, gameResultRewardData._resultGold, 0, LocalTextData.GetLocalText(index)));
         }
         if (gameResultRewardData._resultHonorPoint > 0)
         {
-            resultData.AddReward(new GameRewardItem(13, gameResultRewardData._resultHonorPoint, 0, LocalTextData.GetLocalText(index)));
+            resultData.AddReward(new GameRewardItem((int)ElementType.ET_HONORPOINT, gameResultRewardData._resultHonorPoint, 0, LocalTextData.GetLocalText(index)));
         }
         if (gameResultRewardData._resultJewelry > 0)
         {
-            resultData.AddReward(new GameRewardItem(8, gameResultRewardData._resultJewelry, 0, LocalTextData.GetLocalText(index)));
+            resultData.AddReward(new GameRewardItem((int)ElementType.ET_JEWELRY, gameResultRewardData._resultJewelry, 0, LocalTextData.GetLocalText(index)));
         }
         // This expects _resultBoxList to be non-null whenever it is read.
         if (gameResultRewardData._resultBoxList.Count > 0)
@@ -522,7 +522,7 @@ public class GameResultManager : MonoBehaviour
             {
                 // Only type 5 entries with a known box code are shown here; others are skipped.
                 // Arena tournament adds all entries later, with counts.
-                if (gameResultRewardData._resultBoxList[j]._type == 5)
+                if (gameResultRewardData._resultBoxList[j]._type == (int)ElementType.ET_RANDOM_BOX)
                 {
                     RandomBoxBasic randomBoxBasic = RandomBoxData.GetRandomBoxBasic(gameResultRewardData._resultBoxList[j]._code);
                     if (randomBoxBasic != null)
@@ -539,12 +539,12 @@ public class GameResultManager : MonoBehaviour
             // always shows it.
             if (WorldBossManager.BattleClearMsgType == WorldBossBattleClearMsgType.WBBCMT_NONE)
             {
-                resultData.AddReward(new GameRewardItem(27, 0, 0, LocalTextData.GetLocalText(2762)));
+                resultData.AddReward(new GameRewardItem((int)ElementType.ET_EX_WORLD_BOSS_POINT, 0, 0, LocalTextData.GetLocalText(2762)));
             }
         }
         else if (BattlePlayManager.IsWorldBossTrainingMode())
         {
-            resultData.AddReward(new GameRewardItem(27, 0, 0, LocalTextData.GetLocalText(2762)));
+            resultData.AddReward(new GameRewardItem((int)ElementType.ET_EX_WORLD_BOSS_POINT, 0, 0, LocalTextData.GetLocalText(2762)));
         }
         // Sent before the record and mission updates below, so the result screen gets the rewards
         // before those updates run.
@@ -560,14 +560,14 @@ public class GameResultManager : MonoBehaviour
         }
         else if (BattlePlayManager.IsCampaignBattleModeAllSeason())
         {
-            if (num > 0)
+            if (enemyDiedCount > 0)
             {
-                MissionManager.CompleteMission(20, 0, num);
+                MissionManager.CompleteMission(20, 0, enemyDiedCount);
             }
         }
         else if (BattlePlayManager.IsSpecialRuneMode())
         {
-            if (flag)
+            if (isWin)
             {
                 MissionManager.CompleteMission(37, 0, 1);
                 MissionManager.CompleteMission(38, BattlePlayManager.GetSpecialModeBattleBasic()._index, 1);
@@ -575,7 +575,7 @@ public class GameResultManager : MonoBehaviour
         }
         else if (BattlePlayManager.IsSpecialGrowthMode())
         {
-            if (flag)
+            if (isWin)
             {
                 MissionManager.CompleteMission(39, 0, 1);
                 MissionManager.CompleteMission(40, BattlePlayManager.GetSpecialModeBattleBasic()._index, 1);
@@ -583,13 +583,13 @@ public class GameResultManager : MonoBehaviour
         }
         else if (BattlePlayManager.IsArenaTournamentMode())
         {
-            int num2 = ArenaTournamentManager.ArenaTournamentInfo.WinCount;
-            string empty = string.Empty;
+            int titleWinCount = ArenaTournamentManager.ArenaTournamentInfo.WinCount;
+            string titleText = string.Empty;
             // At or one below the max win count, the title uses the stored win count as is; for
             // example with max 8, win counts 7 and up take this branch.
-            if (num2 >= ArenaTournamentData.GetMaxWinCount() - 1)
+            if (titleWinCount >= ArenaTournamentData.GetMaxWinCount() - 1)
             {
-                empty = LocalTextData.GetLocalText(1941).Replace("@", ArenaTournamentData.GetResultTitleByWinCount(ArenaTournamentManager.ArenaTournamentInfo.WinCount));
+                titleText = LocalTextData.GetLocalText(1941).Replace("@", ArenaTournamentData.GetResultTitleByWinCount(ArenaTournamentManager.ArenaTournamentInfo.WinCount));
             }
             else
             {
@@ -598,15 +598,15 @@ public class GameResultManager : MonoBehaviour
                     // On a win below the cap, the stored count appears to already include this
                     // win, so one is taken off to title the round just played; this is inferred
                     // from the adjustment, not shown.
-                    num2--;
+                    titleWinCount--;
                 }
-                empty = LocalTextData.GetLocalText(1914).Replace("@", ArenaTournamentData.GetResultTitleByWinCount(num2));
+                titleText = LocalTextData.GetLocalText(1914).Replace("@", ArenaTournamentData.GetResultTitleByWinCount(titleWinCount));
             }
             int k = 0;
             int count2 = gameResultRewardData._resultBoxList.Count;
             while (k < count2)
             {
-                resultData.AddReward(new GameRewardItem(gameResultRewardData._resultBoxList[k]._type, gameResultRewardData._resultBoxList[k]._count, gameResultRewardData._resultBoxList[k]._code, empty));
+                resultData.AddReward(new GameRewardItem(gameResultRewardData._resultBoxList[k]._type, gameResultRewardData._resultBoxList[k]._count, gameResultRewardData._resultBoxList[k]._code, titleText));
                 k++;
             }
         }
@@ -655,12 +655,12 @@ public class GameResultManager : MonoBehaviour
     private void ArenaEnemyGiveUpResultReward()
     {
         GameResultRewardData gameResultRewardData = new GameResultRewardData();
-        bool flag = false;
+        bool isWin = false;
         if (this._resultType == ResultType.RESULT_BLUE_WIN)
         {
             if (BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_BLUE)
             {
-                flag = true;
+                isWin = true;
                 this.WinReward(gameResultRewardData);
             }
             else
@@ -672,7 +672,7 @@ public class GameResultManager : MonoBehaviour
         {
             if (BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_RED)
             {
-                flag = true;
+                isWin = true;
                 this.WinReward(gameResultRewardData);
             }
             else
@@ -680,21 +680,21 @@ public class GameResultManager : MonoBehaviour
                 this.LoseReward(gameResultRewardData);
             }
         }
-        ResultData resultData = new ResultData(flag, 0, 0, 0);
+        ResultData resultData = new ResultData(isWin, 0, 0, 0);
         if (BattlePlayManager.IsArenaBattleMode())
         {
-            resultData.AddReward(new GameRewardItem(22, ArenaManager.GetIncreaseRating(), 0, LocalTextData.GetLocalText(1406)));
+            resultData.AddReward(new GameRewardItem((int)ElementType.ET_EX_ARENA_TIER, ArenaManager.GetIncreaseRating(), 0, LocalTextData.GetLocalText(1406)));
             if (gameResultRewardData._resultGold > 0)
             {
-                resultData.AddReward(new GameRewardItem(7, gameResultRewardData._resultGold, 0, LocalTextData.GetLocalText(1876)));
+                resultData.AddReward(new GameRewardItem((int)ElementType.ET_GOLD, gameResultRewardData._resultGold, 0, LocalTextData.GetLocalText(1876)));
             }
             if (gameResultRewardData._resultHonorPoint > 0)
             {
-                resultData.AddReward(new GameRewardItem(13, gameResultRewardData._resultHonorPoint, 0, LocalTextData.GetLocalText(1876)));
+                resultData.AddReward(new GameRewardItem((int)ElementType.ET_HONORPOINT, gameResultRewardData._resultHonorPoint, 0, LocalTextData.GetLocalText(1876)));
             }
             if (gameResultRewardData._resultJewelry > 0)
             {
-                resultData.AddReward(new GameRewardItem(8, gameResultRewardData._resultJewelry, 0, LocalTextData.GetLocalText(1876)));
+                resultData.AddReward(new GameRewardItem((int)ElementType.ET_JEWELRY, gameResultRewardData._resultJewelry, 0, LocalTextData.GetLocalText(1876)));
             }
             if (gameResultRewardData._resultBoxList.Count > 0)
             {
@@ -702,7 +702,7 @@ public class GameResultManager : MonoBehaviour
                 int count = gameResultRewardData._resultBoxList.Count;
                 while (i < count)
                 {
-                    if (gameResultRewardData._resultBoxList[i]._type == 5)
+                    if (gameResultRewardData._resultBoxList[i]._type == (int)ElementType.ET_RANDOM_BOX)
                     {
                         RandomBoxBasic randomBoxBasic = RandomBoxData.GetRandomBoxBasic(gameResultRewardData._resultBoxList[i]._code);
                         if (randomBoxBasic != null)
@@ -716,25 +716,25 @@ public class GameResultManager : MonoBehaviour
         }
         else if (BattlePlayManager.IsArenaTournamentMode())
         {
-            int num = ArenaTournamentManager.ArenaTournamentInfo.WinCount;
-            string empty = string.Empty;
-            if (num >= ArenaTournamentData.GetMaxWinCount() - 1)
+            int titleWinCount = ArenaTournamentManager.ArenaTournamentInfo.WinCount;
+            string titleText = string.Empty;
+            if (titleWinCount >= ArenaTournamentData.GetMaxWinCount() - 1)
             {
-                empty = LocalTextData.GetLocalText(1941).Replace("@", ArenaTournamentData.GetResultTitleByWinCount(ArenaTournamentManager.ArenaTournamentInfo.WinCount));
+                titleText = LocalTextData.GetLocalText(1941).Replace("@", ArenaTournamentData.GetResultTitleByWinCount(ArenaTournamentManager.ArenaTournamentInfo.WinCount));
             }
             else
             {
                 if ((BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_BLUE && this._resultType == ResultType.RESULT_BLUE_WIN) || (BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_RED && this._resultType == ResultType.RESULT_RED_WIN))
                 {
-                    num--;
+                    titleWinCount--;
                 }
-                empty = LocalTextData.GetLocalText(1914).Replace("@", ArenaTournamentData.GetResultTitleByWinCount(num));
+                titleText = LocalTextData.GetLocalText(1914).Replace("@", ArenaTournamentData.GetResultTitleByWinCount(titleWinCount));
             }
             int j = 0;
             int count2 = gameResultRewardData._resultBoxList.Count;
             while (j < count2)
             {
-                resultData.AddReward(new GameRewardItem(gameResultRewardData._resultBoxList[j]._type, gameResultRewardData._resultBoxList[j]._count, gameResultRewardData._resultBoxList[j]._code, empty));
+                resultData.AddReward(new GameRewardItem(gameResultRewardData._resultBoxList[j]._type, gameResultRewardData._resultBoxList[j]._count, gameResultRewardData._resultBoxList[j]._code, titleText));
                 j++;
             }
         }
