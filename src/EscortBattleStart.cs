@@ -48,51 +48,51 @@ public class EscortBattleStart : WebRequestBasic
 			_friendDummyCode = 0u;
 		}
 		BugCheckManager.InitLastSendCharDeck((BattleModeType)BattlePlayManager.GetBattleModeType());
-		int num = 0;
-		int num2 = 0;
+		int i = 0;
+		int sentCount = 0;
 		int count = _battleCharDataList.Count;
-		JSONObject jSONObject = new JSONObject();
+		JSONObject jsonDeckList = new JSONObject();
 		// Every entry is recorded for the bug check, including null entries. Only non-escort
 		// characters are serialized.
-		for (num = 0; num < count; num++)
+		for (i = 0; i < count; i++)
 		{
-			BattleCharData battleCharData = _battleCharDataList[num];
+			BattleCharData battleCharData = _battleCharDataList[i];
 			BugCheckManager.AddLastSendCharData(battleCharData);
 			if (battleCharData != null && battleCharData.GetChar() != null && !battleCharData.IsBattleCharByEscort())
 			{
-				JSONObject jSONObject2 = new JSONObject();
-				jSONObject2.AddField("index", battleCharData.GetBattleInvenIndex().ToString());
-				jSONObject2.AddField("position", battleCharData.GetGridIndex().ToString());
-				jSONObject2.AddField("sequence", battleCharData.GetSequence().ToString());
-				// Keys run from 0 to num2-1 with no gaps, even when entries are skipped.
+				JSONObject jsonChar = new JSONObject();
+				jsonChar.AddField("index", battleCharData.GetBattleInvenIndex().ToString());
+				jsonChar.AddField("position", battleCharData.GetGridIndex().ToString());
+				jsonChar.AddField("sequence", battleCharData.GetSequence().ToString());
+				// Keys run from 0 to sentCount-1 with no gaps, even when entries are skipped.
 				// list_count tells the server how many there are.
-				jSONObject.AddField(num2++.ToString(), jSONObject2);
+				jsonDeckList.AddField(sentCount++.ToString(), jsonChar);
 			}
 		}
-		jSONObject.AddField("list_count", num2.ToString());
-		_requestJson.AddField("deck_list", jSONObject);
+		jsonDeckList.AddField("list_count", sentCount.ToString());
+		_requestJson.AddField("deck_list", jsonDeckList);
 		// -1 is sent when the deck contains no escort character. Only the first escort character
 		// found is used.
-		int num3 = -1;
-		int num4 = -1;
-		for (num = 0; num < count; num++)
+		int escortPosition = -1;
+		int escortSequence = -1;
+		for (i = 0; i < count; i++)
 		{
-			BattleCharData battleCharData2 = _battleCharDataList[num];
-			if (battleCharData2 != null && battleCharData2.GetChar() != null && battleCharData2.IsBattleCharByEscort())
+			BattleCharData escortCharData = _battleCharDataList[i];
+			if (escortCharData != null && escortCharData.GetChar() != null && escortCharData.IsBattleCharByEscort())
 			{
-				num3 = battleCharData2.GetGridIndex();
-				num4 = battleCharData2.GetSequence();
+				escortPosition = escortCharData.GetGridIndex();
+				escortSequence = escortCharData.GetSequence();
 				break;
 			}
 		}
-		_requestJson.AddField("escort_position", num3.ToString());
-		_requestJson.AddField("escort_sequence", num4.ToString());
+		_requestJson.AddField("escort_position", escortPosition.ToString());
+		_requestJson.AddField("escort_sequence", escortSequence.ToString());
 	}
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 			// The dummy is checked before the table index. Only one of the two can be non-zero,
@@ -130,7 +130,7 @@ public class EscortBattleStart : WebRequestBasic
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(392)));
 			}
-			return num;
+			return result;
 		// Result 6 drops this friend from the local list and tells the ready screen that the
 		// friend deck is gone.
 		case 6:
@@ -140,25 +140,25 @@ public class EscortBattleStart : WebRequestBasic
 			}
 			FriendManager.DeleteFriendList(_friendTableIndex);
 			_objectBattleReadyExtend.SendMessage("BattleStartFriendDeckOut");
-			return num;
+			return result;
 		case 5:
 			if (FindObjectManager.instance != null)
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1045)));
 			}
-			return num;
+			return result;
 		case 3:
 			if (FindObjectManager.instance != null)
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(21)));
 			}
-			return num;
+			return result;
 		case 4:
 			if (FindObjectManager.instance != null)
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1491)));
 			}
-			return num;
+			return result;
 		// Result 7 refreshes the friend's leader data from the response. This whole block runs
 		// only when FindObjectManager exists.
 		case 7:
@@ -166,16 +166,16 @@ public class EscortBattleStart : WebRequestBasic
 			if (FindObjectManager.instance != null)
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(441)));
-				FriendDataBasic myFriendByIndex2 = FriendManager.GetMyFriendByIndex(_friendTableIndex);
-				if (myFriendByIndex2 != null)
+				FriendDataBasic myFriend = FriendManager.GetMyFriendByIndex(_friendTableIndex);
+				if (myFriend != null)
 				{
-					myFriendByIndex2.GetPlayerInfoData().SetPlayerLeaderChar(new SimpleBattleData(int.Parse(GetJsonToString(_json, "leader_code")), short.Parse(GetJsonToString(_json, "leader_level")), int.Parse(GetJsonToString(_json, "leader_skill_level")), int.Parse(GetJsonToString(_json, "leader_slot_1")), int.Parse(GetJsonToString(_json, "leader_slot_2")), 0, 0, int.Parse(GetJsonToString(_json, "leader_costume_code")), int.Parse(GetJsonToString(_json, "soul_item_slot1")), int.Parse(GetJsonToString(_json, "soul_item_slot2")), int.Parse(GetJsonToString(_json, "soul_item_slot3")), false, uint.Parse(GetJsonToString(_json, "leader_inven_index")), int.Parse(GetJsonToString(_json, "leader_frame_code"))));
+					myFriend.GetPlayerInfoData().SetPlayerLeaderChar(new SimpleBattleData(int.Parse(GetJsonToString(_json, "leader_code")), short.Parse(GetJsonToString(_json, "leader_level")), int.Parse(GetJsonToString(_json, "leader_skill_level")), int.Parse(GetJsonToString(_json, "leader_slot_1")), int.Parse(GetJsonToString(_json, "leader_slot_2")), 0, 0, int.Parse(GetJsonToString(_json, "leader_costume_code")), int.Parse(GetJsonToString(_json, "soul_item_slot1")), int.Parse(GetJsonToString(_json, "soul_item_slot2")), int.Parse(GetJsonToString(_json, "soul_item_slot3")), false, uint.Parse(GetJsonToString(_json, "leader_inven_index")), int.Parse(GetJsonToString(_json, "leader_frame_code"))));
 				}
 				_objectBattleReadyExtend.SendMessage("BattleStartFriendDeckOut");
 			}
-			return num;
+			return result;
 		}
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }
