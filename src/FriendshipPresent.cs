@@ -19,65 +19,65 @@ public class FriendshipPresent : WebRequestBasic
 		: base("friendshipPresent", _onDelegate)
 	{
 		_allFriendPresent = _all;
-		JSONObject jSONObject = new JSONObject();
+		JSONObject jsonFriendList = new JSONObject();
 		for (int i = 0; i < _list.Count; i++)
 		{
 			// The list keeps inventory indexes; each reply row is matched back to it by the same
 			// index.
 			_friendIndexList.Add(_list[i].GetIndex());
-			JSONObject jSONObject2 = new JSONObject();
-			jSONObject2.AddField("inven_index", _list[i].GetIndex().ToString());
+			JSONObject jsonFriend = new JSONObject();
+			jsonFriend.AddField("inven_index", _list[i].GetIndex().ToString());
 			// GetPlayerInfoData must be non-null for every listed friend, or building the request
 			// fails.
-			jSONObject2.AddField("friend_index", _list[i].GetPlayerInfoData().GetUserIndex().ToString());
-			jSONObject.AddField(i.ToString(), jSONObject2);
+			jsonFriend.AddField("friend_index", _list[i].GetPlayerInfoData().GetUserIndex().ToString());
+			jsonFriendList.AddField(i.ToString(), jsonFriend);
 		}
 		// list_count is sent next to the keys 0..n-1 so the server knows how many entries to read.
-		jSONObject.AddField("list_count", _list.Count.ToString());
-		_requestJson.AddField("friend_list", jSONObject);
+		jsonFriendList.AddField("list_count", _list.Count.ToString());
+		_requestJson.AddField("friend_list", jsonFriendList);
 	}
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		if (num != 0)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		if (result != 0)
 		{
-			return RequestComplete(num);
+			return RequestComplete(result);
 		}
-		int num2 = 0;
-		int num3 = 0;
-		int num4 = 0;
-		for (num2 = 0; num2 < _json.Count; num2++)
+		int i = 0;
+		int j = 0;
+		int friendCount = 0;
+		for (i = 0; i < _json.Count; i++)
 		{
-			JSONObject jSONObject = _json[num2];
-			if (jSONObject.GetField("inven_index") == null)
+			JSONObject jsonRow = _json[i];
+			if (jsonRow.GetField("inven_index") == null)
 			{
 				continue;
 			}
-			num3 = 0;
-			for (num4 = _friendIndexList.Count; num3 < num4; num3++)
+			j = 0;
+			for (friendCount = _friendIndexList.Count; j < friendCount; j++)
 			{
-				if (_friendIndexList[num3] == uint.Parse(GetJsonToString(jSONObject, "inven_index")))
+				if (_friendIndexList[j] == uint.Parse(GetJsonToString(jsonRow, "inven_index")))
 				{
-					int num5 = int.Parse(GetJsonToString(jSONObject, "state"));
+					int state = int.Parse(GetJsonToString(jsonRow, "state"));
 					// State 1 removes the friend locally; state 2 only shows a message.
-					if (num5 == 1)
+					if (state == 1)
 					{
-						FriendManager.DeleteFriendList(_friendIndexList[num3]);
+						FriendManager.DeleteFriendList(_friendIndexList[j]);
 					}
 					// Every friend returned in the reply is dropped from the pending list,
 					// whatever its state, so it gets no gift timer reset or mission credit.
-					_friendIndexList.Remove(_friendIndexList[num3]);
+					_friendIndexList.Remove(_friendIndexList[j]);
 					if (!_allFriendPresent)
 					{
-						if (num5 == 1)
+						if (state == 1)
 						{
 							if (FindObjectManager.instance != null)
 							{
 								FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1046), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 							}
 						}
-						else if (num5 == 2 && FindObjectManager.instance != null)
+						else if (state == 2 && FindObjectManager.instance != null)
 						{
 							FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1109), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 						}
@@ -92,21 +92,21 @@ public class FriendshipPresent : WebRequestBasic
 		// reset and mission 19 gains 3.
 		if (_friendIndexList.Count > 0)
 		{
-			num2 = 0;
-			for (num4 = _friendIndexList.Count; num2 < num4; num2++)
+			i = 0;
+			for (friendCount = _friendIndexList.Count; i < friendCount; i++)
 			{
-				FriendDataBasic myFriendByIndex = FriendManager.GetMyFriendByIndex(_friendIndexList[num2]);
+				FriendDataBasic myFriendByIndex = FriendManager.GetMyFriendByIndex(_friendIndexList[i]);
 				if (myFriendByIndex != null)
 				{
 					myFriendByIndex.InitGiftSeconds();
 				}
 				else
 				{
-					Debug.LogWarning("FriendshipPresent Complete _friendIndexList Index Basic null - " + _friendIndexList[num2]);
+					Debug.LogWarning("FriendshipPresent Complete _friendIndexList Index Basic null - " + _friendIndexList[i]);
 				}
 			}
 			MissionManager.CompleteMission(19, 0, _friendIndexList.Count);
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }
