@@ -321,10 +321,10 @@ public static class ArenaTournamentManager
 		{
 			return false;
 		}
-		int num = ArenaTournamentData.GetMaxCheerGroupCount() + ArenaTournamentData.GetMaxCheerFinalCount();
+		int maxCheerCount = ArenaTournamentData.GetMaxCheerGroupCount() + ArenaTournamentData.GetMaxCheerFinalCount();
 		// Cheering stays possible while group picks plus the champion pick, when set, fall short
 		// of the group and final maximums together. An owner index of 0 means no champion pick.
-		if (num > _cheerInfoTable.Count + ((ChampionCheerTargetOwnerIndex == 0) ? 0 : 1))
+		if (maxCheerCount > _cheerInfoTable.Count + ((ChampionCheerTargetOwnerIndex == 0) ? 0 : 1))
 		{
 			return true;
 		}
@@ -346,10 +346,10 @@ public static class ArenaTournamentManager
 				// before step 3. Outside the open week no timing check is made.
 				if (EntryWeekEndRemainSeconds < 0)
 				{
-					ArenaTournamentStepBasic sB = ArenaTournamentData.GetArenaTournamentStepBasicByStep(2);
-					ArenaTournamentStepBasic sB2 = ArenaTournamentData.GetArenaTournamentStepBasicByStep(3);
-					int num = sB._minute * 60 + sB2._minute * 60;
-					if (UnityEngine.Mathf.Abs(EntryWeekEndRemainSeconds) < num)
+					ArenaTournamentStepBasic step2Basic = ArenaTournamentData.GetArenaTournamentStepBasicByStep(2);
+					ArenaTournamentStepBasic step3Basic = ArenaTournamentData.GetArenaTournamentStepBasicByStep(3);
+					int lockSeconds = step2Basic._minute * 60 + step3Basic._minute * 60;
+					if (UnityEngine.Mathf.Abs(EntryWeekEndRemainSeconds) < lockSeconds)
 					{
 						return false;
 					}
@@ -360,8 +360,8 @@ public static class ArenaTournamentManager
 				return false;
 			}
 		}
-		int num2 = ArenaTournamentData.GetMaxCheerGroupCount() + ArenaTournamentData.GetMaxCheerFinalCount();
-		if (num2 > _cheerInfoTable.Count + ((ChampionCheerTargetOwnerIndex == 0) ? 0 : 1))
+		int maxCheerCount = ArenaTournamentData.GetMaxCheerGroupCount() + ArenaTournamentData.GetMaxCheerFinalCount();
+		if (maxCheerCount > _cheerInfoTable.Count + ((ChampionCheerTargetOwnerIndex == 0) ? 0 : 1))
 		{
 			return false;
 		}
@@ -392,11 +392,11 @@ public static class ArenaTournamentManager
 		{
 			return false;
 		}
-		int num = (int)_arenaTournamentInfo.GetCurrentStep();
+		int currentStep = (int)_arenaTournamentInfo.GetCurrentStep();
 		// Each win moves the player two steps ahead, so a match is ready only at step 2 plus twice
 		// the win count: 0 wins gives step 2, 2 wins gives step 6.
-		int num2 = 1 + _arenaTournamentInfo.WinCount * 2 + 1;
-		if (num != num2)
+		int readyStep = 1 + _arenaTournamentInfo.WinCount * 2 + 1;
+		if (currentStep != readyStep)
 		{
 			return false;
 		}
@@ -570,13 +570,13 @@ public class BackgroundBattleRepeatData
 		_refundCount = _count;
 		// Refund goods type is 29, or 30 for mode 9, and the refund is added into the summed
 		// results like any other reward.
-		int num = 29;
-		if (_modeType == 9)
+		int refundType = (int)ElementType.ET_EX_REFUND_MOMENT;
+		if (_modeType == (int)BattleModeType.BATTLE_MODE_GROWTH_DUNGEON)
 		{
-			num = 30;
+			refundType = (int)ElementType.ET_EX_REFUND_GROWTH_DAILYWIN;
 		}
 		RandomGoodsBasic randomGoodsBasic = new RandomGoodsBasic();
-		randomGoodsBasic._type = num;
+		randomGoodsBasic._type = refundType;
 		randomGoodsBasic._count = _refundCount;
 		AddRepeatResult(randomGoodsBasic);
 	}
@@ -587,7 +587,7 @@ public class BackgroundBattleRepeatData
 		// for most types, or equip type times 100 plus star for equipment. Type 3, code 7 gives
 		// 30000030000000007. Rewards with equal keys are merged into one entry whose counts add
 		// up.
-		long num = (long)_reward._type * 10000000000000000L;
+		long rewardKey = (long)_reward._type * 10000000000000000L;
 		int _magicValue = 0;
 		int _magicValue2 = 0;
 		int _count = 0;
@@ -614,14 +614,14 @@ public class BackgroundBattleRepeatData
 			// Equipment keys leave out the item code, so items of the same equip type and star
 			// merge whatever their code; equip type must stay below 10^14 and star below 100 for
 			// keys to stay apart.
-			num += mainBasic._equipType * 100L;
-			num += mainBasic._star;
+			rewardKey += mainBasic._equipType * 100L;
+			rewardKey += mainBasic._star;
 			_count = _reward._count;
 			break;
 		}
 		case ElementType.ET_CHAR:
-			num += (long)_reward._type * 10000000000L;
-			num += (long)_reward._code;
+			rewardKey += (long)_reward._type * 10000000000L;
+			rewardKey += (long)_reward._code;
 			_count = 1;
 			break;
 		case ElementType.ET_CASH:
@@ -641,8 +641,8 @@ public class BackgroundBattleRepeatData
 		case ElementType.ET_MONSTER_HORN:
 		case ElementType.ET_EX_REFUND_MOMENT:
 		case ElementType.ET_EX_REFUND_GROWTH_DAILYWIN:
-			num += (long)_reward._type * 10000000000L;
-			num += (long)_reward._code;
+			rewardKey += (long)_reward._type * 10000000000L;
+			rewardKey += (long)_reward._code;
 			_count = _reward._count;
 			break;
 		// Types not listed keep only the type-times-10^16 part of the key with a count of zero, so
@@ -650,15 +650,15 @@ public class BackgroundBattleRepeatData
 		default:
 			break;
 		}
-		if (!_resultDictionary.ContainsKey(num))
+		if (!_resultDictionary.ContainsKey(rewardKey))
 		{
-			_resultDictionary.Add(num, new BattleRewardBasic(_reward._type, _reward._code, _count, _equipmentBasic, _magicValue, _magicValue2));
+			_resultDictionary.Add(rewardKey, new BattleRewardBasic(_reward._type, _reward._code, _count, _equipmentBasic, _magicValue, _magicValue2));
 		}
 		else
 		{
-			_resultDictionary[num]._count += _count;
-			_resultDictionary[num]._magicValue1 += _magicValue;
-			_resultDictionary[num]._magicValue2 += _magicValue2;
+			_resultDictionary[rewardKey]._count += _count;
+			_resultDictionary[rewardKey]._magicValue1 += _magicValue;
+			_resultDictionary[rewardKey]._magicValue2 += _magicValue2;
 		}
 	}
 
@@ -720,11 +720,11 @@ public class BackgroundBattleManager : UnityEngine.MonoBehaviour
 			// one for the whole game.
 			if (_instance == null)
 			{
-				UnityEngine.GameObject gameObject = new UnityEngine.GameObject();
-				if (gameObject != null)
+				UnityEngine.GameObject managerObject = new UnityEngine.GameObject();
+				if (managerObject != null)
 				{
-					gameObject.name = "_BackgroundBattleRepeatManager";
-					_instance = gameObject.AddComponent<BackgroundBattleManager>();
+					managerObject.name = "_BackgroundBattleRepeatManager";
+					_instance = managerObject.AddComponent<BackgroundBattleManager>();
 				}
 			}
 			return _instance;
