@@ -37,48 +37,48 @@ public class EquipmentUpgrade : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
 		EquipGrowthBasic equipGrowthBasic = _equipBasic.GetEquipGrowthBasic();
 		// The discounted gold cost, rounded to the nearest integer. For example, 1000 gold with a
 		// 0.8 sale factor gives 800.
-		int num2 = (equipGrowthBasic != null) ? (int)Math.Round((double)(equipGrowthBasic._growGoldValue * EventDateManager.GetEventEquipUpgradeSale())) : 0;
-		switch (num)
+		int goldCost = (equipGrowthBasic != null) ? (int)Math.Round((double)(equipGrowthBasic._growGoldValue * EventDateManager.GetEventEquipUpgradeSale())) : 0;
+		switch (result)
 		{
 		case 0:
 		{
-			uint num3 = Convert.ToUInt32(GetJsonToString(_json, "inven_index"));
-			int num4 = Convert.ToInt32(GetJsonToString(_json, "code"));
-			int num5 = Convert.ToInt32(GetJsonToString(_json, "slot_type"));
+			uint invenIndex = Convert.ToUInt32(GetJsonToString(_json, "inven_index"));
+			int equipCode = Convert.ToInt32(GetJsonToString(_json, "code"));
+			int slotType = Convert.ToInt32(GetJsonToString(_json, "slot_type"));
 			// The item code from the response is looked up before the slot update, because the
 			// mission value at line 191 comes from this entry.
-			EquipmentBasic equipmentByCode = EquipmentInfoData.GetEquipmentByCode(num4);
-			if (num5 == 0)
+			EquipmentBasic equipmentByCode = EquipmentInfoData.GetEquipmentByCode(equipCode);
+			if (slotType == 0)
 			{
-				EquipInvenBasic equipInvenByIndex = EquipInvenManager.GetEquipInvenByIndex(num3);
+				EquipInvenBasic equipInvenByIndex = EquipInvenManager.GetEquipInvenByIndex(invenIndex);
 				if (equipInvenByIndex != null)
 				{
-					equipInvenByIndex.SetCode(num4);
+					equipInvenByIndex.SetCode(equipCode);
 				}
 			}
 			else
 			{
-				CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(num3);
+				CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(invenIndex);
 				if (charInvenByIndex != null)
 				{
-					switch (num5)
+					switch (slotType)
 					{
 					case 1:
-						charInvenByIndex.SetSlot1(num4);
+						charInvenByIndex.SetSlot1(equipCode);
 						break;
 					case 2:
-						charInvenByIndex.SetSlot2(num4);
+						charInvenByIndex.SetSlot2(equipCode);
 						break;
 					}
 				}
 			}
 			if (equipGrowthBasic != null)
 			{
-				UserDataManager.UserData.AddGoldByClient(-num2);
+				UserDataManager.UserData.AddGoldByClient(-goldCost);
 			}
 			// A promote index of 0 means no promote item was used, so nothing is consumed.
 			if (_promoteIndex != 0)
@@ -94,47 +94,47 @@ public class EquipmentUpgrade : WebRequestBasic
 			GameUtil.WebEventIssueCheck();
 			break;
 		}
-		case 1:
+		case (int)EquipmentUpgradeResult.UPGRADE_ERROR:
 			if (FindObjectManager.instance != null)
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(21)));
 			}
 			_objectOwner.SendMessage("UpgradeError");
-			return num;
-		case 2:
+			return result;
+		case (int)EquipmentUpgradeResult.UPGRADE_MAX:
 			if (FindObjectManager.instance != null)
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1272)));
 			}
 			_objectOwner.SendMessage("UpgradeError");
-			return num;
+			return result;
 		// Result 3 still charges gold and consumes the promote item, as success does. It does not
 		// rewrite the item code, and it completes mission 46 instead of 47.
-		case 3:
+		case (int)EquipmentUpgradeResult.UPGRADE_FAIL:
 			if (equipGrowthBasic != null)
 			{
-				UserDataManager.UserData.AddGoldByClient(-num2);
+				UserDataManager.UserData.AddGoldByClient(-goldCost);
 			}
 			if (_promoteIndex != 0)
 			{
-				ItemInvenBasic itemInvenByIndex2 = ItemInvenManager.GetItemInvenByIndex(_promoteIndex);
-				if (itemInvenByIndex2 != null)
+				ItemInvenBasic promoteItemInven = ItemInvenManager.GetItemInvenByIndex(_promoteIndex);
+				if (promoteItemInven != null)
 				{
-					ItemInvenManager.AddInvenByClient(itemInvenByIndex2.GetCode(), 1, -1);
+					ItemInvenManager.AddInvenByClient(promoteItemInven.GetCode(), 1, -1);
 				}
 			}
 			MissionManager.CompleteMission(7);
 			MissionManager.CompleteMission(46);
 			break;
-		case 4:
+		case (int)EquipmentUpgradeResult.UPGRADE_NOT_PROMOTE:
 			if (FindObjectManager.instance != null)
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1611)));
 			}
 			_objectOwner.SendMessage("UpgradeError");
-			return num;
+			return result;
 		}
 		// Results 0 and 3 reach RequestComplete. Codes 1, 2 and 4 return before it.
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }
