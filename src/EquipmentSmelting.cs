@@ -30,41 +30,41 @@ public class EquipmentSmelting : WebRequestBasic
 	{
 		// The result code picks the branch below. Codes 1 and 2 show a message and return early,
 		// so RequestComplete is skipped for them.
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
 		SmeltingBasic smeltingBasicByIndex = EquipmentInfoData.GetSmeltingBasicByIndex(_equipmentBasic._mainBasic._smeltingIndex);
-		switch (num)
+		switch (result)
 		{
 		case 0:
 		// Result 3 is handled like success: the item code is rewritten and the cost is charged.
 		// Only the mission step and the fail_code read differ.
-		case 3:
+		case (int)EquipmentSmeltingResult.SMELTING_FAIL:
 		{
-			uint num3 = Convert.ToUInt32(GetJsonToString(_json, "inven_index"));
-			int num4 = Convert.ToInt32(GetJsonToString(_json, "code"));
-			int num5 = Convert.ToInt32(GetJsonToString(_json, "slot_type"));
+			uint invenIndex = Convert.ToUInt32(GetJsonToString(_json, "inven_index"));
+			int equipCode = Convert.ToInt32(GetJsonToString(_json, "code"));
+			int slotType = Convert.ToInt32(GetJsonToString(_json, "slot_type"));
 			int fail_code = 0;
 			// slot_type 0 means a loose inventory item. 1 and 2 are the two equipment slots of a
 			// character. Any other value updates nothing.
-			if (num5 == 0)
+			if (slotType == 0)
 			{
-				EquipInvenBasic equipInvenByIndex = EquipInvenManager.GetEquipInvenByIndex(num3);
+				EquipInvenBasic equipInvenByIndex = EquipInvenManager.GetEquipInvenByIndex(invenIndex);
 				if (equipInvenByIndex != null)
 				{
-					equipInvenByIndex.SetCode(num4);
+					equipInvenByIndex.SetCode(equipCode);
 				}
 			}
 			else
 			{
-				CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(num3);
+				CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(invenIndex);
 				if (charInvenByIndex != null)
 				{
-					switch (num5)
+					switch (slotType)
 					{
 					case 1:
-						charInvenByIndex.SetSlot1(num4);
+						charInvenByIndex.SetSlot1(equipCode);
 						break;
 					case 2:
-						charInvenByIndex.SetSlot2(num4);
+						charInvenByIndex.SetSlot2(equipCode);
 						break;
 					}
 				}
@@ -81,7 +81,7 @@ public class EquipmentSmelting : WebRequestBasic
 			}
 			// The mission only counts on result 0. On result 3, fail_code stays 0 unless the
 			// server sends one.
-			if (num == 0)
+			if (result == 0)
 			{
 				MissionManager.CompleteMission(67, 0);
 			}
@@ -94,21 +94,21 @@ public class EquipmentSmelting : WebRequestBasic
 			GameUtil.WebEventIssueCheck();
 			break;
 		}
-		case 1:
+		case (int)EquipmentSmeltingResult.NOT_ENOUGH_RESOURCE:
 			if (FindObjectManager.instance != null)
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(2675)));
 			}
 			_objectOwner.SendMessage("SmeltingError");
-			return num;
-		case 2:
+			return result;
+		case (int)EquipmentSmeltingResult.SMELTING_MAX:
 			if (FindObjectManager.instance != null)
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(2597)));
 			}
 			_objectOwner.SendMessage("SmeltingError");
-			return num;
+			return result;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }
