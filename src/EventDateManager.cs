@@ -147,12 +147,12 @@ public static class EventDateManager
 	public static int GetEventDungeonLowRemainSec(int _tabIndex)
 	{
 		// int.MaxValue is the "nothing found" marker and becomes 0 at the end.
-		int num = 2147483647;
+		int lowRemainSec = 2147483647;
 		int i = 0;
 		int count = EventDateManager._eventDateDataList.Count;
 		while (i < count)
 		{
-			if (EventDateManager._eventDateDataList[i].GetEventType() == 2)
+			if (EventDateManager._eventDateDataList[i].GetEventType() == (int)EventDateType.EDT_DUNGEON)
 			{
 				if (EventDateManager._eventDateDataList[i].IsLiveEvent())
 				{
@@ -161,9 +161,9 @@ public static class EventDateManager
 					{
 						if (battleBasicByTypeAndIndex._tabIndex == _tabIndex)
 						{
-							if (num > EventDateManager._eventDateDataList[i].GetEventRemainSec())
+							if (lowRemainSec > EventDateManager._eventDateDataList[i].GetEventRemainSec())
 							{
-								num = EventDateManager._eventDateDataList[i].GetEventRemainSec();
+								lowRemainSec = EventDateManager._eventDateDataList[i].GetEventRemainSec();
 							}
 						}
 					}
@@ -171,11 +171,11 @@ public static class EventDateManager
 			}
 			i++;
 		}
-		if (num == 2147483647)
+		if (lowRemainSec == 2147483647)
 		{
-			num = 0;
+			lowRemainSec = 0;
 		}
-		return num;
+		return lowRemainSec;
 	}
 
 	/// <summary>
@@ -200,11 +200,11 @@ public static class EventDateManager
 		}
 		for (int j = 0; j < count; j++)
 		{
-			if (EventDateManager._eventDateDataList[j].GetEventType() == 3)
+			if (EventDateManager._eventDateDataList[j].GetEventType() == (int)EventDateType.EDT_GAME_EVENT)
 			{
 				if (EventDateManager._eventDateDataList[j].IsLiveEvent())
 				{
-					if ((long)((ulong)EventDateManager._eventDateDataList[j].GetCode()) == (long)code)
+					if (EventDateManager._eventDateDataList[j].GetCode() == code)
 					{
 						result = true;
 					}
@@ -220,7 +220,7 @@ public static class EventDateManager
 		int count = EventDateManager._eventDateDataList.Count;
         int code = 0;
         List<EventDataBasic> eventDataBasicListByType = EventData.GetEventDataBasicListByType(5);
-        for (int i = 0, num = eventDataBasicListByType.Count; i < num; i++)
+        for (int i = 0, basicCount = eventDataBasicListByType.Count; i < basicCount; i++)
         {
             if (eventDataBasicListByType[i] != null)
             {
@@ -229,11 +229,11 @@ public static class EventDateManager
         }
         for (int j = 0; j < count; j++)
 		{
-			if (EventDateManager._eventDateDataList[j].GetEventType() == 3)
+			if (EventDateManager._eventDateDataList[j].GetEventType() == (int)EventDateType.EDT_GAME_EVENT)
 			{
 				if (EventDateManager._eventDateDataList[j].IsLiveEvent())
 				{
-					if ((long)((ulong)EventDateManager._eventDateDataList[j].GetCode()) == (long)code)
+					if (EventDateManager._eventDateDataList[j].GetCode() == code)
 					{
 						if (result > EventDateManager._eventDateDataList[j].GetEventRemainSec())
 						{
@@ -255,7 +255,7 @@ public static class EventDateManager
 	/// and 1 otherwise.
 	/// </summary>
 	public static float GetEventEquipUpgradeSale() {
-        int num = 2147483647;
+        int lowRemainSec = 2147483647;
         int count = EventDateManager._eventDateDataList.Count;
         float result = 1f;
 
@@ -263,7 +263,7 @@ public static class EventDateManager
         float value = 0f;
 
         List<EventDataBasic> eventDataBasicListByType = EventData.GetEventDataBasicListByType(6);
-        for (int i = 0, num2 = eventDataBasicListByType.Count; i < num2; i++) {
+        for (int i = 0, basicCount = eventDataBasicListByType.Count; i < basicCount; i++) {
             if (eventDataBasicListByType[i] != null) {
                 code = eventDataBasicListByType[i]._code;
                 value = eventDataBasicListByType[i]._magicValue1;
@@ -271,11 +271,11 @@ public static class EventDateManager
         }
 
         for (int j = 0; j < count; j++) {
-            if (EventDateManager._eventDateDataList[j].GetEventType() == 3) {
+            if (EventDateManager._eventDateDataList[j].GetEventType() == (int)EventDateType.EDT_GAME_EVENT) {
                 if (EventDateManager._eventDateDataList[j].IsLiveEvent()) {
-                    if ((long)((ulong)EventDateManager._eventDateDataList[j].GetCode()) == (long)code) {
-                        if (num > EventDateManager._eventDateDataList[j].GetEventRemainSec()) {
-                            num = EventDateManager._eventDateDataList[j].GetEventRemainSec();
+                    if (EventDateManager._eventDateDataList[j].GetCode() == code) {
+                        if (lowRemainSec > EventDateManager._eventDateDataList[j].GetEventRemainSec()) {
+                            lowRemainSec = EventDateManager._eventDateDataList[j].GetEventRemainSec();
                         }
                         result = value;
                     }
@@ -283,7 +283,7 @@ public static class EventDateManager
             }
         }
 
-        if (num == 2147483647) {
+        if (lowRemainSec == 2147483647) {
             result = 1f;
         }
         return result;
@@ -291,7 +291,7 @@ public static class EventDateManager
 
 	public static int GetEventCountByEventType(int _type, int _dataType = -1)
 	{
-		int num = 0;
+		int eventCount = 0;
 		int i = 0;
 		int count = EventDateManager._eventDateDataList.Count;
 		while (i < count)
@@ -304,7 +304,7 @@ public static class EventDateManager
 					// data, or with another data type, are skipped.
 					if (_dataType != -1)
 					{
-						if (EventDateManager._eventDateDataList[i].GetEventType() == 3)
+						if (EventDateManager._eventDateDataList[i].GetEventType() == (int)EventDateType.EDT_GAME_EVENT)
 						{
 							EventDataBasic eventDataBasicByCode = EventData.GetEventDataBasicByCode((int)EventDateManager._eventDateDataList[i].GetCode());
 							if (eventDataBasicByCode == null || eventDataBasicByCode._eventDataType != _dataType)
@@ -316,12 +316,12 @@ public static class EventDateManager
 							}
 						}
 					}
-					num++;
+					eventCount++;
 				}
 			}
 			i++;
 		}
-		return num;
+		return eventCount;
 	}
 
 	/// <summary>
@@ -329,29 +329,29 @@ public static class EventDateManager
 	/// </summary>
 	public static int GetEventLowIndexByDungeon()
 	{
-		int num = 2147483647;
+		int lowIndex = 2147483647;
 		int i = 0;
 		int count = EventDateManager._eventDateDataList.Count;
 		while (i < count)
 		{
-			if (EventDateManager._eventDateDataList[i].GetEventType() == 2)
+			if (EventDateManager._eventDateDataList[i].GetEventType() == (int)EventDateType.EDT_DUNGEON)
 			{
 				if (EventDateManager._eventDateDataList[i].IsLiveEvent())
 				{
-					if (num > (long)((ulong)EventDateManager._eventDateDataList[i].GetCode()))
+					if (lowIndex > EventDateManager._eventDateDataList[i].GetCode())
 					{
-						num = (int)EventDateManager._eventDateDataList[i].GetCode();
+						lowIndex = (int)EventDateManager._eventDateDataList[i].GetCode();
 					}
 				}
 			}
 			i++;
 		}
-		return num;
+		return lowIndex;
 	}
 
 	public static List<EventDateData> GetEventListByType(int _type, int _dataType = -1)
 	{
-		List<EventDateData> list = new List<EventDateData>();
+		List<EventDateData> eventList = new List<EventDateData>();
 		int i = 0;
 		int count = EventDateManager._eventDateDataList.Count;
 		while (i < count)
@@ -362,7 +362,7 @@ public static class EventDateManager
 				{
 					if (_dataType != -1)
 					{
-						if (EventDateManager._eventDateDataList[i].GetEventType() == 3)
+						if (EventDateManager._eventDateDataList[i].GetEventType() == (int)EventDateType.EDT_GAME_EVENT)
 						{
 							EventDataBasic eventDataBasicByCode = EventData.GetEventDataBasicByCode((int)EventDateManager._eventDateDataList[i].GetCode());
 							if (eventDataBasicByCode == null || eventDataBasicByCode._eventDataType != _dataType)
@@ -372,12 +372,12 @@ public static class EventDateManager
 							}
 						}
 					}
-					list.Add(EventDateManager._eventDateDataList[i]);
+					eventList.Add(EventDateManager._eventDateDataList[i]);
 				}
 			}
 			i++;
 		}
-		return list;
+		return eventList;
 	}
 
 	public static EventDateData GetEventDateData(int _type, int _code)
@@ -388,7 +388,7 @@ public static class EventDateManager
 		{
 			if (EventDateManager._eventDateDataList[i].GetEventType() == _type)
 			{
-				if ((long)((ulong)EventDateManager._eventDateDataList[i].GetCode()) == (long)_code)
+				if (EventDateManager._eventDateDataList[i].GetCode() == _code)
 				{
 					if (EventDateManager._eventDateDataList[i].CheckEvent(true))
 					{
@@ -407,11 +407,11 @@ public static class EventDateManager
 		int count = EventDateManager._eventDateDataList.Count;
 		while (i < count)
 		{
-			if (EventDateManager._eventDateDataList[i].GetEventType() == 3)
+			if (EventDateManager._eventDateDataList[i].GetEventType() == (int)EventDateType.EDT_GAME_EVENT)
 			{
 				if (EventDateManager._eventDateDataList[i].IsLiveEvent())
 				{
-					if ((long)((ulong)EventDateManager._eventDateDataList[i].GetIndex()) == (long)_eventIndex)
+					if (EventDateManager._eventDateDataList[i].GetIndex() == _eventIndex)
 					{
 						return EventDateManager._eventDateDataList[i];
 					}
@@ -454,7 +454,7 @@ public static class EventDateManager
 		int count = EventDateManager._eventDateDataList.Count;
 		while (i < count)
 		{
-			if (EventDateManager._eventDateDataList[i].GetEventType() == 3)
+			if (EventDateManager._eventDateDataList[i].GetEventType() == (int)EventDateType.EDT_GAME_EVENT)
 			{
 				if (EventDateManager._eventDateDataList[i].IsLiveEvent())
 				{
