@@ -5,41 +5,41 @@ public class EquipUpgradeMainOption : MonoBehaviour
 	private void SetMainOption(EquipmentBasic _equipmentBasic)
 	{
 		this._basic = _equipmentBasic;
-		int num = 0;
+		int slotIndex = 0;
 		// Slot 0 always holds the first main stat. Slot 1 is shown only when _mainType2 is
 		// non-zero.
-		this.SetMainOptionInfo(num, this._basic._mainType);
-		this._labelCurrentValue[num].text = EquipmentInfoData.GetEquipOptinValueText(this._basic._mainType, this._basic._mainValue, true);
-		num = 1;
+		this.SetMainOptionInfo(slotIndex, this._basic._mainType);
+		this._labelCurrentValue[slotIndex].text = EquipmentInfoData.GetEquipOptinValueText(this._basic._mainType, this._basic._mainValue, true);
+		slotIndex = 1;
 		if (this._basic._mainType2 != 0)
 		{
-			this.SetMainOptionInfo(num, this._basic._mainType2);
-			this._labelCurrentValue[num].text = EquipmentInfoData.GetEquipOptinValueText(this._basic._mainType2, this._basic._mainValue2, true);
+			this.SetMainOptionInfo(slotIndex, this._basic._mainType2);
+			this._labelCurrentValue[slotIndex].text = EquipmentInfoData.GetEquipOptinValueText(this._basic._mainType2, this._basic._mainValue2, true);
 		}
 		else
 		{
-			this.DisableOption(num);
+			this.DisableOption(slotIndex);
 		}
-		int num2 = 0;
-		int num3 = 0;
+		int minSubCode = 0;
+		int maxSubCode = 0;
 		// Fills in the lowest and highest sub codes that the next grade can roll, used for the
 		// preview range.
-		EquipmentInfoData.GetNextGradeSubCode(this._basic._subBasic._powerGrade, this._basic._subBasic.GetEquipRandomOptions(), ref num2, ref num3);
-		this.SetMinMaxValue(num2, num3);
+		EquipmentInfoData.GetNextGradeSubCode(this._basic._subBasic._powerGrade, this._basic._subBasic.GetEquipRandomOptions(), ref minSubCode, ref maxSubCode);
+		this.SetMinMaxValue(minSubCode, maxSubCode);
 		// With two main stats, the first row moves to _duelPos to make room for the second.
 		if (this._basic._mainType2 != 0)
 		{
-			Transform transform = this._objectCurrentMain[0].transform;
-			transform.localPosition = this._duelPos;
-			transform = this._objectNextMain[0].transform;
-			transform.localPosition = this._duelPos;
+			Transform rowTransform = this._objectCurrentMain[0].transform;
+			rowTransform.localPosition = this._duelPos;
+			rowTransform = this._objectNextMain[0].transform;
+			rowTransform.localPosition = this._duelPos;
 		}
 		else
 		{
-			Transform transform2 = this._objectCurrentMain[0].transform;
-			transform2.localPosition = Vector3.zero;
-			transform2 = this._objectNextMain[0].transform;
-			transform2.localPosition = Vector3.zero;
+			Transform rowTransform = this._objectCurrentMain[0].transform;
+			rowTransform.localPosition = Vector3.zero;
+			rowTransform = this._objectNextMain[0].transform;
+			rowTransform.localPosition = Vector3.zero;
 		}
 	}
 
@@ -62,16 +62,16 @@ public class EquipUpgradeMainOption : MonoBehaviour
 
 	private void SetMinMaxValue(int _minCode, int _maxCode)
 	{
-		EquipSubBasic equipSubBasicByCode = EquipmentInfoData.GetEquipSubBasicByCode(_minCode);
-		EquipSubBasic equipSubBasicByCode2 = EquipmentInfoData.GetEquipSubBasicByCode(_maxCode);
-		float mainValue = this._basic._mainBasic.GetMainValue(EquipSubOptionIndex.ESOI_MAIN1, equipSubBasicByCode._mainOptionRate);
-		float mainValue2 = this._basic._mainBasic.GetMainValue(EquipSubOptionIndex.ESOI_MAIN1, equipSubBasicByCode2._mainOptionRate);
-		this.SetNextValue(0, this._basic._mainType, mainValue, mainValue2, this._basic._mainValue);
+		EquipSubBasic minSubBasic = EquipmentInfoData.GetEquipSubBasicByCode(_minCode);
+		EquipSubBasic maxSubBasic = EquipmentInfoData.GetEquipSubBasicByCode(_maxCode);
+		float minValue = this._basic._mainBasic.GetMainValue(EquipSubOptionIndex.ESOI_MAIN1, minSubBasic._mainOptionRate);
+		float maxValue = this._basic._mainBasic.GetMainValue(EquipSubOptionIndex.ESOI_MAIN1, maxSubBasic._mainOptionRate);
+		this.SetNextValue(0, this._basic._mainType, minValue, maxValue, this._basic._mainValue);
 		if (this._basic._mainType2 != 0)
 		{
-			mainValue = this._basic._mainBasic.GetMainValue(EquipSubOptionIndex.ESOI_MAIN2, equipSubBasicByCode._mainOptionRate);
-			mainValue2 = this._basic._mainBasic.GetMainValue(EquipSubOptionIndex.ESOI_MAIN2, equipSubBasicByCode2._mainOptionRate);
-			this.SetNextValue(1, this._basic._mainType2, mainValue, mainValue2, this._basic._mainValue2);
+			minValue = this._basic._mainBasic.GetMainValue(EquipSubOptionIndex.ESOI_MAIN2, minSubBasic._mainOptionRate);
+			maxValue = this._basic._mainBasic.GetMainValue(EquipSubOptionIndex.ESOI_MAIN2, maxSubBasic._mainOptionRate);
+			this.SetNextValue(1, this._basic._mainType2, minValue, maxValue, this._basic._mainValue2);
 		}
 	}
 
@@ -81,23 +81,23 @@ public class EquipUpgradeMainOption : MonoBehaviour
 	/// </summary>
 	private void SetNextValue(int _arry, int _type, float _min, float _max, float _mainValue)
 	{
-		string text = string.Empty;
+		string gainText = string.Empty;
 		if (_min == _max)
 		{
 			this._labelNextMinValue[_arry].gameObject.SetActive(false);
-			text = EquipmentInfoData.GetEquipOptinValueText(_type, _max - _mainValue, true);
+			gainText = EquipmentInfoData.GetEquipOptinValueText(_type, _max - _mainValue, true);
 		}
 		else
 		{
 			this._labelNextMinValue[_arry].gameObject.SetActive(true);
 			this._labelNextMinValue[_arry].text = string.Format("{0} ~", EquipmentInfoData.GetEquipOptinValueText(_type, _min, true));
-			string str = "~";
-			string equipOptinValueText = EquipmentInfoData.GetEquipOptinValueText(_type, _min - _mainValue, true);
-			string equipOptinValueText2 = EquipmentInfoData.GetEquipOptinValueText(_type, _max - _mainValue, true);
-			text = text + equipOptinValueText + str + equipOptinValueText2;
+			string separator = "~";
+			string minGainText = EquipmentInfoData.GetEquipOptinValueText(_type, _min - _mainValue, true);
+			string maxGainText = EquipmentInfoData.GetEquipOptinValueText(_type, _max - _mainValue, true);
+			gainText = gainText + minGainText + separator + maxGainText;
 		}
 		this._labelNextMaxValue[_arry].text = string.Format(" {0}", EquipmentInfoData.GetEquipOptinValueText(_type, _max, true));
-		this._labelUpgradeValue[_arry].text = string.Format("(▲{0})", text);
+		this._labelUpgradeValue[_arry].text = string.Format("(▲{0})", gainText);
 		this._objectNextMain[_arry].SendMessage("Sort");
 	}
 
