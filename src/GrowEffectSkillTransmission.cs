@@ -52,10 +52,10 @@ public class GrowEffectSkillTransmission : MonoBehaviour
 		if (_objectSkillBuffIcon[0] == null)
 		{
 			_objectSkillBuffIcon[0] = Object.Instantiate(Resources.Load("Prefabs/Icon/CharSkillRangeIcon", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity);
-			Transform transform = _objectSkillBuffIcon[0].transform;
-			transform.parent = _iconParent[0];
-			transform.localScale = _iconScale;
-			transform.localPosition = Vector3.zero;
+			Transform iconTransform = _objectSkillBuffIcon[0].transform;
+			iconTransform.parent = _iconParent[0];
+			iconTransform.localScale = _iconScale;
+			iconTransform.localPosition = Vector3.zero;
 			_objectSkillBuffIcon[0].SetActive(false);
 			for (int i = 1; i < 5; i++)
 			{
@@ -64,10 +64,10 @@ public class GrowEffectSkillTransmission : MonoBehaviour
 				// set on the next line.
 				_objectSkillBuffIcon[i].SendMessage("SetEventTrigger", base.gameObject);
 				_objectSkillBuffIcon[i].SendMessage("SetUniqueIndex", (uint)i);
-				transform = _objectSkillBuffIcon[i].transform;
-				transform.parent = _iconParent[i];
-				transform.localScale = _iconScale;
-				transform.localPosition = Vector3.zero;
+				iconTransform = _objectSkillBuffIcon[i].transform;
+				iconTransform.parent = _iconParent[i];
+				iconTransform.localScale = _iconScale;
+				iconTransform.localPosition = Vector3.zero;
 				_objectSkillBuffIcon[i].SetActive(false);
 			}
 		}
@@ -179,15 +179,15 @@ public class GrowEffectSkillTransmission : MonoBehaviour
 	{
 		// The path has the form "atlas*sprite". With no '*', the sprite is logged and left
 		// unchanged.
-		string[] array = _path.Split('*');
-		if (array.Length < 2)
+		string[] pathParts = _path.Split('*');
+		if (pathParts.Length < 2)
 		{
 			GameUtil.Log("ChangeSpriteByPath Error Path!!!!! : " + _path);
 		}
 		else
 		{
-			ChangeAtlasByName(array[0]);
-			ChangeSpriteByName(array[1]);
+			ChangeAtlasByName(pathParts[0]);
+			ChangeSpriteByName(pathParts[1]);
 		}
 	}
 
