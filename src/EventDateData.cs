@@ -103,8 +103,8 @@ public class EventDateData
 	/// </summary>
 	public bool CheckEvent(bool _isLiveCheck = true)
 	{
-		int num = (int)((DateTime.Now.Ticks - this._eventDateDataTicks) / 10000000L);
-		if (this._startSeconds - num <= 0 && this._endSeconds - num > 0)
+		int elapsedSeconds = (int)((DateTime.Now.Ticks - this._eventDateDataTicks) / 10000000L);
+		if (this._startSeconds - elapsedSeconds <= 0 && this._endSeconds - elapsedSeconds > 0)
 		{
 			return _isLiveCheck;
 		}
@@ -140,8 +140,8 @@ public class EventDateData
 			':',
 			' '
 		};
-		string[] array = this._startDate.Split(separator);
-		return new DateTime(Convert.ToInt32(array[0]), Convert.ToInt32(array[1]), Convert.ToInt32(array[2]), Convert.ToInt32(array[3]), Convert.ToInt32(array[4]), Convert.ToInt32(array[5]));
+		string[] dateParts = this._startDate.Split(separator);
+		return new DateTime(Convert.ToInt32(dateParts[0]), Convert.ToInt32(dateParts[1]), Convert.ToInt32(dateParts[2]), Convert.ToInt32(dateParts[3]), Convert.ToInt32(dateParts[4]), Convert.ToInt32(dateParts[5]));
 	}
 
 	public DateTime GetEndDate()
@@ -156,8 +156,8 @@ public class EventDateData
 			':',
 			' '
 		};
-		string[] array = this._endDate.Split(separator);
-		return new DateTime(Convert.ToInt32(array[0]), Convert.ToInt32(array[1]), Convert.ToInt32(array[2]), Convert.ToInt32(array[3]), Convert.ToInt32(array[4]), Convert.ToInt32(array[5]));
+		string[] dateParts = this._endDate.Split(separator);
+		return new DateTime(Convert.ToInt32(dateParts[0]), Convert.ToInt32(dateParts[1]), Convert.ToInt32(dateParts[2]), Convert.ToInt32(dateParts[3]), Convert.ToInt32(dateParts[4]), Convert.ToInt32(dateParts[5]));
 	}
 
 	/// <summary>
