@@ -52,28 +52,28 @@ public static class EscortBattleManager
 	/// </summary>
 	public static int GetTargetCharCode()
 	{
-		int num = EscortBattleInfoData.Info._escortTargetCode;
+		int targetCode = EscortBattleInfoData.Info._escortTargetCode;
 		if (EscortBattleManager.GetCreateValue() >= EscortBattleInfoData.Info._escortTargetGrade1)
 		{
-			num += 5;
+			targetCode += 5;
 		}
 		else if (EscortBattleManager.GetCreateValue() >= EscortBattleInfoData.Info._escortTargetGrade2)
 		{
-			num += 4;
+			targetCode += 4;
 		}
 		else if (EscortBattleManager.GetCreateValue() >= EscortBattleInfoData.Info._escortTargetGrade3)
 		{
-			num += 3;
+			targetCode += 3;
 		}
 		else if (EscortBattleManager.GetCreateValue() >= EscortBattleInfoData.Info._escortTargetGrade4)
 		{
-			num += 2;
+			targetCode += 2;
 		}
 		else
 		{
-			num = ((EscortBattleManager.GetCreateValue() < EscortBattleInfoData.Info._escortTargetGrade5) ? num : (++num));
+			targetCode = ((EscortBattleManager.GetCreateValue() < EscortBattleInfoData.Info._escortTargetGrade5) ? targetCode : (++targetCode));
 		}
-		return num;
+		return targetCode;
 	}
 
 	public static int GetTargetLevel()
