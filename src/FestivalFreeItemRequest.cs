@@ -17,23 +17,23 @@ public class FestivalFreeItemRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 		{
 			for (int i = 0; i < _json.Count; i++)
 			{
-				JSONObject jSONObject = _json[i];
+				JSONObject jsonReward = _json[i];
 				// Only entries that have a count are rewards. Each one is added and shown in its
 				// own popup.
-				if (jSONObject.GetField("count") != null)
+				if (jsonReward.GetField("count") != null)
 				{
 					RandomGoodsBasic randomGoodsBasic = new RandomGoodsBasic();
-					uint user_index = Convert.ToUInt32(GetJsonToString(jSONObject, "index"));
-					randomGoodsBasic._type = Convert.ToInt32(GetJsonToString(jSONObject, "type"));
-					randomGoodsBasic._code = Convert.ToInt32(GetJsonToString(jSONObject, "code"));
-					randomGoodsBasic._count = Convert.ToInt32(GetJsonToString(jSONObject, "count"));
+					uint user_index = Convert.ToUInt32(GetJsonToString(jsonReward, "index"));
+					randomGoodsBasic._type = Convert.ToInt32(GetJsonToString(jsonReward, "type"));
+					randomGoodsBasic._code = Convert.ToInt32(GetJsonToString(jsonReward, "code"));
+					randomGoodsBasic._count = Convert.ToInt32(GetJsonToString(jsonReward, "count"));
 					UserDataManager.AddUserItemByClient(user_index, randomGoodsBasic._type, randomGoodsBasic._code, randomGoodsBasic._count);
 					if (FindObjectManager.instance != null)
 					{
@@ -53,6 +53,6 @@ public class FestivalFreeItemRequest : WebRequestBasic
 			// Result 1 shows a message but still reaches RequestComplete.
 			break;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }
