@@ -14,21 +14,21 @@ public class FriendAcceptingRequests : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 		{
 			// Mission 31 gains one step per successful request.
 			MissionManager.CompleteMission(31, 0, 1);
-			uint num2 = Convert.ToUInt32(GetJsonToString(_json, "friend_index"));
-			FriendDataBasic findFriendList = FriendManager.GetFindFriendList(num2);
+			uint friendIndex = Convert.ToUInt32(GetJsonToString(_json, "friend_index"));
+			FriendDataBasic findFriendList = FriendManager.GetFindFriendList(friendIndex);
 			// The user may be absent from the find list, so a bare entry is built from the two
 			// returned indexes.
 			if (findFriendList == null)
 			{
-				GameUtil.Log("New Create InsertAccepte Friend  : FriendAcceptingRequests : " + num2);
-				FriendManager.InsertAcceptFriendList(new FriendDataBasic(Convert.ToUInt32(GetJsonToString(_json, "inven_index")), num2));
+				GameUtil.Log("New Create InsertAccepte Friend  : FriendAcceptingRequests : " + friendIndex);
+				FriendManager.InsertAcceptFriendList(new FriendDataBasic(Convert.ToUInt32(GetJsonToString(_json, "inven_index")), friendIndex));
 			}
 			else
 			{
@@ -36,7 +36,7 @@ public class FriendAcceptingRequests : WebRequestBasic
 				// since later cancels key on it.
 				findFriendList.SetIndex(Convert.ToUInt32(GetJsonToString(_json, "inven_index")));
 				FriendManager.InsertAcceptFriendList(findFriendList);
-				FriendManager.DeleteFindFriendList(num2);
+				FriendManager.DeleteFindFriendList(friendIndex);
 			}
 			if (FindObjectManager.instance != null)
 			{
@@ -44,7 +44,7 @@ public class FriendAcceptingRequests : WebRequestBasic
 			}
 			// The target user is told through the channel relay, keyed by the friend index rather
 			// than the inventory index.
-			ChannelManager.instance.SendRelay(ChannelRelayType.CRT_FRIEND_REQUEST, num2, string.Empty);
+			ChannelManager.instance.SendRelay(ChannelRelayType.CRT_FRIEND_REQUEST, friendIndex, string.Empty);
 			break;
 		}
 		case 1:
@@ -88,6 +88,6 @@ public class FriendAcceptingRequests : WebRequestBasic
 			}
 			break;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }
