@@ -14,15 +14,15 @@ public class EscortBattleClear : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 		{
-			int num2 = Convert.ToInt32(GetJsonToString(_json, "battle_result"));
+			int battleResult = Convert.ToInt32(GetJsonToString(_json, "battle_result"));
 			// Rewards are given and the stage advances only when the server echoes battle_result
 			// 1. Health is synced either way.
-			if (num2 == 1)
+			if (battleResult == 1)
 			{
 				int currency_value = Convert.ToInt32(GetJsonToString(_json, "clear_gold"));
 				int currency_value2 = Convert.ToInt32(GetJsonToString(_json, "clear_escort_gold"));
@@ -40,6 +40,6 @@ public class EscortBattleClear : WebRequestBasic
 			BrowndustPluginManager.Instance.OnNotMatch();
 			break;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }

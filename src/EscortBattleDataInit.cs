@@ -16,8 +16,8 @@ public class EscortBattleDataInit : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 			EscortBattleManager.SetEscortBattleData(int.Parse(GetJsonToString(_json, "create_value")), int.Parse(GetJsonToString(_json, "escort_stage")), int.Parse(GetJsonToString(_json, "rand_seed")), int.Parse(GetJsonToString(_json, "escort_target_hp")));
@@ -33,8 +33,8 @@ public class EscortBattleDataInit : WebRequestBasic
 				_objectMsgBox.SetActive(true);
 				_objectMsgBox.SendMessage("SetMessageBox", new MessageBoxData(LocalTextData.GetLocalText(169), null, MsgBoxType.MSG_BASE, 1f));
 			}
-			return num;
+			return result;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }

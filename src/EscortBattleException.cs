@@ -12,11 +12,11 @@ public class EscortBattleException : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		if (num == 0)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		if (result == 0)
 		{
 			EscortBattleManager.SetTargetCurrentHealth(int.Parse(GetJsonToString(_json, "escort_target_hp")));
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }

@@ -17,8 +17,8 @@ public class EscortBattleRetry : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 			// The cost is applied as a negative item add, using the type and count from the escort
@@ -32,8 +32,8 @@ public class EscortBattleRetry : WebRequestBasic
 				_objectMsgBox.SetActive(true);
 				_objectMsgBox.SendMessage("SetMessageBox", new MessageBoxData(LocalTextData.GetLocalText(170), null, MsgBoxType.MSG_TIMECLOSE, 1f));
 			}
-			return num;
+			return result;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }
