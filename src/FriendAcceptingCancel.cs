@@ -14,8 +14,8 @@ public class FriendAcceptingCancel : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		// On success the server echoes the inventory index, and only that accept-list entry is
 		// dropped.
@@ -29,18 +29,18 @@ public class FriendAcceptingCancel : WebRequestBasic
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1036), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
-			uint num2 = Convert.ToUInt32(GetJsonToString(_json, "inven_index"));
-			FriendDataBasic acceptFriendList = FriendManager.GetAcceptFriendList(num2);
+			uint invenIndex = Convert.ToUInt32(GetJsonToString(_json, "inven_index"));
+			FriendDataBasic acceptFriendList = FriendManager.GetAcceptFriendList(invenIndex);
 			// With no local entry there is nothing to move; only a log line is written.
 			if (acceptFriendList == null)
 			{
-				GameUtil.Log("FriendAcceptingCancel None InvenIndex : " + num2);
+				GameUtil.Log("FriendAcceptingCancel None InvenIndex : " + invenIndex);
 				break;
 			}
 			FriendManager.InsertFriendList(acceptFriendList, true);
-			FriendManager.DeleteAcceptFriendList(num2);
+			FriendManager.DeleteAcceptFriendList(invenIndex);
 			break;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }

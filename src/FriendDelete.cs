@@ -13,8 +13,8 @@ public class FriendDelete : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 			// The daily counter is updated before the list entry is removed.
@@ -30,6 +30,6 @@ public class FriendDelete : WebRequestBasic
 			}
 			break;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }

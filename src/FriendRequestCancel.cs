@@ -13,13 +13,13 @@ public class FriendRequestCancel : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		if (num != 0)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		if (result != 0)
 		{
-			return RequestComplete(num);
+			return RequestComplete(result);
 		}
 		// The index comes from the reply, not the constructor argument.
 		FriendManager.DeleteRequestFriendList(Convert.ToUInt32(GetJsonToString(_json, "inven_index")));
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }

@@ -14,23 +14,23 @@ public class FriendRequestOK : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 		{
-			uint num2 = Convert.ToUInt32(GetJsonToString(_json, "inven_index"));
-			FriendDataBasic requestFriendList = FriendManager.GetRequestFriendList(num2);
+			uint invenIndex = Convert.ToUInt32(GetJsonToString(_json, "inven_index"));
+			FriendDataBasic requestFriendList = FriendManager.GetRequestFriendList(invenIndex);
 			// Without a local request entry nothing is moved and no relay is sent.
 			if (requestFriendList == null)
 			{
-				GameUtil.Log("FriendRequestOK None InvenIndex : " + num2);
+				GameUtil.Log("FriendRequestOK None InvenIndex : " + invenIndex);
 				break;
 			}
 			// The entry is inserted before it is deleted from the request list, so it remains
 			// reachable throughout.
 			FriendManager.InsertFriendList(requestFriendList, false);
-			FriendManager.DeleteRequestFriendList(num2);
+			FriendManager.DeleteRequestFriendList(invenIndex);
 			// The agree relay needs the sender's user index, so it is skipped when player info is
 			// missing.
 			if (requestFriendList.GetPlayerInfoData() != null)
@@ -60,6 +60,6 @@ public class FriendRequestOK : WebRequestBasic
 			FriendManager.DeleteRequestFriendList(Convert.ToUInt32(GetJsonToString(_json, "inven_index")));
 			break;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }
