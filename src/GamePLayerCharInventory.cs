@@ -33,23 +33,23 @@ public class GamePLayerCharInventory : MonoBehaviour
 		// This must be hooked before any row exists so that UIWrapContent fills the rows through
 		// OnInitializeItem.
 		_uiWrapContent.onInitializeItem = OnInitializeItem;
-		Transform transform = base.transform;
+		Transform gridTransform = base.transform;
 		for (int i = 0; i < _maxGridItem; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/PlayerInfoCardWindowGUI/PlayerInfoInvenGridItem_x6", typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
-			Transform transform2 = gameObject.transform;
-			transform2.parent = transform;
-			transform2.localScale = Vector3.one;
-			transform2.localPosition = Vector3.zero;
-			GridItemListOut safeComponent = GameUtil.GetSafeComponent<GridItemListOut>(gameObject);
+			GameObject gridItemObject = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/PlayerInfoCardWindowGUI/PlayerInfoInvenGridItem_x6", typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
+			Transform gridItemTransform = gridItemObject.transform;
+			gridItemTransform.parent = gridTransform;
+			gridItemTransform.localScale = Vector3.one;
+			gridItemTransform.localPosition = Vector3.zero;
+			GridItemListOut safeComponent = GameUtil.GetSafeComponent<GridItemListOut>(gridItemObject);
 			for (int j = 0; j < safeComponent.GetCount(); j++)
 			{
-				GameObject item = safeComponent.GetItem(j);
-				if (!(item == null))
+				GameObject slotObject = safeComponent.GetItem(j);
+				if (slotObject != null)
 				{
 					// Each slot reports clicks back to this object, which then reaches
 					// OnSelectItem.
-					item.SendMessage("SetEventTrigger", base.gameObject);
+					slotObject.SendMessage("SetEventTrigger", base.gameObject);
 				}
 			}
 		}
@@ -100,28 +100,27 @@ public class GamePLayerCharInventory : MonoBehaviour
 		int count = (_itemSortList != null) ? _itemSortList.Count : 0;
 		// Real indices are zero or negative, so Abs gives the row number. Row -2 starts at slot
 		// 12.
-		int num = Mathf.Abs(_realIndex) * _itemInMaxItem;
+		int listIndex = Mathf.Abs(_realIndex) * _itemInMaxItem;
 		GridItemListOut safeComponent = GameUtil.GetSafeComponent<GridItemListOut>(_objectGrid);
 		for (int i = 0; i < safeComponent.GetCount(); i++)
 		{
-			GameObject item = safeComponent.GetItem(i);
-			if (!(item == null))
+			GameObject slotObject = safeComponent.GetItem(i);
+			if (slotObject != null)
 			{
-				item.SetActive(true);
+				slotObject.SetActive(true);
 				// Slots past the end of the list, including the padding rows, show the empty
 				// state.
-				if (num < count)
+				if (listIndex < count)
 				{
-					CharInvenBasic obj = _itemSortList[num];
-					item.SendMessage("CreateInvenBasic", obj);
+					slotObject.SendMessage("CreateInvenBasic", _itemSortList[listIndex]);
 				}
 				else
 				{
-					item.SendMessage("NoneInvenBasic");
+					slotObject.SendMessage("NoneInvenBasic");
 				}
 				// The counter only advances for slots that are not null, so a missing slot shifts
 				// the rest of the row by one.
-				num++;
+				listIndex++;
 			}
 		}
 	}
