@@ -33,21 +33,21 @@ public class GameWidgetArena : MonoBehaviour
 	{
 		if (FindObjectManager.instance != null)
 		{
-			// Modes other than arena battle and friendly leave num at zero, so no surrender box
+			// Modes other than arena battle and friendly leave giveUpTextCode at zero, so no surrender box
 			// appears.
-			int num = 0;
+			int giveUpTextCode = 0;
 			if (BattlePlayManager.IsArenaBattleMode())
 			{
-				num = 0x74D;
+				giveUpTextCode = 0x74D;
 			}
 			else if (BattlePlayManager.IsArenaFriendlyMode())
 			{
-				num = 0x74E;
+				giveUpTextCode = 0x74E;
 			}
-			if (num != 0)
+			if (giveUpTextCode != 0)
 			{
 				// Passing this object makes the message box call OnMsgOk or OnMsgX here.
-				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(num), base.gameObject, MsgBoxType.MSG_YESNO, 0f, MsgCommandType.MCT_UIBAIR, string.Empty, string.Empty, "GUI1*textbar_char1"));
+				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(giveUpTextCode), base.gameObject, MsgBoxType.MSG_YESNO, 0f, MsgCommandType.MCT_UIBAIR, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
 		}
 	}
