@@ -171,15 +171,15 @@ public class GoodsDataBasicList
 		int count = this._specialTabIconAdd.Count;
 		while (i < count)
 		{
-			if (!string.IsNullOrEmpty(this._specialTabIconAdd[i]) && !(this._specialTabIconAdd[i] == "none"))
+			if (!string.IsNullOrEmpty(this._specialTabIconAdd[i]) && this._specialTabIconAdd[i] != "none")
 			{
-				string[] array = this._specialTabIconAdd[i].Split(new char[]
+				string[] iconParts = this._specialTabIconAdd[i].Split(new char[]
 				{
 					'#'
 				});
-				if (array.Length > 1 && int.Parse(array[1]) == AppLocaleData.GetSelectRegion())
+				if (iconParts.Length > 1 && int.Parse(iconParts[1]) == AppLocaleData.GetSelectRegion())
 				{
-					return array[0];
+					return iconParts[0];
 				}
 			}
 			i++;
