@@ -19,8 +19,8 @@ public class GuildBoardDeleteRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = int.Parse(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = int.Parse(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 			GameUtil.Log("BoardDeleteRequest : board_" + _reviewPostsBasic.GetMainCode() + "_" + _reviewPostsBasic.GetSubCode() + " : " + _reviewPostsBasic.GetPostsIndex());
@@ -30,13 +30,13 @@ public class GuildBoardDeleteRequest : WebRequestBasic
 			FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(2651), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			// Returning without RequestComplete means the completion delegate never runs for these
 			// codes.
-			return num;
+			return result;
 		case 2:
 			FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(2652), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
-			return num;
+			return result;
 		}
 		// Result 0 and any unlisted code reach RequestComplete.
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 
 	private enum BoardDeleteResultType

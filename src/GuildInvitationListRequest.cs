@@ -22,16 +22,16 @@ public class GuildInvitationListRequest : WebRequestBasic
           if (json.GetField("guild_index") != null)
           {
             uint Index = uint.Parse(this.GetJsonToString(json, "guild_index"));
-            int num1 = int.Parse(this.GetJsonToString(json, "guild_mark"));
-            int num2 = int.Parse(this.GetJsonToString(json, "guild_level"));
+            int guildMark = int.Parse(this.GetJsonToString(json, "guild_mark"));
+            int guildLevel = int.Parse(this.GetJsonToString(json, "guild_level"));
             string Name = this.GetJsonToString(json, "guild_name");
             string Introduction = this.GetJsonToString(json, "guild_info");
             // The invitation rows carry no notice, member count or experience, so those are filled
             // with empty or zero placeholders.
             string _notice = string.Empty;
             int _count = 0;
-            int _mark = num1;
-            int _level = num2;
+            int _mark = guildMark;
+            int _level = guildLevel;
             int _expert = 0;
             Introduction = Introduction.Replace("<En>", "\n");
             // The guild is registered in the find list and the home cache before it is marked as
