@@ -10,7 +10,7 @@ public class EquipUpgradeRepeatAlarm : MonoBehaviour
 	private void SetRepeatAlarm(RepeatCountData _data)
 	{
 		this._labelText.text = LocalTextData.GetLocalText(2265).Replace("@", _data._currentCount.ToString());
-		string text = string.Empty;
+		string remainText = string.Empty;
 		int targetGrade = _data._targetGrade;
 		if (targetGrade != 3)
 		{
@@ -18,28 +18,27 @@ public class EquipUpgradeRepeatAlarm : MonoBehaviour
 			{
 				if (targetGrade == 9)
 				{
-					text = LocalTextData.GetLocalText(2542);
+					remainText = LocalTextData.GetLocalText(2542);
 				}
 			}
 			else
 			{
-				text = LocalTextData.GetLocalText(2541);
+				remainText = LocalTextData.GetLocalText(2541);
 			}
 		}
 		else
 		{
-			text = LocalTextData.GetLocalText(2540);
+			remainText = LocalTextData.GetLocalText(2540);
 		}
-		text = text + " " + LocalTextData.GetLocalText(2544).Replace("@", (_data._maxCount - _data._currentCount).ToString());
-		this._labelRemainText.text = text;
+		remainText = remainText + " " + LocalTextData.GetLocalText(2544).Replace("@", (_data._maxCount - _data._currentCount).ToString());
+		this._labelRemainText.text = remainText;
 	}
 
 	public void OnClickX()
 	{
 		// Uses Unity's implicit bool conversion, which also treats a destroyed instance as
 		// missing.
-		bool flag = FindObjectManager.instance;
-		if (flag)
+		if (FindObjectManager.instance)
 		{
 			FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(2278), base.gameObject, MsgBoxType.MSG_YESNO, 0f, 2279, 1693));
 		}
