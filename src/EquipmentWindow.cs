@@ -547,9 +547,9 @@ public class EquipmentWindow : MonoBehaviour
         // The prompt names only the first selected item and counts the rest. Example: 4 selected
         // shows the first item's star and name plus a count of 3. Indexing [0] relies on the
         // empty-list check above.
-        EquipInvenBasic equipBasic2 = EquipInvenManager.GetEquipInvenByIndex(_selectIndexList[0]);
-        EquipmentBasic basic2 = equipBasic2.GetBasic();
-        builder.Append("[").Append(LocalTextData.GetLocalText(57)).Append(basic2._mainBasic._star).Append(" ").Append(basic2._mainBasic._name).Append("]");
+        EquipInvenBasic firstEquipInven = EquipInvenManager.GetEquipInvenByIndex(_selectIndexList[0]);
+        EquipmentBasic firstEquipBasic = firstEquipInven.GetBasic();
+        builder.Append("[").Append(LocalTextData.GetLocalText(57)).Append(firstEquipBasic._mainBasic._star).Append(" ").Append(firstEquipBasic._mainBasic._name).Append("]");
 
         if (_managementType == InvenManagementType.IMT_SELL)
         {
