@@ -11,7 +11,7 @@ public class ErrorLogRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = int.Parse(GetJsonToString(_json, "result"));
-		return RequestComplete(num);
+		int result = int.Parse(GetJsonToString(_json, "result"));
+		return RequestComplete(result);
 	}
 }
