@@ -26,7 +26,7 @@ public class GamePlayerInfoCardGuild : MonoBehaviour
 	private void SetGuildLevel(string _lv)
 	{
 		// The level label is optional on some layouts.
-		if (!(_labelGuildLevel == null))
+		if (_labelGuildLevel != null)
 		{
 			_labelGuildLevel.text = _lv;
 		}
@@ -51,7 +51,7 @@ public class GamePlayerInfoCardGuild : MonoBehaviour
 	private void SetMarkLine(int _level)
 	{
 		// The mark line object is optional, so this step is skipped when it is not assigned.
-		if (!(_objectMarkLine != null))
+		if (_objectMarkLine == null)
 		{
 			return;
 		}
