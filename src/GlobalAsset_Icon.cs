@@ -894,17 +894,17 @@ public class LabelFlicker : MonoBehaviour
         // blink keeps moving while the game is paused.
         float _prevTime = Time.realtimeSinceStartup;     //! timeScale 0 일 때
         while (_time < _fadeOutDuration) {
-            if (global::UnityEngine.Time.timeScale > 0f) {
-                _time += global::UnityEngine.Time.deltaTime;
+            if (UnityEngine.Time.timeScale > 0f) {
+                _time += UnityEngine.Time.deltaTime;
             }
             else {
-                _time += (global::UnityEngine.Time.realtimeSinceStartup - _prevTime);
-                _prevTime = global::UnityEngine.Time.realtimeSinceStartup;
+                _time += (UnityEngine.Time.realtimeSinceStartup - _prevTime);
+                _prevTime = UnityEngine.Time.realtimeSinceStartup;
             }
 
             // Alpha follows a quarter cosine from _maxAlpha down to 0 over _fadeOutDuration. This
             // overrides the 0.1 set in OnEnable from the very first frame.
-            _flickerLabel.alpha = _maxAlpha * global::UnityEngine.Mathf.Cos(_time / _fadeOutDuration * (global::UnityEngine.Mathf.PI * 0.5f));
+            _flickerLabel.alpha = _maxAlpha * UnityEngine.Mathf.Cos(_time / _fadeOutDuration * (UnityEngine.Mathf.PI * 0.5f));
             yield return 0;
         }
 
@@ -919,17 +919,17 @@ public class LabelFlicker : MonoBehaviour
         float _time = 0.0f;
         float _prevTime = Time.realtimeSinceStartup;     //! timeScale 0 일 때 사용
         while (_time < _fadeInDuration) {
-            if (global::UnityEngine.Time.timeScale > 0f) {
-                _time += global::UnityEngine.Time.deltaTime;
+            if (UnityEngine.Time.timeScale > 0f) {
+                _time += UnityEngine.Time.deltaTime;
             }
             else {
-                _time += (global::UnityEngine.Time.realtimeSinceStartup - _prevTime);
-                _prevTime = global::UnityEngine.Time.realtimeSinceStartup;
+                _time += (UnityEngine.Time.realtimeSinceStartup - _prevTime);
+                _prevTime = UnityEngine.Time.realtimeSinceStartup;
             }
 
             // A quarter sine from 0 up to _maxAlpha. The loop can stop a little short of the peak,
             // so _maxAlpha is set directly afterwards.
-            _flickerLabel.alpha = _maxAlpha * global::UnityEngine.Mathf.Sin(_time / _fadeInDuration * (global::UnityEngine.Mathf.PI * 0.5f));
+            _flickerLabel.alpha = _maxAlpha * UnityEngine.Mathf.Sin(_time / _fadeInDuration * (UnityEngine.Mathf.PI * 0.5f));
             yield return 0;
         }
 
