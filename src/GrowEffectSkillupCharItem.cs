@@ -29,10 +29,10 @@ public class GrowEffectSkillupCharItem : MonoBehaviour
 	{
 		// The icon is built once per entry and only hidden on disable, never destroyed.
 		_objectCharIcon = Object.Instantiate(Resources.Load("Prefabs/Icon/CharIcon", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity);
-		Transform transform = _objectCharIcon.transform;
-		transform.parent = _transformCharIcon;
-		transform.localScale = _iconScale;
-		transform.localPosition = _iconPos;
+		Transform iconTransform = _objectCharIcon.transform;
+		iconTransform.parent = _transformCharIcon;
+		iconTransform.localScale = _iconScale;
+		iconTransform.localPosition = _iconPos;
 		_objectCharIcon.SetActive(false);
 		_objectCharName.SetActive(false);
 		_objectInfo.SetActive(false);
