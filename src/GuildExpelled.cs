@@ -23,7 +23,7 @@ public class GuildExpelled : WebRequestBasic
     switch (_result)
     {
       case GuildExpelled.GuildExpelledResult.SUCCESS:
-        if ((UnityEngine.Object) FindObjectManager.instance != (UnityEngine.Object) null)
+        if (FindObjectManager.instance != null)
           FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(3025), (GameObject) null, MsgBoxType.MSG_BASE, 0.0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
         // The relay is sent before the local member is removed, and it goes out even when no local
         // guild data is loaded.
@@ -38,14 +38,14 @@ public class GuildExpelled : WebRequestBasic
             BoardWriteSystemMentData _data = new BoardWriteSystemMentData(19, guildHomeBasic.GetGuildIndex(), memberByIndex.GetIndex(), memberByIndex.GetPlayerInfoData().GetPlayerName(), memberByIndex.GetPlayerInfoData().GetPlayerLevel(), BoardWriteSystemMentType.EXPELLED);
             // The board post is fire-and-forget with a null delegate, so its outcome never affects
             // this result.
-            WebServerModule.instance.Request((WebRequestBasic) new BoardWriteSystemMentRequest(_data, (WebRequestBasic.RequestCompleteDelegate) null));
+            WebServerModule.instance.Request(new BoardWriteSystemMentRequest(_data, (WebRequestBasic.RequestCompleteDelegate) null));
           }
           guildHomeBasic.RemoveMemberBasicList(this._userIndex);
           break;
         }
         break;
       case GuildExpelled.GuildExpelledResult.GROUP1:
-        if ((UnityEngine.Object) FindObjectManager.instance != (UnityEngine.Object) null)
+        if (FindObjectManager.instance != null)
         {
           FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1171), (GameObject) null, MsgBoxType.MSG_BASE, 0.0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
           break;
@@ -55,11 +55,11 @@ public class GuildExpelled : WebRequestBasic
       // These codes hand the index to the management window to schedule the expulsion and return
       // without RequestComplete, so the completion delegate is not called for them.
       case GuildExpelled.GuildExpelledResult.EXPEL_TIME:
-        if ((UnityEngine.Object) this._objectGuildManagementWindow != (UnityEngine.Object) null && this._objectGuildManagementWindow.activeInHierarchy)
-          this._objectGuildManagementWindow.SendMessage("ReservationGuildExpelled", (object) this._userIndex);
+        if (this._objectGuildManagementWindow != null && this._objectGuildManagementWindow.activeInHierarchy)
+          this._objectGuildManagementWindow.SendMessage("ReservationGuildExpelled", this._userIndex);
         return (int) _result;
       case GuildExpelled.GuildExpelledResult.GROUP4:
-        if ((UnityEngine.Object) FindObjectManager.instance != (UnityEngine.Object) null)
+        if (FindObjectManager.instance != null)
           FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1173), (GameObject) null, MsgBoxType.MSG_BASE, 0.0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
         if (guildHomeBasic != null)
         {

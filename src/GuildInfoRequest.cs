@@ -33,7 +33,7 @@ public class GuildInfoRequest : WebRequestBasic
         // display.
         _introduction = _introduction.Replace("<En>", "\n");
         _notice = _notice.Replace("<En>", "\n");
-        GameUtil.Log("GuildInfoRequest : " + _name + ", " + _introduction + ", " + _notice + ", " + (object) _admission + ", " + (object) _mark + ", " + (object) _level + ", " + (object) _expert);
+        GameUtil.Log("GuildInfoRequest : " + _name + ", " + _introduction + ", " + _notice + ", " + _admission + ", " + _mark + ", " + _level + ", " + _expert);
         this._guildInfoData._homeBasic.SetName(_name);
         this._guildInfoData._homeBasic.SetIntroduction(_introduction);
         this._guildInfoData._homeBasic.SetNotice(_notice);
@@ -46,9 +46,9 @@ public class GuildInfoRequest : WebRequestBasic
         // An info error means the guild no longer resolves, so its cached entry is removed before
         // the window is told to redraw.
         GuildManager.RemoveGuildHomeByIndex(this._guildInfoData._homeBasic.GetGuildIndex());
-        if ((UnityEngine.Object) FindObjectManager.instance != (UnityEngine.Object) null)
+        if (FindObjectManager.instance != null)
           FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1165), (GameObject) null, MsgBoxType.MSG_BASE, 0.0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
-        if ((UnityEngine.Object) this._guildInfoData._object != (UnityEngine.Object) null && this._guildInfoData._object.activeInHierarchy)
+        if (this._guildInfoData._object != null && this._guildInfoData._object.activeInHierarchy)
           this._guildInfoData._object.SendMessage("UpdateWindow");
         // Returns without RequestComplete, so the caller's delegate does not fire; the window
         // refresh above replaces it.
