@@ -83,26 +83,26 @@ public class PartyRaidRewardWindow : MonoBehaviour
 	{
 		for (int i = 0; i < _maxIconCount; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/PartyRaid/PartyRaidRewardItemIcon", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
-			Transform transform = gameObject.transform;
-			transform.parent = _transformTotalReward;
-			transform.localScale = Vector3.one;
+			GameObject _rewardIcon = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/PartyRaid/PartyRaidRewardItemIcon", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
+			Transform _iconTransform = _rewardIcon.transform;
+			_iconTransform.parent = _transformTotalReward;
+			_iconTransform.localScale = Vector3.one;
 			// Icons wrap every _maxLineCount columns; with 10 per line, index 13 lands in column 3
 			// of row 1.
-			transform.localPosition = new Vector3(_itemIconStartPos.x + _itemIconGapX * (float)(i % _maxLineCount), _itemIconStartPos.y + _itemIconGapY * (float)(i / _maxLineCount), 0f);
-			gameObject.SendMessage("SetEmpty");
-			_rewardIconList.Add(gameObject);
+			_iconTransform.localPosition = new Vector3(_itemIconStartPos.x + _itemIconGapX * (float)(i % _maxLineCount), _itemIconStartPos.y + _itemIconGapY * (float)(i / _maxLineCount), 0f);
+			_rewardIcon.SendMessage("SetEmpty");
+			_rewardIconList.Add(_rewardIcon);
 		}
 		for (int j = 0; j < _maxUserSlotCount; j++)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/PartyRaid/PartyRaidRewardMemberSlot", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
-			Transform transform2 = gameObject2.transform;
-			transform2.parent = _transformTotalReward;
-			transform2.localScale = Vector3.one;
-			transform2.localPosition = new Vector3(_userSlotStartPos.x + _userSlotGapX * (float)j, _userSlotStartPos.y, 0f);
+			GameObject _memberSlot = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/PartyRaid/PartyRaidRewardMemberSlot", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
+			Transform _slotTransform = _memberSlot.transform;
+			_slotTransform.parent = _transformTotalReward;
+			_slotTransform.localScale = Vector3.one;
+			_slotTransform.localPosition = new Vector3(_userSlotStartPos.x + _userSlotGapX * (float)j, _userSlotStartPos.y, 0f);
 			// Slots call back into this window for the cut-line damage tooltip.
-			gameObject2.SendMessage("SetEventTrigger", base.gameObject);
-			_memberSlotList.Add(gameObject2);
+			_memberSlot.SendMessage("SetEventTrigger", base.gameObject);
+			_memberSlotList.Add(_memberSlot);
 		}
 		_objectIconDisableEffect = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Effect/" + _iconDisableEffect, typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
 		_transIconDisableEffect = _objectIconDisableEffect.transform;
@@ -186,17 +186,17 @@ public class PartyRaidRewardWindow : MonoBehaviour
 
 	private void SetMemberInfo()
 	{
-		int num;
-		for (num = 0; num < _memberSlotList.Count; num++)
+		int _slotIndex;
+		for (_slotIndex = 0; _slotIndex < _memberSlotList.Count; _slotIndex++)
 		{
-			_memberSlotList[num].SendMessage("SetEmpty");
+			_memberSlotList[_slotIndex].SendMessage("SetEmpty");
 		}
 		_focusingCount = 0;
 		_focusingSlotList.Clear();
 		// Sorting by slot number lays valid members out left to right in slot order, with unused
 		// slots packed after them.
 		_memberInfoList.Sort((PartyRaidMemberInfo x, PartyRaidMemberInfo y) => x._slotNumber.CompareTo(y._slotNumber));
-		int num2 = 0;
+		int _placedCount = 0;
 		for (int i = 0; i < _memberInfoList.Count; i++)
 		{
 			// Slot numbers are 1-based and must not exceed the party size; others are skipped and
@@ -210,30 +210,30 @@ public class PartyRaidRewardWindow : MonoBehaviour
 				_focusingSlotList.Add(_memberInfoList[i]._slotNumber);
 			}
 			_memberSlotList[_memberInfoList[i]._slotNumber - 1].SendMessage("SetData", _memberInfoList[i]);
-			Transform transform = _memberSlotList[_memberInfoList[i]._slotNumber - 1].transform;
-			transform.parent = _transformTotalReward;
-			transform.localScale = Vector3.one;
-			transform.localPosition = new Vector3(_userSlotStartPos.x + _userSlotGapX * (float)num2, _userSlotStartPos.y, 0f);
-			num2++;
+			Transform _slotTransform = _memberSlotList[_memberInfoList[i]._slotNumber - 1].transform;
+			_slotTransform.parent = _transformTotalReward;
+			_slotTransform.localScale = Vector3.one;
+			_slotTransform.localPosition = new Vector3(_userSlotStartPos.x + _userSlotGapX * (float)_placedCount, _userSlotStartPos.y, 0f);
+			_placedCount++;
 		}
 		for (int j = 0; j < _memberSlotList.Count; j++)
 		{
-			bool flag = true;
+			bool _isUnused = true;
 			for (int k = 0; k < _memberInfoList.Count; k++)
 			{
 				if (j == _memberInfoList[k]._slotNumber - 1)
 				{
-					flag = false;
+					_isUnused = false;
 					break;
 				}
 			}
-			if (flag)
+			if (_isUnused)
 			{
-				Transform transform2 = _memberSlotList[j].transform;
-				transform2.parent = _transformTotalReward;
-				transform2.localScale = Vector3.one;
-				transform2.localPosition = new Vector3(_userSlotStartPos.x + _userSlotGapX * (float)num2, _userSlotStartPos.y, 0f);
-				num2++;
+				Transform _slotTransform = _memberSlotList[j].transform;
+				_slotTransform.parent = _transformTotalReward;
+				_slotTransform.localScale = Vector3.one;
+				_slotTransform.localPosition = new Vector3(_userSlotStartPos.x + _userSlotGapX * (float)_placedCount, _userSlotStartPos.y, 0f);
+				_placedCount++;
 			}
 		}
 		// Members above the cut line are focused and rewarded in ascending slot order.
@@ -273,18 +273,18 @@ public class PartyRaidRewardWindow : MonoBehaviour
 
 	private void SetPartyRaidResult()
 	{
-		int num = 0;
+		int _titleTextCode = 0;
 		// States 0 and 2 share one title text, state 1 uses another; any other state passes 0 to
 		// the text lookup.
 		if (_partyInvenBasic.RewardState == 2 || _partyInvenBasic.RewardState == 0)
 		{
-			num = 6544;
+			_titleTextCode = 6544;
 		}
 		else if (_partyInvenBasic.RewardState == 1)
 		{
-			num = 6543;
+			_titleTextCode = 6543;
 		}
-		_objectRaidResultTitle.SendMessage("SetText", LocalTextData.GetLocalText(num));
+		_objectRaidResultTitle.SendMessage("SetText", LocalTextData.GetLocalText(_titleTextCode));
 	}
 
 	public void OnClickClose()
@@ -331,11 +331,11 @@ public class PartyRaidRewardWindow : MonoBehaviour
 		_isPlayingEffect = true;
 		// The modulo cycles through qualifying members, so each click gives the next member one
 		// item.
-		int num = _focusingSlotList[_focusingCount % _focusingSlotList.Count];
+		int _focusingSlotNum = _focusingSlotList[_focusingCount % _focusingSlotList.Count];
 		_focusingCount++;
-		SetMemberSlotFocus(num);
+		SetMemberSlotFocus(_focusingSlotNum);
 		StopAllCoroutines();
-		StartCoroutine("ProcessRewardResult", num);
+		StartCoroutine("ProcessRewardResult", _focusingSlotNum);
 	}
 
 	private IEnumerator ProcessRewardResult(int _slotNum)
@@ -392,18 +392,18 @@ public class PartyRaidRewardWindow : MonoBehaviour
 			if (_rewardGoodsList[i] != null)
 			{
 				_remainGoodsCount++;
-				int num = _rewardGoodsList[i].GetSortValue();
+				int _ownerSlotNum = _rewardGoodsList[i].GetSortValue();
 				// A single item with an out-of-range owner aborts the batch, leaving the effect
 				// flag set and the results unfinished.
-				if (num < 1 || num > _memberSlotList.Count)
+				if (_ownerSlotNum < 1 || _ownerSlotNum > _memberSlotList.Count)
 				{
-					GameUtil.LogWarning("PartyRaidRewardWindow ProcessResult Invalid Slot Number : " + num);
+					GameUtil.LogWarning("PartyRaidRewardWindow ProcessResult Invalid Slot Number : " + _ownerSlotNum);
 					yield break;
 				}
 				bool _isCutLine = false;
 				for (int j = 0; j < _memberInfoList.Count; j++)
 				{
-					if (_memberInfoList[j]._slotNumber == num && _memberInfoList[j]._isDamageCutLine)
+					if (_memberInfoList[j]._slotNumber == _ownerSlotNum && _memberInfoList[j]._isDamageCutLine)
 					{
 						_isCutLine = true;
 						break;
@@ -413,7 +413,7 @@ public class PartyRaidRewardWindow : MonoBehaviour
 				// no one.
 				if (_isCutLine)
 				{
-					_memberSlotList[num - 1].SendMessage("AddRewardGoods", _rewardGoodsList[i]);
+					_memberSlotList[_ownerSlotNum - 1].SendMessage("AddRewardGoods", _rewardGoodsList[i]);
 				}
 			}
 		}
