@@ -55,43 +55,43 @@ public class OwnerEventModeBattleStart : WebRequestBasic
 		// The deck log is reset before the loop so it mirrors only this request; every entry is
 		// logged, including null slots that are left out of the request.
 		BugCheckManager.InitLastSendCharDeck((BattleModeType)BattlePlayManager.GetBattleModeType());
-		int num = 0;
-		int num2 = 0;
-		JSONObject jSONObject = new JSONObject();
-		for (num = 0; num < _battleCharDataList.Count; num++)
+		int charIndex = 0;
+		int sentCount = 0;
+		JSONObject jsonDeckList = new JSONObject();
+		for (charIndex = 0; charIndex < _battleCharDataList.Count; charIndex++)
 		{
-			BattleCharData battleCharData = _battleCharDataList[num];
+			BattleCharData battleCharData = _battleCharDataList[charIndex];
 			BugCheckManager.AddLastSendCharData(battleCharData);
 			if (battleCharData != null && battleCharData.GetChar() != null)
 			{
-				JSONObject jSONObject2 = new JSONObject();
-				uint val = 0u;
+				JSONObject jsonChar = new JSONObject();
+				uint invenIndex = 0u;
 				// A slot filled by the helper is sent with index 0 because it is not in the
 				// player's own inventory.
 				if (!battleCharData.IsBattleCharByFriend())
 				{
-					val = battleCharData.GetBattleInvenIndex();
+					invenIndex = battleCharData.GetBattleInvenIndex();
 				}
-				jSONObject2.AddField("index", val.ToString());
-				jSONObject2.AddField("position", battleCharData.GetGridIndex().ToString());
-				jSONObject2.AddField("sequence", battleCharData.GetSequence().ToString());
+				jsonChar.AddField("index", invenIndex.ToString());
+				jsonChar.AddField("position", battleCharData.GetGridIndex().ToString());
+				jsonChar.AddField("sequence", battleCharData.GetSequence().ToString());
 				// Keys are numbered only over the slots that are kept, so a list with empty slots
 				// still yields keys "0", "1", "2"... with no gaps, and list_count equals the
 				// number of keys.
-				jSONObject.AddField((num2++).ToString(), jSONObject2);
+				jsonDeckList.AddField((sentCount++).ToString(), jsonChar);
 			}
 		}
-		jSONObject.AddField("list_count", num2.ToString());
-		this._requestJson.AddField("deck_list", jSONObject);
+		jsonDeckList.AddField("list_count", sentCount.ToString());
+		this._requestJson.AddField("deck_list", jsonDeckList);
 	}
 
 	public override int OnRequestParse(JSONObject _json)
 	{
 		// The result code picks the branch; codes 1 and 3 to 10 return right away without calling
 		// RequestComplete, so the caller's completion delegate does not run for them.
-		int num = Convert.ToInt32(base.GetJsonToString(_json, "result"));
+		int result = Convert.ToInt32(base.GetJsonToString(_json, "result"));
 		SpecialModeBattleBasic specialModeBattleBasic = BattlePlayManager.GetSpecialModeBattleBasic();
-		switch (num)
+		switch (result)
 		{
 		case 0:
 			// The battle's random stream is seeded from the server so that the client plays out
@@ -135,14 +135,14 @@ public class OwnerEventModeBattleStart : WebRequestBasic
 				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(168), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
 				FindObjectManager.instance.SetMessageBox(param_);
 			}
-			return num;
+			return result;
 		case 5:
 			if (FindObjectManager.instance != null)
 			{
 				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(1045), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
 				FindObjectManager.instance.SetMessageBox(param_);
 			}
-			return num;
+			return result;
 		case 6:
 			if (FindObjectManager.instance != null)
 			{
@@ -153,21 +153,21 @@ public class OwnerEventModeBattleStart : WebRequestBasic
 			// screen.
 			FriendManager.DeleteFriendList(this._friendTableIndex);
 			this._objectBattleReadyExtend.SendMessage("BattleStartFriendDeckOut");
-			return num;
+			return result;
 		case 3:
 			if (FindObjectManager.instance != null)
 			{
 				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(21), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
 				FindObjectManager.instance.SetMessageBox(param_);
 			}
-			return num;
+			return result;
 		case 4:
 			if (FindObjectManager.instance != null)
 			{
 				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(1491), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
 				FindObjectManager.instance.SetMessageBox(param_);
 			}
-			return num;
+			return result;
 		case 7:
 			if (specialModeBattleBasic != null)
 			{
@@ -175,7 +175,7 @@ public class OwnerEventModeBattleStart : WebRequestBasic
 				// show the message itself.
 				this._objectBattleReadyExtend.SendMessage("MessageSpecialModeUsableCharType", specialModeBattleBasic._usableCharTypeCode);
 			}
-			return num;
+			return result;
 		case 8:
 			if (FindObjectManager.instance != null)
 			{
@@ -198,14 +198,14 @@ public class OwnerEventModeBattleStart : WebRequestBasic
 					FindObjectManager.instance.SetMessageBox(param_);
 				}
 			}
-			return num;
+			return result;
 		case 9:
 			if (FindObjectManager.instance != null)
 			{
 				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(1465), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
 				FindObjectManager.instance.SetMessageBox(param_);
 			}
-			return num;
+			return result;
 		case 10:
 			if (FindObjectManager.instance != null)
 			{
@@ -220,8 +220,8 @@ public class OwnerEventModeBattleStart : WebRequestBasic
 				}
 				this._objectBattleReadyExtend.SendMessage("BattleStartFriendDeckOut");
 			}
-			return num;
+			return result;
 		}
-		return base.RequestComplete(num);
+		return base.RequestComplete(result);
 	}
 }

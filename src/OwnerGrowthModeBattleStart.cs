@@ -54,49 +54,49 @@ public class OwnerGrowthModeBattleStart : WebRequestBasic
 		}
 		// The deck log is reset before each send; null slots are logged but are not sent.
 		BugCheckManager.InitLastSendCharDeck((BattleModeType)BattlePlayManager.GetBattleModeType());
-		int num = 0;
-		int num2 = 0;
-		JSONObject jSONObject = new JSONObject();
-		for (num = 0; num < _battleCharDataList.Count; num++)
+		int charIndex = 0;
+		int sentCount = 0;
+		JSONObject jsonDeckList = new JSONObject();
+		for (charIndex = 0; charIndex < _battleCharDataList.Count; charIndex++)
 		{
-			BattleCharData battleCharData = _battleCharDataList[num];
+			BattleCharData battleCharData = _battleCharDataList[charIndex];
 			BugCheckManager.AddLastSendCharData(battleCharData);
 			if (battleCharData != null && battleCharData.GetChar() != null)
 			{
-				JSONObject jSONObject2 = new JSONObject();
-				uint val = 0u;
+				JSONObject jsonChar = new JSONObject();
+				uint invenIndex = 0u;
 				// A helper's character is sent with index 0 because it is not in the player's
 				// inventory.
 				if (!battleCharData.IsBattleCharByFriend())
 				{
-					val = battleCharData.GetBattleInvenIndex();
+					invenIndex = battleCharData.GetBattleInvenIndex();
 				}
-				jSONObject2.AddField("index", val.ToString());
-				jSONObject2.AddField("position", battleCharData.GetGridIndex().ToString());
-				jSONObject2.AddField("sequence", battleCharData.GetSequence().ToString());
+				jsonChar.AddField("index", invenIndex.ToString());
+				jsonChar.AddField("position", battleCharData.GetGridIndex().ToString());
+				jsonChar.AddField("sequence", battleCharData.GetSequence().ToString());
 				// Keys are numbered only over the slots that are kept, so they have no gaps and
 				// list_count equals the number of entries.
-				jSONObject.AddField((num2++).ToString(), jSONObject2);
+				jsonDeckList.AddField((sentCount++).ToString(), jsonChar);
 			}
 		}
-		jSONObject.AddField("list_count", num2.ToString());
-		this._requestJson.AddField("deck_list", jSONObject);
+		jsonDeckList.AddField("list_count", sentCount.ToString());
+		this._requestJson.AddField("deck_list", jsonDeckList);
 		// event_check is 1 while the event growth dungeon is active and 0 otherwise.
-		int num3 = 0;
+		int eventCheck = 0;
 		if (EventDateManager.isEventGrowthDungeon())
 		{
-			num3 = 1;
+			eventCheck = 1;
 		}
-		this._requestJson.AddField("event_check", num3.ToString());
+		this._requestJson.AddField("event_check", eventCheck.ToString());
 	}
 
 	public override int OnRequestParse(JSONObject _json)
 	{
 		// Codes 1 and 3 to 10 return early without calling RequestComplete, so the completion
 		// delegate is skipped for them.
-		int num = Convert.ToInt32(base.GetJsonToString(_json, "result"));
+		int result = Convert.ToInt32(base.GetJsonToString(_json, "result"));
 		SpecialModeBattleBasic specialModeBattleBasic = BattlePlayManager.GetSpecialModeBattleBasic();
-		switch (num)
+		switch (result)
 		{
 		case 0:
 			// The seed from the server keeps battle randomness consistent with the server.
@@ -136,14 +136,14 @@ public class OwnerGrowthModeBattleStart : WebRequestBasic
 				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(2430), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
 				FindObjectManager.instance.SetMessageBox(param_);
 			}
-			return num;
+			return result;
 		case 5:
 			if (FindObjectManager.instance != null)
 			{
 				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(1045), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
 				FindObjectManager.instance.SetMessageBox(param_);
 			}
-			return num;
+			return result;
 		case 6:
 			if (FindObjectManager.instance != null)
 			{
@@ -153,27 +153,27 @@ public class OwnerGrowthModeBattleStart : WebRequestBasic
 			// Result 6 removes the friend locally and takes the helper off the ready screen.
 			FriendManager.DeleteFriendList(this._friendTableIndex);
 			this._objectBattleReadyExtend.SendMessage("BattleStartFriendDeckOut");
-			return num;
+			return result;
 		case 3:
 			if (FindObjectManager.instance != null)
 			{
 				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(21), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
 				FindObjectManager.instance.SetMessageBox(param_);
 			}
-			return num;
+			return result;
 		case 4:
 			if (FindObjectManager.instance != null)
 			{
 				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(1491), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
 				FindObjectManager.instance.SetMessageBox(param_);
 			}
-			return num;
+			return result;
 		case 7:
 			if (specialModeBattleBasic != null)
 			{
 				this._objectBattleReadyExtend.SendMessage("MessageSpecialModeUsableCharType", specialModeBattleBasic._usableCharTypeCode);
 			}
-			return num;
+			return result;
 		case 8:
 			if (FindObjectManager.instance != null)
 			{
@@ -196,14 +196,14 @@ public class OwnerGrowthModeBattleStart : WebRequestBasic
 					FindObjectManager.instance.SetMessageBox(param_);
 				}
 			}
-			return num;
+			return result;
 		case 9:
 			if (FindObjectManager.instance != null)
 			{
 				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(1465), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
 				FindObjectManager.instance.SetMessageBox(param_);
 			}
-			return num;
+			return result;
 		case 10:
 			if (FindObjectManager.instance != null)
 			{
@@ -218,8 +218,8 @@ public class OwnerGrowthModeBattleStart : WebRequestBasic
 				}
 				this._objectBattleReadyExtend.SendMessage("BattleStartFriendDeckOut");
 			}
-			return num;
+			return result;
 		}
-		return base.RequestComplete(num);
+		return base.RequestComplete(result);
 	}
 }
