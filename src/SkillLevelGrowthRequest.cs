@@ -14,9 +14,9 @@ public class SkillLevelGrowthRequest : WebRequestBasic
 	{
 		_obj = _object;
 		this._requestList = _requestList;
-		int num = 0;
-		int num2 = 0;
-		JSONObject jSONObject = new JSONObject();
+		int targetCount = 0;
+		int stuffCount = 0;
+		JSONObject jsonInvenList = new JSONObject();
 		for (int i = 0; i < _requestList.Count; i++)
 		{
 			// Targets with index 0 or no materials are left out, and numbering counts only the
@@ -29,34 +29,34 @@ public class SkillLevelGrowthRequest : WebRequestBasic
 			{
 				continue;
 			}
-			JSONObject jSONObject2 = new JSONObject();
-			jSONObject2.AddField("inven_index", _requestList[i].TargetIndex.ToString());
-			JSONObject jSONObject3 = new JSONObject();
-			num2 = 0;
+			JSONObject jsonTarget = new JSONObject();
+			jsonTarget.AddField("inven_index", _requestList[i].TargetIndex.ToString());
+			JSONObject jsonStuffList = new JSONObject();
+			stuffCount = 0;
 			for (int j = 0; j < _requestList[i]._stuffList.Count; j++)
 			{
 				if (_requestList[i]._stuffList[j] != 0)
 				{
 					// Counts only nonzero materials. This total feeds mission 8 on success.
 					_useStuffCount++;
-					JSONObject jSONObject4 = new JSONObject();
-					jSONObject4.AddField("inven_index", _requestList[i]._stuffList[j].ToString());
-					jSONObject3.AddField(num2++.ToString(), jSONObject4);
+					JSONObject jsonStuff = new JSONObject();
+					jsonStuff.AddField("inven_index", _requestList[i]._stuffList[j].ToString());
+					jsonStuffList.AddField(stuffCount++.ToString(), jsonStuff);
 				}
 			}
-			jSONObject3.AddField("list_count", num2.ToString());
-			jSONObject2.AddField("stuff_list", jSONObject3);
-			jSONObject.AddField(num++.ToString(), jSONObject2);
+			jsonStuffList.AddField("list_count", stuffCount.ToString());
+			jsonTarget.AddField("stuff_list", jsonStuffList);
+			jsonInvenList.AddField(targetCount++.ToString(), jsonTarget);
 		}
-		jSONObject.AddField("list_count", num.ToString());
-		_requestJson.AddField("inven_list", jSONObject);
+		jsonInvenList.AddField("list_count", targetCount.ToString());
+		_requestJson.AddField("inven_list", jsonInvenList);
 		GameUtil.Log("사용된 재료 용병 갯수 : " + _useStuffCount);
 	}
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = System.Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = System.Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 		{
@@ -65,11 +65,11 @@ public class SkillLevelGrowthRequest : WebRequestBasic
 			int i = 0;
 			for (int count = _json.Count; i < count; i++)
 			{
-				JSONObject jSONObject = _json[i];
-				if (jSONObject.HasField("inven_index"))
+				JSONObject jsonChar = _json[i];
+				if (jsonChar.HasField("inven_index"))
 				{
-					uint invenIndex = uint.Parse(GetJsonToString(jSONObject, "inven_index"));
-					CharInvenManager.SkillUpInven(invenIndex, int.Parse(GetJsonToString(jSONObject, "skill_level")));
+					uint invenIndex = uint.Parse(GetJsonToString(jsonChar, "inven_index"));
+					CharInvenManager.SkillUpInven(invenIndex, int.Parse(GetJsonToString(jsonChar, "skill_level")));
 					CharInvenManager.CheckCollectionUpdate(invenIndex, 1);
 				}
 			}
@@ -93,10 +93,10 @@ public class SkillLevelGrowthRequest : WebRequestBasic
 		case 3:
 			if ((bool)_obj)
 			{
-				_obj.SendMessage("ErrorMsgBox", num);
+				_obj.SendMessage("ErrorMsgBox", result);
 			}
-			return num;
+			return result;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }
