@@ -42,17 +42,17 @@ public class PartyRaidPartyList : MonoBehaviour
 		_partyRequestSubCount = PartyRaidData.Data._maxPartyRaidAp;
 		_uiWrapContent = GameUtil.GetSafeComponent<UIWrapContent>(base.gameObject);
 		_uiWrapContent.onInitializeItem = OnInitializeItem;
-		Transform transform = base.transform;
+		Transform listTransform = base.transform;
 		// Only _maxGridItem rows are ever created; UIWrapContent reuses them for every index, so
 		// the list never grows past six live objects.
 		for (int i = 0; i < _maxGridItem; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate((GameObject)Resources.Load("Prefabs/PartyRaid/PartyRaidPartyGridItem", typeof(GameObject)), Vector3.zero, Quaternion.identity);
-			Transform transform2 = gameObject.transform;
-			transform2.parent = transform;
-			transform2.localScale = Vector3.one;
-			transform2.localPosition = Vector3.zero;
-			gameObject.SetActive(value: false);
+			GameObject gridItem = UnityEngine.Object.Instantiate((GameObject)Resources.Load("Prefabs/PartyRaid/PartyRaidPartyGridItem", typeof(GameObject)), Vector3.zero, Quaternion.identity);
+			Transform itemTransform = gridItem.transform;
+			itemTransform.parent = listTransform;
+			itemTransform.localScale = Vector3.one;
+			itemTransform.localPosition = Vector3.zero;
+			gridItem.SetActive(value: false);
 		}
 	}
 
@@ -60,24 +60,24 @@ public class PartyRaidPartyList : MonoBehaviour
 	{
 		_partyRequestIndex = 0;
 		_objectEmptyMessage.SetActive(value: false);
-		int num = 0;
-		string empty = string.Empty;
+		int emptyTextCode = 0;
+		string npcHelpText = string.Empty;
 		_currentListTab = (PartyListTabType)_tabType;
 		switch (_currentListTab)
 		{
 		case PartyListTabType.PLTT_PUBLIC:
-			num = 6559;
-			empty = PartyRaidData.Data._partyTabNpcText;
+			emptyTextCode = 6559;
+			npcHelpText = PartyRaidData.Data._partyTabNpcText;
 			_itemList = PartyRaidManager.GetJoinablePartyInvenBasicList();
 			break;
 		case PartyListTabType.PLTT_GUILD:
-			num = ((!GuildManager.IsGuild()) ? 6535 : 6548);
-			empty = PartyRaidData.Data._partyTabNpcText;
+			emptyTextCode = ((!GuildManager.IsGuild()) ? 6535 : 6548);
+			npcHelpText = PartyRaidData.Data._partyTabNpcText;
 			_itemList = PartyRaidManager.GetMyGuildPartyInvenBasicList();
 			break;
 		case PartyListTabType.PLTT_HISTORY:
-			num = 6547;
-			empty = PartyRaidData.Data._historyTabNpcText;
+			emptyTextCode = 6547;
+			npcHelpText = PartyRaidData.Data._historyTabNpcText;
 			_itemList = PartyRaidManager.GetMyPartyInvenBasicList(false);
 			// History sort puts higher RewardState first, then shorter RemainTime within the same
 			// state.
@@ -90,9 +90,9 @@ public class PartyRaidPartyList : MonoBehaviour
 			if (_itemList.Count <= 0)
 			{
 				_objectEmptyMessage.SetActive(value: true);
-				_objectEmptyMessage.SendMessage("SetText", LocalTextData.GetLocalText(num));
+				_objectEmptyMessage.SendMessage("SetText", LocalTextData.GetLocalText(emptyTextCode));
 			}
-			_objectNpcContainer.SendMessage("SetHelpText", empty);
+			_objectNpcContainer.SendMessage("SetHelpText", npcHelpText);
 			SetList();
 		}
 	}
@@ -138,16 +138,16 @@ public class PartyRaidPartyList : MonoBehaviour
 			return;
 		}
 		// Real indices are zero or negative here, so the absolute value is the item position.
-		int num = Mathf.Abs(_realIndex);
-		int num2 = ((_itemList != null) ? GetMaxDisplayCount() : 0);
-		if (_itemList != null && _itemList.Count > 0 && num < num2)
+		int itemIndex = Mathf.Abs(_realIndex);
+		int maxDisplayCount = ((_itemList != null) ? GetMaxDisplayCount() : 0);
+		if (_itemList != null && _itemList.Count > 0 && itemIndex < maxDisplayCount)
 		{
 			_objectGrid.SetActive(value: true);
-			if (_itemList.Count > num)
+			if (_itemList.Count > itemIndex)
 			{
 				_objectGrid.SendMessage("SetEventTrigger", base.gameObject);
 				_objectGrid.SendMessage("SetTabType", GameUtil.ParseInt((int)_currentListTab));
-				_objectGrid.SendMessage("SetData", _itemList[num]);
+				_objectGrid.SendMessage("SetData", _itemList[itemIndex]);
 			}
 			else
 			{
@@ -161,7 +161,7 @@ public class PartyRaidPartyList : MonoBehaviour
 		// Fetches the next page once scrolling gets within _partyRequestSubCount rows of the
 		// current page end; with index 0, count 20 and sub count 5, reaching row 16 requests index
 		// 20.
-		if (_currentListTab == PartyListTabType.PLTT_PUBLIC && num > _partyRequestIndex + _partyRequestCount - _partyRequestSubCount)
+		if (_currentListTab == PartyListTabType.PLTT_PUBLIC && itemIndex > _partyRequestIndex + _partyRequestCount - _partyRequestSubCount)
 		{
 			_partyRequestIndex += _partyRequestCount;
 			RequestPartyList();
@@ -229,7 +229,7 @@ public class PartyRaidPartyList : MonoBehaviour
 	private void AddRewardBasic(RandomGoodsBasic _basic)
 	{
 		List<PartyRaidMemberInfo> memberInfoList = _rewardPartyInvenBasic.MemberInfoList;
-		bool flag = false;
+		bool isCutLineMember = false;
 		int sortValue = _basic.GetSortValue();
 		int i = 0;
 		for (int count = memberInfoList.Count; i < count; i++)
@@ -237,10 +237,10 @@ public class PartyRaidPartyList : MonoBehaviour
 			PartyRaidMemberInfo partyRaidMemberInfo = memberInfoList[i];
 			if (partyRaidMemberInfo._slotNumber == sortValue && memberInfoList[i]._isDamageCutLine)
 			{
-				flag = true;
+				isCutLineMember = true;
 			}
 		}
-		if (flag)
+		if (isCutLineMember)
 		{
 			_rewardGoodsList.Add(_basic);
 		}
@@ -255,7 +255,7 @@ public class PartyRaidPartyList : MonoBehaviour
 	private void RefreshHistoryList()
 	{
 		// 2 is the history tab value, matching the PartyListTabType cast in Initialize.
-		Initialize(2);
+		Initialize((int)PartyListTabType.PLTT_HISTORY);
 	}
 
 	private void OnCompleteGetRewardRequest()
