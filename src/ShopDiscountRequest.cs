@@ -12,25 +12,25 @@ public class ShopDiscountRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = System.Convert.ToInt32(GetJsonToString(_json, "result"));
-		if (num != 0)
+		int result = System.Convert.ToInt32(GetJsonToString(_json, "result"));
+		if (result != 0)
 		{
-			return RequestComplete(num);
+			return RequestComplete(result);
 		}
 		if (_json.GetField("soul_item_discount_list") != null)
 		{
-			JSONObject field = _json.GetField("soul_item_discount_list");
-			for (int i = 0; i < field.Count; i++)
+			JSONObject soulItemDiscountList = _json.GetField("soul_item_discount_list");
+			for (int i = 0; i < soulItemDiscountList.Count; i++)
 			{
-				JSONObject jSONObject = field[i];
-				if (jSONObject.GetField("goods_index") != null)
+				JSONObject jsonDiscount = soulItemDiscountList[i];
+				if (jsonDiscount.GetField("goods_index") != null)
 				{
-					int num2 = int.Parse(GetJsonToString(jSONObject, "goods_index"));
-					int num3 = int.Parse(GetJsonToString(jSONObject, "next_goods_index"));
-					int seconds = int.Parse(GetJsonToString(jSONObject, "remain_seconds"));
+					int goodsIndex = int.Parse(GetJsonToString(jsonDiscount, "goods_index"));
+					int nextGoodsIndex = int.Parse(GetJsonToString(jsonDiscount, "next_goods_index"));
+					int seconds = int.Parse(GetJsonToString(jsonDiscount, "remain_seconds"));
 					// Group 7 holds rune shop discounts and group 3 holds recruit discounts. The
 					// window is messaged once for every discount entry, not once per list.
-					ShopDiscountManager.InsertShopDiscountData(7, num2, num3, seconds);
+					ShopDiscountManager.InsertShopDiscountData((int)ShopType.ST_SOULITEM, goodsIndex, nextGoodsIndex, seconds);
 					if ((bool)_scoutShopWindow)
 					{
 						_scoutShopWindow.SendMessage("FailBuyResult");
@@ -40,16 +40,16 @@ public class ShopDiscountRequest : WebRequestBasic
 		}
 		if (_json.GetField("scout_discount_list") != null)
 		{
-			JSONObject field2 = _json.GetField("scout_discount_list");
-			for (int j = 0; j < field2.Count; j++)
+			JSONObject scoutDiscountList = _json.GetField("scout_discount_list");
+			for (int j = 0; j < scoutDiscountList.Count; j++)
 			{
-				JSONObject jSONObject2 = field2[j];
-				if (jSONObject2.GetField("goods_index") != null)
+				JSONObject jsonDiscount = scoutDiscountList[j];
+				if (jsonDiscount.GetField("goods_index") != null)
 				{
-					int num4 = int.Parse(GetJsonToString(jSONObject2, "goods_index"));
-					int num5 = int.Parse(GetJsonToString(jSONObject2, "next_goods_index"));
-					int seconds2 = int.Parse(GetJsonToString(jSONObject2, "remain_seconds"));
-					ShopDiscountManager.InsertShopDiscountData(3, num4, num5, seconds2);
+					int goodsIndex = int.Parse(GetJsonToString(jsonDiscount, "goods_index"));
+					int nextGoodsIndex = int.Parse(GetJsonToString(jsonDiscount, "next_goods_index"));
+					int seconds = int.Parse(GetJsonToString(jsonDiscount, "remain_seconds"));
+					ShopDiscountManager.InsertShopDiscountData((int)ShopType.ST_SCOUT, goodsIndex, nextGoodsIndex, seconds);
 					if ((bool)_scoutShopWindow)
 					{
 						_scoutShopWindow.SendMessage("SetCurrentPage");
@@ -57,6 +57,6 @@ public class ShopDiscountRequest : WebRequestBasic
 				}
 			}
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }
