@@ -12,33 +12,33 @@ public class OwnerGuildInfoRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(base.GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(base.GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 		{
-			uint num2 = Convert.ToUInt32(base.GetJsonToString(_json, "guild_index"));
-			string jsonToString = base.GetJsonToString(_json, "guild_name");
-			string text = base.GetJsonToString(_json, "guild_info");
-			string text2 = base.GetJsonToString(_json, "guild_announce");
+			uint guildIndex = Convert.ToUInt32(base.GetJsonToString(_json, "guild_index"));
+			string guildName = base.GetJsonToString(_json, "guild_name");
+			string guildInfo = base.GetJsonToString(_json, "guild_info");
+			string guildAnnounce = base.GetJsonToString(_json, "guild_announce");
 			int type = Convert.ToInt32(base.GetJsonToString(_json, "guild_type"));
 			int mark = Convert.ToInt32(base.GetJsonToString(_json, "guild_mark"));
 			int lv = Convert.ToInt32(base.GetJsonToString(_json, "guild_level"));
 			int guild_expert = Convert.ToInt32(base.GetJsonToString(_json, "guild_expert"));
 			// The server encodes line breaks as "<En>", which are converted back to real newlines
 			// before the text is stored and compared.
-			text = text.Replace("<En>", "\n");
-			text2 = text2.Replace("<En>", "\n");
+			guildInfo = guildInfo.Replace("<En>", "\n");
+			guildAnnounce = guildAnnounce.Replace("<En>", "\n");
 			GameUtil.Log(string.Concat(new object[]
 			{
 				"OwnerGuildInfoRequest : ",
-				num2,
+				guildIndex,
 				", ",
-				jsonToString,
+				guildName,
 				", ",
-				text,
+				guildInfo,
 				", ",
-				text2,
+				guildAnnounce,
 				", ",
 				type,
 				", ",
@@ -48,14 +48,14 @@ public class OwnerGuildInfoRequest : WebRequestBasic
 				", ",
 				guild_expert
 			}));
-			GuildManager.InsertGuildHome(new GuildHomeBasic(num2, jsonToString, text, text2, type, mark, lv, guild_expert), true);
+			GuildManager.InsertGuildHome(new GuildHomeBasic(guildIndex, guildName, guildInfo, guildAnnounce, type, mark, lv, guild_expert), true);
 			// The saved guild index is updated after the home is inserted, and pending
 			// applications are cleared since membership is now confirmed.
-			GuildManager.GetGuildMyInfoPlayerPrefs().SetGuildIndex(num2);
+			GuildManager.GetGuildMyInfoPlayerPrefs().SetGuildIndex(guildIndex);
 			GuildManager.ClearPendingGuild();
 			// The notice flag compares the incoming info and announcement text with the stored
 			// text.
-			GuildManager.SetNewNotiIssue(GuildManager.GetGuildMyInfoPlayerPrefs().IsChangeNoti(text, text2));
+			GuildManager.SetNewNotiIssue(GuildManager.GetGuildMyInfoPlayerPrefs().IsChangeNoti(guildInfo, guildAnnounce));
 			break;
 		}
 		case 1:
@@ -79,12 +79,12 @@ public class OwnerGuildInfoRequest : WebRequestBasic
 			{
 				// An open guild window is asked to reload so it does not keep showing the old
 				// guild.
-				GameObject @object = FindObjectManager.instance.GetObject("GuildWindow - Modal");
-				if (@object != null)
+				GameObject guildWindow = FindObjectManager.instance.GetObject("GuildWindow - Modal");
+				if (guildWindow != null)
 				{
-					if (@object.activeSelf)
+					if (guildWindow.activeSelf)
 					{
-						@object.SendMessage("GetGuildInfo");
+						guildWindow.SendMessage("GetGuildInfo");
 					}
 				}
 			}
@@ -95,6 +95,6 @@ public class OwnerGuildInfoRequest : WebRequestBasic
 		{
 			GuildManager._isRegame = false;
 		}
-		return base.RequestComplete(num);
+		return base.RequestComplete(result);
 	}
 }
