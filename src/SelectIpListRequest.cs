@@ -16,31 +16,31 @@ public class SelectIpListRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = System.Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = System.Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 		{
-			List<LocaleIPBasic> list = new List<LocaleIPBasic>();
+			List<LocaleIPBasic> ipBasicList = new List<LocaleIPBasic>();
 			for (int i = 0; i < _json.Count; i++)
 			{
-				JSONObject jSONObject = _json[i];
-				if (jSONObject.GetField("region") != null)
+				JSONObject jsonServer = _json[i];
+				if (jsonServer.GetField("region") != null)
 				{
-					int num2 = System.Convert.ToInt32(GetJsonToString(jSONObject, "region"));
+					int regionCode = System.Convert.ToInt32(GetJsonToString(jsonServer, "region"));
 					LocaleIPBasic localeIPBasic = new LocaleIPBasic();
-					localeIPBasic._groupCode = num2;
-					localeIPBasic._requestURL = GetJsonToString(jSONObject, "game_server_info");
-					localeIPBasic._bundleURL = GetJsonToString(jSONObject, "cdn_info");
-					localeIPBasic._openFlag = System.Convert.ToInt32(GetJsonToString(jSONObject, "open_flag"));
-					list.Add(localeIPBasic);
+					localeIPBasic._groupCode = regionCode;
+					localeIPBasic._requestURL = GetJsonToString(jsonServer, "game_server_info");
+					localeIPBasic._bundleURL = GetJsonToString(jsonServer, "cdn_info");
+					localeIPBasic._openFlag = System.Convert.ToInt32(GetJsonToString(jsonServer, "open_flag"));
+					ipBasicList.Add(localeIPBasic);
 					GameUtil.Log("CrateIpBasic Info _groupCode : " + localeIPBasic._groupCode + "  gameserURL : " + localeIPBasic._requestURL + " cdnURL : " + localeIPBasic._bundleURL);
 				}
 			}
 			// An empty list keeps the current server list rather than replacing it with nothing.
-			if (list.Count != 0)
+			if (ipBasicList.Count != 0)
 			{
-				AppLocaleData.ChangeIpBasicList(list);
+				AppLocaleData.ChangeIpBasicList(ipBasicList);
 			}
 			else
 			{
@@ -53,6 +53,6 @@ public class SelectIpListRequest : WebRequestBasic
 			GameUtil.Log("SelectIpListRequest Result SIRR_NOT_FIND_SERVER_INFO");
 			break;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }

@@ -19,56 +19,56 @@ public class SelectVersionRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = System.Convert.ToInt32(GetJsonToString(_json, "result"));
-		if (num != 0)
+		int result = System.Convert.ToInt32(GetJsonToString(_json, "result"));
+		if (result != 0)
 		{
-			return RequestComplete(num);
+			return RequestComplete(result);
 		}
-		int num2 = 0;
-		string val = string.Empty;
-		string val2 = string.Empty;
+		int maintenanceType = 0;
+		string maintenanceText = string.Empty;
+		string regionList = string.Empty;
 		if (_json.HasField("region_list"))
 		{
-			val2 = GetJsonToString(_json, "region_list");
+			regionList = GetJsonToString(_json, "region_list");
 		}
 		if (_json.HasField("maintenance"))
 		{
-			val = GetJsonToString(_json, "maintenance");
+			maintenanceText = GetJsonToString(_json, "maintenance");
 		}
 		if (_json.HasField("maintenance_type"))
 		{
-			num2 = int.Parse(GetJsonToString(_json, "maintenance_type"));
+			maintenanceType = int.Parse(GetJsonToString(_json, "maintenance_type"));
 		}
 		// The region list must be applied and the last region loaded before the selected region
 		// can be checked against it.
-		if (!string.IsNullOrEmpty(val2))
+		if (!string.IsNullOrEmpty(regionList))
 		{
-			MaintenanceManager.SetMaintenanceRegionState(val2);
+			MaintenanceManager.SetMaintenanceRegionState(regionList);
 			AppLocaleData.LoadLastConnectRegion();
 			List<int> maintenanceRegionList = MaintenanceManager.GetMaintenanceRegionList();
 			// Maintenance text and type are dropped unless the selected region is on the
 			// maintenance list, so players on other regions are not blocked.
 			if (!maintenanceRegionList.Contains(AppLocaleData.GetSelectRegion()))
 			{
-				val = string.Empty;
-				num2 = 0;
+				maintenanceText = string.Empty;
+				maintenanceType = 0;
 			}
 		}
-		MaintenanceManager.SetAnnounceList(val);
-		MaintenanceManager.Element = (MaintenanceElement)num2;
+		MaintenanceManager.SetAnnounceList(maintenanceText);
+		MaintenanceManager.Element = (MaintenanceElement)maintenanceType;
 		MaintenanceManager.DownloadURL = GetJsonToString(_json, "download_url");
 		MaintenanceManager.ServerVersion = GetJsonToString(_json, "version");
 		OnBuildDistribute();
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 
 	private void OnBuildDistribute()
 	{
-		long num = GetVersionParseLong(Application.version.Split('.'));
-		long num2 = GetVersionParseLong(MaintenanceManager.ServerVersion.Split('.'));
+		long clientVersion = GetVersionParseLong(Application.version.Split('.'));
+		long serverVersion = GetVersionParseLong(MaintenanceManager.ServerVersion.Split('.'));
 		// A client newer than the server is treated as a pre-release build. Live builds just
 		// continue the login, and other build types switch their target and ask again.
-		if (num > num2)
+		if (clientVersion > serverVersion)
 		{
 			switch (GameUtil.GetBuildType())
 			{
@@ -88,7 +88,7 @@ public class SelectVersionRequest : WebRequestBasic
 			// The repeat request is built with a null completion delegate, so only the login
 			// object hears how it ends.
 			WebServerModule.instance.Request(new SelectVersionRequest(_objectLoginInterface, null));
-			GameUtil.Log("OnBuildDistribute " + GameUtil.GetBuildServerName() + "Check : " + num + " > " + num2);
+			GameUtil.Log("OnBuildDistribute " + GameUtil.GetBuildServerName() + "Check : " + clientVersion + " > " + serverVersion);
 		}
 		else
 		{
