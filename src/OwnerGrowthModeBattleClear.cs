@@ -25,26 +25,26 @@ public class OwnerGrowthModeBattleClear : WebRequestBasic
 		{
 		case 0:
 		{
-			int num3 = Convert.ToInt32(base.GetJsonToString(_json, "clear_gold"));
-			uint num4 = Convert.ToUInt32(base.GetJsonToString(_json, "clear_exp"));
+			int clearGold = Convert.ToInt32(base.GetJsonToString(_json, "clear_gold"));
+			uint clearExp = Convert.ToUInt32(base.GetJsonToString(_json, "clear_exp"));
 			// Gold and exp are added to the player's local totals and also recorded for the result
 			// screen.
-			UserDataManager.UserData.AddGoldByClient(num3);
-			UserDataManager.UserData.AddExpByClient(num4, false);
-			BattlePlayManager.ResultData.SetCurrency(num3, num4, 0, 0, 0);
+			UserDataManager.UserData.AddGoldByClient(clearGold);
+			UserDataManager.UserData.AddExpByClient(clearExp, false);
+			BattlePlayManager.ResultData.SetCurrency(clearGold, clearExp, 0, 0, 0);
 			// Item rewards arrive as child objects of the response; only children that have a
 			// "count" field are treated as items.
 			for (int i = 0; i < _json.Count; i++)
 			{
-				JSONObject jsonobject = _json[i];
-				if (jsonobject.GetField("count") != null)
+				JSONObject jsonItem = _json[i];
+				if (jsonItem.GetField("count") != null)
 				{
 					RandomGoodsBasic randomGoodsBasic = new RandomGoodsBasic();
-					uint num5 = Convert.ToUInt32(base.GetJsonToString(jsonobject, "index"));
-					randomGoodsBasic._type = Convert.ToInt32(base.GetJsonToString(jsonobject, "type"));
-					randomGoodsBasic._code = Convert.ToInt32(base.GetJsonToString(jsonobject, "code"));
-					randomGoodsBasic._count = Convert.ToInt32(base.GetJsonToString(jsonobject, "count"));
-					UserDataManager.AddUserItemByClient(num5, randomGoodsBasic._type, randomGoodsBasic._code, randomGoodsBasic._count, false);
+					uint invenIndex = Convert.ToUInt32(base.GetJsonToString(jsonItem, "index"));
+					randomGoodsBasic._type = Convert.ToInt32(base.GetJsonToString(jsonItem, "type"));
+					randomGoodsBasic._code = Convert.ToInt32(base.GetJsonToString(jsonItem, "code"));
+					randomGoodsBasic._count = Convert.ToInt32(base.GetJsonToString(jsonItem, "count"));
+					UserDataManager.AddUserItemByClient(invenIndex, randomGoodsBasic._type, randomGoodsBasic._code, randomGoodsBasic._count, false);
 					BattlePlayManager.ResultData.AddGoodsBasic(randomGoodsBasic);
 				}
 			}
