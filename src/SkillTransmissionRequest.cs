@@ -28,30 +28,30 @@ public class SkillTransmissionRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = System.Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = System.Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 		{
-			List<IssueProcCharData> list = new List<IssueProcCharData>();
-			CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(_transferCharIndex);
-			CharInvenBasic charInvenByIndex2 = CharInvenManager.GetCharInvenByIndex(_reciverCharIndex);
+			List<IssueProcCharData> issueCharList = new List<IssueProcCharData>();
+			CharInvenBasic transferCharInven = CharInvenManager.GetCharInvenByIndex(_transferCharIndex);
+			CharInvenBasic receiverCharInven = CharInvenManager.GetCharInvenByIndex(_reciverCharIndex);
 			// Both characters are read for the update notice before their skill levels change, so
 			// the notice carries the earlier star and code. A character that is not found is
 			// left out of the notice.
-			if (charInvenByIndex != null)
+			if (transferCharInven != null)
 			{
-				list.Add(new IssueProcCharData(charInvenByIndex.GetIndex(), charInvenByIndex.GetStar(), charInvenByIndex.GetUniqueCode()));
+				issueCharList.Add(new IssueProcCharData(transferCharInven.GetIndex(), transferCharInven.GetStar(), transferCharInven.GetUniqueCode()));
 			}
-			if (charInvenByIndex2 != null)
+			if (receiverCharInven != null)
 			{
-				list.Add(new IssueProcCharData(charInvenByIndex2.GetIndex(), charInvenByIndex2.GetStar(), charInvenByIndex2.GetUniqueCode()));
+				issueCharList.Add(new IssueProcCharData(receiverCharInven.GetIndex(), receiverCharInven.GetStar(), receiverCharInven.GetUniqueCode()));
 			}
-			if (charInvenByIndex != null && charInvenByIndex2 != null)
+			if (transferCharInven != null && receiverCharInven != null)
 			{
-				charInvenByIndex.SetSkillLevel(int.Parse(GetJsonToString(_json, "transfer_skill_level")));
-				charInvenByIndex2.SetSkillLevel(int.Parse(GetJsonToString(_json, "receiver_skill_level")));
-				CharInvenManager.CheckCollectionUpdate(charInvenByIndex2.GetIndex(), 6);
+				transferCharInven.SetSkillLevel(int.Parse(GetJsonToString(_json, "transfer_skill_level")));
+				receiverCharInven.SetSkillLevel(int.Parse(GetJsonToString(_json, "receiver_skill_level")));
+				CharInvenManager.CheckCollectionUpdate(receiverCharInven.GetIndex(), 6);
 			}
 			// A ticket index of 0 means the transfer was paid in jewels, so the limit and jewel
 			// cost apply only then. Otherwise one ticket is taken from its item code.
@@ -67,7 +67,7 @@ public class SkillTransmissionRequest : WebRequestBasic
 			}
 			if ((bool)IssueUpdateProc.instance)
 			{
-				IssueUpdateProc.instance.IssueUpdate(new UpdateAbleToGrowCountData(IssueUpdateType.IUT_SKILL_TRANSMISSION, IssueUpdateStateType.NONE, list));
+				IssueUpdateProc.instance.IssueUpdate(new UpdateAbleToGrowCountData(IssueUpdateType.IUT_SKILL_TRANSMISSION, IssueUpdateStateType.NONE, issueCharList));
 			}
 			MissionManager.CompleteMission(75, 0, 1);
 			break;
@@ -83,7 +83,7 @@ public class SkillTransmissionRequest : WebRequestBasic
 			{
 				_obj.SendMessage("OnResultFail");
 			}
-			return num;
+			return result;
 		case 2:
 			if ((bool)FindObjectManager.instance)
 			{
@@ -93,7 +93,7 @@ public class SkillTransmissionRequest : WebRequestBasic
 			{
 				_obj.SendMessage("OnResultFail");
 			}
-			return num;
+			return result;
 		case 3:
 			if ((bool)FindObjectManager.instance)
 			{
@@ -103,7 +103,7 @@ public class SkillTransmissionRequest : WebRequestBasic
 			{
 				_obj.SendMessage("OnResultFail");
 			}
-			return num;
+			return result;
 		case 4:
 			if ((bool)FindObjectManager.instance)
 			{
@@ -113,7 +113,7 @@ public class SkillTransmissionRequest : WebRequestBasic
 			{
 				_obj.SendMessage("OnResultFail");
 			}
-			return num;
+			return result;
 		case 5:
 			if ((bool)FindObjectManager.instance)
 			{
@@ -123,8 +123,8 @@ public class SkillTransmissionRequest : WebRequestBasic
 			{
 				_obj.SendMessage("OnResultFail");
 			}
-			return num;
+			return result;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }
