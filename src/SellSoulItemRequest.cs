@@ -14,12 +14,9 @@ public class SellSoulItemRequest : WebRequestBasic
 			// matches the items actually sent.
 			if (_list[i] != 0)
 			{
-				JSONObject jSONObject = new JSONObject();
-				jSONObject.AddField("soul_item_inven_index", _list[i].ToString());
-				JSONObject jSONObject2 = _requestJson;
-				int count = _count;
-				_count = count + 1;
-				jSONObject2.AddField(count.ToString(), jSONObject);
+				JSONObject jsonSoulItem = new JSONObject();
+				jsonSoulItem.AddField("soul_item_inven_index", _list[i].ToString());
+				_requestJson.AddField((_count++).ToString(), jsonSoulItem);
 			}
 		}
 		_requestJson.AddField("list_count", _count.ToString());
@@ -27,13 +24,13 @@ public class SellSoulItemRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = System.Convert.ToInt32(GetJsonToString(_json, "result"));
-		if (num == 0)
+		int result = System.Convert.ToInt32(GetJsonToString(_json, "result"));
+		if (result == 0)
 		{
 			// Gold is credited from the server's "sell_gold", not worked out on the client.
 			UserDataManager.UserData.AddGoldByClient(System.Convert.ToInt32(GetJsonToString(_json, "sell_gold")));
 			GameUtil.PlayAudio(SoundType.ST_EFFECT, SoundExtendData.Data._runeSell);
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }
