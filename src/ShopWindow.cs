@@ -488,24 +488,24 @@ public class ShopWindow : MonoBehaviour
             }
             else
             {
-                int num = (int)_sec % 86400 / 3600;
-                int num2 = (int)_sec % 3600 / 60;
-                if (num == 0)
+                int _remainHour = (int)_sec % 86400 / 3600;
+                int _remainMin = (int)_sec % 3600 / 60;
+                if (_remainHour == 0)
                 {
-                    if (num2 == 0)
+                    if (_remainMin == 0)
                     {
                         stringBuilder.Append(LocalTextData.GetLocalText(1418));
                     }
                     else
                     {
-                        stringBuilder.Append(num2.ToString())
+                        stringBuilder.Append(_remainMin.ToString())
                             .Append(LocalTextData.GetLocalText(9));
                     }
                 }
                 else
                 {
                     // Format strings produce "01 : 30" for 1 hour 30 minutes.
-                    stringBuilder.Append(num.ToString("00 :")).Append(num2.ToString(" 00"));
+                    stringBuilder.Append(_remainHour.ToString("00 :")).Append(_remainMin.ToString(" 00"));
                 }
             }
             _labelRemainSec.text = stringBuilder.ToString();
@@ -591,16 +591,16 @@ public class ShopWindow : MonoBehaviour
         {
             return;
         }
-        List<TabUseGoods> list = new List<TabUseGoods>();
+        List<TabUseGoods> useGoodsList = new List<TabUseGoods>();
         for (int i = 0; i < tabUseGoodsListByShopType.Count; i++)
         {
             if (tabUseGoodsListByShopType[i]._tabIndex != _selectGoodsTab - 1)
             {
                 continue;
             }
-            list.Add(tabUseGoodsListByShopType[i]);
+            useGoodsList.Add(tabUseGoodsListByShopType[i]);
         }
-        _objectTabUseGoodsList.SendMessage("SetUseGoodsList", list);
+        _objectTabUseGoodsList.SendMessage("SetUseGoodsList", useGoodsList);
     }
 
     /// <summary>
