@@ -19,15 +19,15 @@ public class SoulItemCharSelectGrid : MonoBehaviour
 	{
 		_uiWrapContent = base.gameObject.GetComponent<UIWrapContent>();
 		_uiWrapContent.onInitializeItem = OnInitializeItem;
-		Transform transform = base.gameObject.transform;
+		Transform listTransform = base.gameObject.transform;
 		for (int i = 0; i < _maxGridItem; i++)
 		{
-			GameObject obj = Object.Instantiate((Resources.Load("Prefabs/SoulItemWindow/SoulItemCharSelectGridItem", typeof(GameObject)) as GameObject), Vector3.zero, Quaternion.identity);
-			Transform transform2 = obj.transform;
-			transform2.parent = transform;
-			transform2.localScale = Vector3.one;
-			transform2.localPosition = Vector3.zero;
-			obj.SetActive(value: false);
+			GameObject gridItem = Object.Instantiate((Resources.Load("Prefabs/SoulItemWindow/SoulItemCharSelectGridItem", typeof(GameObject)) as GameObject), Vector3.zero, Quaternion.identity);
+			Transform itemTransform = gridItem.transform;
+			itemTransform.parent = listTransform;
+			itemTransform.localScale = Vector3.one;
+			itemTransform.localPosition = Vector3.zero;
+			gridItem.SetActive(value: false);
 		}
 	}
 
@@ -89,8 +89,8 @@ public class SoulItemCharSelectGrid : MonoBehaviour
 		// Rows run downward, so indexes are negative from 0 to -(count-1); at least _maxGridItem
 		// is used so short lists still fill the view, and extra rows are hidden in
 		// OnInitializeItem.
-		int num = _itemSortList.Count - 1;
-		_uiWrapContent.minIndex = -Mathf.Max(num, _maxGridItem);
+		int lastIndex = _itemSortList.Count - 1;
+		_uiWrapContent.minIndex = -Mathf.Max(lastIndex, _maxGridItem);
 		_uiWrapContent.maxIndex = 0;
 		_uiWrapContent.UpdateAllItem();
 	}
@@ -108,11 +108,11 @@ public class SoulItemCharSelectGrid : MonoBehaviour
 		}
 		_objectGrid.SetActive(value: true);
 		// realIndex is negative here; its absolute value is the list position.
-		int num = Mathf.Abs(_realIndex);
-		if (num < count)
+		int itemIndex = Mathf.Abs(_realIndex);
+		if (itemIndex < count)
 		{
 			_objectGrid.SendMessage("SetEventTrigger", _objectParent);
-			_objectGrid.SendMessage("SetCharSelectGridItem", _itemSortList[num]);
+			_objectGrid.SendMessage("SetCharSelectGridItem", _itemSortList[itemIndex]);
 		}
 		else
 		{
