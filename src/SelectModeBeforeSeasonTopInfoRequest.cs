@@ -7,10 +7,10 @@ public class SelectModeBeforeSeasonTopInfoRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = System.Convert.ToInt32(GetJsonToString(_json, "result"));
-		if (num != 0)
+		int result = System.Convert.ToInt32(GetJsonToString(_json, "result"));
+		if (result != 0)
 		{
-			return RequestComplete(num);
+			return RequestComplete(result);
 		}
 		// The old list is cleared only on success, so a failed reply leaves the previous rankings
 		// in place.
@@ -18,14 +18,14 @@ public class SelectModeBeforeSeasonTopInfoRequest : WebRequestBasic
 		GameUtil.LogWarning("SelectModeBeforeSeasonTopInfoRequest");
 		for (int i = 0; i < _json.Count; i++)
 		{
-			JSONObject jSONObject = _json[i];
-			if (jSONObject.GetField("mode_type") != null)
+			JSONObject jsonTopInfo = _json[i];
+			if (jsonTopInfo.GetField("mode_type") != null)
 			{
-				ModeTopRankingManager.SetModeBeforeSeasonTopInfo(GetJsonToString(jSONObject, "user_id"), System.Convert.ToInt32(GetJsonToString(jSONObject, "mode_type")), System.Convert.ToInt32(GetJsonToString(jSONObject, "season")));
+				ModeTopRankingManager.SetModeBeforeSeasonTopInfo(GetJsonToString(jsonTopInfo, "user_id"), System.Convert.ToInt32(GetJsonToString(jsonTopInfo, "mode_type")), System.Convert.ToInt32(GetJsonToString(jsonTopInfo, "season")));
 			}
 		}
 		// Sync runs once after every entry is set, not per entry.
 		ModeTopRankingManager.ModeModeBeforeSeasonTopInfoSync();
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }
