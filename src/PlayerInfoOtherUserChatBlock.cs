@@ -26,12 +26,12 @@ public class PlayerInfoOtherUserChatBlock : MonoBehaviour
 
 	private void SetChatBlockInfo()
 	{
-		bool flag = ChannelManager.instance.IsChatBlockUser(_gamePlayerInfoBasic.GetUserIndex());
+		bool isBlocked = ChannelManager.instance.IsChatBlockUser(_gamePlayerInfoBasic.GetUserIndex());
 		// The label offers the opposite action: 1990 when not blocked, 1991 when already blocked.
-		_objectButton.SendMessage("SetText", LocalTextData.GetLocalText((!flag) ? 1990 : 1991));
+		_objectButton.SendMessage("SetText", LocalTextData.GetLocalText((!isBlocked) ? 1990 : 1991));
 		// Only when the blocked player's stored name differs from the card's name is an open
 		// channel window told to rebuild its block list.
-		if (flag && ChannelManager.instance.CheckChangeUserName(_gamePlayerInfoBasic.GetUserIndex(), _gamePlayerInfoBasic.GetPlayerName()) && (bool)FindObjectManager.instance)
+		if (isBlocked && ChannelManager.instance.CheckChangeUserName(_gamePlayerInfoBasic.GetUserIndex(), _gamePlayerInfoBasic.GetPlayerName()) && (bool)FindObjectManager.instance)
 		{
 			ChangeBlockUserList();
 		}
@@ -54,10 +54,10 @@ public class PlayerInfoOtherUserChatBlock : MonoBehaviour
 
 	public void OnClickChatBlock()
 	{
-		bool flag = ChannelManager.instance.IsChatBlockUser(_gamePlayerInfoBasic.GetUserIndex());
+		bool isBlocked = ChannelManager.instance.IsChatBlockUser(_gamePlayerInfoBasic.GetUserIndex());
 		// The block limit only matters when adding; unblocking always proceeds even at the
 		// maximum.
-		if (!flag && ChannelManager.instance.IsChatBlockUserMax())
+		if (!isBlocked && ChannelManager.instance.IsChatBlockUserMax())
 		{
 			if ((bool)FindObjectManager.instance)
 			{
@@ -71,7 +71,7 @@ public class PlayerInfoOtherUserChatBlock : MonoBehaviour
 			ChannelManager.instance.SetChatBlock(_gamePlayerInfoBasic.GetUserIndex(), _gamePlayerInfoBasic.GetPlayerName());
 			if ((bool)FindObjectManager.instance)
 			{
-				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText((!flag) ? 1992 : 1989).Replace("@", _gamePlayerInfoBasic.GetPlayerName()), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
+				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText((!isBlocked) ? 1992 : 1989).Replace("@", _gamePlayerInfoBasic.GetPlayerName()), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
 			// Re-reads the block state so the button label flips to match.
 			SetChatBlockInfo();
