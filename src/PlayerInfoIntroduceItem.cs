@@ -45,16 +45,16 @@ public class PlayerInfoIntroduceItem : MonoBehaviour
 		// The label is forced to update so that printedSize reflects the new text before
 		// measuring.
 		_label.Update();
-		float y = _label.printedSize.y;
+		float printedHeight = _label.printedSize.y;
 		Vector3 localScale = _label.transform.localScale;
-		float num = y * localScale.y;
-		float y2 = _label.printedSize.x;
+		float labelHeight = printedHeight * localScale.y;
+		float printedWidth = _label.printedSize.x;
 		Vector3 localScale2 = _label.transform.localScale;
-		float num2 = y2 * localScale2.x;
+		float labelWidth = printedWidth * localScale2.x;
 		// One line's height (font size plus spacing) is removed so that a single-line text yields
 		// the base padding height.
-		_spriteBackground.height = Mathf.RoundToInt(num + _spriteDistanceSize.y - (_label.fontSize + _label.spacingY));
-		_spriteBackground.width = Mathf.RoundToInt(num2 + _spriteDistanceSize.x);
+		_spriteBackground.height = Mathf.RoundToInt(labelHeight + _spriteDistanceSize.y - (_label.fontSize + _label.spacingY));
+		_spriteBackground.width = Mathf.RoundToInt(labelWidth + _spriteDistanceSize.x);
 		_inputCollider.size = new Vector3((float)_spriteBackground.width + _addColliderX, _spriteBackground.height, 0f);
 		// The collider is centred half its width to the right, so it grows from a left pivot.
 		_inputCollider.center = new Vector3(_inputCollider.size.x * 0.5f, 0f, 0f);
