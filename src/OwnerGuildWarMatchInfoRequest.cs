@@ -19,8 +19,8 @@ public class OwnerGuildWarMatchInfoRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(base.GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(base.GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 			GuildWarManager.SetGuildWarMatchStat(Convert.ToInt32(base.GetJsonToString(_json, "guildwar_match_state")));
@@ -30,7 +30,7 @@ public class OwnerGuildWarMatchInfoRequest : WebRequestBasic
 			if (GuildWarManager.GetGuildWarMatchType() == GuildWarMatchType.GWMT_MATCH && GuildWarManager.GetEnemyGuildIndex() == 0u)
 			{
 				WebServerModule.instance.Request(new GuildwarMatchingCheckRequest(this._guildIndex, base.GetCompleteDelegate()));
-				return num;
+				return result;
 			}
 			break;
 		case 1:
@@ -52,6 +52,6 @@ public class OwnerGuildWarMatchInfoRequest : WebRequestBasic
 			}
 			break;
 		}
-		return base.RequestComplete(num);
+		return base.RequestComplete(result);
 	}
 }
