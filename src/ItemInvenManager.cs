@@ -332,7 +332,7 @@ public static class ItemInvenManager
 
 			itemInvenBasic.AddCount(_count);
 			
-			if(_count > (int)0)
+			if(_count > 0)
 			{
 				switch(_category)
 				{
@@ -362,7 +362,7 @@ public static class ItemInvenManager
 					break;
 				}
 			}
-			else if(_count < (int)0 && _category == 1)
+			else if(_count < 0 && _category == 1)
 			{
 				// A negative amount counts as use, by its absolute value, and only for resources.
 				MissionManager.CompleteMission((int)TargetInfoType.TIT_ITEM_USE, _code, Mathf.Abs(_count));
@@ -373,7 +373,7 @@ public static class ItemInvenManager
                 // 이슈 갱신 : 자원 제화 수정
                 if( IssueUpdateProc.instance )
                 {
-                    if(_count < (int)0)
+                    if(_count < 0)
                         IssueUpdateProc.instance.IssueUpdate( new UpdateAbleToGrowCountData( IssueUpdateType.IUT_RESOURCE_UPDATE, IssueUpdateStateType.MINUS, new IssueProcCharData(0, 0, 0) ));
                     else
                         IssueUpdateProc.instance.IssueUpdate( new UpdateAbleToGrowCountData( IssueUpdateType.IUT_RESOURCE_UPDATE, IssueUpdateStateType.PLUS, new IssueProcCharData(0, 0, 0) ));
