@@ -89,7 +89,7 @@ public class MainQuestGuideGridList : MonoBehaviour
 	void SelectQuestGridItem(MissionDataBasic _missionBasic)
 	{
 		/// <summary> 선택한 동일 아이템이면 리턴 </summary>
-		if ((object)_selectMissionDataBasic == (object)_missionBasic) {
+		if (_selectMissionDataBasic == _missionBasic) {
 			return;
 		}
 		_selectMissionDataBasic = _missionBasic;
