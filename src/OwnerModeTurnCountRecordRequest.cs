@@ -11,22 +11,22 @@ public class OwnerModeTurnCountRecordRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(base.GetJsonToString(_json, "result"));
-		if (num == 0)
+		int result = Convert.ToInt32(base.GetJsonToString(_json, "result"));
+		if (result == 0)
 		{
 			// Records are child objects of the response; only children that have
 			// battle_enemy_index are read.
 			for (int i = 0; i < _json.Count; i++)
 			{
-				JSONObject jsonobject = _json[i];
-				if (jsonobject.GetField("battle_enemy_index") != null)
+				JSONObject jsonRecord = _json[i];
+				if (jsonRecord.GetField("battle_enemy_index") != null)
 				{
-					int battleIndex = Convert.ToInt32(base.GetJsonToString(jsonobject, "battle_enemy_index"));
-					int turn = Convert.ToInt32(base.GetJsonToString(jsonobject, "turn_count_record"));
+					int battleIndex = Convert.ToInt32(base.GetJsonToString(jsonRecord, "battle_enemy_index"));
+					int turn = Convert.ToInt32(base.GetJsonToString(jsonRecord, "turn_count_record"));
 					BackgroundBattleManager.Instance.SetClearTurnByBattleIndex(battleIndex, turn);
 				}
 			}
 		}
-		return base.RequestComplete(num);
+		return base.RequestComplete(result);
 	}
 }

@@ -35,17 +35,17 @@ public class SoulItemAutoSelectSettingWindow : MonoBehaviour
 	{
 		if (_soulItemAutoSelectData != null)
 		{
-			bool flag = false;
+			bool hasOption = false;
 			for (int i = 0; i < 4; i++)
 			{
 				if (_soulItemAutoSelectData.IsOption((SoulItemStuffAutoSelectOptionType)i))
 				{
-					flag = true;
+					hasOption = true;
 				}
 			}
 			// At least one option must be on; otherwise a message is shown and nothing is saved or
 			// closed.
-			if (!flag)
+			if (!hasOption)
 			{
 				if ((bool)FindObjectManager.instance)
 				{
