@@ -184,9 +184,9 @@ public class PartyRaidRewardItemIcon : MonoBehaviour
 	private void DisableItemIcon()
 	{
 		int i = 0;
-		for (int num = _objectIconList.Length; i < num; i++)
+		for (int iconCount = _objectIconList.Length; i < iconCount; i++)
 		{
-			if (!(_objectIconList[i] == null) && _objectIconList[i].activeInHierarchy)
+			if (_objectIconList[i] != null && _objectIconList[i].activeInHierarchy)
 			{
 				_objectIconList[i].SetActive(value: false);
 			}
