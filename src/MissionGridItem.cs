@@ -142,12 +142,12 @@ public class MissionGridItem : MonoBehaviour {
 	}
 	void SetProgressButtonState( bool _isActive ) {
 		_objectProgress.SetActive( _isActive );
-		Vector3 vector = Vector3.zero;
+		Vector3 childPos = Vector3.zero;
 		if( _isActive ) {
-			vector = _buttonChildPos;
+			childPos = _buttonChildPos;
 		}
 		for( int i = 0, count = _buttonChildObjects.Length; i < count; i++ ) {
-			_buttonChildObjects[ i ].localPosition = vector;
+			_buttonChildObjects[ i ].localPosition = childPos;
 		}
 	}
 
