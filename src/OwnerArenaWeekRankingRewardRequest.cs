@@ -35,7 +35,7 @@ public class OwnerArenaWeekRankingRewardRequest : WebRequestBasic
                     for (int i = 0; i < _json.Count; i++)
                     {
                         JSONObject goodsJson = _json[i];
-                        if (!(goodsJson.GetField("count") == null))
+                        if (goodsJson.GetField("count") != null)
                         {
                             RandomGoodsBasic goods = new RandomGoodsBasic();
                             uint itemIndex = Convert.ToUInt32(base.GetJsonToString(goodsJson, "index"));

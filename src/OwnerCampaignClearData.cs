@@ -20,7 +20,7 @@ public class OwnerCampaignClearData : WebRequestBasic
             for (int i = 0; i < _json.Count; i++)
             {
                 JSONObject stageJson = _json[i];
-                if (!(stageJson.GetField("campaign_level") == null))
+                if (stageJson.GetField("campaign_level") != null)
                 {
                     UserCampaignManager.SetStageClearData(seasonNum, new StageClearData(Convert.ToInt32(base.GetJsonToString(stageJson, "campaign_level")), Convert.ToInt32(base.GetJsonToString(stageJson, "campaign_number")), Convert.ToInt32(base.GetJsonToString(stageJson, "campaign_stars"))));
                 }

@@ -137,7 +137,7 @@ public class OwnerCampaignSeason2StageClear : WebRequestBasic
                     for (int j = 0; j < _json.Count; j++)
                     {
                         JSONObject goodsJson = _json[j];
-                        if (!(goodsJson.GetField("count") == null))
+                        if (goodsJson.GetField("count") != null)
                         {
                             RandomGoodsBasic goods = new RandomGoodsBasic();
                             uint itemIndex = Convert.ToUInt32(base.GetJsonToString(goodsJson, "index"));

@@ -579,7 +579,7 @@ public class PartyRaidPartyInfoWindow : MonoBehaviour
 
 	private void SetPartyName()
     {
-		_objectLockIcon.SetActive(!(_partyInvenBasic.JoinType == 0));
+		_objectLockIcon.SetActive(_partyInvenBasic.JoinType != 0);
 		_objectPartyName.SendMessage("SetText", LocalTextData.GetLocalText(PartyRaidData.GetPartyNameTextCode(_partyInvenBasic.PartyNameCode)));
 		_objectPartyNameSort.SendMessage("Sort");
 	}

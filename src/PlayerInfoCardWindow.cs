@@ -78,7 +78,7 @@ public class PlayerInfoCardWindow : MonoBehaviour
 				continue;
 			}
 			TabButton safeComponent = GameUtil.GetSafeComponent<TabButton>(_objectButtonList[i]);
-			if (!(safeComponent == null) && _index == safeComponent._uniqueIndex)
+			if (safeComponent != null && _index == safeComponent._uniqueIndex)
 			{
 				// The tab button is selected, and it is assumed to call back into OnSelect, which
 				// switches the visible content.
@@ -96,7 +96,7 @@ public class PlayerInfoCardWindow : MonoBehaviour
 				continue;
 			}
 			TabButton safeComponent = GameUtil.GetSafeComponent<TabButton>(_objectButtonList[i]);
-			if (!(safeComponent == null))
+			if (safeComponent != null)
 			{
 				if (_index != safeComponent._uniqueIndex)
 				{
