@@ -132,22 +132,22 @@ public class OwnerEventModeBattleStart : WebRequestBasic
 		case 1:
 			if (FindObjectManager.instance)
 			{
-				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(168), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
-				FindObjectManager.instance.SetMessageBox(param_);
+				MessageBoxData messageBox = new MessageBoxData(LocalTextData.GetLocalText(168), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
+				FindObjectManager.instance.SetMessageBox(messageBox);
 			}
 			return result;
 		case 5:
 			if (FindObjectManager.instance != null)
 			{
-				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(1045), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
-				FindObjectManager.instance.SetMessageBox(param_);
+				MessageBoxData messageBox = new MessageBoxData(LocalTextData.GetLocalText(1045), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
+				FindObjectManager.instance.SetMessageBox(messageBox);
 			}
 			return result;
 		case 6:
 			if (FindObjectManager.instance != null)
 			{
-				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(1046), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
-				FindObjectManager.instance.SetMessageBox(param_);
+				MessageBoxData messageBox = new MessageBoxData(LocalTextData.GetLocalText(1046), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
+				FindObjectManager.instance.SetMessageBox(messageBox);
 			}
 			// Result 6 drops this friend from the local list and takes the helper off the ready
 			// screen.
@@ -157,15 +157,15 @@ public class OwnerEventModeBattleStart : WebRequestBasic
 		case 3:
 			if (FindObjectManager.instance != null)
 			{
-				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(21), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
-				FindObjectManager.instance.SetMessageBox(param_);
+				MessageBoxData messageBox = new MessageBoxData(LocalTextData.GetLocalText(21), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
+				FindObjectManager.instance.SetMessageBox(messageBox);
 			}
 			return result;
 		case 4:
 			if (FindObjectManager.instance != null)
 			{
-				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(1491), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
-				FindObjectManager.instance.SetMessageBox(param_);
+				MessageBoxData messageBox = new MessageBoxData(LocalTextData.GetLocalText(1491), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
+				FindObjectManager.instance.SetMessageBox(messageBox);
 			}
 			return result;
 		case 7:
@@ -186,31 +186,31 @@ public class OwnerEventModeBattleStart : WebRequestBasic
 				{
 					int chapterIndex = campaignBattleBasicByNumber._chapterIndex;
 					int chapterStageNumberByNumber = CampaignModeData.Data(0).GetChapterStageNumberByNumber(specialModeBattleBasic._campaignStageLimit);
-					string text = LocalTextData.GetLocalText(1459);
-					string newValue = string.Format("{0}-{1}", chapterIndex, chapterStageNumberByNumber);
-					text = text.Replace("@", newValue);
-					MessageBoxData param_ = new MessageBoxData(text, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
-					FindObjectManager.instance.SetMessageBox(param_);
+					string messageText = LocalTextData.GetLocalText(1459);
+					string stageText = string.Format("{0}-{1}", chapterIndex, chapterStageNumberByNumber);
+					messageText = messageText.Replace("@", stageText);
+					MessageBoxData messageBox = new MessageBoxData(messageText, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
+					FindObjectManager.instance.SetMessageBox(messageBox);
 				}
 				else
 				{
-					MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(2799), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
-					FindObjectManager.instance.SetMessageBox(param_);
+					MessageBoxData messageBox = new MessageBoxData(LocalTextData.GetLocalText(2799), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
+					FindObjectManager.instance.SetMessageBox(messageBox);
 				}
 			}
 			return result;
 		case 9:
 			if (FindObjectManager.instance != null)
 			{
-				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(1465), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
-				FindObjectManager.instance.SetMessageBox(param_);
+				MessageBoxData messageBox = new MessageBoxData(LocalTextData.GetLocalText(1465), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
+				FindObjectManager.instance.SetMessageBox(messageBox);
 			}
 			return result;
 		case 10:
 			if (FindObjectManager.instance != null)
 			{
-				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(441), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
-				FindObjectManager.instance.SetMessageBox(param_);
+				MessageBoxData messageBox = new MessageBoxData(LocalTextData.GetLocalText(441), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
+				FindObjectManager.instance.SetMessageBox(messageBox);
 				// Result 10 updates the friend's leader from the response and then takes the
 				// helper off the ready screen, but only when the message box host exists.
 				FriendDataBasic myFriendByIndex2 = FriendManager.GetMyFriendByIndex(this._friendTableIndex);

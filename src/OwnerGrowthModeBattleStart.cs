@@ -133,22 +133,22 @@ public class OwnerGrowthModeBattleStart : WebRequestBasic
 			if (FindObjectManager.instance)
 			{
 				// Result 1 uses a different message from the event-mode start.
-				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(2430), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
-				FindObjectManager.instance.SetMessageBox(param_);
+				MessageBoxData messageBox = new MessageBoxData(LocalTextData.GetLocalText(2430), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
+				FindObjectManager.instance.SetMessageBox(messageBox);
 			}
 			return result;
 		case 5:
 			if (FindObjectManager.instance != null)
 			{
-				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(1045), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
-				FindObjectManager.instance.SetMessageBox(param_);
+				MessageBoxData messageBox = new MessageBoxData(LocalTextData.GetLocalText(1045), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
+				FindObjectManager.instance.SetMessageBox(messageBox);
 			}
 			return result;
 		case 6:
 			if (FindObjectManager.instance != null)
 			{
-				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(1046), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
-				FindObjectManager.instance.SetMessageBox(param_);
+				MessageBoxData messageBox = new MessageBoxData(LocalTextData.GetLocalText(1046), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
+				FindObjectManager.instance.SetMessageBox(messageBox);
 			}
 			// Result 6 removes the friend locally and takes the helper off the ready screen.
 			FriendManager.DeleteFriendList(this._friendTableIndex);
@@ -157,15 +157,15 @@ public class OwnerGrowthModeBattleStart : WebRequestBasic
 		case 3:
 			if (FindObjectManager.instance != null)
 			{
-				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(21), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
-				FindObjectManager.instance.SetMessageBox(param_);
+				MessageBoxData messageBox = new MessageBoxData(LocalTextData.GetLocalText(21), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
+				FindObjectManager.instance.SetMessageBox(messageBox);
 			}
 			return result;
 		case 4:
 			if (FindObjectManager.instance != null)
 			{
-				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(1491), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
-				FindObjectManager.instance.SetMessageBox(param_);
+				MessageBoxData messageBox = new MessageBoxData(LocalTextData.GetLocalText(1491), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
+				FindObjectManager.instance.SetMessageBox(messageBox);
 			}
 			return result;
 		case 7:
@@ -184,31 +184,31 @@ public class OwnerGrowthModeBattleStart : WebRequestBasic
 				{
 					int chapterIndex = campaignBattleBasicByNumber._chapterIndex;
 					int chapterStageNumberByNumber = CampaignModeData.Data(0).GetChapterStageNumberByNumber(specialModeBattleBasic._campaignStageLimit);
-					string text = LocalTextData.GetLocalText(1459);
-					string newValue = string.Format("{0}-{1}", chapterIndex, chapterStageNumberByNumber);
-					text = text.Replace("@", newValue);
-					MessageBoxData param_ = new MessageBoxData(text, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
-					FindObjectManager.instance.SetMessageBox(param_);
+					string messageText = LocalTextData.GetLocalText(1459);
+					string stageText = string.Format("{0}-{1}", chapterIndex, chapterStageNumberByNumber);
+					messageText = messageText.Replace("@", stageText);
+					MessageBoxData messageBox = new MessageBoxData(messageText, null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
+					FindObjectManager.instance.SetMessageBox(messageBox);
 				}
 				else
 				{
-					MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(2799), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
-					FindObjectManager.instance.SetMessageBox(param_);
+					MessageBoxData messageBox = new MessageBoxData(LocalTextData.GetLocalText(2799), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
+					FindObjectManager.instance.SetMessageBox(messageBox);
 				}
 			}
 			return result;
 		case 9:
 			if (FindObjectManager.instance != null)
 			{
-				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(1465), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
-				FindObjectManager.instance.SetMessageBox(param_);
+				MessageBoxData messageBox = new MessageBoxData(LocalTextData.GetLocalText(1465), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
+				FindObjectManager.instance.SetMessageBox(messageBox);
 			}
 			return result;
 		case 10:
 			if (FindObjectManager.instance != null)
 			{
-				MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(441), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
-				FindObjectManager.instance.SetMessageBox(param_);
+				MessageBoxData messageBox = new MessageBoxData(LocalTextData.GetLocalText(441), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
+				FindObjectManager.instance.SetMessageBox(messageBox);
 				// Result 10 updates the friend's leader and removes the helper only when the
 				// message box host exists.
 				FriendDataBasic myFriendByIndex2 = FriendManager.GetMyFriendByIndex(this._friendTableIndex);
