@@ -70,8 +70,8 @@ public class OwnerGuildInfoRequest : WebRequestBasic
 				}
 				if (FindObjectManager.instance != null)
 				{
-					MessageBoxData param_ = new MessageBoxData(LocalTextData.GetLocalText(2599), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
-					FindObjectManager.instance.SetMessageBox(param_);
+					MessageBoxData messageBox = new MessageBoxData(LocalTextData.GetLocalText(2599), null, MsgBoxType.MSG_BASE, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1");
+					FindObjectManager.instance.SetMessageBox(messageBox);
 				}
 			}
 			GuildManager.InitGuild();
