@@ -77,8 +77,8 @@ public class PlayerInfoCardWindow : MonoBehaviour
 			{
 				continue;
 			}
-			TabButton safeComponent = GameUtil.GetSafeComponent<TabButton>(_objectButtonList[i]);
-			if (safeComponent != null && _index == safeComponent._uniqueIndex)
+			TabButton tabButton = GameUtil.GetSafeComponent<TabButton>(_objectButtonList[i]);
+			if (tabButton != null && _index == tabButton._uniqueIndex)
 			{
 				// The tab button is selected, and it is assumed to call back into OnSelect, which
 				// switches the visible content.
@@ -95,10 +95,10 @@ public class PlayerInfoCardWindow : MonoBehaviour
 			{
 				continue;
 			}
-			TabButton safeComponent = GameUtil.GetSafeComponent<TabButton>(_objectButtonList[i]);
-			if (safeComponent != null)
+			TabButton tabButton = GameUtil.GetSafeComponent<TabButton>(_objectButtonList[i]);
+			if (tabButton != null)
 			{
-				if (_index != safeComponent._uniqueIndex)
+				if (_index != tabButton._uniqueIndex)
 				{
 					_objectButtonList[i].SendMessage("UnSelectTab");
 					_objectContainList[i].SetActive(false);
