@@ -126,16 +126,16 @@ public static class BattlePlayLibrary
 
 	public static int GetBattleCharLiveAttackerCount(List<BattleCharData> _battleCharList)
 	{
-		int num = 0;
+		int liveCount = 0;
 		for (int i = 0; i < _battleCharList.Count; i++)
 		{
 			// Char type 4 is not counted as an attacker.
 			if (!_battleCharList[i].IsDie() && _battleCharList[i].GetChar() != null && _battleCharList[i].GetChar()._type != 4)
 			{
-				num++;
+				liveCount++;
 			}
 		}
-		return num;
+		return liveCount;
 	}
 
 	public static bool IsTurnPass(BattleCharData _ownerData)
@@ -219,15 +219,15 @@ public static class BattlePlayLibrary
 	public static int SearchTargetGridNextLiveFirst(List<BattleCharData> _gridList, int _gridID)
 	{
 		int count = _gridList.Count;
-		int num = _gridID;
-		while (num < count)
+		int gridIndex = _gridID;
+		while (gridIndex < count)
 		{
-			BattleCharData battleCharData = _gridList[num];
+			BattleCharData battleCharData = _gridList[gridIndex];
 			if (!battleCharData.IsDie())
 			{
-				return num;
+				return gridIndex;
 			}
-			num += _maxHeightLine;
+			gridIndex += _maxHeightLine;
 		}
 		return -1;
 	}
@@ -240,23 +240,23 @@ public static class BattlePlayLibrary
 	{
 		int result = -1;
 		int count = _gridList.Count;
-		int num = _gridID;
-		while (num < count)
+		int gridIndex = _gridID;
+		while (gridIndex < count)
 		{
-			BattleCharData battleCharData = _gridList[num];
+			BattleCharData battleCharData = _gridList[gridIndex];
 			if (!battleCharData.IsDie())
 			{
 				if (result == -1)
 				{
-					result = num;
+					result = gridIndex;
 				}
 				else
 				{
-					result = num;
+					result = gridIndex;
 					break;
 				}
 			}
-			num += _maxHeightLine;
+			gridIndex += _maxHeightLine;
 		}
 		return result;
 	}
@@ -265,15 +265,15 @@ public static class BattlePlayLibrary
 	{
 		int result = -1;
 		int count = _gridList.Count;
-		int num = _gridID;
-		while (num < count)
+		int gridIndex = _gridID;
+		while (gridIndex < count)
 		{
-			BattleCharData battleCharData = _gridList[num];
+			BattleCharData battleCharData = _gridList[gridIndex];
 			if (!battleCharData.IsDie())
 			{
-				result = num;
+				result = gridIndex;
 			}
-			num += _maxHeightLine;
+			gridIndex += _maxHeightLine;
 		}
 		return result;
 	}
@@ -284,86 +284,86 @@ public static class BattlePlayLibrary
 	/// </summary>
 	public static int SearchTypeFirst(List<BattleCharData> _gridList, int _gridID)
 	{
-		int num = SearchTargetGridNextLiveFirst(_gridList, _gridID);
-		if (num == -1)
+		int targetIndex = SearchTargetGridNextLiveFirst(_gridList, _gridID);
+		if (targetIndex == -1)
 		{
 			for (_gridID++; _gridID < _maxHeightLine; _gridID++)
 			{
-				num = SearchTargetGridNextLiveFirst(_gridList, _gridID);
-				if (num != -1)
+				targetIndex = SearchTargetGridNextLiveFirst(_gridList, _gridID);
+				if (targetIndex != -1)
 				{
 					break;
 				}
 			}
-			if (num == -1)
+			if (targetIndex == -1)
 			{
 				for (_gridID = 0; _gridID < _maxHeightLine; _gridID++)
 				{
-					num = SearchTargetGridNextLiveFirst(_gridList, _gridID);
-					if (num != -1)
+					targetIndex = SearchTargetGridNextLiveFirst(_gridList, _gridID);
+					if (targetIndex != -1)
 					{
 						break;
 					}
 				}
 			}
 		}
-		return num;
+		return targetIndex;
 	}
 
 	public static int SearchTypeLast(List<BattleCharData> _gridList, int _gridID)
 	{
-		int num = SearchTargetGridNextLiveLast(_gridList, _gridID);
-		if (num == -1)
+		int targetIndex = SearchTargetGridNextLiveLast(_gridList, _gridID);
+		if (targetIndex == -1)
 		{
 			for (_gridID++; _gridID < _maxHeightLine; _gridID++)
 			{
-				num = SearchTargetGridNextLiveLast(_gridList, _gridID);
-				if (num != -1)
+				targetIndex = SearchTargetGridNextLiveLast(_gridList, _gridID);
+				if (targetIndex != -1)
 				{
 					break;
 				}
 			}
-			if (num == -1)
+			if (targetIndex == -1)
 			{
 				for (_gridID = 0; _gridID < _maxHeightLine; _gridID++)
 				{
-					num = SearchTargetGridNextLiveLast(_gridList, _gridID);
-					if (num != -1)
+					targetIndex = SearchTargetGridNextLiveLast(_gridList, _gridID);
+					if (targetIndex != -1)
 					{
 						break;
 					}
 				}
 			}
 		}
-		return num;
+		return targetIndex;
 	}
 
 	public static int SearchTypeSecond(List<BattleCharData> _gridList, int _gridID)
 	{
-		int num = SearchTargetGridNextLiveSecond(_gridList, _gridID);
-		if (num == -1)
+		int targetIndex = SearchTargetGridNextLiveSecond(_gridList, _gridID);
+		if (targetIndex == -1)
 		{
 			for (_gridID++; _gridID < _maxHeightLine; _gridID++)
 			{
-				num = SearchTargetGridNextLiveSecond(_gridList, _gridID);
-				if (num != -1)
+				targetIndex = SearchTargetGridNextLiveSecond(_gridList, _gridID);
+				if (targetIndex != -1)
 				{
 					break;
 				}
 			}
-			if (num == -1)
+			if (targetIndex == -1)
 			{
 				for (_gridID = 0; _gridID < _maxHeightLine; _gridID++)
 				{
-					num = SearchTargetGridNextLiveSecond(_gridList, _gridID);
-					if (num != -1)
+					targetIndex = SearchTargetGridNextLiveSecond(_gridList, _gridID);
+					if (targetIndex != -1)
 					{
 						break;
 					}
 				}
 			}
 		}
-		return num;
+		return targetIndex;
 	}
 
 	public static int SearchTypeRandom(List<BattleCharData> _gridList)
@@ -441,7 +441,7 @@ public static class BattlePlayLibrary
 
 	public static int SearchEnemyTarget(BattleCharData _ownerData, List<BattleCharData> _gridList, int _gridID, SkillBasic _skillBasic)
 	{
-		int num = 0;
+		int gridIndex = 0;
 		if (_ownerData.IsBuffSubType(28))
 		{
 			return _ownerData.GetGridIndex();
@@ -453,20 +453,20 @@ public static class BattlePlayLibrary
 		}
 		// Sub type 9 on a living enemy takes the first such fighter by list order. Sub type 17 is
 		// checked next, unless the owner has sub type 24.
-		for (num = 0; num < _gridList.Count; num++)
+		for (gridIndex = 0; gridIndex < _gridList.Count; gridIndex++)
 		{
-			if (!_gridList[num].IsDie() && _gridList[num].IsBuffSubType(9))
+			if (!_gridList[gridIndex].IsDie() && _gridList[gridIndex].IsBuffSubType(9))
 			{
-				return num;
+				return gridIndex;
 			}
 		}
 		if (!_ownerData.IsBuffSubType(24))
 		{
-			for (num = 0; num < _gridList.Count; num++)
+			for (gridIndex = 0; gridIndex < _gridList.Count; gridIndex++)
 			{
-				if (!_gridList[num].IsDie() && _gridList[num].IsBuffSubType(17))
+				if (!_gridList[gridIndex].IsDie() && _gridList[gridIndex].IsBuffSubType(17))
 				{
-					return num;
+					return gridIndex;
 				}
 			}
 		}
@@ -495,18 +495,18 @@ public static class BattlePlayLibrary
 		{
 			if (0 < _skillBasic._actionTypeValue)
 			{
-				int num = 0;
+				int stepCount = 0;
 				int count = _gridList.Count;
-				int num2 = _gridID + _maxHeightLine;
-				while (num2 < count)
+				int gridIndex = _gridID + _maxHeightLine;
+				while (gridIndex < count)
 				{
-					BattleCharData battleCharData = _gridList[num2];
+					BattleCharData battleCharData = _gridList[gridIndex];
 					if (!battleCharData.IsDie() || _diePass)
 					{
-						list.Add(_gridList[num2]);
+						list.Add(_gridList[gridIndex]);
 					}
-					num2 += _maxHeightLine;
-					if (++num >= _skillBasic._actionTypeValue)
+					gridIndex += _maxHeightLine;
+					if (++stepCount >= _skillBasic._actionTypeValue)
 					{
 						break;
 					}
@@ -519,17 +519,17 @@ public static class BattlePlayLibrary
 		{
 			if (0 < _skillBasic._actionTypeValue)
 			{
-				int num3 = 0;
-				int num4 = _gridID - _maxHeightLine;
-				while (num4 >= 0)
+				int stepCount = 0;
+				int gridIndex = _gridID - _maxHeightLine;
+				while (gridIndex >= 0)
 				{
-					BattleCharData battleCharData2 = _gridList[num4];
-					if (!battleCharData2.IsDie() || _diePass)
+					BattleCharData battleCharData = _gridList[gridIndex];
+					if (!battleCharData.IsDie() || _diePass)
 					{
-						list.Add(_gridList[num4]);
+						list.Add(_gridList[gridIndex]);
 					}
-					num4 -= _maxHeightLine;
-					if (++num3 >= _skillBasic._actionTypeValue)
+					gridIndex -= _maxHeightLine;
+					if (++stepCount >= _skillBasic._actionTypeValue)
 					{
 						break;
 					}
@@ -541,43 +541,43 @@ public static class BattlePlayLibrary
 		{
 			if (0 < _skillBasic._actionTypeValue)
 			{
-				int num5 = 0;
-				int num6 = 0;
-				int count2 = _gridList.Count;
+				int gridIndex = 0;
+				int stepCount = 0;
+				int count = _gridList.Count;
 				// Type 3 is a cross of radius v. With height 3, center 7 and v 1, the same slot
 				// gives 4 and 10, and the same line gives 6 and 8.
-				num5 = _gridID - _maxHeightLine * _skillBasic._actionTypeValue;
-				while (num5 < count2)
+				gridIndex = _gridID - _maxHeightLine * _skillBasic._actionTypeValue;
+				while (gridIndex < count)
 				{
-					if (num5 != _gridID && num5 >= 0 && num5 < _gridList.Count)
+					if (gridIndex != _gridID && gridIndex >= 0 && gridIndex < _gridList.Count)
 					{
-						BattleCharData battleCharData3 = _gridList[num5];
-						if (!battleCharData3.IsDie() || _diePass)
+						BattleCharData battleCharData = _gridList[gridIndex];
+						if (!battleCharData.IsDie() || _diePass)
 						{
-							list.Add(_gridList[num5]);
+							list.Add(_gridList[gridIndex]);
 						}
 					}
-					num5 += _maxHeightLine;
-					if (++num6 >= _skillBasic._actionTypeValue * 2 + 1)
+					gridIndex += _maxHeightLine;
+					if (++stepCount >= _skillBasic._actionTypeValue * 2 + 1)
 					{
 						break;
 					}
 				}
-				num6 = 0;
-				num5 = _gridID - _skillBasic._actionTypeValue;
-				for (; num5 < count2; num5++)
+				stepCount = 0;
+				gridIndex = _gridID - _skillBasic._actionTypeValue;
+				for (; gridIndex < count; gridIndex++)
 				{
 					// Integer division keeps the sideways arm inside the center's line, so it
 					// never wraps into a neighbouring line.
-					if (0 <= num5 && num5 / _maxHeightLine == _gridID / _maxHeightLine && num5 != _gridID)
+					if (0 <= gridIndex && gridIndex / _maxHeightLine == _gridID / _maxHeightLine && gridIndex != _gridID)
 					{
-						BattleCharData battleCharData4 = _gridList[num5];
-						if (!battleCharData4.IsDie() || _diePass)
+						BattleCharData battleCharData = _gridList[gridIndex];
+						if (!battleCharData.IsDie() || _diePass)
 						{
-							list.Add(_gridList[num5]);
+							list.Add(_gridList[gridIndex]);
 						}
 					}
-					if (++num6 >= _skillBasic._actionTypeValue * 2 + 1)
+					if (++stepCount >= _skillBasic._actionTypeValue * 2 + 1)
 					{
 						break;
 					}
@@ -589,32 +589,32 @@ public static class BattlePlayLibrary
 		{
 			if (0 < _skillBasic._actionTypeValue)
 			{
-				int num7 = 0;
-				int num8 = 0;
-				int count3 = _gridList.Count;
+				int lineCenter = 0;
+				int lineCount = 0;
+				int count = _gridList.Count;
 				// Type 4 is a filled square of radius v, clipped to the grid, with the center
 				// excluded.
-				num7 = _gridID - _maxHeightLine * _skillBasic._actionTypeValue;
-				while (num7 < count3)
+				lineCenter = _gridID - _maxHeightLine * _skillBasic._actionTypeValue;
+				while (lineCenter < count)
 				{
-					int num9 = 0;
-					for (int i = num7 - _skillBasic._actionTypeValue; i < count3; i++)
+					int slotCount = 0;
+					for (int i = lineCenter - _skillBasic._actionTypeValue; i < count; i++)
 					{
-						if (num7 >= 0 && 0 <= i && i / _maxHeightLine == num7 / _maxHeightLine && i != _gridID)
+						if (lineCenter >= 0 && 0 <= i && i / _maxHeightLine == lineCenter / _maxHeightLine && i != _gridID)
 						{
-							BattleCharData battleCharData5 = _gridList[i];
-							if (!battleCharData5.IsDie() || _diePass)
+							BattleCharData battleCharData = _gridList[i];
+							if (!battleCharData.IsDie() || _diePass)
 							{
 								list.Add(_gridList[i]);
 							}
 						}
-						if (++num9 >= _skillBasic._actionTypeValue * 2 + 1)
+						if (++slotCount >= _skillBasic._actionTypeValue * 2 + 1)
 						{
 							break;
 						}
 					}
-					num7 += _maxHeightLine;
-					if (++num8 >= _skillBasic._actionTypeValue * 2 + 1)
+					lineCenter += _maxHeightLine;
+					if (++lineCount >= _skillBasic._actionTypeValue * 2 + 1)
 					{
 						break;
 					}
@@ -626,20 +626,20 @@ public static class BattlePlayLibrary
 		{
 			if (0 < _skillBasic._actionTypeValue)
 			{
-				int num10 = 0;
-				int num11 = 0;
-				int count4 = _gridList.Count;
-				for (num10 = _gridID - _skillBasic._actionTypeValue; num10 < count4; num10++)
+				int gridIndex = 0;
+				int stepCount = 0;
+				int count = _gridList.Count;
+				for (gridIndex = _gridID - _skillBasic._actionTypeValue; gridIndex < count; gridIndex++)
 				{
-					if (0 <= num10 && num10 / _maxHeightLine == _gridID / _maxHeightLine && num10 != _gridID)
+					if (0 <= gridIndex && gridIndex / _maxHeightLine == _gridID / _maxHeightLine && gridIndex != _gridID)
 					{
-						BattleCharData battleCharData6 = _gridList[num10];
-						if (!battleCharData6.IsDie() || _diePass)
+						BattleCharData battleCharData = _gridList[gridIndex];
+						if (!battleCharData.IsDie() || _diePass)
 						{
-							list.Add(_gridList[num10]);
+							list.Add(_gridList[gridIndex]);
 						}
 					}
-					if (++num11 >= _skillBasic._actionTypeValue * 2 + 1)
+					if (++stepCount >= _skillBasic._actionTypeValue * 2 + 1)
 					{
 						break;
 					}
@@ -651,33 +651,33 @@ public static class BattlePlayLibrary
 		// four diagonal corners. _actionTypeValue is not used.
 		if (_skillBasic._actionType == 6)
 		{
-			int num12 = 0;
-			int num13 = 0;
-			int num14 = 1;
-			int count5 = _gridList.Count;
-			int num15 = _gridID / _maxHeightLine;
-			int num16 = _gridID % _maxHeightLine;
-			num12 = _gridID - _maxHeightLine;
-			while (num12 < count5)
+			int lineCenter = 0;
+			int lineCount = 0;
+			int radius = 1;
+			int count = _gridList.Count;
+			int centerLine = _gridID / _maxHeightLine;
+			int centerSlot = _gridID % _maxHeightLine;
+			lineCenter = _gridID - _maxHeightLine;
+			while (lineCenter < count)
 			{
-				int num17 = 0;
-				for (int j = num12 - num14; j < count5; j++)
+				int slotCount = 0;
+				for (int j = lineCenter - radius; j < count; j++)
 				{
-					if (0 <= num12 && 0 <= j && j / _maxHeightLine == num12 / _maxHeightLine && j != _gridID && num15 != j / _maxHeightLine && num16 != j % _maxHeightLine)
+					if (0 <= lineCenter && 0 <= j && j / _maxHeightLine == lineCenter / _maxHeightLine && j != _gridID && centerLine != j / _maxHeightLine && centerSlot != j % _maxHeightLine)
 					{
-						BattleCharData battleCharData7 = _gridList[j];
-						if (!battleCharData7.IsDie() || _diePass)
+						BattleCharData battleCharData = _gridList[j];
+						if (!battleCharData.IsDie() || _diePass)
 						{
 							list.Add(_gridList[j]);
 						}
 					}
-					if (++num17 >= num14 * 2 + 1)
+					if (++slotCount >= radius * 2 + 1)
 					{
 						break;
 					}
 				}
-				num12 += _maxHeightLine;
-				if (++num13 >= num14 * 2 + 1)
+				lineCenter += _maxHeightLine;
+				if (++lineCount >= radius * 2 + 1)
 				{
 					break;
 				}
@@ -687,30 +687,30 @@ public static class BattlePlayLibrary
 		{
 			// Type 8 fans out over following lines. The n-th line takes the slots n away from the
 			// center's slot on both sides, for up to _actionTypeValue lines.
-			int num18 = 0;
-			int num19 = 1;
-			int count6 = _gridList.Count;
-			num18 = _gridID + _maxHeightLine;
-			while (num18 < count6)
+			int lineCenter = 0;
+			int distance = 1;
+			int count = _gridList.Count;
+			lineCenter = _gridID + _maxHeightLine;
+			while (lineCenter < count)
 			{
-				int num20 = 0;
-				for (int k = num18 - num19; k < count6; k++)
+				int slotCount = 0;
+				for (int k = lineCenter - distance; k < count; k++)
 				{
-					if (0 <= num18 && 0 <= k && k / _maxHeightLine == num18 / _maxHeightLine && (k == num18 + num19 || k == num18 - num19))
+					if (0 <= lineCenter && 0 <= k && k / _maxHeightLine == lineCenter / _maxHeightLine && (k == lineCenter + distance || k == lineCenter - distance))
 					{
-						BattleCharData battleCharData8 = _gridList[k];
-						if (!battleCharData8.IsDie() || _diePass)
+						BattleCharData battleCharData = _gridList[k];
+						if (!battleCharData.IsDie() || _diePass)
 						{
 							list.Add(_gridList[k]);
 						}
 					}
-					if (++num20 >= num19 * 2 + 1)
+					if (++slotCount >= distance * 2 + 1)
 					{
 						break;
 					}
 				}
-				num18 += _maxHeightLine;
-				if (++num19 > _skillBasic._actionTypeValue)
+				lineCenter += _maxHeightLine;
+				if (++distance > _skillBasic._actionTypeValue)
 				{
 					break;
 				}
@@ -718,21 +718,21 @@ public static class BattlePlayLibrary
 		}
 		else if (_skillBasic._actionType == 9 && 0 < _skillBasic._actionTypeValue)
 		{
-			int num21 = 0;
-			int num22 = 0;
-			int count7 = _gridList.Count;
+			int gridIndex = 0;
+			int stepCount = 0;
+			int count = _gridList.Count;
 			// Type 9 takes the same slot in up to v lines on each side of the center.
-			for (num21 = _gridID - _skillBasic._actionTypeValue * _maxHeightLine; num21 < count7; num21 += _maxHeightLine)
+			for (gridIndex = _gridID - _skillBasic._actionTypeValue * _maxHeightLine; gridIndex < count; gridIndex += _maxHeightLine)
 			{
-				if (0 <= num21 && num21 % _maxHeightLine == _gridID % _maxHeightLine && num21 != _gridID)
+				if (0 <= gridIndex && gridIndex % _maxHeightLine == _gridID % _maxHeightLine && gridIndex != _gridID)
 				{
-					BattleCharData battleCharData9 = _gridList[num21];
-					if (!battleCharData9.IsDie() || _diePass)
+					BattleCharData battleCharData = _gridList[gridIndex];
+					if (!battleCharData.IsDie() || _diePass)
 					{
-						list.Add(_gridList[num21]);
+						list.Add(_gridList[gridIndex]);
 					}
 				}
-				if (++num22 >= _skillBasic._actionTypeValue * 2 + 1)
+				if (++stepCount >= _skillBasic._actionTypeValue * 2 + 1)
 				{
 					break;
 				}
@@ -744,7 +744,7 @@ public static class BattlePlayLibrary
 	public static List<BattleCharData> CallTurnTargetList(BattleCharData _ownerData, List<BattleCharData> _ownerList, List<BattleCharData> _enemyList, int _gridIndex)
 	{
 		SkillBasic skill = _ownerData.GetSkill();
-		int num = -1;
+		int targetIndex = -1;
 		List<BattleCharData> result = null;
 		SkillType skillType = (SkillType)skill._type;
 		switch (skillType)
@@ -756,20 +756,20 @@ public static class BattlePlayLibrary
 			List<BattleCharData> enemyList = GetEnemyList(_ownerData, _ownerList, _enemyList);
 			// Searching starts from the owner's slot, not its absolute index. A -1 result yields
 			// null rather than an empty list.
-			num = SearchEnemyTarget(_ownerData, enemyList, _gridIndex % _maxHeightLine, skill);
-			if (num != -1)
+			targetIndex = SearchEnemyTarget(_ownerData, enemyList, _gridIndex % _maxHeightLine, skill);
+			if (targetIndex != -1)
 			{
-				result = SearchMultiTarget(_ownerData, enemyList, num, skill, true);
+				result = SearchMultiTarget(_ownerData, enemyList, targetIndex, skill, true);
 			}
 			break;
 		}
 		case SkillType.ST_BUFF:
 		{
 			List<BattleCharData> ownerList = GetOwnerList(_ownerData, _ownerList, _enemyList);
-			num = SearchOwnerTarget(_ownerData, ownerList, _gridIndex % _maxHeightLine, skill);
-			if (num != -1)
+			targetIndex = SearchOwnerTarget(_ownerData, ownerList, _gridIndex % _maxHeightLine, skill);
+			if (targetIndex != -1)
 			{
-				result = SearchMultiTarget(_ownerData, ownerList, num, skill, true);
+				result = SearchMultiTarget(_ownerData, ownerList, targetIndex, skill, true);
 			}
 			break;
 		}
@@ -811,31 +811,31 @@ public static class BattlePlayLibrary
 		// the buff does not ignore reflection. This makes the buff land back on the caster.
 		if (_buffBasic._type == 2 && !_buffBasic.IsReflectIgnore() && _targetData.IsBuffSubType(20))
 		{
-			BattleCharData battleCharData = _ownerData;
+			BattleCharData ownerData = _ownerData;
 			_ownerData = _targetData;
-			_targetData = battleCharData;
+			_targetData = ownerData;
 		}
-		BattleCharData battleCharData2 = null;
+		BattleCharData buffTarget = null;
 		// Target type 1 lands on the owner and type 2 on the target. Any other value logs and
 		// applies nothing.
 		if (_buffBasic._targetType == 1)
 		{
-			battleCharData2 = _ownerData;
+			buffTarget = _ownerData;
 		}
 		else if (_buffBasic._targetType == 2)
 		{
-			battleCharData2 = _targetData;
+			buffTarget = _targetData;
 		}
-		if (battleCharData2 == null)
+		if (buffTarget == null)
 		{
 			GameUtil.Log("버프 적용 대상이 없습니다.");
 			return;
 		}
-		if (IsBuffImmune(battleCharData2, _buffBasic))
+		if (IsBuffImmune(buffTarget, _buffBasic))
 		{
 			return;
 		}
-		BuffParent buffParent = BuffManager.CreateBuff(_buffBasic, battleCharData2, _ownerData, _magicValue, _dodge, _critical);
+		BuffParent buffParent = BuffManager.CreateBuff(_buffBasic, buffTarget, _ownerData, _magicValue, _dodge, _critical);
 		if (buffParent != null)
 		{
 			buffParent.Start();
@@ -880,15 +880,15 @@ public static class BattlePlayLibrary
 		{
 			BattleSummaryManager.SetAttackRange(_ownerData, _targetList.Count);
 		}
-		float num = _ownerData.GetDamageValue();
-		bool flag = false;
+		float damage = _ownerData.GetDamageValue();
+		bool isCritical = false;
 		// This is one critical roll per attack, applied to every target. With a crit effect rate
 		// of 0.5, damage 100 becomes 150.
-		float num2 = (float)PlayRandomManager.GetRandom(0, 10000) / 10000f;
-		if (num2 < _ownerData.GetCriticalRate())
+		float roll = (float)PlayRandomManager.GetRandom(0, 10000) / 10000f;
+		if (roll < _ownerData.GetCriticalRate())
 		{
-			flag = true;
-			num += num * _ownerData.GetCriticalEffectRate();
+			isCritical = true;
+			damage += damage * _ownerData.GetCriticalEffectRate();
 		}
 		int i = 0;
 		// During a union attack, owner-side triggers are skipped: before-attack, duel,
@@ -902,7 +902,7 @@ public static class BattlePlayLibrary
 				// The per-target loop below applies every type except 1 to each target.
 				if (beforeAttackCreateBuffList[i].GetBuffBasic() != null && beforeAttackCreateBuffList[i].GetBuffBasic()._type != 2)
 				{
-					CreateBuffProcess(_ownerData, _ownerData, beforeAttackCreateBuffList[i].GetBuffBasic(), beforeAttackCreateBuffList[i].GetBuffSubBasic(), num, false, flag, true);
+					CreateBuffProcess(_ownerData, _ownerData, beforeAttackCreateBuffList[i].GetBuffBasic(), beforeAttackCreateBuffList[i].GetBuffSubBasic(), damage, false, isCritical, true);
 				}
 			}
 		}
@@ -912,10 +912,10 @@ public static class BattlePlayLibrary
 			{
 				continue;
 			}
-			bool flag2 = j == 0;
+			bool isMainTarget = j == 0;
 			if (!_ownerData.IsCurrentUnionAttack())
 			{
-				if (flag2)
+				if (isMainTarget)
 				{
 					List<CreateBuffStruct> duelAddCreateBuffList = _ownerData.GetDuelAddCreateBuffList();
 					for (i = 0; i < duelAddCreateBuffList.Count; i++)
@@ -929,20 +929,20 @@ public static class BattlePlayLibrary
 						BuffBasic buffBasic = duelAddCreateBuffList[i].GetBuffBasic();
 						if (buffBasic._targetType == 1)
 						{
-							CreateBuffProcess(_ownerData, _ownerData, duelAddCreateBuffList[i].GetBuffBasic(), duelAddCreateBuffList[i].GetBuffSubBasic(), num, false, flag, flag2);
+							CreateBuffProcess(_ownerData, _ownerData, duelAddCreateBuffList[i].GetBuffBasic(), duelAddCreateBuffList[i].GetBuffSubBasic(), damage, false, isCritical, isMainTarget);
 						}
 						else if (buffBasic._targetType == 2)
 						{
-							CreateBuffProcess(_ownerData, _targetList[j], duelAddCreateBuffList[i].GetBuffBasic(), duelAddCreateBuffList[i].GetBuffSubBasic(), num, false, flag, flag2);
+							CreateBuffProcess(_ownerData, _targetList[j], duelAddCreateBuffList[i].GetBuffBasic(), duelAddCreateBuffList[i].GetBuffSubBasic(), damage, false, isCritical, isMainTarget);
 						}
 					}
 				}
-				List<CreateBuffStruct> beforeAttackCreateBuffList2 = _ownerData.GetBeforeAttackCreateBuffList();
-				for (i = 0; i < beforeAttackCreateBuffList2.Count; i++)
+				List<CreateBuffStruct> beforeAttackCreateBuffList = _ownerData.GetBeforeAttackCreateBuffList();
+				for (i = 0; i < beforeAttackCreateBuffList.Count; i++)
 				{
-					if (beforeAttackCreateBuffList2[i].GetBuffBasic()._type != 1)
+					if (beforeAttackCreateBuffList[i].GetBuffBasic()._type != 1)
 					{
-						CreateBuffProcess(_ownerData, _targetList[j], beforeAttackCreateBuffList2[i].GetBuffBasic(), beforeAttackCreateBuffList2[i].GetBuffSubBasic(), num, false, flag, flag2);
+						CreateBuffProcess(_ownerData, _targetList[j], beforeAttackCreateBuffList[i].GetBuffBasic(), beforeAttackCreateBuffList[i].GetBuffSubBasic(), damage, false, isCritical, isMainTarget);
 					}
 				}
 			}
@@ -952,33 +952,33 @@ public static class BattlePlayLibrary
 			// Damage per target, worked example: base 150 (after a crit), dodge reduce 0.3 gives
 			// 105, damage reduce 0.2 gives 84, protect rate 0.9 gives 75.6. The result is clamped
 			// at 0.
-			float num3 = num;
+			float targetDamage = damage;
 			// Dodge is rolled separately for each target, after the shared critical roll. This
 			// keeps the order of random draws fixed.
-			num2 = (float)PlayRandomManager.GetRandom(0, 10000) / 10000f;
+			roll = (float)PlayRandomManager.GetRandom(0, 10000) / 10000f;
 			float dodgeRate = _targetList[j].GetDodgeRate();
-			if (num2 < dodgeRate)
+			if (roll < dodgeRate)
 			{
 				critical = true;
-				num3 -= num3 * _targetList[j].GetDodgeReduceDamageRate();
+				targetDamage -= targetDamage * _targetList[j].GetDodgeReduceDamageRate();
 			}
 			if (!_ownerData.DamageReduceIgnore)
 			{
-				num3 -= num3 * _targetList[j].GetDamageReduce();
+				targetDamage -= targetDamage * _targetList[j].GetDamageReduce();
 			}
 			if (_ownerData.ProtectIgnore)
 			{
-				num3 = Mathf.Max(0f, num3 * _targetList[j].GetReciveDamageRate());
+				targetDamage = Mathf.Max(0f, targetDamage * _targetList[j].GetReciveDamageRate());
 			}
 			else
 			{
-				num3 = Mathf.Max(0f, num3 * _targetList[j].GetProtectRate());
+				targetDamage = Mathf.Max(0f, targetDamage * _targetList[j].GetProtectRate());
 			}
-			_targetList[j].ProcessThorns(_ownerData, num3);
+			_targetList[j].ProcessThorns(_ownerData, targetDamage);
 			List<CreateBuffStruct> beforeWoundedCreateBuffList = _targetList[j].GetBeforeWoundedCreateBuffList();
 			for (i = 0; i < beforeWoundedCreateBuffList.Count; i++)
 			{
-				CreateBuffProcess(_targetList[j], _ownerData, beforeWoundedCreateBuffList[i].GetBuffBasic(), beforeWoundedCreateBuffList[i].GetBuffSubBasic(), num3, false, false, true);
+				CreateBuffProcess(_targetList[j], _ownerData, beforeWoundedCreateBuffList[i].GetBuffBasic(), beforeWoundedCreateBuffList[i].GetBuffSubBasic(), targetDamage, false, false, true);
 			}
 			List<CreateBuffStruct> afterWoundedCreateBuffList = _targetList[j].GetAfterWoundedCreateBuffList();
 			// Before damage, every after-wounded entry is marked with magic value 1. After
@@ -988,15 +988,15 @@ public static class BattlePlayLibrary
 			{
 				afterWoundedCreateBuffList[i] = new CreateBuffStruct(afterWoundedCreateBuffList[i]._type, afterWoundedCreateBuffList[i].GetBuffBasic(), afterWoundedCreateBuffList[i].GetBuffSubBasic(), afterWoundedCreateBuffList[i].GetBuffCreator(), 1);
 			}
-			// The flag is the critical roll, shared by all targets. The next argument is true when
+			// isCritical is the critical roll, shared by all targets. The next argument is true when
 			// this target's dodge roll succeeded. The last value is the pre-reduction damage.
-			_targetList[j].SetDamage(_ownerData, flag, critical, num3, num);
+			_targetList[j].SetDamage(_ownerData, isCritical, critical, targetDamage, damage);
 			for (i = 0; i < afterWoundedCreateBuffList.Count; i++)
 			{
 				if (afterWoundedCreateBuffList[i].GetMagicValue() == 1)
 				{
 					afterWoundedCreateBuffList[i] = new CreateBuffStruct(afterWoundedCreateBuffList[i]._type, afterWoundedCreateBuffList[i].GetBuffBasic(), afterWoundedCreateBuffList[i].GetBuffSubBasic(), afterWoundedCreateBuffList[i].GetBuffCreator(), 0);
-					CreateBuffProcess(_targetList[j], _ownerData, afterWoundedCreateBuffList[i].GetBuffBasic(), afterWoundedCreateBuffList[i].GetBuffSubBasic(), num3, false, false, true);
+					CreateBuffProcess(_targetList[j], _ownerData, afterWoundedCreateBuffList[i].GetBuffBasic(), afterWoundedCreateBuffList[i].GetBuffSubBasic(), targetDamage, false, false, true);
 				}
 			}
 			_targetList[j].ProcessWoundedAddBuff();
@@ -1006,7 +1006,7 @@ public static class BattlePlayLibrary
 				List<CreateBuffStruct> attackCreateBuffList = _ownerData.GetAttackCreateBuffList();
 				for (i = 0; i < attackCreateBuffList.Count; i++)
 				{
-					CreateBuffProcess(_ownerData, _targetList[j], attackCreateBuffList[i].GetBuffBasic(), attackCreateBuffList[i].GetBuffSubBasic(), num3, critical, flag, flag2);
+					CreateBuffProcess(_ownerData, _targetList[j], attackCreateBuffList[i].GetBuffBasic(), attackCreateBuffList[i].GetBuffSubBasic(), targetDamage, critical, isCritical, isMainTarget);
 				}
 			}
 			_ownerData.ProcessNormalAttackAddBuff();
@@ -1063,7 +1063,7 @@ public static class BattlePlayLibrary
 	public static List<int> GetUITargetListUtil(BattleCharData _ownerData, List<BattleCharData> _blueList, List<BattleCharData> _redList)
 	{
 		SkillBasic skill = _ownerData.GetSkill();
-		int num = -1;
+		int targetIndex = -1;
 		List<int> list = new List<int>();
 		SkillType skillType = (SkillType)skill._type;
 		switch (skillType)
@@ -1076,13 +1076,13 @@ public static class BattlePlayLibrary
 			// can differ from the real turn. When no single target can be predicted, every living
 			// fighter on that side is listed.
 			List<BattleCharData> battleCharDataList = (_ownerData.GetTeam() != TeamType.TEAM_BLUE) ? _blueList : _redList;
-			num = GetUISearchEnemyTarget(_ownerData, battleCharDataList, _ownerData.GetGridIndex() % _maxHeightLine, skill);
-			if (num != -1)
+			targetIndex = GetUISearchEnemyTarget(_ownerData, battleCharDataList, _ownerData.GetGridIndex() % _maxHeightLine, skill);
+			if (targetIndex != -1)
 			{
-				List<BattleCharData> list3 = SearchMultiTarget(_ownerData, battleCharDataList, num, skill, true);
-				for (int j = 0; j < list3.Count; j++)
+				List<BattleCharData> targetList = SearchMultiTarget(_ownerData, battleCharDataList, targetIndex, skill, true);
+				for (int j = 0; j < targetList.Count; j++)
 				{
-					list.Add(list3[j].GetGridIndex());
+					list.Add(targetList[j].GetGridIndex());
 				}
 			}
 			else
@@ -1099,23 +1099,23 @@ public static class BattlePlayLibrary
 		}
 		case SkillType.ST_BUFF:
 		{
-			List<BattleCharData> battleCharDataList2 = (_ownerData.GetTeam() != TeamType.TEAM_BLUE) ? _redList : _blueList;
-			num = GetUISearchEnemyTarget(_ownerData, battleCharDataList2, _ownerData.GetGridIndex() % _maxHeightLine, skill);
-			if (num != -1)
+			List<BattleCharData> battleCharDataList = (_ownerData.GetTeam() != TeamType.TEAM_BLUE) ? _redList : _blueList;
+			targetIndex = GetUISearchEnemyTarget(_ownerData, battleCharDataList, _ownerData.GetGridIndex() % _maxHeightLine, skill);
+			if (targetIndex != -1)
 			{
-				List<BattleCharData> list2 = SearchMultiTarget(_ownerData, battleCharDataList2, num, skill, true);
-				for (int i = 0; i < list2.Count; i++)
+				List<BattleCharData> targetList = SearchMultiTarget(_ownerData, battleCharDataList, targetIndex, skill, true);
+				for (int i = 0; i < targetList.Count; i++)
 				{
-					list.Add(list2[i].GetGridIndex());
+					list.Add(targetList[i].GetGridIndex());
 				}
 			}
 			else
 			{
-				for (int l = 0; l < battleCharDataList2.Count; l++)
+				for (int l = 0; l < battleCharDataList.Count; l++)
 				{
-					if (!battleCharDataList2[l].IsDie())
+					if (!battleCharDataList[l].IsDie())
 					{
-						list.Add(battleCharDataList2[l].GetGridIndex());
+						list.Add(battleCharDataList[l].GetGridIndex());
 					}
 				}
 			}
@@ -1179,15 +1179,15 @@ public static class BattlePlayLibrary
 
 	public static int GetBattleCharLiveCount(List<BattleCharData> _battleCharList)
 	{
-		int num = 0;
+		int liveCount = 0;
 		for (int i = 0; i < _battleCharList.Count; i++)
 		{
 			if (!_battleCharList[i].IsDie())
 			{
-				num++;
+				liveCount++;
 			}
 		}
-		return num;
+		return liveCount;
 	}
 
 	public static bool CheckLastTurn(List<BattleCharData> _gridList, int _gridID)
@@ -1197,8 +1197,8 @@ public static class BattlePlayLibrary
 		int count = _gridList.Count;
 		for (int i = 0; i < count; i++)
 		{
-			BattleCharData battleCharData2 = _gridList[i];
-			if (!battleCharData2.IsDie() && battleCharData2.GetSequence() > battleCharData.GetSequence())
+			BattleCharData otherCharData = _gridList[i];
+			if (!otherCharData.IsDie() && otherCharData.GetSequence() > battleCharData.GetSequence())
 			{
 				result = true;
 				// Any later living fighter settles the answer.
@@ -1212,10 +1212,10 @@ public static class BattlePlayLibrary
 
 	public static void TurnEndDieCharSort(List<BattleCharData> _battleCharList)
 	{
-		int num = 0;
-		for (num = 0; num < _maxHeightLine; num++)
+		int slot = 0;
+		for (slot = 0; slot < _maxHeightLine; slot++)
 		{
-			DieCharSort(_battleCharList, num);
+			DieCharSort(_battleCharList, slot);
 		}
 	}
 
@@ -1226,36 +1226,36 @@ public static class BattlePlayLibrary
 	/// </summary>
 	public static void DieCharSort(List<BattleCharData> _gridList, int _gridID)
 	{
-		int num = 0;
-		List<int> list = new List<int>();
-		for (num = _gridID; num < _gridList.Count; num += _maxHeightLine)
+		int i = 0;
+		List<int> gridIndexList = new List<int>();
+		for (i = _gridID; i < _gridList.Count; i += _maxHeightLine)
 		{
-			list.Add(num);
+			gridIndexList.Add(i);
 		}
-		List<BattleCharData> list2 = new List<BattleCharData>();
-		List<BattleCharData> list3 = new List<BattleCharData>();
-		for (num = 0; num < list.Count; num++)
+		List<BattleCharData> liveList = new List<BattleCharData>();
+		List<BattleCharData> deadList = new List<BattleCharData>();
+		for (i = 0; i < gridIndexList.Count; i++)
 		{
-			BattleCharData battleCharData = _gridList[list[num]];
+			BattleCharData battleCharData = _gridList[gridIndexList[i]];
 			if (!battleCharData.IsDie())
 			{
-				list2.Add(battleCharData);
+				liveList.Add(battleCharData);
 			}
 			else
 			{
-				list3.Add(battleCharData);
+				deadList.Add(battleCharData);
 			}
 		}
-		for (num = 0; num < list.Count; num++)
+		for (i = 0; i < gridIndexList.Count; i++)
 		{
-			int index = list[num];
-			if (num < list2.Count)
+			int index = gridIndexList[i];
+			if (i < liveList.Count)
 			{
-				_gridList[index] = list2[num];
+				_gridList[index] = liveList[i];
 			}
 			else
 			{
-				_gridList[index] = list3[num - list2.Count];
+				_gridList[index] = deadList[i - liveList.Count];
 			}
 			_gridList[index].SetGridIndex(index);
 		}
