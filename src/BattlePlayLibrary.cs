@@ -130,7 +130,7 @@ public static class BattlePlayLibrary
 		for (int i = 0; i < _battleCharList.Count; i++)
 		{
 			// Char type 4 is not counted as an attacker.
-			if (!_battleCharList[i].IsDie() && _battleCharList[i].GetChar() != null && _battleCharList[i].GetChar()._type != 4)
+			if (!_battleCharList[i].IsDie() && _battleCharList[i].GetChar() != null && _battleCharList[i].GetChar()._type != (int)CharType.CT_RECOVERY)
 			{
 				liveCount++;
 			}
@@ -146,7 +146,7 @@ public static class BattlePlayLibrary
 		{
 			return true;
 		}
-		if (_ownerData.GetChar() == null || (_ownerData.GetChar()._type == 4 && _ownerData.IsBuffSubType(14)))
+		if (_ownerData.GetChar() == null || (_ownerData.GetChar()._type == (int)CharType.CT_RECOVERY && _ownerData.IsBuffSubType(14)))
 		{
 			return true;
 		}
@@ -404,19 +404,19 @@ public static class BattlePlayLibrary
 	{
 		// Sub type 18 on the owner forces the "first" search whatever the skill says. Search types
 		// not listed fall through to a random living target.
-		if (_ownerData.IsBuffSubType(18) || _searchType == 1)
+		if (_ownerData.IsBuffSubType(18) || _searchType == (int)SkillTargetSearchType.STST_FIRST)
 		{
 			return SearchTypeFirst(_gridList, _gridID);
 		}
-		if (_searchType == 2)
+		if (_searchType == (int)SkillTargetSearchType.STST_LAST)
 		{
 			return SearchTypeLast(_gridList, _gridID);
 		}
-		if (_searchType == 4)
+		if (_searchType == (int)SkillTargetSearchType.STST_SECOND)
 		{
 			return SearchTypeSecond(_gridList, _gridID);
 		}
-		if (_searchType == 5)
+		if (_searchType == (int)SkillTargetSearchType.STST_SUPPORT_NEXT_SEQUENCE)
 		{
 			return SearchSequenceTurnChar(_gridList, _ownerData.GetGridIndex());
 		}
@@ -485,13 +485,13 @@ public static class BattlePlayLibrary
 		}
 		// A target with sub type 26 absorbs the whole skill alone, unless the owner's char type is
 		// 4 or the skill is a boss skill.
-		if (list[0].IsBuffSubType(26) && _ownerData.GetChar()._type != 4 && _skillBasic._isBoss == 0)
+		if (list[0].IsBuffSubType(26) && _ownerData.GetChar()._type != (int)CharType.CT_RECOVERY && _skillBasic._isBoss == 0)
 		{
 			return list;
 		}
 		// Type 2 adds up to _actionTypeValue fighters at higher indices in the same slot. Dead
 		// fighters still use up the count.
-		if (_skillBasic._actionType == 2)
+		if (_skillBasic._actionType == (int)SkillActionType.SAT_PIERCING)
 		{
 			if (0 < _skillBasic._actionTypeValue)
 			{
@@ -515,7 +515,7 @@ public static class BattlePlayLibrary
 			return list;
 		}
 		// Type 7 mirrors type 2 toward lower indices.
-		if (_skillBasic._actionType == 7)
+		if (_skillBasic._actionType == (int)SkillActionType.SAT_REVERSE_PIERCING)
 		{
 			if (0 < _skillBasic._actionTypeValue)
 			{
@@ -537,7 +537,7 @@ public static class BattlePlayLibrary
 			}
 			return list;
 		}
-		if (_skillBasic._actionType == 3)
+		if (_skillBasic._actionType == (int)SkillActionType.SAT_RANGE1)
 		{
 			if (0 < _skillBasic._actionTypeValue)
 			{
@@ -585,7 +585,7 @@ public static class BattlePlayLibrary
 			}
 			return list;
 		}
-		if (_skillBasic._actionType == 4)
+		if (_skillBasic._actionType == (int)SkillActionType.SAT_RANGE2)
 		{
 			if (0 < _skillBasic._actionTypeValue)
 			{
@@ -622,7 +622,7 @@ public static class BattlePlayLibrary
 			}
 			return list;
 		}
-		if (_skillBasic._actionType == 5)
+		if (_skillBasic._actionType == (int)SkillActionType.SAT_SPREAD)
 		{
 			if (0 < _skillBasic._actionTypeValue)
 			{
@@ -649,7 +649,7 @@ public static class BattlePlayLibrary
 		}
 		// Type 6 is a radius-1 square that skips the center's line and slot, leaving the up to
 		// four diagonal corners. _actionTypeValue is not used.
-		if (_skillBasic._actionType == 6)
+		if (_skillBasic._actionType == (int)SkillActionType.SAT_RANGE_X)
 		{
 			int lineCenter = 0;
 			int lineCount = 0;
@@ -683,7 +683,7 @@ public static class BattlePlayLibrary
 				}
 			}
 		}
-		else if (_skillBasic._actionType == 8)
+		else if (_skillBasic._actionType == (int)SkillActionType.SAT_RANGE_TRIANGLE)
 		{
 			// Type 8 fans out over following lines. The n-th line takes the slots n away from the
 			// center's slot on both sides, for up to _actionTypeValue lines.
@@ -716,7 +716,7 @@ public static class BattlePlayLibrary
 				}
 			}
 		}
-		else if (_skillBasic._actionType == 9 && 0 < _skillBasic._actionTypeValue)
+		else if (_skillBasic._actionType == (int)SkillActionType.SAT_SPREAD_HORIZONTAL && 0 < _skillBasic._actionTypeValue)
 		{
 			int gridIndex = 0;
 			int stepCount = 0;
@@ -790,11 +790,11 @@ public static class BattlePlayLibrary
 
 	private static bool IsBuffImmune(BattleCharData _checkCharBasic, BuffBasic _buffBasic)
 	{
-		if (_buffBasic._type == 1)
+		if (_buffBasic._type == BuffType.BUFF)
 		{
 			return _checkCharBasic.IsBuffIgnoreCheck(_buffBasic._subType, 15, _buffBasic._groupCode);
 		}
-		if (_buffBasic._type == 2)
+		if (_buffBasic._type == BuffType.DEBUFF)
 		{
 			return _checkCharBasic.IsBuffIgnoreCheck(_buffBasic._subType, 16, _buffBasic._groupCode);
 		}
@@ -809,7 +809,7 @@ public static class BattlePlayLibrary
 		}
 		// For a type-2 buff the owner and target are swapped when the target has sub type 20 and
 		// the buff does not ignore reflection. This makes the buff land back on the caster.
-		if (_buffBasic._type == 2 && !_buffBasic.IsReflectIgnore() && _targetData.IsBuffSubType(20))
+		if (_buffBasic._type == BuffType.DEBUFF && !_buffBasic.IsReflectIgnore() && _targetData.IsBuffSubType(20))
 		{
 			BattleCharData ownerData = _ownerData;
 			_ownerData = _targetData;
@@ -876,7 +876,7 @@ public static class BattlePlayLibrary
 	public static bool ProcessAttack(BattleCharData _ownerData, List<BattleCharData> _targetList)
 	{
 		SkillBasic skill = _ownerData.GetSkill();
-		if (skill._actionType != 1)
+		if (skill._actionType != (int)SkillActionType.SAT_NORMAL)
 		{
 			BattleSummaryManager.SetAttackRange(_ownerData, _targetList.Count);
 		}
@@ -900,7 +900,7 @@ public static class BattlePlayLibrary
 			{
 				// This loop applies before-attack buffs to the owner for every buff type except 2.
 				// The per-target loop below applies every type except 1 to each target.
-				if (beforeAttackCreateBuffList[i].GetBuffBasic() != null && beforeAttackCreateBuffList[i].GetBuffBasic()._type != 2)
+				if (beforeAttackCreateBuffList[i].GetBuffBasic() != null && beforeAttackCreateBuffList[i].GetBuffBasic()._type != BuffType.DEBUFF)
 				{
 					CreateBuffProcess(_ownerData, _ownerData, beforeAttackCreateBuffList[i].GetBuffBasic(), beforeAttackCreateBuffList[i].GetBuffSubBasic(), damage, false, isCritical, true);
 				}
@@ -940,7 +940,7 @@ public static class BattlePlayLibrary
 				List<CreateBuffStruct> beforeAttackCreateBuffList = _ownerData.GetBeforeAttackCreateBuffList();
 				for (i = 0; i < beforeAttackCreateBuffList.Count; i++)
 				{
-					if (beforeAttackCreateBuffList[i].GetBuffBasic()._type != 1)
+					if (beforeAttackCreateBuffList[i].GetBuffBasic()._type != BuffType.BUFF)
 					{
 						CreateBuffProcess(_ownerData, _targetList[j], beforeAttackCreateBuffList[i].GetBuffBasic(), beforeAttackCreateBuffList[i].GetBuffSubBasic(), damage, false, isCritical, isMainTarget);
 					}
@@ -1043,7 +1043,7 @@ public static class BattlePlayLibrary
 		{
 			return;
 		}
-		if (_ownerData.GetChar() != null && _ownerData.GetChar()._type == 4)
+		if (_ownerData.GetChar() != null && _ownerData.GetChar()._type == (int)CharType.CT_RECOVERY)
 		{
 			BattleSummaryManager.SetBuffRange(_ownerData, _targetList.Count);
 		}
@@ -1134,24 +1134,24 @@ public static class BattlePlayLibrary
 		{
 			return _ownerData.GetGridIndex();
 		}
-		if (_skillBasic._searchType == 1)
+		if (_skillBasic._searchType == (int)SkillTargetSearchType.STST_FIRST)
 		{
 			return SearchTypeFirst(_gridList, _gridID);
 		}
-		if (_skillBasic._searchType == 2)
+		if (_skillBasic._searchType == (int)SkillTargetSearchType.STST_LAST)
 		{
 			return SearchTypeLast(_gridList, _gridID);
 		}
 		// Search types 3 and 6 have no fixed prediction.
-		if (_skillBasic._searchType == 3 || _skillBasic._searchType == 6)
+		if (_skillBasic._searchType == (int)SkillTargetSearchType.STST_RANDOM || _skillBasic._searchType == (int)SkillTargetSearchType.STST_STARTBUFF)
 		{
 			return -1;
 		}
-		if (_skillBasic._searchType == 4)
+		if (_skillBasic._searchType == (int)SkillTargetSearchType.STST_SECOND)
 		{
 			return SearchTypeSecond(_gridList, _gridID);
 		}
-		if (_skillBasic._searchType == 5)
+		if (_skillBasic._searchType == (int)SkillTargetSearchType.STST_SUPPORT_NEXT_SEQUENCE)
 		{
 			for (int i = 0; i < _gridList.Count; i++)
 			{
