@@ -16,57 +16,57 @@ public class ArenaGiveUpNoneBattleClearRequest : WebRequestBasic
 	{
 		// Only result 0 reaches RequestComplete. The other codes return early without invoking the
 		// completion delegate.
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 		{
-			int value = Convert.ToInt32(GetJsonToString(_json, "battle_result"));
-			int value2 = Convert.ToInt32(GetJsonToString(_json, "user_rating"));
-			int value3 = Convert.ToInt32(GetJsonToString(_json, "user_rank"));
+			int battleResult = Convert.ToInt32(GetJsonToString(_json, "battle_result"));
+			int userRating = Convert.ToInt32(GetJsonToString(_json, "user_rating"));
+			int userRank = Convert.ToInt32(GetJsonToString(_json, "user_rank"));
 			// The rating delta is taken before SetArenaRating overwrites the stored rating.
 			// Example: stored 1500, server 1520, so the increase is 20. Swapping these calls would
 			// always give 0.
-			ArenaManager.SetIncreaseRating(value2 - ArenaManager.GetArenaRating());
-			ArenaManager.SetArenaRank(value3);
-			ArenaManager.SetArenaRating(value2);
+			ArenaManager.SetIncreaseRating(userRating - ArenaManager.GetArenaRating());
+			ArenaManager.SetArenaRank(userRank);
+			ArenaManager.SetArenaRating(userRating);
 			ArenaManager.SetWinCountAddByClient();
 			// The battle_result integer is cast straight to ResultType, so the server codes must
 			// match that enum's values.
-			_objectEventTrigger.SendMessage("SetResultType", (ResultType)value);
+			_objectEventTrigger.SendMessage("SetResultType", (ResultType)battleResult);
 			BattlePlayManager.GetOwnerPlayData().InitBattleCharList();
 			BattlePlayManager.GetEnemyPlayData().InitBattleCharList();
-			int num2 = Convert.ToInt32(GetJsonToString(_json, "daily_reward_gold"));
+			int rewardGold = Convert.ToInt32(GetJsonToString(_json, "daily_reward_gold"));
 			// Each daily reward is added only when positive, so a zero or missing amount never
 			// touches the balance.
-			if (num2 > 0)
+			if (rewardGold > 0)
 			{
-				UserDataManager.UserData.AddGoldByClient(num2);
+				UserDataManager.UserData.AddGoldByClient(rewardGold);
 			}
-			int num3 = Convert.ToInt32(GetJsonToString(_json, "daily_reward_jewelry"));
-			if (num3 > 0)
+			int rewardJewelry = Convert.ToInt32(GetJsonToString(_json, "daily_reward_jewelry"));
+			if (rewardJewelry > 0)
 			{
-				UserDataManager.UserData.AddJewelryByClient(num3);
+				UserDataManager.UserData.AddJewelryByClient(rewardJewelry);
 			}
-			int num4 = Convert.ToInt32(GetJsonToString(_json, "daily_reward_honor"));
-			if (num4 > 0)
+			int rewardHonor = Convert.ToInt32(GetJsonToString(_json, "daily_reward_honor"));
+			if (rewardHonor > 0)
 			{
-				UserDataManager.UserData.AddHonorPointByClient(num4);
+				UserDataManager.UserData.AddHonorPointByClient(rewardHonor);
 			}
 			// The result screen gets the same gold, honor and jewelry amounts, including zeros.
-			BattlePlayManager.ResultData.SetCurrency(num2, 0u, 0, num4, num3);
+			BattlePlayManager.ResultData.SetCurrency(rewardGold, 0u, 0, rewardHonor, rewardJewelry);
 			// Any child object with a "count" field is an item reward. It is added to the
 			// inventory and to the result goods list.
 			for (int i = 0; i < _json.Count; i++)
 			{
-				JSONObject jSONObject = _json[i];
-				if (jSONObject.GetField("count") != null)
+				JSONObject jsonItem = _json[i];
+				if (jsonItem.GetField("count") != null)
 				{
 					RandomGoodsBasic randomGoodsBasic = new RandomGoodsBasic();
-					uint userItemIndex = Convert.ToUInt32(GetJsonToString(jSONObject, "index"));
-					randomGoodsBasic._type = Convert.ToInt32(GetJsonToString(jSONObject, "type"));
-					randomGoodsBasic._code = Convert.ToInt32(GetJsonToString(jSONObject, "code"));
-					randomGoodsBasic._count = Convert.ToInt32(GetJsonToString(jSONObject, "count"));
+					uint userItemIndex = Convert.ToUInt32(GetJsonToString(jsonItem, "index"));
+					randomGoodsBasic._type = Convert.ToInt32(GetJsonToString(jsonItem, "type"));
+					randomGoodsBasic._code = Convert.ToInt32(GetJsonToString(jsonItem, "code"));
+					randomGoodsBasic._count = Convert.ToInt32(GetJsonToString(jsonItem, "count"));
 					UserDataManager.AddUserItemByClient(userItemIndex, randomGoodsBasic._type, randomGoodsBasic._code, randomGoodsBasic._count);
 					BattlePlayManager.ResultData.AddGoodsBasic(randomGoodsBasic);
 				}
@@ -82,10 +82,10 @@ public class ArenaGiveUpNoneBattleClearRequest : WebRequestBasic
 			{
 				ArenaBattleManager.instance.ExceptionDisconnectServer();
 			}
-			return num;
+			return result;
 		default:
-			return num;
+			return result;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }

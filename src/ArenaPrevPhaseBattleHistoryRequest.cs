@@ -16,34 +16,34 @@ public class ArenaPrevPhaseBattleHistoryRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		if (num != 0)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		if (result != 0)
 		{
-			return num;
+			return result;
 		}
-		// The flag makes the clear happen at most once, on the first entry newer than the stored
+		// The isCleared flag makes the clear happen at most once, on the first entry newer than the stored
 		// last index. Older pages append without clearing.
-		bool flag = false;
+		bool isCleared = false;
 		int i = 0;
 		for (int count = _json.Count; i < count; i++)
 		{
-			JSONObject jSONObject = _json[i];
-			if (jSONObject.GetField("battle_index") == null)
+			JSONObject jsonHistory = _json[i];
+			if (jsonHistory.GetField("battle_index") == null)
 			{
 				continue;
 			}
 			// The last index is re-read each loop because inserts may advance it.
 			uint lastArenaBattleIndex = BattleHistoryManager.GetLastArenaBattleIndex(_tabIndex);
-			uint num2 = Convert.ToUInt32(GetJsonToString(jSONObject, "battle_index"));
-			if (!flag && num2 > lastArenaBattleIndex)
+			uint battleIndex = Convert.ToUInt32(GetJsonToString(jsonHistory, "battle_index"));
+			if (!isCleared && battleIndex > lastArenaBattleIndex)
 			{
-				flag = true;
+				isCleared = true;
 				BattleHistoryManager.ClearArenaPrevPhaseHistoryList(_tabIndex);
 			}
 			// The prev-phase history has no step type (-1) and no rank (0). Blue and red argument
 			// order must match the constructor.
-			BattleHistoryManager.InsertArenaPrevPhaseHistory(_tabIndex, new ArenaBattleHistoryBasic(num2, Convert.ToByte(GetJsonToString(jSONObject, "win_team")), Convert.ToInt32(GetJsonToString(jSONObject, "view_count")), -1, Convert.ToUInt32(GetJsonToString(jSONObject, "blue_index")), 0, Convert.ToInt32(GetJsonToString(jSONObject, "blue_rating")), Convert.ToInt32(GetJsonToString(jSONObject, "blue_change_rating")), GetJsonToString(jSONObject, "blue_id"), GetJsonToString(jSONObject, "blue_usable_deck"), Convert.ToInt32(GetJsonToString(jSONObject, "blue_leader_code")), Convert.ToInt32(GetJsonToString(jSONObject, "blue_frame_code")), Convert.ToInt32(GetJsonToString(jSONObject, "blue_costume_code")), Convert.ToUInt32(GetJsonToString(jSONObject, "red_index")), 0, Convert.ToInt32(GetJsonToString(jSONObject, "red_rating")), Convert.ToInt32(GetJsonToString(jSONObject, "red_change_rating")), GetJsonToString(jSONObject, "red_id"), GetJsonToString(jSONObject, "red_usable_deck"), Convert.ToInt32(GetJsonToString(jSONObject, "red_leader_code")), Convert.ToInt32(GetJsonToString(jSONObject, "red_frame_code")), Convert.ToInt32(GetJsonToString(jSONObject, "red_costume_code"))));
+			BattleHistoryManager.InsertArenaPrevPhaseHistory(_tabIndex, new ArenaBattleHistoryBasic(battleIndex, Convert.ToByte(GetJsonToString(jsonHistory, "win_team")), Convert.ToInt32(GetJsonToString(jsonHistory, "view_count")), -1, Convert.ToUInt32(GetJsonToString(jsonHistory, "blue_index")), 0, Convert.ToInt32(GetJsonToString(jsonHistory, "blue_rating")), Convert.ToInt32(GetJsonToString(jsonHistory, "blue_change_rating")), GetJsonToString(jsonHistory, "blue_id"), GetJsonToString(jsonHistory, "blue_usable_deck"), Convert.ToInt32(GetJsonToString(jsonHistory, "blue_leader_code")), Convert.ToInt32(GetJsonToString(jsonHistory, "blue_frame_code")), Convert.ToInt32(GetJsonToString(jsonHistory, "blue_costume_code")), Convert.ToUInt32(GetJsonToString(jsonHistory, "red_index")), 0, Convert.ToInt32(GetJsonToString(jsonHistory, "red_rating")), Convert.ToInt32(GetJsonToString(jsonHistory, "red_change_rating")), GetJsonToString(jsonHistory, "red_id"), GetJsonToString(jsonHistory, "red_usable_deck"), Convert.ToInt32(GetJsonToString(jsonHistory, "red_leader_code")), Convert.ToInt32(GetJsonToString(jsonHistory, "red_frame_code")), Convert.ToInt32(GetJsonToString(jsonHistory, "red_costume_code"))));
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }

@@ -17,8 +17,8 @@ public class ArenaTournamentCheerRewardRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 			// Reward type 1 grants listed items. Type 2 grants fixed gold and jewelry amounts. Any
@@ -30,15 +30,15 @@ public class ArenaTournamentCheerRewardRequest : WebRequestBasic
 				int i = 0;
 				for (int count = _json.Count; i < count; i++)
 				{
-					JSONObject jSONObject = _json[i];
+					JSONObject jsonItem = _json[i];
 					// Only children with an index are reward items. Each one opens its own popup.
-					if (jSONObject.GetField("index") != null)
+					if (jsonItem.GetField("index") != null)
 					{
 						RandomGoodsBasic randomGoodsBasic = new RandomGoodsBasic();
-						uint userItemIndex = Convert.ToUInt32(GetJsonToString(jSONObject, "index"));
-						randomGoodsBasic._type = Convert.ToInt32(GetJsonToString(jSONObject, "type"));
-						randomGoodsBasic._code = Convert.ToInt32(GetJsonToString(jSONObject, "code"));
-						randomGoodsBasic._count = Convert.ToInt32(GetJsonToString(jSONObject, "count"));
+						uint userItemIndex = Convert.ToUInt32(GetJsonToString(jsonItem, "index"));
+						randomGoodsBasic._type = Convert.ToInt32(GetJsonToString(jsonItem, "type"));
+						randomGoodsBasic._code = Convert.ToInt32(GetJsonToString(jsonItem, "code"));
+						randomGoodsBasic._count = Convert.ToInt32(GetJsonToString(jsonItem, "count"));
 						UserDataManager.AddUserItemByClient(userItemIndex, randomGoodsBasic._type, randomGoodsBasic._code, randomGoodsBasic._count);
 						if (FindObjectManager.instance != null)
 						{
@@ -50,29 +50,29 @@ public class ArenaTournamentCheerRewardRequest : WebRequestBasic
 			else if (_cheerRewardType == 2)
 			{
 				ArenaTournamentManager.IsExistTournamentCheerHitReward = false;
-				int num2 = Convert.ToInt32(GetJsonToString(_json, "cheer_reward_gold"));
-				int num3 = Convert.ToInt32(GetJsonToString(_json, "cheer_reward_jewelry"));
+				int rewardGold = Convert.ToInt32(GetJsonToString(_json, "cheer_reward_gold"));
+				int rewardJewelry = Convert.ToInt32(GetJsonToString(_json, "cheer_reward_jewelry"));
 				// Item types 7 and 8 are gold and jewelry here, with index 0 and code 0. These are
 				// added even when the amount is 0.
-				UserDataManager.AddUserItemByClient(0u, 7, 0, num2);
-				UserDataManager.AddUserItemByClient(0u, 8, 0, num3);
+				UserDataManager.AddUserItemByClient(0u, 7, 0, rewardGold);
+				UserDataManager.AddUserItemByClient(0u, 8, 0, rewardJewelry);
 				if (_objectEventTrigger != null && _objectEventTrigger.activeInHierarchy)
 				{
 					// Jewelry is sent before gold. The receiver sees them in that order.
-					RandomGoodsBasic value = new RandomGoodsBasic
+					RandomGoodsBasic rewardGoods = new RandomGoodsBasic
 					{
 						_type = 8,
 						_code = 0,
-						_count = num3
+						_count = rewardJewelry
 					};
-					_objectEventTrigger.SendMessage("SetRewardGoods", value);
-					value = new RandomGoodsBasic
+					_objectEventTrigger.SendMessage("SetRewardGoods", rewardGoods);
+					rewardGoods = new RandomGoodsBasic
 					{
 						_type = 7,
 						_code = 0,
-						_count = num2
+						_count = rewardGold
 					};
-					_objectEventTrigger.SendMessage("SetRewardGoods", value);
+					_objectEventTrigger.SendMessage("SetRewardGoods", rewardGoods);
 				}
 				// The champion index is updated only for reward type 2.
 				ArenaTournamentManager.CurrentSeasonChampionOwnerIndex = Convert.ToUInt32(GetJsonToString(_json, "champion_owner_index"));
@@ -83,19 +83,19 @@ public class ArenaTournamentCheerRewardRequest : WebRequestBasic
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1956), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
-			return num;
+			return result;
 		case 2:
 			if (FindObjectManager.instance != null)
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1957), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
-			return num;
+			return result;
 		case 3:
 			if (FindObjectManager.instance != null)
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1960), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
-			return num;
+			return result;
 		// Code 4 notifies the trigger instead of showing a message box. Like the other errors, it
 		// skips RequestComplete.
 		case 4:
@@ -103,8 +103,8 @@ public class ArenaTournamentCheerRewardRequest : WebRequestBasic
 			{
 				_objectEventTrigger.SendMessage("OnRequestFailed");
 			}
-			return num;
+			return result;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }
