@@ -139,8 +139,8 @@ public class ArenaUsableCharSelectItemList : MonoBehaviour
 		}
 		// Ceiling of items/4, minus one. For example, 10 items gives (10+3)/4-1 = 2, so minIndex
 		// is -2 and there are three rows. 0 items gives -1.
-		int num = (this._maxSortItem + (this._itemInMaxItem - 1)) / this._itemInMaxItem - 1;
-		this._uiWrapContent.minIndex = -num;
+		int lastRowIndex = (this._maxSortItem + (this._itemInMaxItem - 1)) / this._itemInMaxItem - 1;
+		this._uiWrapContent.minIndex = -lastRowIndex;
 		this._uiWrapContent.maxIndex = 0;
 		this._uiWrapContent.UpdateAllItem();
 	}
@@ -202,9 +202,9 @@ public class ArenaUsableCharSelectItemList : MonoBehaviour
 		int count = this._itemSortList.Count;
 		// Real indices run 0, -1, -2 going down, so the absolute value gives the row. Row 2 starts
 		// at item 8.
-		int num = Mathf.Abs(_realIndex) * this._itemInMaxItem;
+		int itemIndex = Mathf.Abs(_realIndex) * this._itemInMaxItem;
 		GridItemListOut safeComponent = GameUtil.GetSafeComponent<GridItemListOut>(_objectGrid);
-		if (num >= count)
+		if (itemIndex >= count)
 		{
 			_objectGrid.SetActive(false);
 			return;
@@ -212,14 +212,14 @@ public class ArenaUsableCharSelectItemList : MonoBehaviour
 		for (int i = 0; i < safeComponent.GetCount(); i++)
 		{
 			GameObject item = safeComponent.GetItem(i);
-			if (!(item == null))
+			if (item != null)
 			{
 				uint charInvenBasicIndex = 0u;
 				item.SetActive(true);
-				if (num < count)
+				if (itemIndex < count)
 				{
-					charInvenBasicIndex = this._itemSortList[num].GetIndex();
-					item.SendMessage("SetSelect", this.IsSelectIndex(this._itemSortList[num].GetIndex()));
+					charInvenBasicIndex = this._itemSortList[itemIndex].GetIndex();
+					item.SendMessage("SetSelect", this.IsSelectIndex(this._itemSortList[itemIndex].GetIndex()));
 					item.SendMessage("SetEventTrigger", base.gameObject);
 					item.SendMessage("SetInvenIndex", charInvenBasicIndex);
 				}
@@ -227,9 +227,9 @@ public class ArenaUsableCharSelectItemList : MonoBehaviour
 				{
 					item.SendMessage("SetEmpty");
 				}
-				// num is advanced only for non-null cells, so a null cell does not skip a
+				// itemIndex is advanced only for non-null cells, so a null cell does not skip a
 				// character.
-				num++;
+				itemIndex++;
 			}
 		}
 	}

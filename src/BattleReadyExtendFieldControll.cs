@@ -472,19 +472,19 @@ public class BattleReadyExtendFieldControll : MonoBehaviour
 	/// </summary>
 	private void OnOwnerCharDeckInByFull()
 	{
-		int num = 0;
+		int gridIndex = 0;
 		List<BattleCharData> ownerBattleCharList = BattlePlayManager.GetOwnerBattleCharList();
-		for (num = 0; num < ownerBattleCharList.Count; num++)
+		for (gridIndex = 0; gridIndex < ownerBattleCharList.Count; gridIndex++)
 		{
-			if (ownerBattleCharList[num].GetChar() != null && !(ownerBattleCharList[num].GetCharObject() == null))
+			if (ownerBattleCharList[gridIndex].GetChar() != null && ownerBattleCharList[gridIndex].GetCharObject() != null)
 			{
 				if (BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_BLUE)
 				{
-					_objectBlueTeamGrid.SendMessage("OnOwnerCharDeckIn", num);
+					_objectBlueTeamGrid.SendMessage("OnOwnerCharDeckIn", gridIndex);
 				}
 				else
 				{
-					_objectRedTeamGrid.SendMessage("OnOwnerCharDeckIn", num);
+					_objectRedTeamGrid.SendMessage("OnOwnerCharDeckIn", gridIndex);
 				}
 			}
 		}
@@ -492,18 +492,18 @@ public class BattleReadyExtendFieldControll : MonoBehaviour
 		// only together with the mode checks used elsewhere.
 		if (!BattlePlayManager.IsDuelBattleSettingMode() || !BattlePlayManager.IsTerritorialDefenceRelocate() || !BattlePlayManager.IsTerritorialDefenceAllocate() || !BattlePlayManager.IsGuildDeckSetting() || BattlePlayManager.IsNewStarDuelSettingMode())
 		{
-			num = 0;
-			for (; num < ownerBattleCharList.Count; num++)
+			gridIndex = 0;
+			for (; gridIndex < ownerBattleCharList.Count; gridIndex++)
 			{
-				if (!(ownerBattleCharList[num].GetChar() == null) && !(ownerBattleCharList[num].GetCharObject() == null))
+				if (ownerBattleCharList[gridIndex].GetChar() != null && ownerBattleCharList[gridIndex].GetCharObject() != null)
 				{
 					if (BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_BLUE)
 					{
-						_objectGameManager.SendMessage("SetOwnerSetCodeEvent", _blueTeamPlayData.GetSetCodeByGridIndex(num));
+						_objectGameManager.SendMessage("SetOwnerSetCodeEvent", _blueTeamPlayData.GetSetCodeByGridIndex(gridIndex));
 					}
 					else
 					{
-						_objectGameManager.SendMessage("SetOwnerSetCodeEvent", _redTeamPlayData.GetSetCodeByGridIndex(num));
+						_objectGameManager.SendMessage("SetOwnerSetCodeEvent", _redTeamPlayData.GetSetCodeByGridIndex(gridIndex));
 					}
 				}
 			}
