@@ -113,8 +113,8 @@ public static class BattleRepeatManager
 		long key = _reward._eType * 10000000000000000;
 		
 		int Count = 0;
-		int value1 = 0;
-		int value2 = 0;
+		int winCount = 0;
+		int loseCount = 0;
 		
 		EquipmentBasic equipmentBasic = null;
 		
@@ -178,27 +178,27 @@ public static class BattleRepeatManager
 			key += _reward._code;
 			Count = _reward._count;
 			
-			// Tier rewards also tally wins in value1 and losses in value2 for the result screen.
+			// Tier rewards also tally wins in winCount and losses in loseCount for the result screen.
 			if( (TeamType)BattlePlayManager.GetWinTeam() == BattlePlayManager.GetOwnerTeam() )
 			{
-				value1++;
+				winCount++;
 			}
 			else
 			{
-				value2++;
+				loseCount++;
 			}
 			break;
 		}
 		
 		if( _resultDictionary.ContainsKey( key ) == false )
 		{
-			_resultDictionary.Add( key, new BattleRewardBasic( _reward._eType, _reward._code, Count, equipmentBasic, value1, value2 ) );
+			_resultDictionary.Add( key, new BattleRewardBasic( _reward._eType, _reward._code, Count, equipmentBasic, winCount, loseCount ) );
 		}
 		else
 		{
 			_resultDictionary[key]._count += Count;
-			_resultDictionary[key]._magicValue1 += value1;
-			_resultDictionary[key]._magicValue2 += value2;
+			_resultDictionary[key]._magicValue1 += winCount;
+			_resultDictionary[key]._magicValue2 += loseCount;
 		}
 	}
 	
@@ -216,11 +216,11 @@ public static class BattleRepeatManager
 	/// </summary>
 	public static BattleRewardBasic GetBattleRewardBasicByElementType( int _etype )
 	{
-		foreach( KeyValuePair<long, BattleRewardBasic> obj in _resultDictionary )
+		foreach( KeyValuePair<long, BattleRewardBasic> pair in _resultDictionary )
 		{
-			if( obj.Value._eType == _etype )
+			if( pair.Value._eType == _etype )
 			{
-				return obj.Value;
+				return pair.Value;
 			}
 		}
 		
