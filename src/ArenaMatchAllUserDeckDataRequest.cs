@@ -18,24 +18,24 @@ public class ArenaMatchAllUserDeckDataRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 			if ((bool)ArenaBattleManager.instance)
 			{
-				int num2 = ArenaBattleManager.instance.ParseDeck(GetJsonToString(_json, "blue_deck_info"), TeamType.TEAM_BLUE);
-				int num3 = ArenaBattleManager.instance.ParseDeck(GetJsonToString(_json, "red_deck_info"), TeamType.TEAM_RED);
+				int blueFixedCharCount = ArenaBattleManager.instance.ParseDeck(GetJsonToString(_json, "blue_deck_info"), TeamType.TEAM_BLUE);
+				int redFixedCharCount = ArenaBattleManager.instance.ParseDeck(GetJsonToString(_json, "red_deck_info"), TeamType.TEAM_RED);
 				// Team 0 skips the UI update here. The TEAM_NONE branch below handles that case,
 				// which the fixed char counts suggest is the observer view.
-				if (_teamType != 0)
+				if (_teamType != TeamType.TEAM_NONE)
 				{
 					ArenaBattleManager.instance.UpdateUI((ArenaRoomState)_roomState, _teamType, false);
 				}
 				// Fixed char counts are stored after the UI update. The observer start UI may read
 				// them.
-				ArenaObserverManager.BlueUserInfo.FixedCharCount = num2;
-				ArenaObserverManager.RedUserInfo.FixedCharCount = num3;
+				ArenaObserverManager.BlueUserInfo.FixedCharCount = blueFixedCharCount;
+				ArenaObserverManager.RedUserInfo.FixedCharCount = redFixedCharCount;
 				if (_teamType == TeamType.TEAM_NONE)
 				{
 					ArenaBattleManager.instance.SetObserverStartUI();
@@ -54,10 +54,10 @@ public class ArenaMatchAllUserDeckDataRequest : WebRequestBasic
 			{
 				ArenaBattleManager.instance.OnEnemyGiveUp();
 			}
-			return num;
+			return result;
 		default:
-			return num;
+			return result;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }

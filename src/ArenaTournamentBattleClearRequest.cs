@@ -20,10 +20,10 @@ public class ArenaTournamentBattleClearRequest : WebRequestBasic
 		{
 		case 0:
 		{
-			int _value = Convert.ToInt32(GetJsonToString(_json, "battle_result"));
+			int battleResult = Convert.ToInt32(GetJsonToString(_json, "battle_result"));
 			// Win codes: 1 means blue won and 2 means red won. Advancing requires the owner's team
 			// to match the winning code.
-			if ((BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_BLUE && _value == 1) || (BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_RED && _value == 2))
+			if ((BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_BLUE && battleResult == 1) || (BattlePlayManager.GetOwnerTeam() == TeamType.TEAM_RED && battleResult == 2))
 			{
 				ArenaTournamentManager.IsUpperRoundAdvance = true;
 				ArenaTournamentManager.ArenaTournamentInfo.WinCount++;
@@ -41,17 +41,17 @@ public class ArenaTournamentBattleClearRequest : WebRequestBasic
 			{
 				MissionManager.CompleteMission(MissionActionType.MAT_TOURNAMENT_WIN_COUNT, ArenaTournamentManager.ArenaTournamentInfo.WinCount, 1);
 			}
-			_obj.SendMessage("SetResultType", (ResultType)_value);
+			_obj.SendMessage("SetResultType", (ResultType)battleResult);
 			for (int i = 0; i < _json.Count; i++)
 			{
-				JSONObject jSONObject = _json[i];
-				if (jSONObject.GetField("count") != null)
+				JSONObject jsonItem = _json[i];
+				if (jsonItem.GetField("count") != null)
 				{
 					RandomGoodsBasic randomGoodsBasic = new RandomGoodsBasic();
-					uint userItemIndex = Convert.ToUInt32(GetJsonToString(jSONObject, "index"));
-					randomGoodsBasic._type = Convert.ToInt32(GetJsonToString(jSONObject, "type"));
-					randomGoodsBasic._code = Convert.ToInt32(GetJsonToString(jSONObject, "code"));
-					randomGoodsBasic._count = Convert.ToInt32(GetJsonToString(jSONObject, "count"));
+					uint userItemIndex = Convert.ToUInt32(GetJsonToString(jsonItem, "index"));
+					randomGoodsBasic._type = Convert.ToInt32(GetJsonToString(jsonItem, "type"));
+					randomGoodsBasic._code = Convert.ToInt32(GetJsonToString(jsonItem, "code"));
+					randomGoodsBasic._count = Convert.ToInt32(GetJsonToString(jsonItem, "count"));
 					UserDataManager.AddUserItemByClient(userItemIndex, randomGoodsBasic._type, randomGoodsBasic._code, randomGoodsBasic._count);
 					BattlePlayManager.ResultData.AddGoodsBasic(randomGoodsBasic);
 				}
