@@ -30,26 +30,26 @@ public class BattleGridBatchAdditive : MonoBehaviour
 		{
 			return;
 		}
-		int num = 0;
+		int i = 0;
 		this._spriteList.Clear();
-		for (num = 0; num < this._itemGridAddList.Count; num++)
+		for (i = 0; i < this._itemGridAddList.Count; i++)
 		{
-			if (num >= this._battleCharList.Count)
+			if (i >= this._battleCharList.Count)
 			{
 				break;
 			}
-			if (!(this._battleCharList[num].GetChar() == null))
+			if (this._battleCharList[i].GetChar() != null)
 			{
-				this._spriteList.Add(GameUtil.GetSafeComponent<tk2dSprite>(this._itemGridAddList[num]));
+				this._spriteList.Add(GameUtil.GetSafeComponent<tk2dSprite>(this._itemGridAddList[i]));
 			}
 		}
-		Color white = Color.white;
-		for (num = 0; num < this._spriteList.Count; num++)
+		Color spriteColor = Color.white;
+		for (i = 0; i < this._spriteList.Count; i++)
 		{
-			this._spriteList[num].gameObject.SetActive(true);
-			white = this._spriteList[num].color;
-			white.a = 1f;
-			this._spriteList[num].color = white;
+			this._spriteList[i].gameObject.SetActive(true);
+			spriteColor = this._spriteList[i].color;
+			spriteColor.a = 1f;
+			this._spriteList[i].color = spriteColor;
 		}
 		base.StartCoroutine("Flashes");
 	}
