@@ -12,7 +12,7 @@ public class AnnounceBoxData
 	{
 		_message = _m;
 		_remainSeconds = _rs;
-		_currentTicks = global::System.DateTime.Now.Ticks;
+		_currentTicks = System.DateTime.Now.Ticks;
 	}
 	public bool IsEnd()
 	{
@@ -22,8 +22,8 @@ public class AnnounceBoxData
 			return true;
 		}
 		// Ticks are 100 ns, so dividing by 1e7 gives whole seconds; e.g. 35,000,000 ticks gives 3.
-		int num = (int)((float)(global::System.DateTime.Now.Ticks - _currentTicks) / 1E+07f);
-		if (num > _remainSeconds)
+		int elapsedSeconds = (int)((float)(System.DateTime.Now.Ticks - _currentTicks) / 1E+07f);
+		if (elapsedSeconds > _remainSeconds)
 		{
 			return true;
 		}
@@ -62,11 +62,11 @@ public class AnnounceBox : MonoBehaviour
 		_spriteWindow.height = _windowHeight + (_labelText.height - _labelText.fontSize);
 		// Centres icon and text as one row: icon width plus text width with a 3-unit gap between
 		// them.
-		float num = (float)(int)_spritePoint.width + (float)_labelText.width + 3f;
-		float num2 = 0f - num * 0.5f;
-		float num3 = num2 + (float)((int)_spritePoint.width * 0.5);
-		_transformPoint.localPosition = new Vector3(num3, _transformPoint.localPosition.y, _transformPoint.localPosition.z);
-		float x = num3 + (float)((int)_spritePoint.width * 0.5) + 3f + (float)(_labelText.width * 0.5);
+		float rowWidth = (float)_spritePoint.width + (float)_labelText.width + 3f;
+		float rowLeft = 0f - rowWidth * 0.5f;
+		float pointX = rowLeft + (float)(_spritePoint.width * 0.5);
+		_transformPoint.localPosition = new Vector3(pointX, _transformPoint.localPosition.y, _transformPoint.localPosition.z);
+		float x = pointX + (float)(_spritePoint.width * 0.5) + 3f + (float)(_labelText.width * 0.5);
 		_transformText.localPosition = new Vector3(x, _transformText.localPosition.y, _transformText.localPosition.z);
 		StopAllCoroutines();
 		StartCoroutine("InActiveSeconds");
