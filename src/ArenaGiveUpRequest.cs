@@ -13,8 +13,8 @@ public class ArenaGiveUpRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 			break;
@@ -24,10 +24,10 @@ public class ArenaGiveUpRequest : WebRequestBasic
 			{
 				ArenaBattleManager.instance.ExceptionDisconnectServer();
 			}
-			return num;
+			return result;
 		default:
-			return num;
+			return result;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }

@@ -9,8 +9,8 @@ public class ArenaPhaseInfoRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		// Only result 0 updates state. Every other code still reaches RequestComplete.
 		case 0:
@@ -20,7 +20,7 @@ public class ArenaPhaseInfoRequest : WebRequestBasic
 			// calling RequestComplete.
 			if (arenaPhaseInfo == null)
 			{
-				return num;
+				return result;
 			}
 			ArenaManager.SetPrevSeasonRanker(GetJsonToString(_json, "first_rank_user_id"));
 			arenaPhaseInfo.SetCurrentPhaseIndex(Convert.ToInt32(GetJsonToString(_json, "arena_current_index")));
@@ -34,10 +34,10 @@ public class ArenaPhaseInfoRequest : WebRequestBasic
 				int i = 0;
 				for (int count = field.Count; i < count; i++)
 				{
-					JSONObject jSONObject = field[i];
-					if (jSONObject != null)
+					JSONObject jsonPhase = field[i];
+					if (jsonPhase != null)
 					{
-						arenaPhaseInfo.AddPhaseData(Convert.ToInt32(GetJsonToString(jSONObject, "arena_phase_index")), GetJsonToString(jSONObject, "arena_start_time"), GetJsonToString(jSONObject, "arena_end_time"));
+						arenaPhaseInfo.AddPhaseData(Convert.ToInt32(GetJsonToString(jsonPhase, "arena_phase_index")), GetJsonToString(jsonPhase, "arena_start_time"), GetJsonToString(jsonPhase, "arena_end_time"));
 					}
 				}
 				// Phase state is evaluated only after the whole list is rebuilt.
@@ -47,7 +47,7 @@ public class ArenaPhaseInfoRequest : WebRequestBasic
 			break;
 		}
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 
 	private void SetTournamentValue(JSONObject _json)

@@ -15,23 +15,23 @@ public class ArenaTournamentBattleHistoryRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		if (num != 0)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		if (result != 0)
 		{
-			return num;
+			return result;
 		}
 		int i = 0;
 		for (int count = _json.Count; i < count; i++)
 		{
-			JSONObject jSONObject = _json[i];
-			if (jSONObject.GetField("battle_index") == null)
+			JSONObject jsonHistory = _json[i];
+			if (jsonHistory.GetField("battle_index") == null)
 			{
 				continue;
 			}
 			// Unlike the prev-phase list, nothing is cleared here. Entries are always inserted,
 			// with rank set and change rating 0.
-			BattleHistoryManager.InsertArenaTournamentHistory(_tabIndex, new ArenaBattleHistoryBasic(Convert.ToUInt32(GetJsonToString(jSONObject, "battle_index")), Convert.ToByte(GetJsonToString(jSONObject, "win_team")), Convert.ToInt32(GetJsonToString(jSONObject, "view_count")), Convert.ToInt32(GetJsonToString(jSONObject, "step_type")), Convert.ToUInt32(GetJsonToString(jSONObject, "blue_index")), Convert.ToInt32(GetJsonToString(jSONObject, "blue_rank")), Convert.ToInt32(GetJsonToString(jSONObject, "blue_rating")), 0, GetJsonToString(jSONObject, "blue_id"), GetJsonToString(jSONObject, "blue_usable_deck"), Convert.ToInt32(GetJsonToString(jSONObject, "blue_leader_code")), Convert.ToInt32(GetJsonToString(jSONObject, "blue_frame_code")), Convert.ToInt32(GetJsonToString(jSONObject, "blue_costume_code")), Convert.ToUInt32(GetJsonToString(jSONObject, "red_index")), Convert.ToInt32(GetJsonToString(jSONObject, "red_rank")), Convert.ToInt32(GetJsonToString(jSONObject, "red_rating")), 0, GetJsonToString(jSONObject, "red_id"), GetJsonToString(jSONObject, "red_usable_deck"), Convert.ToInt32(GetJsonToString(jSONObject, "red_leader_code")), Convert.ToInt32(GetJsonToString(jSONObject, "red_frame_code")), Convert.ToInt32(GetJsonToString(jSONObject, "red_costume_code"))));
+			BattleHistoryManager.InsertArenaTournamentHistory(_tabIndex, new ArenaBattleHistoryBasic(Convert.ToUInt32(GetJsonToString(jsonHistory, "battle_index")), Convert.ToByte(GetJsonToString(jsonHistory, "win_team")), Convert.ToInt32(GetJsonToString(jsonHistory, "view_count")), Convert.ToInt32(GetJsonToString(jsonHistory, "step_type")), Convert.ToUInt32(GetJsonToString(jsonHistory, "blue_index")), Convert.ToInt32(GetJsonToString(jsonHistory, "blue_rank")), Convert.ToInt32(GetJsonToString(jsonHistory, "blue_rating")), 0, GetJsonToString(jsonHistory, "blue_id"), GetJsonToString(jsonHistory, "blue_usable_deck"), Convert.ToInt32(GetJsonToString(jsonHistory, "blue_leader_code")), Convert.ToInt32(GetJsonToString(jsonHistory, "blue_frame_code")), Convert.ToInt32(GetJsonToString(jsonHistory, "blue_costume_code")), Convert.ToUInt32(GetJsonToString(jsonHistory, "red_index")), Convert.ToInt32(GetJsonToString(jsonHistory, "red_rank")), Convert.ToInt32(GetJsonToString(jsonHistory, "red_rating")), 0, GetJsonToString(jsonHistory, "red_id"), GetJsonToString(jsonHistory, "red_usable_deck"), Convert.ToInt32(GetJsonToString(jsonHistory, "red_leader_code")), Convert.ToInt32(GetJsonToString(jsonHistory, "red_frame_code")), Convert.ToInt32(GetJsonToString(jsonHistory, "red_costume_code"))));
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }

@@ -21,8 +21,8 @@ public class ArenaTournamentCheerCancelRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 			// The local cheer is removed only after the server confirms.
@@ -35,7 +35,7 @@ public class ArenaTournamentCheerCancelRequest : WebRequestBasic
 			{
 				_objectEventTrigger.SendMessage("OnRequestFailed");
 			}
-			return num;
+			return result;
 		// Codes 3, 5 and 6 share one message, while 4 and 7 each have their own. None of them
 		// completes the request.
 		case 3:
@@ -45,20 +45,20 @@ public class ArenaTournamentCheerCancelRequest : WebRequestBasic
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1954), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
-			return num;
+			return result;
 		case 4:
 			if (FindObjectManager.instance != null)
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1952), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
-			return num;
+			return result;
 		case 7:
 			if (FindObjectManager.instance != null)
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1955), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
-			return num;
+			return result;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }

@@ -22,8 +22,8 @@ public class ArenaTournamentCheerRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = Convert.ToInt32(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = Convert.ToInt32(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 			// A new cheer starts with advance status 0 and uses the name held locally, not one
@@ -36,7 +36,7 @@ public class ArenaTournamentCheerRequest : WebRequestBasic
 			{
 				_objectEventTrigger.SendMessage("OnRequestFailed");
 			}
-			return num;
+			return result;
 		// Codes 3, 5, 6 and 7 share one message. Codes 4 and 8 have their own.
 		case 3:
 		case 5:
@@ -46,20 +46,20 @@ public class ArenaTournamentCheerRequest : WebRequestBasic
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1951), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
-			return num;
+			return result;
 		case 4:
 			if (FindObjectManager.instance != null)
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1952), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
-			return num;
+			return result;
 		case 8:
 			if (FindObjectManager.instance != null)
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1953), null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
-			return num;
+			return result;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }
