@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace AssetBundles
 {
-	public abstract class AssetBundleLoadOperation : global::System.Collections.IEnumerator
+	public abstract class AssetBundleLoadOperation : System.Collections.IEnumerator
 	{
 		public object Current
 		{
@@ -73,7 +73,7 @@ namespace AssetBundles
 {
 	public class AssetBundleLoadManifestOperation : AssetBundleLoadAssetOperationFull
 	{
-		public AssetBundleLoadManifestOperation(string bundleName, string assetName, global::System.Type type) : base(bundleName, assetName, type)
+		public AssetBundleLoadManifestOperation(string bundleName, string assetName, System.Type type) : base(bundleName, assetName, type)
 		{
 		}
 
@@ -198,57 +198,57 @@ public class BattleDeckGeneratorTool : MonoBehaviour
 		int j = 0;
 		// Integer division: a _maxGrid that is not a multiple of 3 loses the remainder, so 10
 		// gives 9 cells.
-		int num = _maxGrid / 3;
-		for (i = 0; i < num; i++)
+		int columnCount = _maxGrid / 3;
+		for (i = 0; i < columnCount; i++)
 		{
 			for (j = 0; j < 3; j++)
 			{
-				GameObject val = Object.Instantiate(Resources.Load("Prefabs/Play/BattleGridItem", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity);
-				Transform transform = val.transform;
-				transform.parent = _transformDeckGrid;
+				GameObject objectGridItem = Object.Instantiate(Resources.Load("Prefabs/Play/BattleGridItem", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity);
+				Transform gridItemTransform = objectGridItem.transform;
+				gridItemTransform.parent = _transformDeckGrid;
 				// Cells are laid out column by column: i is the column and j the row within it.
 				// Each later cell sits 0.001 closer in z so overlaps draw in a fixed order. For
 				// example, the sixth cell (count 5) gets z = 450 - 0.005 = 449.995.
-				transform.localPosition = new Vector3(_moveWidhtToHeight * (float)j + (float)i * _moveWidth, _moveHeight * (float)j, _gridZPos - 0.001f * (float)_itemGridList.Count);
-				transform.localScale = Vector3.one;
-				transform.localRotation = Quaternion.identity;
-				transform.Rotate(_itemRotate);
-				val.SetActive(true);
-				val.SendMessage("SetFormationHide");
-				val.SendMessage("HideTargetFlicker");
-				_itemGridList.Add(val);
+				gridItemTransform.localPosition = new Vector3(_moveWidhtToHeight * (float)j + (float)i * _moveWidth, _moveHeight * (float)j, _gridZPos - 0.001f * (float)_itemGridList.Count);
+				gridItemTransform.localScale = Vector3.one;
+				gridItemTransform.localRotation = Quaternion.identity;
+				gridItemTransform.Rotate(_itemRotate);
+				objectGridItem.SetActive(true);
+				objectGridItem.SendMessage("SetFormationHide");
+				objectGridItem.SendMessage("HideTargetFlicker");
+				_itemGridList.Add(objectGridItem);
 				// The stored z is 0, so character z offsets are measured from 0 rather than from
 				// the cell's 450.
-				_itemGridPosList.Add(new Vector3(transform.localPosition.x, transform.localPosition.y, 0f));
+				_itemGridPosList.Add(new Vector3(gridItemTransform.localPosition.x, gridItemTransform.localPosition.y, 0f));
 			}
 		}
 		for (i = 0; i < _itemGridPosList.Count; i++)
 		{
-			Vector3 vector = _itemGridPosList[i];
+			Vector3 gridPos = _itemGridPosList[i];
 			BattleCharData battleCharData = new BattleCharData();
 			_battleCharDataList.Add(battleCharData);
-			GameObject val2 = Object.Instantiate(Resources.Load("Prefabs/Play/BattleGridChar", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity);
-			Transform transform2 = val2.transform;
-			transform2.parent = _transformDeckGrid;
+			GameObject objectGridChar = Object.Instantiate(Resources.Load("Prefabs/Play/BattleGridChar", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity);
+			Transform gridCharTransform = objectGridChar.transform;
+			gridCharTransform.parent = _transformDeckGrid;
 			// Index i maps back to column i / 3 and row i % 3, matching the column-major build
 			// order. For example, i = 4 gives z = -10 + 1 - 50 = -59, so lower rows sit 50 units
 			// nearer.
-			transform2.localPosition = vector + new Vector3(0f, -6f, (float)(-10 + i / 3 + -50 * (i % 3)));
-			transform2.localScale = Vector3.one;
-			transform2.localRotation = Quaternion.identity;
-			transform2.Rotate(_itemRotate);
-			val2.SetActive(true);
+			gridCharTransform.localPosition = gridPos + new Vector3(0f, -6f, (float)(-10 + i / 3 + -50 * (i % 3)));
+			gridCharTransform.localScale = Vector3.one;
+			gridCharTransform.localRotation = Quaternion.identity;
+			gridCharTransform.Rotate(_itemRotate);
+			objectGridChar.SetActive(true);
 			if (_itemRotate.y == 180f)
 			{
-				val2.SendMessage("ReverseDepth");
-				val2.SendMessage("ReverseRotate");
+				objectGridChar.SendMessage("ReverseDepth");
+				objectGridChar.SendMessage("ReverseRotate");
 			}
-			val2.SendMessage("SetTeam", _teamType);
-			val2.SendMessage("SetOwner", false);
-			val2.SendMessage("SaveDefaultColor");
-			val2.SendMessage("SetDepthZero");
-			val2.SendMessage("SetDirectDie");
-			battleCharData.SetCharObject(val2);
+			objectGridChar.SendMessage("SetTeam", _teamType);
+			objectGridChar.SendMessage("SetOwner", false);
+			objectGridChar.SendMessage("SaveDefaultColor");
+			objectGridChar.SendMessage("SetDepthZero");
+			objectGridChar.SendMessage("SetDirectDie");
+			battleCharData.SetCharObject(objectGridChar);
 		}
 	}
 
