@@ -31,17 +31,17 @@ public static class AttendanceRewardData
             for(int i = 0; i < iMax; i++)
             {
                 // 인덱스는 1부터 시작
-                int array = _attendanceRewardBasicList._itemList[i]._tabIndex;
+                int tabIndex = _attendanceRewardBasicList._itemList[i]._tabIndex;
 
-                if (!_dicAttendanceRewardBasicList.ContainsKey(array))
+                if (!_dicAttendanceRewardBasicList.ContainsKey(tabIndex))
                 {
-                    _dicAttendanceRewardBasicList.Add(array, new List<AttendanceRewardBasic>());
+                    _dicAttendanceRewardBasicList.Add(tabIndex, new List<AttendanceRewardBasic>());
                 }
 
                 // _day is the row's 1-based position in the whole table, not within its tab. For
                 // example, the first row of tab 2 after seven tab-1 rows gets day 8.
                 _attendanceRewardBasicList._itemList[i]._day = i + 1;
-                _dicAttendanceRewardBasicList[array].Add(_attendanceRewardBasicList._itemList[i]);                
+                _dicAttendanceRewardBasicList[tabIndex].Add(_attendanceRewardBasicList._itemList[i]);                
             }
         }
 
