@@ -56,11 +56,11 @@ public class AllReciveResultGrid : MonoBehaviour
 		{
 			return;
 		}
-		int num = Mathf.Abs(_realIndex);
-		if (num < _randomBoodsBasicList.Count)
+		int listIndex = Mathf.Abs(_realIndex);
+		if (listIndex < _randomBoodsBasicList.Count)
 		{
 			_objectGrid.SetActive(true);
-			_objectGrid.SendMessage("SetReciveResultItem", _randomBoodsBasicList[num]);
+			_objectGrid.SendMessage("SetReciveResultItem", _randomBoodsBasicList[listIndex]);
 		}
 		else
 		{

@@ -36,8 +36,8 @@ public class AppVersionWarningWindow : MonoBehaviour
 			_objectX.SetActive(false);
 			_objectBigOK.SetActive(true);
 			_labelText.text = AppPatchTextData.GetLocalText(25);
-			string text3 = (_labelOK.text = AppPatchTextData.GetLocalText(30));
-			_labelBigOK.text = text3;
+			string okText = (_labelOK.text = AppPatchTextData.GetLocalText(30));
+			_labelBigOK.text = okText;
 			_labeX.text = AppPatchTextData.GetLocalText(33);
 		}
 		else

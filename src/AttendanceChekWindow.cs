@@ -150,8 +150,8 @@ public class AttendanceChekWindow : PackageWindowBase
 			{
 				break;
 			}
-			float num = Mathf.Sin(_currentTime / _seconds * (Mathf.PI / 2f));
-			_transform.localScale = _startScale + (Vector3.one - _startScale) * num;
+			float easedProgress = Mathf.Sin(_currentTime / _seconds * (Mathf.PI / 2f));
+			_transform.localScale = _startScale + (Vector3.one - _startScale) * easedProgress;
 			yield return null;
 		}
 		// Snaps to exactly 1, since the loop stops before reaching it.

@@ -66,17 +66,17 @@ public class AttendanceSlotList : MonoBehaviour
 	private void SetAttendanceSlotItem(int _checkCount)
 	{
 		int currentAttendanceRound = GetCurrentAttendanceRound(_checkCount);
-		int num = _setBasic.GetAttendanceCount();
+		int checkDay = _setBasic.GetAttendanceCount();
 		// On a fresh check-in, the newest day is left unchecked so its mark can be animated after
 		// the reward viewer closes.
 		if (_setBasic.GetEventType() != AttendanceEvent.AE_ALREADY)
 		{
-			num = _setBasic.GetAttendanceCount() - 1;
+			checkDay = _setBasic.GetAttendanceCount() - 1;
 		}
 		_objectAttendanceWindow.SendMessage("SetCurrentKey", currentAttendanceRound);
 		_objectAttendanceWindow.SendMessage("SelectTabIndex", currentAttendanceRound);
 		SetListItem(currentAttendanceRound);
-		SetCheckIcon(num);
+		SetCheckIcon(checkDay);
 		if (_setBasic.GetEventType() != AttendanceEvent.AE_ALREADY)
 		{
 			StartCoroutine("DelayAttendanceReward");
