@@ -73,27 +73,27 @@ public class BattleReadyExtendFieldControll : MonoBehaviour
 		}
 		if (_redTeamPlayData != null)
 		{
-			List<BattleCharData> battleCharDataList2 = _redTeamPlayData.GetBattleCharDataList();
-			for (int k = 0; k < battleCharDataList2.Count; k++)
+			List<BattleCharData> redCharDataList = _redTeamPlayData.GetBattleCharDataList();
+			for (int k = 0; k < redCharDataList.Count; k++)
 			{
-				if (battleCharDataList2[k].GetChar() == null)
+				if (redCharDataList[k].GetChar() == null)
 				{
 					continue;
 				}
-				if (battleCharDataList2[k].GetCharObject() == null)
+				if (redCharDataList[k].GetCharObject() == null)
 				{
 					continue;
 				}
-				if (battleCharDataList2[k].IsDie())
+				if (redCharDataList[k].IsDie())
 				{
 					continue;
 				}
-				battleCharDataList2[k].GetCharObject().SendMessage("SetHealthHide");
-				battleCharDataList2[k].GetCharObject().SendMessage("SetSequenceShow");
-				battleCharDataList2[k].GetCharObject().SendMessage("SetSequenceScale", 1f);
-				battleCharDataList2[k].GetCharObject().SendMessage("SetSelectingShow");
-				battleCharDataList2[k].GetCharObject().SendMessage("SetCharDisabledShow");
-				battleCharDataList2[k].GetCharObject().SendMessage("InactiveObject");
+				redCharDataList[k].GetCharObject().SendMessage("SetHealthHide");
+				redCharDataList[k].GetCharObject().SendMessage("SetSequenceShow");
+				redCharDataList[k].GetCharObject().SendMessage("SetSequenceScale", 1f);
+				redCharDataList[k].GetCharObject().SendMessage("SetSelectingShow");
+				redCharDataList[k].GetCharObject().SendMessage("SetCharDisabledShow");
+				redCharDataList[k].GetCharObject().SendMessage("InactiveObject");
 			}
 		}
 		_objectBlueTeamGrid.SendMessage("OnDeckGridFormationShow");
@@ -164,28 +164,28 @@ public class BattleReadyExtendFieldControll : MonoBehaviour
 		}
 		if (_redTeamPlayData != null)
 		{
-			List<BattleCharData> battleCharDataList2 = _redTeamPlayData.GetBattleCharDataList();
-			for (int j = 0; j < battleCharDataList2.Count; j++)
+			List<BattleCharData> redCharDataList = _redTeamPlayData.GetBattleCharDataList();
+			for (int j = 0; j < redCharDataList.Count; j++)
 			{
-				if (battleCharDataList2[j].GetChar() == null)
+				if (redCharDataList[j].GetChar() == null)
 				{
 					continue;
 				}
-				if (battleCharDataList2[j].GetCharObject() == null)
+				if (redCharDataList[j].GetCharObject() == null)
 				{
 					continue;
 				}
-				if (battleCharDataList2[j].IsDie())
+				if (redCharDataList[j].IsDie())
 				{
 					continue;
 				}
-				battleCharDataList2[j].GetCharObject().SendMessage("SetHealthShow");
-				battleCharDataList2[j].GetCharObject().SendMessage("SetMaxHealth");
-				battleCharDataList2[j].GetCharObject().SendMessage("SetSequenceHide");
-				battleCharDataList2[j].GetCharObject().SendMessage("SetSelectingHide");
-				battleCharDataList2[j].GetCharObject().SendMessage("SetCostHide");
-				battleCharDataList2[j].GetCharObject().SendMessage("SetCharDisabledHide");
-				battleCharDataList2[j].GetCharObject().SendMessage("InactiveObject");
+				redCharDataList[j].GetCharObject().SendMessage("SetHealthShow");
+				redCharDataList[j].GetCharObject().SendMessage("SetMaxHealth");
+				redCharDataList[j].GetCharObject().SendMessage("SetSequenceHide");
+				redCharDataList[j].GetCharObject().SendMessage("SetSelectingHide");
+				redCharDataList[j].GetCharObject().SendMessage("SetCostHide");
+				redCharDataList[j].GetCharObject().SendMessage("SetCharDisabledHide");
+				redCharDataList[j].GetCharObject().SendMessage("InactiveObject");
 			}
 		}
 		_objectBlueTeamGrid.SendMessage("OnDeckGridFormationHide");
@@ -632,7 +632,7 @@ public class BattleReadyExtendFieldControll : MonoBehaviour
 		List<BattleCharData> ownerBattleCharList = BattlePlayManager.GetOwnerBattleCharList();
 		for (int i = 0; i < ownerBattleCharList.Count; i++)
 		{
-			if (ownerBattleCharList[i].GetChar() != null && !(ownerBattleCharList[i].GetCharObject() == null))
+			if (ownerBattleCharList[i].GetChar() != null && ownerBattleCharList[i].GetCharObject() != null)
 			{
 				ownerBattleCharList[i].GetCharObject().SendMessage("SetCostShow");
 			}
@@ -644,7 +644,7 @@ public class BattleReadyExtendFieldControll : MonoBehaviour
 		List<BattleCharData> ownerBattleCharList = BattlePlayManager.GetOwnerBattleCharList();
 		for (int i = 0; i < ownerBattleCharList.Count; i++)
 		{
-			if (ownerBattleCharList[i].GetChar() != null && !(ownerBattleCharList[i].GetCharObject() == null))
+			if (ownerBattleCharList[i].GetChar() != null && ownerBattleCharList[i].GetCharObject() != null)
 			{
 				ownerBattleCharList[i].GetCharObject().SendMessage("SetCostHide");
 			}
@@ -731,7 +731,7 @@ public class BattleReadyExtendFieldControll : MonoBehaviour
 		List<BattleCharData> ownerBattleCharList = BattlePlayManager.GetOwnerBattleCharList();
 		for (int i = 0; i < ownerBattleCharList.Count; i++)
 		{
-			if (ownerBattleCharList[i].GetChar() != null && !(ownerBattleCharList[i].GetCharObject() == null))
+			if (ownerBattleCharList[i].GetChar() != null && ownerBattleCharList[i].GetCharObject() != null)
 			{
 				ownerBattleCharList[i].GetCharObject().SendMessage("AutoSequenceNumberEffPlay");
 			}
@@ -824,7 +824,7 @@ public class BattleReadyExtendFieldControll : MonoBehaviour
 				List<BattleCharData> battleCharDataList = _blueTeamPlayData.GetBattleCharDataList();
 				for (int i = 0; i < battleCharDataList.Count; i++)
 				{
-					if (battleCharDataList[i].GetChar() != null && !(battleCharDataList[i].GetCharObject() == null))
+					if (battleCharDataList[i].GetChar() != null && battleCharDataList[i].GetCharObject() != null)
 					{
 						battleCharDataList[i].GetCharObject().SendMessage("SetArenaTurnEndLock");
 					}
@@ -836,12 +836,12 @@ public class BattleReadyExtendFieldControll : MonoBehaviour
 		{
 			return;
 		}
-		List<BattleCharData> battleCharDataList2 = _redTeamPlayData.GetBattleCharDataList();
-		for (int j = 0; j < battleCharDataList2.Count; j++)
+		List<BattleCharData> redCharDataList = _redTeamPlayData.GetBattleCharDataList();
+		for (int j = 0; j < redCharDataList.Count; j++)
 		{
-			if (battleCharDataList2[j].GetChar() != null && !(battleCharDataList2[j].GetCharObject() == null))
+			if (redCharDataList[j].GetChar() != null && redCharDataList[j].GetCharObject() != null)
 			{
-				battleCharDataList2[j].GetCharObject().SendMessage("SetArenaTurnEndLock");
+				redCharDataList[j].GetCharObject().SendMessage("SetArenaTurnEndLock");
 			}
 		}
 	}
