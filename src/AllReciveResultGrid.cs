@@ -17,15 +17,15 @@ public class AllReciveResultGrid : MonoBehaviour
 	{
 		_uiWrapContent = base.gameObject.GetComponent<UIWrapContent>();
 		_uiWrapContent.onInitializeItem = OnInitializeItem;
-		Transform transform = base.gameObject.transform;
+		Transform gridParent = base.gameObject.transform;
 		for (int i = 0; i < _maxGridItem; i++)
 		{
-			GameObject gameObject = Object.Instantiate((GameObject)Resources.Load("Prefabs/AllReciveResult/AllReciveResultGridItem", typeof(GameObject)), Vector3.zero, Quaternion.identity);
-			Transform transform2 = gameObject.transform;
-			transform2.parent = transform;
-			transform2.localScale = Vector3.one;
-			transform2.localPosition = Vector3.zero;
-			gameObject.SetActive(false);
+			GameObject objectGridItem = Object.Instantiate((GameObject)Resources.Load("Prefabs/AllReciveResult/AllReciveResultGridItem", typeof(GameObject)), Vector3.zero, Quaternion.identity);
+			Transform gridItemTransform = objectGridItem.transform;
+			gridItemTransform.parent = gridParent;
+			gridItemTransform.localScale = Vector3.one;
+			gridItemTransform.localPosition = Vector3.zero;
+			objectGridItem.SetActive(false);
 		}
 	}
 	private void SetAllReciveResultGrid(List<RandomGoodsBasic> _list)

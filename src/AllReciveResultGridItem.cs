@@ -54,11 +54,11 @@ public class AllReciveResultGridItem : MonoBehaviour
 				return null;
 			}
 			_objectIconList[_type] = Object.Instantiate((GameObject)Resources.Load("Prefabs/Icon/" + _stringIconName[_type], typeof(GameObject)), Vector3.zero, Quaternion.identity);
-			Transform transform = _objectIconList[_type].transform;
-			transform.parent = base.gameObject.transform;
-			transform.localScale = _iconScale[_type];
-			transform.localPosition = _iconPosition;
-			transform.gameObject.SetActive(false);
+			Transform iconTransform = _objectIconList[_type].transform;
+			iconTransform.parent = base.gameObject.transform;
+			iconTransform.localScale = _iconScale[_type];
+			iconTransform.localPosition = _iconPosition;
+			iconTransform.gameObject.SetActive(false);
 		}
 		return _objectIconList[_type];
 	}
@@ -66,7 +66,7 @@ public class AllReciveResultGridItem : MonoBehaviour
 	{
 		for (int i = 0; i < 21; i++)
 		{
-			if (!(_objectIconList[i] == null))
+			if (_objectIconList[i] != null)
 			{
 				_objectIconList[i].SetActive(false);
 			}

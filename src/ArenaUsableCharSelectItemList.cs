@@ -89,16 +89,16 @@ public class ArenaUsableCharSelectItemList : MonoBehaviour
 	{
 		this._uiWrapContent = base.gameObject.GetComponent<UIWrapContent>();
 		this._uiWrapContent.onInitializeItem = new UIWrapContent.OnInitializeItem(this.OnInitializeItem);
-		Transform transform = base.gameObject.transform;
+		Transform gridParent = base.gameObject.transform;
 		for (int i = 0; i < this._maxGridItem; i++)
 		{
-			GameObject gameObject = null;
-			gameObject = (UnityEngine.Object.Instantiate(Resources.Load("Prefabs/ArenaGUI/ArenaUsableCharSelectGridItem_x4", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject);
-			Transform transform2 = gameObject.transform;
-			transform2.parent = transform;
-			transform2.localScale = Vector3.one;
-			transform2.localPosition = Vector3.zero;
-			gameObject.SetActive(false);
+			GameObject objectGridItem = null;
+			objectGridItem = (UnityEngine.Object.Instantiate(Resources.Load("Prefabs/ArenaGUI/ArenaUsableCharSelectGridItem_x4", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject);
+			Transform gridItemTransform = objectGridItem.transform;
+			gridItemTransform.parent = gridParent;
+			gridItemTransform.localScale = Vector3.one;
+			gridItemTransform.localPosition = Vector3.zero;
+			objectGridItem.SetActive(false);
 		}
 	}
 

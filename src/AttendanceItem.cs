@@ -88,7 +88,7 @@ public class AttendanceItem : MonoBehaviour
 		// stay visible.
 		for (int i = 0; i < 21; i++)
 		{
-			if (!(_objectIcon[i] == null))
+			if (_objectIcon[i] != null)
 			{
 				_objectIcon[i].SetActive(value: false);
 			}

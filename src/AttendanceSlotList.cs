@@ -123,11 +123,11 @@ public class AttendanceSlotList : MonoBehaviour
 	{
 		_objectFocusItem.SetActive(value: false);
 		int itemArray = GetItemArray(_checkCount);
-		Transform transform;
+		Transform slotTransform;
 		// With AE_RECIVE_FIRST, the focus always sits on the first slot.
 		if (_setBasic.GetEventType() == AttendanceEvent.AE_RECIVE_FIRST)
 		{
-			transform = _objectSlotList[0].transform;
+			slotTransform = _objectSlotList[0].transform;
 		}
 		else
 		{
@@ -136,11 +136,11 @@ public class AttendanceSlotList : MonoBehaviour
 				GameUtil.Log("Exception FoucsTargetItem Out of Index");
 				return;
 			}
-			transform = _objectSlotList[itemArray].transform;
+			slotTransform = _objectSlotList[itemArray].transform;
 		}
-		if (transform != null)
+		if (slotTransform != null)
 		{
-			_transFocusItem.parent = transform;
+			_transFocusItem.parent = slotTransform;
 			_transFocusItem.localPosition = Vector3.zero;
 			_transFocusItem.localScale = _focusScale;
 			_objectFocusItem.SetActive(value: true);
