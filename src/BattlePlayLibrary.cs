@@ -922,7 +922,7 @@ public static class BattlePlayLibrary
 					{
 						// A duel buff applies only when the target being hit is the fighter that
 						// created it, and only for the first target.
-						if ((object)duelAddCreateBuffList[i].GetBuffCreator() != (object)_targetList[j])
+						if (duelAddCreateBuffList[i].GetBuffCreator() != _targetList[j])
 						{
 							continue;
 						}
