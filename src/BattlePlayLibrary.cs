@@ -388,12 +388,12 @@ public static class BattlePlayLibrary
 		int result = -1;
 		// The starting value of 255 means a fighter with sequence 255 is never picked. Ties keep
 		// the earliest list entry.
-		byte b = byte.MaxValue;
+		byte minSequence = byte.MaxValue;
 		for (int i = 0; i < _gridList.Count; i++)
 		{
-			if (!_gridList[i].IsDie() && _gridList[i].GetSequence() < b)
+			if (!_gridList[i].IsDie() && _gridList[i].GetSequence() < minSequence)
 			{
-				b = _gridList[i].GetSequence();
+				minSequence = _gridList[i].GetSequence();
 				result = _gridList[i].GetGridIndex();
 			}
 		}
