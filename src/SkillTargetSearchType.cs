@@ -1,7 +1,6 @@
 /// <summary>
-/// STST_FIRST is 1 and the members count up from it, as a skill's _searchType: BattlePlayLibrary.SearchTarget compares it with
-/// plain numbers (1 first, 2 last, 4 second, 5 the next in turn) and SkillInfoData's target texts index by it from 1 (6 the start
-/// buff's, 373); only SkillRangeTooltip's target texts read it as this enum.
+/// STST_FIRST is 1 and the members count up from it, as a skill's _searchType that BattlePlayLibrary.SearchTarget reads;
+/// SkillInfoData's target texts index by it from 1 (6 the start buff's, 373).
 /// </summary>
 public enum SkillTargetSearchType
 {
