@@ -43,40 +43,40 @@ public static class CharDeckManager
 	/// </summary>
 	public static void Initialize()
 	{
-		int num = 0;
+		int i = 0;
 		_currentCharDeck.Clear();
-		for (num = 0; num < UserDataManager.UserData.GetMaxDeckSlot(); num++)
+		for (i = 0; i < UserDataManager.UserData.GetMaxDeckSlot(); i++)
 		{
 			_currentCharDeck.Add(new CharDeckBasic());
 		}
 		_duelCharDeck.Clear();
-		for (num = 0; num < UserDataManager.UserData.GetMaxDeckSlot(); num++)
+		for (i = 0; i < UserDataManager.UserData.GetMaxDeckSlot(); i++)
 		{
 			_duelCharDeck.Add(new CharDeckBasic());
 		}
 		_newStarDuelCharDeck.Clear();
-		for (num = 0; num < UserDataManager.UserData.GetMaxDeckSlot(); num++)
+		for (i = 0; i < UserDataManager.UserData.GetMaxDeckSlot(); i++)
 		{
 			_newStarDuelCharDeck.Add(new CharDeckBasic());
 		}
 		_currentTerritoryCharDeck.Clear();
-		for (num = 0; num < UserDataManager.UserData.GetMaxDeckSlot(); num++)
+		for (i = 0; i < UserDataManager.UserData.GetMaxDeckSlot(); i++)
 		{
 			_currentTerritoryCharDeck.Add(new CharDeckBasic());
 		}
 		_guildDefenceCharDeck.Clear();
-		for (num = 0; num < UserDataManager.UserData.GetMaxDeckSlot(); num++)
+		for (i = 0; i < UserDataManager.UserData.GetMaxDeckSlot(); i++)
 		{
 			_guildDefenceCharDeck.Add(new CharDeckBasic());
 		}
 		_customCharDeckDic.Clear();
-		for (num = 0; num < UserDataManager.UserData.GetMaxSaveSlot(); num++)
+		for (i = 0; i < UserDataManager.UserData.GetMaxSaveSlot(); i++)
 		{
 			// Custom slots are keyed from 0, but the slot number passed in and shown in the
 			// default name starts at 1. For example, key 2 becomes slot number 3 and is named with
 			// text 10041 followed by "3". CommitCustomDeckByServerData depends on this offset when
 			// it subtracts 1.
-			_customCharDeckDic.Add(num, new CustomDeckBasic(num + 1, LocalTextData.GetLocalText(10041) + (num + 1), UserDataManager.UserData.GetMaxDeckSlot()));
+			_customCharDeckDic.Add(i, new CustomDeckBasic(i + 1, LocalTextData.GetLocalText(10041) + (i + 1), UserDataManager.UserData.GetMaxDeckSlot()));
 		}
 		_modeCharDeckDic.Clear();
 		_loadingInvenList.Clear();
@@ -92,38 +92,38 @@ public static class CharDeckManager
 		DateTickCheck dateTickCheck = new DateTickCheck("Char Deck Load PlayerPrefs : ");
 		if (IsDeckLoad())
 		{
-			int num = 0;
+			int i = 0;
 			// The key includes the user index, so each account on the device keeps its own main
 			// deck.
-			string @string = PlayerPrefs.GetString("_charDeck" + UserDataManager.UserData.GetUserIndex());
-			if (!string.IsNullOrEmpty(@string))
+			string savedDeck = PlayerPrefs.GetString("_charDeck" + UserDataManager.UserData.GetUserIndex());
+			if (!string.IsNullOrEmpty(savedDeck))
 			{
 				// The stored layout is "inven,sequence," repeated once per slot, with a trailing
 				// comma. For 5 slots, Split gives 11 parts, the last one empty.
-				string[] array = @string.Split(',');
-				int num2 = 0;
+				string[] parts = savedDeck.Split(',');
+				int partIndex = 0;
 				// The data is read only if it holds more than two parts per slot. The trailing
 				// empty part makes a full save pass this check: 11 > 5*2. A save written with
 				// fewer slots than the current count is ignored entirely, and the deck stays
 				// empty.
-				if (_currentCharDeck.Count * 2 < array.Length)
+				if (_currentCharDeck.Count * 2 < parts.Length)
 				{
-					for (num = 0; num < _currentCharDeck.Count; num++)
+					for (i = 0; i < _currentCharDeck.Count; i++)
 					{
-						uint num3 = Convert.ToUInt32(array[num2++]);
-						byte sequence = Convert.ToByte(array[num2++]);
+						uint invenIndex = Convert.ToUInt32(parts[partIndex++]);
+						byte sequence = Convert.ToByte(parts[partIndex++]);
 						// A character no longer in the inventory leaves an empty slot (index 0),
 						// but its sequence is still kept.
-						CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(num3);
+						CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(invenIndex);
 						if (charInvenByIndex != null)
 						{
-							_currentCharDeck[num].SetInvenIndex(num3);
-							_currentCharDeck[num].SetSequence(sequence);
+							_currentCharDeck[i].SetInvenIndex(invenIndex);
+							_currentCharDeck[i].SetSequence(sequence);
 						}
 						else
 						{
-							_currentCharDeck[num].SetInvenIndex(0u);
-							_currentCharDeck[num].SetSequence(sequence);
+							_currentCharDeck[i].SetInvenIndex(0u);
+							_currentCharDeck[i].SetSequence(sequence);
 						}
 					}
 				}
@@ -149,11 +149,11 @@ public static class CharDeckManager
 
 	public static void SetCustomDeckServerRequest(int _no, string _name, string _stringDeckList)
 	{
-		string text = ",";
+		string separator = ",";
 		// Each row is buffered as "no,name,deck". The deck part must not contain commas, because
 		// Commit splits the whole row on ',' and reads only parts 0 to 2. A name containing a
 		// comma would shift the fields.
-		_customDeckServerTempList.Add(_no + text + _name + text + _stringDeckList);
+		_customDeckServerTempList.Add(_no + separator + _name + separator + _stringDeckList);
 	}
 
 	public static void CommitCustomDeckByServerData()
@@ -161,18 +161,18 @@ public static class CharDeckManager
 		int i = 0;
 		for (int count = _customDeckServerTempList.Count; i < count; i++)
 		{
-			string[] array = _customDeckServerTempList[i].Split(',');
+			string[] parts = _customDeckServerTempList[i].Split(',');
 			// The server slot number starts at 1, while dictionary keys start at 0.
-			int num = int.Parse(array[0]) - 1;
-			if (!_customCharDeckDic.ContainsKey(num))
+			int key = int.Parse(parts[0]) - 1;
+			if (!_customCharDeckDic.ContainsKey(key))
 			{
 				// A row for an unknown slot stops the whole commit. Later rows are not applied and
 				// the buffer is not cleared.
 				return;
 			}
-			CustomDeckBasic customDeckBasic = _customCharDeckDic[num];
-			customDeckBasic.SetSlotName(array[1], false);
-			customDeckBasic.SetDeckListByString(array[2]);
+			CustomDeckBasic customDeckBasic = _customCharDeckDic[key];
+			customDeckBasic.SetSlotName(parts[1], false);
+			customDeckBasic.SetDeckListByString(parts[2]);
 		}
 		_customDeckServerTempList.Clear();
 	}
@@ -208,33 +208,33 @@ public static class CharDeckManager
 			// Entries are "inven*slot*sequence*" triples, and the string ends with '*'. For
 			// example, "101*0*1*205*2*3*" splits into 7 parts. Only the first 6 parts are read, as
 			// two triples.
-			string[] array = _duelDeckServerTemp.Split('*');
+			string[] parts = _duelDeckServerTemp.Split('*');
 			int j = 0;
-			int num = array.Length - 1;
-			while (j < num)
+			int partCount = parts.Length - 1;
+			while (j < partCount)
 			{
 				// A partial triple at the end stops parsing. A non-numeric part throws from Parse,
 				// and the buffer is then left unchanged.
-				uint num2 = uint.Parse(array[j++]);
-				if (j >= num)
+				uint invenIndex = uint.Parse(parts[j++]);
+				if (j >= partCount)
 				{
 					break;
 				}
-				int num3 = int.Parse(array[j++]);
-				if (j >= num)
+				int slotIndex = int.Parse(parts[j++]);
+				if (j >= partCount)
 				{
 					break;
 				}
-				byte sequence = byte.Parse(array[j++]);
+				byte sequence = byte.Parse(parts[j++]);
 				// Entries with a slot index beyond this deck's size, or with a character not in
 				// the inventory, are skipped. The slot index comes from the string, not from the
 				// entry's position.
-				if (num3 >= _duelCharDeck.Count || CharInvenManager.GetCharInvenByIndex(num2) == null)
+				if (slotIndex >= _duelCharDeck.Count || CharInvenManager.GetCharInvenByIndex(invenIndex) == null)
 				{
 					continue;
 				}
-				_duelCharDeck[num3].SetInvenIndex(num2);
-				_duelCharDeck[num3].SetSequence(sequence);
+				_duelCharDeck[slotIndex].SetInvenIndex(invenIndex);
+				_duelCharDeck[slotIndex].SetSequence(sequence);
 			}
 			// The buffer is cleared only after a successful apply, so each server string is
 			// applied once.
@@ -268,28 +268,28 @@ public static class CharDeckManager
 				_newStarDuelCharDeck[i].SetInvenIndex(0u);
 				_newStarDuelCharDeck[i].SetSequence(0);
 			}
-			string[] array = _newStarDuelDeckServerTemp.Split('*');
+			string[] parts = _newStarDuelDeckServerTemp.Split('*');
 			int j = 0;
-			int num = array.Length - 1;
-			while (j < num)
+			int partCount = parts.Length - 1;
+			while (j < partCount)
 			{
-				uint num2 = uint.Parse(array[j++]);
-				if (j >= num)
+				uint invenIndex = uint.Parse(parts[j++]);
+				if (j >= partCount)
 				{
 					break;
 				}
-				int num3 = int.Parse(array[j++]);
-				if (j >= num)
+				int slotIndex = int.Parse(parts[j++]);
+				if (j >= partCount)
 				{
 					break;
 				}
-				byte sequence = byte.Parse(array[j++]);
-				if (num3 >= _newStarDuelCharDeck.Count || CharInvenManager.GetCharInvenByIndex(num2) == null)
+				byte sequence = byte.Parse(parts[j++]);
+				if (slotIndex >= _newStarDuelCharDeck.Count || CharInvenManager.GetCharInvenByIndex(invenIndex) == null)
 				{
 					continue;
 				}
-				_newStarDuelCharDeck[num3].SetInvenIndex(num2);
-				_newStarDuelCharDeck[num3].SetSequence(sequence);
+				_newStarDuelCharDeck[slotIndex].SetInvenIndex(invenIndex);
+				_newStarDuelCharDeck[slotIndex].SetSequence(sequence);
 			}
 			_newStarDuelDeckServerTemp = string.Empty;
 		}
@@ -326,28 +326,28 @@ public static class CharDeckManager
 				_guildDefenceCharDeck[i].SetInvenIndex(0u);
 				_guildDefenceCharDeck[i].SetSequence(0);
 			}
-			string[] array = _guildDeckServerTemp.Split('*');
+			string[] parts = _guildDeckServerTemp.Split('*');
 			int j = 0;
-			int num = array.Length - 1;
-			while (j < num)
+			int partCount = parts.Length - 1;
+			while (j < partCount)
 			{
-				uint num2 = uint.Parse(array[j++]);
-				if (j >= num)
+				uint invenIndex = uint.Parse(parts[j++]);
+				if (j >= partCount)
 				{
 					break;
 				}
-				int num3 = int.Parse(array[j++]);
-				if (j >= num)
+				int slotIndex = int.Parse(parts[j++]);
+				if (j >= partCount)
 				{
 					break;
 				}
-				byte sequence = byte.Parse(array[j++]);
-				if (num3 >= _guildDefenceCharDeck.Count || CharInvenManager.GetCharInvenByIndex(num2) == null)
+				byte sequence = byte.Parse(parts[j++]);
+				if (slotIndex >= _guildDefenceCharDeck.Count || CharInvenManager.GetCharInvenByIndex(invenIndex) == null)
 				{
 					continue;
 				}
-				_guildDefenceCharDeck[num3].SetInvenIndex(num2);
-				_guildDefenceCharDeck[num3].SetSequence(sequence);
+				_guildDefenceCharDeck[slotIndex].SetInvenIndex(invenIndex);
+				_guildDefenceCharDeck[slotIndex].SetSequence(sequence);
 			}
 			_guildDeckServerTemp = string.Empty;
 		}
@@ -359,8 +359,8 @@ public static class CharDeckManager
 	/// </summary>
 	public static bool IsDeckLoad()
 	{
-		int @int = PlayerPrefs.GetInt("_charDeckSaveVersion");
-		if (@int == _charDeckSaveVersion)
+		int savedVersion = PlayerPrefs.GetInt("_charDeckSaveVersion");
+		if (savedVersion == _charDeckSaveVersion)
 		{
 			return true;
 		}
@@ -373,14 +373,14 @@ public static class CharDeckManager
 	/// </summary>
 	public static void SaveCurrentDeckPlayerPrefs(bool _issueUpdate = false)
 	{
-		string text = ",";
-		string text2 = string.Empty;
+		string separator = ",";
+		string deckString = string.Empty;
 		for (int i = 0; i < _currentCharDeck.Count; i++)
 		{
-			text2 = text2 + _currentCharDeck[i].GetInvenIndex() + text;
-			text2 = text2 + _currentCharDeck[i].GetSequence() + text;
+			deckString = deckString + _currentCharDeck[i].GetInvenIndex() + separator;
+			deckString = deckString + _currentCharDeck[i].GetSequence() + separator;
 		}
-		PlayerPrefs.SetString("_charDeck" + UserDataManager.UserData.GetUserIndex(), text2);
+		PlayerPrefs.SetString("_charDeck" + UserDataManager.UserData.GetUserIndex(), deckString);
 		PlayerPrefs.Save();
 		// No deck-change update is raised while LoadingManager reports IsNotChangeLevel, or when
 		// no IssueUpdateProc exists.
@@ -425,7 +425,7 @@ public static class CharDeckManager
 			return;
 		}
 		List<BattleCharData> battleCharDataList = ownerPlayData.GetBattleCharDataList();
-		string value = "*";
+		string separator = "*";
 		StringBuilder stringBuilder = new StringBuilder();
 		stringBuilder.Length = 0;
 		int i = 0;
@@ -437,16 +437,14 @@ public static class CharDeckManager
 			BattleCharData battleCharData = battleCharDataList[i];
 			if (battleCharData != null && battleCharData.GetChar() != null)
 			{
-				stringBuilder.Append(battleCharData.GetBattleInvenIndex()).Append(value).Append(battleCharData.GetGridIndex())
-					.Append(value)
+				stringBuilder.Append(battleCharData.GetBattleInvenIndex()).Append(separator).Append(battleCharData.GetGridIndex())
+					.Append(separator)
 					.Append(battleCharData.GetSequence())
-					.Append(value);
+					.Append(separator);
 			}
 		}
-		WebServerModule instance = WebServerModule.instance;
-		string deckString = stringBuilder.ToString();
 		// The local duel deck is updated only in OnCompletDuelDeckSave, after the server replies.
-		instance.Request(new DuelDeckSave(deckString, OnCompletDuelDeckSave));
+		WebServerModule.instance.Request(new DuelDeckSave(stringBuilder.ToString(), OnCompletDuelDeckSave));
 	}
 
 	/// <summary>
@@ -491,7 +489,7 @@ public static class CharDeckManager
 			return;
 		}
 		List<BattleCharData> battleCharDataList = ownerPlayData.GetBattleCharDataList();
-		string value = "*";
+		string separator = "*";
 		StringBuilder stringBuilder = new StringBuilder();
 		stringBuilder.Length = 0;
 		int i = 0;
@@ -513,14 +511,12 @@ public static class CharDeckManager
 				}
 				return;
 			}
-			stringBuilder.Append(battleCharData.GetBattleInvenIndex()).Append(value).Append(battleCharData.GetGridIndex())
-				.Append(value)
+			stringBuilder.Append(battleCharData.GetBattleInvenIndex()).Append(separator).Append(battleCharData.GetGridIndex())
+				.Append(separator)
 				.Append(battleCharData.GetSequence())
-				.Append(value);
+				.Append(separator);
 		}
-		WebServerModule instance = WebServerModule.instance;
-		string deckString = stringBuilder.ToString();
-		instance.Request(new NewStarDuelDeckSaveRequest(deckString, OnCompletNewStarDuelDeckSave));
+		WebServerModule.instance.Request(new NewStarDuelDeckSaveRequest(stringBuilder.ToString(), OnCompletNewStarDuelDeckSave));
 	}
 
 	/// <summary>
@@ -561,19 +557,11 @@ public static class CharDeckManager
 			}
 			SaveCurrentByBattlePlayData(GetCurrentDeck(), BattlePlayManager.GetOwnerPlayData(), true);
 			SaveModeTabDeckByBattlePlayData(BattlePlayManager.GetBattleModeType(), BattlePlayManager.GetBattleModeTabType(), BattlePlayManager.GetOwnerPlayData());
-			WebServerModule instance = WebServerModule.instance;
-			int type = 0;
-			int num = objectIndex;
-			List<BattleCharData> battleDataList = battleCharDataList;
-			instance.Request(new TerritoryDeckSettingRequest(type, num, battleDataList, OnCompleteTerritoryDeckSave));
+			WebServerModule.instance.Request(new TerritoryDeckSettingRequest(0, objectIndex, battleCharDataList, OnCompleteTerritoryDeckSave));
 		}
 		else if (BattlePlayManager.IsTerritorialDefenceRelocate())
 		{
-			WebServerModule instance2 = WebServerModule.instance;
-			int type2 = 1;
-			int num2 = objectIndex;
-			List<BattleCharData> battleDataList2 = battleCharDataList;
-			instance2.Request(new TerritoryDeckSettingRequest(type2, num2, battleDataList2, OnCompleteTerritoryDeckSave));
+			WebServerModule.instance.Request(new TerritoryDeckSettingRequest(1, objectIndex, battleCharDataList, OnCompleteTerritoryDeckSave));
 		}
 	}
 
@@ -610,13 +598,13 @@ public static class CharDeckManager
 			if (FindObjectManager.instance != null)
 			{
 				string localText = LocalTextData.GetLocalText(2906);
-				string text = localText.Replace("@", GuildInfoData.GetGuildBattleModeData()._guildDefenceMaxMember.ToString());
-				FindObjectManager.instance.SetMessageBox(new MessageBoxData(text, null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
+				string message = localText.Replace("@", GuildInfoData.GetGuildBattleModeData()._guildDefenceMaxMember.ToString());
+				FindObjectManager.instance.SetMessageBox(new MessageBoxData(message, null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
 			return;
 		}
 		List<BattleCharData> battleCharDataList = ownerPlayData.GetBattleCharDataList();
-		string value = "*";
+		string separator = "*";
 		StringBuilder stringBuilder = new StringBuilder();
 		stringBuilder.Length = 0;
 		int i = 0;
@@ -625,15 +613,13 @@ public static class CharDeckManager
 			BattleCharData battleCharData = battleCharDataList[i];
 			if (battleCharData != null && battleCharData.GetChar() != null)
 			{
-				stringBuilder.Append(battleCharData.GetBattleInvenIndex()).Append(value).Append(battleCharData.GetGridIndex())
-					.Append(value)
+				stringBuilder.Append(battleCharData.GetBattleInvenIndex()).Append(separator).Append(battleCharData.GetGridIndex())
+					.Append(separator)
 					.Append(battleCharData.GetSequence())
-					.Append(value);
+					.Append(separator);
 			}
 		}
-		WebServerModule instance = WebServerModule.instance;
-		string deckString = stringBuilder.ToString();
-		instance.Request(new GuildwarDeckSave(deckString, OnCompleteGuildwarDeckSave));
+		WebServerModule.instance.Request(new GuildwarDeckSave(stringBuilder.ToString(), OnCompleteGuildwarDeckSave));
 	}
 
 	/// <summary>
@@ -702,12 +688,12 @@ public static class CharDeckManager
 		string key = string.Format("{0}_{1}", _modeType, _tabType);
 		CustomDeckBasic customDeckBasic = _modeCharDeckDic[key];
 		List<CharDeckBasic> deckList = customDeckBasic.GetDeckList();
-		string text = ",";
+		string separator = ",";
 		StringBuilder stringBuilder = new StringBuilder(512);
 		for (int i = 0; i < deckList.Count; i++)
 		{
-			stringBuilder.Append(deckList[i].GetInvenIndex()).Append(text);
-			stringBuilder.Append(deckList[i].GetSequence()).Append(text);
+			stringBuilder.Append(deckList[i].GetInvenIndex()).Append(separator);
+			stringBuilder.Append(deckList[i].GetSequence()).Append(separator);
 		}
 		GameUtil.Log("SaveModeTabDeckPlayerPrefs Key " + key + "_modeCharDeckDic" + UserDataManager.UserData.GetUserIndex());
 		PlayerPrefs.SetString(key + "_modeCharDeckDic" + UserDataManager.UserData.GetUserIndex(), stringBuilder.ToString());
@@ -777,7 +763,7 @@ public static class CharDeckManager
 	/// </summary>
 	public static List<SimpleBattleData> GetDuelDeckToSimpleBattleDataList()
 	{
-		List<SimpleBattleData> list = new List<SimpleBattleData>();
+		List<SimpleBattleData> simpleBattleDataList = new List<SimpleBattleData>();
 		int i = 0;
 		for (int count = _duelCharDeck.Count; i < count; i++)
 		{
@@ -786,13 +772,13 @@ public static class CharDeckManager
 				CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(_duelCharDeck[i].GetInvenIndex());
 				if (charInvenByIndex != null)
 				{
-					SimpleBattleData item = GameUtil.ConvertSimpleByCharInven(charInvenByIndex, _duelCharDeck[i].GetSequence());
-					item.Position = i;
-					list.Add(item);
+					SimpleBattleData simpleBattleData = GameUtil.ConvertSimpleByCharInven(charInvenByIndex, _duelCharDeck[i].GetSequence());
+					simpleBattleData.Position = i;
+					simpleBattleDataList.Add(simpleBattleData);
 				}
 			}
 		}
-		return list;
+		return simpleBattleDataList;
 	}
 
 	public static List<CharDeckBasic> GetNewStarDuelDeck()
@@ -802,7 +788,7 @@ public static class CharDeckManager
 
 	public static List<SimpleBattleData> GetNewStarDuelDeckToSimpleBattleDataList()
 	{
-		List<SimpleBattleData> list = new List<SimpleBattleData>();
+		List<SimpleBattleData> simpleBattleDataList = new List<SimpleBattleData>();
 		int i = 0;
 		for (int count = _newStarDuelCharDeck.Count; i < count; i++)
 		{
@@ -811,13 +797,13 @@ public static class CharDeckManager
 				CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(_newStarDuelCharDeck[i].GetInvenIndex());
 				if (charInvenByIndex != null)
 				{
-					SimpleBattleData item = GameUtil.ConvertSimpleByCharInven(charInvenByIndex, _newStarDuelCharDeck[i].GetSequence());
-					item.Position = i;
-					list.Add(item);
+					SimpleBattleData simpleBattleData = GameUtil.ConvertSimpleByCharInven(charInvenByIndex, _newStarDuelCharDeck[i].GetSequence());
+					simpleBattleData.Position = i;
+					simpleBattleDataList.Add(simpleBattleData);
 				}
 			}
 		}
-		return list;
+		return simpleBattleDataList;
 	}
 
 	public static List<CharDeckBasic> GetTerritoryDeck()
@@ -832,7 +818,7 @@ public static class CharDeckManager
 
 	public static List<SimpleBattleData> GetGuildDeckToSimpleBattleDataList()
 	{
-		List<SimpleBattleData> list = new List<SimpleBattleData>();
+		List<SimpleBattleData> simpleBattleDataList = new List<SimpleBattleData>();
 		int i = 0;
 		for (int count = _guildDefenceCharDeck.Count; i < count; i++)
 		{
@@ -841,13 +827,13 @@ public static class CharDeckManager
 				CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(_guildDefenceCharDeck[i].GetInvenIndex());
 				if (charInvenByIndex != null)
 				{
-					SimpleBattleData item = GameUtil.ConvertSimpleByCharInven(charInvenByIndex, _guildDefenceCharDeck[i].GetSequence());
-					item.Position = i;
-					list.Add(item);
+					SimpleBattleData simpleBattleData = GameUtil.ConvertSimpleByCharInven(charInvenByIndex, _guildDefenceCharDeck[i].GetSequence());
+					simpleBattleData.Position = i;
+					simpleBattleDataList.Add(simpleBattleData);
 				}
 			}
 		}
-		return list;
+		return simpleBattleDataList;
 	}
 
 	/// <summary>
@@ -855,7 +841,7 @@ public static class CharDeckManager
 	/// </summary>
 	public static int GetGuildwarDeckCharCount()
 	{
-		int num = 0;
+		int charCount = 0;
 		int i = 0;
 		for (int count = _guildDefenceCharDeck.Count; i < count; i++)
 		{
@@ -864,11 +850,11 @@ public static class CharDeckManager
 				CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(_guildDefenceCharDeck[i].GetInvenIndex());
 				if (charInvenByIndex != null)
 				{
-					num++;
+					charCount++;
 				}
 			}
 		}
-		return num;
+		return charCount;
 	}
 
 	/// <summary>
@@ -876,7 +862,7 @@ public static class CharDeckManager
 	/// </summary>
 	public static int GetCurrentDeckCost()
 	{
-		int num = 0;
+		int deckCost = 0;
 		for (int i = 0; i < _currentCharDeck.Count; i++)
 		{
 			if (_currentCharDeck[i].GetInvenIndex() != 0)
@@ -884,16 +870,16 @@ public static class CharDeckManager
 				CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(_currentCharDeck[i].GetInvenIndex());
 				if (charInvenByIndex != null)
 				{
-					num += charInvenByIndex.GetCharacterCost();
+					deckCost += charInvenByIndex.GetCharacterCost();
 				}
 			}
 		}
-		return num;
+		return deckCost;
 	}
 
 	public static int GetCurrentDeckValue()
 	{
-		int num = 0;
+		int deckValue = 0;
 		for (int i = 0; i < _currentCharDeck.Count; i++)
 		{
 			if (_currentCharDeck[i].GetInvenIndex() != 0)
@@ -901,11 +887,11 @@ public static class CharDeckManager
 				CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(_currentCharDeck[i].GetInvenIndex());
 				if (charInvenByIndex != null)
 				{
-					num += charInvenByIndex.GetCharacterValue();
+					deckValue += charInvenByIndex.GetCharacterValue();
 				}
 			}
 		}
-		return num;
+		return deckValue;
 	}
 
 	/// <summary>
@@ -991,10 +977,10 @@ public static class CharDeckManager
 		{
 			return true;
 		}
-		int num = 0;
-		for (num = 0; num < _customCharDeckDic.Count; num++)
+		int key = 0;
+		for (key = 0; key < _customCharDeckDic.Count; key++)
 		{
-			List<CharDeckBasic> deckList = _customCharDeckDic[num].GetDeckList();
+			List<CharDeckBasic> deckList = _customCharDeckDic[key].GetDeckList();
 			for (int i = 0; i < deckList.Count; i++)
 			{
 				if (deckList[i].GetInvenIndex() == _index)
@@ -1052,18 +1038,18 @@ public static class CharDeckManager
 	/// </summary>
 	public static void CheckCustDeckNameChange(int _customDeckLength)
 	{
-		List<int> list = new List<int>();
+		List<int> changedKeyList = new List<int>();
 		for (int i = 0; i < _customDeckLength; i++)
 		{
 			CustomDeckBasic customDeckBasicByKey = GetCustomDeckBasicByKey(i);
 			if (customDeckBasicByKey != null && customDeckBasicByKey.IsChangeName())
 			{
-				list.Add(i);
+				changedKeyList.Add(i);
 			}
 		}
-		if (list.Count != 0)
+		if (changedKeyList.Count != 0)
 		{
-			WebServerModule.instance.Request(new CharDeckNameSaveRequest(list, null));
+			WebServerModule.instance.Request(new CharDeckNameSaveRequest(changedKeyList, null));
 		}
 	}
 
@@ -1077,31 +1063,31 @@ public static class CharDeckManager
 		{
 			_modeType = 21;
 		}
-		string text = $"{_modeType}_{_tabType}";
-		if (_modeCharDeckDic.ContainsKey(text))
+		string key = $"{_modeType}_{_tabType}";
+		if (_modeCharDeckDic.ContainsKey(key))
 		{
-			return _modeCharDeckDic[text];
+			return _modeCharDeckDic[key];
 		}
-		string @string = PlayerPrefs.GetString(text + "_modeCharDeckDic" + UserDataManager.UserData.GetUserIndex());
-		if (string.IsNullOrEmpty(@string))
+		string savedDeck = PlayerPrefs.GetString(key + "_modeCharDeckDic" + UserDataManager.UserData.GetUserIndex());
+		if (string.IsNullOrEmpty(savedDeck))
 		{
 			return null;
 		}
-		string[] array = @string.Split(',');
-		int num = 0;
+		string[] parts = savedDeck.Split(',');
+		int partIndex = 0;
 		CustomDeckBasic customDeckBasic = new CustomDeckBasic(0, string.Empty, UserDataManager.UserData.GetMaxDeckSlot());
 		List<CharDeckBasic> deckList = customDeckBasic.GetDeckList();
 		// Same length rule as the main deck: a stored string with too few parts leaves every slot
 		// empty, and that empty deck is still cached.
-		if (deckList.Count * 2 < array.Length)
+		if (deckList.Count * 2 < parts.Length)
 		{
 			for (int i = 0; i < deckList.Count; i++)
 			{
-				uint num2 = Convert.ToUInt32(array[num++]);
-				byte sequence = Convert.ToByte(array[num++]);
-				if (CharInvenManager.GetCharInvenByIndex(num2) != null)
+				uint invenIndex = Convert.ToUInt32(parts[partIndex++]);
+				byte sequence = Convert.ToByte(parts[partIndex++]);
+				if (CharInvenManager.GetCharInvenByIndex(invenIndex) != null)
 				{
-					deckList[i].SetInvenIndex(num2);
+					deckList[i].SetInvenIndex(invenIndex);
 					deckList[i].SetSequence(sequence);
 				}
 				else
@@ -1111,7 +1097,7 @@ public static class CharDeckManager
 				}
 			}
 		}
-		_modeCharDeckDic.Add(text, customDeckBasic);
+		_modeCharDeckDic.Add(key, customDeckBasic);
 		return customDeckBasic;
 	}
 
@@ -1248,15 +1234,15 @@ public static class CharDeckManager
 	/// </summary>
 	public static bool CheckCharGrowCost(CharInvenBasic _invenBasic)
 	{
-		int num = 0;
+		int key = 0;
 		bool result = false;
 		int maxDeckCost = UserDataManager.UserData.GetMaxDeckCost();
-		for (num = 0; num < _customCharDeckDic.Count; num++)
+		for (key = 0; key < _customCharDeckDic.Count; key++)
 		{
-			if (_customCharDeckDic[num].GetDeckCost() > maxDeckCost)
+			if (_customCharDeckDic[key].GetDeckCost() > maxDeckCost)
 			{
-				_customCharDeckDic[num].RemoveDeck(_invenBasic.GetIndex());
-				SaveCustomDeckToServer(num, false);
+				_customCharDeckDic[key].RemoveDeck(_invenBasic.GetIndex());
+				SaveCustomDeckToServer(key, false);
 				result = true;
 			}
 		}
@@ -1274,7 +1260,7 @@ public static class CharDeckManager
 	/// </summary>
 	public static string GetCurrentDeckByString()
 	{
-		string value = "*";
+		string separator = "*";
 		StringBuilder stringBuilder = new StringBuilder();
 		for (int i = 0; i < _currentCharDeck.Count; i++)
 		{
@@ -1285,16 +1271,16 @@ public static class CharDeckManager
 			CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(_currentCharDeck[i].GetInvenIndex());
 			if (charInvenByIndex != null)
 			{
-				stringBuilder.Append(charInvenByIndex.GetCharBasic()._code.ToString()).Append(value);
-				stringBuilder.Append(charInvenByIndex.GetLevel().ToString()).Append(value);
-				stringBuilder.Append(charInvenByIndex.GetSkillLevel().ToString()).Append(value);
-				stringBuilder.Append(charInvenByIndex.GetSlot1().ToString()).Append(value);
-				stringBuilder.Append(charInvenByIndex.GetSlot2().ToString()).Append(value);
-				stringBuilder.Append(i.ToString()).Append(value);
-				stringBuilder.Append(_currentCharDeck[i].GetSequence().ToString()).Append(value);
-				stringBuilder.Append(charInvenByIndex.GetSoulItem1().GetFullCode().ToString()).Append(value);
-				stringBuilder.Append(charInvenByIndex.GetSoulItem2().GetFullCode().ToString()).Append(value);
-				stringBuilder.Append(charInvenByIndex.GetSoulItem3().GetFullCode().ToString()).Append(value);
+				stringBuilder.Append(charInvenByIndex.GetCharBasic()._code.ToString()).Append(separator);
+				stringBuilder.Append(charInvenByIndex.GetLevel().ToString()).Append(separator);
+				stringBuilder.Append(charInvenByIndex.GetSkillLevel().ToString()).Append(separator);
+				stringBuilder.Append(charInvenByIndex.GetSlot1().ToString()).Append(separator);
+				stringBuilder.Append(charInvenByIndex.GetSlot2().ToString()).Append(separator);
+				stringBuilder.Append(i.ToString()).Append(separator);
+				stringBuilder.Append(_currentCharDeck[i].GetSequence().ToString()).Append(separator);
+				stringBuilder.Append(charInvenByIndex.GetSoulItem1().GetFullCode().ToString()).Append(separator);
+				stringBuilder.Append(charInvenByIndex.GetSoulItem2().GetFullCode().ToString()).Append(separator);
+				stringBuilder.Append(charInvenByIndex.GetSoulItem3().GetFullCode().ToString()).Append(separator);
 			}
 		}
 		return stringBuilder.ToString();
@@ -1308,15 +1294,15 @@ public static class CharDeckManager
 	public static void GetEnterLodingDeckInvenList(List<CharLoadData> _returnInvenList, bool _isBattle = false)
 	{
 		_loadingInvenList.Clear();
-		int num = 0;
+		int i = 0;
 		int count = _currentCharDeck.Count;
-		for (; num < count; num++)
+		for (; i < count; i++)
 		{
-			if (_currentCharDeck[num].GetInvenIndex() == 0)
+			if (_currentCharDeck[i].GetInvenIndex() == 0)
 			{
 				continue;
 			}
-			CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(_currentCharDeck[num].GetInvenIndex());
+			CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(_currentCharDeck[i].GetInvenIndex());
 			// Contains compares object references, so a character used in several decks is loaded
 			// once.
 			if (charInvenByIndex != null && !_loadingInvenList.Contains(charInvenByIndex))
@@ -1324,64 +1310,64 @@ public static class CharDeckManager
 				_loadingInvenList.Add(charInvenByIndex);
 			}
 		}
-		num = 0;
+		i = 0;
 		count = _duelCharDeck.Count;
-		for (; num < count; num++)
+		for (; i < count; i++)
 		{
-			if (_duelCharDeck[num].GetInvenIndex() == 0)
+			if (_duelCharDeck[i].GetInvenIndex() == 0)
 			{
 				continue;
 			}
-			CharInvenBasic charInvenByIndex2 = CharInvenManager.GetCharInvenByIndex(_duelCharDeck[num].GetInvenIndex());
-			if (charInvenByIndex2 != null && !_loadingInvenList.Contains(charInvenByIndex2))
+			CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(_duelCharDeck[i].GetInvenIndex());
+			if (charInvenByIndex != null && !_loadingInvenList.Contains(charInvenByIndex))
 			{
-				_loadingInvenList.Add(charInvenByIndex2);
+				_loadingInvenList.Add(charInvenByIndex);
 			}
 		}
-		num = 0;
+		i = 0;
 		count = _newStarDuelCharDeck.Count;
-		for (; num < count; num++)
+		for (; i < count; i++)
 		{
-			if (_newStarDuelCharDeck[num].GetInvenIndex() == 0)
+			if (_newStarDuelCharDeck[i].GetInvenIndex() == 0)
 			{
 				continue;
 			}
-			CharInvenBasic charInvenByIndex3 = CharInvenManager.GetCharInvenByIndex(_newStarDuelCharDeck[num].GetInvenIndex());
-			if (charInvenByIndex3 != null && !_loadingInvenList.Contains(charInvenByIndex3))
+			CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(_newStarDuelCharDeck[i].GetInvenIndex());
+			if (charInvenByIndex != null && !_loadingInvenList.Contains(charInvenByIndex))
 			{
-				_loadingInvenList.Add(charInvenByIndex3);
+				_loadingInvenList.Add(charInvenByIndex);
 			}
 		}
-		num = 0;
+		i = 0;
 		count = _guildDefenceCharDeck.Count;
-		for (; num < count; num++)
+		for (; i < count; i++)
 		{
-			if (_guildDefenceCharDeck[num].GetInvenIndex() == 0)
+			if (_guildDefenceCharDeck[i].GetInvenIndex() == 0)
 			{
 				continue;
 			}
-			CharInvenBasic charInvenByIndex4 = CharInvenManager.GetCharInvenByIndex(_guildDefenceCharDeck[num].GetInvenIndex());
-			if (charInvenByIndex4 != null && !_loadingInvenList.Contains(charInvenByIndex4))
+			CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(_guildDefenceCharDeck[i].GetInvenIndex());
+			if (charInvenByIndex != null && !_loadingInvenList.Contains(charInvenByIndex))
 			{
-				_loadingInvenList.Add(charInvenByIndex4);
+				_loadingInvenList.Add(charInvenByIndex);
 			}
 		}
 		Dictionary<int, CustomDeckBasic>.Enumerator enumerator = _customCharDeckDic.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
 			List<CharDeckBasic> deckList = enumerator.Current.Value.GetDeckList();
-			num = 0;
+			i = 0;
 			count = deckList.Count;
-			for (; num < count; num++)
+			for (; i < count; i++)
 			{
-				if (deckList[num].GetInvenIndex() == 0)
+				if (deckList[i].GetInvenIndex() == 0)
 				{
 					continue;
 				}
-				CharInvenBasic charInvenByIndex5 = CharInvenManager.GetCharInvenByIndex(deckList[num].GetInvenIndex());
-				if (charInvenByIndex5 != null && !_loadingInvenList.Contains(charInvenByIndex5))
+				CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(deckList[i].GetInvenIndex());
+				if (charInvenByIndex != null && !_loadingInvenList.Contains(charInvenByIndex))
 				{
-					_loadingInvenList.Add(charInvenByIndex5);
+					_loadingInvenList.Add(charInvenByIndex);
 				}
 			}
 		}
@@ -1390,27 +1376,27 @@ public static class CharDeckManager
 			CustomDeckBasic modeTabDeckBasicByModeType = GetModeTabDeckBasicByModeType(BattlePlayManager.GetBattleModeType(), BattlePlayManager.GetBattleModeTabType());
 			if (modeTabDeckBasicByModeType != null)
 			{
-				List<CharDeckBasic> deckList2 = modeTabDeckBasicByModeType.GetDeckList();
-				num = 0;
-				count = deckList2.Count;
-				for (; num < count; num++)
+				List<CharDeckBasic> modeTabDeckList = modeTabDeckBasicByModeType.GetDeckList();
+				i = 0;
+				count = modeTabDeckList.Count;
+				for (; i < count; i++)
 				{
-					if (deckList2[num].GetInvenIndex() != 0)
+					if (modeTabDeckList[i].GetInvenIndex() != 0)
 					{
-						CharInvenBasic charInvenByIndex6 = CharInvenManager.GetCharInvenByIndex(deckList2[num].GetInvenIndex());
-						if (charInvenByIndex6 != null && !_loadingInvenList.Contains(charInvenByIndex6))
+						CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(modeTabDeckList[i].GetInvenIndex());
+						if (charInvenByIndex != null && !_loadingInvenList.Contains(charInvenByIndex))
 						{
-							_loadingInvenList.Add(charInvenByIndex6);
+							_loadingInvenList.Add(charInvenByIndex);
 						}
 					}
 				}
 			}
 		}
-		num = 0;
+		i = 0;
 		count = _loadingInvenList.Count;
-		for (; num < count; num++)
+		for (; i < count; i++)
 		{
-			_returnInvenList.Add(new CharLoadData(CharLoadType.CLT_LOW, _loadingInvenList[num].GetCharBasic(), _loadingInvenList[num].GetSkillBasic(), _loadingInvenList[num].GetCostumeCode()));
+			_returnInvenList.Add(new CharLoadData(CharLoadType.CLT_LOW, _loadingInvenList[i].GetCharBasic(), _loadingInvenList[i].GetSkillBasic(), _loadingInvenList[i].GetCostumeCode()));
 		}
 		_loadingInvenList.Clear();
 	}
@@ -1463,7 +1449,7 @@ public static class CharDeckManager
 	/// </summary>
 	public static List<IssueProcCharData> GetUpdateProcDataList(List<CharDeckBasic> _deckBasicList, List<BattleCharData> _battleCharData)
 	{
-		List<IssueProcCharData> list = new List<IssueProcCharData>();
+		List<IssueProcCharData> updateProcDataList = new List<IssueProcCharData>();
 		int i = 0;
 		int count = _deckBasicList.Count;
 		for (; i < count; i++)
@@ -1471,19 +1457,19 @@ public static class CharDeckManager
 			CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(_deckBasicList[i].GetInvenIndex());
 			if (charInvenByIndex != null)
 			{
-				list.Add(new IssueProcCharData(charInvenByIndex.GetIndex(), charInvenByIndex.GetStar(), charInvenByIndex.GetUniqueCode()));
+				updateProcDataList.Add(new IssueProcCharData(charInvenByIndex.GetIndex(), charInvenByIndex.GetStar(), charInvenByIndex.GetUniqueCode()));
 			}
 		}
 		i = 0;
 		count = _battleCharData.Count;
 		for (; i < count; i++)
 		{
-			CharInvenBasic charInvenByIndex2 = CharInvenManager.GetCharInvenByIndex(_battleCharData[i].GetBattleInvenIndex());
-			if (charInvenByIndex2 != null)
+			CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(_battleCharData[i].GetBattleInvenIndex());
+			if (charInvenByIndex != null)
 			{
-				list.Add(new IssueProcCharData(charInvenByIndex2.GetIndex(), charInvenByIndex2.GetStar(), charInvenByIndex2.GetUniqueCode()));
+				updateProcDataList.Add(new IssueProcCharData(charInvenByIndex.GetIndex(), charInvenByIndex.GetStar(), charInvenByIndex.GetUniqueCode()));
 			}
 		}
-		return list;
+		return updateProcDataList;
 	}
 }
