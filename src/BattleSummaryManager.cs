@@ -40,12 +40,12 @@ public static class BattleSummaryManager
 		}
 		// Only the enemy team gets the current wave. Enemies with the same grid slot and code in
 		// later waves then get separate entries.
-		int num = (_battleCharData.GetTeam() != BattlePlayManager.GetEnemyTeam()) ? 1 : GetCurrentWave();
+		int wave = (_battleCharData.GetTeam() != BattlePlayManager.GetEnemyTeam()) ? 1 : GetCurrentWave();
 		// Packs grid, team, wave and character code into one key in decimal slots. Example: grid
 		// 2, team 1, wave 3, code 4521 gives 3*10^7 + 10^6 + 3*10^5 + 4521 = 31304521. A code of
 		// 100000 or more spills into the wave slot. Non-enemy characters always use wave 1, so the
 		// same ally keeps one key across waves.
-		return (uint)((_battleCharData.GetGridIndex() + 1) * 10000000 + (int)_battleCharData.GetTeam() * 1000000 + num * 100000) + (uint)_battleCharData.GetChar()._code;
+		return (uint)((_battleCharData.GetGridIndex() + 1) * 10000000 + (int)_battleCharData.GetTeam() * 1000000 + wave * 100000) + (uint)_battleCharData.GetChar()._code;
 	}
 
 	/// <summary>
@@ -57,7 +57,7 @@ public static class BattleSummaryManager
 		List<BattleCharData> teamBattleCharList = BattlePlayManager.GetTeamBattleCharList(_teamType);
 		for (int i = 0; i < teamBattleCharList.Count; i++)
 		{
-			if (!(teamBattleCharList[i].GetChar() == null))
+			if (teamBattleCharList[i].GetChar() != null)
 			{
 				_damageList.Add(new SummaryData(teamBattleCharList[i], 0U));
 			}
@@ -109,13 +109,13 @@ public static class BattleSummaryManager
 			}
 			if (_magicDamageList.Count > 0)
 			{
-				SummaryData summaryData2 = _magicDamageList[0];
+				SummaryData summaryData = _magicDamageList[0];
 				Debug.LogWarning(string.Concat(new object[]
 				{
 					"_magicDamageList : ",
-					summaryData2.GetChar()._name,
+					summaryData.GetChar()._name,
 					" (",
-					summaryData2.GetValue(),
+					summaryData.GetValue(),
 					")"
 				}));
 			}
@@ -138,85 +138,85 @@ public static class BattleSummaryManager
 			}
 			if (_recoveryList.Count > 0)
 			{
-				SummaryData summaryData3 = _recoveryList[0];
+				SummaryData summaryData = _recoveryList[0];
 				Debug.LogWarning(string.Concat(new object[]
 				{
 					"_recoveryList : ",
-					summaryData3.GetChar()._name,
+					summaryData.GetChar()._name,
 					" (",
-					summaryData3.GetValue(),
+					summaryData.GetValue(),
 					")"
 				}));
 			}
 			if (_killerList.Count > 0)
 			{
-				SummaryData summaryData4 = _killerList[0];
+				SummaryData summaryData = _killerList[0];
 				Debug.LogWarning(string.Concat(new object[]
 				{
 					"_killerList : ",
-					summaryData4.GetChar()._name,
+					summaryData.GetChar()._name,
 					" (",
-					summaryData4.GetValue(),
+					summaryData.GetValue(),
 					")"
 				}));
 			}
 			if (_criticalList.Count > 0)
 			{
-				SummaryData summaryData5 = _criticalList[0];
+				SummaryData summaryData = _criticalList[0];
 				Debug.LogWarning(string.Concat(new object[]
 				{
 					"_criticalList : ",
-					summaryData5.GetChar()._name,
+					summaryData.GetChar()._name,
 					" (",
-					summaryData5.GetValue(),
+					summaryData.GetValue(),
 					")"
 				}));
 			}
 			if (_dodgeList.Count > 0)
 			{
-				SummaryData summaryData6 = _dodgeList[0];
+				SummaryData summaryData = _dodgeList[0];
 				Debug.LogWarning(string.Concat(new object[]
 				{
 					"_dodgeList : ",
-					summaryData6.GetChar()._name,
+					summaryData.GetChar()._name,
 					" (",
-					summaryData6.GetValue(),
+					summaryData.GetValue(),
 					")"
 				}));
 			}
 			if (_buffList.Count > 0)
 			{
-				SummaryData summaryData7 = _buffList[0];
+				SummaryData summaryData = _buffList[0];
 				Debug.LogWarning(string.Concat(new object[]
 				{
 					"_buffList : ",
-					summaryData7.GetChar()._name,
+					summaryData.GetChar()._name,
 					" (",
-					summaryData7.GetValue(),
+					summaryData.GetValue(),
 					")"
 				}));
 			}
 			if (_debuffList.Count > 0)
 			{
-				SummaryData summaryData8 = _debuffList[0];
+				SummaryData summaryData = _debuffList[0];
 				Debug.LogWarning(string.Concat(new object[]
 				{
 					"_debuffList : ",
-					summaryData8.GetChar()._name,
+					summaryData.GetChar()._name,
 					" (",
-					summaryData8.GetValue(),
+					summaryData.GetValue(),
 					")"
 				}));
 			}
 			if (_diedList.Count > 0)
 			{
-				SummaryData summaryData9 = _diedList[0];
+				SummaryData summaryData = _diedList[0];
 				Debug.LogWarning(string.Concat(new object[]
 				{
 					"_diedList : ",
-					summaryData9.GetChar()._name,
+					summaryData.GetChar()._name,
 					" (",
-					summaryData9.GetValue(),
+					summaryData.GetValue(),
 					")"
 				}));
 			}
@@ -701,11 +701,10 @@ public static class BattleSummaryManager
 		GameUtil.Log("CreateCharDamageLog");
 		int maxItemCount = GetMaxItemCount();
 		TeamType ownerTeam = BattlePlayManager.GetOwnerTeam();
-		int num = 0;
-		for (num = 0; num < maxItemCount; num++)
+		int i = 0;
+		for (i = 0; i < maxItemCount; i++)
 		{
-			BattleLogBasic item = new BattleLogBasic(ownerTeam, BattleLogTabType.BLT_CHAR, (num + 1).ToString(), "0", 0f, "0", 0f, "0", 0f, "0", 0f, -1);
-			_charLogBasicList.Add(item);
+			_charLogBasicList.Add(new BattleLogBasic(ownerTeam, BattleLogTabType.BLT_CHAR, (i + 1).ToString(), "0", 0f, "0", 0f, "0", 0f, "0", 0f, -1));
 		}
 		SetLogBasicListInitSortList();
 		SetLogBasicListByDamageSummaryList(_damageList);
@@ -722,27 +721,27 @@ public static class BattleSummaryManager
 		{
 			return BattlePlayManager.GetTeamHighCharCount();
 		}
-		int num = 0;
-		int num2 = 0;
+		int redCount = 0;
+		int blueCount = 0;
 		int i = 0;
 		int count = _damageList.Count;
 		while (i < count)
 		{
 			if (_damageList[i].GetTeam() == TeamType.TEAM_BLUE)
 			{
-				num2++;
+				blueCount++;
 			}
 			else if (_damageList[i].GetTeam() == TeamType.TEAM_RED)
 			{
-				num++;
+				redCount++;
 			}
 			i++;
 		}
-		if (num2 > num)
+		if (blueCount > redCount)
 		{
-			return num2;
+			return blueCount;
 		}
-		return num;
+		return redCount;
 	}
 
 	/// <summary>
@@ -769,37 +768,37 @@ public static class BattleSummaryManager
 	/// </summary>
 	private static void SetLogBasicListInitSortList()
 	{
-		List<SummaryData> list = new List<SummaryData>();
+		List<SummaryData> rankList = new List<SummaryData>();
 		for (int i = 0; i < _damageList.Count; i++)
 		{
-			list.Add(new SummaryData(_damageList[i].GetGridIndex(), _damageList[i].GetWave(), _damageList[i].GetCharacterValue(), _damageList[i].GetTeam(), _damageList[i].GetChar(), _damageList[i].GetSkill(), _damageList[i].GetCharDesignBasic(), _damageList[i].GetValue()));
+			rankList.Add(new SummaryData(_damageList[i].GetGridIndex(), _damageList[i].GetWave(), _damageList[i].GetCharacterValue(), _damageList[i].GetTeam(), _damageList[i].GetChar(), _damageList[i].GetSkill(), _damageList[i].GetCharDesignBasic(), _damageList[i].GetValue()));
 		}
-		for (int i = 0; i < list.Count; i++)
+		for (int i = 0; i < rankList.Count; i++)
 		{
 			SummaryData summaryData = null;
-			if (list[i].GetUniqueIndex() != 0U)
+			if (rankList[i].GetUniqueIndex() != 0U)
 			{
-				summaryData = GetSummaryDataByBattleCharData(list[i].GetUniqueIndex(), _damageReceivedList);
+				summaryData = GetSummaryDataByBattleCharData(rankList[i].GetUniqueIndex(), _damageReceivedList);
 			}
 			if (summaryData != null)
 			{
 				// The product is truncated to uint, so 1 received point adds 0.
-				uint value = (uint)((float)summaryData.GetValue() * 0.8f);
-				list[i].AddValue(value);
+				uint receivedBonus = (uint)((float)summaryData.GetValue() * 0.8f);
+				rankList[i].AddValue(receivedBonus);
 			}
 		}
-		list.Sort((SummaryData x, SummaryData y) => y.GetValue().CompareTo(x.GetValue()));
-		List<SummaryData> summaryDataListByTeamType = GetSummaryDataListByTeamType(TeamType.TEAM_BLUE, list);
-		List<SummaryData> summaryDataListByTeamType2 = GetSummaryDataListByTeamType(TeamType.TEAM_RED, list);
+		rankList.Sort((SummaryData x, SummaryData y) => y.GetValue().CompareTo(x.GetValue()));
+		List<SummaryData> blueRankList = GetSummaryDataListByTeamType(TeamType.TEAM_BLUE, rankList);
+		List<SummaryData> redRankList = GetSummaryDataListByTeamType(TeamType.TEAM_RED, rankList);
 		for (int i = 0; i < _charLogBasicList.Count; i++)
 		{
-			if (i < summaryDataListByTeamType.Count)
+			if (i < blueRankList.Count)
 			{
-				_charLogBasicList[i]._blueSummaryData = summaryDataListByTeamType[i];
+				_charLogBasicList[i]._blueSummaryData = blueRankList[i];
 			}
-			if (i < summaryDataListByTeamType2.Count)
+			if (i < redRankList.Count)
 			{
-				_charLogBasicList[i]._redSummaryData = summaryDataListByTeamType2[i];
+				_charLogBasicList[i]._redSummaryData = redRankList[i];
 			}
 		}
 	}
@@ -808,8 +807,8 @@ public static class BattleSummaryManager
 	{
 		// The lists must already be sorted descending, because GetMaxValue returns the first entry
 		// of the team as the maximum. If that maximum is 0, the division gives NaN or infinity.
-		float num = GetMaxValue(TeamType.TEAM_BLUE, _summaryList);
-		float num2 = GetMaxValue(TeamType.TEAM_RED, _summaryList);
+		float blueMaxValue = GetMaxValue(TeamType.TEAM_BLUE, _summaryList);
+		float redMaxValue = GetMaxValue(TeamType.TEAM_RED, _summaryList);
 		for (int i = 0; i < _charLogBasicList.Count; i++)
 		{
 			SummaryData summaryData = null;
@@ -822,7 +821,7 @@ public static class BattleSummaryManager
 				if (summaryData != null)
 				{
 					_charLogBasicList[i]._blueSummaryData = summaryData;
-					_charLogBasicList[i]._blueElementValue1 = (float)summaryData.GetValue() / num;
+					_charLogBasicList[i]._blueElementValue1 = (float)summaryData.GetValue() / blueMaxValue;
 					_charLogBasicList[i]._blueElementValueText1 = summaryData.GetValue().ToString();
 				}
 			}
@@ -836,7 +835,7 @@ public static class BattleSummaryManager
 				if (summaryData != null)
 				{
 					_charLogBasicList[i]._redSummaryData = summaryData;
-					_charLogBasicList[i]._redElementValue1 = (float)summaryData.GetValue() / num2;
+					_charLogBasicList[i]._redElementValue1 = (float)summaryData.GetValue() / redMaxValue;
 					_charLogBasicList[i]._redElementValueText1 = summaryData.GetValue().ToString();
 				}
 			}
@@ -845,8 +844,8 @@ public static class BattleSummaryManager
 
 	private static void SetLogBasicListByDamageReceiveSummaryList(List<SummaryData> _summaryList)
 	{
-		float num = GetMaxValue(TeamType.TEAM_BLUE, _summaryList);
-		float num2 = GetMaxValue(TeamType.TEAM_RED, _summaryList);
+		float blueMaxValue = GetMaxValue(TeamType.TEAM_BLUE, _summaryList);
+		float redMaxValue = GetMaxValue(TeamType.TEAM_RED, _summaryList);
 		for (int i = 0; i < _charLogBasicList.Count; i++)
 		{
 			SummaryData summaryData = null;
@@ -859,7 +858,7 @@ public static class BattleSummaryManager
 				if (summaryData != null)
 				{
 					_charLogBasicList[i]._blueSummaryData = summaryData;
-					_charLogBasicList[i]._blueElementValue2 = (float)summaryData.GetValue() / num;
+					_charLogBasicList[i]._blueElementValue2 = (float)summaryData.GetValue() / blueMaxValue;
 					_charLogBasicList[i]._blueElementValueText2 = summaryData.GetValue().ToString();
 				}
 			}
@@ -873,7 +872,7 @@ public static class BattleSummaryManager
 				if (summaryData != null)
 				{
 					_charLogBasicList[i]._redSummaryData = summaryData;
-					_charLogBasicList[i]._redElementValue2 = (float)summaryData.GetValue() / num2;
+					_charLogBasicList[i]._redElementValue2 = (float)summaryData.GetValue() / redMaxValue;
 					_charLogBasicList[i]._redElementValueText2 = summaryData.GetValue().ToString();
 				}
 			}
@@ -882,21 +881,21 @@ public static class BattleSummaryManager
 
 	private static List<SummaryData> GetSummaryDataListByTeamType(TeamType _teamType, List<SummaryData> _dataList)
 	{
-		List<SummaryData> list = new List<SummaryData>();
+		List<SummaryData> teamList = new List<SummaryData>();
 		for (int i = 0; i < _dataList.Count; i++)
 		{
 			if (_dataList[i].GetUniqueIndex() != 0U)
 			{
-				if (!(_dataList[i].GetChar() == null))
+				if (_dataList[i].GetChar() != null)
 				{
 					if (_dataList[i].GetTeam() == _teamType)
 					{
-						list.Add(_dataList[i]);
+						teamList.Add(_dataList[i]);
 					}
 				}
 			}
 		}
-		return list;
+		return teamList;
 	}
 
 	private static SummaryData GetSummaryDataByBattleCharData(uint _uniqueIndex, List<SummaryData> _dataList)
@@ -926,8 +925,7 @@ public static class BattleSummaryManager
 		int teamHighCharCount = BattlePlayManager.GetTeamHighCharCount();
 		for (int i = 0; i < teamHighCharCount; i++)
 		{
-			BattleLogBasic item = new BattleLogBasic(ownerTeam, BattleLogTabType.BLT_EQUIP, (i + 1).ToString(), "0", 0f, "0", 0f, "0", 0f, "0", 0f, -1);
-			_equipLogBasicList.Add(item);
+			_equipLogBasicList.Add(new BattleLogBasic(ownerTeam, BattleLogTabType.BLT_EQUIP, (i + 1).ToString(), "0", 0f, "0", 0f, "0", 0f, "0", 0f, -1));
 		}
 		SetLogBasicListCharPower(_equipLogBasicList);
 	}
@@ -939,37 +937,37 @@ public static class BattleSummaryManager
 	/// </summary>
 	private static void SetLogBasicListCharPower(List<BattleLogBasic> _targetBasicList)
 	{
-		List<BattleCharData> teamBattleCharList = BattlePlayManager.GetTeamBattleCharList(TeamType.TEAM_BLUE);
-		List<BattleCharData> teamBattleCharList2 = BattlePlayManager.GetTeamBattleCharList(TeamType.TEAM_RED);
-		List<SummaryData> list = new List<SummaryData>();
-		List<SummaryData> list2 = new List<SummaryData>();
-		SetPowerSummaryDataList(list, teamBattleCharList);
-		SetPowerSummaryDataList(list2, teamBattleCharList2);
-		float num = 0f;
-		float num2 = 0f;
-		if (list.Count > 0)
+		List<BattleCharData> blueBattleCharList = BattlePlayManager.GetTeamBattleCharList(TeamType.TEAM_BLUE);
+		List<BattleCharData> redBattleCharList = BattlePlayManager.GetTeamBattleCharList(TeamType.TEAM_RED);
+		List<SummaryData> blueSummaryList = new List<SummaryData>();
+		List<SummaryData> redSummaryList = new List<SummaryData>();
+		SetPowerSummaryDataList(blueSummaryList, blueBattleCharList);
+		SetPowerSummaryDataList(redSummaryList, redBattleCharList);
+		float blueMaxValue = 0f;
+		float redMaxValue = 0f;
+		if (blueSummaryList.Count > 0)
 		{
-			num = list[0].GetCharacterValue();
+			blueMaxValue = blueSummaryList[0].GetCharacterValue();
 		}
-		if (list2.Count > 0)
+		if (redSummaryList.Count > 0)
 		{
-			num2 = list2[0].GetCharacterValue();
+			redMaxValue = redSummaryList[0].GetCharacterValue();
 		}
 		for (int i = 0; i < _targetBasicList.Count; i++)
 		{
-			if (i < list.Count)
+			if (i < blueSummaryList.Count)
 			{
-				_targetBasicList[i]._blueSummaryData = list[i];
-				_targetBasicList[i]._blueElementValue1 = list[i].GetCharacterValue() / num;
-				_targetBasicList[i]._blueElementValueText1 = list[i].GetValue().ToString();
-				_targetBasicList[i]._blueElementValueText2 = (list[i].GetCharacterValue() - (int)list[i].GetValue()).ToString();
+				_targetBasicList[i]._blueSummaryData = blueSummaryList[i];
+				_targetBasicList[i]._blueElementValue1 = blueSummaryList[i].GetCharacterValue() / blueMaxValue;
+				_targetBasicList[i]._blueElementValueText1 = blueSummaryList[i].GetValue().ToString();
+				_targetBasicList[i]._blueElementValueText2 = (blueSummaryList[i].GetCharacterValue() - (int)blueSummaryList[i].GetValue()).ToString();
 			}
-			if (i < list2.Count)
+			if (i < redSummaryList.Count)
 			{
-				_targetBasicList[i]._redSummaryData = list2[i];
-				_targetBasicList[i]._redElementValue1 = list2[i].GetCharacterValue() / num2;
-				_targetBasicList[i]._redElementValueText1 = list2[i].GetValue().ToString();
-				_targetBasicList[i]._redElementValueText2 = (list2[i].GetCharacterValue() - (int)list2[i].GetValue()).ToString();
+				_targetBasicList[i]._redSummaryData = redSummaryList[i];
+				_targetBasicList[i]._redElementValue1 = redSummaryList[i].GetCharacterValue() / redMaxValue;
+				_targetBasicList[i]._redElementValueText1 = redSummaryList[i].GetValue().ToString();
+				_targetBasicList[i]._redElementValueText2 = (redSummaryList[i].GetCharacterValue() - (int)redSummaryList[i].GetValue()).ToString();
 			}
 		}
 	}
@@ -978,7 +976,7 @@ public static class BattleSummaryManager
 	{
 		for (int i = 0; i < _charDataList.Count; i++)
 		{
-			if (!(_charDataList[i].GetChar() == null))
+			if (_charDataList[i].GetChar() != null)
 			{
 				_summaryList.Add(new SummaryData(_charDataList[i], 0U));
 			}
@@ -998,90 +996,86 @@ public static class BattleSummaryManager
 	private static void SetLogBasicListFormation()
 	{
 		GameUtil.Log("CreateFormationLog");
-		string text = "%";
+		string percentSign = "%";
 		TeamType ownerTeam = BattlePlayManager.GetOwnerTeam();
-		int deckValue = BattlePlayManager.GetDeckValue(TeamType.TEAM_BLUE);
-		int deckValue2 = BattlePlayManager.GetDeckValue(TeamType.TEAM_RED);
-		float livePer = BattlePlayManager.GetLivePer(TeamType.TEAM_BLUE);
-		float livePer2 = BattlePlayManager.GetLivePer(TeamType.TEAM_RED);
+		int blueDeckValue = BattlePlayManager.GetDeckValue(TeamType.TEAM_BLUE);
+		int redDeckValue = BattlePlayManager.GetDeckValue(TeamType.TEAM_RED);
+		float blueLivePer = BattlePlayManager.GetLivePer(TeamType.TEAM_BLUE);
+		float redLivePer = BattlePlayManager.GetLivePer(TeamType.TEAM_RED);
 		// The result is truncated toward zero by the int cast. It is subtracted from blue's deck
 		// value and added to red's, so the two rows move in opposite directions by the same
 		// amount.
-		int efficincyPower = (int)GetEfficincyPower(deckValue, deckValue2, livePer, livePer2);
-		int num = deckValue - efficincyPower;
-		int num2 = deckValue2 + efficincyPower;
-		int num3 = deckValue;
-		int num4 = deckValue2;
-		int num5 = num;
-		int num6 = num2;
+		int efficincyPower = (int)GetEfficincyPower(blueDeckValue, redDeckValue, blueLivePer, redLivePer);
+		int blueAdjustedValue = blueDeckValue - efficincyPower;
+		int redAdjustedValue = redDeckValue + efficincyPower;
 		// Each team's adjusted value is shown as a whole percentage of its own deck value. For
 		// example 952 of 1000 shows "95%". A zero deck value divides by zero and gives infinity or
 		// NaN before the cast.
-		int num7 = (int)((float)num5 / (float)num3 * 100f);
-		int num8 = (int)((float)num6 / (float)num4 * 100f);
-		_formationLogBasicList.Add(new BattleLogBasic(ownerTeam, BattleLogTabType.BLT_TOTAL, LocalTextData.GetLocalText(1303), num7.ToString() + text, (float)num5 / (float)num3, "0", 0f, num8.ToString() + text, (float)num6 / (float)num4, "0", 0f, 2));
-		float rangeEfficencyPer = GetRangeEfficencyPer(TeamType.TEAM_BLUE, _attackRangeList);
-		float rangeEfficencyPer2 = GetRangeEfficencyPer(TeamType.TEAM_RED, _attackRangeList);
-		_formationLogBasicList.Add(new BattleLogBasic(ownerTeam, BattleLogTabType.BLT_TOTAL, LocalTextData.GetLocalText(1301), ((int)(rangeEfficencyPer * 100f)).ToString() + text, rangeEfficencyPer, "0", 0f, ((int)(rangeEfficencyPer2 * 100f)).ToString() + text, rangeEfficencyPer2, "0", 0f, 4));
-		float rangeEfficencyPer3 = GetRangeEfficencyPer(TeamType.TEAM_BLUE, _buffRangeList);
-		float rangeEfficencyPer4 = GetRangeEfficencyPer(TeamType.TEAM_RED, _buffRangeList);
-		_formationLogBasicList.Add(new BattleLogBasic(ownerTeam, BattleLogTabType.BLT_TOTAL, LocalTextData.GetLocalText(1302), ((int)(rangeEfficencyPer3 * 100f)).ToString() + text, rangeEfficencyPer3, "0", 0f, ((int)(rangeEfficencyPer4 * 100f)).ToString() + text, rangeEfficencyPer4, "0", 0f, 5));
+		int bluePercent = (int)((float)blueAdjustedValue / (float)blueDeckValue * 100f);
+		int redPercent = (int)((float)redAdjustedValue / (float)redDeckValue * 100f);
+		_formationLogBasicList.Add(new BattleLogBasic(ownerTeam, BattleLogTabType.BLT_TOTAL, LocalTextData.GetLocalText(1303), bluePercent.ToString() + percentSign, (float)blueAdjustedValue / (float)blueDeckValue, "0", 0f, redPercent.ToString() + percentSign, (float)redAdjustedValue / (float)redDeckValue, "0", 0f, 2));
+		float blueAttackRangePer = GetRangeEfficencyPer(TeamType.TEAM_BLUE, _attackRangeList);
+		float redAttackRangePer = GetRangeEfficencyPer(TeamType.TEAM_RED, _attackRangeList);
+		_formationLogBasicList.Add(new BattleLogBasic(ownerTeam, BattleLogTabType.BLT_TOTAL, LocalTextData.GetLocalText(1301), ((int)(blueAttackRangePer * 100f)).ToString() + percentSign, blueAttackRangePer, "0", 0f, ((int)(redAttackRangePer * 100f)).ToString() + percentSign, redAttackRangePer, "0", 0f, 4));
+		float blueBuffRangePer = GetRangeEfficencyPer(TeamType.TEAM_BLUE, _buffRangeList);
+		float redBuffRangePer = GetRangeEfficencyPer(TeamType.TEAM_RED, _buffRangeList);
+		_formationLogBasicList.Add(new BattleLogBasic(ownerTeam, BattleLogTabType.BLT_TOTAL, LocalTextData.GetLocalText(1302), ((int)(blueBuffRangePer * 100f)).ToString() + percentSign, blueBuffRangePer, "0", 0f, ((int)(redBuffRangePer * 100f)).ToString() + percentSign, redBuffRangePer, "0", 0f, 5));
 	}
 
 	/// <summary>
 	/// Ratio of recorded range values to the cell count each skill shape covers. For example,
 	/// action type 4 with value 1 covers (2*1+1)^2 = 9 cells. Entries whose skill is null add to
-	/// neither sum. Action types not listed add their value to num2 but nothing to num, and a zero
-	/// num with a nonzero num2 gives infinity.
+	/// neither sum. Action types not listed add their value to recordedSum but nothing to cellSum, and a zero
+	/// cellSum with a nonzero recordedSum gives infinity.
 	/// </summary>
 	private static float GetRangeEfficencyPer(TeamType _team, List<SummaryData> _targetList)
 	{
-		uint num = 0U;
-		uint num2 = 0U;
+		uint cellSum = 0U;
+		uint recordedSum = 0U;
 		int i = 0;
 		int count = _targetList.Count;
 		while (i < count)
 		{
-			if (!(_targetList[i].GetUniqueIndex() == 0U))
+			if (_targetList[i].GetUniqueIndex() != 0U)
 			{
 				if (_targetList[i].GetTeam() == _team)
 				{
 					SkillBasic skill = _targetList[i].GetSkill();
 					if (skill != null)
 					{
-						if (skill._actionType == 2)
+						if (skill._actionType == (int)SkillActionType.SAT_PIERCING)
 						{
-							num += (uint)(skill._actionTypeValue + 1);
+							cellSum += (uint)(skill._actionTypeValue + 1);
 						}
-						else if (skill._actionType == 7)
+						else if (skill._actionType == (int)SkillActionType.SAT_REVERSE_PIERCING)
 						{
-							num += (uint)(skill._actionTypeValue + 1);
+							cellSum += (uint)(skill._actionTypeValue + 1);
 						}
-						else if (skill._actionType == 5)
+						else if (skill._actionType == (int)SkillActionType.SAT_SPREAD)
 						{
-							num += (uint)(skill._actionTypeValue * 2 + 1);
+							cellSum += (uint)(skill._actionTypeValue * 2 + 1);
 						}
-						else if (skill._actionType == 3)
+						else if (skill._actionType == (int)SkillActionType.SAT_RANGE1)
 						{
-							num += (uint)(skill._actionTypeValue * 4 + 1);
+							cellSum += (uint)(skill._actionTypeValue * 4 + 1);
 						}
-						else if (skill._actionType == 4)
+						else if (skill._actionType == (int)SkillActionType.SAT_RANGE2)
 						{
-							num += (uint)((skill._actionTypeValue * 2 + 1) * (skill._actionTypeValue * 2 + 1));
+							cellSum += (uint)((skill._actionTypeValue * 2 + 1) * (skill._actionTypeValue * 2 + 1));
 						}
-						else if (skill._actionType == 6)
+						else if (skill._actionType == (int)SkillActionType.SAT_RANGE_X)
 						{
-							num += (uint)(skill._actionTypeValue * 4 + 1);
+							cellSum += (uint)(skill._actionTypeValue * 4 + 1);
 						}
-						else if (skill._actionType == 8)
+						else if (skill._actionType == (int)SkillActionType.SAT_RANGE_TRIANGLE)
 						{
-							num += (uint)(skill._actionTypeValue * 2 + 1);
+							cellSum += (uint)(skill._actionTypeValue * 2 + 1);
 						}
-						else if (skill._actionType == 9)
+						else if (skill._actionType == (int)SkillActionType.SAT_SPREAD_HORIZONTAL)
 						{
-							num += (uint)(skill._actionTypeValue * 2 + 1);
+							cellSum += (uint)(skill._actionTypeValue * 2 + 1);
 						}
-						num2 += _targetList[i].GetValue();
+						recordedSum += _targetList[i].GetValue();
 					}
 				}
 			}
@@ -1089,29 +1083,28 @@ public static class BattleSummaryManager
 		}
 		// Returns 0 only when both sums are zero, which avoids 0/0 for a team with no recorded
 		// ranges.
-		if (num2 == 0U && num == 0U)
+		if (recordedSum == 0U && cellSum == 0U)
 		{
 			return 0f;
 		}
-		return (float)num2 / (float)num;
+		return (float)recordedSum / (float)cellSum;
 	}
 
 	/// <summary>
-	/// Closed form used for formation efficiency. Note that num2 scales the sub team's live ratio
-	/// by _mainPower, not _subPower. Example: main 1000, sub 800, live ratios 0.5 and 0.25 give num
-	/// 500, num2 250, num4 = 250000 - 62500 - 1000000 + 640000 = -172500, num5 = -3600, result
+	/// Closed form used for formation efficiency. Note that subLivePower scales the sub team's live ratio
+	/// by _mainPower, not _subPower. Example: main 1000, sub 800, live ratios 0.5 and 0.25 give mainLivePower
+	/// 500, subLivePower 250, numerator = 250000 - 62500 - 1000000 + 640000 = -172500, denominator = -3600, result
 	/// about 47.9. The divisor is zero only when both powers sum to zero, which yields infinity or
 	/// NaN.
 	/// </summary>
 	public static float GetEfficincyPower(int _mainPower, int _subPower, float _mainLiveChar, float _subLiveChar)
 	{
-		float num = _mainLiveChar * (float)_mainPower;
-		float num2 = _subLiveChar * (float)_mainPower;
-		float num3 = _mainPower + _subPower;
-		float num4 = num * num - num2 * num2 - (float)_mainPower * (float)_mainPower + (float)_subPower * (float)_subPower;
-		float num5 = -2f * num3;
-		float num6 = num4 / num5;
-		return num6;
+		float mainLivePower = _mainLiveChar * (float)_mainPower;
+		float subLivePower = _subLiveChar * (float)_mainPower;
+		float powerSum = _mainPower + _subPower;
+		float numerator = mainLivePower * mainLivePower - subLivePower * subLivePower - (float)_mainPower * (float)_mainPower + (float)_subPower * (float)_subPower;
+		float denominator = -2f * powerSum;
+		return numerator / denominator;
 	}
 
 	public static List<BattleLogBasic> GetTotalLogBasicList()
@@ -1126,45 +1119,45 @@ public static class BattleSummaryManager
 	private static void SetLogBasicListTotal()
 	{
 		TeamType ownerTeam = BattlePlayManager.GetOwnerTeam();
-		string elementValueText = string.Concat(new object[]
+		string blueLiveCharText = string.Concat(new object[]
 		{
 			BattlePlayManager.GetLiveChar(TeamType.TEAM_BLUE),
 			LocalTextData.GetLocalText(27)
 		});
-		string elementValueText2 = BattlePlayManager.GetLiveChar(TeamType.TEAM_RED) + LocalTextData.GetLocalText(27);
-		_totalLogBasicList.Add(new BattleLogBasic(ownerTeam, BattleLogTabType.BLT_TOTAL, LocalTextData.GetLocalText(1394), elementValueText, BattlePlayManager.GetLivePer(TeamType.TEAM_BLUE), "0", 0f, elementValueText2, BattlePlayManager.GetLivePer(TeamType.TEAM_RED), "0", 0f, -1));
-		int deckValue = BattlePlayManager.GetDeckValue(TeamType.TEAM_BLUE);
-		int deckValue2 = BattlePlayManager.GetDeckValue(TeamType.TEAM_RED);
+		string redLiveCharText = BattlePlayManager.GetLiveChar(TeamType.TEAM_RED) + LocalTextData.GetLocalText(27);
+		_totalLogBasicList.Add(new BattleLogBasic(ownerTeam, BattleLogTabType.BLT_TOTAL, LocalTextData.GetLocalText(1394), blueLiveCharText, BattlePlayManager.GetLivePer(TeamType.TEAM_BLUE), "0", 0f, redLiveCharText, BattlePlayManager.GetLivePer(TeamType.TEAM_RED), "0", 0f, -1));
+		int blueDeckValue = BattlePlayManager.GetDeckValue(TeamType.TEAM_BLUE);
+		int redDeckValue = BattlePlayManager.GetDeckValue(TeamType.TEAM_RED);
 		// Mathf.Max gives the larger deck a full bar. If both decks are 0, the division yields
 		// NaN.
-		int num = Mathf.Max(deckValue, deckValue2);
-		_totalLogBasicList.Add(new BattleLogBasic(ownerTeam, BattleLogTabType.BLT_TOTAL, LocalTextData.GetLocalText(1299), deckValue.ToString(), (float)deckValue / (float)num, "0", 0f, deckValue2.ToString(), (float)deckValue2 / (float)num, "0", 0f, 3));
-		uint num2 = 0U;
-		uint equipPower = GetEquipPower(TeamType.TEAM_BLUE);
-		uint equipPower2 = GetEquipPower(TeamType.TEAM_RED);
-		if (equipPower >= equipPower2)
+		int maxDeckValue = Mathf.Max(blueDeckValue, redDeckValue);
+		_totalLogBasicList.Add(new BattleLogBasic(ownerTeam, BattleLogTabType.BLT_TOTAL, LocalTextData.GetLocalText(1299), blueDeckValue.ToString(), (float)blueDeckValue / (float)maxDeckValue, "0", 0f, redDeckValue.ToString(), (float)redDeckValue / (float)maxDeckValue, "0", 0f, 3));
+		uint maxEquipPower = 0U;
+		uint blueEquipPower = GetEquipPower(TeamType.TEAM_BLUE);
+		uint redEquipPower = GetEquipPower(TeamType.TEAM_RED);
+		if (blueEquipPower >= redEquipPower)
 		{
-			num2 = equipPower;
+			maxEquipPower = blueEquipPower;
 		}
 		else
 		{
-			num2 = equipPower2;
+			maxEquipPower = redEquipPower;
 		}
-		uint num3 = 0U;
+		uint maxBasePower = 0U;
 		// Unsigned subtraction wraps around to a huge number if the equip power exceeds the deck
 		// value.
-		uint num4 = (uint)BattlePlayManager.GetDeckValue(TeamType.TEAM_BLUE) - equipPower;
-		uint num5 = (uint)BattlePlayManager.GetDeckValue(TeamType.TEAM_RED) - equipPower2;
-		if (num4 >= num5)
+		uint blueBasePower = (uint)BattlePlayManager.GetDeckValue(TeamType.TEAM_BLUE) - blueEquipPower;
+		uint redBasePower = (uint)BattlePlayManager.GetDeckValue(TeamType.TEAM_RED) - redEquipPower;
+		if (blueBasePower >= redBasePower)
 		{
-			num3 = num4;
+			maxBasePower = blueBasePower;
 		}
 		else
 		{
-			num3 = num5;
+			maxBasePower = redBasePower;
 		}
-		_totalLogBasicList.Add(new BattleLogBasic(ownerTeam, BattleLogTabType.BLT_TOTAL, LocalTextData.GetLocalText(1304), num4.ToString(), (float)num4 / (float)num3, "0", 0f, num5.ToString(), (float)num5 / (float)num3, "0", 0f, 0));
-		_totalLogBasicList.Add(new BattleLogBasic(ownerTeam, BattleLogTabType.BLT_TOTAL, LocalTextData.GetLocalText(1305), equipPower.ToString(), (float)equipPower / (float)num2, "0", 0f, equipPower2.ToString(), (float)equipPower2 / (float)num2, "0", 0f, 1));
+		_totalLogBasicList.Add(new BattleLogBasic(ownerTeam, BattleLogTabType.BLT_TOTAL, LocalTextData.GetLocalText(1304), blueBasePower.ToString(), (float)blueBasePower / (float)maxBasePower, "0", 0f, redBasePower.ToString(), (float)redBasePower / (float)maxBasePower, "0", 0f, 0));
+		_totalLogBasicList.Add(new BattleLogBasic(ownerTeam, BattleLogTabType.BLT_TOTAL, LocalTextData.GetLocalText(1305), blueEquipPower.ToString(), (float)blueEquipPower / (float)maxEquipPower, "0", 0f, redEquipPower.ToString(), (float)redEquipPower / (float)maxEquipPower, "0", 0f, 1));
 	}
 
 	/// <summary>
@@ -1173,25 +1166,25 @@ public static class BattleSummaryManager
 	/// </summary>
 	public static uint GetEquipPower(TeamType _team)
 	{
-		uint num = 0U;
+		uint equipPower = 0U;
 		List<BattleLogBasic> charPowerLogBasicList = GetCharPowerLogBasicList();
 		for (int i = 0; i < charPowerLogBasicList.Count; i++)
 		{
 			if (_team == TeamType.TEAM_BLUE)
 			{
-				num += Convert.ToUInt32(charPowerLogBasicList[i]._blueElementValueText1);
+				equipPower += Convert.ToUInt32(charPowerLogBasicList[i]._blueElementValueText1);
 			}
 			else if (_team == TeamType.TEAM_RED)
 			{
-				num += Convert.ToUInt32(charPowerLogBasicList[i]._redElementValueText1);
+				equipPower += Convert.ToUInt32(charPowerLogBasicList[i]._redElementValueText1);
 			}
 		}
-		return num;
+		return equipPower;
 	}
 
 	public static uint GetTotalDamage(TeamType _team)
 	{
-		uint num = 0U;
+		uint totalDamage = 0U;
 		int i = 0;
 		int count = _damageList.Count;
 		while (i < count)
@@ -1199,11 +1192,11 @@ public static class BattleSummaryManager
 			if (_damageList[i].GetTeam() == _team)
 			{
 				// The uint sum wraps on overflow.
-				num += _damageList[i].GetValue();
+				totalDamage += _damageList[i].GetValue();
 			}
 			i++;
 		}
-		return num;
+		return totalDamage;
 	}
 
 	private static List<SummaryData> _damageList = new List<SummaryData>();
