@@ -115,10 +115,10 @@ public class EquipUpgradeContain : MonoBehaviour
 	private void Awake()
 	{
 		this._objectEquipIcon = UnityEngine.Object.Instantiate<GameObject>(Resources.Load("Prefabs/Icon/EquipIcon", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity);
-		Transform transform = this._objectEquipIcon.transform;
-		transform.parent = this._equipIconTrans;
-		transform.localPosition = new Vector3(0f, 0f, 0f);
-		transform.localScale = new Vector3(1f, 1f, 1f);
+		Transform iconTransform = this._objectEquipIcon.transform;
+		iconTransform.parent = this._equipIconTrans;
+		iconTransform.localPosition = new Vector3(0f, 0f, 0f);
+		iconTransform.localScale = new Vector3(1f, 1f, 1f);
 		this._objectEquipIcon.SetActive(false);
 	}
 
@@ -203,24 +203,24 @@ public class EquipUpgradeContain : MonoBehaviour
 		}
 		else if (this._viewerCardInfo.GetCharInvenIndex() != 0U)
 		{
-			int num = 0;
+			int slotCode = 0;
 			CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(this._viewerCardInfo.GetCharInvenIndex());
 			if (this._viewerCardInfo.GetCount() == 1)
 			{
-				num = charInvenByIndex.GetSlot1();
+				slotCode = charInvenByIndex.GetSlot1();
 			}
 			else
 			{
-				num = charInvenByIndex.GetSlot2();
+				slotCode = charInvenByIndex.GetSlot2();
 			}
-			EquipmentBasic equipmentByCode = EquipmentInfoData.GetEquipmentByCode(num);
+			EquipmentBasic equipmentByCode = EquipmentInfoData.GetEquipmentByCode(slotCode);
 			if (equipmentByCode != null)
 			{
 				this.SetUpgradeInfo(equipmentByCode);
 			}
 			else
 			{
-				GameUtil.Log("SetEquipmentWindowData Error _charInvenBasic Slot : " + this._viewerCardInfo.GetCount() + " GetSlotCode : " + num);
+				GameUtil.Log("SetEquipmentWindowData Error _charInvenBasic Slot : " + this._viewerCardInfo.GetCount() + " GetSlotCode : " + slotCode);
 			}
 		}
 	}
@@ -307,24 +307,24 @@ public class EquipUpgradeContain : MonoBehaviour
 	/// </summary>
 	private void UpGradeEquipment()
 	{
-		uint num = 0U;
+		uint invenIndex = 0U;
 		int count = 0;
 		if (this._viewerCardInfo.GetOtherInvenIndex() != 0U)
 		{
-			num = this._viewerCardInfo.GetOtherInvenIndex();
+			invenIndex = this._viewerCardInfo.GetOtherInvenIndex();
 		}
 		else
 		{
-			num = this._viewerCardInfo.GetCharInvenIndex();
+			invenIndex = this._viewerCardInfo.GetCharInvenIndex();
 			count = this._viewerCardInfo.GetCount();
 		}
-		uint index = 0U;
+		uint promoteItemIndex = 0U;
 		if (this._isUsePromote)
 		{
 			ItemInvenBasic itemInvenByCode = ItemInvenManager.GetItemInvenByCode(this._growthInfo._promoteResourceCode, 1);
 			if (itemInvenByCode != null)
 			{
-				index = itemInvenByCode.GetIndex();
+				promoteItemIndex = itemInvenByCode.GetIndex();
 			}
 		}
 		int usingEquipSale = 0;
@@ -334,7 +334,7 @@ public class EquipUpgradeContain : MonoBehaviour
 		{
 			usingEquipSale = 1;
 		}
-		WebServerModule.instance.Request(new EquipmentUpgrade(num, index, usingEquipSale, base.gameObject, this._beforeBasic, count, OnCompleteEquipmentUpgrade));
+		WebServerModule.instance.Request(new EquipmentUpgrade(invenIndex, promoteItemIndex, usingEquipSale, base.gameObject, this._beforeBasic, count, OnCompleteEquipmentUpgrade));
 	}
 
 	/// <summary>
@@ -343,14 +343,14 @@ public class EquipUpgradeContain : MonoBehaviour
 	/// </summary>
 	private void OnCompleteEquipmentUpgrade()
 	{
-		bool flag = true;
+		bool isSuccess = true;
 		if (this._viewerCardInfo.GetOtherInvenIndex() != 0U)
 		{
 			EquipInvenBasic equipInvenByIndex = EquipInvenManager.GetEquipInvenByIndex(this._viewerCardInfo.GetOtherInvenIndex());
 			this._afterBasic = equipInvenByIndex.GetBasic();
 			if (this._beforeBasic._code == this._afterBasic._code)
 			{
-				flag = false;
+				isSuccess = false;
 			}
 		}
 		else
@@ -366,30 +366,30 @@ public class EquipUpgradeContain : MonoBehaviour
 			}
 			if (this._beforeBasic._code == this._afterBasic._code)
 			{
-				flag = false;
+				isSuccess = false;
 			}
 		}
-		if (flag)
+		if (isSuccess)
 		{
 			ChannelManager.instance.SendAlarm(ElementType.ET_EQUIP, 7, (uint)this._afterBasic._code);
 		}
 		this._objectResultEff.SetActive(true);
 		this._objectResultEff.SendMessage("SetEventTrigger", base.gameObject);
-		this._objectResultEff.SendMessage("SetEffectEquipUpgradeResult", new EquipUpgradeWindowData(this._beforeBasic, this._afterBasic, flag));
+		this._objectResultEff.SendMessage("SetEffectEquipUpgradeResult", new EquipUpgradeWindowData(this._beforeBasic, this._afterBasic, isSuccess));
 		if (this._isUsePromote)
 		{
 			ItemInvenBasic itemInvenByCode = ItemInvenManager.GetItemInvenByCode(this._growthInfo._promoteResourceCode, 1);
-			int value = 0;
+			int promoteItemCount = 0;
 			if (itemInvenByCode != null)
 			{
-				value = itemInvenByCode.GetCount();
+				promoteItemCount = itemInvenByCode.GetCount();
 			}
 			else
 			{
-				value = 0;
+				promoteItemCount = 0;
 			}
 			this._objectUsePromote.SetActive(true);
-			this._objectUsePromote.SendMessage("SetUsePromote", value);
+			this._objectUsePromote.SendMessage("SetUsePromote", promoteItemCount);
 		}
 		else
 		{
@@ -423,11 +423,11 @@ public class EquipUpgradeContain : MonoBehaviour
 		if (this._beforeBasic._subBasic._powerGrade < GameDefaultData.Data._enableRunePotion)
 		{
 			this._isUsePromote = false;
-			string text = LocalTextData.GetLocalText(2306);
-			text = text.Replace("@", GameDefaultData.Data._enableRunePotion.ToString());
+			string message = LocalTextData.GetLocalText(2306);
+			message = message.Replace("@", GameDefaultData.Data._enableRunePotion.ToString());
 			if (FindObjectManager.instance != null)
 			{
-				FindObjectManager.instance.SetMessageBox(new MessageBoxData(text, null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
+				FindObjectManager.instance.SetMessageBox(new MessageBoxData(message, null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 			}
 		}
 		else if (this._growthInfo._promoteResourceCount <= ItemInvenManager.GetItemInvenCountByCode(1, this._growthInfo._promoteResourceCode))
@@ -499,17 +499,17 @@ public class EquipUpgradeContain : MonoBehaviour
 		}
 		else if (this._viewerCardInfo.GetCharInvenIndex() != 0U)
 		{
-			int num = 0;
+			int slotCode = 0;
 			CharInvenBasic charInvenByIndex = CharInvenManager.GetCharInvenByIndex(this._viewerCardInfo.GetCharInvenIndex());
 			if (this._viewerCardInfo.GetCount() == 1)
 			{
-				num = charInvenByIndex.GetSlot1();
+				slotCode = charInvenByIndex.GetSlot1();
 			}
 			else
 			{
-				num = charInvenByIndex.GetSlot2();
+				slotCode = charInvenByIndex.GetSlot2();
 			}
-			equipmentBasic = EquipmentInfoData.GetEquipmentByCode(num);
+			equipmentBasic = EquipmentInfoData.GetEquipmentByCode(slotCode);
 		}
 		if (equipmentBasic != null)
 		{
@@ -547,14 +547,14 @@ public class EquipUpgradeContain : MonoBehaviour
 	/// </summary>
 	private void CheckOnCompleteEffect()
 	{
-		bool flag = EquipmentInfoData.IsNextEquipGrade(this._afterBasic._subBasic._powerGrade);
+		bool hasNextGrade = EquipmentInfoData.IsNextEquipGrade(this._afterBasic._subBasic._powerGrade);
 		this._isUpgrade = false;
 		// SetUpgradeInfo makes _afterBasic the new _beforeBasic, so the checks below look at the
 		// upgraded item.
 		this.SetUpgradeInfo(this._afterBasic);
 		if (!this._repeatCountData._isUseRepeat)
 		{
-			this.SetRepeatResultButton(flag);
+			this.SetRepeatResultButton(hasNextGrade);
 		}
 		else
 		{
@@ -566,10 +566,10 @@ public class EquipUpgradeContain : MonoBehaviour
 				}
 				this.SetRepeatUpgrade(false);
 				this._objectEquipUpgradeRepeatAlarm.SetActive(false);
-				this.SetRepeatResultButton(flag);
+				this.SetRepeatResultButton(hasNextGrade);
 				return;
 			}
-			if (!flag)
+			if (!hasNextGrade)
 			{
 				if (FindObjectManager.instance != null)
 				{
@@ -577,7 +577,7 @@ public class EquipUpgradeContain : MonoBehaviour
 				}
 				this.SetRepeatUpgrade(false);
 				this._objectEquipUpgradeRepeatAlarm.SetActive(false);
-				this.SetRepeatResultButton(flag);
+				this.SetRepeatResultButton(hasNextGrade);
 				return;
 			}
 			if (this._growGold > UserDataManager.UserData.GetGold())
@@ -588,7 +588,7 @@ public class EquipUpgradeContain : MonoBehaviour
 				}
 				this.SetRepeatUpgrade(false);
 				this._objectEquipUpgradeRepeatAlarm.SetActive(false);
-				this.SetRepeatResultButton(flag);
+				this.SetRepeatResultButton(hasNextGrade);
 				return;
 			}
 			// _currentCount has already been raised in OnCompleteEquipmentUpgrade, so this stops
@@ -597,13 +597,13 @@ public class EquipUpgradeContain : MonoBehaviour
 			{
 				if (FindObjectManager.instance != null)
 				{
-					string text = LocalTextData.GetLocalText(2269);
-					text = text.Replace("@", this._repeatCountData._maxCount.ToString());
-					FindObjectManager.instance.SetMessageBox(new MessageBoxData(text, null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
+					string message = LocalTextData.GetLocalText(2269);
+					message = message.Replace("@", this._repeatCountData._maxCount.ToString());
+					FindObjectManager.instance.SetMessageBox(new MessageBoxData(message, null, MsgBoxType.MSG_SHADOW_OK, 0f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
 				}
 				this.SetRepeatUpgrade(false);
 				this._objectEquipUpgradeRepeatAlarm.SetActive(false);
-				this.SetRepeatResultButton(flag);
+				this.SetRepeatResultButton(hasNextGrade);
 				return;
 			}
 			this.UpGradeEquipment();
