@@ -32,16 +32,16 @@ public class CharCombinationInventory : MonoBehaviour
     {
         _uiWrapContent = base.gameObject.GetComponent<UIWrapContent>();
         _uiWrapContent.onInitializeItem = OnInitializeItem;
-        Transform transform = base.gameObject.transform;
+        Transform parentTransform = base.gameObject.transform;
         // Only _maxGridItem row objects are created. UIWrapContent reuses them as the list
         // scrolls, so the row count does not depend on the inventory size.
         for (int i = 0; i < _maxGridItem; i++)
         {
-            GameObject obj = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/ManagerGUI/CharGridItem_x3", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
-            Transform transform2 = obj.transform;
-            transform2.parent = transform;
-            transform2.localScale = Vector3.one;
-            transform2.localPosition = Vector3.zero;
+            GameObject gridItem = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/ManagerGUI/CharGridItem_x3", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
+            Transform itemTransform = gridItem.transform;
+            itemTransform.parent = parentTransform;
+            itemTransform.localScale = Vector3.one;
+            itemTransform.localPosition = Vector3.zero;
         }
     }
 
@@ -114,16 +114,16 @@ public class CharCombinationInventory : MonoBehaviour
             // Both lists sort in descending order of their value or score, so the highest entry
             // appears in the first cell.
             _itemCombinationSortList.Sort((CombinationBasic x, CombinationBasic y) => y.GetValue().CompareTo(x.GetValue()));
-            int num = Mathf.Max(_itemCombinationSortList.Count, _defaultItemCount);
+            int recipeCount = Mathf.Max(_itemCombinationSortList.Count, _defaultItemCount);
             // Row count is a ceiling division by the items per row: 13 recipes with 3 per row
             // gives (13 + 2) / 3 = 5 rows. Because the count is first raised to at least
             // _defaultItemCount, the grid always shows at least 12 / 3 = 4 rows, padded with empty
             // cells.
-            int num2 = (num + _itemInMaxItem - 1) / _itemInMaxItem;
+            int rowCount = (recipeCount + _itemInMaxItem - 1) / _itemInMaxItem;
             // Rows are indexed from 0 downwards, so 5 rows span minIndex -4 to maxIndex 0.
             // OnInitializeItem takes the absolute value of the real index to turn that back into a
             // row number.
-            int minIndex = -(num2 - 1);
+            int minIndex = -(rowCount - 1);
             _uiWrapContent.minIndex = minIndex;
             _uiWrapContent.maxIndex = 0;
             return;
@@ -141,10 +141,10 @@ public class CharCombinationInventory : MonoBehaviour
             }
         }
         _itemCharSortList.Sort((CharInvenBasic x, CharInvenBasic y) => y.GetSortTotalScore().CompareTo(x.GetSortTotalScore()));
-        int num3 = Mathf.Max(_itemCharSortList.Count, _defaultItemCount);
-        int num4 = (num3 + _itemInMaxItem - 1) / _itemInMaxItem;
-        int minIndex2 = -(num4 - 1);
-        _uiWrapContent.minIndex = minIndex2;
+        int charCount = Mathf.Max(_itemCharSortList.Count, _defaultItemCount);
+        int charRowCount = (charCount + _itemInMaxItem - 1) / _itemInMaxItem;
+        int charMinIndex = -(charRowCount - 1);
+        _uiWrapContent.minIndex = charMinIndex;
         _uiWrapContent.maxIndex = 0;
     }
 
@@ -197,60 +197,60 @@ public class CharCombinationInventory : MonoBehaviour
         _objectGrid.SetActive(true);
         // This is the first list position in the row, for example row -2 starts at position 6. It
         // is advanced once per cell, so the cells of a row take consecutive entries.
-        int num = Mathf.Abs(_realIndex) * _itemInMaxItem;
+        int listIndex = Mathf.Abs(_realIndex) * _itemInMaxItem;
         if (_growInvenState == GrowInvenState.GIS_NORMAL)
         {
-            int count = _itemCombinationSortList.Count;
-            GridItemListOut safeComponent = GameUtil.GetSafeComponent<GridItemListOut>(_objectGrid);
-            for (int i = 0; i < safeComponent.GetCount(); i++)
+            int recipeCount = _itemCombinationSortList.Count;
+            GridItemListOut recipeRow = GameUtil.GetSafeComponent<GridItemListOut>(_objectGrid);
+            for (int i = 0; i < recipeRow.GetCount(); i++)
             {
-                GameObject item = safeComponent.GetItem(i);
-                if (item == null)
+                GameObject cell = recipeRow.GetItem(i);
+                if (cell == null)
                 {
                     continue;
                 }
-                item.SetActive(true);
-                if (num < count)
+                cell.SetActive(true);
+                if (listIndex < recipeCount)
                 {
-                    item.SendMessage("SetEventTrigger", base.gameObject);
-                    item.SendMessage("SetCharBasicByCombinationBasic", _itemCombinationSortList[num++]);
+                    cell.SendMessage("SetEventTrigger", base.gameObject);
+                    cell.SendMessage("SetCharBasicByCombinationBasic", _itemCombinationSortList[listIndex++]);
                 }
                 else
                 {
-                    item.SendMessage("SetEmpty");
+                    cell.SendMessage("SetEmpty");
                 }
             }
             return;
         }
-        int count2 = _itemCharSortList.Count;
-        GridItemListOut safeComponent2 = GameUtil.GetSafeComponent<GridItemListOut>(_objectGrid);
-        for (int j = 0; j < safeComponent2.GetCount(); j++)
+        int charCount = _itemCharSortList.Count;
+        GridItemListOut charRow = GameUtil.GetSafeComponent<GridItemListOut>(_objectGrid);
+        for (int j = 0; j < charRow.GetCount(); j++)
         {
-            GameObject item2 = safeComponent2.GetItem(j);
-            if (item2 == null)
+            GameObject cell = charRow.GetItem(j);
+            if (cell == null)
             {
                 continue;
             }
             // A cell past the end of the list still receives index 0 and SetDisable. Only cells
             // backed by a real character get a window type and a usable flag.
             uint _invenIndex = 0u;
-            if (num < count2)
+            if (listIndex < charCount)
             {
-                CharInvenBasic charInvenBasic = _itemCharSortList[num];
+                CharInvenBasic charInvenBasic = _itemCharSortList[listIndex];
                 _invenIndex = charInvenBasic.GetIndex();
             }
-            item2.SetActive(true);
-            item2.SendMessage("SetEventTrigger", base.gameObject);
-            item2.SendMessage("SetInvenIndex", _invenIndex);
-            item2.SendMessage("SetDisable");
-            if (num < count2)
+            cell.SetActive(true);
+            cell.SendMessage("SetEventTrigger", base.gameObject);
+            cell.SendMessage("SetInvenIndex", _invenIndex);
+            cell.SendMessage("SetDisable");
+            if (listIndex < charCount)
             {
-                item2.SendMessage("SetWindowType", GrowthWindowType.GWT_COMBINATION);
+                cell.SendMessage("SetWindowType", GrowthWindowType.GWT_COMBINATION);
                 // This check runs without a message, so blocked characters are only marked while
                 // scrolling. The message boxes appear only when such a character is tapped.
-                item2.SendMessage("SetUseAble", IsUseAbleItem(_itemCharSortList[num]));
+                cell.SendMessage("SetUseAble", IsUseAbleItem(_itemCharSortList[listIndex]));
             }
-            num++;
+            listIndex++;
         }
     }
 
@@ -368,9 +368,9 @@ public class CharCombinationInventory : MonoBehaviour
         {
             if (_msg && (bool)FindObjectManager.instance)
             {
-                int num = _invenBasic.GetCharBasic()._growthInfo._maxLevel;
+                int maxLevel = _invenBasic.GetCharBasic()._growthInfo._maxLevel;
                 // The "@" placeholder in the text is replaced with the character's maximum level.
-                FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1387).Replace("@", num.ToString()), null, MsgBoxType.MSG_TIMECLOSE, 1f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
+                FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(1387).Replace("@", maxLevel.ToString()), null, MsgBoxType.MSG_TIMECLOSE, 1f, MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
             }
             return false;
         }
