@@ -297,26 +297,26 @@ public class BattleRepeatSettingWindow : MonoBehaviour
 				// reward of that tier type. If there is no entry yet, both values show as 0.
 				ElementType elementType = (!BattlePlayManager.IsDuelBattlePlayMode()) ? ElementType.ET_EX_NEW_STAR_DUEL_TIER : ElementType.ET_EX_DUEL_TIER;
 				BattleRewardBasic battleRewardBasicByElementType = BattleRepeatManager.GetBattleRewardBasicByElementType((byte)elementType);
-				int num = 0;
-				int num2 = 0;
+				int tierValue1 = 0;
+				int tierValue2 = 0;
 				if (battleRewardBasicByElementType != null)
 				{
-					num = battleRewardBasicByElementType._magicValue1;
-					num2 = battleRewardBasicByElementType._magicValue2;
+					tierValue1 = battleRewardBasicByElementType._magicValue1;
+					tierValue2 = battleRewardBasicByElementType._magicValue2;
 				}
 				this._objectSubTitle.SetActive(true);
 				this._objectSubTitle.SendMessage("SetText", string.Format("({0}{1}/{2}{3})", new object[]
 				{
-					num,
+					tierValue1,
 					LocalTextData.GetLocalText(14),
-					num2,
+					tierValue2,
 					LocalTextData.GetLocalText(15)
 				}));
 			}
 			this._objectRepeatCountTitle.SendMessage("Sort");
 			this._objectRepeatStateButton.SetActive(true);
 		}
-		else if (AppMonitor.instance.GetCurrentLevel() == 7 && BattlePlayManager.GetBattlePlayStateType() != BattlePlayStateType.BPST_NONE)
+		else if (AppMonitor.instance.GetCurrentLevel() == (int)LevelType.LT_BATTLE && BattlePlayManager.GetBattlePlayStateType() != BattlePlayStateType.BPST_NONE)
 		{
 			this._objectOKButton.SetActive(true);
 		}
@@ -348,23 +348,23 @@ public class BattleRepeatSettingWindow : MonoBehaviour
 		else if (BattlePlayManager.IsNewStarDuelMainMode())
 		{
 			this._objectBattleButtonDuel.SetActive(true);
-			BattlePlayData ownerPlayData2 = BattlePlayManager.GetOwnerPlayData();
-			DuelBattleStartButtonState state2 = DuelBattleStartButtonState.NONE;
-			if (ownerPlayData2.GetDeckCharDataCount(true) == 0)
+			BattlePlayData ownerPlayData = BattlePlayManager.GetOwnerPlayData();
+			DuelBattleStartButtonState state = DuelBattleStartButtonState.NONE;
+			if (ownerPlayData.GetDeckCharDataCount(true) == 0)
 			{
-				state2 = DuelBattleStartButtonState.DBSBS_EMPTY_DECK;
+				state = DuelBattleStartButtonState.DBSBS_EMPTY_DECK;
 			}
 			else
 			{
-				state2 = DuelBattleStartButtonState.NONE;
+				state = DuelBattleStartButtonState.NONE;
 			}
 			if (GlobalDateManager.GetNewStarDuelWeekState() == 0)
 			{
-				state2 = DuelBattleStartButtonState.DBSBS_BREAK_TIME;
+				state = DuelBattleStartButtonState.DBSBS_BREAK_TIME;
 			}
 			if (this._objectBattleButtonDuel.activeInHierarchy)
 			{
-				this._objectBattleButtonDuel.SendMessage("SetButton", state2);
+				this._objectBattleButtonDuel.SendMessage("SetButton", state);
 			}
 		}
 		else
@@ -409,7 +409,7 @@ public class BattleRepeatSettingWindow : MonoBehaviour
 			{
 				if (BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().Count != 0)
 				{
-					int num = 0;
+					int notMaxLevelCount = 0;
 					for (int i = 0; i < BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList().Count; i++)
 					{
 						BattleCharData battleCharData = BattlePlayManager.GetOwnerPlayData().GetBattleCharDataList()[i];
@@ -419,14 +419,14 @@ public class BattleRepeatSettingWindow : MonoBehaviour
 							{
 								if (battleCharData.GetLevel() != battleCharData.GetChar()._growthInfo._maxLevel)
 								{
-									num++;
+									notMaxLevelCount++;
 								}
 							}
 						}
 					}
 					// Instead of starting, the window warns the player and turns the max level
 					// stop off. Confirming the message box toggles it again through OnMsgOk.
-					if (num == 0)
+					if (notMaxLevelCount == 0)
 					{
 						this._msgType = BattleRepeatSettingWindow.RepeatSettingMsgType.RSMT_MAXLEVEL;
 						if (FindObjectManager.instance)
@@ -660,10 +660,10 @@ public class BattleRepeatSettingWindow : MonoBehaviour
 	private void SetInputLabelCount(string _count)
 	{
 		this._objectKeyPad.SetActive(false);
-		int num = 0;
-		// Unparsable input leaves num at 0, which is passed on to the working copy as is.
-		int.TryParse(_count, out num);
-		this._tempData.SetRepeatOtionCount(num);
+		int optionCount = 0;
+		// Unparsable input leaves optionCount at 0, which is passed on to the working copy as is.
+		int.TryParse(_count, out optionCount);
+		this._tempData.SetRepeatOtionCount(optionCount);
 		this.UpdateBattleRepeatCount();
 	}
 
