@@ -230,8 +230,8 @@ public class CampaignModeBattleBasic
 	/// </summary>
 	public string GetBattleStageName(StageLevelValue _level)
 	{
-		string text = "-";
-		string text2 = "@";
+		string separator = "-";
+		string levelMarker = "@";
 		// The cached text keeps the season and chapter set when it was first built, so the chapter
 		// list must be linked before the first call.
 		if (this._sb == null)
@@ -249,29 +249,29 @@ public class CampaignModeBattleBasic
 			// Text 6893 is a template whose "@" and "#" are filled before the first "-@-" is
 			// appended, so those Replace calls never touch the marker.
 			this._sb.Append(LocalTextData.GetLocalText(6893)).Replace("@", campaignModeSeasonData.GetSeasonLocalText()).Replace("#", LocalTextData.GetLocalText(21030));
-			this._sb.Append(text).Append(text2).Append(text).Append(chapterBasicbyIndex._chapterName).Append(" ").Append(this._chapterIndex).Append(text).Append(campaignModeSeasonData.GetChapterStageNumberByNumber(this._index));
+			this._sb.Append(separator).Append(levelMarker).Append(separator).Append(chapterBasicbyIndex._chapterName).Append(" ").Append(this._chapterIndex).Append(separator).Append(campaignModeSeasonData.GetChapterStageNumberByNumber(this._index));
 		}
-		string text3 = this._sb.ToString();
+		string stageName = this._sb.ToString();
 		if (_level == StageLevelValue.SLV_LEVEL1)
 		{
-			text3 = text3.Replace(text2, LocalTextData.GetLocalText(21031));
+			stageName = stageName.Replace(levelMarker, LocalTextData.GetLocalText(21031));
 		}
 		else if (_level == StageLevelValue.SLV_LEVEL2)
 		{
-			text3 = text3.Replace(text2, LocalTextData.GetLocalText(21032));
+			stageName = stageName.Replace(levelMarker, LocalTextData.GetLocalText(21032));
 		}
 		else if (_level == StageLevelValue.SLV_LEVEL3)
 		{
 			// SLV_LEVEL3 uses the same text as SLV_LEVEL2.
-			text3 = text3.Replace(text2, LocalTextData.GetLocalText(21032));
+			stageName = stageName.Replace(levelMarker, LocalTextData.GetLocalText(21032));
 		}
 		else
 		{
 			// Any other level drops "-@" entirely, leaving "<season>-<chapter> <n>-<stage>".
-			text3 = text3.Replace(text + text2, string.Empty);
+			stageName = stageName.Replace(separator + levelMarker, string.Empty);
 		}
-		GameUtil.Log("return _value : " + text3);
-		return text3;
+		GameUtil.Log("return _value : " + stageName);
+		return stageName;
 	}
 
 	/// <summary>

@@ -68,19 +68,19 @@ public class CampaignModeSeasonData
 	public System.Collections.Generic.List<CampaignModeBattleBasic> GetCampaignBattleBasicList(int _chapterIndex, int _start, int _last)
 	{
 		this.LoadXML();
-		System.Collections.Generic.List<CampaignModeBattleBasic> list = new System.Collections.Generic.List<CampaignModeBattleBasic>();
+		System.Collections.Generic.List<CampaignModeBattleBasic> stageList = new System.Collections.Generic.List<CampaignModeBattleBasic>();
 		for (int i = 0; i < this._campaignModeBattleBasicList._itemList.Count; i++)
 		{
 			if (this._campaignModeBattleBasicList._itemList[i]._index >= _start && this._campaignModeBattleBasicList._itemList[i]._index <= _last)
 			{
 				this._campaignModeBattleBasicList._itemList[i]._seasonType = this._seasonType;
 				this._campaignModeBattleBasicList._itemList[i]._chapterIndex = _chapterIndex;
-				list.Add(this._campaignModeBattleBasicList._itemList[i]);
+				stageList.Add(this._campaignModeBattleBasicList._itemList[i]);
 			}
 		}
-		if (list.Count > 0)
+		if (stageList.Count > 0)
 		{
-			return list;
+			return stageList;
 		}
 		return null;
 	}
@@ -130,19 +130,19 @@ public class CampaignModeSeasonData
 	public int GetStartIndexByChapter(int _chapterIndex)
 	{
 		this.LoadXML();
-		int num = 0;
-		int num2 = 0;
+		int stageCount = 0;
+		int startIndex = 0;
 		for (int i = 0; i < _chapterIndex; i++)
 		{
 			CampaignModeChapterBasic chapterBasicbyIndex = this.GetChapterBasicbyIndex(i + 1);
 			if (chapterBasicbyIndex != null)
 			{
-				num2 = 0;
-				num2 += num;
-				num += chapterBasicbyIndex._stageCount;
+				startIndex = 0;
+				startIndex += stageCount;
+				stageCount += chapterBasicbyIndex._stageCount;
 			}
 		}
-		return num2;
+		return startIndex;
 	}
 
 	/// <summary>
@@ -151,16 +151,16 @@ public class CampaignModeSeasonData
 	public int GetLastIndexByChapter(int _chapterIndex)
 	{
 		this.LoadXML();
-		int num = 0;
+		int lastIndex = 0;
 		for (int i = 0; i < _chapterIndex; i++)
 		{
 			CampaignModeChapterBasic chapterBasicbyIndex = this.GetChapterBasicbyIndex(i + 1);
 			if (chapterBasicbyIndex != null)
 			{
-				num += chapterBasicbyIndex._stageCount;
+				lastIndex += chapterBasicbyIndex._stageCount;
 			}
 		}
-		return num;
+		return lastIndex;
 	}
 
 	public int GetBattleListCount()
@@ -276,22 +276,22 @@ public class CampaignModeSeasonData
 	public CampaignModeBattleBasic SelectBattleAbleStage(CampaignModeChapterBasic _chapterBasic, StageLevelValue _selectLevel)
 	{
 		System.Collections.Generic.List<CampaignModeBattleBasic> campaignModeBattleList = _chapterBasic._campaignModeBattleList;
-		int num = 0;
-		int b = this.GetStartIndexByChapter(_chapterBasic._index) + 1;
+		int listIndex = 0;
+		int firstStageNumber = this.GetStartIndexByChapter(_chapterBasic._index) + 1;
 		int stageNumber = UserCampaignManager.GetStageNumber(_chapterBasic._seasonType, (int)_selectLevel);
-		if (b + (campaignModeBattleList.Count - 1) < stageNumber)
+		if (firstStageNumber + (campaignModeBattleList.Count - 1) < stageNumber)
 		{
-			num = campaignModeBattleList.Count - 1;
+			listIndex = campaignModeBattleList.Count - 1;
 		}
 		else
 		{
-			// Progress before this chapter makes num negative; Math.Max below then picks the first
+			// Progress before this chapter makes listIndex negative; Math.Max below then picks the first
 			// stage.
-			num = stageNumber - b;
+			listIndex = stageNumber - firstStageNumber;
 		}
-		if (campaignModeBattleList.Count != 0 && num < campaignModeBattleList.Count)
+		if (campaignModeBattleList.Count != 0 && listIndex < campaignModeBattleList.Count)
 		{
-			return campaignModeBattleList[System.Math.Max(0, num)];
+			return campaignModeBattleList[System.Math.Max(0, listIndex)];
 		}
 		return null;
 	}
