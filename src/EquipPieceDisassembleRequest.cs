@@ -21,8 +21,8 @@ public class EquipPieceDisassembleRequest : WebRequestBasic
 
 	public override int OnRequestParse(JSONObject _json)
 	{
-		int num = int.Parse(GetJsonToString(_json, "result"));
-		switch (num)
+		int result = int.Parse(GetJsonToString(_json, "result"));
+		switch (result)
 		{
 		case 0:
 		{
@@ -35,42 +35,42 @@ public class EquipPieceDisassembleRequest : WebRequestBasic
 			}
 			// Only whole multiples of _magicValue1 are consumed. For example, 23 pieces with a
 			// value of 5 removes 20. A _magicValue1 of 0 would throw a divide-by-zero error.
-			int num2 = _itemInvenBasic.GetCount() / (int)resourcesBasicByCode._magicValue1 * (int)resourcesBasicByCode._magicValue1;
-			UserDataManager.RemoveUserCurrencyByClient(6, _itemInvenBasic.GetCode(), num2);
-			int num3 = 0;
+			int consumedCount = _itemInvenBasic.GetCount() / (int)resourcesBasicByCode._magicValue1 * (int)resourcesBasicByCode._magicValue1;
+			UserDataManager.RemoveUserCurrencyByClient((int)ElementType.ET_RESOURCES, _itemInvenBasic.GetCode(), consumedCount);
+			int rewardCount = 0;
 			// Every child object that has an index field is one granted item.
 			for (int i = 0; i < _json.Count; i++)
 			{
-				JSONObject jSONObject = _json[i];
-				if (jSONObject.GetField("index") == null)
+				JSONObject jsonReward = _json[i];
+				if (jsonReward.GetField("index") == null)
 				{
 					continue;
 				}
 				RandomGoodsBasic randomGoodsBasic = new RandomGoodsBasic();
-				uint user_index = Convert.ToUInt32(GetJsonToString(jSONObject, "index"));
-				num3 = Convert.ToInt32(GetJsonToString(jSONObject, "count"));
-				randomGoodsBasic._type = Convert.ToInt32(GetJsonToString(jSONObject, "type"));
-				randomGoodsBasic._code = Convert.ToInt32(GetJsonToString(jSONObject, "code"));
-				randomGoodsBasic._count = num3;
+				uint user_index = Convert.ToUInt32(GetJsonToString(jsonReward, "index"));
+				rewardCount = Convert.ToInt32(GetJsonToString(jsonReward, "count"));
+				randomGoodsBasic._type = Convert.ToInt32(GetJsonToString(jsonReward, "type"));
+				randomGoodsBasic._code = Convert.ToInt32(GetJsonToString(jsonReward, "code"));
+				randomGoodsBasic._count = rewardCount;
 				UserDataManager.AddUserItemByClient(user_index, randomGoodsBasic._type, randomGoodsBasic._code, randomGoodsBasic._count);
 			}
 			if ((bool)FindObjectManager.instance)
 			{
-				string text = LocalTextData.GetLocalText(1752);
+				string message = LocalTextData.GetLocalText(1752);
 				// The message shows the count of the last reward parsed. If no reward entry
 				// exists, it shows 0.
-				text = text.Replace("#", string.Format("{0:n0}", num3));
-				FindObjectManager.instance.SetMessageBox(new MessageBoxData(text, null, MsgBoxType.MSG_SHADOW_OK));
+				message = message.Replace("#", string.Format("{0:n0}", rewardCount));
+				FindObjectManager.instance.SetMessageBox(new MessageBoxData(message, null, MsgBoxType.MSG_SHADOW_OK));
 			}
 			break;
 		}
-		case 1:
+		case (int)EquipmentDisassembleResult.NOT_ENOUGH_PIECE:
 			if (FindObjectManager.instance != null)
 			{
 				FindObjectManager.instance.SetMessageBox(new MessageBoxData(LocalTextData.GetLocalText(2411), null, MsgBoxType.MSG_SHADOW_OK));
 			}
-			return num;
+			return result;
 		}
-		return RequestComplete(num);
+		return RequestComplete(result);
 	}
 }
