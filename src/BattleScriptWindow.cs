@@ -200,9 +200,9 @@ public class BattleScriptWindow : MonoBehaviour
 			{
 				break;
 			}
-			float num = _currentSec / _delaySec;
-			this._labelScript.alpha = num;
-			this._transformLabel.localPosition = this._startPos - (this._startPos - this._targetPos) * num;
+			float _progress = _currentSec / _delaySec;
+			this._labelScript.alpha = _progress;
+			this._transformLabel.localPosition = this._startPos - (this._startPos - this._targetPos) * _progress;
 			yield return null;
 		}
 		this._labelScript.alpha = 1f;
@@ -290,10 +290,10 @@ public class BattleScriptWindow : MonoBehaviour
 			}
 			// This is an ease-in curve: 1 - cos(t/0.25 * pi/2). At halfway the value is about
 			// 0.29, and it reaches 1 at the end.
-			float num = 1f - Mathf.Cos(_currentTime / _moveSec * 1.5707964f);
-			_leftCharTransform.localPosition = this._startLeftChar - (this._startLeftChar - this._endLeftChar) * num;
-			_rightCharTransform.localPosition = this._startRightChar - (this._startRightChar - this._endRightChar) * num;
-			_popUpTransform.localPosition = this._startBottomPopup - (this._startBottomPopup - this._endBottomPopup) * num;
+			float _easedProgress = 1f - Mathf.Cos(_currentTime / _moveSec * 1.5707964f);
+			_leftCharTransform.localPosition = this._startLeftChar - (this._startLeftChar - this._endLeftChar) * _easedProgress;
+			_rightCharTransform.localPosition = this._startRightChar - (this._startRightChar - this._endRightChar) * _easedProgress;
+			_popUpTransform.localPosition = this._startBottomPopup - (this._startBottomPopup - this._endBottomPopup) * _easedProgress;
 			yield return null;
 		}
 		_leftCharTransform.localPosition = this._endLeftChar;
@@ -315,10 +315,10 @@ public class BattleScriptWindow : MonoBehaviour
 			{
 				break;
 			}
-			float num = 1f - Mathf.Cos(_currentTime / _moveSec * 1.5707964f);
-			_leftCharTransform.localPosition = this._endLeftChar - (this._endLeftChar - this._startLeftChar) * num;
-			_rightCharTransform.localPosition = this._endRightChar - (this._endRightChar - this._startRightChar) * num;
-			_popUpTransform.localPosition = this._endBottomPopup - (this._endBottomPopup - this._startBottomPopup) * num;
+			float _easedProgress = 1f - Mathf.Cos(_currentTime / _moveSec * 1.5707964f);
+			_leftCharTransform.localPosition = this._endLeftChar - (this._endLeftChar - this._startLeftChar) * _easedProgress;
+			_rightCharTransform.localPosition = this._endRightChar - (this._endRightChar - this._startRightChar) * _easedProgress;
+			_popUpTransform.localPosition = this._endBottomPopup - (this._endBottomPopup - this._startBottomPopup) * _easedProgress;
 			yield return null;
 		}
 		_leftCharTransform.localPosition = this._startLeftChar;

@@ -31,12 +31,12 @@ public class ButtonEnableByType : MonoBehaviour
 		}
 		// The icon lookup checks the array bounds, but the colour arrays do not, so a value past
 		// their length throws an exception.
-		int num = (int)_type;
+		int stateIndex = (int)_type;
 		int i = 0;
-		int num2 = this._objectIcons.Length;
+		int iconCount = this._objectIcons.Length;
 		// All icons are hidden first, so at most one, the one for the current state, stays
 		// visible.
-		while (i < num2)
+		while (i < iconCount)
 		{
 			if (this._objectIcons[i] != null)
 			{
@@ -44,22 +44,22 @@ public class ButtonEnableByType : MonoBehaviour
 			}
 			i++;
 		}
-		if (num < this._objectIcons.Length && this._objectIcons[num] != null)
+		if (stateIndex < this._objectIcons.Length && this._objectIcons[stateIndex] != null)
 		{
-			this._objectIcons[num].SetActive(true);
+			this._objectIcons[stateIndex].SetActive(true);
 		}
 		if (this._background != null)
 		{
-			this._background.color = this._buttonBackColors[num];
+			this._background.color = this._buttonBackColors[stateIndex];
 		}
 		if (this._background2 != null)
 		{
-			this._background2.color = this._buttonBackColors[num];
+			this._background2.color = this._buttonBackColors[stateIndex];
 		}
 		if (this._labelButton != null)
 		{
-			this._labelButton.gradientTop = this._buttonLabelTopColors[num];
-			this._labelButton.gradientBottom = this._buttonLabelBotColors[num];
+			this._labelButton.gradientTop = this._buttonLabelTopColors[stateIndex];
+			this._labelButton.gradientBottom = this._buttonLabelBotColors[stateIndex];
 		}
 	}
 }
