@@ -22,11 +22,11 @@ public static class EquipInvenManager
 		for (int i = 0; i < _equipInven.Count; i++)
 		{
 			EquipInvenBasic equipInvenBasic = _equipInven[i];
-			string @string = PlayerPrefs.GetString("_equipInven" + UserDataManager.UserData.GetUserIndex() + "_" + equipInvenBasic.GetIndex());
-			if (!string.IsNullOrEmpty(@string))
+			string savedState = PlayerPrefs.GetString("_equipInven" + UserDataManager.UserData.GetUserIndex() + "_" + equipInvenBasic.GetIndex());
+			if (!string.IsNullOrEmpty(savedState))
 			{
 				// Convert.ToByte throws on a stored value that is not a number from 0 to 255.
-				equipInvenBasic.SetState(Convert.ToByte(@string));
+				equipInvenBasic.SetState(Convert.ToByte(savedState));
 			}
 		}
 		// The new-item count is rebuilt after states load, so it matches the restored markers.
@@ -230,7 +230,7 @@ public static class EquipInvenManager
 
 	public static int GetEquipInvenStateCount(byte _state)
 	{
-		int num = 0;
+		int stateCount = 0;
 		int i = 0;
 		int count = EquipInvenManager._equipInven.Count;
 		while (i < count)
@@ -238,11 +238,11 @@ public static class EquipInvenManager
 			EquipInvenBasic equipInvenBasic = EquipInvenManager._equipInven[i];
 			if (equipInvenBasic.GetState() == _state)
 			{
-				num++;
+				stateCount++;
 			}
 			i++;
 		}
-		return num;
+		return stateCount;
 	}
 
 	/// <summary>
@@ -324,11 +324,11 @@ public static class EquipInvenManager
 	{
 		for (int i = 0; i < _indexList.Count; i++)
 		{
-			int num = 0;
+			int j = 0;
 			int count = EquipInvenManager._equipInven.Count;
-			while (num < count)
+			while (j < count)
 			{
-				EquipInvenBasic equipInvenBasic = EquipInvenManager._equipInven[num];
+				EquipInvenBasic equipInvenBasic = EquipInvenManager._equipInven[j];
 				if (equipInvenBasic.GetIndex() == _indexList[i])
 				{
 					// The count is read again for each requested index, so removals made earlier
@@ -336,7 +336,7 @@ public static class EquipInvenManager
 					EquipInvenManager._equipInven.Remove(equipInvenBasic);
 					break;
 				}
-				num++;
+				j++;
 			}
 		}
 	}
