@@ -11,17 +11,17 @@ public class BattleRepeatSimpleGrid : MonoBehaviour
 	{
 		this._uiWrapContent = base.gameObject.GetComponent<UIWrapContent>();
 		this._uiWrapContent.onInitializeItem = new UIWrapContent.OnInitializeItem(this.OnInitializeItem);
-		Transform transform = base.gameObject.transform;
+		Transform parentTransform = base.gameObject.transform;
 		// Creates a fixed pool of 9 items. UIWrapContent reuses these items for any number of
 		// rewards.
 		for (int i = 0; i < this._maxGridItem; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/BattleRepeatGUI/BattleRepeatSimpleGridItem", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity);
-			Transform transform2 = gameObject.transform;
-			transform2.parent = transform;
-			transform2.localScale = Vector3.one;
-			transform2.localPosition = Vector3.zero;
-			gameObject.SetActive(false);
+			GameObject gridItem = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/BattleRepeatGUI/BattleRepeatSimpleGridItem", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity);
+			Transform itemTransform = gridItem.transform;
+			itemTransform.parent = parentTransform;
+			itemTransform.localScale = Vector3.one;
+			itemTransform.localPosition = Vector3.zero;
+			gridItem.SetActive(false);
 		}
 	}
 
@@ -65,11 +65,11 @@ public class BattleRepeatSimpleGrid : MonoBehaviour
 		{
 			return;
 		}
-		int num = Mathf.Abs(_realIndex);
-		if (num < this._itemList.Count)
+		int listIndex = Mathf.Abs(_realIndex);
+		if (listIndex < this._itemList.Count)
 		{
 			_objectGrid.SetActive(true);
-			_objectGrid.SendMessage("SetRepeatRewardItem", this._itemList[num]);
+			_objectGrid.SendMessage("SetRepeatRewardItem", this._itemList[listIndex]);
 		}
 		else
 		{

@@ -24,9 +24,9 @@ public class BattleRepeatWindow : MonoBehaviour
 	private void SetBattleRepeatWindow(BattleRepeatState _state)
 	{
 		this._objectRepeatSettingWindow.SetActive(false);
-		bool flag = _state == BattleRepeatState.BRS_ING;
-		this._objectRepeatButton.SetActive(flag);
-		this._objectRepeatResultButton.SetActive(!flag);
+		bool isRepeating = _state == BattleRepeatState.BRS_ING;
+		this._objectRepeatButton.SetActive(isRepeating);
+		this._objectRepeatResultButton.SetActive(!isRepeating);
 		// A cancel reservation still shows the running layout, so the window does not switch to
 		// the finish layout until repetition actually stops.
 		if (_state == BattleRepeatState.NONE || _state == BattleRepeatState.BRS_ING || _state == BattleRepeatState.BRS_CANCLE_RESERVATION)
@@ -38,12 +38,12 @@ public class BattleRepeatWindow : MonoBehaviour
 		else
 		{
 			this._transfomTitle.localPosition = this._posFinish;
-			string text = string.Empty;
-			text = LocalTextData.GetLocalText(2281);
+			string titleText = string.Empty;
+			titleText = LocalTextData.GetLocalText(2281);
 			// The count is read before Initialize is called below, so the title shows the finished
 			// run's count rather than the reset value.
-			text = text.Replace("@", BattleRepeatManager.GetRepeatCount().ToString());
-			this._labelTitle.text = text;
+			titleText = titleText.Replace("@", BattleRepeatManager.GetRepeatCount().ToString());
+			this._labelTitle.text = titleText;
 			switch (_state)
 			{
 			case BattleRepeatState.BRS_STOP_CANCLE:
@@ -89,9 +89,9 @@ public class BattleRepeatWindow : MonoBehaviour
 				break;
 			case BattleRepeatState.BRS_STOP_REPEAT_DONE:
 			{
-				string text2 = LocalTextData.GetLocalText(2282);
-				text2 = text2.Replace("@", BattleRepeatManager.GetRepeatCount().ToString());
-				this._labelFinishMent.text = text2;
+				string finishText = LocalTextData.GetLocalText(2282);
+				finishText = finishText.Replace("@", BattleRepeatManager.GetRepeatCount().ToString());
+				this._labelFinishMent.text = finishText;
 				break;
 			}
 			case BattleRepeatState.BRS_STOP_FAIL_DUEL_MATCH:
