@@ -13,7 +13,7 @@ using UnityEngine;
         {
             // A null class type or an unknown name returns null, so callers must check the result.
             string key = _b._classType;
-            int num;
+            int classIndex;
             if (key != null)
             {
                 if (_classTypeMap == null)
@@ -55,9 +55,9 @@ using UnityEngine;
                     dictionary.Add("NormalAttackAdd", 29);
                     _classTypeMap = dictionary;
                 }
-                if (_classTypeMap.TryGetValue(key, out num))
+                if (_classTypeMap.TryGetValue(key, out classIndex))
                 {
-                    switch (num)
+                    switch (classIndex)
                     {
                         case 0:
                             return new BuffParent(_b, _o, _c, _dv, _dg, _cri);

@@ -97,11 +97,11 @@ public class BuffParent
 			// 버프 생성수 처리
 			if( _basic._type == (int)BuffType.BT_BUFF )
 			{
-				BattleSummaryManager.SetBuff( _creator, (uint)( 1U ) );
+				BattleSummaryManager.SetBuff( _creator, 1U );
 			}
 			else
 			{
-				BattleSummaryManager.SetDeBuff( _creator, (uint)( 1U ) );
+				BattleSummaryManager.SetDeBuff( _creator, 1U );
 			}
 		}
 
@@ -116,10 +116,10 @@ public class BuffParent
 		{	// 같을 경우
 			++_currentTurn;
 			
-			GameObject obj = _owner.GetCharObject();
-			if( obj != null )
+			GameObject charObject = _owner.GetCharObject();
+			if( charObject != null )
 			{
-				obj.SendMessage( "Set" );
+				charObject.SendMessage( "Set" );
 			}
 		}
 
@@ -139,19 +139,19 @@ public class BuffParent
 		SetInducingChaos( false );
 		SetDamageReduceIgnore( false );
 
-		GameObject obj = _owner.GetCharObject();
-		if( obj != null )
+		GameObject charObject = _owner.GetCharObject();
+		if( charObject != null )
 		{
 			// UI messages are skipped while the team's UI is blocked, but the costume is still
 			// restored.
 			if( BattlePlayManager.IsWorldBossUIBan( _owner.GetTeam() ) == false )
 			{
-				obj.SendMessage( "EndBuff", this );
+				charObject.SendMessage( "EndBuff", this );
 				if( _effectClear == true )
 				{	// 이팩트 제거
-					obj.SendMessage( "DestroyBuffEffect", _basic._buffEffect );
+					charObject.SendMessage( "DestroyBuffEffect", _basic._buffEffect );
 				}
-				obj.SendMessage( "CheckIdleBonePause", _boneAnimPause );
+				charObject.SendMessage( "CheckIdleBonePause", _boneAnimPause );
 			}
 			EndCostume();
 		}
@@ -180,8 +180,8 @@ public class BuffParent
 	// 죽었을 경우
 	public virtual void Died()
 	{
-		GameObject obj = _owner.GetCharObject();
-		if( obj != null )
+		GameObject charObject = _owner.GetCharObject();
+		if( charObject != null )
 		{
 			EndCostume( true );
 		}
