@@ -62,7 +62,7 @@ public class CharCombinationRequest : WebRequestBasic
 					// index and code from the reply.
 					CharInvenBasic invenBasic = new CharInvenBasic(baseInvenIndex, code, (short)1, 0, 0, 0, 0, (byte)CharInvenState.CIS_NEW, 0, 0, 0, 0, 0);
 					CharInvenManager.InsertInven(invenBasic, true);
-					_thisObj.SendMessage("CombinationResultInvenIndex", (object)baseInvenIndex);
+					_thisObj.SendMessage("CombinationResultInvenIndex", baseInvenIndex);
 
                     CombinationBasic basic = CharCombinationData.GetCombinationBasicByIndex(_combinationIndex);
                     // The gold cost comes from the local combination table, not from the reply, so
