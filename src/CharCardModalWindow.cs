@@ -106,7 +106,7 @@ public class CharCardModalWindow : MonoBehaviour
 		if(_charAbilltyData != null)
 		{
 			SkillBasic beforeSkill = null;
-			if(_charAbilltyData._charViewerType == 3){
+			if(_charAbilltyData._charViewerType == (int)CharViewerType.CVT_INVEN_SELECT){
 				uint invenIndex = _charAbilltyData._battleCharData.GetBattleInvenIndex();
 				if(invenIndex != 0){
 					CharInvenBasic charInven = CharInvenManager.GetCharInvenByIndex(invenIndex);
@@ -131,7 +131,7 @@ public class CharCardModalWindow : MonoBehaviour
 	{
 		if(_charAbilltyData != null)
 		{
-			if(_charAbilltyData._charViewerType == 3){
+			if(_charAbilltyData._charViewerType == (int)CharViewerType.CVT_INVEN_SELECT){
 				uint invenIndex = _charAbilltyData._battleCharData.GetBattleInvenIndex();
 				if(invenIndex != 0){
 					CharInvenBasic charInven = CharInvenManager.GetCharInvenByIndex(invenIndex);
@@ -244,7 +244,7 @@ public class CharCardModalWindow : MonoBehaviour
 	{
 		// The object casts compare references, so a different instance of an equal character still
 		// counts as a change.
-		if(_charAbilltyData._charViewerType == 3 || (object)_charAbilltyData._battleCharData.GetChar() != (object)_charData._battleCharData.GetChar())
+		if(_charAbilltyData._charViewerType == (int)CharViewerType.CVT_INVEN_SELECT || (object)_charAbilltyData._battleCharData.GetChar() != (object)_charData._battleCharData.GetChar())
 		{
 			_charAbilltyData = _charData;
 			EnableButton();
