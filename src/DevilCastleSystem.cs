@@ -112,10 +112,10 @@ public class DevilCastleTopUserBasic
         this._deckInfo = _deckInfo;
         
         // Deck entries are separated by '*'; _deckInfo keeps the raw string for saving.
-        string[] array = _deckInfo.Split('*');
+        string[] deckEntries = _deckInfo.Split('*');
         
         _battleDeck = null;
-        _battleDeck = GameUtil.ConvertSimpleListByString(array);
+        _battleDeck = GameUtil.ConvertSimpleListByString(deckEntries);
     }
 
     public List<SimpleBattleData> GetDeckList()
@@ -200,12 +200,12 @@ public class DevilCastleModeButtonLink : MonoBehaviour
             int chapter = battleBasic._chapterIndex;
             int stageNum = CampaignModeData.Data(0).GetChapterStageNumberByNumber(stage);
             
-            StringBuilder str = new StringBuilder();
-            str.Append(LocalTextData.GetLocalText(1467));
+            StringBuilder cautionText = new StringBuilder();
+            cautionText.Append(LocalTextData.GetLocalText(1467));
             // "$" takes the season name and "@" the chapter and stage, e.g. "3-5".
-            str = str.Replace("$", CampaignModeData.Data(0).GetSeasonLocalText());
-            str = str.Replace("@", string.Format("{0}-{1}", chapter , stageNum));
-            _objectCautionText.SendMessage("SetText", str.ToString());
+            cautionText = cautionText.Replace("$", CampaignModeData.Data(0).GetSeasonLocalText());
+            cautionText = cautionText.Replace("@", string.Format("{0}-{1}", chapter , stageNum));
+            _objectCautionText.SendMessage("SetText", cautionText.ToString());
         }
     }
     
