@@ -26,10 +26,10 @@ public class CreateNickName : MonoBehaviour {
 		_objectNPC = ResourceManager.LoadBundleToGameObject(BundleType.Prefab, _npcName);
 		if (_objectNPC != null)
 		{
-			Transform tr2 = _objectNPC.transform;
-			tr2.parent = _panel.transform;
-			tr2.localScale = Vector3.one;
-			tr2.localPosition = Vector3.zero;
+			Transform npcTransform = _objectNPC.transform;
+			npcTransform.parent = _panel.transform;
+			npcTransform.localScale = Vector3.one;
+			npcTransform.localPosition = Vector3.zero;
 			_objectNPC.SetActive(true);
 		}
 
