@@ -16,7 +16,7 @@ public class PrologTests
 	public void NewPlayerPlaysPrologueToLobbyAndServerIsTold()
 	{
 		string _persistent = Path.Combine(Path.GetTempPath(), "game-job-" + Guid.NewGuid().ToString("N"));
-		using (Program.Session s = Program.Start(_persistent, 0f, "newPlayer"))
+		using (Program.Session _session = Program.Start(_persistent, 0f, "newPlayer"))
 		{
 			// The start's own taps up to the nickname screen; there OK with the name left empty.
 			CreateNickName _nickName = null;
@@ -26,14 +26,14 @@ public class PrologTests
 			LobbyStart.RunUntil(() => _nickName._objectMsgBox.activeInHierarchy && _ment.text.Length > 0);
 			Assert.DoesNotContain("LocalText None", _ment.text);
 			Assert.Contains("nickname", _ment.text);
-			Assert.Empty(s.Requests("joinUser"));
+			Assert.Empty(_session.Requests("joinUser"));
 
 			// The player types his name and taps OK (the start's taps then confirm it); the lobby shows the name he typed.
 			_nickName._inputScript.value = "Ayla";
 			_nickName.OnOK();
 			LobbyStart.RunUntil(() => Player.Step(), 120f);
 			EngineHost.RunUntil(() => EngineHost.isQuitRequested, 3f);
-			Assert.Contains("\"user_id\":\"Ayla\"", Assert.Single(s.Requests("joinUser")));
+			Assert.Contains("\"user_id\":\"Ayla\"", Assert.Single(_session.Requests("joinUser")));
 			Assert.Equal("Ayla", UserDataManager.UserData.GetID());
 			Assert.Equal((int)NewbieState.NS_CLEAR, UserDataManager.UserData.GetNewbieState());
 			MyInfoUserData _myInfo = LobbyStart.Find<MyInfoUserData>();
@@ -51,11 +51,11 @@ public class PrologTests
 	[Fact]
 	public void PrologueStartsAtTheStepItsStateNames()
 	{
-		using (Program.Session s = LobbyStart.Start())
+		using (Program.Session _session = LobbyStart.Start())
 		{
-			Assert.Equal(0, StartStep(6)._step);
-			Assert.Equal((int)NewbieState.NS_PROLOG, StartStep(7)._type);
-			Assert.Equal((int)NewbieState.NS_NICKNAME, StartStep(0)._type);
+			Assert.Equal(0, StartStep((int)NewbieState.NS_MAIN_PROLOUGE)._step);
+			Assert.Equal((int)StepType.ST_DUNGEON_PROLOUGE, StartStep((int)NewbieState.NS_DUNGEON_PROLOUGE)._type);
+			Assert.Equal((int)StepType.ST_LV_UP, StartStep(0)._type);
 		}
 	}
 
@@ -84,7 +84,7 @@ public class PrologTests
 	[Fact]
 	public void ATutorialLessonIsReplayedFromTheTutorialWindow()
 	{
-		using (Program.Session s = LobbyStart.Start())
+		using (Program.Session _session = LobbyStart.Start())
 		{
 			LobbyStart.Find<TutorialPopButton>().OnClickTutorialButton();
 			TutorialManagerModal _window = FindObjectManager.instance.GetObject("TutorialWindow - Modal").GetComponent<TutorialManagerModal>();
