@@ -109,14 +109,14 @@ public class BattleTests : IDisposable
 	/// 0 is the round tick of every character), and the buff leaves the owner when it runs out.
 	/// </summary>
 	[Theory]
-	[InlineData(1, 3, true, 3)]
-	[InlineData(2, 5, true, 2)]
-	[InlineData(2, 5, false, 5)]
+	[InlineData(BuffType.BT_BUFF, 3, true, 3)]
+	[InlineData(BuffType.BT_DEBFF, 5, true, 2)]
+	[InlineData(BuffType.BT_DEBFF, 5, false, 5)]
 	public void ABuffRunsOutAfterItsTurnsOnItsOwnTurnType(int _type, int _turn, bool _dodge, int _turnsLeft)
 	{
 		BattleCharData _owner = LiveChar(101, TeamType.TEAM_BLUE);
 		BattleCharData _creator = LiveChar(101, TeamType.TEAM_RED);
-		BuffBasic _basic = new BuffBasic { _code = 9001, _classType = "BuffParent", _type = _type, _turn = _turn, _turnType = 1, _targetType = 2 };
+		BuffBasic _basic = new BuffBasic { _code = 9001, _classType = "BuffParent", _type = _type, _turn = _turn, _turnType = (int)BuffTurnType.BTT_ATTACK1, _targetType = 2 };
 
 		BuffParent _buff = BuffManager.CreateBuff(_basic, _owner, _creator, 0f, _dodge, false);
 		_buff.Start();
@@ -126,7 +126,7 @@ public class BattleTests : IDisposable
 		{
 			Assert.Contains(_buff, _owner.GetBuffList());
 			_owner.UpdateBuff(0);
-			_owner.UpdateBuff(1);
+			_owner.UpdateBuff((int)BuffTurnType.BTT_ATTACK1);
 		}
 		Assert.Empty(_owner.GetBuffList());
 	}
@@ -143,12 +143,12 @@ public class BattleTests : IDisposable
 	{
 		BattleCharData _owner = LiveChar(101, TeamType.TEAM_BLUE);
 		float _base = _owner.GetDodgeReduceDamageRate();
-		BuffBasic _basic = new BuffBasic { _code = 9002, _classType = "DodgeReduceDamage", _type = 1, _turn = _turn, _turnType = 1, _magicValue1 = 0.3f };
+		BuffBasic _basic = new BuffBasic { _code = 9002, _classType = "DodgeReduceDamage", _type = BuffType.BT_BUFF, _turn = _turn, _turnType = (int)BuffTurnType.BTT_ATTACK1, _magicValue1 = 0.3f };
 
 		BuffManager.CreateBuff(_basic, _owner, _owner, 0f, false, false).Start();
 
 		Assert.Equal(_base + _added, _owner.GetDodgeReduceDamageRate(), 3);
-		_owner.UpdateBuff(1);
+		_owner.UpdateBuff((int)BuffTurnType.BTT_ATTACK1);
 		Assert.Equal(_base, _owner.GetDodgeReduceDamageRate(), 3);
 		Assert.Empty(_owner.GetBuffList());
 	}
@@ -194,8 +194,8 @@ public class BattleTests : IDisposable
 	{
 		BattleCharData _owner = LiveChar(101, TeamType.TEAM_BLUE);
 		foreach (BuffSubType _subType in new[] { BuffSubType.BST_STAT_DAMAGE_VALUE_MULTIPLY, BuffSubType.BST_STAT_CIRTICAL_RATE_PLUS })
-			BuffManager.CreateBuff(new BuffBasic { _code = 9003, _classType = "StatBuff", _type = 1, _subType = (int)_subType, _turn = 2, _turnType = 1, _magicValue1 = 0.1f }, _owner, _owner, 0f, false, false).Start();
-		BuffBasic _next = new BuffBasic { _code = 9004, _classType = "BuffParent", _type = 1, _turn = 2, _turnType = 1, _targetType = 1 };
+			BuffManager.CreateBuff(new BuffBasic { _code = 9003, _classType = "StatBuff", _type = BuffType.BT_BUFF, _subType = (int)_subType, _turn = 2, _turnType = (int)BuffTurnType.BTT_ATTACK1, _magicValue1 = 0.1f }, _owner, _owner, 0f, false, false).Start();
+		BuffBasic _next = new BuffBasic { _code = 9004, _classType = "BuffParent", _type = BuffType.BT_BUFF, _turn = 2, _turnType = (int)BuffTurnType.BTT_ATTACK1, _targetType = 1 };
 
 		BattlePlayLibrary.CreateBuffProcess(_owner, _owner, _next, null, 0f, false, false);
 
@@ -212,12 +212,12 @@ public class BattleTests : IDisposable
 	{
 		BattleCharData _owner = LiveChar(101, TeamType.TEAM_RED);
 		BattleCharData _creator = LiveChar(101, TeamType.TEAM_BLUE);
-		BuffBasic _buff = new BuffBasic { _code = 9005, _classType = "BuffParent", _type = 1, _groupCode = 5, _turn = 3, _turnType = 1, _targetType = 2 };
-		BuffBasic _debuff = new BuffBasic { _code = 9006, _classType = "BuffParent", _type = 2, _groupCode = 6, _turn = 3, _turnType = 1, _targetType = 2 };
+		BuffBasic _buff = new BuffBasic { _code = 9005, _classType = "BuffParent", _type = BuffType.BT_BUFF, _groupCode = 5, _turn = 3, _turnType = (int)BuffTurnType.BTT_ATTACK1, _targetType = 2 };
+		BuffBasic _debuff = new BuffBasic { _code = 9006, _classType = "BuffParent", _type = BuffType.BT_DEBFF, _groupCode = 6, _turn = 3, _turnType = (int)BuffTurnType.BTT_ATTACK1, _targetType = 2 };
 		BuffManager.CreateBuff(_buff, _owner, _owner, 0f, false, false).Start();
 		BuffManager.CreateBuff(_debuff, _owner, _owner, 0f, false, false).Start();
 
-		BuffManager.CreateBuff(new BuffBasic { _code = 9007, _classType = "BuffCopy", _type = 2, _subType = (int)BuffSubType.BST_COPY_ONLY_BUFF, _turn = 0, _targetType = 2 }, _owner, _creator, 0f, false, false).Start();
+		BuffManager.CreateBuff(new BuffBasic { _code = 9007, _classType = "BuffCopy", _type = BuffType.BT_DEBFF, _subType = (int)BuffSubType.BST_COPY_ONLY_BUFF, _turn = 0, _targetType = 2 }, _owner, _creator, 0f, false, false).Start();
 
 		Assert.DoesNotContain(_owner.GetBuffList(), _parent => _parent.GetBuffBasic() == _buff);
 		Assert.Contains(_owner.GetBuffList(), _parent => _parent.GetBuffBasic() == _debuff);
