@@ -24,7 +24,7 @@ public class CommunityTests
 	{
 		FieldInfo _basic = typeof(ArchiveGridItem).GetField("_itemInvenBasic", BindingFlags.Instance | BindingFlags.NonPublic);
 		ArchiveGridItem _row = null;
-		LobbyStart.RunUntil(() => (_row = Object.FindObjectsOfType<ArchiveGridItem>().FirstOrDefault(_item => _item.gameObject.activeInHierarchy && _basic.GetValue(_item) is ItemInvenBasic _itemBasic && (uint)_itemBasic.GetIndex() == _invenIndex)) != null);
+		LobbyStart.RunUntil(() => (_row = Object.FindObjectsOfType<ArchiveGridItem>().FirstOrDefault(_item => _item.gameObject.activeInHierarchy && _basic.GetValue(_item) is ItemInvenBasic _itemBasic && _itemBasic.GetIndex() == _invenIndex)) != null);
 		if (_cellFirst)
 			_row.ColliderClick();
 		_row.ReceiveClick();
