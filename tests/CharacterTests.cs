@@ -1446,11 +1446,11 @@ public class CharacterTests
 			_review.GetComponent<ModalWindow>().OnClose();
 
 			// The card's next button shows the next character of the inventory, whom its leader button makes the leader.
-			int _array = CharInvenManager.GetCharItemSortArrayByIndex(1);
-			Assert.Equal(_array > 0, _card._objectInvenSelectPrev.GetComponent<BoxCollider>().enabled);
+			int _sortPosition = CharInvenManager.GetCharItemSortArrayByIndex(1);
+			Assert.Equal(_sortPosition > 0, _card._objectInvenSelectPrev.GetComponent<BoxCollider>().enabled);
 			_card._objectInvenSelectNext.SendMessage("OnClick");
 			Assert.True(_card._objectInvenSelectPrev.GetComponent<BoxCollider>().enabled);
-			uint _next = CharInvenManager.GetCharSortInvenBasicByArray(_array + 1).GetIndex();
+			uint _next = CharInvenManager.GetCharSortInvenBasicByArray(_sortPosition + 1).GetIndex();
 			_card.OnClickLeader();
 			LobbyStart.RunUntil(() => UserDataManager.UserData.GetLeaderChar() == _next);
 			Assert.Contains("\"inven_index\":\"" + _next + "\"", _session.Requests("updateLeaderChar").Single());
