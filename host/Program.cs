@@ -77,7 +77,7 @@ namespace Host
 			SceneManager.sceneLoaded += (_scene, _mode) => Console.WriteLine("[host] scene " + _scene.buildIndex + " " + _scene.name);
 			Scenes.Register();
 
-			SceneManager.LoadScene(0);
+			SceneManager.LoadScene((int)LevelType.LT_SPLASH);
 			EngineHost.RunFrame();
 			_session._lobbyReached = EngineHost.RunUntil(() => Player.Step() || EngineHost.isQuitRequested, _timeoutSeconds) && EngineHost.isQuitRequested == false;
 			// A few seconds more, so the lobby's own start (its data requests) runs.
