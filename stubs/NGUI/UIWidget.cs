@@ -87,9 +87,9 @@ public class UIWidget : MonoBehaviour
 			return;
 		}
 
-		int _p = (int)_pivot;
-		float _px = (_p % 3) * 0.5f;
-		float _py = 1f - (_p / 3) * 0.5f;
+		int _pivotIndex = (int)_pivot;
+		float _px = (_pivotIndex % 3) * 0.5f;
+		float _py = 1f - (_pivotIndex / 3) * 0.5f;
 		_box.center = new Vector3((0.5f - _px) * _width, (0.5f - _py) * _height, _box.center.z);
 		_box.size = new Vector3(_width, _height, _box.size.z);
 	}
