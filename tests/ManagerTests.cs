@@ -61,7 +61,7 @@ public class ManagerTests : IDisposable
 		EngineHost.RunFrame();
 
 		Assert.True(_isPatchLoaded);
-		Assert.Equal(1, UserDataManager.UserData.GetPlatformLoginType());
+		Assert.Equal((int)PlatformLoginType.PLT_GOOGLE, UserDataManager.UserData.GetPlatformLoginType());
 		Assert.False(string.IsNullOrEmpty(UserDataManager.UserData.GetAccessToken()));
 		Assert.False(string.IsNullOrEmpty(UserDataManager.UserData.GetPlatformGameId()));
 	}
