@@ -552,7 +552,7 @@ public class CommunityTests
 			Assert.True(_window.gameObject.activeSelf);
 			_window._uiInputCode.text = _window._labelResetMatchText.text;
 			_window.OnClickConfirm();
-			LobbyStart.RunUntil(() => UserDataManager.UserData.GetPlatformLoginType() == -1 && FindObjectManager.instance.GetObject("MessageBox").activeSelf);
+			LobbyStart.RunUntil(() => UserDataManager.UserData.GetPlatformLoginType() == (int)PlatformLoginType.PLT_GUEST && FindObjectManager.instance.GetObject("MessageBox").activeSelf);
 			Assert.Contains(_window._labelResetMatchText.text, _session.Requests("gameLeave")[0]);
 
 			FindObjectManager.instance.GetObject("MessageBox").GetComponent<MessageBox>().OnOk();
@@ -573,7 +573,7 @@ public class CommunityTests
 			LobbyStart.Find<PlatformLogOutButton>().OnClickLogOut();
 			LobbyStart.Find<GameLogOutWindow>().OnClickOk();
 			LobbyStart.RunUntil(() => _scenes.Contains((int)LevelType.LT_LOGIN));
-			Assert.Equal(-1, UserDataManager.UserData.GetPlatformLoginType());
+			Assert.Equal((int)PlatformLoginType.PLT_GUEST, UserDataManager.UserData.GetPlatformLoginType());
 			// The logout's own path throws nothing; the chat's packet read may read the table ReGameInit has reset, as above.
 			Assert.DoesNotContain(EngineHost.exceptions, _exception => !_exception.StackTrace.Contains("UDPModule.Parsing"));
 		}
