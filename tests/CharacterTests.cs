@@ -1631,7 +1631,7 @@ public class CharacterTests
 			LobbyStart.RunUntil(() => _session.Requests("soulItemInvenLock").Count == 1);
 			Assert.Contains("\"inven_index\":\"2\",\"inven_lock\":\"1\"", _session.Requests("soulItemInvenLock")[0]);
 			Assert.True(SoulItemInvenManager.GetSoulItemInvenByIndex(2).IsLock());
-			Assert.Equal(2, SoulItemInvenManager.GetSoulItemInvenByIndex(2).GetState());
+			Assert.Equal((int)SoulItemInvenState.SIIS_LOCK, SoulItemInvenManager.GetSoulItemInvenByIndex(2).GetState());
 			Assert.Equal("icon_lock", _menu._objectLockButton.GetComponent<UISprite>().spriteName);
 
 			// Soul item 1's level up: the locked one shows its lock and its tap is refused.
