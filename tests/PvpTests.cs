@@ -263,7 +263,7 @@ public class PvpTests
 			LobbyStart.RunUntil(() => _session.Requests("duelBattleClear").Count > 0, 120f);
 			TeamType _owner = BattlePlayManager.GetOwnerTeam();
 			// The side left standing keeps a living attacker (a support, type 4, aside).
-			TeamType _winner = BattlePlayManager.GetOwnerBattleCharList().Any(_c => _c.GetChar() != null && !_c.IsDie() && _c.GetChar()._type != 4) ? _owner : (_owner == TeamType.TEAM_BLUE ? TeamType.TEAM_RED : TeamType.TEAM_BLUE);
+			TeamType _winner = BattlePlayManager.GetOwnerBattleCharList().Any(_c => _c.GetChar() != null && !_c.IsDie() && _c.GetChar()._type != (int)CharType.CT_RECOVERY) ? _owner : (_owner == TeamType.TEAM_BLUE ? TeamType.TEAM_RED : TeamType.TEAM_BLUE);
 			Assert.Contains("\"battle_result\":\"" + (int)_winner + "\"", _session.Requests("duelBattleClear")[0]);
 			LobbyStart.RunUntil(() => DuelModeManager.GetDuelRating() != 1200);
 			Assert.Equal(_winner == _owner ? 15 : -15, DuelModeManager.GetIncreaseRating());
@@ -623,7 +623,7 @@ public class PvpTests
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 60f);
 			TeamType _owner = BattlePlayManager.GetOwnerTeam();
 			// The side left standing keeps a living attacker (a support, type 4, aside).
-			bool _ownerWon = BattlePlayManager.GetOwnerBattleCharList().Any(_c => _c.GetChar() != null && !_c.IsDie() && _c.GetChar()._type != 4);
+			bool _ownerWon = BattlePlayManager.GetOwnerBattleCharList().Any(_c => _c.GetChar() != null && !_c.IsDie() && _c.GetChar()._type != (int)CharType.CT_RECOVERY);
 			Assert.Equal(_ownerWon == (_owner == TeamType.TEAM_BLUE) ? ResultType.RESULT_BLUE_WIN : ResultType.RESULT_RED_WIN, BattlePlayManager.GetWinTeam());
 			BackToLobby();
 			Assert.True(LobbyStart.Find<ArenaWindow>().gameObject.activeInHierarchy);
@@ -1106,7 +1106,7 @@ public class PvpTests
 			LobbyStart.RunUntil(() => _session.Requests("arenaTournamentBattleClear").Count > 0, 120f);
 			LobbyStart.RunUntil(() => Object.FindObjectOfType<ResultWindow>() != null, 30f);
 			TeamType _owner = BattlePlayManager.GetOwnerTeam();
-			bool _won = BattlePlayManager.GetOwnerBattleCharList().Any(_c => _c.GetChar() != null && !_c.IsDie() && _c.GetChar()._type != 4);
+			bool _won = BattlePlayManager.GetOwnerBattleCharList().Any(_c => _c.GetChar() != null && !_c.IsDie() && _c.GetChar()._type != (int)CharType.CT_RECOVERY);
 			Assert.Equal(_won ? 1 : 0, ArenaTournamentManager.ArenaTournamentInfo.WinCount);
 		}
 	}
