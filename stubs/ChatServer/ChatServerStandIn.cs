@@ -111,12 +111,12 @@ namespace ChatServer
 			case "3":
 			case "6":
 			case "8":
-				JsonObject _line2 = new JsonObject { ["t"] = _type, ["u"] = Field(_packet, "u"), ["i"] = _sender == null ? string.Empty : _sender._id, ["c"] = Field(_packet, "c"), ["et"] = Field(_packet, "et"), ["ec"] = Field(_packet, "ec") };
+				JsonObject _relayLine = new JsonObject { ["t"] = _type, ["u"] = Field(_packet, "u"), ["i"] = _sender == null ? string.Empty : _sender._id, ["c"] = Field(_packet, "c"), ["et"] = Field(_packet, "et"), ["ec"] = Field(_packet, "ec") };
 				foreach (Client _client in Clients())
 				{
 					if (_client != _sender && (_type != "6" || (_sender != null && _client._guild == _sender._guild)))
 					{
-						Send((JsonObject)_line2.DeepClone(), _client._endPoint);
+						Send((JsonObject)_relayLine.DeepClone(), _client._endPoint);
 					}
 				}
 				break;
