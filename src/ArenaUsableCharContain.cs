@@ -38,16 +38,16 @@ public class ArenaUsableCharContain : MonoBehaviour
 		int maxRegisterCharCount = ArenaBattleInfoData.Info._maxRegisterCharCount;
 		for (int i = 0; i < maxRegisterCharCount; i++)
 		{
-			GameObject gameObject = null;
-			gameObject = (UnityEngine.Object.Instantiate(Resources.Load("Prefabs/ArenaGUI/ArenaUsableCharIcon", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject);
-			Transform transform = gameObject.transform;
-			transform.parent = base.transform;
-			transform.localScale = Vector3.one;
+			GameObject iconObject = null;
+			iconObject = (UnityEngine.Object.Instantiate(Resources.Load("Prefabs/ArenaGUI/ArenaUsableCharIcon", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject);
+			Transform iconTransform = iconObject.transform;
+			iconTransform.parent = base.transform;
+			iconTransform.localScale = Vector3.one;
 			// With a width of 5, slot 7 lands at column 2, row 1: x = 2*gap + start.x, y = -1*gap
 			// + start.y.
-			transform.localPosition = new Vector3((float)(i % this._maxWidth) * this._gap + this._startPos.x, (float)(-(float)(i / this._maxWidth)) * this._gap + this._startPos.y, 0f);
-			gameObject.SendMessage("SetEmpty");
-			this._usableCharIconList.Add(gameObject);
+			iconTransform.localPosition = new Vector3((float)(i % this._maxWidth) * this._gap + this._startPos.x, (float)(-(float)(i / this._maxWidth)) * this._gap + this._startPos.y, 0f);
+			iconObject.SendMessage("SetEmpty");
+			this._usableCharIconList.Add(iconObject);
 		}
 	}
 

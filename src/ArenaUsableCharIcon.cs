@@ -25,10 +25,10 @@ public class ArenaUsableCharIcon : MonoBehaviour
 	private void Awake()
 	{
 		this._objectCharIcon = (UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Icon/CharIcon", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject);
-		Transform transform = this._objectCharIcon.transform;
-		transform.parent = base.transform;
-		transform.localScale = this._iconScale;
-		transform.localPosition = Vector3.zero;
+		Transform iconTransform = this._objectCharIcon.transform;
+		iconTransform.parent = base.transform;
+		iconTransform.localScale = this._iconScale;
+		iconTransform.localPosition = Vector3.zero;
 		this._objectCharIcon.SetActive(false);
 	}
 

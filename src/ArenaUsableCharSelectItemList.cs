@@ -203,15 +203,15 @@ public class ArenaUsableCharSelectItemList : MonoBehaviour
 		// Real indices run 0, -1, -2 going down, so the absolute value gives the row. Row 2 starts
 		// at item 8.
 		int itemIndex = Mathf.Abs(_realIndex) * this._itemInMaxItem;
-		GridItemListOut safeComponent = GameUtil.GetSafeComponent<GridItemListOut>(_objectGrid);
+		GridItemListOut gridList = GameUtil.GetSafeComponent<GridItemListOut>(_objectGrid);
 		if (itemIndex >= count)
 		{
 			_objectGrid.SetActive(false);
 			return;
 		}
-		for (int i = 0; i < safeComponent.GetCount(); i++)
+		for (int i = 0; i < gridList.GetCount(); i++)
 		{
-			GameObject item = safeComponent.GetItem(i);
+			GameObject item = gridList.GetItem(i);
 			if (item != null)
 			{
 				uint charInvenBasicIndex = 0u;
