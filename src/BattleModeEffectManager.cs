@@ -74,22 +74,22 @@ public class BattleModeEffectManager : MonoBehaviour
 		{
 			return;
 		}
-		GameObject gameObject = ResourceManager.LoadBundleToGameObject(BundleType.Prefab, worldBossBasic._battleEffectPrefab);
-		if (gameObject == null)
+		GameObject effect = ResourceManager.LoadBundleToGameObject(BundleType.Prefab, worldBossBasic._battleEffectPrefab);
+		if (effect == null)
 		{
 			GameUtil.Log("SetWorldBossEffect Load Effect null : " + worldBossBasic._battleEffectPrefab);
 			return;
 		}
 		// Unlike AddEffect this one is not deactivated, so it keeps the active state it was loaded
 		// with.
-		this._effectMap.Add(worldBossBasic._battleEffectPrefab, gameObject);
-		Transform transform = gameObject.transform;
+		this._effectMap.Add(worldBossBasic._battleEffectPrefab, effect);
+		Transform effectTransform = effect.transform;
 		// Parented to the manager with an identity local transform so it sits at the manager's
 		// position.
-		transform.parent = this._transform;
-		transform.localPosition = Vector3.zero;
-		transform.localScale = Vector3.one;
-		transform.localEulerAngles = Vector3.zero;
+		effectTransform.parent = this._transform;
+		effectTransform.localPosition = Vector3.zero;
+		effectTransform.localScale = Vector3.one;
+		effectTransform.localEulerAngles = Vector3.zero;
 	}
 
 	private void SetWorldBossWoundedEffect()
@@ -119,12 +119,12 @@ public class BattleModeEffectManager : MonoBehaviour
 
 	private GameObject GetEffect(string _effectName)
 	{
-		GameObject gameObject = this.FindEffect(_effectName);
-		if (gameObject == null)
+		GameObject effect = this.FindEffect(_effectName);
+		if (effect == null)
 		{
-			gameObject = this.AddEffect(_effectName);
+			effect = this.AddEffect(_effectName);
 		}
-		return gameObject;
+		return effect;
 	}
 
 	private GameObject FindEffect(string _effectName)
@@ -147,21 +147,21 @@ public class BattleModeEffectManager : MonoBehaviour
 		{
 			return this.FindEffect(_effectName);
 		}
-		GameObject gameObject = ResourceManager.LoadBundleToGameObject(BundleType.Prefab, _effectName);
-		if (gameObject == null)
+		GameObject effect = ResourceManager.LoadBundleToGameObject(BundleType.Prefab, _effectName);
+		if (effect == null)
 		{
 			GameUtil.Log("AddEffect null : " + _effectName);
 			return null;
 		}
 		// Kept inactive until CreateEffect turns it on for a hit.
-		gameObject.SetActive(false);
-		this._effectMap.Add(_effectName, gameObject);
-		Transform transform = gameObject.transform;
-		transform.parent = this._transform;
-		transform.localPosition = Vector3.zero;
-		transform.localScale = Vector3.one;
-		transform.localEulerAngles = Vector3.zero;
-		return gameObject;
+		effect.SetActive(false);
+		this._effectMap.Add(_effectName, effect);
+		Transform effectTransform = effect.transform;
+		effectTransform.parent = this._transform;
+		effectTransform.localPosition = Vector3.zero;
+		effectTransform.localScale = Vector3.one;
+		effectTransform.localEulerAngles = Vector3.zero;
+		return effect;
 	}
 
 	private static BattleModeEffectManager s_instance;

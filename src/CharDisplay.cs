@@ -58,10 +58,10 @@ public class CharDisplay : MonoBehaviour
             }
 
             _objectSlot[ _slotIndex ] = Instantiate( Resources.Load( "Prefabs/Icon/EquipIcon", typeof( GameObject ) ), Vector3.zero, Quaternion.identity ) as GameObject;
-            Transform transform = _objectSlot[ _slotIndex ].transform;
-            transform.parent = _slotParent;
-            transform.localPosition = _posSlot[ _slotIndex ];
-            transform.localScale = _scaleSlot;
+            Transform slotTransform = _objectSlot[ _slotIndex ].transform;
+            slotTransform.parent = _slotParent;
+            slotTransform.localPosition = _posSlot[ _slotIndex ];
+            slotTransform.localScale = _scaleSlot;
             _objectSlot[ _slotIndex ].SendMessage( "SetEventTrigger", this.gameObject );
             _objectSlot[ _slotIndex ].SendMessage( "SetUniqueIndex", uniqueIndex );
             _objectSlot[ _slotIndex ].SetActive( false );
@@ -69,7 +69,7 @@ public class CharDisplay : MonoBehaviour
             // Newly made icons are added to the fade effect, so they fade along with the viewer.
             if ( _objectCharacterViewer.GetComponent<FadeEffectRecursive>() != null )
             {
-                _objectCharacterViewer.SendMessage( @"GetAllChilds", transform );
+                _objectCharacterViewer.SendMessage( @"GetAllChilds", slotTransform );
             }
         }
         return _objectSlot[ _slotIndex ];
@@ -94,10 +94,10 @@ public class CharDisplay : MonoBehaviour
             }
 
             _objectSoulItemSlot[ _slotIndex ] = Instantiate( Resources.Load( "Prefabs/Icon/SoulItemIcon", typeof( GameObject ) ), Vector3.zero, Quaternion.identity ) as GameObject;
-            Transform transform = _objectSoulItemSlot[ _slotIndex ].transform;
-            transform.parent = _slotParent;
-            transform.localPosition = _posSoulItemSlot[ _slotIndex ];
-            transform.localScale = _scaleSoulItemSlot;
+            Transform slotTransform = _objectSoulItemSlot[ _slotIndex ].transform;
+            slotTransform.parent = _slotParent;
+            slotTransform.localPosition = _posSoulItemSlot[ _slotIndex ];
+            slotTransform.localScale = _scaleSoulItemSlot;
             _objectSoulItemSlot[ _slotIndex ].SendMessage( "SetEventTrigger", this.gameObject );
             _objectSoulItemSlot[ _slotIndex ].SendMessage( "SetUniqueIndex", uniqueIndex );
             _objectSoulItemSlot[ _slotIndex ].SendMessage( "SetBackGoundSacle", _scaleSoulItemSlot );
@@ -105,7 +105,7 @@ public class CharDisplay : MonoBehaviour
 
             if ( _objectCharacterViewer.GetComponent<FadeEffectRecursive>() != null ) 
             {                
-                _objectCharacterViewer.SendMessage( @"GetAllChilds", transform );
+                _objectCharacterViewer.SendMessage( @"GetAllChilds", slotTransform );
             }
         }
         return _objectSoulItemSlot[ _slotIndex ];

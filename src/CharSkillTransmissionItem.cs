@@ -29,10 +29,10 @@ public class CharSkillTransmissionItem : MonoBehaviour {
 	{
 		// The icon is created once per slot and reused. SetEmpty only hides it.
 		_objectCharIcon = Instantiate(Resources.Load("Prefabs/Icon/CharIcon", typeof(UnityEngine.GameObject)), Vector3.zero, Quaternion.identity) as UnityEngine.GameObject;
-		Transform transform = _objectCharIcon.transform;
-		transform.parent = this.transform;
-		transform.localScale = Vector3.one;
-		transform.localPosition = Vector3.zero;
+		Transform iconTransform = _objectCharIcon.transform;
+		iconTransform.parent = this.transform;
+		iconTransform.localScale = Vector3.one;
+		iconTransform.localPosition = Vector3.zero;
 		_objectCharIcon.SetActive(false); // 미리 꺼준다.
 	}
 	/// <summary>

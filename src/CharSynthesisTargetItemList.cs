@@ -38,10 +38,10 @@ public class CharSynthesisTargetItemList : MonoBehaviour
 		for( int i = 0; i < _maxGridItem; i++ )
 		{
 			GameObject objectGroth = ( GameObject )GameObject.Instantiate( Resources.Load( "Prefabs/CharUpgrade/CharSynthesisTargetGridItem", typeof( GameObject ) ) as GameObject, Vector3.zero, Quaternion.identity );
-			Transform transform = objectGroth.transform;
-			transform.parent = transformParent;
-			transform.localScale = Vector3.one;
-			transform.localPosition = Vector3.zero;
+			Transform itemTransform = objectGroth.transform;
+			itemTransform.parent = transformParent;
+			itemTransform.localScale = Vector3.one;
+			itemTransform.localPosition = Vector3.zero;
 			objectGroth.SetActive( true );
 		}
 		SetItemList();
