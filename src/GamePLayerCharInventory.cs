@@ -41,10 +41,10 @@ public class GamePLayerCharInventory : MonoBehaviour
 			gridItemTransform.parent = gridTransform;
 			gridItemTransform.localScale = Vector3.one;
 			gridItemTransform.localPosition = Vector3.zero;
-			GridItemListOut safeComponent = GameUtil.GetSafeComponent<GridItemListOut>(gridItemObject);
-			for (int j = 0; j < safeComponent.GetCount(); j++)
+			GridItemListOut gridList = GameUtil.GetSafeComponent<GridItemListOut>(gridItemObject);
+			for (int j = 0; j < gridList.GetCount(); j++)
 			{
-				GameObject slotObject = safeComponent.GetItem(j);
+				GameObject slotObject = gridList.GetItem(j);
 				if (slotObject != null)
 				{
 					// Each slot reports clicks back to this object, which then reaches
@@ -101,10 +101,10 @@ public class GamePLayerCharInventory : MonoBehaviour
 		// Real indices are zero or negative, so Abs gives the row number. Row -2 starts at slot
 		// 12.
 		int listIndex = Mathf.Abs(_realIndex) * _itemInMaxItem;
-		GridItemListOut safeComponent = GameUtil.GetSafeComponent<GridItemListOut>(_objectGrid);
-		for (int i = 0; i < safeComponent.GetCount(); i++)
+		GridItemListOut gridList = GameUtil.GetSafeComponent<GridItemListOut>(_objectGrid);
+		for (int i = 0; i < gridList.GetCount(); i++)
 		{
-			GameObject slotObject = safeComponent.GetItem(i);
+			GameObject slotObject = gridList.GetItem(i);
 			if (slotObject != null)
 			{
 				slotObject.SetActive(true);

@@ -18,12 +18,12 @@ public class GamePlayerInfoInvenGridItem : MonoBehaviour
 
 	private void Awake()
 	{
-		Transform transform = base.transform;
+		Transform slotTransform = base.transform;
 		_objectInvenItemIcon = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Icon/CharIcon", typeof(GameObject)), Vector3.zero, Quaternion.identity) as GameObject;
-		Transform transform2 = _objectInvenItemIcon.transform;
-		transform2.parent = transform;
-		transform2.localScale = Vector3.one;
-		transform2.localPosition = new Vector3(0f, 0f, 0f);
+		Transform iconTransform = _objectInvenItemIcon.transform;
+		iconTransform.parent = slotTransform;
+		iconTransform.localScale = Vector3.one;
+		iconTransform.localPosition = new Vector3(0f, 0f, 0f);
 		// The icon reports clicks to this slot, which then calls OnSelectTrigger.
 		_objectInvenItemIcon.SendMessage("SetEventTrigger", base.gameObject);
 		// The icon stays hidden until CreateInvenBasic fills it.

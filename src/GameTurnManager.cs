@@ -121,15 +121,15 @@ public class GameTurnManager : MonoBehaviour
 		{
 			_objectFocus.SetActive(true);
 
-			Transform transform = _ownerData.GetCharObject().transform;
-			_objectFocus.transform.position = new Vector3(transform.position.x, transform.position.y, 10.0f);
+			Transform ownerTransform = _ownerData.GetCharObject().transform;
+			_objectFocus.transform.position = new Vector3(ownerTransform.position.x, ownerTransform.position.y, 10.0f);
 		}
 		else
 		{
 			_objectFocusUnion.SetActive(true);
 
-			Transform transform = _targetData.GetCharObject().transform;
-			_objectFocusUnion.transform.position = new Vector3(transform.position.x, transform.position.y, 10.0f);
+			Transform targetTransform = _targetData.GetCharObject().transform;
+			_objectFocusUnion.transform.position = new Vector3(targetTransform.position.x, targetTransform.position.y, 10.0f);
 		}
 	}
 
@@ -148,8 +148,8 @@ public class GameTurnManager : MonoBehaviour
 		_objectFocusUnion.SetActive(false);
 
 		_objectFocusResult.SetActive(true);
-		Transform transform = _mainCamera.transform;
-		_objectFocusResult.transform.position = new Vector3(transform.position.x, transform.position.y, 10.0f);
+		Transform cameraTransform = _mainCamera.transform;
+		_objectFocusResult.transform.position = new Vector3(cameraTransform.position.x, cameraTransform.position.y, 10.0f);
 	}
 
 	/// <summary>
