@@ -33,10 +33,10 @@ public class GrowEffectLevelupSoulItemItem : MonoBehaviour
 	private void Awake()
 	{
 		_objectSoulItemIcon = Object.Instantiate((Resources.Load("Prefabs/Icon/SoulItemIcon", typeof(GameObject)) as GameObject), Vector3.zero, Quaternion.identity);
-		Transform transform = _objectSoulItemIcon.transform;
-		transform.parent = _transformSoulItemIcon;
-		transform.localScale = _iconScale;
-		transform.localPosition = _iconPos;
+		Transform iconTransform = _objectSoulItemIcon.transform;
+		iconTransform.parent = _transformSoulItemIcon;
+		iconTransform.localScale = _iconScale;
+		iconTransform.localPosition = _iconPos;
 		_objectSoulItemIcon.SendMessage("SetBackGoundSacle", _iconBackgroundScale);
 		SetEmpty(_active: false);
 	}

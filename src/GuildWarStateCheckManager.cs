@@ -13,11 +13,11 @@ public class GuildWarStateCheckManager : MonoBehaviour
 		{
 			if (_instance == null)
 			{
-				GameObject gameObject = new GameObject();
-				if (gameObject != null)
+				GameObject managerObject = new GameObject();
+				if (managerObject != null)
 				{
-					gameObject.name = "_GuildWarStateCheckManager";
-					_instance = gameObject.AddComponent<GuildWarStateCheckManager>();
+					managerObject.name = "_GuildWarStateCheckManager";
+					_instance = managerObject.AddComponent<GuildWarStateCheckManager>();
 				}
 			}
 			return _instance;

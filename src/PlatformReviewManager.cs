@@ -22,9 +22,9 @@ public class PlatformReviewManager : MonoBehaviour
                 s_instance = FindObjectOfType(typeof(PlatformReviewManager)) as PlatformReviewManager;
                 if (null == s_instance)
                 {
-                    GameObject gameObject = new GameObject();
-                    gameObject.name = "PlatformReviewManager";
-                    s_instance = gameObject.AddComponent<PlatformReviewManager>();
+                    GameObject managerObject = new GameObject();
+                    managerObject.name = "PlatformReviewManager";
+                    s_instance = managerObject.AddComponent<PlatformReviewManager>();
                 }
             }
             return s_instance;
