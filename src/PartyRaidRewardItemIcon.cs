@@ -173,10 +173,10 @@ public class PartyRaidRewardItemIcon : MonoBehaviour
 		if (_objectHighLight == null)
 		{
 			_objectHighLight = UnityEngine.Object.Instantiate((GameObject)Resources.Load(_prefabPath, typeof(GameObject)), Vector3.zero, Quaternion.identity);
-			Transform transform = _objectHighLight.transform;
-			transform.parent = base.transform;
-			transform.localScale = Vector3.one;
-			transform.localPosition = Vector3.zero;
+			Transform highLightTransform = _objectHighLight.transform;
+			highLightTransform.parent = base.transform;
+			highLightTransform.localScale = Vector3.one;
+			highLightTransform.localPosition = Vector3.zero;
 		}
 		_objectHighLight.SetActive(value: true);
 	}
@@ -218,10 +218,10 @@ public class PartyRaidRewardItemIcon : MonoBehaviour
 			return _objectIconList[_type];
 		}
 		_objectIconList[_type] = UnityEngine.Object.Instantiate((GameObject)Resources.Load("Prefabs/Icon/" + _stringIconName[_type], typeof(GameObject)), Vector3.zero, Quaternion.identity);
-		Transform transform = _objectIconList[_type].transform;
-		transform.parent = _transformIconPos;
-		transform.localScale = Vector3.one;
-		transform.localPosition = Vector3.zero;
+		Transform iconTransform = _objectIconList[_type].transform;
+		iconTransform.parent = _transformIconPos;
+		iconTransform.localScale = Vector3.one;
+		iconTransform.localPosition = Vector3.zero;
 		return _objectIconList[_type];
 	}
 

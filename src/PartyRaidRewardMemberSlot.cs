@@ -61,12 +61,12 @@ public class PartyRaidRewardMemberSlot : MonoBehaviour
 	{
 		for (int i = 0; i < _maxIconCount; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/PartyRaid/PartyRaidRewardItemIcon", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
-			Transform transform = gameObject.transform;
-			transform.parent = _transformIconArray[i];
-			transform.localScale = Vector3.one;
-			transform.localPosition = Vector3.zero;
-			_rewardIconList.Add(gameObject);
+			GameObject rewardIcon = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/PartyRaid/PartyRaidRewardItemIcon", typeof(GameObject)) as GameObject, Vector3.zero, Quaternion.identity) as GameObject;
+			Transform iconTransform = rewardIcon.transform;
+			iconTransform.parent = _transformIconArray[i];
+			iconTransform.localScale = Vector3.one;
+			iconTransform.localPosition = Vector3.zero;
+			_rewardIconList.Add(rewardIcon);
 		}
 		// A single shared effect instance is moved onto whichever icon was filled last, so only
 		// one icon glows at a time.

@@ -67,11 +67,11 @@ public class PlayerUserInfoContain : MonoBehaviour
 		if (_objectCharIcon == null)
 		{
 			_objectCharIcon = (UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Icon/CharSimpleIcon")) as GameObject);
-			Transform transform = _objectCharIcon.transform;
-			transform.parent = _transformCharIcon;
-			transform.localPosition = Vector3.zero;
-			transform.localScale = _iconScale;
-			transform.localRotation = Quaternion.identity;
+			Transform iconTransform = _objectCharIcon.transform;
+			iconTransform.parent = _transformCharIcon;
+			iconTransform.localPosition = Vector3.zero;
+			iconTransform.localScale = _iconScale;
+			iconTransform.localRotation = Quaternion.identity;
 			_objectCharIcon.SetActive(false);
 		}
 	}

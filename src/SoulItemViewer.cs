@@ -195,10 +195,10 @@ public class SoulItemViewer : MonoBehaviour
 		if (_objectIcon == null)
 		{
 			_objectIcon = Object.Instantiate((Resources.Load("Prefabs/Icon/SoulItemIcon", typeof(GameObject)) as GameObject), Vector3.zero, Quaternion.identity);
-			Transform transform = _objectIcon.transform;
-			transform.parent = _objectItemParent;
-			transform.localPosition = Vector3.zero;
-			transform.localScale = Vector3.one;
+			Transform iconTransform = _objectIcon.transform;
+			iconTransform.parent = _objectItemParent;
+			iconTransform.localPosition = Vector3.zero;
+			iconTransform.localScale = Vector3.one;
 			_objectIcon.SendMessage("OnColliderEnabled", false);
 		}
 		_objectIcon.SetActive(value: false);

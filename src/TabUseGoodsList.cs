@@ -31,14 +31,14 @@ public class TabUseGoodsList : MonoBehaviour
         }
         // Created under this object at 0.9 scale; final position is set by
         // SetCurrencyButtonPosition.
-        GameObject gameObject = Instantiate(
+        GameObject currencyButton = Instantiate(
             Resources.Load("Prefabs/GlobalGUI/Button - Currency", typeof(GameObject))
             as GameObject, Vector3.zero, Quaternion.identity);
-        gameObject.transform.parent = transform;
-        gameObject.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
-        gameObject.transform.localPosition = Vector3.zero;
-        _currencyButtonList.Add(gameObject);
-        return gameObject;
+        currencyButton.transform.parent = transform;
+        currencyButton.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
+        currencyButton.transform.localPosition = Vector3.zero;
+        _currencyButtonList.Add(currencyButton);
+        return currencyButton;
     }
 
     /// <summary>
