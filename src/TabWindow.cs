@@ -30,10 +30,10 @@ public class TabWindow : MonoBehaviour
 	{
 		for (int i = 0; i < _objectButtonList.Length; i++)
 		{
-			TabButton safeComponent = GameUtil.GetSafeComponent<TabButton>(_objectButtonList[i]);
-			if (safeComponent != null)
+			TabButton tabButton = GameUtil.GetSafeComponent<TabButton>(_objectButtonList[i]);
+			if (tabButton != null)
 			{
-				safeComponent._selectTab = false;
+				tabButton._selectTab = false;
 			}
 		}
 	}
@@ -47,8 +47,8 @@ public class TabWindow : MonoBehaviour
 	{
 		for (int i = 0; i < _objectButtonList.Length; i++)
 		{
-			TabButton safeComponent = GameUtil.GetSafeComponent<TabButton>(_objectButtonList[i]);
-			if (_objectButtonList[i].activeSelf && safeComponent != null && _index == safeComponent._uniqueIndex)
+			TabButton tabButton = GameUtil.GetSafeComponent<TabButton>(_objectButtonList[i]);
+			if (_objectButtonList[i].activeSelf && tabButton != null && _index == tabButton._uniqueIndex)
 			{
 				_objectButtonList[i].SendMessage("SelectTab");
 			}
@@ -59,12 +59,12 @@ public class TabWindow : MonoBehaviour
 	{
 		for (int i = 0; i < _objectButtonList.Length; i++)
 		{
-			TabButton safeComponent = GameUtil.GetSafeComponent<TabButton>(_objectButtonList[i]);
-			if (!_objectButtonList[i].activeSelf || safeComponent == null)
+			TabButton tabButton = GameUtil.GetSafeComponent<TabButton>(_objectButtonList[i]);
+			if (!_objectButtonList[i].activeSelf || tabButton == null)
 			{
 				continue;
 			}
-			if (_index != safeComponent._uniqueIndex)
+			if (_index != tabButton._uniqueIndex)
 			{
 				_objectButtonList[i].SendMessage("UnSelectTab");
 				UnSelectContain(i);

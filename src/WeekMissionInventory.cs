@@ -23,13 +23,13 @@ public class WeekMissionInventory : MonoBehaviour
 		// them out.
 		_uiWrapContent.onInitializeItem	= OnInitializeItem;
 
-		Transform transform = gameObject.transform;
+		Transform gridTransform = gameObject.transform;
 		// A fixed pool of four grid items is recycled by UIWrapContent for any number of missions.
 		for(int i = 0; i < _maxGridItem; ++i)
 		{
 			GameObject newObject		= Instantiate(Resources.Load("Prefabs/MissionGUI/MissionGridItem", typeof(GameObject))as GameObject, Vector3.zero, Quaternion.identity);
 			Transform newTransform		= newObject.transform;
-			newTransform.parent			= transform;
+			newTransform.parent			= gridTransform;
 			newTransform.localScale	= Vector3.one;
 			newTransform.localPosition	= Vector3.zero;
 			// Enabled for the setup message and then disabled; OnInitializeItem turns an item on

@@ -16,10 +16,10 @@ public class WeekMissionRewardInfoList : MonoBehaviour
 		for(int i = 0; i < _transformRewardArray.Length; ++i)
 		{ 
 			GameObject _object = Instantiate(Resources.Load("Prefabs/MissionGUI/WeekMissionInfoItem", typeof(GameObject))as GameObject, Vector3.zero, Quaternion.identity);
-			Transform transform = _object.transform;
-			transform.parent = _transformRewardArray[i];
-			transform.localScale = Vector3.one;
-			transform.localPosition = Vector3.zero;
+			Transform _itemTransform = _object.transform;
+			_itemTransform.parent = _transformRewardArray[i];
+			_itemTransform.localScale = Vector3.one;
+			_itemTransform.localPosition = Vector3.zero;
 			_infoItemList.Add(_object);
 		}
 	}

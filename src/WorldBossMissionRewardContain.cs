@@ -63,16 +63,16 @@ public class WorldBossMissionRewardContain : MonoBehaviour
 		if(worldBossRewardBasicList == null)
 			return;
 
-		Transform transform = null;
+		Transform iconTransform = null;
 		if(_objectMissionReward == null)
 		{
 			_objectMissionReward = GetRewardIcon(worldBossRewardBasicList._completeRewardType);
 			if(_objectMissionReward != null)
 			{
-				transform = _objectMissionReward.transform;
-				transform.parent = _transformMissionReward;
-				transform.localPosition = Vector3.zero;
-				transform.localScale = Vector3.one;
+				iconTransform = _objectMissionReward.transform;
+				iconTransform.parent = _transformMissionReward;
+				iconTransform.localPosition = Vector3.zero;
+				iconTransform.localScale = Vector3.one;
 			}
 		}
 		SetRewardIconItem(_objectMissionReward, worldBossRewardBasicList._completeRewardType, worldBossRewardBasicList._completeRewardCode, worldBossRewardBasicList._completeRewardCount);
@@ -83,10 +83,10 @@ public class WorldBossMissionRewardContain : MonoBehaviour
 			_objectFinishReward = GetRewardIcon(worldBossRewardBasicList._finishRewardType);
 			if(_objectFinishReward != null)
 			{
-				transform = _objectFinishReward.transform;
-				transform.parent = _transformFinishReward;
-				transform.localPosition = Vector3.zero;
-				transform.localScale = Vector3.one;
+				iconTransform = _objectFinishReward.transform;
+				iconTransform.parent = _transformFinishReward;
+				iconTransform.localPosition = Vector3.zero;
+				iconTransform.localScale = Vector3.one;
 			}
 		}
 		SetRewardIconItem(_objectFinishReward, worldBossRewardBasicList._finishRewardType, worldBossRewardBasicList._finishRewardCode, worldBossRewardBasicList._finishRewardCount);
