@@ -187,34 +187,34 @@ public class ShopWindow : MonoBehaviour
             tabIndexByShopTabType = 0;
             if (FindObjectManager.instance)
             {
-                string empty = LocalTextData.GetLocalText(1719);
+                string messageText = LocalTextData.GetLocalText(1719);
                 switch ((ShopTabType)_type)
                 {
                     case ShopTabType.STY_RECOMMEND:
                         // Text 1719 carries an "@" placeholder replaced by the tab name.
-                        empty = empty.Replace("@", LocalTextData.GetLocalText(264));
+                        messageText = messageText.Replace("@", LocalTextData.GetLocalText(264));
                         break;
                     case ShopTabType.STT_AP:
-                        empty = empty.Replace("@", LocalTextData.GetLocalText(21083));
+                        messageText = messageText.Replace("@", LocalTextData.GetLocalText(21083));
                         break;
                     case ShopTabType.STY_GOLD:
-                        empty = empty.Replace("@", LocalTextData.GetLocalText(21084));
+                        messageText = messageText.Replace("@", LocalTextData.GetLocalText(21084));
                         break;
                     case ShopTabType.STY_HONOR:
-                        empty = empty.Replace("@", LocalTextData.GetLocalText(10179));
+                        messageText = messageText.Replace("@", LocalTextData.GetLocalText(10179));
                         break;
                     case ShopTabType.STY_JEWELRY:
-                        empty = empty.Replace("@", LocalTextData.GetLocalText(21085));
+                        messageText = messageText.Replace("@", LocalTextData.GetLocalText(21085));
                         break;
                     case ShopTabType.STY_PACKAGE:
-                        empty = empty.Replace("@", LocalTextData.GetLocalText(21081));
+                        messageText = messageText.Replace("@", LocalTextData.GetLocalText(21081));
                         break;
                     default:
-                        empty = "Not Found Shop Type";
+                        messageText = "Not Found Shop Type";
                         break;
                 }
                 FindObjectManager.instance.SetMessageBox(new MessageBoxData(
-                    empty, null, MsgBoxType.MSG_SHADOW_OK, 0f, 
+                    messageText, null, MsgBoxType.MSG_SHADOW_OK, 0f, 
                     MsgCommandType.MCT_NONE, string.Empty, string.Empty, "GUI1*textbar_char1"));
             }
         }
