@@ -254,7 +254,6 @@ public class PartyRaidPartyList : MonoBehaviour
 
 	private void RefreshHistoryList()
 	{
-		// 2 is the history tab value, matching the PartyListTabType cast in Initialize.
 		Initialize((int)PartyListTabType.PLTT_HISTORY);
 	}
 
