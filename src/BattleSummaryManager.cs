@@ -1091,16 +1091,15 @@ public static class BattleSummaryManager
 	}
 
 	/// <summary>
-	/// Closed form used for formation efficiency. Note that subLivePower scales the sub team's live ratio
-	/// by _mainPower, not _subPower. Example: main 1000, sub 800, live ratios 0.5 and 0.25 give mainLivePower
-	/// 500, subLivePower 250, numerator = 250000 - 62500 - 1000000 + 640000 = -172500, denominator = -3600, result
-	/// about 47.9. The divisor is zero only when both powers sum to zero, which yields infinity or
+	/// Closed form used for formation efficiency. Each team's live ratio scales its own power. Example: main 1000,
+	/// sub 800, live ratios 0.5 and 0.25 give mainLivePower 500, subLivePower 200, numerator = 250000 - 40000 -
+	/// 1000000 + 640000 = -150000, denominator = -3600, result about 41.7. The divisor is zero only when both powers sum to zero, which yields infinity or
 	/// NaN.
 	/// </summary>
 	public static float GetEfficincyPower(int _mainPower, int _subPower, float _mainLiveChar, float _subLiveChar)
 	{
 		float mainLivePower = _mainLiveChar * (float)_mainPower;
-		float subLivePower = _subLiveChar * (float)_mainPower;
+		float subLivePower = _subLiveChar * (float)_subPower;
 		float powerSum = _mainPower + _subPower;
 		float numerator = mainLivePower * mainLivePower - subLivePower * subLivePower - (float)_mainPower * (float)_mainPower + (float)_subPower * (float)_subPower;
 		float denominator = -2f * powerSum;

@@ -158,6 +158,15 @@ public class ResultTests
 			_tabs._objectButtonList[(int)BattleLogTabType.BLT_TOTAL].SendMessage("OnPress", true);
 			Assert.Equal(BattleSummaryManager.GetTotalLogBasicList().Take(6).Select(_basic => _basic._elementName), Object.FindObjectsOfType<BattleLogTotalItem>().Select(_row => _row._labelInfoTitle.text));
 			Assert.Empty(Object.FindObjectsOfType<BattleLogCharItem>());
+			// The formation tab's first row, the efficiency, shows each side's deck value moved so that the two stay as far
+			// apart (squared) as the strength each side has left, each its live share of its own deck value.
+			_tabs._objectButtonList[(int)BattleLogTabType.BLT_FORMATION].SendMessage("OnPress", true);
+			BattleLogBasic _efficiency = BattleSummaryManager.GetFormationLogBasicList()[0];
+			Assert.Contains(_efficiency._redElementValueText1, Object.FindObjectsOfType<BattleLogTotalItemInfo>().Select(_info => _info._labelValue.text));
+			float _blueDeck = BattlePlayManager.GetDeckValue(TeamType.TEAM_BLUE), _redDeck = BattlePlayManager.GetDeckValue(TeamType.TEAM_RED);
+			float _blueLeft = BattlePlayManager.GetLivePer(TeamType.TEAM_BLUE) * _blueDeck, _redLeft = BattlePlayManager.GetLivePer(TeamType.TEAM_RED) * _redDeck;
+			float _blueMoved = _efficiency._blueElementValue1 * _blueDeck, _redMoved = _efficiency._redElementValue1 * _redDeck;
+			Assert.InRange(_blueMoved * _blueMoved - _redMoved * _redMoved - (_blueLeft * _blueLeft - _redLeft * _redLeft), -2f * (_blueDeck + _redDeck), 2f * (_blueDeck + _redDeck));
 			_tabs.GetComponent<ModalWindow>().OnClose();
 			EngineHost.RunFrames(2);
 			Assert.False(_tabs.gameObject.activeSelf);
