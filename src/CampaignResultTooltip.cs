@@ -87,13 +87,12 @@ public class CampaignResultTooltip : MonoBehaviour
         var _BonusFieldList = _resultBonusData.GetBonusFieldList();
         int _index;
 
-        // Every key gets a name line, but zero values are skipped, so after a zero the number
-        // labels no longer line up with their names.
+        // Zero values are skipped with their names, so each number label stays beside its name.
         foreach (var _pair in _BonusFieldList)
         {
-            _valueNameList.Add(_pair.Key);
             if (_pair.Value == 0)
                 continue;
+            _valueNameList.Add(_pair.Key);
             _valueNumberList.Add(_pair.Value);
         }
 
