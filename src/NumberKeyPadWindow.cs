@@ -53,9 +53,9 @@ public class NumberKeyPadWindow : MonoBehaviour
     {
         // Closing puts back the label text from when the keypad opened, and sends that text to the
         // trigger.
-        _currentCount = _originCount;
         PasswordInputPopupClose();
         CountPopupClose();
+        _currentCount = _originCount;
         _objectTrigger.SetActive(true);
         _objectTrigger.SendMessage(_methodName, _currentCount);        
     }
