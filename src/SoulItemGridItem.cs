@@ -96,7 +96,6 @@ public class SoulItemGridItem : MonoBehaviour
 			_objectItemIcon.SendMessage( "SetUniqueIndex" , _soulItemInvenBasic.GetIndex() );
 			_objectItemIcon.SendMessage( "SetEventTrigger" , _objectEventTrigger );
 
-			_objectItemIcon.SendMessage( "SetSoulItemExtendsData" , new SoulItemExtendsData( _soulItemInvenBasic.GetBasic() , _soulItemInvenBasic.GetLevel() ) );
 			_objectItemIcon.SendMessage( "SetBackGoundSacle" , _itemIconBackgroundScale );
 
 
@@ -108,6 +107,7 @@ public class SoulItemGridItem : MonoBehaviour
 				if ( FindObjectManager.instance ) FindObjectManager.instance.SetMessageBox( new MessageBoxData( "NotFound Xml SoulItemBasic : index = " + _soulItemInvenBasic.GetIndex() ) );
 				return;
 			}
+			_objectItemIcon.SendMessage( "SetSoulItemExtendsData" , new SoulItemExtendsData( _soulItemInvenBasic.GetBasic() , _soulItemInvenBasic.GetLevel() ) );
 
 			CharBasic charBasic = CharInfoData.GetCharBasicByUniqueCode( itemBasic._charUniqueCode);
 			if ( charBasic == null )

@@ -63,7 +63,6 @@ public class SoulItemGrowGridItem : MonoBehaviour
 			
 			_objectItemIcon.SendMessage( "SetEventTrigger" , _objectEventTrigger );
 			_objectItemIcon.SendMessage( "SetUniqueIndex" , _soulItemInvenBasic.GetIndex() );
-			_objectItemIcon.SendMessage( "SetSoulItemExtendsData" , new SoulItemExtendsData( _soulItemInvenBasic.GetBasic() , _soulItemInvenBasic.GetLevel() ) );
 
 			SoulItemBasic itemBasic = _soulItemInvenBasic.GetBasic();
 			if ( itemBasic == null )
@@ -71,6 +70,7 @@ public class SoulItemGrowGridItem : MonoBehaviour
 				if ( FindObjectManager.instance ) FindObjectManager.instance.SetMessageBox( new MessageBoxData( "NotFound Xml SoulItemBasic : index = " + _soulItemInvenBasic.GetIndex() ) );
 				return;
 			}
+			_objectItemIcon.SendMessage( "SetSoulItemExtendsData" , new SoulItemExtendsData( _soulItemInvenBasic.GetBasic() , _soulItemInvenBasic.GetLevel() ) );
 			
 			CharBasic charBasic = CharInfoData.GetCharBasicByUniqueCode( itemBasic._charUniqueCode);
 			if ( charBasic == null )
