@@ -95,7 +95,7 @@ public class WorldBossInfoList : MonoBehaviour
 			_uiWrapContent.minIndex = -Mathf.Max(_maxGridItem, _worldBossCount);
 			_uiWrapContent.maxIndex = 0;
 			_selectBossCode = WorldBossManager.BossInfo.BossCode;
-			StartPosition(_selectBossCode);
+			StartPosition(WorldBossData.GetWorldBossBasicList()._itemList.IndexOf(WorldBossData.GetWorldBossBasic(_selectBossCode)));
 		}
 	}
 
