@@ -109,18 +109,15 @@ public class TerritorialRewardList : MonoBehaviour
 
         int arrayIndex = TerritorialData.GetArrayIndexByCurrentTier(duelBattleTierBasic._index);
 
-        // Rows are refreshed only when the player's current tier maps to a row. Otherwise they
-        // keep their previous contents.
-        if(0 <= arrayIndex && arrayIndex < _rewardInfoItemList.Count)
+        // Every row is refreshed for the selected area; only the row of the player's current tier,
+        // if one maps to it, is in focus.
+        for (int i = 0, count = _rewardInfoItemList.Count; i < count; i++)
         {
-            for (int i = 0, count = _rewardInfoItemList.Count; i < count; i++)
-            {
-                _rewardInfoItemList[i].SendMessage("SetFocus", arrayIndex == i);
-                // The object index is set before SetInfo so each row samples the newly selected
-                // area.
-                _rewardInfoItemList[i].SendMessage("SetObjectIndex", _curObjectIndex);
-                _rewardInfoItemList[i].SendMessage("SetInfo", TerritorialData.GetTierBasicByArrayIndex(i));
-            }
+            _rewardInfoItemList[i].SendMessage("SetFocus", arrayIndex == i);
+            // The object index is set before SetInfo so each row samples the newly selected
+            // area.
+            _rewardInfoItemList[i].SendMessage("SetObjectIndex", _curObjectIndex);
+            _rewardInfoItemList[i].SendMessage("SetInfo", TerritorialData.GetTierBasicByArrayIndex(i));
         }
     }
 
