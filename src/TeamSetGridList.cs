@@ -68,13 +68,13 @@ public class TeamSetGridList : MonoBehaviour
 
 			if ( _sortInfoData.GetSortType() == (int)DeckSetSortType.DSST_CHAR_BONUS )
 			{
-				// The char-bonus filter keeps sets with a union attack value and the union-bonus
-				// filter keeps those without one.
-				if ( deckSetBasic._unionAttackBubble == 0 ) continue;
+				// The char-bonus filter keeps sets without a union attack value and the union-bonus
+				// filter keeps those with one.
+				if ( deckSetBasic._unionAttackBubble != 0 ) continue;
 			}
 			else if ( _sortInfoData.GetSortType() == (int)DeckSetSortType.DSST_UNION_BONUS )
 			{
-				if ( deckSetBasic._unionAttackBubble != 0 ) continue;
+				if ( deckSetBasic._unionAttackBubble == 0 ) continue;
 			}
 			else if ( _sortInfoData.GetSortType() == (int)DeckSetSortType.DSST_CHAR_COUNT3 )
 			{
