@@ -328,8 +328,8 @@ public static class TerritorialManager
 		int _occupiedCnt = 0;
 		for ( int i = 0; i < _territoryList.Count; ++i )
 		{
-			// Only slots in TIS_NONE are counted.
-			if ( _territoryList[i].GetInvenState() == TerritoryInvenState.TIS_NONE )
+			// Only slots not in TIS_NONE are counted.
+			if ( _territoryList[i].GetInvenState() != TerritoryInvenState.TIS_NONE )
 			{
 				++_occupiedCnt;
 			}
@@ -344,8 +344,9 @@ public static class TerritorialManager
 		int _occupiedCompleteCnt = 0;
 		for ( int i = 0; i < _territoryList.Count; ++i )
 		{
-			// A TIS_NONE slot whose complete seconds have reached zero or below counts as ready.
-			if ( _territoryList[i].GetInvenState() == TerritoryInvenState.TIS_NONE && _territoryList[i].GetCompleteSeconds() <= 0 )
+			// A slot not in TIS_NONE whose complete seconds have reached zero counts as ready, as in
+			// IsPossibleReturn.
+			if ( _territoryList[i].GetInvenState() != TerritoryInvenState.TIS_NONE && _territoryList[i].GetCompleteSeconds() <= 0 )
 			{
 				++_occupiedCompleteCnt;
 			}
