@@ -1093,8 +1093,8 @@ public static class BattleSummaryManager
 	/// <summary>
 	/// Closed form used for formation efficiency. Each team's live ratio scales its own power. Example: main 1000,
 	/// sub 800, live ratios 0.5 and 0.25 give mainLivePower 500, subLivePower 200, numerator = 250000 - 40000 -
-	/// 1000000 + 640000 = -150000, denominator = -3600, result about 41.7. The divisor is zero only when both powers sum to zero, which yields infinity or
-	/// NaN.
+	/// 1000000 + 640000 = -150000, denominator = -3600, result about 41.7. The divisor is zero only when both
+	/// powers sum to zero, which yields infinity or NaN.
 	/// </summary>
 	public static float GetEfficincyPower(int _mainPower, int _subPower, float _mainLiveChar, float _subLiveChar)
 	{
