@@ -82,8 +82,8 @@ public class CharCostumeInfo : MonoBehaviour
     }
     
     /// <summary>
-    /// Only the inventory-select viewer shows the costume button. An unset window still leaves the
-    /// button visible but returns false, so the count is skipped.
+    /// Only the inventory-select viewer shows the costume button, and only with a costume window set;
+    /// otherwise it returns false, so the count is skipped.
     /// </summary>
     bool CostumeButtonInvenCheck()
     {
@@ -96,11 +96,11 @@ public class CharCostumeInfo : MonoBehaviour
             case CharViewerType.CVT_OTHER_PLAYER_CHAR: bCostumeButton = false; break;
             case CharViewerType.CVT_JUST_DISPLAY_CHAR: bCostumeButton = false; break;
         }
-        _costumeButton.SetActive( bCostumeButton );
         if( _costumeWindow == null )
         {
             bCostumeButton = false;
         }
+        _costumeButton.SetActive( bCostumeButton );
         return bCostumeButton;
     }
 
