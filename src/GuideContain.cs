@@ -24,12 +24,13 @@ public class GuideContain : MonoBehaviour
 	{
 		_selectGuideBasic = _basic;
 
-		// The shortcut starts hidden each time. Each locked-mode return below also skips
-		// SetPrefabs, so the previous preview stays on screen.
+		// The shortcut starts hidden each time. The preview is set before the locked-mode returns
+		// below, so it always follows the selected topic.
 		_objectShortCutButton.SetActive(false);
 
 		_labelTitle.text = _selectGuideBasic._nameText;
 		_labelInfo.text = _selectGuideBasic._infoText;
+		SetPrefabs(_selectGuideBasic._prefabsName);
 
 		// Only a positive window type can get a shortcut. A mode unlocks once the stage number
 		// passes its limit: with a limit of 10, stage 10 stays locked and stage 11 opens it.
@@ -81,8 +82,6 @@ public class GuideContain : MonoBehaviour
 			if( _selectGuideBasic.GetTransWindowType() != (int)CustomWindow.WindowType.WT_NONE )
 				_objectShortCutButton.SetActive(true);
 		}
-
-		SetPrefabs(_selectGuideBasic._prefabsName);
 	}
 
 	void SetPrefabs(string _name)
