@@ -163,8 +163,16 @@ public class BlackScene : MonoBehaviour
 	private IEnumerator FadeOut(float _delaySec)
 	{
 		this._blackSceneState = BlackSceneState.BSS_FADE_OUT_ING;
-		// WaitForSeconds is scaled time, so the delay stalls while timeScale is 0.
-		yield return new WaitForSeconds(_delaySec);
+		// While the game is paused (timeScale 0) the delay runs in real time, as the loop below
+		// steps the fade, since a scaled wait would never end.
+		if (Time.timeScale != 0f)
+		{
+			yield return new WaitForSeconds(_delaySec);
+		}
+		else
+		{
+			yield return new WaitForSecondsRealtime(_delaySec);
+		}
 		while (this._widgetBlack.alpha != 0f)
 		{
 			float duration = (Time.timeScale != 0f) ? Time.deltaTime : 0.02f;
