@@ -86,7 +86,7 @@ public class ArenaWindow : MonoBehaviour
 	
 	void OnDisable()
 	{
-		// Nothing is stopped and the music is left alone while the level is not changing.
+		// Nothing is stopped and the music is left alone while a level change is under way.
 		if( LoadingManager.IsNotChangeLevel() == true )
 		{
 			return;
