@@ -298,8 +298,7 @@ private void SetNewStarDuelTierBasic(NewStarDuelTierBasic _tierBasic) {
 	_sb.Length = 0;
 
 	if (_newStarDuelTierBasic._tierRank != 0) {
-		// The previous tier is looked up in the duel tier table even for new-star tiers.
-		var _prevTierBasic = DuelModeData.GetTierBasicByIndex(_newStarDuelTierBasic._index - 1);
+		var _prevTierBasic = NewStarDuelData.GetTierBasicByIndex(_newStarDuelTierBasic._index - 1);
 
 		if (_prevTierBasic != null && _prevTierBasic._tierRank + 1 < _newStarDuelTierBasic._tierRank) {
 			_sb.Append(_prevTierBasic._tierRank + 1);

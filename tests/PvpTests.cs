@@ -333,6 +333,8 @@ public class PvpTests
 			LobbyStart.RunUntil(() => (_rewards = _window._objectRewardWindow.GetComponentsInChildren<DuelRankingRewardItem>()).Length == NewStarDuelData.GetTierBasicList().Count);
 			Assert.Equal(new[] { "Bronze", "Silver" }, _rewards.Select(_r => _r._labelTierName.text).OrderBy(_n => _n));
 			Assert.Contains("1300 pts", _rewards.Select(_r => _r._labelLimitRating.text));
+			// Bronze's ranks run on from the rank of the tier above it in the mode's own tiers (silver: none).
+			Assert.Equal("1~100", _rewards.Single(_r => _r._labelTierName.text == "Bronze")._lableLimitRank.text);
 			Assert.Equal("Each tier's new star duel rewards are given at the end of the week.", LobbyStart.Text(_window._objectRewardWindow.GetComponentInChildren<DuelWeekRewardContain>()._objectHelpText));
 			// Its battle-reward tab: each tier's random box (box 1) and honor, its icon and the tier's count.
 			_window._objectRewardWindow.GetComponent<TabWindow>()._objectButtonList[1].SendMessage("OnPress", true);
