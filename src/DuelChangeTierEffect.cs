@@ -63,9 +63,9 @@ public class DuelChangeTierEffect : MonoBehaviour
         }
 
 
-        // The extra icons start three tiers below the new tier and count upward. Slots 0 and 1 are
-        // kept for the new and old tiers, so slot 2 shows new index minus 3, slot 3 shows minus 2,
-        // and so on.
+        // The icons count upward from three tiers below the new tier, one step a slot. Slots 0 and 1
+        // are kept for the new and old tiers but still take their steps, so slot 2 shows new index
+        // minus 1, slot 3 the new index, and so on, as ArenaChangeTierEffect does.
         int _index = _nextTierBasic._index - 3;
 
         GameUtil.Log(_nextTierBasic._index + " " + _prevTierBasic._index);
